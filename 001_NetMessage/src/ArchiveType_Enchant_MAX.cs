@@ -1,0 +1,15 @@
+using UnityEngine;
+using System.Xml;
+
+public class ArchiveType_Enchant_MAX : ArchiveType
+{
+	public override bool Parse(XmlElement kElement)
+	{
+		return base.Parse(kElement);
+	}
+	
+	public override void CheckProgress(float fValue=0)
+	{
+        AddProgressCount(1);
+	}
+}

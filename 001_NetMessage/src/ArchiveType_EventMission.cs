@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ArchiveType_EventMission : ArchiveType
+{
+	public override void CheckProgress(float fValue=0)
+	{
+		AddProgressCount(1);
+	}
+}

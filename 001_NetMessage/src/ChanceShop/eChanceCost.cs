@@ -1,0 +1,16 @@
+namespace ChanceShop
+{
+	/// <summary>
+	/// Currency spent on a chance roll; NONE is no cost.
+	/// </summary>
+	public enum eChanceCost
+	{
+		COIN,
+		GP,
+		SP,
+		ITEM,
+		HEART,
+		HOLE,
+		NONE
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using gs;
+using gstool;
+
+public class FriendlyMatch
+{
+	#region Data
+	
+	private int									m_iMatchIndex;
+	//Public Data
+	public bool									m_bMatchPopupActive;
+	public string								m_strMatchCondition;
+	public List<int>							m_iMatchConditionValue;
+	public List<int>							m_listMatchCourseIndex;
+	public List<int>							m_listMatchCourseView;	
+	public List<int>							m_listMatchTee;
+	public int									m_iMatchHole;
+	public int									m_iMatchStartHole;
+	public int									m_iOpenRoomPeople;
+	public int									m_iOpenRoomDelay;
+	public bool									m_bOpenroom_Ch_Active;
+	public int									m_iTournamentID;
+	public eTEAM_MATCH_TYPE						m_eTeamMode;
+
+	#endregion
+	#region Access Method
+	public int MatchIndex
+	{
+		get { return m_iMatchIndex; }
+		set { m_iMatchIndex = value; }
+	}
+	#endregion
+	
+	#region Core
+	public FriendlyMatch()
+	{
+		
+	}
+	
+	/// <summary>
+	/// Same layout as EventMatch, plus an optional Match_Type. For example, the value "bestball"
+	/// maps to TEAM_MATCH_TYPE_BESTBALL. Without the attribute the team mode stays at the enum
+	/// default.
+	/// </summary>
+	public bool Parse(XmlElement kElement)
+	{
+		m_iMatchIndex = Convert.ToInt32(kElement.GetAttribute("Match_Index"));
+		
+		m_bMatchPopupActive = XMLUtil.ParseBool(kElement.GetAttribute("MatchPopup_Active"));
+		m_strMatchCondition = kElement.GetAttribute("Match_Condition");
+
+		m_iMatchConditionValue = ParseIntList(kElement.GetAttribute("Match_Condition_Value"));
+
+		m_listMatchCourseIndex = ParseIntList(kElement.GetAttribute("Match_Course_Index"));
+		m_listMatchCourseView = ParseIntList(kElement.GetAttribute("Match_Course_View"));
+		m_listMatchTee = ParseIntList(kElement.GetAttribute("Match_Tee"));
+
+		if(kElement.HasAttribute("Match_Type"))
+		{
+			XMLUtil.StringToEnum<eTEAM_MATCH_TYPE>("TEAM_MATCH_TYPE_" + kElement.GetAttribute("Match_Type").ToUpper(), ref m_eTeamMode);
+		}
+
+		m_iMatchHole = Convert.ToInt32(kElement.GetAttribute("Match_Hole"));
+		m_iMatchStartHole = Convert.ToInt32(kElement.GetAttribute("Match_Start_Hole"));
+		m_iOpenRoomPeople = Convert.ToInt32(kElement.GetAttribute("OpenRoom_People"));
+		m_iOpenRoomDelay = Convert.ToInt32(kElement.GetAttribute("OpenRoom_Delay"));
+		m_bOpenroom_Ch_Active = XMLUtil.ParseBool(kElement.GetAttribute("Openroom_Ch_Active"));
+		int.TryParse(kElement.GetAttribute("Tournament_Index"), out m_iTournamentID);
+
+		return true;
+	}
+	/// <summary>
+	/// An empty attribute gives an empty list. Any empty or non-numeric piece throws instead of
+	/// being skipped.
+	/// </summary>
+	private List<int> ParseIntList(string data)
+	{
+		List<int> list = new List<int>();
+		
+		if(string.IsNullOrEmpty(data)) return list;
+		
+		var strArray = data.Split(',');
+		
+		foreach(var strValue in strArray)
+		{
+			list.Add(Convert.ToInt32(strValue));	
+		}
+		
+		return list;
+	}
+	#endregion
+}

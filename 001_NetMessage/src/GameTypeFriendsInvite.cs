@@ -1,0 +1,14 @@
+using UnityEngine;
+using gs;
+using NetMessage;
+
+public class GameTypeFriendsInvite : GameTypeMulti
+{
+	/// <summary>
+	/// Invite games keep all multiplayer behavior and change only the game type.
+	/// </summary>
+	public GameTypeFriendsInvite()
+	{
+		m_eGameType = gs.Tournament.GAME_TYPE.MULTI_INVITE;
+	}
+}

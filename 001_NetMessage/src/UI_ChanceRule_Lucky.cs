@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UI_ChanceRule_Lucky : UI_ChanceRuleBase
+{
+
+    public override void SetData(params object[] data)
+    {
+        // A data[0] that is not ChanceGuideInfo becomes null; GuideText then throws.
+        ChanceShop.ChanceGuideInfo chanceInfo = data[0] as ChanceShop.ChanceGuideInfo;
+
+        UIManager.Instance.SetSelectLangaugeLocalText(m_TitleText, chanceInfo.GuideText, "Lucky Box_Percent");
+        base.Initalize(chanceInfo);
+    }
+}

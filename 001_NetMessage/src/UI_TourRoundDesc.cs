@@ -1,0 +1,8 @@
+using UnityEngine;
+using ConstEHeader;
+
+using TextureID = ConstTexId.TEXID;
+
+public class UI_TourRoundDesc : GuiControl
+{
+}

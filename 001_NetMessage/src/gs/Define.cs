@@ -1,0 +1,757 @@
+namespace gs
+
+{
+	public enum INGAMEEFFECTTYPE
+
+
+
+	{
+
+		IGET_BALLSHOT,
+
+		IGET_BALLBOUND,
+
+		IGET_BALLFLYING,
+
+		IGET_HOLE,
+
+		IGET_CONGRATULATION,
+
+		IGET_CAMERA,
+
+		IGET_FIXEDCAMERA,
+
+		/// <summary>
+		/// Each *_COUNT entry comes last and equals the number of entries before it, so new values
+		/// must be added above it.
+		/// </summary>
+		IGET_COUNT
+
+	}
+
+
+
+	public enum INGAMEEFFECT
+
+
+
+	{
+
+		IGE_BALLSHOT_BUNKER,
+
+		IGE_BALLSHOT_FAIRWAY,
+
+		IGE_BALLSHOT_ROUGH,
+
+		IGE_BALLSHOT_PERFECTSHOT,
+
+		IGE_BALLSHOT_NICESHOT,
+
+		IGE_BALLBOUND_BUNKER,
+
+		IGE_BALLBOUND_FAIRWAY,
+
+		IGE_BALLBOUND_ROUGH,
+
+		IGE_BALLBOUND_GREEN,
+
+		IGE_BALLFLYING_SKILL1,
+
+		IGE_BALLFLYING_SKILL2,
+
+		IGE_BALLFLYING_SKILL3,
+
+		IGE_HOLE_ALBATROSS,
+
+		IGE_HOLE_EAGLE,
+
+		IGE_HOLE_BIRDIE,
+
+		IGE_HOLE_ALBATROSSLONG,
+
+		IGE_HOLE_EAGLELONG,
+
+		IGE_HOLE_BIRDIELONG,
+
+		IGE_HOLE_LONG,
+
+		IGE_HOLE_GHOST,
+
+		IGE_HOLE_POSITION,
+
+		IGE_CONGRATULATION_ALBATROSS,
+
+		IGE_CONGRATULATION_EAGLE,
+
+		IGE_CAMERA_CHASING,
+
+		IGE_FIXEDCAMERA_FLOWER,
+
+		IGE_COUNT
+
+	}
+
+
+
+	public enum IMPACTZONE
+
+
+
+	{
+
+		IZ_PERFECT,
+
+		IZ_NICE,
+
+		IZ_GOOD,
+
+		IZ_NORMAL,
+
+		IZ_MISS,
+
+		IZ_COUNT
+
+	}
+
+
+
+	public enum MISSSHOT
+
+
+
+	{
+
+		MISSSHOT_DUFF,
+
+		MISSSHOT_SHANK,
+
+		MISSSHOT_JUMPBALL,
+
+		MISSSHOT_TOPPING,
+
+		MISSSHOT_HEELSHOT,
+
+		MISSSHOT_COUNT
+
+	}
+
+
+
+	public enum OBJECTTYPE
+
+
+
+	{
+
+		OT_TREE,
+
+		OT_TREELEAF,
+
+		OT_TREEWALL,
+
+		OT_ROCK,
+
+		OT_FLAG,
+
+		OT_UNKNOWN,
+
+		OT_COUNT
+
+	}
+
+
+
+	public enum PLAYERANIMATION
+
+
+
+	{
+
+		PA_STAND_DRIVER,
+
+		PA_STAND_IRON,
+
+		PA_STAND_WEDGE,
+
+		PA_STAND_PUTTER,
+
+		PA_SECONDSTAND_DRIVER,
+
+		PA_UPSWING_DRIVER,
+
+		PA_UPSWING_DRIVERLOWSHOT,
+
+		PA_UPSWING_IRON,
+
+		PA_UPSWING_IRONHIGHSHOT,
+
+		PA_UPSWING_WEDGE,
+
+		PA_UPSWING_WEDGECHIPSHOT,
+
+		PA_UPSWING_WEDGEPITCHSHOT,
+
+		PA_UPSWING_PUTTER,
+
+		PA_DOWNSWING_DRIVER,
+
+		PA_DOWNSWING_DRIVERLOWSHOT,
+
+		PA_DOWNSWING_IRON,
+
+		PA_DOWNSWING_IRONHIGHSHOT,
+
+		PA_DOWNSWING_WEDGE,
+
+		PA_DOWNSWING_WEDGECHIPSHOT,
+
+		PA_DOWNSWING_WEDGEPITCHSHOT,
+
+		PA_DOWNSWING_PUTTER,
+
+		PA_HOLE_DOUBLEBOGEY,
+
+		PA_HOLE_BOGEY,
+
+		PA_HOLE_PAR,
+
+		PA_HOLE_BIRDIE,
+
+		PA_HOLE_BIRDIE2,
+
+		PA_HOLE_ALBATROSS,
+
+		PA_SHOT_PUTTMISS,
+
+		PA_CEREMONY_WIN,
+
+		PA_PVP_LOSEARM,
+
+		PA_PVP_LOSEIDLE,
+
+		PA_SHOP_STAND1,
+
+		PA_SHOP_STAND2,
+
+		PA_SHOP_STAND3,
+
+		PA_COUNT
+
+	}
+
+
+
+	public enum PLAYERSTATE
+
+
+
+	{
+
+		PS_INIT,
+
+		PS_INTRO,
+
+		PS_STANDBY,
+
+		PS_TEEOFF,
+
+		PS_AIM,
+
+		PS_POWER,
+
+		PS_ACCURACY,
+
+		PS_REPLAYSWING,
+
+		PS_SHOT,
+
+		PS_SHOTCALCULATE,
+
+		PS_SHOTSTOP,
+
+		PS_SHOTEND,
+
+		PS_HOLEIN,
+
+		PS_DOUBLEPAR,
+
+		PS_HOLEOUT,
+
+		PS_PVPRESULT,
+
+		PS_CEREMONY,
+
+		PS_CEREMONYEND,
+
+		PS_COUNT
+
+	}
+
+
+
+	/// <summary>
+	/// Unlike the other lists here this enum has no public modifier, so it can be used only inside
+	/// this assembly.
+	/// </summary>
+	enum TUTORIALSTATE
+
+
+
+	{
+
+		TS_DRIVERINIT,
+
+		TS_DRIVERSTARTPOWER,
+
+		TS_DRIVERSTOPPOWER,
+
+		TS_DRIVERSTARTACCURACY,
+
+		TS_DRIVERSTOPACCURACY,
+
+		TS_DRIVERSTARTSHOT,
+
+		TS_WEDGEINIT,
+
+		TS_WEDGESTARTPOWER,
+
+		TS_WEDGESTOPPOWER,
+
+		TS_WEDGESTARTACCURACY,
+
+		TS_WEDGESTOPACCURACY,
+
+		TS_WEDGESTARTSHOT,
+
+		TS_PUTTERINIT,
+
+		TS_PUTTERSTARTPOWER,
+
+		TS_PUTTERSTOPPOWER,
+
+		TS_PUTTERSTARTSHOT,
+
+		TS_SHOTTUTORIALEND,
+
+		TS_COUNT
+
+	}
+
+
+
+	public enum SHOTCAMERA
+
+
+
+	{
+
+		SHOTCAMERA_HIT_FLOAT,
+
+		SHOTCAMERA_HIT_CHASE,
+
+		SHOTCAMERA_HIT_REPLAYSWING,
+
+		SHOTCAMERA_HIT_STOP,
+
+		SHOTCAMERA_FLY_GROUND,
+
+		SHOTCAMERA_FLY_SKY,
+
+		SHOTCAMERA_FLY_CHASE,
+
+		SHOTCAMERA_PUTT_FLOAT,
+
+		SHOTCAMERA_PUTT_CHASE,
+
+		SHOTCAMERA_PUTT_GROUND,
+
+		SHOTCAMERA_PUTT_SKY,
+
+		SHOTCAMERA_PUTT_HOLE,
+
+		SHOTCAMERA_COUNT,
+
+		/// <summary>
+		/// SHOTCAMERA_HIT_COUNT is set to 4 by hand, so it counts only the four HIT modes listed
+		/// first; it shares its value with SHOTCAMERA_FLY_GROUND and must be changed if HIT modes
+		/// are added or reordered.
+		/// </summary>
+		SHOTCAMERA_HIT_COUNT = 4
+
+	}
+
+
+
+	public enum SHOTDIRECTION
+
+
+
+	{
+
+		SD_NONE,
+
+		SD_TRIPLESWING,
+
+		SD_STOPCAMERANORMAL,
+
+		SD_STOPCAMERAWEDGE1,
+
+		SD_STOPCAMERAWEDGE2,
+
+		SD_STOPCAMERAWEDGE3,
+
+		SD_COUNT
+
+	}
+
+
+
+	public enum VOICESTATE
+
+
+
+	{
+
+		VS_INIT,
+
+		VS_TURNVOICE,
+
+		VS_SHOTVOICE,
+
+		VS_SHOTRESULTVOICE,
+
+		VS_COUNT
+
+	}
+
+
+
+	public enum TIME
+
+
+
+	{
+
+		TIME_NOON,
+
+		TIME_EVENING,
+
+		TIME_COUNT
+
+	}
+
+
+
+	public enum SKILL
+
+
+
+	{
+
+		SKILL_DRAWSHOT,
+
+		SKILL_FADESHOT,
+
+		SKILL_HIGHSHOT,
+
+		SKILL_LOWSHOT,
+
+		SKILL_BACKSPINSHOT,
+
+		SKILL_CHIPSHOT,
+
+		SKILL_LONGPITCHSHOT,
+
+		SKILL_FLOBSHOT,
+
+		SKILL_ROUGHSHOT,
+
+		SKILL_BACKSPINBUNKERSHOT,
+
+		SKILL_HIGHFADESHOT,
+
+		SKILL_HIGHDRAWSHOT,
+
+		SKILL_OVERSWINGSHOT,
+
+		SKILL_LOWFADESHOT,
+
+		SKILL_LOWDRAWSHOT,
+
+		SKILL_PUNCHSHOT,
+
+		SKILL_STINGERSHOT,
+
+		SKILL_SHORTPITCHSHOT,
+
+		SKILL_FLOBSHOT_TEMP,
+
+		SKILL_ACCURATEPUTTINGGUIDE,
+
+		SKILL_BACKSPINAPPROACHSHOT,
+
+		SKILL_CONCENTRATION,
+
+		SKILL_COUNT
+
+	}
+
+
+
+	public enum SKILLDISTANCETYPE
+
+
+
+	{
+
+		SKILLDISTANCETYPE_NORMAL,
+
+		SKILLDISTANCETYPE_FIXEDMETER,
+
+		SKILLDISTANCETYPE_FIXEDPERCENT,
+
+		SKILLDISTANCETYPE_COUNT
+
+	}
+
+
+
+	public enum SKILLTYPE
+
+
+
+	{
+
+		SKILLTYPE_ALL,
+
+		SKILLTYPE_LONG,
+
+		SKILLTYPE_SHORT,
+
+		SKILLTYPE_TROUBLE,
+
+		SKILLTYPE_ETC,
+
+		SKILLTYPE_COUNT
+
+	}
+
+
+
+	public enum TERRAINGROUP
+
+
+
+	{
+
+		TG_TGREEN,
+
+		TG_FAIRWAY,
+
+		TG_CARA,
+
+		TG_GREEN,
+
+		TG_SEMIROUGH,
+
+		TG_HEAVYROUGH,
+
+		TG_BUNKER,
+
+		TG_ROAD,
+
+		TG_WATER,
+
+		TG_ICE,
+
+		TG_HOLE,
+
+		TG_UNKNOWN,
+
+		TG_COUNT
+
+	}
+
+
+
+	public enum TERRAINTYPE
+
+
+
+	{
+
+		/// <summary>
+		/// The values are explicit and not in declaration order, so a terrain id read as a number
+		/// maps by value; an _OB kind is a separate value from its in-bounds kind.
+		/// </summary>
+		TT_TGREEN = 8,
+
+		TT_FAIRWAY = 2,
+
+		TT_CARA = 0,
+
+		TT_GREEN = 1,
+
+		TT_SEMIROUGH = 4,
+
+		TT_SEMIROUGH_OB = 20,
+
+		TT_HEAVYROUGH = 5,
+
+		TT_HEAVYROUGH_OB = 21,
+
+		TT_BUNKER = 6,
+
+		TT_ROAD = 15,
+
+		TT_ROAD_OB = 29,
+
+		TT_WATER = 3,
+
+		TT_ICE = 36,
+
+		TT_HOLE = 7,
+
+		TT_UNKNOWN = 38
+
+	}
+
+
+
+	public enum LAYER
+
+
+
+	{
+
+		LAYER_DEFAULT = 0,
+
+		LAYER_TUTORIAL = 1,
+
+		LAYER_DAILY = 2,
+
+		LAYER_QUEST_ALRAM = 3,
+
+		//PopUp의 경우 여러개 켜질 수 있으니까 900번부터!
+
+		LAYER_MESSAGE_BOX = 900,
+
+		LAYER_ITEM_DESC = 950,
+
+		LAYER_MESSAGE_BOX2 = 990,
+
+		LAYER_BONUS_EFFECT = 1000
+
+	}
+
+
+
+	public enum ITEM_TYPE
+
+	{
+
+		ITEM_TYPE_CLUB,
+
+		ITEM_TYPE_FASHION,
+
+		ITEM_TYPE_USE,
+
+		ITEM_TYPE_GOLFBAG,
+
+		ITEM_TYPE_ETC,
+
+		ITEM_TYPE_MAX,
+
+	}
+
+	public enum ITEM_LOCKER_EXPENSION_TYPE
+
+	{
+
+		EXPENSION_CLUB,
+
+		EXPENSION_USE,
+
+		/// <summary>
+		/// EXPENSION_USE_COUNT_MAX sits before EXPENSION_MAX, so EXPENSION_MAX is 3 and counts it
+		/// as a kind.
+		/// </summary>
+		EXPENSION_USE_COUNT_MAX,
+
+		EXPENSION_MAX,
+
+	}
+
+	public enum PRICE_TYPE
+
+	{
+
+		PRICE_TYPE_GAMEMONEY,
+
+		PRICE_TYPE_CASH,
+
+		PRICE_TYPE_MAX,
+
+
+
+		// NoSale 은 가격타입과는 상관없긴한데 그냥 넣어놓자
+
+		// 판매하지 않는경우. 버튼도 활성화되지않는다
+
+		PRICE_TYPE_NOSALE = PRICE_TYPE_MAX,
+
+	};
+
+
+
+	public enum eREWARD_TYPE
+
+	{
+
+		REWARD_EXP, //경험치
+
+		REWARD_ITEM, //아이템
+
+		REWARD_GRADE, //등급
+
+		REWARD_COIN, //화폐
+
+		REWARD_GP, //골프포인트
+
+		REWARD_SP, //스킬포인트
+
+		REWARD_DRINK,	//드링크
+
+		REWARD_SKILL,	//스킬
+
+		REWARD_FASHION,	//패션
+
+		REWARD_PACKAGE,	//상품 패키지
+
+		REWARD_COUNT,
+
+	}
+		public enum eDAYOFWEEK
+	{
+		/// <summary>
+		/// SUNDAY starts at 0, so the numbers run the same way as System.DayOfWeek, Sunday 0 to
+		/// Saturday 6; DAYOFWEEK_MAX is 7.
+		/// </summary>
+		SUNDAY = 0,
+		MONDAY,
+		TUESDAY,
+		WEDNESDAY,
+		THURSDAY,
+		FRIDAY,
+		SATURDAY,
+		DAYOFWEEK_MAX,
+	}
+
+	public enum eBENEFIT_CONFIRM_TYPE
+	{
+		eHUB_JOIN,
+		eGUEST_REGIST,
+		eFRIEND_ADD,
+	}
+
+}

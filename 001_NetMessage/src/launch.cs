@@ -1,0 +1,17 @@
+using UnityEngine;
+using MATSDK;
+using MATWP8;
+using MATWinStore;
+
+public class launch : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		// Install tracking starts once, when this component first becomes active.
+		Partytrack.start (1, "sample");
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

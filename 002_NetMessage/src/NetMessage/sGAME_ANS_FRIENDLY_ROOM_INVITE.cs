@@ -1,0 +1,35 @@
+using System;
+using System.Net.Sockets;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Status-only answer to an invite. ack is read first, then err.
+	/// </summary>
+	public class sGAME_ANS_FRIENDLY_ROOM_INVITE : AsyncSocketClass
+	{
+		public byte ack;
+		public ushort err;
+
+		public sGAME_ANS_FRIENDLY_ROOM_INVITE(AsyncSocketErrorEventHandler handler)
+		{
+			base.OnError += handler;
+		}
+		public void ParseByteStream(ref byte[] stream)
+		{
+			int pos = 0;
+
+			try
+			{
+				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref this.ack);
+				CONVERT_DATA.StreamToUShort(ref stream, ref pos, ref this.err);
+			}
+			catch (Exception ex)
+			{
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(22528, ex.ToString(), ex);
+				this.ErrorOccured(e);
+			}
+		}
+	}
+}

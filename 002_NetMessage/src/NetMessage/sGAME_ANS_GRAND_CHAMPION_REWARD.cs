@@ -1,0 +1,43 @@
+using System;
+using Interface;
+
+namespace NetMessage {
+	/// <summary>
+	/// Reply to the reward claim. It echoes matchIndex so the result can be matched to the request.
+	/// </summary>
+	public class sGAME_ANS_GRAND_CHAMPION_REWARD : Interface.AsyncSocketClass {
+
+		public byte ack;
+		public ushort err;
+		public int matchIndex;
+
+
+		//Constructor
+		public sGAME_ANS_GRAND_CHAMPION_REWARD( Interface.AsyncSocketErrorEventHandler handler ) {
+			this.OnError += handler;
+		}
+
+		/// <summary>
+		/// For actual parsing, real data<br></br>
+		/// Actual data changes on a byte stream, and the call is to pass the data received from the server.<br></br>
+		/// Actual data : received from the server.
+		/// </summary>
+		//Pack each set of real data using the pointer of byte stack data as managed object
+		//Designate position directly rather than calculating the stream length
+		//ref: reference type, you can pass address(by reference) directly. Changes to real data in the function are applied.
+		public void ParseByteStream( ref byte[] stream ) {
+			int pos = 0;
+
+			try { 
+				CONVERT_DATA.StreamToByte( ref stream, ref pos, ref this.ack);
+				CONVERT_DATA.StreamToUShort( ref stream, ref pos, ref this.err);
+				// matchIndex starts after the 1-byte ack and 2-byte err, at offset 3.
+				CONVERT_DATA.StreamToInt( ref stream, ref pos, ref this.matchIndex);
+			}
+			catch( System.Exception e ) { 
+				AsyncSocketErrorEventArgs evt = new AsyncSocketErrorEventArgs( Define.dGAME_ANS_GRAND_CHAMPION_REWARD, e.ToString(), e );
+				ErrorOccured( evt );
+			}
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Net.Sockets;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Request to enter the PvP tournament; it has no body.
+	/// </summary>
+	public class sGAME_REQ_PVPTOURNAMENT_ENTRY : AsyncSocketClass
+	{
+		public	sGAME_REQ_PVPTOURNAMENT_ENTRY(AsyncSocketErrorEventHandler handler)
+		{
+			OnError += handler;
+		}
+		
+		public	void	MakeByteStream(CClient client)
+		{
+			byte[] stream = new byte[CONSTANT.ASYNC_SOCKET_BUFFER_SIZE];
+			int offset = 0;
+			Array.Clear(stream, 0, CONSTANT.ASYNC_SOCKET_BUFFER_SIZE);
+			
+			try
+			{
+				// Offset is zero, so the payload is empty.
+				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_PVPTOURNAMENT_ENTRY, stream) == false)
+				{
+					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+				}
+			}
+			catch (Exception e)
+			{
+				AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PktFuncInfo.HTS_REQ_PVPTOURNAMENT_ENTRY, e.ToString(), e);
+				
+				ErrorOccured(args);
+			}
+		}
+	}
+}

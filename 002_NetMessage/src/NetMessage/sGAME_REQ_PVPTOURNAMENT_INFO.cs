@@ -1,0 +1,39 @@
+using System;
+using System.Net.Sockets;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Request for current PvP tournament info; it has no body.
+	/// </summary>
+	public class sGAME_REQ_PVPTOURNAMENT_INFO : AsyncSocketClass
+	{
+		public	sGAME_REQ_PVPTOURNAMENT_INFO(AsyncSocketErrorEventHandler handler)
+		{
+			OnError += handler;
+		}
+		
+		public	void	MakeByteStream(CClient client)
+		{
+			byte[] stream = new byte[CONSTANT.ASYNC_SOCKET_BUFFER_SIZE];
+			int offset = 0;
+			Array.Clear(stream, 0, CONSTANT.ASYNC_SOCKET_BUFFER_SIZE);
+			
+			try
+			{
+				// With offset zero, only the packet id goes out.
+				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_PVPTOURNAMENT_INFO, stream) == false)
+				{
+					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+				}
+			}
+			catch (Exception e)
+			{
+				AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PktFuncInfo.HTS_REQ_PVPTOURNAMENT_INFO, e.ToString(), e);
+				
+				ErrorOccured(args);
+			}
+		}
+	}
+}
