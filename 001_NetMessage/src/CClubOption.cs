@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NetMsgCommon;
 
 /// <summary>
 /// One club option row. m_eCategory selects which getter can return a nonzero value; every other

@@ -3,7 +3,7 @@ using System;
 using System.Net.Sockets;
 
 using Interface;
-using ConstEHeader;
+using static ConstEHeader;
 using NetMessage;
 using gs;
 

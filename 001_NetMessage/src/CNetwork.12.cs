@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using NetMessage;
-using FSMVc;
 using UnityEngine;
 using UnityEngine.UI;
-using MadLevelManager;
 
 public partial class CNetwork : Singleton<CNetwork>
 {

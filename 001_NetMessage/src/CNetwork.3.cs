@@ -1,9 +1,8 @@
 using Interface;
 using NetMessage;
 
-public class CNetwork : Singleton<CNetwork>
+public partial class CNetwork : Singleton<CNetwork>
 {
-	private CClient m_CClient;
 
 	private bool m_blnDailyEventStateLook;
 

@@ -4,14 +4,9 @@ using UnityEngine;
 using DG.Tweening;
 using Interface;
 using NetMessage;
-using ConstEHeader;
-using EGameMessage;
-using EGameOption;
+using static ConstEHeader;
 using gs;
 using UnityEngine.UI;
-using DIAGNOSIS;
-using CrashHandler;
-using FounderUtilityPlugin;
 
 public partial class CNetwork : Singleton<CNetwork>
 {

@@ -3,11 +3,10 @@ using System;
 using System.Timers;
 using gs;
 using gs.Tournament;
-using DataTable;
 using Interface;
 using NetMessage;
 
-public class CNetwork : Singleton<CNetwork>
+public partial class CNetwork : Singleton<CNetwork>
 {
     private CClient m_CClient = null;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using gs2pdk63;
 using Interface;
 
 public partial class CNetwork

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Interface;
 using NetMessage;
-using ConstValue;
 using gs;
 
 public partial class CNetwork : Singleton<CNetwork>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using NetMessage = NS_SHARED.NetMessage;
 
 public partial class CPlayer : CPlayerBase
 {

@@ -1,11 +1,6 @@
-using Bgs;
-using com.ootii.Cameras;
-using CTPClient;
 using gs;
 using NetMessage;
 using Newtonsoft.Json;
-using Npgs;
-using Rewired;
 using UnityEngine;
 
 public partial class CPlayer : CPlayerBase

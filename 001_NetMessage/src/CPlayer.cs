@@ -1,15 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using FullSerializer;
 using dir = gs.SHOTDIRECTION;
 using tr = gs.TERRAINTYPE;
 using tg = gs.TERRAINGROUP;
-using powerSelect = gs.USERINFO_POWERSELECTTYPE;
-using INPUTTYPE = gs.USERINFO_INPUTTYPE;
-using strong = gs.USERINFO_FIRMNESS;
-using AnimationID = gs.EQ_ANIMATION_ID;
-using swingtype = gs.USERINFO_SWINGTYPE;
 using state = gs.PLAYERSTATE;
 
 public partial class CPlayer : CPlayerBase

@@ -1,20 +1,9 @@
 using System.Collections.Generic;
 using gs;
 using System.Collections;
-using Shared.Scene;
-using Shared.Pvp;
-using Shared.Friends;
-using Shared.OAuth;
 using NetMessage;
-using Resolution;
-using Shared.Shop;
-using Shared.Tour;
-using Shared.Communities;
-using Shared.Tournament;
 using UnityEngine;
-using Virtual;
 using System;
-using Shared.Popup;
 
 /// <summary>
 /// Static registry of the golfers in the current room. It holds the local player, the player the

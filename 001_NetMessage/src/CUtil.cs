@@ -1,8 +1,6 @@
-using Ionic.Zip; using UnityEngine; using System.Collections; using System.Collections.Generic; using System.IO; using System.Net; using System.Net.NetworkInformation; using System.Security.Cryptography; using System.Text; using System; using System.Linq; using System.Reflection; using GolfStar; 
-using UnityEngine.Networking; using UnityEngine.UI; using DG.Tweening; using ServerCommon;  using BestHTTP.JSON; using UnityEngine.Events;
+using Ionic.Zip; using UnityEngine; using System.Collections; using System.Collections.Generic; using System.IO; using System.Net; using System.Net.NetworkInformation; using System.Security.Cryptography; using System.Text; using System; using System.Linq; using System.Reflection;
+using UnityEngine.Networking; using UnityEngine.UI; using DG.Tweening; using UnityEngine.Events;
 using System.Globalization;
-using DigInvert.MAT;
-using InAppPurchase;
 
 
 public class CUtil

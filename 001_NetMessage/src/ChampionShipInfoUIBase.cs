@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using NetMessage;
-using Belvitec;
-using nu.Client;
-using Nettention.Proud;
 
 /// <summary>
 /// Base panel for one championship match: fills course, hole, wind and temperature text, then

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NetMessage;
-using Belvitec;
-using nu.Client;
 
 /// <summary>
 /// Normal-match info panel: shows a scrolling reward list focused on the player's entry, plus score

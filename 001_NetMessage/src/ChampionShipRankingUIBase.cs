@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NetMessage;
-using Belvitec;
-using nu.Client;
 
 /// <summary>
 /// Base ranking list; m_StopPacket blocks further page requests while one is still pending.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NetMessage;
-using Belvitec;
-using nu.Client;
 
 public class ChampionShipRankingUI_Final : ChampionShipRankingUIBase 
 {

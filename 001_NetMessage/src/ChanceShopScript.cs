@@ -1,6 +1,5 @@
 using DG.Tweening;
 using gs;
-using gs.Ex;
 using NetMessage;
 using System;
 using System.Collections.Generic;

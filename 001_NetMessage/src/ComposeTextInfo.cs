@@ -1,6 +1,5 @@
 using System.Xml;
 using UnityEngine;
-using ClientCommon;
 /// <summary>
 /// 합성 결과 텍스트 정보.
 /// </summary>

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using gstool;
 using gs;
 using System.Xml;
-using Assets;
 using NetMessage;
-using AssetBundles;
 using MAINMODE_TYPE = gs.Tournament.MAINMODE_TYPE;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System.Xml;
 using UnityEngine;
-using ClientCommon;
 using NetMessage;
 
 /// <summary>

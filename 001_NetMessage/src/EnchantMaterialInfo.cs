@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using UnityEngine;
 using NetMessage;
-using ClientCommon;
 
 /// <summary>
 /// 강화 재료정보.

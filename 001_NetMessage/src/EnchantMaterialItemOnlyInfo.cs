@@ -1,6 +1,5 @@
 using System.Xml;
 using UnityEngine;
-using ClientCommon;
 
 /// <summary>
 /// 강화에 들어가는 재료 아이템 정보.

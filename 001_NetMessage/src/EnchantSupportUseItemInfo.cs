@@ -1,6 +1,5 @@
 using System.Xml;
 using UnityEngine;
-using ClientCommon;
 
 /// <summary>
 /// 강화에 들어가는 강화 수치 상승용 아이템.

@@ -2,15 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
-using MATHTOOL;
 using NetMessage;
-using ResultCode;
-using FSMSystem;
-using gamemessage;
-using StatusDefine;
 using Debug = UnityEngine.Debug;
-using MapDefine;
-using GameTable;
 using System.IO;
 using Random = UnityEngine.Random;
 

@@ -2,8 +2,7 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using NetMessage;
-using ConstEHeader;
-using ARG_PACKET;
+using static ConstEHeader;
 using UnityEngine;
 using gs;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
-using ConstEHeader;
-using ARG_PACKET;
+using static ConstEHeader;
 using UnityEngine;
 using UnityEngine.UI;
 using NetMessage;

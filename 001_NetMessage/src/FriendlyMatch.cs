@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 using gs;
-using gstool;
 
 public class FriendlyMatch
 {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using gstool;
 using gs;
 using System.Xml;
-using Assets;
 
 /// <summary>
 /// Loads its table in the constructor, so the data exists from the first Instance access onward.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
-using MATHTOOL;
 
 //== class FunctionItemBtnInfo ==
 public class FunctionItemBtnInfo

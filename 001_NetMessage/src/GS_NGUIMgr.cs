@@ -1,5 +1,5 @@
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 
 public class GS_NGUIMgr : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using gsCommon;
 using NetMessage;
 using System;
 using System.Xml;

@@ -1,4 +1,3 @@
-using gui;
 
 /// <summary>
 /// Per-round state of one player in a match.

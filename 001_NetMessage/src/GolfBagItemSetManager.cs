@@ -2,14 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
-using MATHTOOL;
 using NetMessage;
-using ResultCode;
-using FSMSystem;
-using gamemessage;
-using StatusDefine;
 using Debug = UnityEngine.Debug;
-using XMLData;
 
 //////////////////////////////////////////////////////////////////////////////////////////
 //							골프백 셋 데이터

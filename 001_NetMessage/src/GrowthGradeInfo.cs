@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using UnityEngine;
 using NetMessage;
-using ClientCommon;
 
 /// <summary>
 /// 성장비율 스팩확인용.

@@ -1,4 +1,3 @@
-using table;
 
 public class GuildWarRewardData
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using gs;
 using System.Globalization;
 using System.Xml;
-using ConstEHeader;
+using static ConstEHeader;
 using System.Xml.Serialization;
 
 public class InAppManager : Singleton<InAppManager>

@@ -1,5 +1,4 @@
 using System.Xml;
-using DataStructures;
 
 public class ItemPurchaseData_LIMITED_WORLD : ItemPurchaseData
 {

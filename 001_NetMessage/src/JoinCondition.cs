@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MATH = gs.CMath;
 using CONST = gs.CConst;
-using VALUE = gs.CValue;
 using gs;
 using System;
 using System.Xml;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Xml;
 using gs;
-using gu;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using MTUnityNetwork;
 using System;
 using System.Collections.Generic;
 using System.Xml;

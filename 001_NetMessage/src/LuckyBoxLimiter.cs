@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DeviceInfo;
 
 public class LuckyBoxLimiter : Singleton<LuckyBoxLimiter>
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using gs;
-using gu;
 
 public class MemoryUtil
 {

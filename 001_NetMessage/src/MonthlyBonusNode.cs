@@ -1,4 +1,3 @@
-using DR;
 using NetMessage;
 using System;
 using UnityEngine;

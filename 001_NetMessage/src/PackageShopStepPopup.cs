@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using NetMessage;
 using DG.Tweening;
 using System;
-using ClientCommon;
 
 public class PackageShopStepPopup : UIBase
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TsBundle;
 using UnityEngine;
 using System;
 using System.Xml;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using gs;
 using UnityEngine;
 using UnityEngine.UI;
-using Sfs2X.Entities.Data;
 using NetMessage;
 using System.Collections;
 

@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using System;
 using System.Xml;
 using gs;
-using UI;
 using NetMessage;
 
-using AssetBundles;
 using Ionic.Zlib;
 using Ionic.Zip;
 using DG.Tweening;
-using Te = SpawnPoint;
 using UnityEngine.Networking;
 using System.Net.Mail;
 using UnityEngine.SceneManagement;

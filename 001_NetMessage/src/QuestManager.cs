@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using gs;
-using GAME;
 using System.Xml;
 
 /// <summary>

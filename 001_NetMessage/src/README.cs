@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using gs;
 using NetMessage;
-using TapDatabase;
 
 public class UI_SkinsMatch_Info : GuiControl
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 using gs;
-using gu3;
 using NetMessage;
 
 /// <summary>

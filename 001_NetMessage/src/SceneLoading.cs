@@ -1,5 +1,5 @@
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 using gs;
 
 public class SceneLoading : SceneBase

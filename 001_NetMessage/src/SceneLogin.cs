@@ -1,13 +1,8 @@
 using Ionic.Zlib;
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 using gs;
-using gu3;
 using NetMessage;
-using MPM_accGALRAREX;
-using Serializer;
-using DynamicAlbum;
-using Tutorial;
 
 /// <summary>
 /// Login scene handler: drives notice, device check, guest account binding and the auth and game

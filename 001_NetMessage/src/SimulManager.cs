@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using UnityEngine;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 using gs;
 using gs.ai;

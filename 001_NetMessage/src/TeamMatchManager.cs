@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Linq;
 using NetMessage;
-using StarkPrime;
 #pragma warning disable 618
 
 /// <summary>

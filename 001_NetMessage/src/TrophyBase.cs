@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using com.ootii.Messages;
 using gs;
-using gu;
 using NetMessage;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using com.ootii.Messages;
 using gs;
-using gu;
 using NetMessage;
 using System.IO;
 using System.Xml;

@@ -1,4 +1,3 @@
-using proto;
 using gs;
 using System.Collections.Generic;
 

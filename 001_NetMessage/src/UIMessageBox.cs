@@ -1,6 +1,5 @@
 using gs;
 using NetMessage;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

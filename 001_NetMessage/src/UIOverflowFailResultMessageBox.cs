@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Vectrosity;
 
 /// <summary>
 /// Result popup for a failed overflow step: shows the upgraded item's model or icon with an effect,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Vectrosity;
 
 /// <summary>
 /// Result popup for a successful overflow step: shows the model, the new step effect, ability

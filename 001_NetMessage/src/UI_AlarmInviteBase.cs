@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System;
-using ClassLibraryCommon;
 using gs;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleDB;
 using gs;
 using DG.Tweening;
 

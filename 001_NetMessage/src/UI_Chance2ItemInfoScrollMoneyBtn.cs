@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 
 
 public class UI_Chance2ItemInfoScrollMoneyBtn : Gui2ImgBtn

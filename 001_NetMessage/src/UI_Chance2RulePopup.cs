@@ -1,5 +1,3 @@
-using DeviceInfo;
-using _root;
 
 public class UI_Chance2RulePopup : GuiControl
 {

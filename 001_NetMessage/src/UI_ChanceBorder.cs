@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using ConstEHeader;
+using static ConstEHeader;
 
 public class UI_ChanceBorder : UI_RightBorder4
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MsgBox;
 
 public class UI_ChanceResultRepeat : Gui2ImgBtn
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 using NetMessage;
-using ConstEHeader;
+using static ConstEHeader;
 
 public class UI_ChanceBase : Gui2ImgBtn
 {

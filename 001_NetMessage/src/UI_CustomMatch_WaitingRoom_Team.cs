@@ -4,7 +4,6 @@ using NetMessage;
 using DG.Tweening;
 using gs;
 using UnityEngine.UI;
-using SimpleJSON;
 
 public class UI_CustomMatch_WaitingRoom_Team : UIBase
 {

@@ -1,11 +1,8 @@
 using UnityEngine;
 using gs;
-using gscommon;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using com.wb;
 using System;
-using er;
 
 
 /// <summary>

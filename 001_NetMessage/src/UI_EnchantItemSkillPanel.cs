@@ -1,7 +1,5 @@
 using UnityEngine;
-using BestHTTP.JSON;
 using System.Security;
-using mxJson;
 
 public class UI_EnchantItemSkillPanel : GuiControl
 {

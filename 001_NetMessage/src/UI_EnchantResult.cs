@@ -1,5 +1,4 @@
 using UnityEngine;
-using SoundDefine;
 
 /// <summary>
 /// Full-screen result popup for a compose or combine attempt; which one is decided by

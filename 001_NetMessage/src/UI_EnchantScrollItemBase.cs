@@ -1,4 +1,3 @@
-using valrelix;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

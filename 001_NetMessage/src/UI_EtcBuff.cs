@@ -4,10 +4,8 @@ using DG.Tweening;
 using gs;
 using NetMessage;
 using UnityEngine;
-using TextureNS;
 using Rect = UnityEngine.Rect;
 using Object = UnityEngine.Object;
-using Errortype = gs.Errortype;
 
 public class UI_EtcBuff : GuiScrollX_EX2
 {

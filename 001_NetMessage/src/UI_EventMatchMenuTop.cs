@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NetMessage;
-using ConstEHeader;
+using static ConstEHeader;
 using gs;
 
 public class UI_EventMatchMenuTop : GuiControl

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Kakera;
 using NetMessage;
 using DG.Tweening;
-using Engine;
 
 public class UI_EventMatchScheduleInfoBase : GuiControl
 {

@@ -1,6 +1,5 @@
 using gs;
-using ConstEHeader;
-using ARG_PACKET;
+using static ConstEHeader;
 using UnityEngine;
 using UnityEngine.UI;
 

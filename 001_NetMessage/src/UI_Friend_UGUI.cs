@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using ConstEHeader;
-using HUB2Response;
+using static ConstEHeader;
 
 public class UI_Friend_UGUI : UIBase
 {

@@ -2,9 +2,6 @@ using UnityEngine;
 using gs;
 using NetMessage;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using ClassLibrary;
 using UnityEngine.UI;
 
 //**********************************************************************

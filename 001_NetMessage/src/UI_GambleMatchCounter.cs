@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using NetMessage;
-using RoomManagerDefines;
-using EXPUtil;
 
 /// <summary>
 /// Waiting panel. When the room fills, or the wait ends with enough players, it opens the start

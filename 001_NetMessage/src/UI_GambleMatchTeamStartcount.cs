@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using NetMessage;
-using RoomManagerDefines;
-using EXPUtil;
 
 /// <summary>
 /// Full-screen countdown before the game starts. It holds LobbyLock from creation until the master

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Gui;
 
 public class UI_GuildHelpPageCloseBtn : Gui2ImgBtn
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
-using Gui;
 using NetMessage;
-using ConstEHeader;
+using static ConstEHeader;
 
 public class UI_GuildMemberInfoCloseBtn : Gui2ImgBtn
 {

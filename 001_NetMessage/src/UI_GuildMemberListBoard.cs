@@ -1,6 +1,4 @@
 using System;
-using jsonData;
-using TsUtility;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using gs;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DRAMETOR.ICETEA.GAMELIB;
 
 public class UI_GuildWarBase : GuiControl
 {

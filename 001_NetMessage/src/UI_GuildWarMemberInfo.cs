@@ -1,9 +1,6 @@
 using UnityEngine;
 
 using NetMessage;
-using Gui;
-using SDG;
-using HutongGames.PlayMaker;
 
 public class UI_GuildWarMemberInfo : GuiControl
 {

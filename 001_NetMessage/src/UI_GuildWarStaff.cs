@@ -1,5 +1,4 @@
 using gs;
-using gs.account;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using Pathfinding;
-using ClientCommon;
 using NetMessage;
 using UnityEngine;
 

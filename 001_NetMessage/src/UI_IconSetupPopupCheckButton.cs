@@ -1,6 +1,4 @@
 using UnityEngine;
-using Pathfinding;
-using ClientCommon;
 
 /// <summary>
 /// Checkbox that chooses the default icon instead of a listed one.

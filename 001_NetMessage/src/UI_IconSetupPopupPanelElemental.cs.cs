@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.IO;
-using Pathfinding;
-using ClientCommon;
 
 /// <summary>
 /// One row of the icon list, showing an icon's title, detail and owned mark; the row is sized to

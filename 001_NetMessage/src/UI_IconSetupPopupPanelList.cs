@@ -1,6 +1,4 @@
 using UnityEngine;
-using Pathfinding;
-using ClientCommon;
 
 /// <summary>
 /// Scrolling list holding one row per icon that has a non-zero index.

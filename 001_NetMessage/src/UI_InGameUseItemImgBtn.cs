@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetClientMessage;
 
 /// <summary>
 /// Clickable item icon. It checks for duplicates, per-hole limits, club restrictions and event

@@ -1,7 +1,5 @@
 using UnityEngine;
 using NetMessage;
-using MiniJSON;
-using HoldemSource.MiveFen;
 
 /// <summary>
 /// Paid purchase popup for one trophy. Buy and renew use the same product id, and only the

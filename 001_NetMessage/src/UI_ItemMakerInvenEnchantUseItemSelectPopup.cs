@@ -1,4 +1,3 @@
-using sw.common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using AwakeEventSystem;
 using gs;
 using NetMessage;
 using System;

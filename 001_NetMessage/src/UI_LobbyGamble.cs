@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using NetMessage;
-using RoomManagerDefines;
-using MathUtil;
 
 /// <summary>
 /// Waiting room for a wager match. It has player seats in a 2x2 grid, placeholders in empty seats,

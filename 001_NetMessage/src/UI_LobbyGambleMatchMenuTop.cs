@@ -1,5 +1,4 @@
 using UnityEngine;
-using MathUtil;
 using gs;
 
 public class UI_LobbyGambleMatchMenuTop : UI_MenuTop

@@ -1,7 +1,5 @@
 using UnityEngine;
 using NetMessage;
-using RoomManagerDefines;
-using EXPUtil;
 
 public class UI_LobbyGambleMatchStartBtn : Gui2ImgBtn
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using bio.CSV;
 
 using NetMessage;
 

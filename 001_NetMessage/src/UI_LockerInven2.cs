@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using FSNet;
 using gs;
-using MessageType;
 using NetMessage;
 
 public class UI_LockerUseScroll2 : UI_LockerScroll

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Shared;
-using GsCommon;
-using NetDefines;
 
 /// <summary>
 /// Detail panel for the item currently selected in the locker. The constructor copies everything it

@@ -3,7 +3,6 @@ using NetMessage;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ValueType;
 
 public class UI_MainRank_GuildRankBtn : UI_MainMenuTopBtn
 {

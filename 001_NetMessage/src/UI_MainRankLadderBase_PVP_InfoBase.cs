@@ -1,4 +1,3 @@
-using netmessage_space;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
-using ConstEHeader;
-using Framework;
+using static ConstEHeader;
 
 //랭킹 그림 
 public class UI_RankingTitle : GuiControl

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using gprotocol;
 using NetMessage;
 using gs;
-using  gameDefine;
 
 
 

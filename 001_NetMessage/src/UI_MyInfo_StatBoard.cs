@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using gs;
 using NetMessage;
-using ConstEHeader;
-using ConstVPushHeader;
-using ConstCTRHeader;
+using static ConstEHeader;
 
 public class UI_MyInfo_StatBoard : UI_RightBorder4
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CsLib;
-using TPMath;
 
 public class UI_MyNameCardClickArea : GuiControl
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CsLib;
-using TPMath;
 
 /// <summary>
 /// One instance per direction: the open button and the close button swap visibility as the name

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 
 /// <summary>
 /// Support inquiry button. Guests are sent to the account join window, and logged-in users get the

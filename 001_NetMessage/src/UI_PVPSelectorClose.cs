@@ -1,5 +1,4 @@
 using UnityEngine;
-using MTV3DCommon;
 
 public class UI_PVPSelectorClose : Gui2ImgBtn
 {

@@ -1,6 +1,5 @@
 using gs;
 using UnityEngine;
-using Sfs2X.Entities.Data;
 using NetMessage;
 
 /// <summary>

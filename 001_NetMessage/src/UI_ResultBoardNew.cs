@@ -1,6 +1,5 @@
 using gs;
 using NetMessage;
-using PribeZa.ServiceStruct.Players;
 using UnityEngine;
 
 /// <summary>

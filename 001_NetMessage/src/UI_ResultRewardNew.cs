@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using HighData;
-using HighStruct;
 using gs;
 using DG.Tweening;
 

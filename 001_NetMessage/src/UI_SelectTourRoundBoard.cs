@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using gsTourMode;
 using NetMessage;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using gs;
-using GoogleDataAnalytics;
-using gsmessage;
-using ConstEHeader;
+using static ConstEHeader;
 
 /// <summary>
 /// Shared layout sizes and colours for the round board panels, in unscaled units multiplied by

@@ -1,9 +1,6 @@
-using CLIENT_TO_GAME;
-using Exchange;
 using NetMessage;
-using ConstEHeader;
+using static ConstEHeader;
 using UnityEngine;
-using DataKey;
 
 public class UI_SupportSystem : GuiControl
 {

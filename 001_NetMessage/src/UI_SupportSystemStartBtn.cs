@@ -1,5 +1,5 @@
 using NetMessage;
-using ConstEHeader;
+using static ConstEHeader;
 
 public class UI_SupportSystemStartBtn : UI_MainMenuTopBtn
 {

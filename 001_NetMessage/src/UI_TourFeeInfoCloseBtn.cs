@@ -1,7 +1,5 @@
 using UnityEngine;
 using gs;
-using GoogleDataAnalytics;
-using gsmessage;
 
 public class UI_TourFeeInfoCloseBtn : Gui2ImgBtn
 {

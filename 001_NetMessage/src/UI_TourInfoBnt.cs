@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
 using gs;
-using ConstEHeader;
-using SubGameMgr;
-using GoogleDataAnalytics;
-using gsmessage;
+using static ConstEHeader;
 
 public class UI_TourInfoBnt : Gui2ImgTextBtn
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
-using ConstEHeader;
+using static ConstEHeader;
 
-using TextureID = ConstTexId.TEXID;
 
 public class UI_TourRoundDesc : GuiControl
 {

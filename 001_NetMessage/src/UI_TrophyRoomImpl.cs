@@ -1,5 +1,4 @@
 using gs;
-using gu;
 using NetMessage;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using gs;
-using gu;
 
 /// <summary>
 /// Builds a snapping list of the currently active trophies in locationTrophy order, fixed when it

@@ -1,4 +1,3 @@
-using net.cysalin.font;
 using UnityEngine;
 
 public class UI_WorldRankLadder : GuiControl

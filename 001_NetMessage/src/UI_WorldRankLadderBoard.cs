@@ -1,13 +1,5 @@
 using System;
 using UnityEngine;
-using net.cysalin.button;
-using net.cysalin.typing;
-using net.cysalin.text;
-using net.cysalin.font;
-using net.cysalin.digit;
-using net.cysalin.gesture;
-using GameNetwork;
-using GameNetworkNamespace;
 
 public class UI_RightBorderWorldLadder : UI_RightBorder1
 {

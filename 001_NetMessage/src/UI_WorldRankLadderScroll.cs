@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameNetwork;
 
 /// <summary>
 /// Paged ranking list. Dragging the last row up past 70 percent flags the next page, which is

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameNetwork;
-using net.cysalin.tile;
 
 /// <summary>
 /// Ticket count box, sized from its background texture.

@@ -2,7 +2,6 @@
 
 using UnityEngine;
 using System.Runtime.InteropServices;
-using GameNetwork;
 
 /// <summary>
 /// iOS mail edit box driven through native calls. The C# side only places it over this control's

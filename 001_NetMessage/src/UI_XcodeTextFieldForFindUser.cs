@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Runtime.InteropServices;
 
-using GameNetwork;
 
 /// <summary>
 /// Friend search counterpart of the mail box, with its own native box and its own creation flag.

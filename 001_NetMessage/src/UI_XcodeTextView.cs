@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Runtime.InteropServices;
 
-using GameNetwork;
 
 /// <summary>
 /// Native text view shared by all instances. mTempCount tracks how many instances are alive.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using MATSDK;
-using MATWP8;
-using MATWinStore;
 
 public class launch : MonoBehaviour {
 	// Use this for initialization

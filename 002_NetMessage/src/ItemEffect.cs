@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetSerializer;
 using NetMessage;
 using System;
 using System.Xml;

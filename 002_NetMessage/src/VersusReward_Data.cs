@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
-using NetServiceDefine;
-using NetDataDefine;
 
 /// <summary>
 /// 승리보상

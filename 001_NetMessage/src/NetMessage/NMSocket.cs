@@ -1,8 +1,6 @@
 using System;
 using System.Net.Sockets;
 using Interface;
-using Common;
-using Message;
 
 namespace NetMessage
 {
