@@ -155,7 +155,7 @@ public partial class CPlayer : CPlayerBase
   public void DoSpecialGameRuleShotCountEnd()
   {
     // In single near-pin games a round already ended for the local player is not ended twice.
-    if (Singleton<RoomManager>.Instance.IsSpecialRuleGameSingle(NetMessage.eGAME_MODE.GAME_MODE_SPECIAL_NEARPIN)
+    if (Singleton<RoomManager>.Instance.IsSpecialRuleGameSingle(NetMessage.eGAME_MODE_.GAME_MODE_SPECIAL_NEARPIN)
       && CPlayerManager.MyPlayerInstance() != null
       && CPlayerManager.MyPlayerInstance().GetState() >= PLAYERSTATE.STATE_GAME_ROUND_END)
     {
@@ -760,7 +760,7 @@ public partial class CPlayer : CPlayerBase
 						}
 					}
 
-					if(Singleton<RoomManager>.Instance.RoomInfo.mode == (int)NetMessage.eGAME_MODE.GAME_MODE_SPECIAL_GRANDCHAMPIONSHIP)
+					if(Singleton<RoomManager>.Instance.RoomInfo.mode == (int)NetMessage.eGAME_MODE_.GAME_MODE_SPECIAL_GRANDCHAMPIONSHIP)
 					{
 						GrandChampionShipCourseInfo courseInfo = Singleton<GrandChampionShipManager>.Instance.GetCourseInfo(Singleton<GrandChampionShipManager>.Instance.SelectChampionShipMatch.MatchIndex, Singleton<RoomManager>.Instance.CurTournament.ID);
 						if(courseInfo.NoSkill)

@@ -1,4 +1,5 @@
 using System;
+using NetMessage;
 using System.Collections.Generic;
 using UnityEngine;
 

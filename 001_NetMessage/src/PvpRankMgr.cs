@@ -148,7 +148,7 @@ public class PvPRankMgr : Singleton<PvPRankMgr>
 
         while (iterRank.MoveNext())
         {
-            if (iterRank.Current._rankInfo.rank == nRank)
+            if (iterRank.Current._rankInfo.pvpRankData.rank == nRank)
             {
                 foreach (PvPRankData data in _listRankInfo)
                 {
@@ -157,7 +157,7 @@ public class PvPRankMgr : Singleton<PvPRankMgr>
                 }
                 iterRank.Current._bTie = true;
             }
-            nRank = iterRank.Current._rankInfo.rank;
+            nRank = iterRank.Current._rankInfo.pvpRankData.rank;
         }
     }
 

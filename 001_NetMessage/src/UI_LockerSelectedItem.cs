@@ -1,4 +1,5 @@
 using UnityEngine;
+using NetMessage;
 
 /// <summary>
 /// Detail panel for the item currently selected in the locker. The constructor copies everything it

@@ -52,7 +52,7 @@ public class UI_ResultBoardNew : GuiControl
         mResultTop = new UI_ResultTopNew(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_200"), strLocation);
         mResultScore = new UI_ResultCenter(this, TextureMgr.AlignOPT.CENTER_TOP, 60, 74 + 13, 120);
 
-        if( Singleton<ResultViewData>.Instance.mTour.m_eGameMode == (NetMessage.eGAME_MODE)eGAME_MODE.PVPTOURNAMENT )
+        if( Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.PVPTOURNAMENT )
         {
             new UI_PVPTournamentResultBG( this , (eHOLE_RESULT)Singleton<ResultData>.Instance.kResultData.result , Singleton<ResultData>.Instance.kResultData.data.pvpTournamentIndex ,CUtilPlugin.Instance.MakeString(Singleton<ResultData>.Instance.kResultData.data.loginId) );
         }
@@ -85,19 +85,19 @@ public class UI_ResultBoardNew : GuiControl
                 new UI_RankingUpBG(this, prevFriendData, myFriendData.Clone());
             }
         }
-        if (Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE.CUSTOMCONPETITION_SCALE
-            || Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE.CUSTOMCONPETITION_TEAM)
+        if (Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.CUSTOMCONPETITION_SCALE
+            || Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.CUSTOMCONPETITION_TEAM)
         {
             UI_CustomMatch_RoundRewardPopup _rewardPopup = UIManager.Instance.Push<UI_CustomMatch_RoundRewardPopup>("Custom_Match/Custom_Match_result_popup");
             // In team mode the popup's last argument reports whether the team won; in scale mode
             // it is always true.
-            if (Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE.CUSTOMCONPETITION_TEAM)
+            if (Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.CUSTOMCONPETITION_TEAM)
                 _rewardPopup.Init(Singleton<ResultViewData>.Instance.mTour.ID, string.Empty, (CUSTOMCONPETITION_SCALE)Singleton<ResultData>.Instance.kResultData.rewardId, Singleton<ResultViewData>.Instance.UserRank, Singleton<ResultViewData>.Instance.teamresult == eHOLE_RESULT.WIN);
             else
                 _rewardPopup.Init(Singleton<ResultViewData>.Instance.mTour.ID, string.Empty, (CUSTOMCONPETITION_SCALE)Singleton<ResultData>.Instance.kResultData.rewardId, Singleton<ResultViewData>.Instance.UserRank, true);
         }
 
-        if (tour.m_eGameMode == NetMessage.eGAME_MODE.EVENT)
+        if (tour.m_eGameMode == NetMessage.eGAME_MODE_.EVENT)
             Singleton<EventMatchManager>.Instance.m_bIsAfterReward = true;
     }
 

@@ -232,6 +232,8 @@ namespace NetMessage
 		public byte		languageCode;
 		public ushort	abtCollection;
 		public int[]	trophyInfo = new int[3];
+		public int		paidGpMoney;
+		public int		paidStar;
 
 		public CHAR_INFO_ ( )
 		{
@@ -270,6 +272,8 @@ namespace NetMessage
 			// Exactly 3 ints are read (12 bytes), one for each trophyInfo slot.
 			for ( int i = 0; i != 3; ++i )
 				CONVERT_DATA.StreamToInt ( ref stream, ref pos, ref trophyInfo [i] );
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref paidGpMoney);
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref paidStar);
 		}
 	}
 
@@ -425,6 +429,9 @@ namespace NetMessage
 		public byte		enchantRankMax;
 		public byte		enchantTryCount;
 		public byte		enchantTryCountMax;
+		public byte	enchantLevel;
+		public byte	enchantLevelMax;
+		public int		enchantExp;
 
 		public ENCHANTINFO ( )
 		{
@@ -439,6 +446,9 @@ namespace NetMessage
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, enchantRankMax );
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, enchantTryCount );
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, enchantTryCountMax );
+			CONVERT_DATA.ByteToStream(ref stream, ref pos, enchantLevel);
+			CONVERT_DATA.ByteToStream(ref stream, ref pos, enchantLevelMax);
+			CONVERT_DATA.IntToStream(ref stream, ref pos, enchantExp);
 		}
 		
 		public void ParseByteStream ( ref byte[] stream, ref int pos )
@@ -449,6 +459,9 @@ namespace NetMessage
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref enchantRankMax );
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref enchantTryCount );
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref enchantTryCountMax );
+			CONVERT_DATA.StreamToByte(ref stream, ref pos, ref enchantLevel);
+			CONVERT_DATA.StreamToByte(ref stream, ref pos, ref enchantLevelMax);
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref enchantExp);
 		}
 	}
 
@@ -478,12 +491,18 @@ namespace NetMessage
 		public ushort	category;
 		public ushort	type;
 		public double	value;
+		public int		beforeIndex;
+		public int		currentIndex;
+		public DBTIMESTAMP limitedTime = new DBTIMESTAMP();
 
 		public void MakeByteStream ( ref byte[] stream, ref int pos )
 		{
 			CONVERT_DATA.UShortToStream ( ref stream, ref pos, category );
 			CONVERT_DATA.UShortToStream ( ref stream, ref pos, type );
 			CONVERT_DATA.DoubleToStream ( ref stream, ref pos, value );
+			CONVERT_DATA.IntToStream(ref stream, ref pos, beforeIndex);
+			CONVERT_DATA.IntToStream(ref stream, ref pos, currentIndex);
+			limitedTime.MakeByteStream(ref stream, ref pos);
 		}
 		
 		public void ParseByteStream ( ref byte[] stream, ref int pos )
@@ -491,6 +510,9 @@ namespace NetMessage
 			CONVERT_DATA.StreamToUShort ( ref stream, ref pos, ref category );
 			CONVERT_DATA.StreamToUShort ( ref stream, ref pos, ref type );
 			CONVERT_DATA.StreamToDouble ( ref stream, ref pos, ref value );
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref beforeIndex);
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref currentIndex);
+			limitedTime.ParseByteStream(ref stream, ref pos);
 		}
 	}
 
@@ -534,6 +556,9 @@ namespace NetMessage
 		public sbyte	inventoryIndex;
 		public byte		equipPos;
 		public byte		itemRank;
+		public byte	itemLock;
+		public int		skill3Point;
+		public ITEM_OPTION[] option = { new ITEM_OPTION(), new ITEM_OPTION(), new ITEM_OPTION() };
 		public ENCHANTINFO	enchantInfo = new ENCHANTINFO ( );
 
 		public void MakeByteStream ( ref byte[] stream, ref int pos )
@@ -543,6 +568,10 @@ namespace NetMessage
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, equipPos );
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, itemRank );
 			enchantInfo.MakeByteStream ( ref stream, ref pos );
+			CONVERT_DATA.ByteToStream(ref stream, ref pos, itemLock);
+			CONVERT_DATA.IntToStream(ref stream, ref pos, skill3Point);
+			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
+				option[i].MakeByteStream(ref stream, ref pos);
 		}
 		
 		public void ParseByteStream ( ref byte[] stream, ref int pos )
@@ -552,6 +581,10 @@ namespace NetMessage
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref equipPos );
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref itemRank );
 			enchantInfo.ParseByteStream ( ref stream, ref pos );
+			CONVERT_DATA.StreamToByte(ref stream, ref pos, ref itemLock);
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref skill3Point);
+			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
+				option[i].ParseByteStream(ref stream, ref pos);
 		}
 
 	}
@@ -610,6 +643,9 @@ namespace NetMessage
 		public sbyte	inventoryIndex;
 		public byte		equipPos;
 		public byte		itemRank;
+		public byte	itemLock;
+		public int		skill3Point;
+		public ITEM_OPTION[] option = { new ITEM_OPTION(), new ITEM_OPTION(), new ITEM_OPTION() };
 		public ENCHANTINFO	enchantInfo = new ENCHANTINFO ( );
 
 		public void MakeByteStream ( ref byte[] stream, ref int pos )
@@ -619,6 +655,10 @@ namespace NetMessage
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, equipPos );
 			CONVERT_DATA.ByteToStream ( ref stream, ref pos, itemRank );
 			enchantInfo.MakeByteStream ( ref stream, ref pos );
+			CONVERT_DATA.ByteToStream(ref stream, ref pos, itemLock);
+			CONVERT_DATA.IntToStream(ref stream, ref pos, skill3Point);
+			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
+				option[i].MakeByteStream(ref stream, ref pos);
 		}
 		
 		public void ParseByteStream ( ref byte[] stream, ref int pos )
@@ -628,6 +668,10 @@ namespace NetMessage
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref equipPos );
 			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref itemRank );
 			enchantInfo.ParseByteStream ( ref stream, ref pos );
+			CONVERT_DATA.StreamToByte(ref stream, ref pos, ref itemLock);
+			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref skill3Point);
+			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
+				option[i].ParseByteStream(ref stream, ref pos);
 		}
     }
 

@@ -54,6 +54,8 @@ namespace NetMessage
 		public int star;
 		public int coin;
 		public ushort drink;
+		public int paidGpMoney;
+		public int paidStar;
 
 		public sGAME_NOT_CHEAT_MONEY(AsyncSocketErrorEventHandler handler)
 		{
@@ -74,6 +76,8 @@ namespace NetMessage
 				CONVERT_DATA.StreamToUShort(ref stream, ref nOffset, ref drink);
 
 
+				CONVERT_DATA.StreamToInt(ref stream, ref nOffset, ref paidGpMoney);
+				CONVERT_DATA.StreamToInt(ref stream, ref nOffset, ref paidStar);
             }
             catch (System.Exception e)
             {

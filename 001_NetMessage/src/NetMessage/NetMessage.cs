@@ -30,6 +30,7 @@ namespace NetMessage
         public int courseIndex;
         public int score;
         public int point;
+        public byte firstReward;
 
         public TOURNEY_ROUND()
         {
@@ -45,6 +46,7 @@ namespace NetMessage
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref courseIndex);
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref score);
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref point);
+            CONVERT_DATA.StreamToByte(ref stream, ref pos, ref firstReward);
         }
     }
 
@@ -74,6 +76,7 @@ namespace NetMessage
         public byte level;
         public byte grade;
         public TOURNEY_ROUND[] tourneyRound;
+        public int iconId;
 
         /// <summary>
         /// The login id is fixed at 32 characters and the three round records are created up front
@@ -106,6 +109,7 @@ namespace NetMessage
             {
                 tourneyRound[i].ParseByteStream(ref stream, ref pos);
             }
+            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref iconId);
         }
     }
 
@@ -144,6 +148,8 @@ namespace NetMessage
         public int trophyId;
         public int trophyCount;
         public DBTIMESTAMP recvRewardTime;
+        public DBTIMESTAMP firstGainTime = new DBTIMESTAMP();
+        public DBTIMESTAMP rewardEndTime = new DBTIMESTAMP();
 
         public TROPHY_INFO()
         {
@@ -157,6 +163,8 @@ namespace NetMessage
             // The reward time follows the two ints directly; its own parser advances pos past
             // however many bytes it uses.
             recvRewardTime.ParseByteStream(ref stream, ref pos);
+            firstGainTime.ParseByteStream(ref stream, ref pos);
+            rewardEndTime.ParseByteStream(ref stream, ref pos);
         }
     }
 

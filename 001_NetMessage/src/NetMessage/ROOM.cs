@@ -69,6 +69,14 @@ namespace NetMessage
         public byte teePos;
         public byte designation;
         public bool aiPlayer;
+        public int setId;
+        public int ladderPoint;
+        public int membershipId;
+        public int iconId;
+        public int networkStatusMs;
+
+        // Slots of baseBody.
+        public enum equipmentindex { Face, Hair, Skin, Hair_Skin }
 
         public JOIN_INFO()
         {
@@ -134,6 +142,11 @@ namespace NetMessage
             CONVERT_DATA.StreamToByte(ref stream, ref pos, ref teePos);
             CONVERT_DATA.StreamToByte(ref stream, ref pos, ref designation);
             CONVERT_DATA.StreamToBool(ref stream, ref pos, ref aiPlayer);
+            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref setId);
+            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref ladderPoint);
+            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref membershipId);
+            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref iconId);
+            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref networkStatusMs);
         }
     }
 

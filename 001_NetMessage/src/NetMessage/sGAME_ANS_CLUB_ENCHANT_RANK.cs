@@ -37,6 +37,9 @@ namespace NetMessage
 		public ushort successUpRestCount;
 		public byte enchantResult;
 		public CLUBITEM clubItem;
+		public byte nextGeneralFeeType;
+		public byte nextAdvancedFeeType;
+		public byte nextLuxuryFeeType;
 		public sGAME_ANS_CLUB_ENCHANT_RANK(AsyncSocketErrorEventHandler handler)
 		{
 			clubItem = new CLUBITEM();
@@ -79,6 +82,9 @@ namespace NetMessage
 				// The club item parses from the shared cursor and has a variable size, so it must
 				// stay at the end.
 				clubItem.ParseByteStream( ref stream, ref nStartPos);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref nextGeneralFeeType);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref nextAdvancedFeeType);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref nextLuxuryFeeType);
 			}catch(System.Exception ex){
 				AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(22194,ex.ToString(),ex);
 				ErrorOccured(args);

@@ -23,6 +23,9 @@ namespace NetMessage
 		public byte generalRate;
 		public byte luxuryRate;
 		public byte safeRate;
+		public byte generalFeeType;
+		public byte advancedFeeType;
+		public byte luxuryFeeType;
 		public sGAME_ANS_FEE_ENCHANT_RANK(AsyncSocketErrorEventHandler handler)
 		{
 			OnError += handler;
@@ -49,6 +52,9 @@ namespace NetMessage
 				CONVERT_DATA.StreamToByte( ref stream, ref nStartPos, ref generalRate );
 				CONVERT_DATA.StreamToByte( ref stream, ref nStartPos, ref luxuryRate );
 				CONVERT_DATA.StreamToByte( ref stream, ref nStartPos, ref safeRate );
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref generalFeeType);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref advancedFeeType);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref luxuryFeeType);
 			}catch(System.Exception ex){
 				// A short stream stops the parse at the failing field; fields after it keep their
 				// old values.

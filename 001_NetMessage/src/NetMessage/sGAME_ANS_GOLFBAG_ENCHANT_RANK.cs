@@ -36,6 +36,9 @@ namespace NetMessage
 		public ushort successUpRestCount;
 		public byte enchantResult;
 		public GOLFBAGITEM golfbagItem;
+		public byte nextGeneralFeeType;
+		public byte nextAdvancedFeeType;
+		public byte nextLuxuryFeeType;
 		public sGAME_ANS_GOLFBAG_ENCHANT_RANK(AsyncSocketErrorEventHandler handler)
 		{
 			golfbagItem = new GOLFBAGITEM();
@@ -74,6 +77,9 @@ namespace NetMessage
 				// The bag item must be read last because it consumes the rest of the stream from
 				// the cursor.
 				golfbagItem.ParseByteStream( ref stream, ref nStartPos);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref nextGeneralFeeType);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref nextAdvancedFeeType);
+				CONVERT_DATA.StreamToByte(ref stream, ref nStartPos, ref nextLuxuryFeeType);
 			}catch(System.Exception ex){
 				// Failure codes differ per message, so a reported error can be traced to this
 				// answer.

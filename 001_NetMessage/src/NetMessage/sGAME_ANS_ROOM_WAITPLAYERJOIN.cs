@@ -42,6 +42,7 @@ namespace NetMessage
         /// </summary>
         public int[] currentWinningStreaks;
         public EXPENDETCINFINITEITEM[] etcInfiniteItem = new EXPENDETCINFINITEITEM[14];
+        public DBTIMESTAMP startTime = new DBTIMESTAMP();
 
         public sGAME_ANS_ROOM_WAITPLAYERJOIN(AsyncSocketErrorEventHandler handler)
         {
@@ -143,6 +144,7 @@ namespace NetMessage
                 {
                     this.etcInfiniteItem[i].ParseByteStream(ref stream, ref idx);
                 }
+                startTime.ParseByteStream(ref stream, ref idx);
             }
             catch (Exception ex)
             {

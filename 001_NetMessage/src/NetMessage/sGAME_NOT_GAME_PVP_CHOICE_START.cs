@@ -11,6 +11,7 @@ namespace NetMessage
         public byte nextPvpRound;
         public byte pvpRoundResult;
         public byte lastChance;
+        public int myLadderPoint;
 
         public sGAME_NOT_GAME_PVP_CHOICE_START (AsyncSocketErrorEventHandler handler)  { this.OnError += handler; }
 
@@ -25,6 +26,7 @@ namespace NetMessage
                 CONVERT_DATA.StreamToByte(ref stream, ref idx, ref this.nextPvpRound);
                 CONVERT_DATA.StreamToByte(ref stream, ref idx, ref this.pvpRoundResult);
                 CONVERT_DATA.StreamToByte(ref stream, ref idx, ref this.lastChance);
+                CONVERT_DATA.StreamToInt(ref stream, ref idx, ref myLadderPoint);
             }
             catch (Exception ex)
             {

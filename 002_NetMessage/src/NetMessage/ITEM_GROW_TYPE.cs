@@ -10,5 +10,11 @@ namespace NetMessage {
     ITEM_GROW_TRANSCEND = 4,
     ITEM_GROW_TRANSCEND_REVISION = 5,
     ITEM_GROW_MAX = 6,
+    eGROW_AvatarItem = 7,
+    eGROW_AvatarItemConvert = 8,
+    eGROW_ClubConvert = 9,
+    eGROW_ItemEnchant = 10,
+    eGROW_ItemEnchantV2 = 11,
+    eGROW_Tattoo = 12,
   };
 };

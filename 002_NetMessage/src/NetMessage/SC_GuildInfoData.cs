@@ -18,6 +18,13 @@ namespace NetMessage {
     GUILDWAR_RESULT_DRAW = 2,
     GUILDWAR_RESULT_LOSE = 3,
     GUILDWAR_RESULT_SPECIAL_LOSE = 4,
+    DRAW = GUILDWAR_RESULT_DRAW,
+    LOSE = GUILDWAR_RESULT_LOSE,
+    MATCHING_WIN_1ST = 5,
+    NotUsed = 6,
+    SPECIAL_LOSE = GUILDWAR_RESULT_SPECIAL_LOSE,
+    WAIT = 7,
+    WIN = GUILDWAR_RESULT_WIN,
   };
   /// <summary>
   /// PUBLIC comes after the three ranked leagues, so a check for ranked leagues must stop at 3 and
@@ -30,6 +37,12 @@ namespace NetMessage {
     GUILDWAR_LEAGUE_3RD = 3,
 
     GUILDWAR_LEAGUE_PUBLIC = 4,
+    BRONZE = 5,
+    GOLD = 6,
+    MY_GUILD = 7,
+    NONE = GUILDWAR_LEAGUE_NONE,
+    RANKING = 8,
+    SILVER = 9,
   };
   /// <summary>
   /// COURSE_TEE equals COURSE plus TEE (1 + 2 = 3), so the value can be read as two flags.
@@ -39,6 +52,9 @@ namespace NetMessage {
     GUILDWAR_PREPARE_RANDOM_COURSE = 1,
     GUILDWAR_PREPARE_RANDOM_TEE = 2,
     GUILDWAR_PREPARE_RANDOM_COURSE_TEE = 3,
+    COURSE_RANDOM = 4,
+    COURSE_TEE_RANDOM = 5,
+    TEE_RANDOM = 6,
   };
 
   /// <summary>

@@ -28,7 +28,12 @@ namespace NetMessage {
     /// <summary>
     /// 명예의 전당 총 갯수
     /// </summary>
-    HOLE_OF_FAME_MAX
+    HOLE_OF_FAME_MAX,
+    ALBATROSS = 6,
+    EVENT = 7,
+    GP = 8,
+    MAXSCORE = 9,
+    PERFECT = 10,
   }
 
   /// <summary>
@@ -50,7 +55,8 @@ namespace NetMessage {
     /// <summary>TOP 마무리</summary>
     HALL_OF_RECORD_TOP_FINISH       = 6,
     /// <summary>최고 대결 기록</summary>
-    HALL_OF_RECORD_RATE_MATCH       = 7
+    HALL_OF_RECORD_RATE_MATCH       = 7,
+    HALL_OF_RECORD_MAX = 8,
   }
 
   /// <summary>

@@ -6,6 +6,10 @@ namespace NetMessage {
     MAILBOX_REWARD = 0,
     MAILBOX_SYSTEM = 1,
     MAILBOX_NORMAL = 2,
+    ANNOUNCEMENT = 3,
+    PERSONAL = 4,
+    USER_PAGE = 5,
+    eTY_ALLMAIL = 6,
   }
 
   /// <summary>

@@ -7,5 +7,9 @@ namespace NetMessage {
     MATCHING_START_15 = 1,
     MATCHING_START_30 = 2,
     MATCHING_START_45 = 3,
+    _0MIN = 4,
+    _15MIN = 5,
+    _30MIN = 6,
+    _45MIN = 7,
   }
 }

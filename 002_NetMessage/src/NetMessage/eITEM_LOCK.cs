@@ -6,5 +6,7 @@ namespace NetMessage {
   public enum eITEM_LOCK {
     ITEM_UNLOCK,
     ITEM_LOCK,
+    LOCK = ITEM_LOCK,
+    NOT_LOCK = 2,
   };
 };

@@ -6,5 +6,7 @@ namespace NetMessage {
     TROPHY_RECV_STAR = 0,  // star
     TROPHY_RECV_GP,   // gp
     TROPHY_RECV_MAX,
+    eTROPHY_RECV_ALL_TYPE_FOREVER = 3,
+    eTROPHY_RECV_ALL_TYPE_NORMAL = 4,
   }
 };

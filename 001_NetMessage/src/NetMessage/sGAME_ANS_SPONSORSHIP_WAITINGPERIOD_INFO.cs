@@ -1,0 +1,39 @@
+using System;
+
+namespace NetMessage
+{
+    /// <summary>
+    /// The waiting period: its end and the sponsee of the last period.
+    /// </summary>
+    public class sGAME_ANS_SPONSORSHIP_WAITINGPERIOD_INFO : Interface.AsyncSocketClass
+    {
+        public byte ack;
+        public ushort err;
+        public DBTIMESTAMP endDate;
+        public WorldstarInfo lastSponsee;
+
+        public sGAME_ANS_SPONSORSHIP_WAITINGPERIOD_INFO(Interface.AsyncSocketErrorEventHandler handler)
+        {
+            endDate = new DBTIMESTAMP();
+            lastSponsee = new WorldstarInfo();
+            this.OnError += handler;
+        }
+
+        public void ParseByteStream(ref byte[] stream)
+        {
+            int start_index = 0;
+            try
+            {
+                CONVERT_DATA.StreamToByte(ref stream, ref start_index, ref ack);
+                CONVERT_DATA.StreamToUShort(ref stream, ref start_index, ref err);
+                endDate.ParseByteStream(ref stream, ref start_index);
+                lastSponsee.ParseByteStream(ref stream, ref start_index);
+            }
+            catch (Exception ex)
+            {
+                Interface.AsyncSocketErrorEventArgs e = new Interface.AsyncSocketErrorEventArgs(22417, ex.ToString(), ex);
+                ErrorOccured(e);
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+
+namespace NetMessage
+{
+    /// <summary>
+    /// Asks for the special sponsor reward; the body is empty.
+    /// </summary>
+    public class sGAME_REQ_SPONSORSHIP_SPECIALSPONSOR_REWARDINFO : Interface.AsyncSocketClass
+    {
+
+        public sGAME_REQ_SPONSORSHIP_SPECIALSPONSOR_REWARDINFO(Interface.AsyncSocketErrorEventHandler handler)
+        {
+            this.OnError += handler;
+        }
+
+        public void MakeByteStream(Interface.CClient client)
+        {
+            byte[] stream = new byte[10240];
+            int start_index = 0;
+            Array.Clear(stream, 0, 10240);
+            try
+            {
+                if (!client.Send(20000, start_index, 21422, stream))
+                {
+                    throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+                }
+            }
+            catch (Exception ex)
+            {
+                Interface.AsyncSocketErrorEventArgs e = new Interface.AsyncSocketErrorEventArgs(21422, ex.ToString(), ex);
+                ErrorOccured(e);
+            }
+        }
+    }
+}
