@@ -1,0 +1,45 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Answer to an etc item purchase: the balance of the money type paid, the paid part left and the
+	/// item bought.
+	/// </summary>
+	public class sGAME_ANS_ETC_BUY : AsyncSocketClass
+	{
+		public byte ack;
+		public ushort err;
+		public byte moneyType;
+		public int money;
+		public int remainPaidMoney;
+		public ETCITEM etcItem;
+
+		public sGAME_ANS_ETC_BUY(AsyncSocketErrorEventHandler handler)
+		{
+			etcItem = new ETCITEM();
+			OnError += handler;
+		}
+
+		public void ParseByteStream(ref byte[] stream)
+		{
+			int pos = 0;
+
+			try
+			{
+				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref ack);
+				CONVERT_DATA.StreamToUShort(ref stream, ref pos, ref err);
+				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref moneyType);
+				CONVERT_DATA.StreamToInt(ref stream, ref pos, ref money);
+				CONVERT_DATA.StreamToInt(ref stream, ref pos, ref remainPaidMoney);
+				etcItem.ParseByteStream(ref stream, ref pos);
+			}
+			catch (Exception ex)
+			{
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(22137, ex.ToString(), ex);
+				ErrorOccured(e);
+			}
+		}
+	}
+}

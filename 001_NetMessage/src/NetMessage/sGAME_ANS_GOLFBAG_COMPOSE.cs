@@ -1,0 +1,47 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Answer to a golf bag compose: the result, the balances of the cost type paid and the item after
+	/// the compose.
+	/// </summary>
+	public class sGAME_ANS_GOLFBAG_COMPOSE : AsyncSocketClass
+	{
+		public byte ack;
+		public ushort err;
+		public byte result;
+		public int costType;
+		public int remainMoney;
+		public int remainPaidMoney;
+		public GOLFBAGITEM golfbagItem;
+
+		public sGAME_ANS_GOLFBAG_COMPOSE(AsyncSocketErrorEventHandler handler)
+		{
+			golfbagItem = new GOLFBAGITEM();
+			OnError += handler;
+		}
+
+		public void ParseByteStream(ref byte[] stream)
+		{
+			int pos = 0;
+
+			try
+			{
+				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref ack);
+				CONVERT_DATA.StreamToUShort(ref stream, ref pos, ref err);
+				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref result);
+				CONVERT_DATA.StreamToInt(ref stream, ref pos, ref costType);
+				CONVERT_DATA.StreamToInt(ref stream, ref pos, ref remainMoney);
+				CONVERT_DATA.StreamToInt(ref stream, ref pos, ref remainPaidMoney);
+				golfbagItem.ParseByteStream(ref stream, ref pos);
+			}
+			catch (Exception ex)
+			{
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(22356, ex.ToString(), ex);
+				ErrorOccured(e);
+			}
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Unequips the club in the given inventory slot.
+	/// </summary>
+	public class sGAME_REQ_CLUB_RELEASE : AsyncSocketClass
+	{
+		public sbyte inventoryIndex;
+
+		public sGAME_REQ_CLUB_RELEASE(AsyncSocketErrorEventHandler handler)
+		{
+			OnError += handler;
+		}
+
+		public void MakeByteStream(CClient client)
+		{
+			byte[] stream = new byte[10240];
+			int pos = 0;
+			Array.Clear(stream, 0, 10240);
+
+			try
+			{
+				CONVERT_DATA.SByteToStream(ref stream, ref pos, inventoryIndex);
+
+				if (!client.Send(20000, pos, 21114, stream))
+					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+			}
+			catch (Exception ex)
+			{
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21114, ex.ToString(), ex);
+				ErrorOccured(e);
+			}
+		}
+	}
+}
