@@ -1,0 +1,35 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Asks for the state of the single game to continue.
+	/// </summary>
+	public class sGAME_REQ_CONTINUE_SINGLE_RESULT : AsyncSocketClass
+	{
+
+		public sGAME_REQ_CONTINUE_SINGLE_RESULT(AsyncSocketErrorEventHandler handler)
+		{
+			OnError += handler;
+		}
+
+		public void MakeByteStream(CClient client)
+		{
+			byte[] stream = new byte[10240];
+			int pos = 0;
+			Array.Clear(stream, 0, 10240);
+
+			try
+			{
+				if (!client.Send(20000, pos, 21268, stream))
+					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+			}
+			catch (Exception ex)
+			{
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21268, ex.ToString(), ex);
+				ErrorOccured(e);
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+	/// <summary>
+	/// Reports that this player has finished the shot motion of another player.
+	/// </summary>
+	public class sGAME_REQ_GAME_SHOT_MOTION : AsyncSocketClass
+	{
+
+		public sGAME_REQ_GAME_SHOT_MOTION(AsyncSocketErrorEventHandler handler)
+		{
+			OnError += handler;
+		}
+
+		public void MakeByteStream(CClient client)
+		{
+			byte[] stream = new byte[10240];
+			int pos = 0;
+			Array.Clear(stream, 0, 10240);
+
+			try
+			{
+				if (!client.Send(20000, pos, 21039, stream))
+					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+			}
+			catch (Exception ex)
+			{
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21039, ex.ToString(), ex);
+				ErrorOccured(e);
+			}
+		}
+	}
+}
