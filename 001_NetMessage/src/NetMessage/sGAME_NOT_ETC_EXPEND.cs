@@ -29,7 +29,7 @@ namespace NetMessage
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23112, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23422, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}

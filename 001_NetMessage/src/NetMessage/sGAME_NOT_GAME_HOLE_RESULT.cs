@@ -79,7 +79,7 @@ namespace NetMessage
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23031, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23434, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}

@@ -28,7 +28,7 @@ namespace NetMessage
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23024, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23424, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}

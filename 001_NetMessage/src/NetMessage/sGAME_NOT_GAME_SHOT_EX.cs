@@ -28,7 +28,7 @@ namespace NetMessage
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23025, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23435, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}

@@ -26,7 +26,7 @@ namespace NetMessage
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23109, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(23419, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}

@@ -25,12 +25,12 @@ namespace NetMessage
 			{
 				CONVERT_DATA.UShortToStream(ref stream, ref pos, itemId);
 
-				if (!client.Send(20000, pos, 21129, stream))
+				if (!client.Send(20000, pos, 21593, stream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21129, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21593, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}
