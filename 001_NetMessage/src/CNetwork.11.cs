@@ -329,7 +329,7 @@ public partial class CNetwork : Singleton<CNetwork>
             // In the golf shop state with the shop position selected, any existing right border is
             // closed, destroyed and cleared before a new one is made. Otherwise the limited-shop
             // popup list is rebuilt when its base exists.
-            if (Singleton<PackageExpansionManager>.Instance.mOpeneShopPosition == eShopPosition.SHOP && CEngine.Instance.GAMESTATE == eGAMESTATE.GAMESTATE_GOLF_SHOP)
+            if (Singleton<PackageExpansionManager>.Instance.mOpeneShopPosition == eShopPosition.SHOP && CEngine.Instance.GAMESTATE == eGAMESTATE.GAMESTATE_GOLFSHOP)
             {
                 if (UI_GolfShopShop.Instance.mUI_ShopRightBorder != null)
                 {

@@ -109,7 +109,7 @@ public partial class CNetwork : Singleton<CNetwork>
         else
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
     }
 
@@ -160,7 +160,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (recv.err != 0)
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
         else
         {
@@ -203,7 +203,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (recv.err != 0)
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
             return;
         }
 
@@ -321,7 +321,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (recv.err != 0)
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
             return;
         }
 
@@ -350,7 +350,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (recv.err != 0)
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
             return;
         }
 
@@ -403,7 +403,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (recv.err != 0)
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
             return;
         }
         Singleton<LogManager>.Instance.Log("My Unique Id : " + Singleton<RoomManager>.Instance.MyPlayer.UniqueID);
@@ -452,7 +452,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (recv.err != 0)
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
             return;
         }
 
@@ -570,7 +570,7 @@ public partial class CNetwork : Singleton<CNetwork>
             else
             {
                 string kStr = Make_PacketErrorMessage(recv, recv.err);
-                CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+                CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
             }
             return;
         }
@@ -617,7 +617,7 @@ public partial class CNetwork : Singleton<CNetwork>
         else
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
     }
 
@@ -657,7 +657,7 @@ public partial class CNetwork : Singleton<CNetwork>
         else
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
     }
 
@@ -691,7 +691,7 @@ public partial class CNetwork : Singleton<CNetwork>
         else
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
     }
 
@@ -729,7 +729,7 @@ public partial class CNetwork : Singleton<CNetwork>
         else
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
     }
 
@@ -759,7 +759,7 @@ public partial class CNetwork : Singleton<CNetwork>
         else
         {
             string kStr = Make_PacketErrorMessage(recv, recv.err);
-            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.Defalt, null);
+            CUtil.Instance.CreateMessageBoxOK(kStr, ConstEHeader.EHTYPE.DEFAULT, null);
         }
     }
 

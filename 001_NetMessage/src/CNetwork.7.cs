@@ -35,7 +35,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -115,7 +115,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -154,7 +154,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -189,7 +189,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -237,7 +237,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -289,7 +289,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         else
         {
             Singleton<LogManager>.Instance.Log(" #### " + recvPacket + " : " + recvPacket.err);
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -315,7 +315,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         else
         {
             Singleton<LogManager>.Instance.Log(" #### " + recvPacket + " : " + recvPacket.err);
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
     
@@ -354,7 +354,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
    
@@ -404,7 +404,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -437,7 +437,7 @@ public partial class CNetwork : Singleton<CNetwork> {
                 UI_GuildMain.Instance.mGuildBorder = new UI_GuildListBoard(UI_GuildMain.Instance, TextureMgr.AlignOPT.CENTER_TOP, 60f, CONST_OFFSET_LIST_Y, 120, true);
                 return;
             }
-            new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1604"), ConstEHeader.EHTYPE.NULL, false, false);
+            new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1604"), ConstEHeader.EHTYPE.EH_NULL, false, false);
         }
     }
 
@@ -507,7 +507,7 @@ public partial class CNetwork : Singleton<CNetwork> {
         }
         else
         {
-            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 
@@ -541,7 +541,7 @@ public partial class CNetwork : Singleton<CNetwork> {
             // error code [98]  Desc : Packet TProcess : no guild history
             // 길드 대항의 전적이 없을 때 메시지 막기
             if (recvPacket.err != 98)
-                CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.NULL);
+                CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
         }
     }
 

@@ -216,7 +216,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<ArchiveManager>.Instance.CheckProgressByType(ArchiveStruct.eArchiveType.eCollect, 0, false, false);
         UIManager.Instance.OnReflesh();
-        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.SHOP)
+        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_SHOP)
         {
             Singleton<ChanceShopDataManager>.Instance.RefreshDropSerise();
         }
@@ -242,7 +242,7 @@ public partial class CNetwork : Singleton<CNetwork>
             GolfShopActionMgr.Instance.ShopRightBorder.Refresh();
         }
 
-        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.SHOP)
+        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_SHOP)
         {
             Singleton<ChanceShopDataManager>.Instance.RefreshDropSerise();
         }
@@ -269,7 +269,7 @@ public partial class CNetwork : Singleton<CNetwork>
             GolfShopActionMgr.Instance.ShopRightBorder.Refresh();
         }
 
-        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.SHOP)
+        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_SHOP)
         {
             Singleton<ChanceShopDataManager>.Instance.RefreshDropSerise();
         }
@@ -295,7 +295,7 @@ public partial class CNetwork : Singleton<CNetwork>
             GolfShopActionMgr.Instance.ShopRightBorder.Refresh();
         }
 
-        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.SHOP)
+        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_SHOP)
         {
             Singleton<ChanceShopDataManager>.Instance.RefreshDropSerise();
         }
@@ -321,7 +321,7 @@ public partial class CNetwork : Singleton<CNetwork>
             GolfShopActionMgr.Instance.ShopRightBorder.Refresh();
         }
 
-        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.SHOP)
+        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_SHOP)
         {
             Singleton<ChanceShopDataManager>.Instance.RefreshDropSerise();
         }
@@ -357,7 +357,7 @@ public partial class CNetwork : Singleton<CNetwork>
             GolfShopActionMgr.Instance.ShopRightBorder.Refresh();
         }
 
-        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.SHOP)
+        if (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_SHOP)
         {
             Singleton<ChanceShopDataManager>.Instance.RefreshDropSerise();
         }

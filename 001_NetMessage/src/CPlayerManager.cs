@@ -1395,7 +1395,7 @@ public static class CPlayerManager
 					LobbyActionMgr.Instance.SaveSelectData();
 					
 					//씬이동.
-					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.ROOM;
+					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_ROOM;
 					Singleton<CNetwork>.Instance.GAME_REQ_PVP_ROOM_INFO();
 					
 					SendProtocol = true;
@@ -1584,7 +1584,7 @@ public static class CPlayerManager
 					LobbyActionMgr.Instance.SaveSelectData();
 					
 					//씬이동.
-					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.ROOMSELECTION;
+					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_ROOMSELECT;
 					
 					CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.LOBBY_TO_ROOM, string.Empty);
 					
@@ -1636,7 +1636,7 @@ public static class CPlayerManager
 					LobbyActionMgr.Instance.SaveSelectData();
 					
 					//씬이동.
-					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.ROOM;
+					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_ROOM;
 					Singleton<CNetwork>.Instance.GAME_REQ_ROOM_CREATE();
 					
 					SendProtocol = true;

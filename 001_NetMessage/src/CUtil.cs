@@ -651,7 +651,7 @@ public class CUtil
         {
 			//이 경우 MainMenu이면서 Intro가 끝나고 게임로비가 떠있는 상태
             if ((CSceneMgr.Instance.CurrentScene.SceneResourceName == "MainMenu") &&
-                (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.MAINMENU_STATE) &&
+                (CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_MAINMENU) &&
                 CUtil.Instance.mMessageBox == null &&
                 CUtil.Instance.mMessageBoxOK == null &&
                 CUtil.Instance.mWaitState == null &&

@@ -61,7 +61,7 @@ public class ChanceShopTicketManager : Singleton<ChanceShopTicketManager>
         {
             // Only exceptions thrown inside the loop reach this box; a failure while loading the
             // document or selecting nodes happens before the try block.
-            new UI_MessageBoxOK("ChanceShopTicketData Parsing error : " + e.ToString(), ConstEHeader.EHTYPE.NONE);
+            new UI_MessageBoxOK("ChanceShopTicketData Parsing error : " + e.ToString(), ConstEHeader.EHTYPE.EH_NONE);
             return false;
         }
 

@@ -31,7 +31,7 @@ public class PageInfo
         }
         catch (Exception)
         {
-            new UI_MessageBoxOK("Friendinfoscript PageInfo Parsing error",ConstEHeader.EHTYPE.NONE);
+            new UI_MessageBoxOK("Friendinfoscript PageInfo Parsing error",ConstEHeader.EHTYPE.EH_NONE);
             return false;
         }
         return true;
@@ -88,7 +88,7 @@ public class BaseInfo
         }
         catch(Exception)
         {
-            new UI_MessageBoxOK("Friendinfoscript BaseInfo Parsing error",ConstEHeader.EHTYPE.NONE);
+            new UI_MessageBoxOK("Friendinfoscript BaseInfo Parsing error",ConstEHeader.EHTYPE.EH_NONE);
             return false;
         }
         return true;

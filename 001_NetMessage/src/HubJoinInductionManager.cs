@@ -56,7 +56,7 @@ public class HubJoinInductionManager : Singleton<HubJoinInductionManager>
 		{
 			return false;
 		}
-		if (gAMESTATE == ConstEHeader.eGAMESTATE.MAIN || gAMESTATE == ConstEHeader.eGAMESTATE.MAP)
+		if (gAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_MAIN || gAMESTATE == ConstEHeader.eGAMESTATE.MAP)
 		{
 			return true;
 		}

@@ -68,7 +68,7 @@ public class SceneGameResult : SceneBase
 
         Singleton<TutorialManager>.Instance.DestroyTutorial();
 
-        CEngine.Instance.GAMESTATE = eGAMESTATE.EG_GAME_RESULT;
+        CEngine.Instance.GAMESTATE = eGAMESTATE.GAMESTATE_RESULT;
         
         // All existing controls are destroyed before the result board is created, so it is the
         // only UI left on the canvas.

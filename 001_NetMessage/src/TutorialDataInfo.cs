@@ -873,7 +873,7 @@ public class TutorialCondition_Achievement : TutorialCondition
     public override bool CheckCondition()
     {
         // Needs at least one new mark while the game state is RESULT.
-        if( Singleton<ArchiveManager>.Instance.m_nNewMark >= 1 && CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.RESULT )
+        if( Singleton<ArchiveManager>.Instance.m_nNewMark >= 1 && CEngine.Instance.GAMESTATE == ConstEHeader.eGAMESTATE.GAMESTATE_RESULT )
         {
             return true;
         }

@@ -112,7 +112,7 @@ public class UIInAppNonCashBuy : UIBuyItem
         {
             // The message gets the shortfall, e.g. price 50 with 30 free and 10 paid gives 10.
             string title = string.Format(LocalizedMgr.Instance.GetLocalText("SOURCECODE_88"), m_InAppData._fPrice - (RoomManager.Instance.MyPlayer.m_MyInfo.star + RoomManager.Instance.MyPlayer.m_MyInfo.paidStar));
-            UIManager.Instance.OnYesNo(title, null, ConstEHeader.EHTYPE.EH_NEED_PAID_STAR_MOVE_SHOP, ConstEHeader.EHTYPE.NONE);
+            UIManager.Instance.OnYesNo(title, null, ConstEHeader.EHTYPE.EH_NEED_PAID_STAR_MOVE_SHOP, ConstEHeader.EHTYPE.EH_NONE);
 
             return;
         }

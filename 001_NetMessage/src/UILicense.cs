@@ -100,7 +100,7 @@ public class UILicense : UIAutoLinkBase
         // empty key.
         if (m_Grade < 6 && m_Grade != (int)eCHAR_GRADE.PLATINUM)
         {
-            UIManager.Instance.OnYes(LocalizedMgr.Instance.GetLocalText(title, true), null, ConstEHeader.EHTYPE.NONE, null, LocalizedMgr.Instance.GetLocalText("SOURCECODE_72", true));
+            UIManager.Instance.OnYes(LocalizedMgr.Instance.GetLocalText(title, true), null, ConstEHeader.EHTYPE.EH_NONE, null, LocalizedMgr.Instance.GetLocalText("SOURCECODE_72", true));
         }
 
         if (BundleManager.Instance.GetAddDownLoadCheck())

@@ -329,7 +329,7 @@ public class UINetworkMessageBox : UIBase
         LobbyActionMgr.Instance.mLastPlayGameMode = 1;
         LobbyActionMgr.Instance.SaveSelectData();
 
-        CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.EG_FREE_ROUNDING;
+        CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_FREEROUND;
         // The item search leaves the previous division's ID untouched when no joinable one exists.
         CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_GROBYWIN_FREEROUNDING, "aaavvv");
     }

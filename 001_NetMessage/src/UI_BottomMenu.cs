@@ -155,7 +155,7 @@ public class UI_BottomMenu : UIBase {
         ConstEHeader.eGAMESTATE gameState = CEngine.Instance.GAMESTATE;
         // In a room, back starts the game and the event is consumed; anywhere else the base
         // handling applies.
-        if (gameState != ConstEHeader.eGAMESTATE.ST_ROOM)
+        if (gameState != ConstEHeader.eGAMESTATE.GAMESTATE_ROOM)
         {
         }
         else

@@ -11,7 +11,7 @@ public class UI_ChanceResultRepeat : Gui2ImgBtn
     bool _upAni = true;
 
     public UI_ChanceResultRepeat(GuiControl parent, GuiControl scrollControl, int btnidx, int cost, float marginx, float marginy) :
-        base(parent, "ios_btn_gotcha_refresh_normal", "ios_btn_gotcha_refresh_click", TextureMgr.AlignOPT.LEFT_TOP, marginx, marginy, ConstEHeader.EHTYPE.EHTYPE_UNKNOWN, 1)
+        base(parent, "ios_btn_gotcha_refresh_normal", "ios_btn_gotcha_refresh_click", TextureMgr.AlignOPT.LEFT_TOP, marginx, marginy, ConstEHeader.EHTYPE.EH_UNKNOWN, 1)
     {
         _cost = cost;
         _btnIdx = btnidx;
@@ -80,7 +80,7 @@ public class UI_ChanceResultRepeat : Gui2ImgBtn
         if( Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.coin < _cost )
         {
             string message = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_115", false), _cost - Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.coin);
-            new UI_MessageBoxOK(message, ConstEHeader.EHTYPE.EHTYPE_UNKNOWN, false);
+            new UI_MessageBoxOK(message, ConstEHeader.EHTYPE.EH_UNKNOWN, false);
             return;
         }
 
@@ -123,7 +123,7 @@ public class UI_ChanceSeriseType : UI_Chance_Floor1
         {
             string message = Singleton<ChanceMgr>.Instance.CreateMsgBox( condition, conditionValue );
 
-            new UI_MessageBoxOK(message, ConstEHeader.EHTYPE.EHTYPE_UNKNOWN, false);
+            new UI_MessageBoxOK(message, ConstEHeader.EHTYPE.EH_UNKNOWN, false);
             return;
         }
 

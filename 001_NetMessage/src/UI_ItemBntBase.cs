@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UI_ItemBntBase : Gui2ImgTextBtn {
     public UI_ItemBntBase(GuiControl parent, string btnText, float marginx, float marginy)
-        : base(parent, "ios_img_shop_event_itembtn", "ios_img_shop_event_itembtn_click", btnText, "font20", Color.black, Color.white, TextureMgr.AlignOPT.CENTER_BOT, marginx, marginy, ConstEHeader.EHTYPE.NONE, 0.89f, false, 0f, 2f) 
+        : base(parent, "ios_img_shop_event_itembtn", "ios_img_shop_event_itembtn_click", btnText, "font20", Color.black, Color.white, TextureMgr.AlignOPT.CENTER_BOT, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE, 0.89f, false, 0f, 2f) 
     {
         mDisableImageName = TaiManager.Instance.GetInfo("ios_img_shop_event_itembtn_non");
     }

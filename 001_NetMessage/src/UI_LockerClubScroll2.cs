@@ -531,7 +531,7 @@ public class UI_LockerClubScroll2 : UI_LockerScroll
                 }
                 else if (GolfShopActionMgr.Instance.mLockerRightBorder.mItem != null)
                 {
-                    CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EHTYPE_MESSAGE_BOX, "NotMoveLeft");
+                    CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MESSAGEBOX, "NotMoveLeft");
                 }
             }
         }

@@ -12,7 +12,7 @@ public class UI_MainLobbyGameModeBtn : Gui2ImgBtn
     private int m_nGlowTimeMs = 4000;
 
     public UI_MainLobbyGameModeBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
-        : base(parent, "ios_lobby_new_start_off", "ios_lobby_new_start_on", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.Button, 1f)
+        : base(parent, "ios_lobby_new_start_off", "ios_lobby_new_start_on", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.BUTTON, 1f)
     {
         string imageName = Singleton<LocalizedMgr>.Instance.GetLocalImageName("ios_lobby_new_start_text_Off");
         string imageName2 = Singleton<LocalizedMgr>.Instance.GetLocalImageName("ios_lobby_new_start_text_On");

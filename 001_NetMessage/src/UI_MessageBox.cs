@@ -141,7 +141,7 @@ public class UI_MessageBoxContinueSingleResult : UI_MessageBoxBase
 		float marginx = 0;
 		float marginy = 100;;
 	
-		leftButton = new UI_MessageBoxSmallBtn(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_244"), "font30", Color.white, TextureMgr.AlignOPT.CENTER_MID, marginx, marginy, ConstEHeader.EHTYPE.CONTINUE_SINGLE_RESULT);		
+		leftButton = new UI_MessageBoxSmallBtn(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_244"), "font30", Color.white, TextureMgr.AlignOPT.CENTER_MID, marginx, marginy, ConstEHeader.EHTYPE.EH_CONTINUE_SINGLE_RESULT);		
 		
 		// Hides the lobby banner while the result box is shown.
 		UIManager.Instance.UGUIPrefabShow<UI_LobbyBanner>(false);
@@ -156,7 +156,7 @@ public class UI_MessageBoxContinueSingleResult : UI_MessageBoxBase
 		if (e.keyType == KeyEventType.BackKey_Up ||
 		    e.keyType == KeyEventType.GamepadButton0_Up)
 		{
-			CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.CONTINUE_SINGLE_RESULT, "aaavvv");
+			CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_CONTINUE_SINGLE_RESULT, "aaavvv");
 			
 			return true;
 		}

@@ -257,7 +257,7 @@ public class UI_NetworkStatusPopupOkButton : Gui2ImgTextBtn
             {
                 // Tutorial tournaments go back to the lobby in lobby state rather than the
                 // settings state.
-                CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAME_LOBBY;
+                CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.LOBBY;
                 CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.LOBBY, string.Empty);
             }
             else

@@ -8,7 +8,7 @@ public class UI_PVPTournamentResultBtn : Gui2ImgBtn
 	private NetMessage.eHOLE_RESULT m_result = NetMessage.eHOLE_RESULT.RESULT_NONE;
 
 	public UI_PVPTournamentResultBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, NetMessage.eHOLE_RESULT result )
-		: base(parent, "ios_btn_popup_01_normal", "ios_btn_popup_01_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.NONE, 1.0f)
+		: base(parent, "ios_btn_popup_01_normal", "ios_btn_popup_01_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE, 1.0f)
 	{
 		m_result = result;
 	}

@@ -12,7 +12,7 @@ public class UI_PVPTournamentRewardBtn : Gui2ImgBtn
     private PVPTournamentRewardData.sRewardStruct m_reward;
 
 	public UI_PVPTournamentRewardBtn(GuiControl parent, PVPTournamentRewardData.sRewardStruct reward,
-        TextureMgr.AlignOPT alignOpt, float marginx, float marginy) : base(parent, string.Empty, string.Empty, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.NONE, 1.0f)
+        TextureMgr.AlignOPT alignOpt, float marginx, float marginy) : base(parent, string.Empty, string.Empty, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE, 1.0f)
 	{
         m_reward = reward;
 

@@ -78,7 +78,7 @@ public class UI_PVPTournamentRewardDetailPopupBG : GuiControl
 public class UI_PVPTournamentRewardDetailBtn : Gui2ImgBtn
 {
 	public UI_PVPTournamentRewardDetailBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
-		: base(parent, "ios_btn_popup_01_normal", "ios_btn_popup_01_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.NONE, 1.0f)
+		: base(parent, "ios_btn_popup_01_normal", "ios_btn_popup_01_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE, 1.0f)
 	{
 	}
 

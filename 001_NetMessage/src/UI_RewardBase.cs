@@ -30,7 +30,7 @@ public class UI_RewardBase : PopupBase
         questDesc = CUtil.Instance.StringReduece("font20", questText, 375 * TextureMgr.Instance.SCALE, TextureMgr.AlignOPT.CENTER_MID, 0);
 
 		// Outside play and the result screen the popup removes itself from the queue at once.
-		if (CEngine.Instance.GAMESTATE != ConstEHeader.eGAMESTATE.PLAY && CEngine.Instance.GAMESTATE != ConstEHeader.eGAMESTATE.GAMERESULT)
+		if (CEngine.Instance.GAMESTATE != ConstEHeader.eGAMESTATE.PLAY && CEngine.Instance.GAMESTATE != ConstEHeader.eGAMESTATE.GAMESTATE_RESULT)
 		{
 			Singleton<PopUpQueMgr>.Instance.DestoryCurpopup();
 		}

@@ -169,7 +169,7 @@ public class UI_SelectGameBoard : GuiControl
         {
             Singleton<RoomManager>.Instance.Reset();
             new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1909", true)
-                , ConstEHeader.EHTYPE.EHTYPE_NONE);
+                , ConstEHeader.EHTYPE.EH_NONE);
         }
 
 
@@ -668,7 +668,7 @@ public class UI_SelectGameBoard : GuiControl
         {
             Singleton<RoomManager>.Instance.Reset();
             new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1909", true)
-                , ConstEHeader.EHTYPE.EHTYPE_NONE);
+                , ConstEHeader.EHTYPE.EH_NONE);
         }
 
 

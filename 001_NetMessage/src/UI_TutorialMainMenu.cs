@@ -130,7 +130,7 @@ public class UI_TutorialMainMenu : UIBase
     {
         // Clears the canvas, sets the background, then builds the top bar, game mode screen and
         // bottom bar in that order.
-        CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.MAIN_MENU;
+        CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_MAINMENU;
 
         GuiManager.Instance.Canvas.DestroyAll();
         //MainManu Backgroundcolor

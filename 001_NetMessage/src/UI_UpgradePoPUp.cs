@@ -103,7 +103,7 @@ public class UI_TrophyUpgradePriceBtn : Gui2ImgTextBtn
     public UI_TrophyUpgradePriceBtn(GuiControl parent, string imgName, string downImage, string btnText,
             string fontName, UnityEngine.Color color, TextureMgr.AlignOPT alignOpt, float marginx, float marginy,
             TrophyShopData trophyData)
-            : base(parent, imgName, downImage, btnText, fontName, color, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EHTYPE_NONE, 0.8f, false)
+            : base(parent, imgName, downImage, btnText, fontName, color, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE, 0.8f, false)
     {
         mTrophyShopData = trophyData;
 
@@ -226,7 +226,7 @@ public class UI_TrophyUpgradePriceBtn : Gui2ImgTextBtn
 public class UI_TrophyPopupClose : Gui2ImgBtn
 {
     public UI_TrophyPopupClose(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
-           : base(parent, "ios_btn_popup_close_normal", "ios_btn_popup_close_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EHTYPE_NONE,1f)
+           : base(parent, "ios_btn_popup_close_normal", "ios_btn_popup_close_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE,1f)
     {
     }
 
@@ -243,7 +243,7 @@ public class UI_TrophyPopupAccuInfoBtn : Gui2ImgBtn
     private TrophyBase mTrophyData;
 
     public UI_TrophyPopupAccuInfoBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, TrophyBase trophy)
-           : base(parent, "friends_info_question_mark", "friends_info_question_mark", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EHTYPE_NONE, 1f)
+           : base(parent, "friends_info_question_mark", "friends_info_question_mark", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_NONE, 1f)
     {
         mTrophyData = trophy;
     }

@@ -377,7 +377,7 @@ namespace ChanceShop
             }
             catch (Exception)
             {
-                new UI_MessageBoxOK("ChanceShopScript FeverInfo Parsing error", ConstEHeader.EHTYPE.NONE);
+                new UI_MessageBoxOK("ChanceShopScript FeverInfo Parsing error", ConstEHeader.EHTYPE.EH_NONE);
                 return false;
             }
             return true;
@@ -423,7 +423,7 @@ namespace ChanceShop
             }
             catch (Exception)
             {
-                new UI_MessageBoxOK("ChanceShopScript EventControlSet Parsing error", ConstEHeader.EHTYPE.NONE);
+                new UI_MessageBoxOK("ChanceShopScript EventControlSet Parsing error", ConstEHeader.EHTYPE.EH_NONE);
                 return false;
             }
             return true;
@@ -467,7 +467,7 @@ namespace ChanceShop
             }
             catch (Exception)
             {
-                new UI_MessageBoxOK("ChanceShopScript MultiDropType Parsing error", ConstEHeader.EHTYPE.NONE);
+                new UI_MessageBoxOK("ChanceShopScript MultiDropType Parsing error", ConstEHeader.EHTYPE.EH_NONE);
                 return false;
             }
             return true;

@@ -54,7 +54,7 @@ namespace ChanceShop
             {
                 // This message reports MultiDropType even though it is raised from
                 // InventoryCheckSet.
-                new UI_MessageBoxOK("ChanceShopScript MultiDropType Parsing error", ConstEHeader.EHTYPE.NONE);
+                new UI_MessageBoxOK("ChanceShopScript MultiDropType Parsing error", ConstEHeader.EHTYPE.EH_NONE);
                 return false;
             }
             return true;
