@@ -1821,32 +1821,32 @@ public class CUtil
 	/// </summary>
 	public NetMessage.eLANGUAGE_CODE GetDeviceLanguage()
 	{		
-		NetMessage.eLANGUAGE_CODE lang = NetMessage.eLANGUAGE_CODE.ENGLISH;
+		NetMessage.eLANGUAGE_CODE lang = NetMessage.eLANGUAGE_CODE.LOCALE_ENG;
 		switch(Application.systemLanguage)
 		{
 		case SystemLanguage.Korean:
-			lang = NetMessage.eLANGUAGE_CODE.KOREAN;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_KOR;
 			break;
 
 		case SystemLanguage.Japanese:
-			lang = NetMessage.eLANGUAGE_CODE.JAPANESE;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_JPN;
 			break;
 
 		case SystemLanguage.ChineseTraditional:
-			lang = NetMessage.eLANGUAGE_CODE.CHINESE_TRADITIONAL;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_ZHTW;
 			break;
 
 		case SystemLanguage.ChineseSimplified:
 		case SystemLanguage.Chinese:
-			lang = NetMessage.eLANGUAGE_CODE.CHINESE_SIMPLE;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_ZHCN;
 			break;                        
 			
 		case SystemLanguage.French:
-			lang = NetMessage.eLANGUAGE_CODE.FRENCH;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_FRN;
 			break;
 			
 		case SystemLanguage.German:
-			lang = NetMessage.eLANGUAGE_CODE.GERMAN;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_GER;
 			break;
 			
         case SystemLanguage.Portuguese:
@@ -1862,7 +1862,7 @@ public class CUtil
             break;
 			
 		default:
-			lang = NetMessage.eLANGUAGE_CODE.ENGLISH;
+			lang = NetMessage.eLANGUAGE_CODE.LOCALE_ENG;
 			break;
 		}
 		

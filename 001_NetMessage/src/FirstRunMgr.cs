@@ -9,6 +9,13 @@ using UnityEngine;
 public class FirstRunMgr : Singleton<FirstRunMgr>
 {
 
+	// Steps of the first run that are marked one by one.
+	public enum eCheckPoint
+	{
+		Install,
+		CP_9_LOGIN_BTN,
+	}
+
 	private string m_strKeyword = "FirstRunMgr_";
 	private int m_nVersionCode = 1;
 
@@ -42,6 +49,17 @@ public class FirstRunMgr : Singleton<FirstRunMgr>
 			PlayerPrefs.SetString(strKey, "false");
 			
 		// Saves at once so the flag survives a crash.
+		PlayerPrefs.Save();
+	}
+
+	public bool IsFirstRun(eCheckPoint eCheck)
+	{
+		return PlayerPrefs.GetString(m_strKeyword + m_nVersionCode + "_" + eCheck, "true").Equals("true");
+	}
+
+	public void SetFirstRun(eCheckPoint eCheck, bool b)
+	{
+		PlayerPrefs.SetString(m_strKeyword + m_nVersionCode + "_" + eCheck, b ? "true" : "false");
 		PlayerPrefs.Save();
 	}
 }

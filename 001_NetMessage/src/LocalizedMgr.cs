@@ -22,7 +22,7 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
     }
 
     private Dictionary<string, LocalString> m_dicLocalText = new Dictionary<string, LocalString>();
-    private Dictionary<string, CountryFlag> m_dicCountryFlag = new Dictionary<string, CountryFlag>();
+    public Dictionary<string, CountryFlag> m_dicCountryFlag = new Dictionary<string, CountryFlag>();
     // key : default font size key (ex. font20), value : locale font size key (ex. font20_KOR)
     private Dictionary<string, string> m_dicFontLocale = new Dictionary<string, string>();
 
@@ -88,6 +88,33 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
             {
                 m_dicCountryFlag.Add(data.strCode, data);
             }
+        }
+    }
+
+    /// <summary>
+    /// Like Parse, but a key that is already loaded takes the new text, so a file can be loaded
+    /// again each time it is needed.
+    /// </summary>
+    public void ParseNew(string filename)
+    {
+        XMLDoc doc = new XMLDoc(filename, false);
+
+        XmlNodeList list = doc.SelectNodes("/db/LocalizedTextSet/LocalizedText");
+
+        foreach (XmlNode xn in list)
+        {
+            XmlElement element = xn as XmlElement;
+
+            LocalString data = new LocalString();
+            data.strKor = element.GetAttribute("KOR");
+            data.strEng = element.GetAttribute("ENG");
+            data.strJpn = element.GetAttribute("JPN");
+            data.strGer = element.GetAttribute("GER");
+            data.strFrn = element.GetAttribute("FRN");
+            data.strZhcn = element.GetAttribute("ZHCN");
+            data.strZhtw = element.GetAttribute("ZHTW");
+
+            m_dicLocalText[element.GetAttribute("KEY")] = data;
         }
     }
 
@@ -220,6 +247,14 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
         }
 
         return strText;
+    }
+
+    /// <summary>
+    /// The flag is passed by the newer screens; the text is the same.
+    /// </summary>
+    public string GetLocalText(string key, bool bNew)
+    {
+        return GetLocalText(key);
     }
 
     public TexInfo GetCountryFlag(string countryCode)

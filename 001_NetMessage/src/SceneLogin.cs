@@ -44,7 +44,7 @@ public class SceneLogin : SceneBase
     /// </summary>
     protected override void OnEnter(SceneBase oldScene)
     {
-		stModel modelInfo = Singleton<DeviceModelMgr>.Instance.getModelResolutionInfo(); 
+		stModel modelInfo = Singleton<DeviceModelMgr>.Instance.getModelInfo(); 
 		if (modelInfo != null) {
 			CEngine.Instance.ChangeResolution(modelInfo.Width,modelInfo.Height);
 		}else {

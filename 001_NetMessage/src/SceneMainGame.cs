@@ -659,7 +659,7 @@ public class SceneMainGame : SceneBase
         m_fHoleRemainTime = m_fHoleTotalTime;
 
 
-        BGImgMgr.Instance.SetBackgroundMode( gs.BGCAMERAMODE.IMAGE, null, false );
+        BGImgMgr.Instance.SetBackgroundMode( gs.BGCAMERAMODE.BGCAMERAMODE_GUIIMAGE, null, false );
 
         Singleton<RoomManager>.Instance.OnPostInitHole();
 
@@ -840,7 +840,7 @@ public class SceneMainGame : SceneBase
         }
         // The captured texture becomes the background image. Every item turned off below has to be
         // turned back on in ResetRenderBackground.
-        BGImgMgr.Instance.SetBackgroundMode( gs.BGCAMERAMODE.CAMERARENDERTEXTURE, Camera.main.targetTexture, true );
+        BGImgMgr.Instance.SetBackgroundMode( gs.BGCAMERAMODE.BGCAMERAMODE_SCREENCAPTURE, Camera.main.targetTexture, true );
 
         Camera.main.targetTexture = null;
 
@@ -867,7 +867,7 @@ public class SceneMainGame : SceneBase
     }
     public void ResetRenderBackground()
     {
-        BGImgMgr.Instance.SetBackgroundMode(gs.BGCAMERAMODE.IMAGE, null, false);
+        BGImgMgr.Instance.SetBackgroundMode(gs.BGCAMERAMODE.BGCAMERAMODE_GUIIMAGE, null, false);
         CPuttingGridLine.Instance.EnableRender(true);
         m_pGreenPoints.EnableRender(true);
         Target.Instance.EnableRender(true);

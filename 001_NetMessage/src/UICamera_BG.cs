@@ -124,11 +124,11 @@ public class UICamera_BG : MonoBehaviour
 
         // Chooses the logo by device language: simplified and traditional Chinese have their own
         // art, every other language uses the English logo.
-        if (CUtil.Instance.GetDeviceLanguage() == NetMessage.eLANGUAGE_CODE.ZHCN)
+        if (CUtil.Instance.GetDeviceLanguage() == NetMessage.eLANGUAGE_CODE.LOCALE_ZHCN)
         {
             mBGLogoImg = TaiManager.Instance.GetInfo("ui_main_logo_ZHCN");
         }
-        else if (CUtil.Instance.GetDeviceLanguage() == NetMessage.eLANGUAGE_CODE.ZHTW)
+        else if (CUtil.Instance.GetDeviceLanguage() == NetMessage.eLANGUAGE_CODE.LOCALE_ZHTW)
         {
             mBGLogoImg = TaiManager.Instance.GetInfo("ui_main_logo_ZHTW");
         }

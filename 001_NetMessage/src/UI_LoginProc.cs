@@ -30,13 +30,13 @@ public class UI_LoginProc : GuiControl
         // The version string is split at the first "V.": the text before it, minus the one
         // character just ahead of it, is the company name, and the rest is the version. For "Abc
         // V.1.2", the company is "Abc" and the version is "V.1.2".
-        int isPlus = BuildInfo.CL_STR_VERSION.IndexOf("V.");
+        int isPlus = gs.CConst.CL_STR_VERSION.IndexOf("V.");
         // The check is 0 < index rather than >= 0, so a string that starts with "V." or has no
         // "V." shows neither label.
         if(0 < isPlus)
         {
-            m_StrCompanyName = BuildInfo.CL_STR_VERSION.Substring(0, isPlus - 1);
-            m_StrVersionName = BuildInfo.CL_STR_VERSION.Substring(isPlus, BuildInfo.CL_STR_VERSION.Length - isPlus);
+            m_StrCompanyName = gs.CConst.CL_STR_VERSION.Substring(0, isPlus - 1);
+            m_StrVersionName = gs.CConst.CL_STR_VERSION.Substring(isPlus, gs.CConst.CL_STR_VERSION.Length - isPlus);
         }
         else
         {

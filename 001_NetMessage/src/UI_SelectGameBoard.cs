@@ -719,7 +719,7 @@ public class UI_SelectGameBoard : GuiControl
         // Clears both of the lobby's references to the board so it is not used after it is
         // destroyed.
         LobbyActionMgr.Instance.mSeletGameBoard = null;
-        LobbyActionMgr.Instance.mSeleteGameBoarder = null;
+        LobbyActionMgr.Instance.mSeletGameBoard = null;
         base.onDestroy();
     }
 

@@ -191,9 +191,9 @@ public class UI_WorldCareerRound : GuiControl
         // before the animation is released.
         if (_aniClear != null && _aniClear.IsEnd())
         {
-            if (LobbyActionMgr.Instance.mSeleteGameBoarder != null)
+            if (LobbyActionMgr.Instance.mSeletGameBoard != null)
             {
-                LobbyActionMgr.Instance.mSeleteGameBoarder.GoToNextStage();
+                LobbyActionMgr.Instance.mSeletGameBoard.GoToNextStage();
             }
 
             _aniClear.Destroy();

@@ -48,9 +48,9 @@ public class UI_WorldMapBG : GuiControl
 			LobbyActionMgr.Instance.SelectTournament = Singleton<WorldCareerManager>.Instance.GetCurrentStage().GetTournament();
 			LobbyActionMgr.Instance.SelectGameIndex = LobbyActionMgr.Instance.SelectTournament.ID;
 
-			if( LobbyActionMgr.Instance.mSeleteGameBoarder != null )
+			if( LobbyActionMgr.Instance.mSeletGameBoard != null )
 			{
-				LobbyActionMgr.Instance.mSeleteGameBoarder.Refresh();
+				LobbyActionMgr.Instance.mSeletGameBoard.Refresh();
 			}
 		}
 
@@ -361,7 +361,7 @@ public class UI_WorldMapBtn : Gui2ImgBtn
 		
 		if( mLeftTime.TotalMilliseconds < 0 )
 		{
-			if( LobbyActionMgr.Instance.mSeleteGameBoarder != null )
+			if( LobbyActionMgr.Instance.mSeletGameBoard != null )
 			{
 				Singleton<RoomManager>.Instance.Reset();
 				new UI_MessageBoxOK( Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1909", true), ConstEHeader.EHTYPE.EH_CLICK_WORLDCAREER_TIMEOVER, false, false, 100 );

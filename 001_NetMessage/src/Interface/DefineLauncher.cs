@@ -13,6 +13,8 @@ public enum eBuildType
 	Android_Tstore,
 	Android_Samsung_Apps,
 	Android_Olleh,
+	TEST,
+	Distribution,
 	None,
 	Max,
 }

@@ -9,6 +9,8 @@ namespace gs
 		// Client Infomation
 		public static uint CL_VERSION = 105022;
 		public static uint CL_VERSION_BUILD = 22;
+		// Version of the xml data bundle; the data that ships with the program is 0.
+		public static int XML_VER = 0;
 		/// <summary>
 		/// Splits the packed number into three fields: 105022 gives 1.5.22 (105022/100000=1,
 		/// (105022/1000)%100=5, 105022%1000=22), so the middle and last fields must stay below 100
@@ -17,10 +19,9 @@ namespace gs
 		public static string CL_STR_VERSION_ = string.Format("{0:0}.{1:0}.{2:0}", CL_VERSION / 100000, (CL_VERSION / 1000) % 100, CL_VERSION % 1000);
 
 		/// <summary>
-		/// Built on every read because it pulls localized text and the data version from other
-		/// managers.
+		/// Built on every read because it pulls localized text from LocalizedMgr.
 		/// </summary>
-		public static string CL_STR_VERSION { get { return Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_584") + CL_STR_VERSION_ + "(r" + Singleton<ASMgr>.Instance.XML_VER + ")"; } }
+		public static string CL_STR_VERSION { get { return Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_584") + CL_STR_VERSION_ + "(r" + XML_VER + ")"; } }
 
 		public const int AUTOSKILL_COUNT = 2; // 오토스킬 2개
 

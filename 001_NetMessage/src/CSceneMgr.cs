@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using static ConstEHeader;
+using gs;
+
+/// <summary>
+/// The program's scene manager: each scene is a state keyed by its class name. CSceneMgr.Instance
+/// and Singleton&lt;CSceneMgr&gt;.Instance are the same object.
+/// </summary>
+public class CSceneMgr : StateMgr
+{
+    private static bool m_bInstance = false;
+
+    // The scene LoadScene goes to after SceneLoading.
+    private string m_strNextScene = string.Empty;
+    private AsyncOperation m_AsyncCourse = null;
+
+    public CSceneMgr()
+    {
+        m_bInstance = true;
+    }
+
+    public static CSceneMgr Instance
+    {
+        get { return Singleton<CSceneMgr>.Instance; }
+    }
+
+    public static bool IsInstance()
+    {
+        return m_bInstance;
+    }
+
+    public SceneBase CurrentScene
+    {
+        get { return GetState() as SceneBase; }
+    }
+
+    /// <summary>
+    /// Hands a UI event to the current scene.
+    /// </summary>
+    public void UIEvent(EHTYPE EventHeader, string args = "")
+    {
+        SceneBase scene = CurrentScene;
+        if (scene == null)
+        {
+            Singleton<LogManager>.Instance.LogError("UIEvent without a scene : " + EventHeader);
+            return;
+        }
+        scene.onUIEvent(EventHeader, args);
+    }
+
+    /// <summary>
+    /// Goes to the named scene through SceneLoading; the key is the scene's class name.
+    /// </summary>
+    public void LoadScene(string sceneName, string args)
+    {
+        m_strNextScene = sceneName;
+        ChangeState("SceneLoading");
+    }
+
+    /// <summary>
+    /// Called by SceneLoading each frame once its wait is over. The main game first loads its
+    /// course scene and is entered when that load is done.
+    /// </summary>
+    public void LoadSceneNextLoading()
+    {
+        if (IsNextSceneMainGame())
+        {
+            string courseScene = CEngine.Instance.m_tSceneName;
+            if (SceneManager.GetActiveScene().name != courseScene)
+            {
+                if (m_AsyncCourse == null)
+                {
+                    m_AsyncCourse = Application.LoadLevelAsync(courseScene);
+                }
+                return;
+            }
+            m_AsyncCourse = null;
+        }
+
+        ChangeState(m_strNextScene);
+    }
+
+    public bool IsNextSceneMainGame()
+    {
+        return m_strNextScene == "SceneMainGame";
+    }
+
+    public bool IsSceneMainGame()
+    {
+        return CurrentScene is SceneMainGame;
+    }
+}

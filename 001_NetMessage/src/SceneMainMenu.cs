@@ -1,0 +1,108 @@
+using UnityEngine;
+using static ConstEHeader;
+using gs;
+
+/// <summary>
+/// The lobby. Entering it builds the lobby screen; ReserveEvent, set by whoever sends the player
+/// here, picks a sub-UI to open on arrival and is read once.
+/// </summary>
+public class SceneMainMenu : SceneBase
+{
+    // 0: the lobby itself, 2: the fashion collection
+    public static int ReserveEvent = 0;
+
+    // The game mode panel on the right, while it is open.
+    public GuiControl mCurRightBorder = null;
+
+    public SceneMainMenu() { sceneName = "MainMenu"; }
+
+    protected override void OnEnter(SceneBase oldScene)
+    {
+        base.OnEnter(oldScene);
+        Singleton<LogManager>.Instance.LogUnity("SceneMainMenu : OnEnter");
+
+        Singleton<LoginProcManager>.Instance.Destory();
+        ShowLobby();
+
+        int reserveEvent = ReserveEvent;
+        ReserveEvent = 0;
+        if (reserveEvent == 2)
+        {
+            CSceneMgr.Instance.UIEvent(EHTYPE.Event_GotoMyCollectionUI, "aaavvv");
+        }
+    }
+
+    protected override void OnExit(SceneBase newScene)
+    {
+        base.OnExit(newScene);
+        Singleton<LogManager>.Instance.LogUnity("SceneMainMenu : OnExit");
+
+        mCurRightBorder = null;
+        GuiManager.Instance.Canvas.DestroyAll();
+    }
+
+    /// <summary>
+    /// Clears the screen and builds the lobby with the player's avatar and club.
+    /// </summary>
+    public void ShowLobby()
+    {
+        CEngine.Instance.GAMESTATE = eGAMESTATE.GAMESTATE_MAINMENU;
+
+        GuiManager.Instance.Canvas.DestroyAll();
+        Singleton<BGUIMgr>.Instance.SetBG(Singleton<LobbyScriptMgr>.Instance.GetBGTexInfo("ui_main_back_b"), -4);
+
+        new UI_MainMenu(GuiManager.Instance.Canvas);
+
+        Singleton<OutGameEntityManager>.Instance.ShowAvatar();
+        Singleton<OutGameEntityManager>.Instance.ShowClub();
+    }
+
+    public override bool onUIEvent(EHTYPE EventHeader, string args)
+    {
+        Singleton<LogManager>.Instance.LogUnity("SceneMainMenu " + EventHeader);
+
+        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION)
+        {
+            ShowLobby();
+        }
+        else if (EventHeader == EHTYPE.MAINMENU_MAIN_TO_GAMEMODE)
+        {
+            CEngine.Instance.GAMESTATE = eGAMESTATE.GAMESTATE_MAINMENU;
+
+            GuiManager.Instance.Canvas.DestroyAll();
+            Singleton<BGUIMgr>.Instance.SetBG(Singleton<LobbyScriptMgr>.Instance.GetBGTexInfo("ui_main_back_a"), -4);
+
+            UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
+            UIManager.Instance.Push<UI_GameMode_UGUI>("Gamemode/Gamemode", false, false);
+            UIManager.Instance.CreateBottomMenu(true, true);
+        }
+        else if (EventHeader == EHTYPE.EH_LOGIN_EXIT_YES || EventHeader == EHTYPE.FORCE_DISCONNECT)
+        {
+            CEngine.Instance.Logout(true);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// A dropped game connection offers to reconnect.
+    /// </summary>
+    public override void onNetworkClose(int iServerType)
+    {
+        CUtil.Instance.TryReconnect(iServerType);
+    }
+
+    public override void onNetworkConnected(int iServerType, bool bSuccess)
+    {
+        if (bSuccess == true)
+        {
+            if (iServerType == CNetwork.SERVER_TYPE_GAME)
+            {
+                Singleton<CNetwork>.Instance.GAME_REQ_RECONNECT();
+            }
+        }
+        else
+        {
+            CUtil.Instance.TryReconnect(iServerType);
+        }
+    }
+}
