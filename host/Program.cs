@@ -1,0 +1,219 @@
+// The start of the program, in place of Unity's player: it builds the scenes' objects with the program's own
+// MonoBehaviours (the boot scene "Title", then "GameTitle" when the program loads it) and runs the frame loop until
+// the program quits or the given number of frames has run, printing each step of the start and the screen.
+//
+//   Host [--server HOST:PORT] [--data DIR] [--prefs FILE] [--frames N] [--input FILE] [--print WHEN]
+//
+//   --server  where every server the program connects to is reached (sets GAME_SERVER); default: $GAME_SERVER
+//   --data    the folder Resources.Load reads from; default: $GAME_DATA or 001_NetMessage/Resources
+//   --prefs   the file PlayerPrefs are kept in (the saved guest id lives there); default: $GAME_PREFS or
+//             player-prefs.txt in the current folder; "none" keeps them in memory
+//   --frames  how many frames to run at most (30 a second of game time); default: $GAME_FRAMES or 900
+//   --input   an input script to replay (see stubs/UnityEngine/Input.cs); default: $GAME_INPUT or none
+//   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
+//             "end", "none", "every:N" (every N frames) or "frames:A,B,..."; default: $GAME_PRINT or scene
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        Dictionary<string, string> opt = ParseArgs(args);
+        if (opt == null)
+        {
+            Console.Error.WriteLine("usage: Host [--server HOST:PORT] [--data DIR] [--prefs FILE] [--frames N] [--input FILE] [--print WHEN]");
+            return 2;
+        }
+
+        string server = Setting(opt, "server", "GAME_SERVER", null);
+        string data = Setting(opt, "data", "GAME_DATA", FindData());
+        string prefs = Setting(opt, "prefs", "GAME_PREFS", "player-prefs.txt");
+        string input = Setting(opt, "input", "GAME_INPUT", null);
+        string print = Setting(opt, "print", "GAME_PRINT", "scene");
+        int frames;
+        if (!int.TryParse(Setting(opt, "frames", "GAME_FRAMES", "900"), out frames) || frames <= 0)
+        {
+            Console.Error.WriteLine("--frames takes a positive number");
+            return 2;
+        }
+        if (prefs == "none") prefs = null;
+
+        // The program connects where its code says; this setting sends every connection here instead.
+        if (server != null) Environment.SetEnvironmentVariable("GAME_SERVER", server);
+
+        Console.WriteLine("[host] data " + data + ", prefs " + (prefs ?? "(memory)") + ", server " + (server ?? "(none)"));
+
+        PlayerLoop.SceneBuilder = BuildScene;
+        PlayerLoop.Init(new[] { data }, prefs, input);
+        string guest = PlayerPrefs.GetString("guestuid", string.Empty);
+        Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
+
+        SceneManager.LoadScene("Title");
+
+        Watcher watcher = new Watcher();
+        int frame;
+        for (frame = 1; frame <= frames && !PlayerLoop.HasQuit; frame++)
+        {
+            PlayerLoop.Frame();
+            bool sceneEntered = watcher.Check(frame);
+            if (PrintNow(print, frame, sceneEntered)) PrintScreen();
+        }
+
+        if (PlayerLoop.HasQuit)
+        {
+            Console.WriteLine("[host] the program quit at frame " + (frame - 1));
+        }
+        else
+        {
+            Console.WriteLine("[host] stopped after " + frames + " frames");
+            if (print != "none" && !print.StartsWith("every:") && !print.StartsWith("frames:")) PrintScreen();
+            PlayerLoop.Shutdown();
+        }
+        return 0;
+    }
+
+    // The objects of each scene, as the scene files hold them.
+    static void BuildScene(string name)
+    {
+        Console.WriteLine("[host] scene " + name + " loaded");
+        if (name == "Title")
+        {
+            // titleobject comes first: its log must be the first the program writes.
+            new GameObject("titleobject").AddComponent<titleobject>();
+            GameObject bgCamera = new GameObject("UIBGCamera");
+            bgCamera.AddComponent<Camera>();
+            bgCamera.AddComponent<UICamera_BG>();
+            new GameObject("launch").AddComponent<launch>();
+            new GameObject("Hub2").AddComponent<HUB2>();
+        }
+        else if (name == "GameTitle")
+        {
+            GameObject mainCamera = new GameObject("Main Camera");
+            mainCamera.tag = "MainCamera";
+            mainCamera.AddComponent<Camera>();
+            GameObject uiCamera = new GameObject("UICamera");
+            uiCamera.AddComponent<Camera>();
+            uiCamera.AddComponent<UICamera>();
+            new GameObject("Engine").AddComponent<CEngine>();
+        }
+    }
+
+    // Prints a line for each step of the start as the program's state shows it.
+    class Watcher
+    {
+        bool mDownLoadOK;
+        int mDataLoaded = -1;
+        string mScene = string.Empty;
+        string mGuest = PlayerPrefs.GetString("guestuid", string.Empty);
+
+        // True when a scene of the program was entered this frame.
+        public bool Check(int frame)
+        {
+            CDNChecker checker = UnityEngine.Object.FindObjectOfType<CDNChecker>();
+            if (!mDownLoadOK && checker != null && checker.DownLoadOK)
+            {
+                mDownLoadOK = true;
+                Step(frame, "version check done (CDN link server answered)");
+            }
+
+            CEngine engine = CEngine.Instance;
+            if (engine != null && engine.m_LoadingProgress > engine.MAX_DATA_CNT && mDataLoaded < 0)
+            {
+                mDataLoaded = engine.MAX_DATA_CNT;
+                Step(frame, "data loaded (" + mDataLoaded + " scripts)");
+            }
+
+            string guest = PlayerPrefs.GetString("guestuid", string.Empty);
+            if (guest != mGuest)
+            {
+                mGuest = guest;
+                Step(frame, "guest id saved: " + guest);
+            }
+
+            if (!CSceneMgr.IsInstance() || CSceneMgr.Instance.CurrentScene == null) return false;
+            string scene = CSceneMgr.Instance.CurrentScene.ToString();
+            if (scene == mScene) return false;
+            mScene = scene;
+            Step(frame, "entered " + scene);
+            return true;
+        }
+
+        static void Step(int frame, string what)
+        {
+            Console.WriteLine("[host] frame " + frame + ": " + what);
+        }
+    }
+
+    static bool PrintNow(string print, int frame, bool sceneEntered)
+    {
+        if (print == "scene") return sceneEntered;
+        if (print.StartsWith("every:"))
+        {
+            int n;
+            return int.TryParse(print.Substring(6), out n) && n > 0 && frame % n == 0;
+        }
+        if (print.StartsWith("frames:"))
+        {
+            foreach (string f in print.Substring(7).Split(','))
+            {
+                int n;
+                if (int.TryParse(f.Trim(), out n) && n == frame) return true;
+            }
+        }
+        return false;
+    }
+
+    static void PrintScreen()
+    {
+        Console.WriteLine("[host] screen: " + PlayerLoop.FrameText().TrimEnd('\n').Replace("\n", "\n[host]   "));
+    }
+
+    static string Setting(Dictionary<string, string> opt, string name, string env, string fallback)
+    {
+        string value;
+        if (opt.TryGetValue(name, out value)) return value;
+        value = Environment.GetEnvironmentVariable(env);
+        return string.IsNullOrEmpty(value) ? fallback : value;
+    }
+
+    static Dictionary<string, string> ParseArgs(string[] args)
+    {
+        Dictionary<string, string> opt = new Dictionary<string, string>();
+        for (int i = 0; i < args.Length; i++)
+        {
+            string a = args[i];
+            if (!a.StartsWith("--")) return null;
+            string name = a.Substring(2), value;
+            int eq = name.IndexOf('=');
+            if (eq >= 0)
+            {
+                value = name.Substring(eq + 1);
+                name = name.Substring(0, eq);
+            }
+            else
+            {
+                if (i + 1 >= args.Length) return null;
+                value = args[++i];
+            }
+            opt[name] = value;
+        }
+        return opt;
+    }
+
+    // 001_NetMessage/Resources of the checkout the host runs from.
+    static string FindData()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null)
+        {
+            string data = Path.Combine(dir, "001_NetMessage", "Resources");
+            if (Directory.Exists(data)) return data;
+            dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+        }
+        return Path.Combine("001_NetMessage", "Resources");
+    }
+}
