@@ -9,25 +9,30 @@ using gs;
 /// </summary>
 public class CSceneMgr : StateMgr
 {
-    private static bool m_bInstance = false;
+    private static CSceneMgr mInstance = null;
 
     // The scene LoadScene goes to after SceneLoading.
     private string m_strNextScene = string.Empty;
     private AsyncOperation m_AsyncCourse = null;
 
-    public CSceneMgr()
-    {
-        m_bInstance = true;
-    }
-
     public static CSceneMgr Instance
     {
-        get { return Singleton<CSceneMgr>.Instance; }
+        get
+        {
+            if (mInstance == null)
+            {
+                mInstance = Singleton<CSceneMgr>.Instance;
+            }
+            return mInstance;
+        }
     }
 
+    /// <summary>
+    /// True once the scene manager is in use, so the scenes can be asked for.
+    /// </summary>
     public static bool IsInstance()
     {
-        return m_bInstance;
+        return mInstance != null;
     }
 
     public SceneBase CurrentScene
