@@ -2,13 +2,9 @@ using UnityEngine;
 using gs;
 using System.Collections.Generic;
 
-using serverFromLoginServer;
-using serverFromGameServer;
 
 using DRATADEXHub2Plugin;
-using HUBFriend;
 
-using DeviceInfo;
 
 public class HUB2 : MonoBehaviour
 {
