@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine.EventSystems;
 
 /// <summary>
 /// Mask and Image clip rows to the view rect; ScrollRect supplies the scroll position that drives
@@ -11,8 +12,20 @@ using System.Linq;
 [RequireComponent(typeof(Mask))]
 [RequireComponent(typeof(ScrollRect))]
 [RequireComponent(typeof(Image))]
-public class InfinityScrollView : MonoBehaviour
+public class InfinityScrollView : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 {
+    /// <summary>
+    /// A row added by AddChild: its prefab, the data its cell gets, and the size and place it
+    /// takes in the content.
+    /// </summary>
+    public class CellData
+    {
+        public GameObject m_Prefab;
+        public object[] m_Data;
+        public Vector2 m_Size;
+        public Vector3 m_Pos;
+    }
+
     public enum ScrollDirection
     {
         Horizontal = 0,
@@ -40,6 +53,23 @@ public class InfinityScrollView : MonoBehaviour
     public int m_ColumOrRow = 0;
 
     public InfinityCell m_Prefab;
+
+    /// <summary>
+    /// Prefabs the controller picks from in AddChild; the first one is the default prefab.
+    /// </summary>
+    public InfinityCell[] m_Prefabs;
+
+    /// <summary>
+    /// Rows added by AddChild. When it holds rows, each row is drawn from its own prefab and size
+    /// and its cell gets its data; otherwise every row is m_Prefab filled by SetCallback.
+    /// </summary>
+    List<CellData> m_CellArray = new List<CellData>();
+
+    int m_CurIndex = 0;
+
+    public System.Action BeginScrollCallback;
+    public System.Action EndScrollCallback;
+    public System.Action SnapComplateCallback;
 
     public Vector2 m_padding = Vector2.zero;
 
@@ -97,6 +127,128 @@ public class InfinityScrollView : MonoBehaviour
         set { m_messageObj = value; }
     }
 
+    public List<CellData> CellArray
+    {
+        get { return m_CellArray; }
+    }
+
+    public Dictionary<int, GameObject> DrawObject
+    {
+        get { return m_DrawObject; }
+    }
+
+    /// <summary>
+    /// The row the view was last moved or snapped to.
+    /// </summary>
+    public int CurIndex
+    {
+        get { return m_CurIndex; }
+    }
+
+    public RectTransform ContentsRectTransform
+    {
+        get { return m_ContentRectTransform; }
+    }
+
+    public ScrollRect Scroll
+    {
+        get { return m_ScrollRect; }
+    }
+
+    /// <summary>
+    /// Adds a row drawn from prefab, whose cell gets data. The prefab's size at this call is the
+    /// row's size, so a controller may size the prefab for each row before adding it.
+    /// </summary>
+    public void AddChild(GameObject prefab, params object[] data)
+    {
+        CellData cellData = new CellData();
+        cellData.m_Prefab = prefab;
+        cellData.m_Data = data;
+        RectTransform rt = prefab.GetComponent<RectTransform>();
+        cellData.m_Size = new Vector2(rt.rect.width, rt.rect.height);
+        m_CellArray.Add(cellData);
+        m_DataCount = m_CellArray.Count;
+    }
+
+    /// <summary>
+    /// Places the rows added by AddChild: lines follow each other along the scroll axis, each as
+    /// long as its longest row.
+    /// </summary>
+    void SetCellPosition()
+    {
+        int perLine = m_ColumOrRow != 0 ? m_ColumOrRow : 1;
+        float lineStart = 0f;
+        for (int i = 0; i < m_CellArray.Count; i += perLine)
+        {
+            float lineSize = 0f;
+            float across = 0f;
+            for (int j = i; j < i + perLine && j < m_CellArray.Count; ++j)
+            {
+                Vector2 size = m_CellArray[j].m_Size;
+                Vector2 pos = m_ScrollDirection == ScrollDirection.Vertical ? new Vector2(across, lineStart) : new Vector2(lineStart, across);
+                m_CellArray[j].m_Pos = GetSignedPos(pos);
+                across += (m_ScrollDirection == ScrollDirection.Vertical ? size.x + m_padding.x : size.y + m_padding.y);
+                lineSize = Mathf.Max(lineSize, m_ScrollDirection == ScrollDirection.Vertical ? size.y : size.x);
+            }
+            lineStart += lineSize + (m_ScrollDirection == ScrollDirection.Vertical ? m_padding.y : m_padding.x);
+        }
+    }
+
+    /// <summary>
+    /// pos (x right, y down from the start corner) turned away from the start corner.
+    /// </summary>
+    Vector3 GetSignedPos(Vector2 pos)
+    {
+        switch (m_StartAnchor)
+        {
+            case eAnchor.UpperLeft: return new Vector3(pos.x, -pos.y, 0f);
+            case eAnchor.UpperRight: return new Vector3(-pos.x, -pos.y, 0f);
+            case eAnchor.LowerLeft: return new Vector3(pos.x, pos.y, 0f);
+            default: return new Vector3(-pos.x, pos.y, 0f);
+        }
+    }
+
+    /// <summary>
+    /// Distance of row index from the start corner along the scroll axis.
+    /// </summary>
+    float GetLinePos(int index)
+    {
+        Vector3 pos = GetPos(index);
+        return m_ScrollDirection == ScrollDirection.Vertical ? Mathf.Abs(pos.y) : Mathf.Abs(pos.x);
+    }
+
+    public void OnBeginDrag(PointerEventData eventData)
+    {
+        if (BeginScrollCallback != null)
+            BeginScrollCallback();
+    }
+
+    public void OnDrag(PointerEventData eventData)
+    {
+    }
+
+    /// <summary>
+    /// Snaps to the row nearest the start of the view; reaching the last row calls
+    /// EndScrollCallback.
+    /// </summary>
+    public void OnEndDrag(PointerEventData eventData)
+    {
+        if (DataCount == 0)
+            return;
+
+        float offset = m_ScrollDirection == ScrollDirection.Vertical ? Mathf.Abs(m_ContentRectTransform.anchoredPosition.y) : Mathf.Abs(m_ContentRectTransform.anchoredPosition.x);
+        int nearest = 0;
+        for (int i = 1; i < DataCount; ++i)
+        {
+            if (Mathf.Abs(GetLinePos(i) - offset) < Mathf.Abs(GetLinePos(nearest) - offset))
+                nearest = i;
+        }
+        MoveIndex(nearest, true);
+
+        if (EndScrollCallback != null && m_DrawObject.ContainsKey(DataCount - 1))
+            EndScrollCallback();
+    }
+
     /// <summary>
     /// Must run before ReLoadData or MoveIndex, because it creates the content rect and measures
     /// the prefab. Calling it twice would add a second listener and a second content object.
@@ -121,6 +273,8 @@ public class InfinityScrollView : MonoBehaviour
 
         m_ScrollRect.content = this.m_ContentRectTransform;
 
+        if (m_Prefab == null && m_Prefabs != null && m_Prefabs.Length > 0)
+            m_Prefab = m_Prefabs[0];
         m_PrefabRectTransform = m_Prefab.GetComponent<RectTransform>();
         // The cell size comes from the prefab rect once; rows with different sizes would overlap
         // or leave gaps.
@@ -136,6 +290,11 @@ public class InfinityScrollView : MonoBehaviour
     public void ReLoadData(bool resetPosition = false)
     {
         ChildClear();
+        if (m_CellArray.Count > 0)
+        {
+            m_DataCount = m_CellArray.Count;
+            SetCellPosition();
+        }
 
         int spawnCount = m_PrefabSpawnCount;
         if (DataCount < m_PrefabSpawnCount)
@@ -165,6 +324,19 @@ public class InfinityScrollView : MonoBehaviour
     Vector2 GetContentSize(int count)
     {
         Vector2 size = Vector2.zero;
+        if (m_CellArray.Count > 0)
+        {
+            float end = 0f;
+            for (int i = 0; i < m_CellArray.Count; ++i)
+            {
+                Vector2 cellSize = m_CellArray[i].m_Size;
+                end = Mathf.Max(end, GetLinePos(i) + (m_ScrollDirection == ScrollDirection.Vertical ? cellSize.y : cellSize.x));
+            }
+            if (m_ScrollDirection == ScrollDirection.Vertical)
+                return new Vector2(m_ScrollRectTransform.rect.width, end);
+            return new Vector2(end, m_ScrollRectTransform.rect.height);
+        }
+
         Vector2 CellSize = m_PrefabSize + m_padding;
 
         int countrow = 0;
@@ -214,6 +386,8 @@ public class InfinityScrollView : MonoBehaviour
         {
             case ScrollDirection.Horizontal:
                 startIdx = m_ColumOrRow == 0 ? (int)(Mathf.Abs(m_ContentRectTransform.anchoredPosition.x) / CellSize.x) : (int)(Mathf.Abs(m_ContentRectTransform.anchoredPosition.x) / CellSize.x) * m_ColumOrRow;
+                if (m_CellArray.Count > 0)
+                    startIdx = GetCellStartIndex(Mathf.Abs(m_ContentRectTransform.anchoredPosition.x));
                 if (startIdx < 0)
                 {
                     startIdx = 0;
@@ -252,6 +426,8 @@ public class InfinityScrollView : MonoBehaviour
 
             case ScrollDirection.Vertical:
                 startIdx = m_ColumOrRow == 0 ? (int)(Mathf.Abs(m_ContentRectTransform.anchoredPosition.y) / CellSize.y) : (int)(Mathf.Abs(m_ContentRectTransform.anchoredPosition.y) / CellSize.y) * m_ColumOrRow;
+                if (m_CellArray.Count > 0)
+                    startIdx = GetCellStartIndex(Mathf.Abs(m_ContentRectTransform.anchoredPosition.y));
                 if (startIdx < 0)
                 {
                     startIdx = 0;
@@ -283,6 +459,20 @@ public class InfinityScrollView : MonoBehaviour
                 break
             ;
         }
+    }
+
+    /// <summary>
+    /// First row added by AddChild that is not scrolled fully past offset.
+    /// </summary>
+    int GetCellStartIndex(float offset)
+    {
+        for (int i = 0; i < m_CellArray.Count; ++i)
+        {
+            Vector2 size = m_CellArray[i].m_Size;
+            if (GetLinePos(i) + (m_ScrollDirection == ScrollDirection.Vertical ? size.y : size.x) > offset)
+                return m_ColumOrRow != 0 ? i - i % m_ColumOrRow : i;
+        }
+        return 0;
     }
 
     /// <summary>
@@ -354,7 +544,7 @@ public class InfinityScrollView : MonoBehaviour
             return;
         }
 
-        GameObject child = Spawn(m_Prefab.gameObject);
+        GameObject child = Spawn(m_CellArray.Count > Index ? m_CellArray[Index].m_Prefab : m_Prefab.gameObject);
         // SetParent keeps world position, so localScale and localPosition are set again
         // afterwards.
         child.transform.SetParent(m_ContentRectTransform);
@@ -373,7 +563,11 @@ public class InfinityScrollView : MonoBehaviour
         child.name = string.Format("Cell_{0}", Index);
         m_DrawObject.Add(Index, child);
 
-        if (m_SetCallback != null)
+        if (m_CellArray.Count > Index)
+        {
+            Cell.SetData(m_CellArray[Index].m_Data);
+        }
+        else if (m_SetCallback != null)
         {
             // Runs last, after Index and ScrollView are set, so the callback can rely on both.
             m_SetCallback(Cell, Index);
@@ -387,6 +581,9 @@ public class InfinityScrollView : MonoBehaviour
     Vector3 GetPos(int index)
     {
         Vector3 pos = Vector3.zero;
+        if (m_CellArray.Count > index)
+            return m_CellArray[index].m_Pos;
+
         Vector2 CellSize = m_PrefabSize + m_padding; ;
 
         int col = 0;
@@ -448,8 +645,11 @@ public class InfinityScrollView : MonoBehaviour
     /// Centres cell i in the view, clamped between the content start (0) and its far end
     /// (limitPos). Reload first so the content size is current.
     /// </summary>
-    public void MoveIndex(int i)
+    public void MoveIndex(int i, bool bAni = false)
     {
+        if (DataCount > 0)
+            m_CurIndex = Mathf.Clamp(i, 0, DataCount - 1);
+
         Vector3 pos = GetPos(i);
 
         // Not used below; the centre offset comes from the prefab size alone.
@@ -557,6 +757,11 @@ public class InfinityScrollView : MonoBehaviour
                 this.m_ContentRectTransform.anchoredPosition = new Vector2(this.m_ContentRectTransform.anchoredPosition.x, movePos.y);
                 break;
         }
+
+        // The rows at the new place are drawn at once; the move is not animated.
+        OnValueChanged(m_ContentRectTransform.anchoredPosition);
+        if (SnapComplateCallback != null)
+            SnapComplateCallback();
     }
 
     /// <summary>

@@ -4,10 +4,11 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Typed adapter: holds the data list and fills each cell with m_Data[index].
+/// Adapter of an InfinityScrollView: a controller adds its rows in AddChild, or holds the data
+/// list and fills each cell with m_Data[index].
 /// </summary>
 [RequireComponent(typeof(InfinityScrollView))]
-public class InfinityScrollViewController<T> : MonoBehaviour where T : class
+public class InfinityScrollViewController : MonoBehaviour
 {
     public InfinityScrollView ScrollView
     {
@@ -15,7 +16,7 @@ public class InfinityScrollViewController<T> : MonoBehaviour where T : class
         set { m_InfinityScrollView = value; }
     }
 
-    public List<T> Data
+    public List<object> Data
     {
         get { return m_Data; }
         set { m_Data = value; }
@@ -38,8 +39,17 @@ public class InfinityScrollViewController<T> : MonoBehaviour where T : class
     /// </summary>
     public void ReLoadData(bool resetPosition = false)
     {
-        m_InfinityScrollView.DataCount = m_Data.Count;
+        m_InfinityScrollView.CellArray.Clear();
+        AddChild();
+        m_InfinityScrollView.DataCount = m_InfinityScrollView.CellArray.Count > 0 ? m_InfinityScrollView.CellArray.Count : m_Data.Count;
         m_InfinityScrollView.ReLoadData(resetPosition);
+    }
+
+    /// <summary>
+    /// Adds the rows with m_InfinityScrollView.AddChild; ReLoadData calls it after clearing them.
+    /// </summary>
+    public virtual void AddChild()
+    {
     }
 
     public virtual void SetData(InfinityCell cell, int Idx)
@@ -48,5 +58,9 @@ public class InfinityScrollViewController<T> : MonoBehaviour where T : class
     }
 
     protected InfinityScrollView m_InfinityScrollView;
-    protected List<T> m_Data = new List<T>();
+    protected List<object> m_Data = new List<object>();
+    /// <summary>
+    /// Count of the data a controller holds, set with its data.
+    /// </summary>
+    protected int m_DataCount;
 }
