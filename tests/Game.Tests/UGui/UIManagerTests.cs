@@ -1,0 +1,128 @@
+// Compiled once the uGUI classes build (they wait for the Unity stand-in): define UGUI_TESTS.
+#if UGUI_TESTS
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.UGui
+{
+    public class HookLog
+    {
+        public static List<string> Calls = new List<string>();
+    }
+
+    public class TestScreen : UIBase
+    {
+        public UIText m_txtTitle;
+        public override void OnEnter() { base.OnEnter(); HookLog.Calls.Add(name + ".OnEnter"); }
+        public override void OnExit() { base.OnExit(); HookLog.Calls.Add(name + ".OnExit"); }
+        public override void OnPopCallback() { base.OnPopCallback(); HookLog.Calls.Add(name + ".OnPopCallback"); }
+    }
+
+    public class TestScreen2 : TestScreen
+    {
+    }
+
+    public class TestPopup : TestScreen
+    {
+        public override bool IsPopup { get { return true; } }
+    }
+
+    public class TestAutoLinkScreen : UIAutoLinkBase
+    {
+        public UIText m_txtTitle;
+        public GameObject m_objBody;
+    }
+
+    public class UIManagerTests
+    {
+        public UIManagerTests()
+        {
+            UIManager.Instance.Clear(true);
+            HookLog.Calls.Clear();
+        }
+
+        [Fact]
+        public void PushCallsOnEnterAndPopCallsOnExitThenOnPopCallback()
+        {
+            TestScreen a = UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
+            TestScreen2 b = UIManager.Instance.Push<TestScreen2>("Test/ScreenB", false, false);
+
+            Assert.Same(b, UIManager.Instance.GetLastUIBase());
+            Assert.Same(a, UIManager.Instance.GetUIBase<TestScreen>());
+
+            UIManager.Instance.Pop(false);
+
+            Assert.Equal(new[] { "ScreenA.OnEnter", "ScreenB.OnEnter", "ScreenB.OnExit", "ScreenA.OnPopCallback" }, HookLog.Calls);
+            Assert.Same(a, UIManager.Instance.GetLastUIBase());
+            Assert.Null(UIManager.Instance.GetUIBase<TestScreen2>());
+        }
+
+        [Fact]
+        public void ScreenPushedUnderAPopupStaysBelowIt()
+        {
+            UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
+            TestPopup popup = UIManager.Instance.Push<TestPopup>("Test/Popup", false, false);
+            TestScreen2 b = UIManager.Instance.Push<TestScreen2>("Test/ScreenB", false, false);
+
+            Assert.Same(popup, UIManager.Instance.GetLastUIBase());
+            Assert.True(b.transform.GetSiblingIndex() < popup.transform.GetSiblingIndex());
+
+            UIManager.Instance.Pop(false);
+            Assert.Same(b, UIManager.Instance.GetLastUIBase());
+        }
+
+        [Fact]
+        public void PoppedScreenIsReusedByTheNextPushOfItsPrefab()
+        {
+            TestScreen a = UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
+            UIManager.Instance.Pop(false);
+            Assert.False(a.gameObject.activeSelf);
+
+            TestScreen again = UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
+            Assert.Same(a, again);
+            Assert.True(again.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void BackButtonPopsTheTopScreen()
+        {
+            UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
+            TestPopup popup = UIManager.Instance.Push<TestPopup>("Test/Popup", false, false);
+
+            Assert.True(UIManager.Instance.GetLastUIBase().OnBackButton());
+
+            Assert.DoesNotContain(popup, new[] { UIManager.Instance.GetLastUIBase() });
+            Assert.Contains("Popup.OnExit", HookLog.Calls);
+        }
+
+        [Fact]
+        public void QueuedPopupWaitsForThePopupAbove()
+        {
+            TestPopup first = UIManager.Instance.Push<TestPopup>("Test/Popup", false, false);
+            bool shown = false;
+            UIManager.Instance.CreateLicensePopup(1, "nick", true);
+            Assert.True(UIManager.Instance.IsRemainPopupQueue());
+
+            UIManager.Instance.Dequeue();
+            Assert.Same(first, UIManager.Instance.GetLastUIBase());
+
+            first.Pop(true);
+            shown = UIManager.Instance.GetLastUIBase() is UILicense;
+            Assert.True(shown);
+            Assert.False(UIManager.Instance.IsRemainPopupQueue());
+        }
+
+        [Fact]
+        public void AutoLinkBindsChildrenByFieldName()
+        {
+            TestAutoLinkScreen screen = UIManager.Instance.Push<TestAutoLinkScreen>("Test/AutoLink", false, false);
+
+            Assert.NotNull(screen.m_txtTitle);
+            Assert.NotNull(screen.m_objBody);
+            screen.m_txtTitle.text = "title";
+            Assert.Equal("title", screen.transform.Find("m_txtTitle").GetComponent<UIText>().text);
+        }
+    }
+}
+#endif
