@@ -61,7 +61,7 @@ public partial class CNetwork : Singleton<CNetwork>
     public void GAME_REQ_PVPTOURNAMENT_INFO()
     {
         // This reservation blocks a repeat request until the answer arrives.
-        SetBlockReservation(GAMEPROTOCOL.GAME_REQ_PVPTOURNAMENT_INFO, true);// 패킷 중첩 방지.
+        SetBlockReservation(PROTOCOL.GAME_REQ_PVPTOURNAMENT_INFO, true);// 패킷 중첩 방지.
 
         sGAME_REQ_PVPTOURNAMENT_INFO msg = new sGAME_REQ_PVPTOURNAMENT_INFO(OnError);
         msg.MakeByteStream(m_CClient);
@@ -106,7 +106,7 @@ public partial class CNetwork : Singleton<CNetwork>
     /// </summary>
     public void GAME_REQ_PVPTOURNAMENT_ENTRY()
     {
-        SetBlockReservation(GAMEPROTOCOL.GAME_REQ_PVPTOURNAMENT_ENTRY, true);// 패킷 중첩 방지.
+        SetBlockReservation(PROTOCOL.GAME_REQ_PVPTOURNAMENT_ENTRY, true);// 패킷 중첩 방지.
 
         sGAME_REQ_PVPTOURNAMENT_ENTRY msg = new sGAME_REQ_PVPTOURNAMENT_ENTRY(OnError);
         msg.MakeByteStream(m_CClient);
@@ -198,7 +198,7 @@ public partial class CNetwork : Singleton<CNetwork>
     /// </summary>
     public void GAME_REQ_PVPTOURNAMENT_SCHEDULE()
     {
-        SetBlockReservation(GAMEPROTOCOL.GAME_REQ_PVPTOURNAMENT_SCHEDULE, true);// 패킷 중첩 방지.
+        SetBlockReservation(PROTOCOL.GAME_REQ_PVPTOURNAMENT_SCHEDULE, true);// 패킷 중첩 방지.
 
         sGAME_REQ_PVPTOURNAMENT_SCHEDULE msg = new sGAME_REQ_PVPTOURNAMENT_SCHEDULE(OnError);
         msg.MakeByteStream(m_CClient);

@@ -57,7 +57,7 @@ public partial class CNetwork : Singleton<CNetwork>
             Singleton<GuildWarMgr>.Instance.m_bCallFromLeagueInfoJustDataRcv = false;
             SetBlockReservation(false);
         }
-        else if (kPacket.err == (int)Protocol.ERR_HUD_ID_LIST.ERR_GUILD_NO_GUILDWAR_RESULT)
+        else if (kPacket.err == (int)PROTOCOL.ERR_HUD_ID_LIST.ERR_GUILD_NO_GUILDWAR_RESULT)
         {
             if(Singleton<GuildWarMgr>.Instance.m_eGuildWarState == eGUILDWAR_STATE.GUILDWAR_MATCHING_ROUND)
             {

@@ -18,6 +18,9 @@ namespace NetMessage {
         /// converting 0 back to this enum gives either name.
         /// </summary>
         SERVER_CLIENT_INTER = 0,    // Client package for the middle (header is missing)
-        SERVER_BILLING      = 55000 // Billing Package Server
+        SERVER_BILLING      = 55000,// Billing Package Server
+        GAME                = SERVER_GAME,
+        AUTH                = SERVER_AUTH,
+        CHAT                = 5000  // Chat
     }
 }

@@ -34,7 +34,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_FIGHT_RECORD_MYGUILD,
+                        (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_FIGHT_RECORD_MYGUILD,
                         tmpbuf
                     )
                 )
@@ -47,7 +47,7 @@ namespace NetMessage
                 // Errors are reported with this request's protocol code, so handlers can tell
                 // which message failed; the exception is not rethrown.
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_FIGHT_RECORD_MYGUILD,
+                    (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_FIGHT_RECORD_MYGUILD,
                     ex.ToString(),
                     ex
                 );
@@ -112,7 +112,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_GUILD_WAR_FIGHT_RECORD_MYGUILD,
+                    (ushort)PROTOCOL.GAME_ANS_GUILD_WAR_FIGHT_RECORD_MYGUILD,
                     ex.ToString(),
                     ex
                 );
@@ -146,7 +146,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_FIGHT_RECORD_OPPONENT,
+                        (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_FIGHT_RECORD_OPPONENT,
                         tmpbuf
                     )
                 )
@@ -157,7 +157,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_FIGHT_RECORD_OPPONENT,
+                    (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_FIGHT_RECORD_OPPONENT,
                     ex.ToString(),
                     ex
                 );
@@ -215,7 +215,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_GUILD_WAR_FIGHT_RECORD_OPPONENT,
+                    (ushort)PROTOCOL.GAME_ANS_GUILD_WAR_FIGHT_RECORD_OPPONENT,
                     ex.ToString(),
                     ex
                 );
@@ -245,7 +245,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_RECORD,
+                        (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_RECORD,
                         tmpbuf
                     )
                 )
@@ -256,7 +256,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_RECORD,
+                    (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_RECORD,
                     ex.ToString(),
                     ex
                 );
@@ -299,7 +299,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_GUILD_WAR_RECORD,
+                    (ushort)PROTOCOL.GAME_ANS_GUILD_WAR_RECORD,
                     ex.ToString(),
                     ex
                 );
@@ -335,7 +335,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_LEAGUE_ROUND_INFO,
+                        (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_LEAGUE_ROUND_INFO,
                         tmpbuf
                     )
                 )
@@ -346,7 +346,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_LEAGUE_ROUND_INFO,
+                    (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_LEAGUE_ROUND_INFO,
                     ex.ToString(),
                     ex
                 );
@@ -393,7 +393,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_GUILD_WAR_LEAGUE_ROUND_INFO,
+                    (ushort)PROTOCOL.GAME_ANS_GUILD_WAR_LEAGUE_ROUND_INFO,
                     ex.ToString(),
                     ex
                 );
@@ -425,7 +425,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_LEAGUE_RANK,
+                        (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_LEAGUE_RANK,
                         tmpbuf
                     )
                 )
@@ -436,7 +436,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_LEAGUE_RANK,
+                    (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_LEAGUE_RANK,
                     ex.ToString(),
                     ex
                 );
@@ -479,7 +479,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_GUILD_WAR_LEAGUE_RANK,
+                    (ushort)PROTOCOL.GAME_ANS_GUILD_WAR_LEAGUE_RANK,
                     ex.ToString(),
                     ex
                 );
@@ -507,7 +507,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_LEAGUE_REWARD,
+                        (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_LEAGUE_REWARD,
                         tmpbuf
                     )
                 )
@@ -518,7 +518,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_GUILD_WAR_LEAGUE_REWARD,
+                    (ushort)PROTOCOL.GAME_REQ_GUILD_WAR_LEAGUE_REWARD,
                     ex.ToString(),
                     ex
                 );
@@ -563,7 +563,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_GUILD_WAR_LEAGUE_REWARD,
+                    (ushort)PROTOCOL.GAME_ANS_GUILD_WAR_LEAGUE_REWARD,
                     ex.ToString(),
                     ex
                 );
@@ -591,7 +591,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_MY_DATA,
+                        (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_MY_DATA,
                         tmpbuf
                     )
                 )
@@ -602,7 +602,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_MY_DATA,
+                    (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_MY_DATA,
                     ex.ToString(),
                     ex
                 );
@@ -637,7 +637,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_HOLE_OF_FAME_MY_DATA,
+                    (ushort)PROTOCOL.GAME_ANS_HOLE_OF_FAME_MY_DATA,
                     ex.ToString(),
                     ex
                 );
@@ -671,7 +671,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_MEMBER_LIST,
+                        (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_MEMBER_LIST,
                         tmpbuf
                     )
                 )
@@ -682,7 +682,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_MEMBER_LIST,
+                    (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_MEMBER_LIST,
                     ex.ToString(),
                     ex
                 );
@@ -730,7 +730,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_HOLE_OF_FAME_MEMBER_LIST,
+                    (ushort)PROTOCOL.GAME_ANS_HOLE_OF_FAME_MEMBER_LIST,
                     ex.ToString(),
                     ex
                 );
@@ -764,7 +764,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_MEMBER_DETAIL,
+                        (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_MEMBER_DETAIL,
                         tmpbuf
                     )
                 )
@@ -775,7 +775,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_MEMBER_DETAIL,
+                    (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_MEMBER_DETAIL,
                     ex.ToString(),
                     ex
                 );
@@ -812,7 +812,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_HOLE_OF_FAME_MEMBER_DETAIL,
+                    (ushort)PROTOCOL.GAME_ANS_HOLE_OF_FAME_MEMBER_DETAIL,
                     ex.ToString(),
                     ex
                 );
@@ -840,7 +840,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_REWARD,
+                        (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_REWARD,
                         tmpbuf
                     )
                 )
@@ -851,7 +851,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_HOLE_OF_FAME_REWARD,
+                    (ushort)PROTOCOL.GAME_REQ_HOLE_OF_FAME_REWARD,
                     ex.ToString(),
                     ex
                 );
@@ -884,7 +884,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_HOLE_OF_FAME_REWARD,
+                    (ushort)PROTOCOL.GAME_ANS_HOLE_OF_FAME_REWARD,
                     ex.ToString(),
                     ex
                 );
@@ -911,7 +911,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_NOT_HOLE_OF_FAME_REWARD,
+                    (ushort)PROTOCOL.GAME_NOT_HOLE_OF_FAME_REWARD,
                     ex.ToString(),
                     ex
                 );
@@ -939,7 +939,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_ICON_INFO,
+                        (ushort)PROTOCOL.GAME_REQ_ICON_INFO,
                         tmpbuf
                     )
                 )
@@ -950,7 +950,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_ICON_INFO,
+                    (ushort)PROTOCOL.GAME_REQ_ICON_INFO,
                     ex.ToString(),
                     ex
                 );
@@ -993,7 +993,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_ICON_INFO,
+                    (ushort)PROTOCOL.GAME_ANS_ICON_INFO,
                     ex.ToString(),
                     ex
                 );
@@ -1025,7 +1025,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_ICON_EQUIP,
+                        (ushort)PROTOCOL.GAME_REQ_ICON_EQUIP,
                         tmpbuf
                     )
                 )
@@ -1036,7 +1036,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_ICON_EQUIP,
+                    (ushort)PROTOCOL.GAME_REQ_ICON_EQUIP,
                     ex.ToString(),
                     ex
                 );
@@ -1069,7 +1069,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_ICON_EQUIP,
+                    (ushort)PROTOCOL.GAME_ANS_ICON_EQUIP,
                     ex.ToString(),
                     ex
                 );
@@ -1100,7 +1100,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_NOT_ICON_GAIN,
+                    (ushort)PROTOCOL.GAME_NOT_ICON_GAIN,
                     ex.ToString(),
                     ex
                 );
@@ -1154,7 +1154,7 @@ namespace NetMessage
                     !client.Send(
                         20000,
                         nChkCount,
-                        (ushort)PROTOCOL_CODE.GAME_REQ_ITEM_COMBINE,
+                        (ushort)PROTOCOL.GAME_REQ_ITEM_COMBINE,
                         tmpbuf
                     )
                 )
@@ -1165,7 +1165,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_REQ_ITEM_COMBINE,
+                    (ushort)PROTOCOL.GAME_REQ_ITEM_COMBINE,
                     ex.ToString(),
                     ex
                 );
@@ -1225,7 +1225,7 @@ namespace NetMessage
             catch (Exception ex)
             {
                 AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(
-                    (ushort)PROTOCOL_CODE.GAME_ANS_ITEM_COMBINE,
+                    (ushort)PROTOCOL.GAME_ANS_ITEM_COMBINE,
                     ex.ToString(),
                     ex
                 );

@@ -17,7 +17,7 @@ namespace NetMessage {
 			try 
 			{
 				// Keepalive with an empty body; only the protocol id is sent.
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_KEEPALIVE_ROUNDING, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_KEEPALIVE_ROUNDING, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 
@@ -99,7 +99,7 @@ namespace NetMessage {
 			System.Array.Clear(bStream, 0, SOCKET_BUF_SIZE.DEFAULT_STREAM_BUFF );
 			try 
 			{
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_LEVEL_REWARD_INFO, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_LEVEL_REWARD_INFO, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 
@@ -166,7 +166,7 @@ namespace NetMessage {
 				// rewardType and then rewardIndex, each four bytes, for a body length of 8.
 				CONVERT_DATA.IntToStream(ref bStream, ref pos, rewardType); 
 				CONVERT_DATA.IntToStream(ref bStream, ref pos, rewardIndex); 
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_LEVEL_REWARD_GAIN, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_LEVEL_REWARD_GAIN, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 

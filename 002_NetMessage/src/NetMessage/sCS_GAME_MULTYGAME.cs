@@ -82,7 +82,7 @@ namespace NetMessage
 			{
 				// A false return from Send is turned into an exception so it reaches the error
 				// handler the same way as a parse failure.
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_ROOM_LEAVE_DURING_GAME, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_ROOM_LEAVE_DURING_GAME, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(System.Exception e)
@@ -131,7 +131,7 @@ namespace NetMessage
 			{
 				// The only body field is a four-byte int, so pos is four when Send runs.
 				CONVERT_DATA.IntToStream(ref bStream, ref pos, facebookFriendCount);
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_FACEBOOK_FRIEND_REWARD, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_FACEBOOK_FRIEND_REWARD, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(System.Exception e)

@@ -18,7 +18,7 @@ namespace NetMessage {
 			try 
 			{
 				// Body-less request; the reply arrives as sGAME_ANS_GUILDWAR_MATCHING_LIST.
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_GUILDWAR_MATCHING_LIST, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_GUILDWAR_MATCHING_LIST, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 
@@ -101,7 +101,7 @@ namespace NetMessage {
 			{
 				// The body is only the chosen opponent id, four bytes.
 				CONVERT_DATA.IntToStream(ref bStream, ref pos, opponentGuildUniqueId); 
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_GUILDWAR_MATCHING_SELECT, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_GUILDWAR_MATCHING_SELECT, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 

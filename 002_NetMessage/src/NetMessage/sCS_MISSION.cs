@@ -14,7 +14,7 @@ namespace NetMessage {
 			System.Array.Clear(bStream, 0, SOCKET_BUF_SIZE.DEFAULT_STREAM_BUFF );
 			try 
 			{
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_INFO, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_INFO, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 
@@ -95,7 +95,7 @@ namespace NetMessage {
 				CONVERT_DATA.ShortToStream(ref bStream, ref pos, missionId); 
 				CONVERT_DATA.IntToStream(ref bStream, ref pos, missionDate);
 					
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_REWARD, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_REWARD, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 
@@ -143,7 +143,7 @@ namespace NetMessage {
 			System.Array.Clear(bStream, 0, SOCKET_BUF_SIZE.DEFAULT_STREAM_BUFF );
 			try 
 			{
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_FREE_REWARD, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_FREE_REWARD, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 
@@ -194,7 +194,7 @@ namespace NetMessage {
 			{
 				// Body-less request; the error code used is MISSION_SET_REQ, which the answer
 				// matches with MISSION_SET_ANS.
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_STATUS, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_MISSION_STATUS, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(Exception e) 

@@ -18,7 +18,7 @@ namespace NetMessage {
 			System.Array.Clear(bStream, 0, SOCKET_BUF_SIZE.DEFAULT_STREAM_BUFF );
 			try 
 			{
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_PVP_MATCH_INFO, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_PVP_MATCH_INFO, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(System.Exception e)
@@ -74,7 +74,7 @@ namespace NetMessage {
 			try 
 			{
 				// Sends no play data; only the protocol id goes out with a length of zero.
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_PVP_PLAY_RESULT, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_PVP_PLAY_RESULT, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(System.Exception e)

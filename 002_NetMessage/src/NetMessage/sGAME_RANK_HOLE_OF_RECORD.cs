@@ -154,7 +154,7 @@ namespace NetMessage
             {
                 // This request has no body, so pos is still 0 and only the protocol header
                 // identifies it.
-                if (!client.Send((int)eProtocol.PROTOCOL_GAME,
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME,
                         pos,
                         (int)eGameRankProtocol.SGAME_REQ_HOLE_OF_RECORD_MY_DATA,
                         stream))
@@ -234,7 +234,7 @@ namespace NetMessage
                 // server.
                 CONVERT_DATA.IntToStream(ref stream, ref pos, (int)recordMonth);
 
-                if (!client.Send((int)eProtocol.PROTOCOL_GAME,
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME,
                         pos,
                         (int)eGameRankProtocol.SGAME_REQ_HOLE_OF_RECORD_MEMBER_LIST,
                         stream))
@@ -323,7 +323,7 @@ namespace NetMessage
                 // response.
                 CONVERT_DATA.LongToStream(ref stream, ref pos, (long)hubUniqueId);
 
-                if (!client.Send((int)eProtocol.PROTOCOL_GAME,
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME,
                         pos,
                         (int)eGameRankProtocol.SGAME_REQ_HOLE_OF_RECORD_MEMBER_DETAIL,
                         stream))
@@ -397,7 +397,7 @@ namespace NetMessage
             {
                 CONVERT_DATA.ByteToStream(ref stream, ref pos, (byte)recordType);
 
-                if (!client.Send((int)eProtocol.PROTOCOL_GAME,
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME,
                         pos,
                         (int)eGameRankProtocol.SGAME_REQ_HOLE_OF_RECORD_REWARD,
                         stream))

@@ -22,7 +22,7 @@ namespace NetMessage {
 			{
 				// pos moves from 0 to 4 here, and that value becomes the length passed to Send.
 				CONVERT_DATA.IntToStream(ref bStream, ref pos, seriesid); 
-				if(false==client.Send(NetConfig.Servers.ActiveServerType,(int)pos, (short)PROTOCOL.GAME_REQ_CHANCESHOP_LIMIT_CHECK, bStream))
+				if(false==client.Send((int)eSERVER_TYPE.SERVER_GAME,(int)pos, (short)PROTOCOL.GAME_REQ_CHANCESHOP_LIMIT_CHECK, bStream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch(System.Exception e)

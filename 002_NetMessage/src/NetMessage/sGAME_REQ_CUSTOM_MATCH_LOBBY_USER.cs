@@ -17,7 +17,7 @@ namespace NetMessage {
 			try { 
 				// pos is still 0 here, so only the header and message id go out. A false return is
 				// turned into an exception so it reaches the same error path.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_CUSTOM_MATCH_LOBBY_USER, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_CUSTOM_MATCH_LOBBY_USER, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

@@ -16,7 +16,7 @@ namespace NetMessage {
 
 			try { 
 				// pos is 0, so the body length sent is zero.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_DAILY_BONUS_INFO, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_DAILY_BONUS_INFO, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

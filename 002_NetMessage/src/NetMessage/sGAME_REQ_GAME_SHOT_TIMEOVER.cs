@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// Offset stays zero, so only the packet id is sent.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_GAEM_SHOT_TIMEOVER, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_GAEM_SHOT_TIMEOVER, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

@@ -23,7 +23,7 @@ namespace NetMessage {
 				CONVERT_DATA.IntToStream( ref stream, ref pos, this.startRank);
 
 				// The 4-byte body length is passed as pos.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_GRAND_CHAMPION_FINAL_RANK_INFO, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_GRAND_CHAMPION_FINAL_RANK_INFO, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

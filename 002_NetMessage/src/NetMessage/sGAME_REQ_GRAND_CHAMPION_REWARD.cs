@@ -23,7 +23,7 @@ namespace NetMessage {
 				CONVERT_DATA.IntToStream( ref stream, ref pos, this.matchIndex);
 
 				// A false return is raised as an exception and reported through OnError.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_GRAND_CHAMPION_REWARD, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_GRAND_CHAMPION_REWARD, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

@@ -25,7 +25,7 @@ namespace NetMessage {
 				CONVERT_DATA.UShortToStream( ref stream, ref pos, this.tournamentId);
 
 				// pos is now 6, the body length handed to Send.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_GRAND_CHAMPION_ROOM_INFO, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_GRAND_CHAMPION_ROOM_INFO, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

@@ -15,7 +15,7 @@ namespace NetMessage {
 
 			try { 
 				// pos is 0, so only the header is sent.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_GRAND_CHAMPION_STATE_INFO, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_GRAND_CHAMPION_STATE_INFO, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

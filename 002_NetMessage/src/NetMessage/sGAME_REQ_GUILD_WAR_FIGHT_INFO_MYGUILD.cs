@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// With offset at zero, only the header and packet id go out.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_FIGHT_INFO_MYGUILD, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_FIGHT_INFO_MYGUILD, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// Offset is zero, so the packet carries only its id.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_FIGHT_INFO_OPPONENT, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_FIGHT_INFO_OPPONENT, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

@@ -26,7 +26,7 @@ namespace NetMessage
 			{
 				// The id is the whole payload, written as an eight-byte long.
 				CONVERT_DATA.LongToStream (ref stream, ref offset, reqHubUniqueId);
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_MEMBER_IN, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_MEMBER_IN, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

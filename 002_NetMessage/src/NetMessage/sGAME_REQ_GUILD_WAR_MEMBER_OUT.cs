@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// Offset is zero, so an empty payload is sent.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_MEMBER_OUT, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_GUILD_WAR_MEMBER_OUT, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

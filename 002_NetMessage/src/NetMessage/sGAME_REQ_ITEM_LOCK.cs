@@ -39,7 +39,7 @@ namespace NetMessage
 				CONVERT_DATA.MultiByteToStream (ref stream, ref offset, itemType, (int)lockCount);
 				CONVERT_DATA.MultiSByteToStream (ref stream, ref offset, inventoryIndex, (int)lockCount);
 				CONVERT_DATA.MultiByteToStream (ref stream, ref offset, lockState, (int)lockCount);
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_ITEM_LOCK, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_ITEM_LOCK, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

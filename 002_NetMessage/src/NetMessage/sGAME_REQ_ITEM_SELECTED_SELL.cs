@@ -35,7 +35,7 @@ namespace NetMessage
 				// so unused slots go out as zeros after the constructor clear.
 				CONVERT_DATA.MultiByteToStream (ref stream, ref offset, itemType, 10);
 				CONVERT_DATA.MultiSByteToStream (ref stream, ref offset, inventoryIndex, 10);
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_ITEM_SELECTED_SELL, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_ITEM_SELECTED_SELL, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// With offset zero, only the packet id goes out.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_PVPTOURNAMENT_INFO, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_PVPTOURNAMENT_INFO, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// Offset is zero, so only the header is sent.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_PVPTOURNAMENT_ROOM_INFO, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_PVPTOURNAMENT_ROOM_INFO, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

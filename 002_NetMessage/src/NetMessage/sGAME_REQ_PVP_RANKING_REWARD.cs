@@ -23,7 +23,7 @@ namespace NetMessage
 			try
 			{
 				// Offset is still zero here, so an empty payload is sent.
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_PVP_RANKING_REWARD, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_PVP_RANKING_REWARD, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}

@@ -22,7 +22,7 @@ namespace NetMessage {
 				CONVERT_DATA.IntToStream( ref stream, ref pos, this.missionIndex);
 
 				// Send gets a body length of 4; a false return is reported through OnError.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_TEAM_EVENT_BEFORE_MISSION, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_TEAM_EVENT_BEFORE_MISSION, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

@@ -17,7 +17,7 @@ namespace NetMessage {
 
 			try { 
 				// pos is 0, so the body is empty.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_TEAM_EVENT_INFO, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_TEAM_EVENT_INFO, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

@@ -19,7 +19,7 @@ namespace NetMessage {
 
 			try { 
 				// pos is 0, so only the header is sent.
-				if (!client.Send (Define.dNETWORK_HEADER_FIXED_SIZE, pos, Define.dGAME_REQ_TEAM_EVENT_JOIN_TEAM, stream)) {
+				if (!client.Send ((int)eSERVER_TYPE.SERVER_GAME, pos, Define.dGAME_REQ_TEAM_EVENT_JOIN_TEAM, stream)) {
 					throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
 			}

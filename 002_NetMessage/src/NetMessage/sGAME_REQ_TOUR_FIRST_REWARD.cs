@@ -26,7 +26,7 @@ namespace NetMessage
 			{
 				// The round is the only payload, written as a four-byte int before sending.
 				CONVERT_DATA.IntToStream (ref stream, ref offset, round);
-				if (client.Send(PACKET_TYPES.CLIENT, offset, (UInt16)PktFuncInfo.HTS_REQ_TOUR_FIRST_REWARD, stream) == false)
+				if (client.Send((int)eSERVER_TYPE.SERVER_GAME, offset, (UInt16)PktFuncInfo.HTS_REQ_TOUR_FIRST_REWARD, stream) == false)
 				{
 					throw new Exception (CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 				}
