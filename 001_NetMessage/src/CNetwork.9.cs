@@ -9,7 +9,7 @@ public partial class CNetwork : Singleton<CNetwork>
 {
     public void GAME_REQ_HALL_OF_RECORD_INFO(int week, NetMessage.eHALL_OF_RECORD type)
     {
-        base.SetBlockReservation(22588, true);
+        SetBlockReservation(22588, true);
         NetMessage.sGAME_REQ_HALL_OF_RECORD_INFO s = new NetMessage.sGAME_REQ_HALL_OF_RECORD_INFO(new AsyncSocketErrorEventHandler(this.OnError));
         s.recordType = (int)type;
         s.recordId = week;
@@ -52,7 +52,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
     public void GAME_REQ_HALL_OF_RECORD_REWARD()
     {
-        base.SetBlockReservation(22589, true);
+        SetBlockReservation(22589, true);
         NetMessage.sGAME_REQ_HALL_OF_RECORD_REWARD s = new NetMessage.sGAME_REQ_HALL_OF_RECORD_REWARD(new AsyncSocketErrorEventHandler(this.OnError));
         s.MakeByteStream(this.m_CClient);
     }
@@ -108,7 +108,7 @@ public partial class CNetwork : Singleton<CNetwork>
     {
         sGAME_REQ_ICON_INFO s = new sGAME_REQ_ICON_INFO(new AsyncSocketErrorEventHandler(this.OnError));
         s.MakeByteStream(this.m_CClient);
-        base.SetBlockReservation(21487, true);
+        SetBlockReservation(21487, true);
     }
 
     public void OnGameAnsIconInfo(object o, CPacketWrapper packet)
@@ -132,7 +132,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // Sprites are prepared from the ownership flags set above, so the loop must finish first.
         this.StartCoroutine(Singleton<IconManager>.Instance.ReadyLocalIconImageSprite(Singleton<IconManager>.Instance.m_ListIconData, UI_IconSetupPopup.rIconSetUp));
         new UI_IconSetupPopup(GuiManager.Instance.Canvas);
-        base.SetBlockReservation(false);
+        SetBlockReservation(false);
         // Clearing the handler and the block ends the pending request wait for this answer.
         CNetwork.EventHandler = null;
     }
@@ -142,7 +142,7 @@ public partial class CNetwork : Singleton<CNetwork>
         sGAME_REQ_ICON_EQUIP s = new sGAME_REQ_ICON_EQUIP(new AsyncSocketErrorEventHandler(this.OnError));
         s.iconId = aIconId;
         s.MakeByteStream(this.m_CClient);
-        base.SetBlockReservation(21488, true);
+        SetBlockReservation(21488, true);
     }
 
     public void OnGameAnsIconEquip(object o, CPacketWrapper packet)
@@ -155,7 +155,7 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<IconManager>.Instance.SelecteIcon(s.iconId);
         Singleton<IconManager>.Instance.m_EquipedIconData = Singleton<IconManager>.Instance.GetIconData(s.iconId);
 
-        base.SetBlockReservation(false);
+        SetBlockReservation(false);
         CNetwork.EventHandler = null;
     }
 

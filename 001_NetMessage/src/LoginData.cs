@@ -11,10 +11,15 @@ public class LoginData : Singleton<LoginData>
     public long m_lOldAcqUID = 0;
 
     public string strAcqUID = string.Empty;
-    public string gameserverIP = string.Empty;       //game server ip
+    public string gameserverDNS = string.Empty;      //game server ip
     public string m_strSessionKey = string.Empty;
 
     public int gameserverPort = 0;         //game server port
+    public string chatserverDNS = string.Empty;      //chat server host name
+    public int chatserverPort = 0;         //chat server port
+    public int chatRoomIndex = 0;          //current chat room
+    public int tempChatRoomIndex = 0;      //chat room asked for, until the move is answered
+    public int channelIndex = 0;           //current game channel
 
     //============= HEADER
     public long uid = 0;         // 사용자 UID
@@ -29,6 +34,7 @@ public class LoginData : Singleton<LoginData>
     private char[] loginId = new char[32];
 
     public long fbid = 0;           // 페이스북 아이디
+    public long fbuid = 0;          // uid of the linked facebook account
     private byte[] auth_authKey = new byte[32];     // auth 서버 할당  KEY 정보
     private byte[] game_authKey = new byte[32];     // game 서버 할당  KEY 정보
 
@@ -45,6 +51,11 @@ public class LoginData : Singleton<LoginData>
     public bool IsFacebookLogin()
     {
         return (0 == fbid) ? false : true;
+    }
+
+    public bool IsFacebookAuthrize()
+    {
+        return (0 == fbuid) ? false : true;
     }
 
     public void SetUID(string strID)

@@ -1,0 +1,115 @@
+// Stand-in for the game servers: the answers. The login answers carry the fields the client reads;
+// every other request is answered from answers.txt (answer id and its first bytes).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace GameServer
+{
+    public static class Answers
+    {
+        // the frame every connection starts with
+        public const int CODE_BASE = 1;
+
+        public const int CDN_REQ_CDN_VER_INFO = 16001;
+        public const int CDN_ANS_CDN_VER_INFO = 17001;
+        public const int AUTH_REQ_CONNECT = 11001;
+        public const int AUTH_ANS_CONNECT = 12001;
+        public const int GAME_REQ_LOGIN_AUTH = 21002;
+        public const int GAME_ANS_LOGIN_AUTH = 22002;
+        public const int GAME_REQ_RECONNECT = 21003;
+        public const int GAME_ANS_RECONNECT = 22003;
+        public const int GAME_REQ_CHAR_INFO = 21005;
+        public const int GAME_ANS_CHAR_INFO = 22005;
+        public const int CHAT_REQ_CONNECT = 6001;
+        public const int CHAT_REQ_CHAT_MESSAGE = 6002;
+        public const int CHAT_REQ_CHATROOM_MOVE = 6003;
+        public const int CHAT_ANS_CONNECT = 7001;
+        public const int CHAT_ANS_CHAT_MESSAGE = 7002;
+        public const int CHAT_ANS_CHATROOM_MOVE = 7003;
+        public const int CHAT_NOT_NORMAL_MESSAGE = 8001;
+
+        // fashion slots, fashion, club, use, function use, golf bag, etc items, skills
+        public static readonly int[] ProfileNotices = { 23096, 23097, 23100, 23103, 23107, 23108, 23110, 23117 };
+
+        public class Entry
+        {
+            public int AnswerId;
+            public byte[] Head;
+        }
+
+        // "request answer head-hex name" lines; # starts a comment
+        public static Dictionary<int, Entry> Load(string path)
+        {
+            Dictionary<int, Entry> table = new Dictionary<int, Entry>();
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] f = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                table[int.Parse(f[0])] = new Entry { AnswerId = int.Parse(f[1]), Head = Convert.FromHexString(f[2]) };
+            }
+            return table;
+        }
+
+        // Where the client finds the asset version file: this server, nothing to download.
+        public static byte[] CdnVerInfo(Settings s)
+        {
+            Writer w = new Writer().U8(1).U16(0);
+            w.Ascii("http://127.0.0.1:" + s.Port + "/", 100).Ascii("verinfo.xml", 32).Ascii("android", 16).I32(0).Zero(32);
+            return w.Zero(3 * (100 + 32 + 16 + 4 + 32)).ToArray();
+        }
+
+        static byte[] Key(string text)
+        {
+            byte[] key = new byte[32];
+            Encoding.ASCII.GetBytes(text).CopyTo(key, 0);
+            return key;
+        }
+
+        // The keys for the game login, the account's login id, and this server as the game server.
+        public static byte[] AuthConnect(Settings s)
+        {
+            return new Writer().U8(1).U16(0).Bytes(Key("auth-" + s.Uid), 32).U32((uint)s.UniqueId)
+                .Chars(s.LoginId, 32).Ascii("127.0.0.1", 64).U16(s.Port).ToArray();
+        }
+
+        public static byte[] LoginAuth(Settings s)
+        {
+            return new Writer().U8(1).U16(0).U16(s.UniqueId).U32((uint)s.UniqueId)
+                .Bytes(Key("game-" + s.Uid), 32).Time(DateTime.Now).ToArray();
+        }
+
+        public static byte[] Reconnect(Settings s)
+        {
+            return new Writer().U8(1).U16(0).U16(0).U16(s.UniqueId).ToArray();
+        }
+
+        // A new level-1 character with empty bags; quests, achievements and keys all zero.
+        public static byte[] CharInfo(Settings s)
+        {
+            Writer w = new Writer().U8(1).U16(0);
+            w.I64(s.Uid).I32(0).I32(0).I32(0).U16(0).Time(DateTime.Now);     // uId, gp, star, coin, drink, last drink time
+            w.U8(0).U8(1).I32(0).U16(0).Zero(4 * 2);                         // grade, level, exp, ability points, ability
+            w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
+            return w.Zero(512).ToArray();
+        }
+
+        // A chat line from this connection's user to everyone in the chat.
+        public static byte[] ChatLine(byte[] req, string sender)
+        {
+            byte chatType = req.Length > 0 ? req[0] : (byte)0;
+            byte[] message = new byte[300];
+            if (req.Length > 1 + 64)
+                Buffer.BlockCopy(req, 1 + 64, message, 0, Math.Min(300, req.Length - 1 - 64));
+            return new Writer().U8(chatType).Chars(sender, 32).Bytes(message, 300).ToArray();
+        }
+
+        public static string ReadChars(byte[] data, int offset, int count)
+        {
+            int len = Math.Min(count * 2, Math.Max(0, data.Length - offset));
+            return Encoding.Unicode.GetString(data, offset, len).TrimEnd('\0');
+        }
+    }
+}

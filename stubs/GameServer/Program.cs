@@ -1,0 +1,192 @@
+// Stand-in for the game servers (CDN link, auth, game and chat server) that the client talks to.
+// The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
+// wire format, answers the version check and the login with the fields the client reads (user name
+// and ids from its command line), and every other request with the answer id the client waits for
+// (ack 1, err 0, empty lists). It holds no game rules.
+//
+//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace GameServer
+{
+    public class Settings
+    {
+        public int Port;
+        public string LoginId = "Player";
+        public long Uid = 1000001;
+        public int UniqueId = 1;
+
+        public static Settings Parse(string[] args)
+        {
+            Settings s = new Settings();
+            s.Port = int.Parse(args[0]);
+            for (int i = 1; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--login-id": s.LoginId = args[i + 1]; break;
+                    case "--uid": s.Uid = long.Parse(args[i + 1]); break;
+                    case "--unique-id": s.UniqueId = int.Parse(args[i + 1]); break;
+                    default: throw new ArgumentException("unknown option " + args[i]);
+                }
+            }
+            return s;
+        }
+    }
+
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]");
+                return 2;
+            }
+            Settings settings = Settings.Parse(args);
+            Server server = new Server(settings, Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt")));
+            server.Run();
+            return 0;
+        }
+    }
+
+    public class Server
+    {
+        readonly Settings settings;
+        readonly Dictionary<int, Answers.Entry> table;
+        readonly List<Session> chatSessions = new List<Session>();
+
+        public Server(Settings settings, Dictionary<int, Answers.Entry> table)
+        {
+            this.settings = settings;
+            this.table = table;
+        }
+
+        public void Run()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, settings.Port);
+            listener.Start();
+            Console.WriteLine("GameServer listening on 127.0.0.1:" + settings.Port);
+            while (true)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                Session session = new Session(this, client);
+                new Thread(session.Loop) { IsBackground = true }.Start();
+            }
+        }
+
+        public class Session
+        {
+            readonly Server server;
+            readonly TcpClient client;
+            readonly NetworkStream stream;
+            readonly object sendLock = new object();
+            public string ChatLoginId = string.Empty;
+
+            public Session(Server server, TcpClient client)
+            {
+                this.server = server;
+                this.client = client;
+                stream = client.GetStream();
+            }
+
+            public void Loop()
+            {
+                Console.WriteLine("connect " + client.Client.RemoteEndPoint);
+                try
+                {
+                    int id;
+                    byte[] payload;
+                    bool md5Ok;
+                    while (Frame.Read(stream, out id, out payload, out md5Ok))
+                    {
+                        if (!md5Ok)
+                        {
+                            Console.WriteLine("request " + id + ": fingerprint mismatch, dropped");
+                            continue;
+                        }
+                        server.Answer(this, id, payload);
+                    }
+                }
+                catch (Exception e) when (e is IOException || e is InvalidDataException || e is SocketException)
+                {
+                    Console.WriteLine("connection error: " + e.Message);
+                }
+                lock (server.chatSessions) server.chatSessions.Remove(this);
+                client.Close();
+                Console.WriteLine("close");
+            }
+
+            public void Send(int id, byte[] payload)
+            {
+                byte[] frame = Frame.Make(id, payload);
+                lock (sendLock) stream.Write(frame, 0, frame.Length);
+            }
+        }
+
+        void Answer(Session s, int id, byte[] req)
+        {
+            switch (id)
+            {
+                case Answers.CODE_BASE:
+                    return;
+                case Answers.CDN_REQ_CDN_VER_INFO:
+                    Reply(s, id, Answers.CDN_ANS_CDN_VER_INFO, Answers.CdnVerInfo(settings));
+                    return;
+                case Answers.AUTH_REQ_CONNECT:
+                    Reply(s, id, Answers.AUTH_ANS_CONNECT, Answers.AuthConnect(settings));
+                    return;
+                case Answers.GAME_REQ_LOGIN_AUTH:
+                    Reply(s, id, Answers.GAME_ANS_LOGIN_AUTH, Answers.LoginAuth(settings));
+                    return;
+                case Answers.GAME_REQ_RECONNECT:
+                    Reply(s, id, Answers.GAME_ANS_RECONNECT, Answers.Reconnect(settings));
+                    return;
+                case Answers.GAME_REQ_CHAR_INFO:
+                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings));
+                    // the profile notices follow the character: nothing owned yet
+                    foreach (int not in Answers.ProfileNotices)
+                        Reply(s, id, not, new byte[1]);
+                    return;
+                case Answers.CHAT_REQ_CONNECT:
+                    s.ChatLoginId = Answers.ReadChars(req, 0, 32);
+                    lock (chatSessions) chatSessions.Add(s);
+                    Reply(s, id, Answers.CHAT_ANS_CONNECT, new Writer().U8(1).U16(0).I32(1).ToArray());
+                    return;
+                case Answers.CHAT_REQ_CHAT_MESSAGE:
+                    Reply(s, id, Answers.CHAT_ANS_CHAT_MESSAGE, new Writer().U8(1).U16(0).ToArray());
+                    byte[] line = Answers.ChatLine(req, s.ChatLoginId);
+                    Session[] all;
+                    lock (chatSessions) all = chatSessions.ToArray();
+                    foreach (Session other in all)
+                        other.Send(Answers.CHAT_NOT_NORMAL_MESSAGE, line);
+                    return;
+                case Answers.CHAT_REQ_CHATROOM_MOVE:
+                    Reply(s, id, Answers.CHAT_ANS_CHATROOM_MOVE, new Writer().U8(1).U16(0).U8(0).ToArray());
+                    return;
+            }
+
+            Answers.Entry entry;
+            if (table.TryGetValue(id, out entry))
+            {
+                Reply(s, id, entry.AnswerId, entry.Head);
+            }
+            else
+            {
+                Console.WriteLine("request " + id + " (" + req.Length + " bytes): no answer");
+            }
+        }
+
+        static void Reply(Session s, int reqId, int ansId, byte[] payload)
+        {
+            Console.WriteLine("request " + reqId + " -> answer " + ansId + " (" + payload.Length + " bytes)");
+            s.Send(ansId, payload);
+        }
+    }
+}
