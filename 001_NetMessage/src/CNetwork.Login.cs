@@ -37,7 +37,7 @@ public partial class CNetwork : Singleton<CNetwork>
         LoginData loginData = Singleton<LoginData>.Instance;
         loginData.SetAuthKey(msg.authKey);
         loginData.securityKey = msg.securityKey;
-        loginData.SetLoginID(CUtil.Instance.MakeString(msg.loginId));
+        loginData.SetLoginID(CUtilPlugin.Instance.MakeString(msg.loginId));
         loginData.gameserverDNS = AlignString(Encoding.ASCII.GetString(msg.gameserverDNS));
         loginData.gameserverPort = msg.gameserverPort;
 

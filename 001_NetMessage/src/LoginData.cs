@@ -85,7 +85,7 @@ public class LoginData : Singleton<LoginData>
 
     public string GetLoginID()
     {
-        return CUtil.Instance.MakeString(loginId);
+        return CUtilPlugin.Instance.MakeString(loginId);
     }
 
     public void GetLoginID(out char[] id)
@@ -104,7 +104,7 @@ public class LoginData : Singleton<LoginData>
         // IDs longer than 32 characters are cut to 32, and shorter ones stay zero-padded.
         Array.Copy(loginIDs, 0, loginId, 0, Math.Min(loginIDs.Length, 32));
 
-        LogManager.Instance.Log("SetLoginID2[" + CUtil.Instance.MakeString(loginId) + "]");
+        LogManager.Instance.Log("SetLoginID2[" + CUtilPlugin.Instance.MakeString(loginId) + "]");
     }
 
     public void GetSessionKey(out byte[] key)
