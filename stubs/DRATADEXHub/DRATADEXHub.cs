@@ -1,0 +1,273 @@
+// Stand-in for the hub sign-in SDK (DRATADEXHub2Plugin.DRATADEXHub and its `plugin`): a plain service on this
+// device that signs in as a guest. It keeps one device id and at most one guest account in PlayerPrefs and answers
+// each call on a later frame through the GameObject and method name it was given, with the JSON the real service
+// sends. Nothing else is offered: Facebook, hub member sign-in and posting answer that they are not available.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using com.unity3d.player;
+
+namespace DRATADEXHub2Plugin
+{
+    public class DRATADEXHub
+    {
+        public const string KEY_DID = "DRATADEXHub.did";
+        public const string KEY_GUEST_UID = "DRATADEXHub.guest_uid";
+
+        // Guest accounts are numbered from here up; hub members lie below.
+        public const long GUEST_UID_MIN = 90000000000;
+
+        public static string APP_ID = string.Empty;
+        public static int GAME_INDEX = 0;
+        public static bool USE_TEST_SERVER = false;
+
+        public static readonly DRATADEXHub plugin = new DRATADEXHub();
+
+        // The account signed in now (0 while nobody is).
+        long m_lSessionUID = 0;
+        string m_strSessionKey = string.Empty;
+        System.Random m_Random = new System.Random();
+
+        public int Initialize()
+        {
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        public int AsyncRequest(string type, string param, GameObject obj, string callback)
+        {
+            if (obj == null || string.IsNullOrEmpty(type))
+                return (int)ErrorCode.HUB_PARAMETER_ERROR;
+
+            JsonObject req = null;
+            if (!string.IsNullOrEmpty(param))
+            {
+                try
+                {
+                    req = JsonNode.Parse(param) as JsonObject;
+                }
+                catch (System.Text.Json.JsonException)
+                {
+                }
+                if (req == null)
+                {
+                    Answer(obj, callback, Error(ErrorCode.HUB_PARAMETER_ERROR, "param is not a JSON object"));
+                    return (int)ErrorCode.HUB_SUCCESS;
+                }
+            }
+            Answer(obj, callback, Request(type, req ?? new JsonObject()));
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        // Signs in with the device's guest account, made first if the device has none.
+        public int Auth(GameObject obj, string callback)
+        {
+            if (obj == null)
+                return (int)ErrorCode.HUB_PARAMETER_ERROR;
+
+            long uid = GuestUID();
+            if (uid == 0)
+                uid = CreateGuest();
+            StartSession(uid);
+
+            JsonObject ans = Success();
+            ans["uid"] = uid.ToString();
+            ans["did"] = DeviceID().ToString();
+            ans["sessionkey"] = m_strSessionKey;
+            Answer(obj, callback, ans);
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        public int Logout(GameObject obj, string callback)
+        {
+            m_lSessionUID = 0;
+            m_strSessionKey = string.Empty;
+            if (obj != null && !string.IsNullOrEmpty(callback))
+                Answer(obj, callback, Success());
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        // There is no web view here: the dialog closes at once.
+        public int ShowDialog(string url, GameObject obj, string callback)
+        {
+            if (obj == null || string.IsNullOrEmpty(url))
+                return (int)ErrorCode.HUB_PARAMETER_ERROR;
+            Answer(obj, callback, Success());
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        // Turning a guest into a hub member needs the member sign-in, which is not available.
+        public int GuestAcquireUid(GameObject obj, string callback)
+        {
+            if (obj == null)
+                return (int)ErrorCode.HUB_PARAMETER_ERROR;
+            Answer(obj, callback, Error(ErrorCode.HUB_NOT_AUTHORIZED, "hub member sign-in is not available"));
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        public int GuestBind(string guestUID, string acqUID, GameObject obj, string callback)
+        {
+            if (obj == null)
+                return (int)ErrorCode.HUB_PARAMETER_ERROR;
+            Answer(obj, callback, Error(ErrorCode.HUB_NOT_AUTHORIZED, "hub member sign-in is not available"));
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        public int SocialRequest(SocialService service, SocialRequestType type, string param, GameObject obj, string callback)
+        {
+            if (obj == null)
+                return (int)ErrorCode.HUB_PARAMETER_ERROR;
+            Answer(obj, callback, Error(ErrorCode.HUB_NOT_AUTHORIZED, service + " is not available"));
+            return (int)ErrorCode.HUB_SUCCESS;
+        }
+
+        JsonObject Request(string type, JsonObject req)
+        {
+            switch (type)
+            {
+                case "device/registered":
+                    {
+                        JsonObject ans = Success();
+                        ans["is_registered"] = GuestUID() != 0;
+                        return ans;
+                    }
+                case "guest/create":
+                    {
+                        long uid = GuestUID();
+                        if (uid == 0)
+                            uid = CreateGuest();
+                        JsonObject ans = Success();
+                        ans["guest_uid"] = uid.ToString();
+                        return ans;
+                    }
+                case "guest/auth":
+                    {
+                        long uid;
+                        if (!ReadLong(req, "guest_uid", out uid))
+                            return Error(ErrorCode.HUB_PARAMETER_ERROR, "guest_uid is missing");
+                        JsonObject ans = Success();
+                        bool auth = uid != 0 && uid == GuestUID();
+                        ans["is_auth"] = auth;
+                        if (auth)
+                        {
+                            StartSession(uid);
+                            ans["did"] = DeviceID().ToString();
+                            ans["sessionkey"] = m_strSessionKey;
+                        }
+                        return ans;
+                    }
+                case "user/me":
+                    {
+                        if (m_lSessionUID == 0)
+                            return Error(ErrorCode.HUB_NOT_AUTHORIZED, "not signed in");
+                        JsonObject ans = Success();
+                        ans["uid"] = m_lSessionUID.ToString();
+                        return ans;
+                    }
+                case "user/me/notifications":
+                    {
+                        if (m_lSessionUID == 0)
+                            return Error(ErrorCode.HUB_NOT_AUTHORIZED, "not signed in");
+                        JsonObject ans = Success();
+                        ans["new_messages"] = 0;
+                        ans["new_friend_count"] = 0;
+                        ans["new_friend_request"] = 0;
+                        return ans;
+                    }
+                case "friends":
+                    {
+                        JsonObject ans = Success();
+                        ans["friend_list"] = new JsonArray();
+                        return ans;
+                    }
+                case "users":
+                    {
+                        // Only the accounts of this device are known here.
+                        JsonArray users = new JsonArray();
+                        JsonArray uids = req["uid_list"] as JsonArray;
+                        if (uids != null)
+                        {
+                            foreach (JsonNode node in uids)
+                            {
+                                long uid;
+                                if (node != null && long.TryParse(node.ToString(), out uid) && uid != 0 && uid == GuestUID())
+                                    users.Add(new JsonObject { ["uid"] = uid.ToString() });
+                            }
+                        }
+                        JsonObject ans = Success();
+                        ans["user_list"] = users;
+                        return ans;
+                    }
+                case "message/write":
+                case "wall/write":
+                    return Error(ErrorCode.HUB_NOT_AUTHORIZED, "a guest cannot post");
+            }
+
+            if (type.StartsWith("user/"))
+            {
+                long uid;
+                if (!long.TryParse(type.Substring("user/".Length), out uid) || uid == 0 || uid != GuestUID())
+                    return Error(ErrorCode.HUB_PARAMETER_ERROR, "unknown user");
+                JsonObject ans = Success();
+                ans["uid"] = uid.ToString();
+                return ans;
+            }
+            return Error(ErrorCode.HUB_PARAMETER_ERROR, "unknown request " + type);
+        }
+
+        void StartSession(long uid)
+        {
+            m_lSessionUID = uid;
+            m_strSessionKey = Guid.NewGuid().ToString("N");
+        }
+
+        long GuestUID()
+        {
+            long uid;
+            return long.TryParse(PlayerPrefs.GetString(KEY_GUEST_UID, string.Empty), out uid) ? uid : 0;
+        }
+
+        long CreateGuest()
+        {
+            long uid = GUEST_UID_MIN + m_Random.NextInt64(1, 10000000000);
+            PlayerPrefs.SetString(KEY_GUEST_UID, uid.ToString());
+            PlayerPrefs.Save();
+            return uid;
+        }
+
+        // Made up once for this device and kept.
+        long DeviceID()
+        {
+            long did;
+            if (long.TryParse(PlayerPrefs.GetString(KEY_DID, string.Empty), out did) && did != 0)
+                return did;
+            did = m_Random.NextInt64(1000000000, 10000000000);
+            PlayerPrefs.SetString(KEY_DID, did.ToString());
+            PlayerPrefs.Save();
+            return did;
+        }
+
+        static bool ReadLong(JsonObject req, string name, out long value)
+        {
+            value = 0;
+            JsonNode node = req[name];
+            return node != null && long.TryParse(node.ToString(), out value);
+        }
+
+        static JsonObject Success()
+        {
+            return new JsonObject { ["error_code"] = (int)ErrorCode.HUB_SUCCESS };
+        }
+
+        static JsonObject Error(ErrorCode code, string msg)
+        {
+            return new JsonObject { ["error_code"] = (int)code, ["error_msg"] = msg };
+        }
+
+        static void Answer(GameObject obj, string callback, JsonObject ans)
+        {
+            if (!string.IsNullOrEmpty(callback))
+                UnityPlayer.UnitySendMessage(obj.name, callback, ans.ToJsonString());
+        }
+    }
+}
