@@ -1718,6 +1718,7 @@ public class HUB2 : MonoBehaviour
             {
                 if (long.TryParse(m_strGuestID, out Singleton<LoginData>.Instance.uid) && obj.HasField("did") && long.TryParse(obj.GetField("did").str, out Singleton<LoginData>.Instance.did))
                 {
+                    Singleton<LoginData>.Instance.guestlogin = 1;
                     Singleton<LoginProcManager>.Instance.AddMessage("GUEST_AUTH_COMPLETE");
 
 

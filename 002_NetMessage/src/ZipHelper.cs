@@ -25,7 +25,7 @@ public class ZipHelper
 
         // Hash only after both using blocks close: disposing the ZlibStream writes its final block
         // and trailer, so hashing earlier would read a truncated file.
-        MD5 = MD5Util.GetHash(File.ReadAllBytes(strCompressPath_));
+        MD5 = CNetUtil.Instance.MD5HashFunc(File.ReadAllBytes(strCompressPath_));
     }
     /// <summary>
     /// Zlib 방식으로 byBundle 데이터를 압축해제한다.
