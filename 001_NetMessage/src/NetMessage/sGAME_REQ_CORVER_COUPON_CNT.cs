@@ -1,0 +1,33 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+    /// <summary>
+    /// Asks how many club cover coupons the user holds. No body.
+    /// </summary>
+    public class sGAME_REQ_CORVER_COUPON_CNT : AsyncSocketClass
+    {
+        public sGAME_REQ_CORVER_COUPON_CNT(AsyncSocketErrorEventHandler handler)
+        {
+            OnError += handler;
+        }
+
+        public void MakeByteStream(CClient client)
+        {
+            byte[] stream = new byte[SIZE_DEFINE.MAX_PACKET_SIZE];
+            int pos = 0;
+
+            try
+            {
+                if (false == client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, 21363, stream))
+                    throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+            }
+            catch (Exception e)
+            {
+                AsyncSocketErrorEventArgs e0 = new AsyncSocketErrorEventArgs(21363, e.ToString(), e);
+                ErrorOccured(e0);
+            }
+        }
+    }
+}

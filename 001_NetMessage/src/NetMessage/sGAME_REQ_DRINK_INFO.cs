@@ -1,0 +1,33 @@
+using System;
+using Interface;
+
+namespace NetMessage
+{
+    /// <summary>
+    /// Asks for the drink (energy) count and its refill time. No body.
+    /// </summary>
+    public class sGAME_REQ_DRINK_INFO : AsyncSocketClass
+    {
+        public sGAME_REQ_DRINK_INFO(AsyncSocketErrorEventHandler handler)
+        {
+            OnError += handler;
+        }
+
+        public void MakeByteStream(CClient client)
+        {
+            byte[] stream = new byte[SIZE_DEFINE.MAX_PACKET_SIZE];
+            int pos = 0;
+
+            try
+            {
+                if (false == client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)eSERVER_GAME_REQ.GAME_REQ_DRINK_INFO, stream))
+                    throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
+            }
+            catch (Exception e)
+            {
+                AsyncSocketErrorEventArgs e0 = new AsyncSocketErrorEventArgs((int)eSERVER_GAME_REQ.GAME_REQ_DRINK_INFO, e.ToString(), e);
+                ErrorOccured(e0);
+            }
+        }
+    }
+}
