@@ -169,7 +169,7 @@ public class UI_SelectGameBoard : GuiControl
         {
             Singleton<RoomManager>.Instance.Reset();
             new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1909", true)
-                , ConstEHeader.EHTYPE.EHTYPE_NONE);
+                , ConstEHeader.EHTYPE.EH_NONE);
         }
 
 
@@ -668,7 +668,7 @@ public class UI_SelectGameBoard : GuiControl
         {
             Singleton<RoomManager>.Instance.Reset();
             new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1909", true)
-                , ConstEHeader.EHTYPE.EHTYPE_NONE);
+                , ConstEHeader.EHTYPE.EH_NONE);
         }
 
 
@@ -719,7 +719,7 @@ public class UI_SelectGameBoard : GuiControl
         // Clears both of the lobby's references to the board so it is not used after it is
         // destroyed.
         LobbyActionMgr.Instance.mSeletGameBoard = null;
-        LobbyActionMgr.Instance.mSeleteGameBoarder = null;
+        LobbyActionMgr.Instance.mSeletGameBoard = null;
         base.onDestroy();
     }
 
