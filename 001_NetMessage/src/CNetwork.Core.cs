@@ -100,7 +100,7 @@ public partial class CNetwork : Singleton<CNetwork>
     private string ResolveHost(string host)
     {
         IPAddress address;
-        if (IPAddress.TryParse(host, out address))
+        if (string.IsNullOrEmpty(host) || IPAddress.TryParse(host, out address))
         {
             return host;
         }

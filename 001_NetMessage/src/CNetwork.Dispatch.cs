@@ -40,7 +40,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22475,                                             OnGameAnsGmsNotice);                           // sGAME_ANS_GMS_NOTICE
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVPTOURNAMENT_INFO,            OnGameAnsPvptournamentInfo);                   // sGAME_ANS_PVPTOURNAMENT_INFO
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVPTOURNAMENT_ENTRY,           OnGameAnsPvptournamentEntry);                  // sGAME_ANS_PVPTOURNAMENT_ENTRY
-        m_dicPacketHandler.Add(22510,                                             OnGameAnsPvptournamentSchedule);               // sGAME_ANS_PVPTOURNAMENT_SCHEDULE
+        m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVPTOURNAMENT_SCHEDULE,        OnGameAnsPvptournamentSchedule);               // sGAME_ANS_PVPTOURNAMENT_SCHEDULE
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVPTOURNAMENT_ROOM_INFO,       OnGameAnsPvptournamentRoomInfo);               // sGAME_ANS_PVPTOURNAMENT_ROOM_INFO
         m_dicPacketHandler.Add(22477,                                             OnGameAnsPackageLimitInfo);                    // sGAME_ANS_PACKAGE_LIMIT_INFO
         m_dicPacketHandler.Add(22479,                                             OnGameAnsPackageLinkInfo);                     // sGAME_ANS_PACKAGE_LINK_INFO
@@ -76,12 +76,12 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22599,                                             OnGameAnsDeleteMailAll);                       // sGAME_ANS_DELETE_MAIL_ALL
         m_dicPacketHandler.Add(22600,                                             OnGameAnsCheckLoginid);                        // sGAME_ANS_CHECK_LOGINID
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_SELECT_LANGUAGE,   OnGameAnsSelectLanguage);                      // sGAME_ANS_SELECT_LANGUAGE
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_SHOT_CELEBRATION,           OnGAMENOTGAMESHOTCELEBRATION);                 // sGAME_NOT_GAME_SHOT_CELEBRATION
+        m_dicPacketHandler.Add(23413,                                             OnGAMENOTGAMESHOTCELEBRATION);                 // sGAME_NOT_GAME_SHOT_CELEBRATION
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_EVENT_BUFF_INFO,   OnGameAnsEventBuffDBInfo);                     // sGAME_ANS_EVENT_BUFF_INFO
         m_dicPacketHandler.Add(22023,                                             OnGameAnsWaitConventionRoomList);              // sGAME_ANS_WAIT_CONVENTION_ROOM_LIST
         m_dicPacketHandler.Add(22317,                                             OnGameAnsReviewReward);                        // sGAME_ANS_REVIEW_REWARD
         m_dicPacketHandler.Add(22319,                                             OnGameAnsSendEMOTICON);                        // sGAME_ANS_SEND_EMOTICON
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_SEND_EMOTICON,                   OnGameNotSendEMOTICON);                        // sGAME_NOT_SEND_EMOTICON
+        m_dicPacketHandler.Add(23414,                                             OnGameNotSendEMOTICON);                        // sGAME_NOT_SEND_EMOTICON
         m_dicPacketHandler.Add(22321,                                             OnGameAnsSendEmoticonToUser);                  // sGAME_ANS_SEND_EMOTICON_TO_USER
         m_dicPacketHandler.Add(23197,                                             OnGameNotAnnounce);                            // sGAME_NOT_ANNOUNCE
         m_dicPacketHandler.Add(22325,                                             OnGameAnsCelebServAlarm);                      // sGAME_ANS_CELEB_SERV_ALARM
@@ -97,7 +97,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22359,                                             OnGameAnsGolfBagComposeRestore);               // sGAME_ANS_GOLFBAG_COMPOSE_RESTORE
         m_dicPacketHandler.Add(22351,                                             OnGameAnsTrophyInfo);                          // sGAME_ANS_TROPHY_INFO
         m_dicPacketHandler.Add(22352,                                             OnGameAnsTrophyReward);                        // sGAME_ANS_TROPHY_REWARD
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAIN_TROPHY,                     OnGameNotGainTrophy);                          // sGAME_NOT_GAIN_TROPHY
+        m_dicPacketHandler.Add(23415,                                             OnGameNotGainTrophy);                          // sGAME_NOT_GAIN_TROPHY
         m_dicPacketHandler.Add(22601,                                             OnGameAnsTrophyRewardAll);                     // sGAME_ANS_TROPHY_REWARD_ALL
         m_dicPacketHandler.Add(22364,                                             OnGameAnsItemExperienceCheck);                 // sGAME_ANS_ITEM_EXPERIENCE_CHECK
         m_dicPacketHandler.Add(22365,                                             OnGameAnsCouponEventInfo);                     // sGAME_ANS_COUPON_EVENT_INFO
@@ -206,28 +206,31 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22501,                                             OnGameAnsIconInfo);                            // sGAME_ANS_ICON_INFO
         m_dicPacketHandler.Add(22502,                                             OnGameAnsIconEquip);                           // sGAME_ANS_ICON_EQUIP
         m_dicPacketHandler.Add(23400,                                             OnGameNotIconGain);                            // sGAME_NOT_ICON_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_FASHION_GAIN,                    OnGameNotFashionGain);                         // sGAME_NOT_FASHION_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_CLUB_GAIN,                       OnGameNotClubGain);                            // sGAME_NOT_CLUB_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_CORVER_GAIN,                     OnGameNotCorverGain);                          // sGAME_NOT_CORVER_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GOLFBAG_GAIN,                    OnGameNotGolfBagGain);                         // sGAME_NOT_GOLFBAG_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_USE_GAIN,                        OnGameNotUseGain);                             // sGAME_NOT_USE_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_ETC_GAIN,                        OnGameNotEtcGain);                             // sGAME_NOT_ETC_GAIN
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_ETC_EXPEND,                      OnGameNotEtcExpend);                           // sGAME_NOT_ETC_EXPEND
+        m_dicPacketHandler.Add(23416,                                             OnGameNotFashionGain);                         // sGAME_NOT_FASHION_GAIN
+        m_dicPacketHandler.Add(23417,                                             OnGameNotClubGain);                            // sGAME_NOT_CLUB_GAIN
+        m_dicPacketHandler.Add(23418,                                             OnGameNotCorverGain);                          // sGAME_NOT_CORVER_GAIN
+        m_dicPacketHandler.Add(23419,                                             OnGameNotGolfBagGain);                         // sGAME_NOT_GOLFBAG_GAIN
+        m_dicPacketHandler.Add(23420,                                             OnGameNotUseGain);                             // sGAME_NOT_USE_GAIN
+        m_dicPacketHandler.Add(23421,                                             OnGameNotEtcGain);                             // sGAME_NOT_ETC_GAIN
+        m_dicPacketHandler.Add(23422,                                             OnGameNotEtcExpend);                           // sGAME_NOT_ETC_EXPEND
         m_dicPacketHandler.Add(22141,                                             OnGameAnsPackageBuy);                          // sGAME_ANS_PACKAGE_BUY
         m_dicPacketHandler.Add(22110,                                             OnGAMEANSFASHIONALLEQUIP);                     // sGAME_ANS_FASHION_ALL_EQUIP
         m_dicPacketHandler.Add(22380,                                             OnGameAnsCorverBuy);                           // sGAME_ANS_CORVER_BUY
         m_dicPacketHandler.Add(22116,                                             OnGameAnsClubBuy);                             // sGAME_ANS_CLUB_BUY
 
+        // CNetwork.Request.cs
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_LIST,        OnGameAnsFriendlyMatchRoomList);               // sGAME_ANS_FRIENDLY_MATCH_ROOM_LIST
+
         // CNetwork.cs
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_RESULT,                     OnGameNotGameResult);                          // sGAME_NOT_GAME_RESULT
+        m_dicPacketHandler.Add(23423,                                             OnGameNotGameResult);                          // sGAME_NOT_GAME_RESULT
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_GAEM_SHOT_TIMEOVER,            OnGameAnsGameShotTimeOver);                    // sGAME_ANS_GAME_SHOT_TIMEOVER
         m_dicPacketHandler.Add(PktFuncInfo.CTH_NOT_GAEM_SHOT_TIMEOVER,            OnGameNotGameShotTimeOver);                    // sGAME_NOT_GAME_SHOT_TIMEOVER
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_NEXT_PLAYER,                OnGameNotGameNextPlayer);                      // sGAME_NOT_GAME_NEXT_PLAYER
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_DOUBLEPAR,                  OnGameNotGameDoublePar);                       // sGAME_NOT_GAME_DOUBLEPAR
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_UNPLAYABLE,                 OnGameNotGameUnplayable);                      // sGAME_NOT_GAME_UNPLAYABLE
+        m_dicPacketHandler.Add(23424,                                             OnGameNotGameNextPlayer);                      // sGAME_NOT_GAME_NEXT_PLAYER
+        m_dicPacketHandler.Add(23425,                                             OnGameNotGameDoublePar);                       // sGAME_NOT_GAME_DOUBLEPAR
+        m_dicPacketHandler.Add(23426,                                             OnGameNotGameUnplayable);                      // sGAME_NOT_GAME_UNPLAYABLE
         m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_USER_BLOCK_INFO,                 OnGameNotUserBlockInfo);                       // sGAME_NOT_USER_BLOCK_INFO
         m_dicPacketHandler.Add(23097,                                             OnGameNotFashionInfo);                         // sGAME_NOT_FASHION_ITEM
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_CORVER_ITEM,                     OnGameNotCorverInfo);                          // sGAME_NOT_CORVER_ITEM
+        m_dicPacketHandler.Add(23427,                                             OnGameNotCorverInfo);                          // sGAME_NOT_CORVER_ITEM
         m_dicPacketHandler.Add(23100,                                             OnGameNotClubInfo);                            // sGAME_NOT_CLUB_ITEM
         m_dicPacketHandler.Add(23103,                                             OnGameNotUseInfo);                             // sGAME_NOT_USE_ITEM
         m_dicPacketHandler.Add(23107,                                             OnGameNotUseFunctionInfo);                     // sGAME_NOT_USE_FUNCTION_ITEM
@@ -258,9 +261,9 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22340,                                             OnGameAnsChanceShopGet);                       // sGAME_ANS_CHANCESHOP_GET
         m_dicPacketHandler.Add(22433,                                             OnGameAnsChanceShopWhenLastVipBoxUse);         // sGAME_ANS_CHANCESHOP_WHEN_LAST_VIPBOX_USE
         m_dicPacketHandler.Add(22135,                                             OnGameAnsUseExpend);                           // sGAME_ANS_USE_EXPEND
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_USE_EXPEND,                      OnGameNotUseExpend);                           // sGAME_NOT_USE_EXPEND
-        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_USE_NOLIMIT,                     OnGameAnsUseNolimit);                          // sGAME_ANS_USE_NOLIMIT
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_USE_REMOVE,                      OnGameNotUseRemove);                           // sGAME_NOT_USE_REMOVE
+        m_dicPacketHandler.Add(23428,                                             OnGameNotUseExpend);                           // sGAME_NOT_USE_EXPEND
+        m_dicPacketHandler.Add(22607,                                             OnGameAnsUseNolimit);                          // sGAME_ANS_USE_NOLIMIT
+        m_dicPacketHandler.Add(23429,                                             OnGameNotUseRemove);                           // sGAME_NOT_USE_REMOVE
         m_dicPacketHandler.Add(22136,                                             OnGameAnsUseFunctionBuy);                      // sGAME_ANS_USE_FUNCTION_BUY
         m_dicPacketHandler.Add(22126,                                             OnGameAnsGolfBagBuy);                          // sGAME_ANS_GOLFBAG_BUY
         m_dicPacketHandler.Add(22127,                                             OnGameAnsGolfBagSell);                         // sGAME_ANS_GOLFBAG_SELL
@@ -283,17 +286,17 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22286,                                             OnGameAnsMultiGameFinish);                     // sGAME_ANS_MULTI_GAME_FINISH
         m_dicPacketHandler.Add(23018,                                             OnGameNotRoomStart);                           // sGAME_NOT_ROOM_START
         m_dicPacketHandler.Add(23120,                                             OnGameNotRoomUpdate);                          // sGAME_NOT_ROOM_UPDATE
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_PLAYERCLOSE,                     OnGameNotPlayerclose);                         // sGAME_NOT_PLAYERCLOSE
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_HOLE_LOADING_INFO,          OnGameNotGameHoleLoadingInfo);                 // sGAME_NOT_GAME_HOLE_LOADING_INFO
+        m_dicPacketHandler.Add(23430,                                             OnGameNotPlayerclose);                         // sGAME_NOT_PLAYERCLOSE
+        m_dicPacketHandler.Add(23431,                                             OnGameNotGameHoleLoadingInfo);                 // sGAME_NOT_GAME_HOLE_LOADING_INFO
         m_dicPacketHandler.Add(22036,                                             OnGameAnsGameLoading);                         // sGAME_ANS_GAME_LOADING
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_LOADING,                    OnGameNotGameLoading);                         // sGAME_NOT_GAME_LOADING
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_HOLE_PLAY,                  OnGameNotGameHolePlay);                        // sGAME_NOT_GAME_HOLE_PLAY
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_HOLE_RESULT,                OnGameNotGameHoleResult);                      // sGAME_NOT_GAME_HOLE_RESULT
+        m_dicPacketHandler.Add(23432,                                             OnGameNotGameLoading);                         // sGAME_NOT_GAME_LOADING
+        m_dicPacketHandler.Add(23433,                                             OnGameNotGameHolePlay);                        // sGAME_NOT_GAME_HOLE_PLAY
+        m_dicPacketHandler.Add(23434,                                             OnGameNotGameHoleResult);                      // sGAME_NOT_GAME_HOLE_RESULT
         m_dicPacketHandler.Add(22595,                                             OnGameAnsBeforeShotNetworkCheck);              // sGAME_ANS_BEFORE_SHOT_NETWORK_CHECK
         m_dicPacketHandler.Add(22040,                                             OnGameAnsGameShotEx2);                         // sGAME_ANS_GAME_SHOT_EX2
         m_dicPacketHandler.Add(22042,                                             OnGameAnsGameShotMotion);                      // sGAME_ANS_GAME_SHOT_MOTION
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_SHOT_EX,                    OnGameNotGameShotEx);                          // sGAME_NOT_GAME_SHOT_EX
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_SHOT_EX2,                   OnGameNotGameShotEx2);                         // sGAME_NOT_GAME_SHOT_EX2
-        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_GAME_SHOT_RESULT,                OnGameNotGameShotResult);                      // sGAME_NOT_GAME_SHOT_RESULT
+        m_dicPacketHandler.Add(23435,                                             OnGameNotGameShotEx);                          // sGAME_NOT_GAME_SHOT_EX
+        m_dicPacketHandler.Add(23436,                                             OnGameNotGameShotEx2);                         // sGAME_NOT_GAME_SHOT_EX2
+        m_dicPacketHandler.Add(23437,                                             OnGameNotGameShotResult);                      // sGAME_NOT_GAME_SHOT_RESULT
     }
 }

@@ -187,7 +187,6 @@ namespace NetMessage
         public const int GAME_ANS_PVP_MATCH_INFO                      = 22604;
         public const int GAME_ANS_PVP_PLAY_RESULT                     = 22605;
         public const int GAME_ANS_FACEBOOK_FRIEND_REWARD              = 22606;
-        public const int GAME_ANS_USE_NOLIMIT                         = 22607;
         public const int GAME_ANS_ROOM_OBSERVER_TRESPASS              = 22609;
         public const int GAME_ANS_FRIENDLY_MATCH_ROOM_WAITPLAYERJOIN  = 22610;
 
@@ -205,31 +204,6 @@ namespace NetMessage
         public const int GAME_NOT_ROOM_KICKOUT_OBSERVER               = 23410;
         public const int GAME_NOT_USER_BLOCK_INFO                     = 23411;
         public const int GAME_NOT_PVP_LAST_CHANCE                     = 23412;
-        public const int GAME_NOT_GAME_SHOT_CELEBRATION               = 23413;
-        public const int GAME_NOT_SEND_EMOTICON                       = 23414;
-        public const int GAME_NOT_GAIN_TROPHY                         = 23415;
-        public const int GAME_NOT_FASHION_GAIN                        = 23416;
-        public const int GAME_NOT_CLUB_GAIN                           = 23417;
-        public const int GAME_NOT_CORVER_GAIN                         = 23418;
-        public const int GAME_NOT_GOLFBAG_GAIN                        = 23419;
-        public const int GAME_NOT_USE_GAIN                            = 23420;
-        public const int GAME_NOT_ETC_GAIN                            = 23421;
-        public const int GAME_NOT_ETC_EXPEND                          = 23422;
-        public const int GAME_NOT_GAME_RESULT                         = 23423;
-        public const int GAME_NOT_GAME_NEXT_PLAYER                    = 23424;
-        public const int GAME_NOT_GAME_DOUBLEPAR                      = 23425;
-        public const int GAME_NOT_GAME_UNPLAYABLE                     = 23426;
-        public const int GAME_NOT_CORVER_ITEM                         = 23427;
-        public const int GAME_NOT_USE_EXPEND                          = 23428;
-        public const int GAME_NOT_USE_REMOVE                          = 23429;
-        public const int GAME_NOT_PLAYERCLOSE                         = 23430;
-        public const int GAME_NOT_GAME_HOLE_LOADING_INFO              = 23431;
-        public const int GAME_NOT_GAME_LOADING                        = 23432;
-        public const int GAME_NOT_GAME_HOLE_PLAY                      = 23433;
-        public const int GAME_NOT_GAME_HOLE_RESULT                    = 23434;
-        public const int GAME_NOT_GAME_SHOT_EX                        = 23435;
-        public const int GAME_NOT_GAME_SHOT_EX2                       = 23436;
-        public const int GAME_NOT_GAME_SHOT_RESULT                    = 23437;
 
         // error codes carried in an answer's err field
         public enum ERR_HUD_ID_LIST
