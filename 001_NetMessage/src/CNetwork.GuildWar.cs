@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using Interface;
+using NetMessage;
+
+/// <summary>
+/// The guild war member screens the guild war manager schedules behind a wait box: each closes
+/// the wait box and opens its screen.
+/// </summary>
+public partial class CNetwork : Singleton<CNetwork>
+{
+    // Writes the member list of a guild war side to the log.
+    public void MakeOutputGuildMemberList(List<GuildMemberListData> memberList)
+    {
+        foreach (GuildMemberListData member in memberList)
+        {
+            Singleton<LogManager>.Instance.Log("GuildWar Member[" + member.m_nHubUniqueId + " " + member.m_strLoginId + " Point:" + member.m_nGuildWarPoint + "]");
+        }
+    }
+
+    // My guild's list shows in the guild war screen.
+    public void OpenGuildWarMyMemberList()
+    {
+        CUtil.Instance.RemoveWaitState();
+        if (Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance != null)
+        {
+            Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance.ResetUI();
+        }
+    }
+
+    public void OpenGuildWarMyMemberListPopup()
+    {
+        CUtil.Instance.RemoveWaitState();
+        Singleton<GuildWarMgr>.Instance.mGuildWarMemberInfoPopup = new UI_GuildWarMemberInfo(GuiManager.Instance.Canvas);
+    }
+
+    public void OpenGuildWarOpponentMemberList()
+    {
+        CUtil.Instance.RemoveWaitState();
+        Singleton<GuildWarMgr>.Instance.mGuildWarMemberInfoPopup = new UI_GuildWarMemberInfo(GuiManager.Instance.Canvas);
+    }
+
+    // A player not registered for the guild war is taken off its list.
+    public void OpenWithGuildwarListDelete()
+    {
+        CUtil.Instance.RemoveWaitState();
+        GAME_REQ_GUILD_WAR_MEMBER_OUT();
+    }
+}
