@@ -228,7 +228,7 @@ public partial class CNetwork : Singleton<CNetwork>
     {
         int iMessageID = packet.MSGID;
 
-        if (m_bBlockReservation && m_nBlockMsgID == iMessageID)
+        if (m_bBlockReservation && IsBlockAnswer(iMessageID))
         {
             SetBlockReservation(false);
         }
@@ -294,6 +294,19 @@ public partial class CNetwork : Singleton<CNetwork>
     public void SetBlockReservation(bool bBlock)
     {
         SetBlockReservation(0, bBlock);
+    }
+
+    // A reservation names the answer it waits for; one that names its request (game request ids
+    // run from 21000, answers from 22000) is lifted by the next answer.
+    private bool IsBlockAnswer(int iMessageID)
+    {
+        int requestBase = (int)eSERVER_GAME_REQ.GAME_REQ_NONE;
+        int answerBase = (int)eSERVER_GAME_ANS.GAME_ANS_NONE;
+        if (m_nBlockMsgID >= requestBase && m_nBlockMsgID < answerBase)
+        {
+            return iMessageID >= answerBase && iMessageID < answerBase + 1000;
+        }
+        return m_nBlockMsgID == iMessageID;
     }
     #endregion
 
