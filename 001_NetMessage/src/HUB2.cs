@@ -762,6 +762,7 @@ public class HUB2 : MonoBehaviour
             Singleton<LoginProcManager>.Instance.AddMessage("LOGIN_COMPETE");
 
             Singleton<LoginData>.Instance.SetID(obj.GetField("uid").str, obj.GetField("did").str, obj.GetField("sessionkey").str);
+            Singleton<CNetwork>.Instance.ReconnectServer(CNetwork.SERVER_TYPE_AUTH);
             TuneScript.SetUserID(Singleton<LoginData>.Instance.did.ToString());
             SingularScript.SetUserID(Singleton<LoginData>.Instance.uid.ToString());
 
@@ -1723,6 +1724,7 @@ public class HUB2 : MonoBehaviour
 
 
 					SaveGuestID();
+					Singleton<CNetwork>.Instance.ReconnectServer(CNetwork.SERVER_TYPE_AUTH);
 
                     MercuryPlugin.Show(Singleton<LoginData>.Instance.uid, (int)MercuryPlugin.MercuryView.Position.IGNRORE, string.Empty);
                     MercuryPlugin.SetUserID(m_strGuestID);
