@@ -1,6 +1,6 @@
 // Stand-in for Unity's input devices (UnityEngine.Input, Touch, TouchPhase, KeyCode, TouchScreenKeyboard): the
 // input is a script of timed events that the host names (PlayerLoop.Init), replayed frame by frame into touches,
-// the mouse, keys, virtual buttons, the IMGUI events of OnGUI and the uGUI pointer.
+// the mouse, keys, virtual buttons, the mouse events of OnGUI and the uGUI pointer.
 //
 // Input script: one event per line, "FRAME VERB ARGS..."; '#' starts a comment, blank lines are skipped.
 // FRAME is the frame number (Time.frameCount; the first Frame() is frame 1). X Y are screen pixels with the
@@ -12,11 +12,11 @@
 //   mouse B down|up X Y   mouse button B (0 left, 1 right, 2 middle) pressed or released
 //   touch ID PHASE X Y    finger ID; PHASE is began, moved, stationary, ended or canceled. A finger that began
 //                         stays (stationary) until it ends. Finger 0 also drives mouse button 0, as on a phone.
-//   key NAME              key NAME (a KeyCode name: Escape, Return, Space, A, Alpha1...) pressed at FRAME,
-//                         released at FRAME+1; "keydown NAME" and "keyup NAME" press or release it alone
+//   key NAME              key NAME (a KeyCode name, e.g. Alpha1) pressed at FRAME, released at FRAME+1;
+//                         "keydown NAME" and "keyup NAME" press or release it alone
 //   button NAME           virtual button NAME (Input.GetButton*) pressed at FRAME, released at FRAME+1
-//   text WORDS...         typed text: the open TouchScreenKeyboard gets it and is done, the focused InputField
-//                         gets it, and Input.inputString holds it for that frame
+//   text WORDS...         typed text: the open TouchScreenKeyboard gets it and is done, or else the focused
+//                         InputField gets it
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,33 +26,15 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
-    public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
-
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
-        public TouchType type { get; set; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-        A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
-        N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
-        Delete = 127, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
-        F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308, Menu = 319,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
-    }
+    public enum KeyCode { None = 0, Alpha1 = 49 }
 
     public sealed class Input
     {
@@ -68,11 +50,10 @@ namespace UnityEngine
         static int s_Next;
         static readonly bool[] s_Held = new bool[3], s_Down = new bool[3], s_Up = new bool[3];
         static Vector2 s_Mouse;                 // Unity screen space (origin bottom left)
-        static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_KeysDown = new HashSet<KeyCode>(), s_KeysUp = new HashSet<KeyCode>();
-        static readonly HashSet<string> s_Buttons = new HashSet<string>(), s_ButtonsDown = new HashSet<string>(), s_ButtonsUp = new HashSet<string>();
+        static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_KeysDown = new HashSet<KeyCode>();
+        static readonly HashSet<string> s_ButtonsUp = new HashSet<string>();
         static readonly SortedDictionary<int, Touch> s_Touches = new SortedDictionary<int, Touch>();
         static List<Event> s_GuiEvents = new List<Event>();
-        static string s_InputString = "";
 
         internal static void LoadScript(string path)
         {
@@ -137,11 +118,8 @@ namespace UnityEngine
         {
             for (int i = 0; i < 3; i++) { s_Down[i] = false; s_Up[i] = false; }
             s_KeysDown.Clear();
-            s_KeysUp.Clear();
-            s_ButtonsDown.Clear();
             s_ButtonsUp.Clear();
             s_GuiEvents = new List<Event>();
-            s_InputString = "";
             foreach (int id in new List<int>(s_Touches.Keys))
             {
                 Touch t = s_Touches[id];
@@ -173,8 +151,8 @@ namespace UnityEngine
                 case "touch": ApplyTouch(int.Parse(a[0]), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), ScreenPos(a, 2)); break;
                 case "keydown": KeyEvent(ParseKey(a[0]), true); break;
                 case "keyup": KeyEvent(ParseKey(a[0]), false); break;
-                case "buttondown": s_Buttons.Add(a[0]); s_ButtonsDown.Add(a[0]); break;
-                case "buttonup": s_Buttons.Remove(a[0]); s_ButtonsUp.Add(a[0]); break;
+                case "buttondown": break;
+                case "buttonup": s_ButtonsUp.Add(a[0]); break;
                 case "text": TypeText(e.Rest); break;
                 default: throw new FormatException("unknown verb");
             }
@@ -211,7 +189,6 @@ namespace UnityEngine
             ev.button = button;
             ev.mousePosition = new Vector2(s_Mouse.x, Screen.height - s_Mouse.y);
             ev.delta = guiDelta;
-            ev.clickCount = type == EventType.MouseDown || type == EventType.MouseUp ? 1 : 0;
             s_GuiEvents.Add(ev);
         }
 
@@ -222,11 +199,7 @@ namespace UnityEngine
             t.fingerId = id;
             t.deltaPosition = known ? pos - t.position : Vector2.zero;
             t.position = pos;
-            if (!known) t.rawPosition = pos;
             t.phase = phase;
-            t.tapCount = 1;
-            t.deltaTime = Time.deltaTime;
-            t.pressure = 1f;
             s_Touches[id] = t;
             if (id != 0) return;
             if (phase == TouchPhase.Began) Press(0, pos);
@@ -239,16 +212,11 @@ namespace UnityEngine
         static void KeyEvent(KeyCode key, bool down)
         {
             if (down) { s_Keys.Add(key); s_KeysDown.Add(key); }
-            else { s_Keys.Remove(key); s_KeysUp.Add(key); }
-            Event ev = new Event(down ? EventType.KeyDown : EventType.KeyUp);
-            ev.keyCode = key;
-            ev.mousePosition = new Vector2(s_Mouse.x, Screen.height - s_Mouse.y);
-            s_GuiEvents.Add(ev);
+            else s_Keys.Remove(key);
         }
 
         static void TypeText(string text)
         {
-            s_InputString = text;
             TouchScreenKeyboard kb = TouchScreenKeyboard.s_Open;
             if (kb != null && kb.active)
             {
@@ -267,11 +235,8 @@ namespace UnityEngine
         internal static bool PointerHeld { get { return s_Held[0]; } }
 
         public static Vector3 mousePosition { get { return new Vector3(s_Mouse.x, s_Mouse.y, 0f); } }
-        public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-        public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && s_Held[button]; }
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && s_Down[button]; }
         public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && s_Up[button]; }
-
         public static int touchCount { get { return s_Touches.Count; } }
         public static Touch[] touches { get { return new List<Touch>(s_Touches.Values).ToArray(); } }
 
@@ -282,34 +247,11 @@ namespace UnityEngine
             return all[index];
         }
 
-        public static bool touchSupported { get { return true; } }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-
-        public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(ParseKey(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(ParseKey(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(ParseKey(name)); }
-        public static bool anyKey { get { return s_Keys.Count > 0 || s_Held[0] || s_Held[1] || s_Held[2]; } }
-        public static bool anyKeyDown { get { return s_KeysDown.Count > 0 || s_Down[0] || s_Down[1] || s_Down[2]; } }
-        public static string inputString { get { return s_InputString; } }
-
-        public static bool GetButton(string buttonName) { return s_Buttons.Contains(buttonName); }
-        public static bool GetButtonDown(string buttonName) { return s_ButtonsDown.Contains(buttonName); }
         public static bool GetButtonUp(string buttonName) { return s_ButtonsUp.Contains(buttonName); }
-        public static float GetAxis(string axisName) { return 0f; }
-        public static float GetAxisRaw(string axisName) { return 0f; }
-
-        public static Vector3 acceleration { get { return Vector3.zero; } }
     }
 
-    public enum TouchScreenKeyboardType
-    {
-        Default = 0, ASCIICapable = 1, NumbersAndPunctuation = 2, URL = 3, NumberPad = 4, PhonePad = 5, NamePhonePad = 6,
-        EmailAddress = 7, Social = 9, Search = 10,
-    }
+    public enum TouchScreenKeyboardType { Default = 0, EmailAddress = 7 }
 
     // The on-screen keyboard: the input script's "text" events type into the open one.
     public class TouchScreenKeyboard
@@ -319,12 +261,7 @@ namespace UnityEngine
 
         TouchScreenKeyboard(string text) { this.text = text; active = true; }
 
-        public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default, true, false, false, false, ""); }
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return Open(text, keyboardType, true, false, false, false, ""); }
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection) { return Open(text, keyboardType, autocorrection, false, false, false, ""); }
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline) { return Open(text, keyboardType, autocorrection, multiline, false, false, ""); }
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure) { return Open(text, keyboardType, autocorrection, multiline, secure, false, ""); }
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert) { return Open(text, keyboardType, autocorrection, multiline, secure, alert, ""); }
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
         {
@@ -336,9 +273,5 @@ namespace UnityEngine
         public bool active { get; set; }
         public bool done { get { return m_Done; } }
         public bool wasCanceled { get { return false; } }
-        public static bool hideInput { get; set; }
-        public static bool isSupported { get { return true; } }
-        public static bool visible { get { return s_Open != null && s_Open.active; } }
-        public static Rect area { get { return new Rect(0f, 0f, 0f, 0f); } }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.MonoBehaviour, coroutines and yield instructions (Coroutine, WaitForSeconds,
-// WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate, CustomYieldInstruction, WaitUntil, WaitWhile,
-// AsyncOperation). The player loop (PlayerLoop.cs, Runtime.cs) calls the messages and steps the coroutines.
+// WaitForSecondsRealtime, WaitForEndOfFrame, CustomYieldInstruction, AsyncOperation). The player loop
+// (PlayerLoop.cs, Runtime.cs) calls the messages and steps the coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,15 +14,12 @@ namespace UnityEngine
         internal bool m_EnableCalled;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
-
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            IEnumerator routine = Runtime.InvokeMethod(this, methodName, value, true) as IEnumerator;
+            IEnumerator routine = Runtime.InvokeMethod(this, methodName, value) as IEnumerator;
             if (routine == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -31,16 +28,7 @@ namespace UnityEngine
             return Runtime.StartCoroutine(this, routine, methodName);
         }
 
-        [Obsolete("StartCoroutine_Auto has been deprecated. Use StartCoroutine instead")]
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines.ToArray()) if (c.m_Routine == routine) Runtime.StopCoroutine(c);
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) Runtime.StopCoroutine(routine); }
-
+        // Stops the coroutines started by this name.
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine c in m_Coroutines.ToArray()) if (c.m_MethodName == methodName) Runtime.StopCoroutine(c);
@@ -50,9 +38,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in m_Coroutines.ToArray()) Runtime.StopCoroutine(c);
         }
-
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -79,14 +64,13 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
+    // Waits while keepWaiting, checked once a frame (a coroutine steps it as a nested routine).
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
+        public void Reset() { }
     }
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
@@ -96,36 +80,13 @@ namespace UnityEngine
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_WaitUntil; } }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
-        internal bool m_IsDone;
-        internal float m_Progress;
+        bool m_IsDone;
 
         public bool isDone { get { return m_IsDone; } }
-        public float progress { get { return m_IsDone ? 1f : m_Progress; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
+        public float progress { get { return m_IsDone ? 1f : 0f; } }
 
-        internal void Finish() { m_IsDone = true; m_Progress = 1f; }
-    }
-
-    public sealed class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-        public Object asset { get { return m_Asset; } }
+        internal void Finish() { m_IsDone = true; }
     }
 }

@@ -105,12 +105,9 @@ namespace UnityEngine
     {
         static readonly Stopwatch s_Clock = new Stopwatch();
         static float s_Time;
-        static float s_UnscaledTime;
         static float s_DeltaTime;
-        static float s_UnscaledDeltaTime;
         static float s_SmoothDeltaTime;
         static int s_FrameCount;
-        internal static float s_LevelLoadTime;
 
         internal static void Start() { s_Clock.Restart(); }
 
@@ -118,25 +115,15 @@ namespace UnityEngine
         {
             if (!s_Clock.IsRunning) s_Clock.Start();
             s_FrameCount++;
-            s_UnscaledDeltaTime = seconds;
-            s_DeltaTime = seconds * timeScale;
-            s_Time += s_DeltaTime;
-            s_UnscaledTime += seconds;
-            s_SmoothDeltaTime = s_FrameCount == 1 ? s_DeltaTime : s_SmoothDeltaTime + (s_DeltaTime - s_SmoothDeltaTime) * 0.2f;
+            s_DeltaTime = seconds;
+            s_Time += seconds;
+            s_SmoothDeltaTime = s_FrameCount == 1 ? seconds : s_SmoothDeltaTime + (seconds - s_SmoothDeltaTime) * 0.2f;
         }
 
         public static float time { get { return s_Time; } }
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static float deltaTime { get { return s_DeltaTime; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float smoothDeltaTime { get { return s_SmoothDeltaTime; } }
-        public static float fixedTime { get { return s_Time; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get { return s_FrameCount; } }
-        public static int captureFramerate { get; set; }
         public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
     }
 
@@ -223,7 +210,7 @@ namespace UnityEngine
             foreach (Component comp in go.m_Components)
             {
                 CanvasGroup g = comp as CanvasGroup;
-                if (g != null && g.enabled) alpha = g.ignoreParentGroups ? g.alpha : alpha * g.alpha;
+                if (g != null && g.enabled) alpha *= g.alpha;
             }
             foreach (Component comp in go.m_Components)
             {
@@ -234,7 +221,7 @@ namespace UnityEngine
                 ((RectTransform)go.transform).GetWorldCorners(corners);
                 Rect r = Rect.MinMaxRect(Mathf.Min(corners[0].x, corners[2].x), Mathf.Min(corners[0].y, corners[2].y), Mathf.Max(corners[0].x, corners[2].x), Mathf.Max(corners[0].y, corners[2].y));
                 Color col = gr.color;
-                col.a *= alpha * gr.FadeAlpha;
+                col.a *= alpha;
                 Add(gr is UI.Text ? "text" : "image", what, Flip(r), col);
             }
             foreach (Transform child in go.transform.m_Children) RecordTree(child.gameObject, alpha, corners);

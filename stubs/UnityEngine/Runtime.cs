@@ -51,10 +51,7 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && !HasComponent(go, t)) AddComponent(go, t);
-                }
+                if (!HasComponent(go, req.m_Type)) AddComponent(go, req.m_Type);
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(go, c);
@@ -227,7 +224,7 @@ namespace UnityEngine
         }
 
         // Calls a method with no argument or with one; returns what it returns.
-        internal static object InvokeMethod(MonoBehaviour mb, string name, object value, bool report)
+        internal static object InvokeMethod(MonoBehaviour mb, string name, object value)
         {
             MethodInfo m = FindMethod(mb.GetType(), name, value != null ? 1 : 0) ?? FindMethod(mb.GetType(), name, value != null ? 0 : 1);
             if (m == null) return null;
@@ -257,7 +254,7 @@ namespace UnityEngine
                 if (mb == null || mb.m_Destroyed) continue;
                 if (FindMethod(mb.GetType(), name, 0) == null && FindMethod(mb.GetType(), name, 1) == null) continue;
                 any = true;
-                InvokeMethod(mb, name, value, false);
+                InvokeMethod(mb, name, value);
             }
             return any;
         }
@@ -269,7 +266,7 @@ namespace UnityEngine
             {
                 if (mb.m_Destroyed || !mb.m_Awoken || !mb.m_GameObject.activeInHierarchy) continue;
                 if (FindMethod(mb.GetType(), name, value != null ? 1 : 0) == null) continue;
-                InvokeMethod(mb, name, value, false);
+                InvokeMethod(mb, name, value);
             }
         }
 
@@ -444,15 +441,17 @@ namespace UnityEngine
             }
             finally { s_AssetDepth = depth; }
             clone.name = src.name + "(Clone)";
-            Transform ct = clone.transform;
+            Transform st = src.transform, ct = clone.transform;
+            if (parent == null || worldSpace || position != null)
+            {
+                ct.localPosition = st.position;
+                ct.localRotation = st.rotation;
+            }
             if (parent != null)
             {
+                Vector3 anchored = ((RectTransform)st).anchoredPosition3D;
                 ct.SetParent(parent, worldSpace && position == null);
-            }
-            else if (position == null)
-            {
-                ct.localPosition = src.transform.position;
-                ct.localRotation = src.transform.rotation;
+                if (!worldSpace && position == null) ((RectTransform)ct).anchoredPosition3D = anchored;
             }
             if (position != null)
             {
@@ -492,9 +491,7 @@ namespace UnityEngine
             g.m_ActiveSelf = src.m_ActiveSelf;
             g.layer = src.layer;
             g.tag = src.tag;
-            g.isStatic = src.isStatic;
             g.m_Placeholder = src.m_Placeholder;
-            g.hideFlags = src.hideFlags;
             Transform st = src.transform, gt = g.transform;
             gt.m_LocalPosition = st.m_LocalPosition;
             gt.m_LocalRotation = st.m_LocalRotation;
@@ -676,8 +673,6 @@ namespace UnityEngine
             return i;
         }
 
-        internal static string SceneName(int index) { return index >= 0 && index < s_SceneNames.Count ? s_SceneNames[index] : index.ToString(); }
-
         internal static AsyncOperation RequestScene(string name)
         {
             AsyncOperation op = new AsyncOperation();
@@ -699,7 +694,6 @@ namespace UnityEngine
             }
             s_SceneName = name;
             s_SceneIndex = SceneIndex(name);
-            Time.s_LevelLoadTime = Time.time;
             if (PlayerLoop.SceneBuilder != null)
             {
                 try { PlayerLoop.SceneBuilder(name); }
