@@ -61,7 +61,7 @@ public partial class CNetwork : Singleton<CNetwork>
     public void GAME_REQ_PVPTOURNAMENT_INFO()
     {
         // This reservation blocks a repeat request until the answer arrives.
-        SetBlockReservation(GAMEPROTOCOL.GAME_REQ_PVPTOURNAMENT_INFO, true);// 패킷 중첩 방지.
+        SetBlockReservation(PROTOCOL.GAME_REQ_PVPTOURNAMENT_INFO, true);// 패킷 중첩 방지.
 
         sGAME_REQ_PVPTOURNAMENT_INFO msg = new sGAME_REQ_PVPTOURNAMENT_INFO(OnError);
         msg.MakeByteStream(m_CClient);
@@ -106,7 +106,7 @@ public partial class CNetwork : Singleton<CNetwork>
     /// </summary>
     public void GAME_REQ_PVPTOURNAMENT_ENTRY()
     {
-        SetBlockReservation(GAMEPROTOCOL.GAME_REQ_PVPTOURNAMENT_ENTRY, true);// 패킷 중첩 방지.
+        SetBlockReservation(PROTOCOL.GAME_REQ_PVPTOURNAMENT_ENTRY, true);// 패킷 중첩 방지.
 
         sGAME_REQ_PVPTOURNAMENT_ENTRY msg = new sGAME_REQ_PVPTOURNAMENT_ENTRY(OnError);
         msg.MakeByteStream(m_CClient);
@@ -198,7 +198,7 @@ public partial class CNetwork : Singleton<CNetwork>
     /// </summary>
     public void GAME_REQ_PVPTOURNAMENT_SCHEDULE()
     {
-        SetBlockReservation(GAMEPROTOCOL.GAME_REQ_PVPTOURNAMENT_SCHEDULE, true);// 패킷 중첩 방지.
+        SetBlockReservation(PROTOCOL.GAME_REQ_PVPTOURNAMENT_SCHEDULE, true);// 패킷 중첩 방지.
 
         sGAME_REQ_PVPTOURNAMENT_SCHEDULE msg = new sGAME_REQ_PVPTOURNAMENT_SCHEDULE(OnError);
         msg.MakeByteStream(m_CClient);
@@ -329,7 +329,7 @@ public partial class CNetwork : Singleton<CNetwork>
             // In the golf shop state with the shop position selected, any existing right border is
             // closed, destroyed and cleared before a new one is made. Otherwise the limited-shop
             // popup list is rebuilt when its base exists.
-            if (Singleton<PackageExpansionManager>.Instance.mOpeneShopPosition == eShopPosition.SHOP && CEngine.Instance.GAMESTATE == eGAMESTATE.GAMESTATE_GOLF_SHOP)
+            if (Singleton<PackageExpansionManager>.Instance.mOpeneShopPosition == eShopPosition.SHOP && CEngine.Instance.GAMESTATE == eGAMESTATE.GAMESTATE_GOLFSHOP)
             {
                 if (UI_GolfShopShop.Instance.mUI_ShopRightBorder != null)
                 {
