@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public sealed class AnimationClip : Object
     {
-        internal float length { get { return 1f; } }
+        public float length { get { return 1f; } }
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; } = true;
     }

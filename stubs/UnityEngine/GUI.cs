@@ -34,6 +34,7 @@ namespace UnityEngine
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
     public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
     public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
 
     // Estimated text size: no fonts here, so each character is half the font size wide.
     internal static class TextMetrics
@@ -134,11 +135,15 @@ namespace UnityEngine
             get { if (s_Skin == null) s_Skin = new GUISkin(); return s_Skin; }
         }
 
+        public static int depth { get; set; }
+        public static Color color { get; set; } = Color.white;
+
         internal static void BeginPass()
         {
             s_Groups.Clear();
             s_Offset = Vector2.zero;
             s_LayoutY = 0f;
+            color = Color.white;
         }
 
         static Rect Place(Rect position) { return new Rect(position.x + s_Offset.x, position.y + s_Offset.y, position.width, position.height); }
@@ -146,7 +151,7 @@ namespace UnityEngine
         internal static void Record(string kind, Rect position, GUIContent content, GUIStyle style)
         {
             if (Event.current == null || Event.current.type != EventType.Repaint) return;
-            FrameDraw.Gui(kind, content.text, Place(position), style.normal.textColor);
+            FrameDraw.Gui(kind, content.text, Place(position), style.normal.textColor * color);
         }
 
         public static void Label(Rect position, string text) { Label(position, text, skin.label); }
@@ -166,6 +171,11 @@ namespace UnityEngine
             if (!Place(position).Contains(e.mousePosition)) return false;
             e.Use();
             return true;
+        }
+
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
+        {
+            if (image != null && Event.current != null && Event.current.type == EventType.Repaint) FrameDraw.Gui("texture", image.name, Place(position), color);
         }
 
         public static void BeginGroup(Rect position)

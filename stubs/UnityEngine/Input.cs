@@ -12,7 +12,8 @@
 //   mouse B down|up X Y   mouse button B (0 left, 1 right, 2 middle) pressed or released
 //   touch ID PHASE X Y    finger ID; PHASE is began, moved, stationary, ended or canceled. A finger that began
 //                         stays (stationary) until it ends. Finger 0 also drives mouse button 0, as on a phone.
-//   key NAME              key NAME (a KeyCode name, e.g. Alpha1) pressed at FRAME, released at FRAME+1;
+//   key NAME              key NAME (a KeyCode name: Escape, Alpha1, UpArrow, JoystickButton0...) pressed at
+//                         FRAME, released at FRAME+1;
 //                         "keydown NAME" and "keyup NAME" press or release it alone
 //   button NAME           virtual button NAME (Input.GetButton*) pressed at FRAME, released at FRAME+1
 //   text WORDS...         typed text: the open TouchScreenKeyboard gets it and is done, or else the focused
@@ -34,7 +35,12 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None = 0, Alpha1 = 49 }
+    public enum KeyCode
+    {
+        None = 0, Escape = 27, Alpha1 = 49, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton6 = 336, JoystickButton8 = 338,
+        JoystickButton9 = 339,
+    }
 
     public sealed class Input
     {
@@ -50,7 +56,7 @@ namespace UnityEngine
         static int s_Next;
         static readonly bool[] s_Held = new bool[3], s_Down = new bool[3], s_Up = new bool[3];
         static Vector2 s_Mouse;                 // Unity screen space (origin bottom left)
-        static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_KeysDown = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_KeysDown = new HashSet<KeyCode>(), s_KeysUp = new HashSet<KeyCode>();
         static readonly HashSet<string> s_ButtonsUp = new HashSet<string>();
         static readonly SortedDictionary<int, Touch> s_Touches = new SortedDictionary<int, Touch>();
         static List<Event> s_GuiEvents = new List<Event>();
@@ -118,6 +124,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < 3; i++) { s_Down[i] = false; s_Up[i] = false; }
             s_KeysDown.Clear();
+            s_KeysUp.Clear();
             s_ButtonsUp.Clear();
             s_GuiEvents = new List<Event>();
             foreach (int id in new List<int>(s_Touches.Keys))
@@ -212,7 +219,7 @@ namespace UnityEngine
         static void KeyEvent(KeyCode key, bool down)
         {
             if (down) { s_Keys.Add(key); s_KeysDown.Add(key); }
-            else s_Keys.Remove(key);
+            else { s_Keys.Remove(key); s_KeysUp.Add(key); }
         }
 
         static void TypeText(string text)
@@ -247,8 +254,13 @@ namespace UnityEngine
             return all[index];
         }
 
+        public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
         public static bool GetButtonUp(string buttonName) { return s_ButtonsUp.Contains(buttonName); }
+
+        // There is no stick: every axis rests at 0.
+        public static float GetAxis(string axisName) { return 0f; }
     }
 
     public enum TouchScreenKeyboardType { Default = 0, EmailAddress = 7 }

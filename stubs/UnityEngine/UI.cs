@@ -156,9 +156,16 @@ namespace UnityEngine.UI
         internal override string DrawDescription() { return m_Text.Length > 0 ? m_Text : null; }
     }
 
+    public struct Navigation
+    {
+        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public Mode mode { get; set; }
+    }
+
     public class Selectable : UIBehaviour, IPointerDownHandler
     {
         public bool interactable { get; set; } = true;
+        public Navigation navigation { get; set; } = new Navigation { mode = Navigation.Mode.Automatic };
 
         // Interactable unless a parent CanvasGroup says otherwise.
         internal bool IsInteractable()
@@ -480,7 +487,10 @@ namespace UnityEngine.UI
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class GridLayoutGroup : LayoutGroup { }
     public class Mask : UIBehaviour { }
-    public class CanvasScaler : UIBehaviour { }
+    public class CanvasScaler : UIBehaviour
+    {
+        public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
+    }
 
     public class Shadow : UIBehaviour
     {
