@@ -8,7 +8,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Infinity = float.PositiveInfinity;
-        internal const float PI = (float)Math.PI;
+        public const float PI = (float)Math.PI;
         internal const float Deg2Rad = PI / 180f;
         internal const float Rad2Deg = 180f / PI;
 
@@ -55,6 +55,7 @@ namespace UnityEngine
             return a + num * Clamp01(t);
         }
 
+        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         internal static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
         internal static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
         static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }

@@ -88,7 +88,9 @@ namespace UnityEngine.UI
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
         public virtual Material material { get; set; }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
-        internal float m_FadeAlpha = 1f;
+
+        // Nothing is drawn, so there is no mesh to rebuild.
+        public virtual void SetVerticesDirty() { }
 
         // What the draw record shows for this graphic, or null for nothing.
         internal virtual string DrawDescription() { return null; }
@@ -116,7 +118,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Image : Graphic
+    public abstract class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
     {
         float m_FillAmount = 1f;
 
@@ -135,14 +139,14 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : Graphic
+    public class RawImage : MaskableGraphic
     {
         public Texture texture { get; set; }
 
         internal override string DrawDescription() { return texture != null ? texture.name : null; }
     }
 
-    public class Text : Graphic
+    public class Text : MaskableGraphic
     {
         string m_Text = "";
 
