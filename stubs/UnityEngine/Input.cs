@@ -13,9 +13,8 @@
 //   touch ID PHASE X Y    finger ID; PHASE is began, moved, stationary, ended or canceled. A finger that began
 //                         stays (stationary) until it ends. Finger 0 also drives mouse button 0, as on a phone.
 //   key NAME              key NAME (a KeyCode name: Escape, Alpha1, UpArrow, JoystickButton0...) pressed at
-//                         FRAME, released at FRAME+1;
-//                         "keydown NAME" and "keyup NAME" press or release it alone
-//   button NAME           virtual button NAME (Input.GetButton*) pressed at FRAME, released at FRAME+1
+//                         FRAME, released at FRAME+1; "keydown NAME" and "keyup NAME" press or release it alone
+//   button NAME           virtual button NAME pressed at FRAME, released at FRAME+1 (Input.GetButtonUp)
 //   text WORDS...         typed text: the open TouchScreenKeyboard gets it and is done, or else the focused
 //                         InputField gets it
 using System;

@@ -16,7 +16,7 @@ namespace UnityEngine
         static bool s_QuitRequested;
         static bool s_HasQuit;
 
-        // Game time that one Frame() advances (Time.deltaTime at timeScale 1).
+        // Game time that one Frame() advances (Time.deltaTime).
         public static float FrameSeconds = 1f / 30f;
 
         // Called when a scene loads (Application.LoadLevel, SceneManager.LoadScene...), after the old scene's objects
