@@ -182,28 +182,68 @@ namespace UnityEngine
         public static void DeleteKey(string key) { s_Values.Remove(key); }
     }
 
-    // There is no Java VM here: calls do nothing and answer defaults ("" for strings, a blank object for Java objects).
-    public class AndroidJavaObject
+    // There is no Java VM here. A Java class with a stand-in in this assembly (a C# class of the same full name, such
+    // as the billing plugin's) gets the calls made on it; any other call does nothing and answers a default ("" for
+    // strings, a blank object for Java objects).
+    public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        internal Type m_StandIn;
+        object m_Instance;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_StandIn = StandIn(className);
+            if (m_StandIn != null && !m_StandIn.IsAbstract) m_Instance = Activator.CreateInstance(m_StandIn, args);
+        }
+        internal AndroidJavaObject() { }
+
+        internal static Type StandIn(string className)
+        {
+            return string.IsNullOrEmpty(className) ? null : typeof(AndroidJavaObject).Assembly.GetType(className);
+        }
 
         static T Default<T>()
         {
-            if (typeof(T) == typeof(string)) return (T)(object)"";
-            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("");
+            Type t = typeof(T);
+            if (t == typeof(string)) return (T)(object)"";
+            if (t.IsArray) return (T)(object)Array.CreateInstance(t.GetElementType(), 0);
+            if (t == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
+            if (t == typeof(AndroidJavaClass)) return (T)(object)new AndroidJavaClass("");
             return default(T);
         }
 
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return Default<T>(); }
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) { return Default<T>(); }
+        // The stand-in's public method of that name, static or not; null when there is none.
+        System.Reflection.MethodInfo Method(string methodName, bool isStatic)
+        {
+            if (m_StandIn == null || (!isStatic && m_Instance == null)) return null;
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Public | (isStatic ? System.Reflection.BindingFlags.Static : System.Reflection.BindingFlags.Instance);
+            return m_StandIn.GetMethod(methodName, flags);
+        }
+
+        T Invoke<T>(string methodName, bool isStatic, object[] args)
+        {
+            System.Reflection.MethodInfo m = Method(methodName, isStatic);
+            if (m == null) return Default<T>();
+            object r = m.Invoke(isStatic ? null : m_Instance, args);
+            return m.ReturnType == typeof(void) ? Default<T>() : (T)r;
+        }
+
+        public void Call(string methodName, params object[] args) { Invoke<object>(methodName, false, args); }
+        public T Call<T>(string methodName, params object[] args) { return Invoke<T>(methodName, false, args); }
+        public void CallStatic(string methodName, params object[] args) { Invoke<object>(methodName, true, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Invoke<T>(methodName, true, args); }
+        public T Get<T>(string fieldName) { return Default<T>(); }
+        public void Set<T>(string fieldName, T val) { }
         public T GetStatic<T>(string fieldName) { return Default<T>(); }
+        public void SetStatic<T>(string fieldName, T val) { }
+        public IntPtr GetRawObject() { return IntPtr.Zero; }
+        public IntPtr GetRawClass() { return IntPtr.Zero; }
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
+        public AndroidJavaClass(string className) { m_StandIn = StandIn(className); }
     }
 
     public enum NetworkConnectionError { NoError = 0, ConnectionFailed = 15 }
