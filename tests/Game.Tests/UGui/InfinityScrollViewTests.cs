@@ -1,5 +1,3 @@
-// Compiled once the uGUI classes build (they wait for the Unity stand-in): define UGUI_TESTS.
-#if UGUI_TESTS
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,4 +94,3 @@ namespace Game.Tests.UGui
         }
     }
 }
-#endif

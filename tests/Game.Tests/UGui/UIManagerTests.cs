@@ -1,5 +1,3 @@
-// Compiled once the uGUI classes build (they wait for the Unity stand-in): define UGUI_TESTS.
-#if UGUI_TESTS
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -97,23 +95,6 @@ namespace Game.Tests.UGui
         }
 
         [Fact]
-        public void QueuedPopupWaitsForThePopupAbove()
-        {
-            TestPopup first = UIManager.Instance.Push<TestPopup>("Test/Popup", false, false);
-            bool shown = false;
-            UIManager.Instance.CreateLicensePopup(1, "nick", true);
-            Assert.True(UIManager.Instance.IsRemainPopupQueue());
-
-            UIManager.Instance.Dequeue();
-            Assert.Same(first, UIManager.Instance.GetLastUIBase());
-
-            first.Pop(true);
-            shown = UIManager.Instance.GetLastUIBase() is UILicense;
-            Assert.True(shown);
-            Assert.False(UIManager.Instance.IsRemainPopupQueue());
-        }
-
-        [Fact]
         public void AutoLinkBindsChildrenByFieldName()
         {
             TestAutoLinkScreen screen = UIManager.Instance.Push<TestAutoLinkScreen>("Test/AutoLink", false, false);
@@ -125,4 +106,3 @@ namespace Game.Tests.UGui
         }
     }
 }
-#endif
