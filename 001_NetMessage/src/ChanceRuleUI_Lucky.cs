@@ -7,7 +7,7 @@ using NetMessage;
 /// </summary>
 public class ChanceRuleUI_Lucky : ChanceRuleUI
 {
-    public override void SetUI(ChanceShop.ChanceGuideInfo info)
+    public override void SetUI(ChanceGuideInfo info)
     {
         // Runs first so anything it prepares is in place before the switch reads m_itemType and
         // m_Grade.

@@ -7,7 +7,7 @@ using NetMessage;
 /// </summary>
 public class ChanceRuleUI_VIP : ChanceRuleUI
 {
-    public override void SetUI(ChanceShop.ChanceGuideInfo info)
+    public override void SetUI(ChanceGuideInfo info)
     {
         // Runs first, before the switch reads m_itemType and m_Grade.
         base.SetUI(info);

@@ -157,7 +157,7 @@ public class TutorialManager : Singleton<TutorialManager> {
 
 		// Only one of m_UGuiCurTutorial and m_pCurTutorial is assigned, depending on the active
 		// GUI, so the other may still hold an older value.
-		if (UIManager.Instance.CurrentGUI == UIManager.eGUI_TYPE.UGUI)
+		if (UIManager.Instance.CurrentGUI == UIManager.eGUIType.UGUI)
 		{
 			m_UGuiCurTutorial = TutorialUGUIFactory(m_listTutorialData[nNextIdx], bStart);
 		}
@@ -233,7 +233,7 @@ public class TutorialManager : Singleton<TutorialManager> {
                 return;
             }
 			
-			if (UIManager.Instance.CurrentGUI == UIManager.eGUI_TYPE.UGUI)
+			if (UIManager.Instance.CurrentGUI == UIManager.eGUIType.UGUI)
 			{
 				m_UGuiCurTutorial = TutorialUGUIFactory(m_listTutorialData[nNextIdx], bStart);
 			}
@@ -321,7 +321,7 @@ public class TutorialManager : Singleton<TutorialManager> {
                 return;
             }
  
-			if (UIManager.Instance.CurrentGUI == UIManager.eGUI_TYPE.UGUI)
+			if (UIManager.Instance.CurrentGUI == UIManager.eGUIType.UGUI)
 			{
 				m_UGuiCurTutorial = TutorialUGUIFactory(m_listTutorialData[nNextIdx], bStart);
 			}
