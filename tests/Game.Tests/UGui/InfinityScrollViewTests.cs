@@ -37,6 +37,7 @@ namespace Game.Tests.UGui
         }
     }
 
+    [Collection("UGui")]
     public class InfinityScrollViewTests
     {
         static TestScrollViewController MakeList(float viewHeight, float cellHeight)

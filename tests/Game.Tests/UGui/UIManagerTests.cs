@@ -32,6 +32,7 @@ namespace Game.Tests.UGui
         public GameObject m_objBody;
     }
 
+    [Collection("UGui")]
     public class UIManagerTests
     {
         public UIManagerTests()
