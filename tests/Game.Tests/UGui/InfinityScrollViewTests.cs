@@ -1,5 +1,3 @@
-// Compiled once the uGUI classes build (they wait for the Unity stand-in): define UGUI_TESTS.
-#if UGUI_TESTS
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,6 +37,7 @@ namespace Game.Tests.UGui
         }
     }
 
+    [Collection("UGui")]
     public class InfinityScrollViewTests
     {
         static TestScrollViewController MakeList(float viewHeight, float cellHeight)
@@ -96,4 +95,3 @@ namespace Game.Tests.UGui
         }
     }
 }
-#endif
