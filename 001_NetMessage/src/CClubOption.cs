@@ -23,7 +23,7 @@ public class CClubOptionTypeEntity
 
 	public gs.CLUBTYPE m_eClubType = gs.CLUBTYPE.MAX_COUNT;					// 사용 가능한 Club
 	public gs.TERRAINGROUP m_eTerrainGroup = gs.TERRAINGROUP.eCOUNT;		// 적용되는 지형 패널티 존
-	public NetMessage.SKILL m_eSkillType = NetMessage.SKILL.MAX_COUNT;		// 클래스 스킬 종류 
+	public gs.SKILL m_eSkillType = gs.SKILL.MAX_COUNT;		// 클래스 스킬 종류 
 	public gs.GPSHOTRESULTTYPE m_eGPSHOTRESULTTYPE;							// 클래스 스킬 적용되는 상태
 	public NetMessage.eETCITEM_TYPE m_ePouchType = NetMessage.eETCITEM_TYPE.MAX_COUNT;	// 가방 종류
 
@@ -108,7 +108,7 @@ public class CClubOptionTypeEntity
 	}
 
 	// 클래스 스킬 발동 횟수 증가
-	public System.Int32 GetClubOptionSkillCount( NetMessage.SKILL skill )
+	public System.Int32 GetClubOptionSkillCount( gs.SKILL skill )
 	{
 		if (m_eCategory == gs.CLUBOPTIONCATEGORY.eSKILL_COUNT )
 		{
@@ -254,7 +254,7 @@ public class CClubOptionTypeGroup
     }
 
     // 클래스 스킬 발동 횟수 증가
-    public System.Int32 GetClubOptionSkillCount(NetMessage.SKILL skill)
+    public System.Int32 GetClubOptionSkillCount(gs.SKILL skill)
     {
         System.Int32 nIndex = 0;
 

@@ -369,7 +369,7 @@ public class CGauge : MonoBehaviour
 			return;
 
 		bool isSkilluse = player.IsSkillUse();
-		NetMessage.SKILL curskill = player.GetCurSkill();
+		gs.SKILL curskill = player.GetCurSkill();
 
 		TERRAINGROUP ballterraingroup = player.GetBallTerrainGroup();
 
@@ -378,19 +378,19 @@ public class CGauge : MonoBehaviour
 		// skill case matches.
 		m_eGaugeFactorType = CConst.GAUGEFACTORTYPEDICTIONARY[ballterraingroup];
 
-		if (isSkilluse && curskill == NetMessage.SKILL.S09)
+		if (isSkilluse && curskill == gs.SKILL.S09)
 		{
 			m_eGaugeFactorType = GAUGEFACTORTYPE.DIRT_NORMAL;
 		}
-		else if (isSkilluse && curskill == NetMessage.SKILL.S08 && player.GetBallExtraState() == BALLEXTRASTATE.Heel)
+		else if (isSkilluse && curskill == gs.SKILL.S08 && player.GetBallExtraState() == BALLEXTRASTATE.Heel)
 		{
 			m_eGaugeFactorType = GAUGEFACTORTYPE.BANANA;
 		}
-		else if (isSkilluse && curskill == NetMessage.SKILL.S08 && ballterraingroup == TERRAINGROUP.GREEN_RAIN)
+		else if (isSkilluse && curskill == gs.SKILL.S08 && ballterraingroup == TERRAINGROUP.GREEN_RAIN)
 		{
 			m_eGaugeFactorType = GAUGEFACTORTYPE.WATER_NORMAL;
 		}
-		else if (isSkilluse && curskill == NetMessage.SKILL.S08 && ballterraingroup == TERRAINGROUP.GREEN_SNOW)
+		else if (isSkilluse && curskill == gs.SKILL.S08 && ballterraingroup == TERRAINGROUP.GREEN_SNOW)
 		{
 			m_eGaugeFactorType = GAUGEFACTORTYPE.ICE_NORMAL;
 		}

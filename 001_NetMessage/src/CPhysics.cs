@@ -443,7 +443,7 @@ public class CPhysics
 	/// SetPosition, because the start point is read from m_sSourcePos. Shot data is saved for a
 	/// later re-run only when save is set and the new-version check passes.
 	/// </summary>
-	public void StartPhysics(UnityEngine.Vector3 targetpos, float yangle, float xzangle, float speed, float tspinamount, float sspinamount, gs.CLUBTYPE clubtype, gs.IMPACTZONE impactzone, int skilluse, NetMessage.SKILL skill, bool save = false)
+	public void StartPhysics(UnityEngine.Vector3 targetpos, float yangle, float xzangle, float speed, float tspinamount, float sspinamount, gs.CLUBTYPE clubtype, gs.IMPACTZONE impactzone, int skilluse, gs.SKILL skill, bool save = false)
 	{
 		if (save && Singleton<FreeRoundingMgr>.Instance.IsNewVer())
 		{

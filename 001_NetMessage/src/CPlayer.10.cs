@@ -35,7 +35,7 @@ public partial class CPlayer : CPlayerBase {
         m_CLastShotInfo.m_eShotImpactZone       = (IMPACTZONE)(shotInfo.gaugeCatchzoneType > 0 ? (shotInfo.gaugeCatchzoneType - 1) : (int)IMPACTZONE.NORMAL);
         m_CLastShotInfo.m_eShotStartTerrainType = (TERRAINTYPE)shotInfo.startAreaType;
         m_CLastShotInfo.m_nShotSkillUse = shotInfo.skillUse;
-        m_CLastShotInfo.m_eShotSkill = (NetMessage.SKILL)shotInfo.skillInfo.skillId;
+        m_CLastShotInfo.m_eShotSkill = (gs.SKILL)shotInfo.skillInfo.skillId;
 
     }
 
@@ -63,7 +63,7 @@ public partial class CPlayer : CPlayerBase {
 			m_CLastShotInfo.m_eShotImpactZone		= (IMPACTZONE)(msg.shotInfo.gaugeCatchzoneType > 0 ? (msg.shotInfo.gaugeCatchzoneType - 1) : (int)IMPACTZONE.NORMAL);
 			m_CLastShotInfo.m_eShotStartTerrainType = (TERRAINTYPE)msg.shotInfo.startAreaType;
 			m_CLastShotInfo.m_nShotSkillUse			= msg.shotInfo.skillUse;
-			m_CLastShotInfo.m_eShotSkill = (NetMessage.SKILL)msg.shotInfo.skillInfo.skillId;
+			m_CLastShotInfo.m_eShotSkill = (gs.SKILL)msg.shotInfo.skillInfo.skillId;
 
 			SetShotCount( m_nResultShotCount + 1 );
 			// An active player replays at once with the sent gauge power; otherwise the replay

@@ -728,7 +728,7 @@ public partial class CPlayer : CPlayerBase
 		// check auto skill setting
 		for (int i = 0; i < 2; i++)
 		{
-			NetMessage.SKILL eSkill = gs.CConst.AUTOSKILL_ORDER[i];
+			gs.SKILL eSkill = gs.CConst.AUTOSKILL_ORDER[i];
 			CSkill cSkill = CSkillInfo.Instance.GetSkill(eSkill);
 
 			int nSkillLevel = GetPlayerSkillLevel(eSkill);

@@ -129,7 +129,7 @@ public partial class CPlayer : CPlayerBase
     /// Players other than the local player always report level 1. In the new mode the local player
     /// gets the table's maximum level instead of the equipped one.
     /// </summary>
-    public int GetPlayerSkillLevel(NetMessage.SKILL skill)
+    public int GetPlayerSkillLevel(gs.SKILL skill)
     {
         if (!m_bMyPlayer)
         {
@@ -145,12 +145,12 @@ public partial class CPlayer : CPlayerBase
         return nEquipSkillLevel;
     }
 
-	public bool IsSkillAblePlayer(NetMessage.SKILL skill, int skilllevel = 1)
+	public bool IsSkillAblePlayer(gs.SKILL skill, int skilllevel = 1)
 	{
 		return GetPlayerSkillLevel(skill) >= skilllevel ? true : false;
 	}
 
-	public bool IsSkillAbleTerrain(NetMessage.SKILL skill)
+	public bool IsSkillAbleTerrain(gs.SKILL skill)
 	{
 		return IsSkillAbleTerrain(skill, GetBallTerrainType());
 	}
@@ -159,7 +159,7 @@ public partial class CPlayer : CPlayerBase
 	/// Grass and the flag area also count as allowed when either allowed area of the skill is
 	/// fairway or grass. A fairway skill can therefore be used from rough around it.
 	/// </summary>
-	public bool IsSkillAbleTerrain(NetMessage.SKILL skill, gs.TERRAINTYPE ttype)
+	public bool IsSkillAbleTerrain(gs.SKILL skill, gs.TERRAINTYPE ttype)
 	{
 		CSkill cSkill = CSkillInfo.Instance.GetSkill(skill);
 
@@ -191,7 +191,7 @@ public partial class CPlayer : CPlayerBase
 	/// The lookup uses the player's level, not the level of the skill currently in use. It indexes
 	/// by the club's enum value, so the club-availability array must cover every club type.
 	/// </summary>
-	public bool IsSkillAbleClub(NetMessage.SKILL skill, gs.CLUBTYPE clubtype)
+	public bool IsSkillAbleClub(gs.SKILL skill, gs.CLUBTYPE clubtype)
 	{
 		int nSkillLevel = GetPlayerSkillLevel(skill);
 		CSkillLevel cSkillLevel = CSkillInfo.Instance.GetSkillLevel(skill, nSkillLevel);
@@ -203,7 +203,7 @@ public partial class CPlayer : CPlayerBase
 	/// distance to the hole. Any other type compares a percentage of the first allowed club's
 	/// reach: for example, 200 * 60 * 0.01 = 120 must be greater than the hole distance.
 	/// </summary>
-	public bool IsSkillAbleDistance(NetMessage.SKILL skill, int skilllevel)
+	public bool IsSkillAbleDistance(gs.SKILL skill, int skilllevel)
 	{
 		CSkill cSkill = CSkillInfo.Instance.GetSkill(skill);
 		CSkillLevel cSkillLevel = CSkillInfo.Instance.GetSkillLevel(skill, skilllevel);
@@ -231,7 +231,7 @@ public partial class CPlayer : CPlayerBase
 	/// A level of -1 means the player's own skill level is used. The call does nothing if the level
 	/// or the ball's terrain does not allow the skill, or if the same skill is already active.
 	/// </summary>
-	public void SetSkill(NetMessage.SKILL skill, int skilllevel = -1)
+	public void SetSkill(gs.SKILL skill, int skilllevel = -1)
 	{
 		if (skilllevel == -1)
 		{
@@ -330,7 +330,7 @@ public partial class CPlayer : CPlayerBase
 	/// </summary>
 	public int GetDefaultSkillPage()
 	{
-		NetMessage.SKILL skill = NetMessage.SKILL.SKILL_NONE;
+		gs.SKILL skill = gs.SKILL.SKILL_NONE;
 
 		if (IsSkillUse())
 		{
@@ -338,11 +338,11 @@ public partial class CPlayer : CPlayerBase
 		}
 		else if (m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_SAND || m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_WATER || m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_OBWATER)
 		{
-			skill = NetMessage.SKILL.BUNKER_DRIVING;
+			skill = gs.SKILL.BUNKER_DRIVING;
 		}
 		else if (GetClubDist(gs.CLUBTYPE.CLUBTYPE_SANDWEDGE) > CUtilPlugin.Instance.GetDistXZ(m_pTerrain.GetHolePos(), m_sBallSourcePosition))
 		{
-			skill = NetMessage.SKILL.HOLE_IN_ONE;
+			skill = gs.SKILL.HOLE_IN_ONE;
 		}
 		else
 		{
@@ -470,7 +470,7 @@ public partial class CPlayer : CPlayerBase
 	public void ResetSkill(bool bSet = false)
 	{
 		m_bSkillUse = false;
-		m_eCurSkill = NetMessage.SKILL.SKILL_PLAY_MAX;
+		m_eCurSkill = gs.SKILL.SKILL_PLAY_MAX;
 		m_nCurSkillLevel = 0;
 		
 		m_bSkillFail = false;
@@ -510,7 +510,7 @@ public partial class CPlayer : CPlayerBase
 		}
 	}
 
-	public NetMessage.SKILL GetCurSkill()
+	public gs.SKILL GetCurSkill()
 	{
 		return m_eCurSkill;
 	}
@@ -596,7 +596,7 @@ public partial class CPlayer : CPlayerBase
 		return IsMyPlayer() && !IsAutoPutting() &&
 		       (
 			((m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_GREEN && fDist < 100.0f) ||
-			 fDist < 30.0f || (IsSkillUse() && m_eCurSkill == NetMessage.SKILL.PERFECT_BACKSPIN && fDist < 50.0f)));
+			 fDist < 30.0f || (IsSkillUse() && m_eCurSkill == gs.SKILL.PERFECT_BACKSPIN && fDist < 50.0f)));
 	}
 
 	public bool IsGreenPointsOn()

@@ -373,19 +373,19 @@ public partial class CPlayer : CPlayerBase
 		if (clubtype == CLUBTYPE.SW)
 		{
 			bool haveSkill = false;
-			haveSkill = IsSkillAblePlayer(NetMessage.SKILL.SW_Master, 1);
+			haveSkill = IsSkillAblePlayer(gs.SKILL.SW_Master, 1);
 			return haveSkill;
 		}
 		else if (clubtype == CLUBTYPE.I)
 		{
 			bool haveSkill = false;
-			haveSkill = IsSkillAblePlayer(NetMessage.SKILL.I_Master, 1);
+			haveSkill = IsSkillAblePlayer(gs.SKILL.I_Master, 1);
 			return haveSkill;
 		}
 		else if (clubtype == CLUBTYPE.UT)
 		{
 			bool haveSkill = false;
-			haveSkill = IsSkillAblePlayer(NetMessage.SKILL.UT_Master, 1);
+			haveSkill = IsSkillAblePlayer(gs.SKILL.UT_Master, 1);
 			return haveSkill;
 		}
 

@@ -529,7 +529,7 @@ public partial class CPlayer : CPlayerBase
 		bool fDotRun = this.IsSkillUse();
 		CSkill skillInfo = (!fDotRun) ? null : this.GetCurSkillInfo();
 		CSkillLevel skillLevelInfo = (!fDotRun) ? null : this.GetCurSkillLevelInfo();
-		NetMessage.SKILL enumSkill = (!fDotRun) ? NetMessage.SKILL.NONE : skillInfo.m_eSkill;
+		gs.SKILL enumSkill = (!fDotRun) ? gs.SKILL.NONE : skillInfo.m_eSkill;
 		BALLEXTRASTATE ballExtraState = this.GetBallExtraState();
 		if (fDotRun)
 		{
@@ -660,7 +660,7 @@ public partial class CPlayer : CPlayerBase
 				{
 					if (ballTerrainGroup == TERRAINGROUP.MAGICWALL)
 					{
-						if (fDotRun && enumSkill == NetMessage.SKILL._156)
+						if (fDotRun && enumSkill == gs.SKILL._156)
 						{
 							terrainFactor = 0.7f + (float)(skillLevelInfo.m_nSkillLevel - 1) / (float)(skillInfo.m_nSkillMaxLevel - 1) * 0.2f;
 						}
@@ -670,7 +670,7 @@ public partial class CPlayer : CPlayerBase
 						}
 					}
 				}
-				else if (!fDotRun || enumSkill != NetMessage.SKILL._8)
+				else if (!fDotRun || enumSkill != gs.SKILL._8)
 				{
 					terrainFactor = 0.7f;
 				}
@@ -679,7 +679,7 @@ public partial class CPlayer : CPlayerBase
 					terrainFactor = 1f;
 				}
 			}
-			else if (ballExtraState == BALLEXTRASTATE.PREFERRED_LIE || (fDotRun && enumSkill == NetMessage.SKILL._8))
+			else if (ballExtraState == BALLEXTRASTATE.PREFERRED_LIE || (fDotRun && enumSkill == gs.SKILL._8))
 			{
 				terrainFactor = 1f;
 			}

@@ -272,7 +272,7 @@ public partial class CPlayer : CPlayerBase
 
     // skill
     bool m_bSkillUse = false;
-    NetMessage.SKILL m_eCurSkill;
+    gs.SKILL m_eCurSkill;
     int m_nCurSkillLevel = 0;
     bool m_bSkillFail = false;
 

@@ -191,7 +191,7 @@ public class CSimBall : MonoBehaviour {
         }
 
         CPhysics.Instance.StartPhysics(m_sTargetPos,angle_fb,angle_lr,angle_fb2,maxriserate,maxairheight,clubtype,
-                                       gs.IMPACTZONE.NONE,0,NetMessage.SKILL.NONE,false);
+                                       gs.IMPACTZONE.NONE,0,gs.SKILL.NONE,false);
 
         m_SimBallObject.transform.position = CPlayerManager.CurPlayerInstance().GetBallSourcePosition();
         // The start point is the first trace point, so the strip begins at the ball.

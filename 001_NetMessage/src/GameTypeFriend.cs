@@ -10,7 +10,7 @@ public class GameTypeFriend : GameTypeSingle
 	/// </summary>
 	public GameTypeFriend()
 	{
-		m_eGameType = gs.Tournament.GAME_TYPE.SINGLE_FRIEND;
+		m_eGameType = gs.Tournament.GAME_TYPE.GAME_TYPE_FRIEND;
 	}
 
 	public override void onNetworkEvent(int iMessageID,  CPacketWrapper packet)

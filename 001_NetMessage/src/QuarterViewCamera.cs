@@ -26,7 +26,7 @@ public class QuarterViewCamera : CameraBaseState
 
 	private gs.CLUBTYPE m_ePreClubType;
 
-	private NetMessage.SKILL m_ePreSkillType;
+	private gs.SKILL m_ePreSkillType;
 
 	private Vector3 m_sLookTargetPos;
 
@@ -65,7 +65,7 @@ public class QuarterViewCamera : CameraBaseState
 		// UpdateCameraToTarget; any other source slerps the look vector instead.
 		this.m_bFixedToQuarterCamera = (oldState.GetType() == typeof(FixedCamera) || oldState.GetType() == typeof(FirstCamera));
 		this.m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
-		this.m_ePreSkillType = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? NetMessage.SKILL.SK_CH_NULL : CPlayerManager.CurPlayerInstance().GetCurSkill();
+		this.m_ePreSkillType = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? gs.SKILL.SK_CH_NULL : CPlayerManager.CurPlayerInstance().GetCurSkill();
 		// The distance is chosen from the pin's terrain at entry; a pin on the green forces the
 		// closest framing whatever the club.
 		this.m_bCameraDistanceTargetOnGreen = (CTerrain.Instance().GetTerrainType(Target.Instance.GetPinPosition()) == gs.TERRAINTYPE.GREEN);
@@ -219,7 +219,7 @@ public class QuarterViewCamera : CameraBaseState
 		float runtime = CameraManager.Instance.m_fRuntime;
 		Vector3 pinPosition = Target.Instance.GetPinPosition();
 		gs.CLUBTYPE clubType = CPlayerManager.CurPlayerInstance().GetClubType();
-		NetMessage.SKILL y = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? NetMessage.SKILL.SK_CH_NULL : CPlayerManager.CurPlayerInstance().GetCurSkill();
+		gs.SKILL y = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? gs.SKILL.SK_CH_NULL : CPlayerManager.CurPlayerInstance().GetCurSkill();
 		// A change of club or skill re-aims the camera. A putter hands control to FixedCamera, yet
 		// the rest of this frame still runs.
 		if (this.m_ePreClubType != clubType || this.m_ePreSkillType != y)

@@ -551,7 +551,7 @@ public class UI_BarGauge : GuiControl
 			TextureMgr.Instance.DrawInfo(m_sShotGuideSkillImg, new Vector2(mRect.x + pos13*scale, mRect.y + (y2-19) * scale), Vector2.one*0.4f, fadecolor, TextureMgr.AlignOPT.CENTER_TOP);
 			
 			CSkill skill = null;
-			if(Singleton<GameHistoryManager>.Instance.m_kUseItemRecord.ShotGuideItemUse.Skill != NetMessage.SKILL.STRATEGY) {
+			if(Singleton<GameHistoryManager>.Instance.m_kUseItemRecord.ShotGuideItemUse.Skill != gs.SKILL.STRATEGY) {
 				skill = CSkillInfo.Instance.GetSkill(Singleton<GameHistoryManager>.Instance.m_kUseItemRecord.ShotGuideItemUse.Skill);
 				if(skill != null) {
 					m_sShotGuideSkillImg = TaiManager.Instance.GetInfo(CConst.SKILLIMAGENAMEHEADBIG[(int)Singleton<GameHistoryManager>.Instance.m_kUseItemRecord.ShotGuideItemUse.Skill] + "_normal");
