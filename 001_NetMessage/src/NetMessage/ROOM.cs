@@ -572,6 +572,8 @@ namespace NetMessage
 	    public float[,] fshotbezier;
 	    public int[] lshotbeziertime;
 	    public sbyte ccharanimationid;
+	    public byte passHole;
+	    public float driverDistance;
 
         public SHOT_INFO_EX()
 	    {
@@ -639,6 +641,8 @@ namespace NetMessage
 			    i++;
 		    }
 		    CONVERT_DATA.SByteToStream(ref stream, ref pos, this.ccharanimationid);
+		    CONVERT_DATA.ByteToStream(ref stream, ref pos, this.passHole);
+		    CONVERT_DATA.FloatToStream(ref stream, ref pos, this.driverDistance);
         }
 
         /// <summary>
@@ -693,6 +697,8 @@ namespace NetMessage
                 i++;
             }
             CONVERT_DATA.StreamToSByte(ref stream, ref pos, ref this.ccharanimationid);
+            CONVERT_DATA.StreamToByte(ref stream, ref pos, ref this.passHole);
+            CONVERT_DATA.StreamToFloat(ref stream, ref pos, ref this.driverDistance);
         }
     }
 
