@@ -659,7 +659,7 @@ public class RoomManager
             HoleLoadInfo.startHoleIndex = (RoomInfo == null) ? (byte)1 : RoomInfo.startHoleIndex;
             HoleLoadInfo.holeArrayIndex = 0;
             HoleLoadInfo.holeArrayIndex = (byte)GetHoleArrayIndex();
-            HoleLoadInfo.envWindPower = (short)UnityEngine.Random.Range(0, 81);   // 0.1 m/s units, up to 8 m/s
+            HoleLoadInfo.envWindPower = (short)UnityEngine.Random.Range(0, 9);    // m/s
             HoleLoadInfo.envWindDirection = (short)UnityEngine.Random.Range(0, 360);
             HoleLoadInfo.envHolecupIndex = (byte)UnityEngine.Random.Range(0, CConst.MAX_HOLECUP_COUNT);
         }

@@ -492,7 +492,9 @@ namespace gs
 
 		SKILL_CONCENTRATION,
 
-		SKILL_COUNT
+		SKILL_COUNT,
+		// the shot guide recommends no skill
+		STRATEGY
 
 	}
 
