@@ -152,6 +152,10 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    public void LogWarning(string strLog)
+    {
+    }
+
     // Unity log
     public void LogUnityWarning(string strLog)
     {

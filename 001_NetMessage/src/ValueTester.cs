@@ -67,6 +67,14 @@ public class ValueTester : MonoBehaviour
 		return ms_Instance.m_lstValueInt[iIndex];
     }
 
+	/// <summary>
+	/// The base value plus the tester's adjustment at the index; without a tester just the base.
+	/// </summary>
+	public static int GetValue(int iIndex, int iBase)
+	{
+		return iBase + GetValue(iIndex);
+	}
+
 	//--------------------
 	public static void MakeValueTester()
 	{
