@@ -2,13 +2,15 @@
 // MonoBehaviours (the boot scene "Title", then "GameTitle" when the program loads it) and runs the frame loop until
 // the program quits or the given number of frames has run, printing each step of the start and the screen.
 //
-//   Host [--server HOST:PORT] [--data DIR] [--prefs FILE] [--frames N] [--input FILE] [--print WHEN]
+//   Host [--server HOST:PORT] [--data DIR] [--prefs FILE] [--frames N] [--fps N] [--input FILE] [--print WHEN]
 //
 //   --server  where every server the program connects to is reached (sets GAME_SERVER); default: $GAME_SERVER
 //   --data    the folder Resources.Load reads from; default: $GAME_DATA or 001_NetMessage/Resources
 //   --prefs   the file PlayerPrefs are kept in (the saved guest id lives there); default: $GAME_PREFS or
 //             player-prefs.txt in the current folder; "none" keeps them in memory
 //   --frames  how many frames to run at most (30 a second of game time); default: $GAME_FRAMES or 900
+//   --fps     frames a second of real time, as a phone runs them; 0 runs them as fast as it can; default:
+//             $GAME_FPS or 30
 //   --input   an input script to replay (see stubs/UnityEngine/Input.cs); default: $GAME_INPUT or none
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
 //             "end", "none", "every:N" (every N frames) or "frames:A,B,..."; default: $GAME_PRINT or scene
@@ -25,7 +27,7 @@ static class Program
         Dictionary<string, string> opt = ParseArgs(args);
         if (opt == null)
         {
-            Console.Error.WriteLine("usage: Host [--server HOST:PORT] [--data DIR] [--prefs FILE] [--frames N] [--input FILE] [--print WHEN]");
+            Console.Error.WriteLine("usage: Host [--server HOST:PORT] [--data DIR] [--prefs FILE] [--frames N] [--fps N] [--input FILE] [--print WHEN]");
             return 2;
         }
 
@@ -38,6 +40,12 @@ static class Program
         if (!int.TryParse(Setting(opt, "frames", "GAME_FRAMES", "900"), out frames) || frames <= 0)
         {
             Console.Error.WriteLine("--frames takes a positive number");
+            return 2;
+        }
+        int fps;
+        if (!int.TryParse(Setting(opt, "fps", "GAME_FPS", "30"), out fps) || fps < 0)
+        {
+            Console.Error.WriteLine("--fps takes a number, 0 or more");
             return 2;
         }
         if (prefs == "none") prefs = null;
@@ -55,9 +63,15 @@ static class Program
         SceneManager.LoadScene("Title");
 
         Watcher watcher = new Watcher();
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         int frame;
         for (frame = 1; frame <= frames && !PlayerLoop.HasQuit; frame++)
         {
+            if (fps > 0)
+            {
+                int wait = (int)((frame - 1) * 1000L / fps - clock.ElapsedMilliseconds);
+                if (wait > 0) System.Threading.Thread.Sleep(wait);
+            }
             PlayerLoop.Frame();
             bool sceneEntered = watcher.Check(frame);
             if (PrintNow(print, frame, sceneEntered)) PrintScreen();

@@ -1,0 +1,91 @@
+// The start through the program's own start: the host runs the program against the game-server stand-in,
+// from the title through the version check, the guest sign-in and the log-in to the lobby; a second run signs
+// in with the guest id the first one saved.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace Game.Tests.Start
+{
+    [Collection("Start")]
+    public class StartRunTests
+    {
+        // bin/<configuration>/<framework>/ of a project beside this one, named as this test's own output is.
+        static string Output(string project, string assembly)
+        {
+            DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string root = Path.GetFullPath(Path.Combine(tfm.FullName, "..", "..", "..", "..", ".."));
+            return Path.Combine(root, project, "bin", tfm.Parent.Name, tfm.Name, assembly);
+        }
+
+        static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static Process Start(string dll, string args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args);
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            info.UseShellExecute = false;
+            return Process.Start(info);
+        }
+
+        static string RunHost(int port, string prefs)
+        {
+            using (Process host = Start(Output("host", "Host.dll"),
+                "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --frames 450 --fps 60 --print end"))
+            {
+                var err = host.StandardError.ReadToEndAsync();
+                string output = host.StandardOutput.ReadToEnd();
+                Assert.True(host.WaitForExit(120000), "the host did not end");
+                return output + err.Result;
+            }
+        }
+
+        [Fact]
+        public void TheProgramStartsAndReachesTheLobbyTwice()
+        {
+            int port = FreePort();
+            string prefs = Path.Combine(Path.GetTempPath(), "start-run-" + Path.GetRandomFileName(), "player-prefs.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(prefs));
+
+            using (Process server = Start(Output(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString()))
+            {
+                try
+                {
+                    server.StandardOutput.ReadLine();   // listening
+
+                    string first = RunHost(port, prefs);
+                    Assert.Contains("saved guest id: (none)", first);
+                    string[] steps = { "scene Title loaded", "version check done", "scene GameTitle loaded", "data loaded",
+                                       "entered SceneLogin", "guest id saved", "entered SceneLoading", "entered SceneMainMenu" };
+                    int at = 0;
+                    foreach (string step in steps)
+                    {
+                        int i = first.IndexOf(step, at, StringComparison.Ordinal);
+                        Assert.True(i >= 0, "missing step \"" + step + "\" in:\n" + first);
+                        at = i;
+                    }
+
+                    string second = RunHost(port, prefs);
+                    Assert.DoesNotContain("saved guest id: (none)", second);
+                    Assert.DoesNotContain("guest id saved", second);
+                    Assert.Contains("entered SceneMainMenu", second);
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+    }
+}
