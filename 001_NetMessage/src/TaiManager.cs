@@ -222,7 +222,7 @@ public class TaiManager
         string local = LocalizedMgr.Instance.GetLocal;
 
         // Only for KR is a "<name>_<local>" variant tried first, falling back to the plain name.
-        if (LocalizedMgr.Instance.LocalIndex == (int)Localized.KR)
+        if (LocalizedMgr.Instance.LocalIndex == (int)NetMessage.eLANGUAGE_CODE.LOCALE_KOR)
         {
             TexInfo t = getInfo(string.Format("{0}_{1}", texName, LocalizedMgr.Instance.GetLocal));
 
