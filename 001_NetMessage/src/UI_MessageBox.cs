@@ -678,3 +678,100 @@ public class UI_SellEnchantItemMsgBoxBtn : Gui2ImgTextBtn
         }
     }
 }
+
+
+/// <summary>
+/// Modal box on the canvas: it covers the whole screen, dims it and draws the box image with its
+/// text. A button that reports "clicked" closes it; the back key presses its right button, or its
+/// left one when there is no right one.
+/// </summary>
+public class UI_MessageBox : GuiControl
+{
+    protected GuiControl leftButton;
+    protected GuiControl rightButton;
+
+    // the message text
+    protected string qs;
+    protected TexInfo mTexMsgBoxBase;
+    protected eMsgBoxAlign _align;
+    protected bool _bigSize;
+
+    public UI_MessageBox(string msg, bool bigSize, eMsgBoxAlign align)
+    {
+        OriginalInfo retRect = TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height));
+        Init(GuiManager.Instance.Canvas, retRect);
+        mUseGesture = true;
+
+        qs = msg;
+        _bigSize = bigSize;
+        _align = align;
+        mTexMsgBoxBase = TaiManager.Instance.GetInfo(bigSize ? "ios_img_popup_02" : "ios_img_popup_01");
+    }
+
+    public virtual void DrawBG()
+    {
+        TextureMgr.Instance.DrawInfo(mTexMsgBoxBase, mRect.x + mRect.width / 2, mRect.y + mRect.height / 2, TextureMgr.AlignOPT.CENTER_MID);
+    }
+
+    public virtual void DrawMsg()
+    {
+        if (string.IsNullOrEmpty(qs))
+            return;
+
+        float yOffset = _bigSize ? 50.0f : 30.0f;
+        if (_align == eMsgBoxAlign.LEFT && mTexMsgBoxBase != null)
+        {
+            float parm = _bigSize ? 82f : 42f;
+            TextureMgr.Instance.DrawFont("font20", mRect.x + (mRect.width / 2) - (mTexMsgBoxBase.Width / 2) + (parm * SCALE), mRect.y + mRect.height / 2 - yOffset * SCALE,
+                qs, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 1.0f);
+        }
+        else
+        {
+            TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, mRect.y + mRect.height / 2 - yOffset * SCALE,
+                qs, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.0f);
+        }
+    }
+
+    public override void Draw(Material mat)
+    {
+        TextureMgr.Instance.DrawSolidRect(0, 0, Screen.width, Screen.height, new Color(0, 0, 0, 0.3f));
+
+        DrawBG();
+        DrawMsg();
+
+        base.Draw(mat);
+    }
+
+    protected override void RunEvent(GuiControl sender, string args)
+    {
+        if (args == "clicked")
+        {
+            Destroy(false);
+            return;
+        }
+        base.RunEvent(sender, args);
+    }
+
+    public override bool OnKeyEvent(KeyEvent e)
+    {
+        if (e.keyType == KeyEventType.BackKey_Up || e.keyType == KeyEventType.GamepadButton0_Up)
+        {
+            GuiButton btn = (rightButton ?? leftButton) as GuiButton;
+            if (btn != null)
+                btn.ClickAction();
+            return true;
+        }
+        return false;
+    }
+
+    public override void onDestroy()
+    {
+        // A closed box no longer counts as the open one.
+        if (CUtil.Instance.mMessageBox == this)
+            CUtil.Instance.mMessageBox = null;
+        if (CUtil.Instance.mMessageBoxOK == this)
+            CUtil.Instance.mMessageBoxOK = null;
+
+        base.onDestroy();
+    }
+}

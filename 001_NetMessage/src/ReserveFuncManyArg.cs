@@ -1,0 +1,4 @@
+/// <summary>
+/// ScheduleMgr callback taking any number of arguments.
+/// </summary>
+public delegate void ReserveFuncManyArg(params object[] aList);

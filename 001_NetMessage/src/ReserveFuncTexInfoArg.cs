@@ -1,0 +1,4 @@
+/// <summary>
+/// ScheduleMgr callback taking an image and an int.
+/// </summary>
+public delegate void ReserveFuncTexInfoArg(TexInfo arg1, int arg2);

@@ -1,0 +1,55 @@
+/// <summary>
+/// Row of top menu buttons: the buttons stand side by side in the order they are added, starting
+/// right of the bar's back button, and ChildClick leaves only the clicked one pressed.
+/// </summary>
+public class UI_MenuTopBtnSet : GuiControl
+{
+    public UI_MenuTopBtnSet(GuiControl parent)
+    {
+        OriginalInfo info = TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_TOP, 0, 0, parent.ControlRt.width / SCALE, parent.ControlRt.height / SCALE);
+        Init(parent, info);
+    }
+
+    protected override void AddChild(GuiControl childControl)
+    {
+        base.AddChild(childControl);
+        AlignChild();
+    }
+
+    public override void ResetPosition()
+    {
+        base.ResetPosition();
+        AlignChild();
+    }
+
+    protected void AlignChild()
+    {
+        float x = mRect.x;
+        if (py != null)
+        {
+            for (int i = 0; i < py.GetChildControlCount(); ++i)
+            {
+                GuiControl sibling = py.GetChildControl(i);
+                if (sibling is UI_MainMenuTopBackBtn)
+                    x = UnityEngine.Mathf.Max(x, sibling.ControlRt.xMax);
+            }
+        }
+        for (int i = 0; i < mChildren.Count; ++i)
+        {
+            GuiControl child = mChildren[i];
+            child.ResetPosition(new UnityEngine.Vector2(x, child.ControlRt.y));
+            x += child.ControlRt.width;
+        }
+    }
+
+    public void ChildClick(Gui2ImgBtn childCtr)
+    {
+        foreach (GuiControl child in mChildren)
+        {
+            Gui2ImgBtn childBtn = child as Gui2ImgBtn;
+            if (childBtn != null)
+                childBtn.Clicked = false;
+        }
+        childCtr.Clicked = true;
+    }
+}

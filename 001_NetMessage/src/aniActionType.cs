@@ -1,0 +1,4 @@
+/// <summary>
+/// Easing function: the value between start and end at value (0 to 1) of the way.
+/// </summary>
+public delegate float aniActionType(float start, float end, float value);
