@@ -98,11 +98,11 @@ public class FriendManager : Singleton<FriendManager>
 
 	protected UI_Friend _superControl;
 
-	protected UI_EclipseTextFieldForFindUser _userFindNameControl;
+	protected UI_XcodeTextFieldForFindUser _userFindNameControl;
 
-	protected UI_EclipseTextField _textFieldControl;
+	protected UI_XcodeTextField _textFieldControl;
 
-	protected UI_EclipseTextView _textViewControl;
+	protected UI_XcodeTextView _textViewControl;
 
 	protected eFriendState _eCurFriendState;
 
@@ -340,7 +340,7 @@ public class FriendManager : Singleton<FriendManager>
 		}
 	}
 
-	public UI_EclipseTextFieldForFindUser UserFindControl
+	public UI_XcodeTextFieldForFindUser UserFindControl
 	{
 		get
 		{
@@ -352,7 +352,7 @@ public class FriendManager : Singleton<FriendManager>
 		}
 	}
 
-	public UI_EclipseTextField TextFieldControl
+	public UI_XcodeTextField TextFieldControl
 	{
 		get
 		{
@@ -364,7 +364,7 @@ public class FriendManager : Singleton<FriendManager>
 		}
 	}
 
-	public UI_EclipseTextView TextViewControl
+	public UI_XcodeTextView TextViewControl
 	{
 		get
 		{
@@ -1642,7 +1642,7 @@ public class FriendManager : Singleton<FriendManager>
 		// scaled to the current screen height.
 		if (!pause)
 		{
-			Singleton<FriendManager>.Instance.UserFindControl = new UI_EclipseTextFieldForFindUser(Singleton<FriendUIManager>.Instance.BGControl, string.Empty, (int)(20f * TextureMgr.Instance.SCALE / (float)Screen.height * TextureMgr.Instance.OldY), TextureMgr.AlignOPT.LEFT_TOP, 340f, 138f, 292f, 40f);
+			Singleton<FriendManager>.Instance.UserFindControl = new UI_XcodeTextFieldForFindUser(Singleton<FriendUIManager>.Instance.BGControl, string.Empty, (int)(20f * TextureMgr.Instance.SCALE / (float)Screen.height * TextureMgr.Instance.OldY), TextureMgr.AlignOPT.LEFT_TOP, 340f, 138f, 292f, 40f);
 		}
 	}
 

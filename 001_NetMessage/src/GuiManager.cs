@@ -73,10 +73,11 @@ public class GuiManager
 	public GuiManager()
 	{
 		// A second construction logs and returns early, leaving the first instance in place; the
-		// duplicate never registers gesture handlers.
+		// duplicate never registers gesture handlers and works on the first one's canvas.
 		if (instance != null)
 		{
 			Singleton<LogManager>.Instance.LogUnityError("Error! Cannot have two instances " + ToString());
+			mGuiCanvas = instance.mGuiCanvas;
 			return;
 		}
 		instance = this;
@@ -86,6 +87,7 @@ public class GuiManager
 		mClipRect = mUICamera.rect;
 		// The canvas is the fallback target, so touch routing always has a control to call.
 		mSelectedControl = mGuiCanvas;
+		MakeFrame(Screen.width, Screen.height);
 
 		#region GestureMgr 등록.
 		
@@ -108,6 +110,7 @@ public class GuiManager
 	public void SetResolution(int iWidth, int iHeight)
 	{
 		mGuiCanvas = new GuiCanvas (iWidth, iHeight);
+		MakeFrame(iWidth, iHeight);
 	}
 
 	public bool UseBlackFrame

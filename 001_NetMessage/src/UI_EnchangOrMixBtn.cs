@@ -485,7 +485,7 @@ public class UI_EnchangOrMixBtn : GuiControl
         public override bool onTap_1(Vector2 position)
         {
             // dc is cast to the strip type. If the cast fails, the tap is ignored.
-            UI_EnchangOrMixBtn parent = dc as UI_EnchangOrMixBtn;
+            UI_EnchangOrMixBtn parent = py as UI_EnchangOrMixBtn;
 
             if( parent != null && parent.SelectCategory(mState) )
             {

@@ -85,9 +85,9 @@ public class UI_EnchantBorderBtn : Gui2ImgBtn
 
         }
 
-        if(fc is UI_EnchantBorderBtns)
+        if(py is UI_EnchantBorderBtns)
         {
-            (fc as UI_EnchantBorderBtns).ToggleBtnClick(this);
+            (py as UI_EnchantBorderBtns).ToggleBtnClick(this);
         }
     }
     public override void Update(int timeElapsed)

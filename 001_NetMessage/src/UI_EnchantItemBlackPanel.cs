@@ -638,7 +638,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
     /// </summary>
     public void SetChildBtnEnable(bool bEnable)
     {
-        var parents = dc as UI_EnchantItemRightBoarder;
+        var parents = py as UI_EnchantItemRightBoarder;
         parents.SetChildBtnEnable(bEnable, true, false);
     }
 

@@ -323,7 +323,7 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
     public override bool onTouchUp_1(Vector2 position)
     {
         // Touches are ignored while the parent board is animating.
-        UI_EnchantItemRightBoarder itemBoarder = dc as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder itemBoarder = py as UI_EnchantItemRightBoarder;
         if(null != itemBoarder && true == itemBoarder.IsAni())
         {
             return false;
@@ -333,7 +333,7 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
 
     public override bool onTap_1(Vector2 position)
     {
-        UI_EnchantItemRightBoarder itemBoarder = dc as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder itemBoarder = py as UI_EnchantItemRightBoarder;
         if (null != itemBoarder && true == itemBoarder.IsAni())
         {
             return false;
@@ -351,7 +351,7 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
             Singleton<EnchantActionMgr>.Instance.mSelectBtn = this;
         }
 
-        UI_EnchantItemRightBoarder mainParent = dc as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder mainParent = py as UI_EnchantItemRightBoarder;
         if (null != mainParent && true == mainParent.IsAni())
         {
             return;

@@ -81,9 +81,9 @@ public class UI_EnchantItemDescBtn : gs.Gui2ImgBtn
     {
         float scale = TextureMgr.Instance.SCALE;
         TextureMgr.Instance.DrawInfo(mDescPosTex, mRect.x + mRect.width / 2, mRect.y, TextureMgr.AlignOPT.CENTER_BOT);
-        TextureMgr.Instance.DrawInfo(mDescBGTex, dc.ControlRt.x + dc.ControlRt.width / 2, dc.ControlRt.y + 205 * TextureMgr.Instance.SCALE,
+        TextureMgr.Instance.DrawInfo(mDescBGTex, py.ControlRt.x + py.ControlRt.width / 2, py.ControlRt.y + 205 * TextureMgr.Instance.SCALE,
              TextureMgr.AlignOPT.CENTER_MID);
-        TextureMgr.Instance.DrawFont("font20", dc.ControlRt.x + dc.ControlRt.width / 2, dc.ControlRt.y + 205 * TextureMgr.Instance.SCALE, 
+        TextureMgr.Instance.DrawFont("font20", py.ControlRt.x + py.ControlRt.width / 2, py.ControlRt.y + 205 * TextureMgr.Instance.SCALE, 
             sDesc, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1, true, -1, true, false, eLANGUAGE_CODE.ZHS);
     }
 
@@ -93,7 +93,7 @@ public class UI_EnchantItemDescBtn : gs.Gui2ImgBtn
     /// </summary>
     public override void ClickAction ()
     {
-        UI_EnchantItemBlackPanel Parent = dc as UI_EnchantItemBlackPanel;
+        UI_EnchantItemBlackPanel Parent = py as UI_EnchantItemBlackPanel;
         if (Parent != null)
         {
             if (!mClicked)

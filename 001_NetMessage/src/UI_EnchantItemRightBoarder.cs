@@ -356,7 +356,7 @@ public class UI_EnchantItemRightBoarder : UI_UpBorder1
 
     protected override void ActionCloseAni()
     {
-        base.dc.DestroyCtrl(false);
+        base.py.DestroyCtrl(false);
     }
     /// <summary>
     /// This returns the inventory index from the first enchant button whose ID matches. It returns

@@ -35,7 +35,7 @@ public class UI_FriendRightRecommend : UI_FriendRight
         {
             // The search field is made only while the state is RECOMMEND. Its font size is 16
             // scaled from the screen height to TextureMgr.OldY.
-            Singleton<FriendManager>.Instance.UserFindControl = new UI_EclipseTextFieldForFindUser(this, string.Empty, (int)(16f / (float)Screen.height * TextureMgr.Instance.OldY), TextureMgr.AlignOPT.LEFT_TOP, 147f, 50f, 399f, 68f);
+            Singleton<FriendManager>.Instance.UserFindControl = new UI_XcodeTextFieldForFindUser(this, string.Empty, (int)(16f / (float)Screen.height * TextureMgr.Instance.OldY), TextureMgr.AlignOPT.LEFT_TOP, 147f, 50f, 399f, 68f);
         }
     }
 
