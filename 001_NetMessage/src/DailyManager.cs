@@ -632,8 +632,8 @@ public class DailyManager : Singleton<DailyManager>
         }
 
         TextureMgr.Instance.DrawInfo(rewardmarkimage, 
-            cx + marginx * gs.GuiControl.SCALE, 
-            cy + marginy * gs.GuiControl.SCALE, 
+            cx + marginx * GuiControl.SCALE, 
+            cy + marginy * GuiControl.SCALE, 
             new Vector2(scale, scale), 
             Color.white,
             TextureMgr.AlignOPT.CENTER_MID);
@@ -655,7 +655,7 @@ public class DailyManager : Singleton<DailyManager>
             }
 
             marginy = ValueTester.GetValue(6, 25) * infoscale;
-            TextureMgr.Instance.DrawFont("font30_Main", cx + marginx * gs.GuiControl.SCALE, cy + marginy * gs.GuiControl.SCALE, rewardvaluestr, textcolor, align, 0, infoscale);
+            TextureMgr.Instance.DrawFont("font30_Main", cx + marginx * GuiControl.SCALE, cy + marginy * GuiControl.SCALE, rewardvaluestr, textcolor, align, 0, infoscale);
         }
     }
 

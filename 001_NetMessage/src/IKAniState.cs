@@ -40,6 +40,17 @@ public class IKAniState
         mEnd = false;
     }
 
+    // Starts again with remainSec seconds of the animation left to play.
+    public void StepBeginTimeSet(int remainSec)
+    {
+        StepBegin();
+        if (mAni == null)
+            return;
+
+        mTime = Mathf.Max(0, (int)((mAni.LastFrameNumber + 1) / FRAME_PER_MS) - remainSec * 1000);
+        mCurFrame = Mathf.Min((int)(mTime * FRAME_PER_MS), mAni.LastFrameNumber);
+    }
+
     public void ToNext(int timeElapsed)
     {
         if (mAni == null || mEnd)

@@ -525,7 +525,7 @@ public class GuiButton : GuiControl
 
     public virtual void ClickAction()
     {
-        gs.CSceneMgr.Instance.UIEvent(mEventID, "aaavvv");
+        CSceneMgr.Instance.UIEvent(mEventID, "aaavvv");
     }
 
     public virtual Rect GetClickRect()

@@ -15,6 +15,8 @@ public class TextureMgr : Singleton<TextureMgr>
         LEFT_BOT, CENTER_BOT, RIGHT_BOT,
     }
 
+    public const string FONT_20 = "font20";
+
     private static TextureMgr instance = null;
 
     // Texture에 사용되는 재질들

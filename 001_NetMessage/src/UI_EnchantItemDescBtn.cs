@@ -6,7 +6,7 @@ using NetMessage;
 /// Slot button for an enhancement material: shows its icon and count, and while clicked shows its
 /// description in a box on the parent panel.
 /// </summary>
-public class UI_EnchantItemDescBtn : gs.Gui2ImgBtn
+public class UI_EnchantItemDescBtn : Gui2ImgBtn
 {
     InvenUseItem mInvenUseItem;
     TexInfo mItemTex;

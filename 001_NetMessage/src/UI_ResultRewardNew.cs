@@ -271,7 +271,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
         UI_DrinkBuy mTouchDrinkBuy = new UI_DrinkBuy(this, "ios_btn_result_cash+_normal", "ios_btn_result_cash+_click", TextureMgr.AlignOPT.LEFT_BOT, 100f, 10f, ConstEHeader.EHTYPE._HEADER_Etc);
 
         // The GP count-up starts 800 ms after the screen opens; until then the state stays WAIT.
-        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(GPGetStart), 800);
+        ScheduleMgr.Instance.AddFunc(new ReserveFunc(GPGetStart), 800);
         mState = STATE.WAIT;
 
         mReelControl = new UI_ReelControl(this, TextureMgr.AlignOPT.CENTER_MID, 143,-75f);
@@ -552,11 +552,11 @@ public class UI_ResultRewardNew : UI_RightBorder4
                     // follows directly.
                     if (ResultData.Instance.mExpList[0] > 0)
                     {
-                        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(EXPGetStart), 500);
+                        ScheduleMgr.Instance.AddFunc(new ReserveFunc(EXPGetStart), 500);
                     }
                     else
                     {
-                        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(DrinkAniStart), 500);
+                        ScheduleMgr.Instance.AddFunc(new ReserveFunc(DrinkAniStart), 500);
                     }
                 }
                 break;
@@ -568,15 +568,15 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 if (EtcBuffMgr.Instance.HasNoHeartBuff() == true)
                 {
                     mState = STATE.DRINKANI_1;
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFuncArg1(DrinkViewStartAni), 100, false, (int)ResultData.Instance.kResultData.data.bonusExpandCnt);
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(ChanceStart), 2600);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFuncArg1(DrinkViewStartAni), 100, false, (int)ResultData.Instance.kResultData.data.bonusExpandCnt);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFunc(ChanceStart), 2600);
 
                     mCheckDrinkAniTime = 0;
                 }
                 else if (RoomManager.Instance.MyPlayer.m_MyInfo.drink >= (ResultData.Instance.kResultData.data.bonusExpandCnt - mDrinkView.CurNum))
                 {
                     mState = STATE.DRINKANI_1;
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFuncArg1(DrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFuncArg1(DrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
 
                     // Without this, the delay would grow by 2000 ms for each missing heart.
                     // Divided by bonusExpandCnt, it falls between 1500 and 3500 ms. For example, 3
@@ -588,7 +588,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                     if (ResultData.Instance.kResultData.data.bonusExpandCnt > 0)
                         hpDelay = 1500 + 2000 * (ResultData.Instance.kResultData.data.bonusExpandCnt - mDrinkView.CurNum) / ResultData.Instance.kResultData.data.bonusExpandCnt;
                     //실제 사용한 하트수까지 하트 나가는거 처리를 해준다.
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(ChanceStart), hpDelay);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFunc(ChanceStart), hpDelay);
                     mCheckDrinkAniTime = 0;
 
                     HeartAnimation();
@@ -596,7 +596,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 else if (RoomManager.Instance.MyPlayer.m_MyInfo.drink > 0)
                 {
                     mState = STATE.DRINKANI_2;
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFuncArg1(DrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFuncArg1(DrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
 
                     HeartAnimation();
                 }
@@ -681,7 +681,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
 
                     // GPBONUS leads to EXPBONUS, and the bonus exp is added to the gauge 500 ms
                     // later.
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(BonusEXPStart), 500);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFunc(BonusEXPStart), 500);
                 }
                 break;
             case STATE.EXPBONUS:
@@ -705,7 +705,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 if (RoomManager.Instance.MyPlayer.m_MyInfo.drink >= (ResultData.Instance.kResultData.data.bonusExpandCnt - mDrinkView2.CurNum))
                 {
                     mState = STATE.DOUBLECHANCE_DRINKANI_1;
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFuncArg1(DoubleChanceDrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFuncArg1(DoubleChanceDrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
 
                     // If bonusExpandCnt is 0 or less, the delay stays 0 and an error is logged, so
                     // DoubleChanceStart runs at once.
@@ -714,7 +714,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                         hpDelay = 1500 + 2000 * (ResultData.Instance.kResultData.data.bonusExpandCnt - mDrinkView2.CurNum) / ResultData.Instance.kResultData.data.bonusExpandCnt;
                     else
                         LogManager.Instance.LogError("ResultData.Instance.kResultData.data.bonusExpandCnt is 0 or less");
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(DoubleChanceStart), hpDelay);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFunc(DoubleChanceStart), hpDelay);
                     mCheckDrinkAniTime = 0;
 
                     DoubleChanceHeartAnimation();
@@ -727,7 +727,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 else if (RoomManager.Instance.MyPlayer.m_MyInfo.drink > 0)
                 {
                     mState = STATE.DOUBLECHANCE_DRINKANI_2;
-                    ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFuncArg1(DoubleChanceDrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
+                    ScheduleMgr.Instance.AddFunc(new ReserveFuncArg1(DoubleChanceDrinkViewStartAni), 1000, false, (int)RoomManager.Instance.MyPlayer.m_MyInfo.drink);
 
                     DoubleChanceHeartAnimation();
                 }
@@ -1203,22 +1203,22 @@ public class UI_ResultRewardNew : UI_RightBorder4
 
                     if (mState == STATE.EXPGET)
                     {
-                        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(DrinkAniStart), 500);
+                        ScheduleMgr.Instance.AddFunc(new ReserveFunc(DrinkAniStart), 500);
                     }
                     else if (mCheckEndCount == 1)
                     {
                         if (CFunctionScript.Instance.GetActive("DoubleChance_Popup", (int)RoomManager.Instance.MyPlayer.m_MyInfo.level) || IsDoubleChance() == true)
                         {
-                            ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(ReadyForDoubleChance), 500);
+                            ScheduleMgr.Instance.AddFunc(new ReserveFunc(ReadyForDoubleChance), 500);
                         }
                         else
                         {
-                            ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(CompleteAni), 500);
+                            ScheduleMgr.Instance.AddFunc(new ReserveFunc(CompleteAni), 500);
                         }
                     }
                     else if (mCheckEndCount == 2)
                     {
-                        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(CompleteAni), 500);
+                        ScheduleMgr.Instance.AddFunc(new ReserveFunc(CompleteAni), 500);
                     }
                 }
             }
@@ -1238,7 +1238,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 // next step.
                 mCheckEndCount++;
                 LogManager.Instance.LogUnity("Spin End");
-                ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(BonusGPStart), 500);
+                ScheduleMgr.Instance.AddFunc(new ReserveFunc(BonusGPStart), 500);
 
                 // A multiplier above 8 uses the other bonus background animation.
                 if (mBonusX > 8)
@@ -1321,7 +1321,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
         mState = STATE.REEL_SPIN;
 
         // The reel is shown now and starts 10 ms later, on a later scheduler pass.
-        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(StartReel), 10);
+        ScheduleMgr.Instance.AddFunc(new ReserveFunc(StartReel), 10);
         mNextbtn.Enable = false;
     }
 
@@ -1330,7 +1330,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
         mReelControl.SetShowReel(true);
         mState = STATE.REEL_SPIN;
 
-        ScheduleMgr.Instance.AddFunc(new ScheduleMgr.ReserveFunc(StartDoubleChanceReel), 10);
+        ScheduleMgr.Instance.AddFunc(new ReserveFunc(StartDoubleChanceReel), 10);
         mNextbtn.Enable = false;
 
         mDrinkView2.Destroy(false);
