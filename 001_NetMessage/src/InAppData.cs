@@ -97,7 +97,7 @@ public class InAppData
         _strPrice = _fPrice.ToString();
         // The dictionary key is the raw MONEY_TYPE text, while the stored currency code is
         // upper-cased, so "usd" and "USD" become separate entries.
-        InAppCurrencyData d = new InAppCurrencyData( strMoneyType.ToUpper(), _fPrice, _fPreSalePrice, _strPrice );
+        InAppCurrencyData d = new InAppCurrencyData( strMoneyType.ToUpper(), _fPrice, _fPreSalePrice );
         // Re-parsing the same object replaces an existing entry instead of throwing on a duplicate
         // key.
         if( !m_CurrencyDatas.ContainsKey(strMoneyType) )
@@ -122,9 +122,8 @@ public class InAppData
             float.TryParse(kElement.GetAttribute(string.Format("SALE_PRICE_{0}", i)), out fSalePrice);
             float.TryParse(kElement.GetAttribute(string.Format("PRICE_{0}", i)), out fPrice);
 
-            // Sale price and price are passed here in the opposite order to the base entry above,
-            // and the display string is the base price text, not fPrice.
-            InAppCurrencyData kData = new InAppCurrencyData(strMoneyType.ToUpper(), fSalePrice, fPrice, _strPrice);
+            // Sale price and price are passed here in the opposite order to the base entry above.
+            InAppCurrencyData kData = new InAppCurrencyData(strMoneyType.ToUpper(), fSalePrice, fPrice);
 
             if( !m_CurrencyDatas.ContainsKey(strMoneyType) )
             {
@@ -232,7 +231,7 @@ public class InAppData
         _fPrice = InAppDBInfo.price;
         _fPT_Price = InAppDBInfo.price;
 
-        InAppCurrencyData kData = new InAppCurrencyData("USD", _fPreSalePrice, _fPrice, _fPrice.ToString());
+        InAppCurrencyData kData = new InAppCurrencyData("USD", _fPreSalePrice, _fPrice);
         // Only an existing "USD" entry is refreshed; if the XML parse never created it, the DB
         // price is not added to m_CurrencyDatas.
         if (m_CurrencyDatas.ContainsKey("USD"))
@@ -334,27 +333,27 @@ public class InAppData
     }
 
     /// <summary>
-    /// Maps the PUB attribute to a billing service, ignoring case; unknown or empty text yields the
-    /// COUNT value.
+    /// Maps the PUB attribute to a billing service, ignoring case; unknown or empty text yields
+    /// BILLING_MAX.
     /// </summary>
     public NetMessage.eBILLING_SERVICE_TYPE GetServiceType(string strType)
     {
         if (strType.ToLower().Equals("ios_global"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_IOS_GLOBAL;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_APPLE_APPSTORE;
         else if (strType.ToLower().Equals("android_global"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_ANDROID_GLOBAL;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_GOOGLE_PLAY;
         else if (strType.ToLower().Equals("lebi_global"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_LEBI_GLOBAL;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_LEBI;
         else if (strType.ToLower().Equals("lebi_china"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_LEBI_CHINA;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_LEBI_CHINA;
         else if (strType.ToLower().Equals("tstore"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_TSTORE;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_T_STORE;
         else if (strType.ToLower().Equals("olleh"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_OLLEH;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_OLLEH_MARKET;
         else if (strType.ToLower().Equals("samsung"))
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_SAMSUNG;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_SAMSUNG_APPS;
         else
-            return NetMessage.eBILLING_SERVICE_TYPE.eBILLING_SERVICE_TYPE_COUNT;
+            return NetMessage.eBILLING_SERVICE_TYPE.BILLING_MAX;
     }
 
     /// <summary>

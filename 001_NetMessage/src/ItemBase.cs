@@ -126,7 +126,7 @@ public class ItemBase
 	@brief 아이템 능력치
 	@date 2014-08-29
 	*/
-	public int[]	m_iABT_Value = new int[(int)NetMessage.eARMY_BUILD_TYPE.NONE];
+	public int[]	m_iABT_Value = new int[4];
 
 	// IT_itemEffectID
 	public Dictionary<NetMessage.eITEM_EFFECT_TYPE, ItemEffect> m_dicEffect = new Dictionary<NetMessage.eITEM_EFFECT_TYPE, ItemEffect>();
@@ -183,12 +183,11 @@ public class ItemBase
 			}
 		}
 
-		// The array has one slot per eARMY_BUILD_TYPE value below NONE. Each XML column fills the
-		// slot named on its line, e.g. IMPACT goes into EVASION.
-		m_iABT_Value[(int)NetMessage.eARMY_BUILD_TYPE.ATTACK]			= Convert.ToInt32(kElement.GetAttribute("POWER"));
-		m_iABT_Value[(int)NetMessage.eARMY_BUILD_TYPE.EVASION]			= Convert.ToInt32(kElement.GetAttribute("IMPACT"));
-		m_iABT_Value[(int)NetMessage.eARMY_BUILD_TYPE.ARMER]			= Convert.ToInt32(kElement.GetAttribute("CONTROL"));
-		m_iABT_Value[(int)NetMessage.eARMY_BUILD_TYPE.HP]				= Convert.ToInt32(kElement.GetAttribute("STAMINA"));
+		// Slots in eABILITY_TYPE order: power, control, impact, stamina.
+		m_iABT_Value[0]			= Convert.ToInt32(kElement.GetAttribute("POWER"));
+		m_iABT_Value[2]			= Convert.ToInt32(kElement.GetAttribute("IMPACT"));
+		m_iABT_Value[1]			= Convert.ToInt32(kElement.GetAttribute("CONTROL"));
+		m_iABT_Value[3]			= Convert.ToInt32(kElement.GetAttribute("STAMINA"));
 
 		if (false == int.TryParse(kElement.GetAttribute("FIRSTABT"), out m_iFirstABT))
 		{

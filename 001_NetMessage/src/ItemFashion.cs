@@ -21,11 +21,11 @@ public class ItemFashion : ItemBase
 
         m_iMeshIndex = Convert.ToInt32(node.GetAttribute("MESH"));
         m_iTextureIndex = Convert.ToInt32(node.GetAttribute("TEXTURE"));
-        // EQ_CAP is preset as the value kept if StringToEnum does not assign the ref.
-        m_eFashionType = eEQ_FASHION_TYPE.EQ_CAP;
+        // EQ_CLOTHES is preset as the value kept if StringToEnum does not assign the ref.
+        m_eFashionType = eEQ_FASHION_TYPE.EQ_CLOTHES;
         XMLUtil.StringToEnum("EQ_" + node.GetAttribute("TYPE").ToUpper(), ref m_eFashionType);
-		// Necklace entries report failure even though every field was read.
-		if (m_eFashionType == eEQ_FASHION_TYPE.EQ_NECKLACES)
+		// The end marker is not a wearable type, so that row reports failure.
+		if (m_eFashionType == eEQ_FASHION_TYPE.EQ_TOTALFASHION_MAX)
         {
             return false;
         }

@@ -607,13 +607,13 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
                         // mark, but the price number is still drawn.
                         switch (kLockerFashionBtn.mGoods.GetInAppData._moneyType)
                         {
-                            case eMoneyType.CASH:
+                            case eMoneyType.SP:
                                 TextureMgr.Instance.DrawInfo(spMark, new Vector2(goldX, goldY), new Vector2(scale, scale), Color.white, TextureMgr.AlignOPT.CENTER_TOP); break;
-                            case eMoneyType.TOKEN:
+                            case eMoneyType.GP:
                                 TextureMgr.Instance.DrawInfo(gpMark, new Vector2(goldX, goldY), new Vector2(scale, scale), Color.white, TextureMgr.AlignOPT.CENTER_TOP); break;
-                            case eMoneyType.MILEAGE:
+                            case eMoneyType.HEART:
                                 TextureMgr.Instance.DrawInfo(heartMark, new Vector2(goldX, goldY), new Vector2(scale, scale), Color.white, TextureMgr.AlignOPT.CENTER_TOP); break;
-                            case eMoneyType.CLUB_POINT:
+                            case eMoneyType.Mileage:
                                 TextureMgr.Instance.DrawInfo(mileageMark, new Vector2(goldX, goldY), new Vector2(scale, scale), Color.white, TextureMgr.AlignOPT.CENTER_TOP); break;
                             default:
                                 break;

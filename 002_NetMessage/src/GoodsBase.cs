@@ -69,12 +69,12 @@ public class GoodsBase
             Singleton<LogManager>.Instance.LogError("Goods] ItemId parse error! - " + strItemID);
         }
 
-        // The array is indexed by eABT values and holds 4 slots, so these four values must each be
+        // The array is indexed by eABILITY_TYPE values and holds 4 slots, so these four values must each be
         // below 4.
-        m_iABT_Value[(int)NetMessage.eABT.ABT_POWER] = System.Convert.ToInt32(kElement.GetAttribute("POWER"));
-        m_iABT_Value[(int)NetMessage.eABT.ABT_IMPACT] = System.Convert.ToInt32(kElement.GetAttribute("IMPACT"));
-        m_iABT_Value[(int)NetMessage.eABT.ABT_CONTROL] = System.Convert.ToInt32(kElement.GetAttribute("CONTROL"));
-        m_iABT_Value[(int)NetMessage.eABT.ABT_STAMINA] = System.Convert.ToInt32(kElement.GetAttribute("STAMINA"));
+        m_iABT_Value[(int)NetMessage.eABILITY_TYPE.ABT_POWER] = System.Convert.ToInt32(kElement.GetAttribute("POWER"));
+        m_iABT_Value[(int)NetMessage.eABILITY_TYPE.ABT_IMPACT] = System.Convert.ToInt32(kElement.GetAttribute("IMPACT"));
+        m_iABT_Value[(int)NetMessage.eABILITY_TYPE.ABT_CONTROL] = System.Convert.ToInt32(kElement.GetAttribute("CONTROL"));
+        m_iABT_Value[(int)NetMessage.eABILITY_TYPE.ABT_SPIRIT] = System.Convert.ToInt32(kElement.GetAttribute("STAMINA"));
 
         m_iBuyValue = System.Convert.ToInt32(kElement.GetAttribute("BUY_VALUE"));
         // The prefix builds the enum name. For example, BUY_CATEGORY "USE" becomes

@@ -1,0 +1,62 @@
+namespace gs
+{
+	/// <summary>
+	/// Money a price is paid in. GP to CASH keep the server's money codes (InAppData.ParseMoneyType).
+	/// The other names are the spellings parts of the client use for the same money.
+	/// </summary>
+	public enum eMoneyType
+	{
+		GP = 0,
+		SP = 1,
+		CHIP = 2,
+		HEART = 3,
+		CASH = 4,
+		Coin,
+		Mileage,
+		MONEY_COUNT,
+		NONE = MONEY_COUNT,
+
+		MONEY_GP = GP,
+		MoneyType_Gold = GP,
+		MoneyType_GP = GP,
+		MONEY_TYPE_GOLD = GP,
+		eMoneyType_GP = GP,
+		STAR = SP,
+		MONEY_SP = SP,
+		MoneyType_Star = SP,
+		MoneyType_Point = SP,
+		MONEY_TYPE_STAR = SP,
+		eMoneyType_STAR = SP,
+		eMT_STAR = SP,
+		STAR_POINT = SP,
+		MONEY_PURCHASE = SP,
+		ELIXIR = CHIP,
+		MONEY_CHANCE = CHIP,
+		MONEY_BUY = CHIP,
+		TYPE_CASH2 = CHIP,
+		DRINK = HEART,
+		MoneyType_Drink = HEART,
+		MONEY_TYPE_DRINK = HEART,
+		eMT_HEART = HEART,
+		MoneyType_Cash = CASH,
+		MONEY_CASH = CASH,
+		RC = CASH,
+		REAL_MONEY = CASH,
+		TYPE_REAL_MONEY = CASH,
+		INAPP = CASH,
+		INAPP_PRODUCT = CASH,
+		MICROTARNSACTION = CASH,
+		GM_ITEM = CASH,
+		MONEY_BILLING = CASH,
+		MONEY_MAX = CASH,
+		COIN = Coin,
+		MONEY_TYPE_COIN = Coin,
+		eMoneyType_COIN = Coin,
+		eMT_COIN = Coin,
+		Ruby = Coin,
+		MILEAGE = Mileage,
+		eMT_STARDUST = Mileage,
+		CHARGE = NONE,
+		MONEY_TYPE_PAYMENT = NONE,
+	}
+}
