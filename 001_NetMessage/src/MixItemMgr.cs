@@ -203,30 +203,30 @@ public class MixItemMgr : Singleton<MixItemMgr>
     {
         if (IsClubMix)
         {
-            return mNewClub.option.currentIndex;
+            return mNewClub.option[0].currentIndex;
         }
         else if (IsGolfBagMix)
         {
-            return mNewGolfBag.option.currentIndex;
+            return mNewGolfBag.option[0].currentIndex;
         }
         else
         {
-            return mNewCover.option.currentIndex;
+            return mNewCover.option[0].currentIndex;
         }
     }
     public NetMessage.ITEM_OPTION GetNewItemOption()
     {
         if (IsClubMix)
         {
-            return mNewClub.option;
+            return mNewClub.option[0];
         }
         else if (IsGolfBagMix)
         {
-            return mNewGolfBag.option;
+            return mNewGolfBag.option[0];
         }
         else
         {
-            return mNewCover.option;
+            return mNewCover.option[0];
         }
     }
 
@@ -257,19 +257,19 @@ public class MixItemMgr : Singleton<MixItemMgr>
         {
             Singleton<InvenManager>.Instance.RemoveCub(mSelectedMaterialInvenIndex);
             mNewClub = newClub;
-            mAttachedIndex = newClub.option.currentIndex;
+            mAttachedIndex = newClub.option[0].currentIndex;
         }
         else if (IsGolfBagMix)
         {
             Singleton<InvenManager>.Instance.RemoveGolfBag(mSelectedMaterialInvenIndex);
             mNewGolfBag = newGolfBag;
-            mAttachedIndex = newGolfBag.option.currentIndex;
+            mAttachedIndex = newGolfBag.option[0].currentIndex;
         }
         else
         {
             Singleton<InvenManager>.Instance.RemoveCover(mSelectedMaterialInvenIndex);
             mNewCover = newCover;
-            mAttachedIndex = newCover.option.currentIndex;
+            mAttachedIndex = newCover.option[0].currentIndex;
         }
         // The locker scroll is refreshed only when the current scroll is that type, so that the
         // spent material disappears from it.

@@ -108,7 +108,7 @@ public class UI_EnchantResult : GuiControl
 
 				// The option is looked up from the item's current option index, so the item must
 				// already carry the post-compose state when this popup is built.
-				mComposeOption = Singleton<EnchantManager>.Instance.GetComposeOption( mItem.m_ItemType, mItem.m_EquipInven.option.currentIndex );
+				mComposeOption = Singleton<EnchantManager>.Instance.GetComposeOption( mItem.m_ItemType, mItem.m_EquipInven.option[0].currentIndex );
 				break;
 
 			// Combine plays the same result sound whether or not it succeeded.

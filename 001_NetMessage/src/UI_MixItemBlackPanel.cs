@@ -90,14 +90,14 @@ public class UI_MixItemBlackPanel : GuiControl
 		if (Singleton<MixItemMgr>.Instance.IsClubMix)
 		{
 			InvenClubItem item = mInvenItemBase as InvenClubItem;
-			mComposeIndex = item.m_Inven.option.currentIndex;
+			mComposeIndex = item.m_Inven.option[0].currentIndex;
 			sItemName = Singleton<LocalizedMgr>.Instance.GetLocalText(item.m_ItemBase.m_strName);
 			
 			// A restore button is offered only when an option is present and its restore deadline
 			// is still in the future; an expired or zero-remaining time shows no button.
 			if (mComposeIndex > 0)
 			{
-				System.DateTime recoveryTime = Singleton<TimeManager>.Instance.SetTime(item.m_Inven.option.limitedTime);
+				System.DateTime recoveryTime = Singleton<TimeManager>.Instance.SetTime(item.m_Inven.option[0].limitedTime);
 				System.TimeSpan dif = recoveryTime - Singleton<TimeManager>.Instance.GetCurrentTime();
 				if (dif.TotalSeconds > 0)
 				{
@@ -111,12 +111,12 @@ public class UI_MixItemBlackPanel : GuiControl
 		else if (Singleton<MixItemMgr>.Instance.IsGolfBagMix)
 		{
 			InvenGolfBagItem item = mInvenItemBase as InvenGolfBagItem;
-			mComposeIndex = item.m_Inven.option.currentIndex;
+			mComposeIndex = item.m_Inven.option[0].currentIndex;
 			sItemName = Singleton<LocalizedMgr>.Instance.GetLocalText(item.m_ItemBase.m_strName);
 			
 			if (mComposeIndex > 0)
 			{
-				System.DateTime recoveryTime = Singleton<TimeManager>.Instance.SetTime(item.m_Inven.option.limitedTime);
+				System.DateTime recoveryTime = Singleton<TimeManager>.Instance.SetTime(item.m_Inven.option[0].limitedTime);
 				System.TimeSpan dif = recoveryTime - Singleton<TimeManager>.Instance.GetCurrentTime();
 				if (dif.TotalSeconds > 0)
 				{
@@ -130,11 +130,11 @@ public class UI_MixItemBlackPanel : GuiControl
 		else
 		{
 			InvenCoverItem item = mInvenItemBase as InvenCoverItem;			
-			mComposeIndex = item.m_Inven.option.currentIndex;
+			mComposeIndex = item.m_Inven.option[0].currentIndex;
 			sItemName = Singleton<LocalizedMgr>.Instance.GetLocalText(item.m_ItemBase.m_strName);
 			if (mComposeIndex > 0)
 			{
-				System.DateTime recoveryTime = Singleton<TimeManager>.Instance.SetTime(item.m_Inven.option.limitedTime);
+				System.DateTime recoveryTime = Singleton<TimeManager>.Instance.SetTime(item.m_Inven.option[0].limitedTime);
 				System.TimeSpan dif = recoveryTime - Singleton<TimeManager>.Instance.GetCurrentTime();
 				if (dif.TotalSeconds > 0)
 				{
@@ -640,7 +640,7 @@ public class UI_MixItemBlackPanel : GuiControl
 			InvenClubItem item = mInvenItemBase as InvenClubItem;
 			mItemRank = item.m_Inven.itemRank;			
 			mEnchantInfo = item.m_Inven.enchantInfo;
-			mComposeIndex = item.m_Inven.option.currentIndex;
+			mComposeIndex = item.m_Inven.option[0].currentIndex;
 			nClubOptionAbility = item.GetClubOptionAbility();
 		}		
 		else if (Singleton<MixItemMgr>.Instance.IsGolfBagMix)
@@ -648,7 +648,7 @@ public class UI_MixItemBlackPanel : GuiControl
 			InvenGolfBagItem item = mInvenItemBase as InvenGolfBagItem;
 			mItemRank = item.m_Inven.itemRank;			
 			mEnchantInfo = item.m_Inven.enchantInfo;
-			mComposeIndex = item.m_Inven.option.currentIndex;
+			mComposeIndex = item.m_Inven.option[0].currentIndex;
 			nClubOptionAbility = item.GetClubOptionAbility();
 		}		
 		else 
@@ -656,7 +656,7 @@ public class UI_MixItemBlackPanel : GuiControl
 			InvenCoverItem item = mInvenItemBase as InvenCoverItem;
 			mItemRank = item.m_Inven.itemRank;			
 			mEnchantInfo = item.m_Inven.enchantInfo;
-			mComposeIndex =item.m_Inven.option.currentIndex;
+			mComposeIndex =item.m_Inven.option[0].currentIndex;
 			nClubOptionAbility = item.GetClubOptionAbility();
 		}
 		

@@ -71,15 +71,15 @@ public class UI_SkillUpMaterialBase2 : GuiControl
 				this.mItemGrade = (int)invenClubItem.m_Inven.itemRank;
 				this.mItemType = eITEM_TYPE.eITEM_TYPE_CLUB;
 				// An option index of 0 means no option, so no icon or description is shown.
-				if (invenClubItem.m_Inven.option.currentIndex > 0)
+				if (invenClubItem.m_Inven.option[0].currentIndex > 0)
 				{
-					int clubGrade = Singleton<MixItemMgr>.Instance.GetClubGrade(invenClubItem.m_Inven.option.currentIndex);
+					int clubGrade = Singleton<MixItemMgr>.Instance.GetClubGrade(invenClubItem.m_Inven.option[0].currentIndex);
 					// Grades outside 1 to 4 leave mOptionTex null, which hides the option line in
 					// Draw.
 					if (clubGrade > 0 && clubGrade < 5)
 					{
 						this.mOptionTex = this.mGradeIcons[clubGrade];
-						int currentIndex = invenClubItem.m_Inven.option.currentIndex;
+						int currentIndex = invenClubItem.m_Inven.option[0].currentIndex;
 						string clubTitleKey = Singleton<MixItemMgr>.Instance.GetClubTitleKey(currentIndex);
 						this.mOptionDesc = Singleton<LocalizedMgr>.Instance.GetLocalText(clubTitleKey, false);
 					}
@@ -94,13 +94,13 @@ public class UI_SkillUpMaterialBase2 : GuiControl
 				this.mEnchantGrade = invenGolfBagItem.m_Inven.enchantInfo.enchantRank;
 				this.mItemGrade = (int)invenGolfBagItem.m_Inven.itemRank;
 				this.mItemType = eITEM_TYPE.eITEM_TYPE_GOLFBAG;
-				if (invenGolfBagItem.m_Inven.option.currentIndex > 0)
+				if (invenGolfBagItem.m_Inven.option[0].currentIndex > 0)
 				{
-					int golfBagGrade = Singleton<MixItemMgr>.Instance.GetGolfBagGrade(invenGolfBagItem.m_Inven.option.currentIndex);
+					int golfBagGrade = Singleton<MixItemMgr>.Instance.GetGolfBagGrade(invenGolfBagItem.m_Inven.option[0].currentIndex);
 					if (golfBagGrade > 0 && golfBagGrade < 5)
 					{
 						this.mOptionTex = this.mGradeIcons[golfBagGrade];
-						int currentIndex2 = invenGolfBagItem.m_Inven.option.currentIndex;
+						int currentIndex2 = invenGolfBagItem.m_Inven.option[0].currentIndex;
 						string golfBagTitleKey = Singleton<MixItemMgr>.Instance.GetGolfBagTitleKey(currentIndex2);
 						this.mOptionDesc = Singleton<LocalizedMgr>.Instance.GetLocalText(golfBagTitleKey, false);
 					}
@@ -113,13 +113,13 @@ public class UI_SkillUpMaterialBase2 : GuiControl
 				this.mEnchantGrade = invenCoverItem.m_Inven.enchantInfo.enchantRank;
 				this.mItemGrade = (int)invenCoverItem.m_Inven.itemRank;
 				this.mItemType = eITEM_TYPE.eITEM_TYPE_COVER;
-				if (invenCoverItem.m_Inven.option.currentIndex > 0)
+				if (invenCoverItem.m_Inven.option[0].currentIndex > 0)
 				{
-					int coverGrade = Singleton<MixItemMgr>.Instance.GetCoverGrade(invenCoverItem.m_Inven.option.currentIndex);
+					int coverGrade = Singleton<MixItemMgr>.Instance.GetCoverGrade(invenCoverItem.m_Inven.option[0].currentIndex);
 					if (coverGrade > 0 && coverGrade < 5)
 					{
 						this.mOptionTex = this.mGradeIcons[coverGrade];
-						int currentIndex3 = invenCoverItem.m_Inven.option.currentIndex;
+						int currentIndex3 = invenCoverItem.m_Inven.option[0].currentIndex;
 						string coverTitleKey = Singleton<MixItemMgr>.Instance.GetCoverTitleKey(currentIndex3);
 						this.mOptionDesc = Singleton<LocalizedMgr>.Instance.GetLocalText(coverTitleKey, false);
 					}

@@ -547,46 +547,17 @@ namespace NetMessage
 	}
 
 	/// <summary>
-	/// 17 bytes: a 5-byte header followed by a 12-byte ENCHANTINFO. GOLFBAGITEM has the same
-	/// layout.
+	/// An equipment record (EQUIPITEM) of a club. GOLFBAGITEM is the same record.
 	/// </summary>
-	public class CLUBITEM
+	public class CLUBITEM : EQUIPITEM
 	{
-		public ushort	itemId;
-		public sbyte	inventoryIndex;
-		public byte		equipPos;
-		public byte		itemRank;
-		public byte	itemLock;
-		public int		skill3Point;
-		public ITEM_OPTION[] option = { new ITEM_OPTION(), new ITEM_OPTION(), new ITEM_OPTION() };
-		public ENCHANTINFO	enchantInfo = new ENCHANTINFO ( );
-
-		public void MakeByteStream ( ref byte[] stream, ref int pos )
+		public CLUBITEM()
 		{
-			CONVERT_DATA.UShortToStream ( ref stream, ref pos, itemId );
-			CONVERT_DATA.SByteToStream ( ref stream, ref pos, inventoryIndex );
-			CONVERT_DATA.ByteToStream ( ref stream, ref pos, equipPos );
-			CONVERT_DATA.ByteToStream ( ref stream, ref pos, itemRank );
-			enchantInfo.MakeByteStream ( ref stream, ref pos );
-			CONVERT_DATA.ByteToStream(ref stream, ref pos, itemLock);
-			CONVERT_DATA.IntToStream(ref stream, ref pos, skill3Point);
-			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
-				option[i].MakeByteStream(ref stream, ref pos);
-		}
-		
-		public void ParseByteStream ( ref byte[] stream, ref int pos )
-		{
-			CONVERT_DATA.StreamToUShort ( ref stream, ref pos, ref itemId );
-			CONVERT_DATA.StreamToSByte ( ref stream, ref pos, ref inventoryIndex );
-			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref equipPos );
-			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref itemRank );
-			enchantInfo.ParseByteStream ( ref stream, ref pos );
-			CONVERT_DATA.StreamToByte(ref stream, ref pos, ref itemLock);
-			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref skill3Point);
-			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
-				option[i].ParseByteStream(ref stream, ref pos);
 		}
 
+		public CLUBITEM(EQUIPITEM kItem) : base(kItem)
+		{
+		}
 	}
 
 	/// <summary>
@@ -637,43 +608,16 @@ namespace NetMessage
 		}
     }
         
-    public class GOLFBAGITEM
+    public class GOLFBAGITEM : EQUIPITEM
 	{
-		public ushort	itemId;
-		public sbyte	inventoryIndex;
-		public byte		equipPos;
-		public byte		itemRank;
-		public byte	itemLock;
-		public int		skill3Point;
-		public ITEM_OPTION[] option = { new ITEM_OPTION(), new ITEM_OPTION(), new ITEM_OPTION() };
-		public ENCHANTINFO	enchantInfo = new ENCHANTINFO ( );
+		public GOLFBAGITEM()
+		{
+		}
 
-		public void MakeByteStream ( ref byte[] stream, ref int pos )
+		public GOLFBAGITEM(EQUIPITEM kItem) : base(kItem)
 		{
-			CONVERT_DATA.UShortToStream ( ref stream, ref pos, itemId );
-			CONVERT_DATA.SByteToStream ( ref stream, ref pos, inventoryIndex );
-			CONVERT_DATA.ByteToStream ( ref stream, ref pos, equipPos );
-			CONVERT_DATA.ByteToStream ( ref stream, ref pos, itemRank );
-			enchantInfo.MakeByteStream ( ref stream, ref pos );
-			CONVERT_DATA.ByteToStream(ref stream, ref pos, itemLock);
-			CONVERT_DATA.IntToStream(ref stream, ref pos, skill3Point);
-			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
-				option[i].MakeByteStream(ref stream, ref pos);
 		}
-		
-		public void ParseByteStream ( ref byte[] stream, ref int pos )
-		{
-			CONVERT_DATA.StreamToUShort ( ref stream, ref pos, ref itemId );
-			CONVERT_DATA.StreamToSByte ( ref stream, ref pos, ref inventoryIndex );
-			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref equipPos );
-			CONVERT_DATA.StreamToByte ( ref stream, ref pos, ref itemRank );
-			enchantInfo.ParseByteStream ( ref stream, ref pos );
-			CONVERT_DATA.StreamToByte(ref stream, ref pos, ref itemLock);
-			CONVERT_DATA.StreamToInt(ref stream, ref pos, ref skill3Point);
-			for (int i = 0; i < SIZE_DEFINE.MAX_ITEM_OPTION_COUNT; i++)
-				option[i].ParseByteStream(ref stream, ref pos);
-		}
-    }
+	}
 
 	/// <summary>
 	/// 5 bytes. The count comes before the index here, unlike the other item records.

@@ -5,6 +5,8 @@ namespace NetMessage
 {
 	/// <summary>
 	/// Keeps or restores the option of a composed club slot: the item, the choice and the option slot.
+	/// 21342 is the friend-block-list delete request in this part's numbering, so this request takes
+	/// 21344 and its answer 22360, the next codes after the part's last request and answer.
 	/// </summary>
 	public class sGAME_REQ_CLUB_COMPOSE_RESTORE : AsyncSocketClass
 	{
@@ -29,12 +31,12 @@ namespace NetMessage
 				CONVERT_DATA.ByteToStream(ref stream, ref pos, choice);
 				CONVERT_DATA.ByteToStream(ref stream, ref pos, composeIndex);
 
-				if (!client.Send(20000, pos, 21342, stream))
+				if (!client.Send(20000, pos, 21344, stream))
 					throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 			}
 			catch (Exception ex)
 			{
-				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21342, ex.ToString(), ex);
+				AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(21344, ex.ToString(), ex);
 				ErrorOccured(e);
 			}
 		}
