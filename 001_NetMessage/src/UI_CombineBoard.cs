@@ -434,7 +434,7 @@ public class UI_CombineResultItem : GuiControl
 				case NetMessage.eITEM_RANK.ITEM_RANK_EPIC:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (112 * GuiControl.SCALE), mRect.y + (145 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_UNIQUE:
+				case NetMessage.eITEM_RANK.ITEM_RANK_ULTIMATE:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (12 * GuiControl.SCALE), mRect.y + (145 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
 			}

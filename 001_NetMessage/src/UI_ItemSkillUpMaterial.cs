@@ -43,7 +43,7 @@ public class UI_ItemSkillUpMaterial : Gui2ImgBtn
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_05_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_05_btn");
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_UNIQUE:
+				case NetMessage.eITEM_RANK.ITEM_RANK_ULTIMATE:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_06_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_06_btn");
 					break;

@@ -61,13 +61,24 @@ namespace gs {
         BUY_CATEGORY_GOLFBAG,
         BUY_CATEGORY_ETC,
         BUY_CATEGORY_CHIP,
-        BUY_CATEGORY_MAX
+        BUY_CATEGORY_MAX,
+
+        // spellings parts of the client use for the same categories
+        BUY_PERMANENT = BUY_CATEGORY_CLUB,
+        FASHION_SET = BUY_CATEGORY_FASHION,
+        NORMAL = BUY_CATEGORY_USE, TYPE_LIFE = BUY_CATEGORY_USE,
+        PACKAGE = BUY_CATEGORY_HOT, BUY_CATEGORY_PACKAGE_EXPANTION_ELEMENTS = BUY_CATEGORY_HOT,
+        INAPP = BUY_CATEGORY_ETC,
+        BUY_IMMEDIATE = BUY_CATEGORY_CHIP, EBCT_CASH = BUY_CATEGORY_CHIP,
     }
 
     public enum BUY_METHOD
     {
         BUY_METHOD_HOUR = 0,
-        BUY_METHOD_NUMBER
+        BUY_METHOD_NUMBER,
+
+        // spellings parts of the client use for buying by count
+        EBYT_COUNT = BUY_METHOD_NUMBER, ITEM = BUY_METHOD_NUMBER, ITEMVALUE = BUY_METHOD_NUMBER, MULTIPLE_ONLY = BUY_METHOD_NUMBER, ONCE = BUY_METHOD_NUMBER,
     }
 
     /// <summary>

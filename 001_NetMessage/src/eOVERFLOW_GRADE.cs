@@ -1,0 +1,13 @@
+/// <summary>
+/// Overflow (transcend) steps of an item: NONE before the first, MAX past the fifth.
+/// </summary>
+public enum eOVERFLOW_GRADE
+{
+	OVERFLOW_GRADE_STEP_NONE,
+	OVERFLOW_GRADE_STEP_FIRST,
+	OVERFLOW_GRADE_STEP_SECOND,
+	OVERFLOW_GRADE_STEP_THIRD,
+	OVERFLOW_GRADE_STEP_FOURTH,
+	OVERFLOW_GRADE_STEP_FIFTH,
+	OVERFLOW_GRADE_MAX,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Sort direction of the locker lists.
+/// </summary>
+public enum eSortOption
+{
+	ASC,
+	DSC,
+}
