@@ -26,7 +26,7 @@ public class ChanceRuleUI_Lucky : ChanceRuleUI
                     // A grade with no case here leaves both texts untouched.
                     switch (m_Grade)
                     {
-                        case NetMessage.eITEM_RANK.ITEM_RANK_N:
+                        case NetMessage.eITEM_RANK.NORMAL_RANK:
                             {
                                 // Keys must match the localization table exactly, including the
                                 // space in "Lucky Box".
@@ -34,31 +34,31 @@ public class ChanceRuleUI_Lucky : ChanceRuleUI
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Lucky Box_Normal_Desc");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_A:
+                        case NetMessage.eITEM_RANK.ADVANCED_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Lucky Box_Advanced_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Lucky Box_Advanced_Desc");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_R:
+                        case NetMessage.eITEM_RANK.RARE_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Lucky Box_Rare_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Lucky Box_Rare_Desc");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_U:
+                        case NetMessage.eITEM_RANK.UNIQUE_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Lucky Box_Unique_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Lucky Box_Unique_Desc");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_L:
+                        case NetMessage.eITEM_RANK.LEGEND_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Lucky Box_Legend_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Lucky Box_Legend_Desc");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_S:
+                        case NetMessage.eITEM_RANK.ULTIMATE_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Lucky Box_Ultimate_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Lucky Box_Ultimate_Desc");

@@ -24,7 +24,7 @@ public class ChanceRuleUI_VIP : ChanceRuleUI
                     // unchanged.
                     switch (m_Grade)
                     {
-                        case NetMessage.eITEM_RANK.ITEM_RANK_N:
+                        case NetMessage.eITEM_RANK.NORMAL_RANK:
                             {
                                 // Key strings are looked up verbatim, so spelling and spacing must
                                 // match the localization table.
@@ -32,31 +32,31 @@ public class ChanceRuleUI_VIP : ChanceRuleUI
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Premium Box_Normal_Decs");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_A:
+                        case NetMessage.eITEM_RANK.ADVANCED_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Premium Box_Advanced_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Premium Box_Advanced_Decs");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_R:
+                        case NetMessage.eITEM_RANK.RARE_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Premium Box_Rare_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Premium Box_Rare_Decs");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_U:
+                        case NetMessage.eITEM_RANK.UNIQUE_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Premium Box_Unique_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Premium Box_Unique_Decs");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_L:
+                        case NetMessage.eITEM_RANK.LEGEND_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Premium Box_Legend_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Premium Box_Legend_Decs");
                             }
                             break;
-                        case NetMessage.eITEM_RANK.ITEM_RANK_S:
+                        case NetMessage.eITEM_RANK.ULTIMATE_RANK:
                             {
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_PercentageText, info.GuideText, "Premium Box_Ultimate_Percent");
                                 UIManager.Instance.SetSelectLangaugeLocalText(m_Description, info.GuideText, "Premium Box_Ultimate_Decs");

@@ -40,13 +40,13 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 			// GetSellInfo returns null for those enchant ranks.
 			if (info.Parse(element) == true)
 			{
-				info.mItemRank = eITEM_RANK.ITEM_RANK_ULTIMATE;
+				info.mItemRank = eITEM_RANK.ULTIMATE_RANK;
 				dicUlti.Add(info.mEnchantRank, info);
 			}
 		}
 		// A missing XML set still adds an empty table, so GetSellInfo finds the rank and then
 		// returns null for the enchant rank.
-		m_dicResellInfo.Add(eITEM_RANK.ITEM_RANK_ULTIMATE, dicUlti);
+		m_dicResellInfo.Add(eITEM_RANK.ULTIMATE_RANK, dicUlti);
 
 		Dictionary<int, EnchantItemResellInfo> dicLeg = new Dictionary<int, EnchantItemResellInfo>();
 		vNode1 = xmlDoc.SelectNodes("/db/Legend_Resell_Set/Enchant_Resell_Info");
@@ -57,11 +57,11 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 			EnchantItemResellInfo info = new EnchantItemResellInfo();
 			if (info.Parse(element) == true)
 			{
-				info.mItemRank = eITEM_RANK.ITEM_RANK_LEGEND;
+				info.mItemRank = eITEM_RANK.LEGEND_RANK;
 				dicLeg.Add(info.mEnchantRank, info);
 			}
 		}
-		m_dicResellInfo.Add(eITEM_RANK.ITEM_RANK_LEGEND, dicLeg);
+		m_dicResellInfo.Add(eITEM_RANK.LEGEND_RANK, dicLeg);
 
 		Dictionary<int, EnchantItemResellInfo> dicUniq = new Dictionary<int, EnchantItemResellInfo>();
 		vNode1 = xmlDoc.SelectNodes("/db/Unique_Resell_Set/Enchant_Resell_Info");
@@ -72,11 +72,11 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 			EnchantItemResellInfo info = new EnchantItemResellInfo();
 			if (info.Parse(element) == true)
 			{
-				info.mItemRank = eITEM_RANK.ITEM_RANK_UNIQUE;
+				info.mItemRank = eITEM_RANK.UNIQUE_RANK;
 				dicUniq.Add(info.mEnchantRank, info);
 			}
 		}
-		m_dicResellInfo.Add(eITEM_RANK.ITEM_RANK_UNIQUE, dicUniq);
+		m_dicResellInfo.Add(eITEM_RANK.UNIQUE_RANK, dicUniq);
 
 		Dictionary<int, EnchantItemResellInfo> dicRare = new Dictionary<int, EnchantItemResellInfo>();
 		vNode1 = xmlDoc.SelectNodes("/db/Rare_Resell_Set/Enchant_Resell_Info");
@@ -87,11 +87,11 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 			EnchantItemResellInfo info = new EnchantItemResellInfo();
 			if (info.Parse(element) == true)
 			{
-				info.mItemRank = eITEM_RANK.ITEM_RANK_RARE;
+				info.mItemRank = eITEM_RANK.RARE_RANK;
 				dicRare.Add(info.mEnchantRank, info);
 			}
 		}
-		m_dicResellInfo.Add(eITEM_RANK.ITEM_RANK_RARE, dicRare);
+		m_dicResellInfo.Add(eITEM_RANK.RARE_RANK, dicRare);
 
 		Dictionary<int, EnchantItemResellInfo> dicAdvan = new Dictionary<int, EnchantItemResellInfo>();
 		vNode1 = xmlDoc.SelectNodes("/db/Advanced_Resell_Set/Enchant_Resell_Info");
@@ -102,11 +102,11 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 			EnchantItemResellInfo info = new EnchantItemResellInfo();
 			if (info.Parse(element) == true)
 			{
-				info.mItemRank = eITEM_RANK.ITEM_RANK_ADVANCED;
+				info.mItemRank = eITEM_RANK.ADVANCED_RANK;
 				dicAdvan.Add(info.mEnchantRank, info);
 			}
 		}
-		m_dicResellInfo.Add(eITEM_RANK.ITEM_RANK_ADVANCED, dicAdvan);
+		m_dicResellInfo.Add(eITEM_RANK.ADVANCED_RANK, dicAdvan);
 
 		Dictionary<int, EnchantItemResellInfo> dicNomal = new Dictionary<int, EnchantItemResellInfo>();
 		vNode1 = xmlDoc.SelectNodes("/db/Normal_Resell_Set/Enchant_Resell_Info");
@@ -117,11 +117,11 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 			EnchantItemResellInfo info = new EnchantItemResellInfo();
 			if (info.Parse(element) == true)
 			{
-				info.mItemRank = eITEM_RANK.ITEM_RANK_NORMAL;
+				info.mItemRank = eITEM_RANK.NORMAL_RANK;
 				dicNomal.Add(info.mEnchantRank, info);
 			}
 		}
-		m_dicResellInfo.Add(eITEM_RANK.ITEM_RANK_NORMAL, dicNomal);
+		m_dicResellInfo.Add(eITEM_RANK.NORMAL_RANK, dicNomal);
 
 		return true;
 	}
@@ -298,28 +298,28 @@ public class CombineControlInfo
 		if(false == int.TryParse(xe.GetAttribute("ItemGrade_Min"), out iTempValue))
 		{
 			Singleton<LogManager>.Instance.LogError("rowan] CombineControlInfo Parse error!! - ItemGrade_Min is " + xe.GetAttribute("ItemGrade_Min"));
-			m_eGradeMin = eITEM_RANK.ITEM_RANK_NORMAL;
+			m_eGradeMin = eITEM_RANK.NORMAL_RANK;
 			return false;
 		}
 
 		// A value of 0 means no lower limit and maps to NORMAL; any other number is cast straight
 		// to eITEM_RANK without range checking.
 		if (iTempValue == 0)
-			m_eGradeMin = eITEM_RANK.ITEM_RANK_NORMAL;
+			m_eGradeMin = eITEM_RANK.NORMAL_RANK;
 		else
 			m_eGradeMin = (eITEM_RANK)iTempValue;
 
 		if (false == int.TryParse(xe.GetAttribute("ItemGrade_Max"), out iTempValue))
 		{
 			Singleton<LogManager>.Instance.LogError("rowan] CombineControlInfo Parse error!! - ItemGrade_Max is " + xe.GetAttribute("ItemGrade_Max"));
-			m_eGradeMax = eITEM_RANK.ITEM_RANK_ULTIMATE;
+			m_eGradeMax = eITEM_RANK.ULTIMATE_RANK;
 			return false;
 		}
 
 		// A value of 0 means no upper limit and maps to ULTIMATE. For example, Min 0 and Max 0
 		// accept every grade.
 		if (iTempValue == 0)
-			m_eGradeMax = eITEM_RANK.ITEM_RANK_ULTIMATE;
+			m_eGradeMax = eITEM_RANK.ULTIMATE_RANK;
 		else
 			m_eGradeMax = (eITEM_RANK)iTempValue;
 
@@ -342,28 +342,28 @@ public class CombineControlInfo
 		if(false == int.TryParse(xe.GetAttribute("EnchantLv_Min"), out m_iEnchantLvMin))
 		{
 			Singleton<LogManager>.Instance.LogError("rowan] CombineControlInfo Parse error!! - EnchantLv_Min is " + xe.GetAttribute("EnchantLv_Min"));
-			m_eGradeMax = eITEM_RANK.ITEM_RANK_ULTIMATE;
+			m_eGradeMax = eITEM_RANK.ULTIMATE_RANK;
 			return false;
 		}
 
 		if(false == int.TryParse(xe.GetAttribute("EnchantLv_Max"), out m_iEnchantLvMax))
 		{
 			Singleton<LogManager>.Instance.LogError("rowan] CombineControlInfo Parse error!! - EnchantLv_Max is " + xe.GetAttribute("EnchantLv_Max"));
-			m_eGradeMax = eITEM_RANK.ITEM_RANK_ULTIMATE;
+			m_eGradeMax = eITEM_RANK.ULTIMATE_RANK;
 			return false;
 		}
 
 		if(false == int.TryParse(xe.GetAttribute("Transcend_Rank_Min"), out m_iOverflowRankMin))
 		{
 			Singleton<LogManager>.Instance.LogError("rowan] CombineControlInfo Parse error!! - Transcend_Rank_Min is " + xe.GetAttribute("Transcend_Rank_Min"));
-			m_eGradeMax = eITEM_RANK.ITEM_RANK_ULTIMATE;
+			m_eGradeMax = eITEM_RANK.ULTIMATE_RANK;
 			return false;
 		}
 
 		if(false == int.TryParse(xe.GetAttribute("Transcend_Rank_Max"), out m_iOverflowRankMax))
 		{
 			Singleton<LogManager>.Instance.LogError("rowan] CombineControlInfo Parse error!! - Transcend_Rank_Max is " + xe.GetAttribute("Transcend_Rank_Max"));
-			m_eGradeMax = eITEM_RANK.ITEM_RANK_ULTIMATE;
+			m_eGradeMax = eITEM_RANK.ULTIMATE_RANK;
 			return false;
 		}
 

@@ -2233,7 +2233,7 @@ public class EnchantManager : Singleton<EnchantManager> {
         this.m_dicOverflowRateInfoDatas = new Dictionary<NetMessage.eITEM_RANK, OverflowRateInfo>();
         this.m_dicOverflowRateInfoDatas.Clear();
         foreach (System.Xml.XmlNode item3 in xmlNodeList3) {
-            NetMessage.eITEM_RANK itemRank = NetMessage.eITEM_RANK.MAX;
+            NetMessage.eITEM_RANK itemRank = NetMessage.eITEM_RANK.RANK_COUNT;
             System.Xml.XmlElement xmlElement3 = item3 as System.Xml.XmlElement;
             if (!gs.XMLUtil.StringToEnum<NetMessage.eITEM_RANK>(xmlElement3.GetAttribute("Item_Grade").ToUpper() + "_RANK", ref itemRank)) {
                 Singleton<LogManager>.Instance.LogError("alex] Transcend_Rate_Info Parse error!! - Item_Grade is " + xmlElement3.GetAttribute("Item_Grade"));

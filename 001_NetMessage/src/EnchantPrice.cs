@@ -120,19 +120,19 @@ public class EnchantPrice
         switch (itemgrade.ToUpper())
         {
             case "NORMAL":
-                return eITEM_RANK.ITEM_RANK_NORMAL;
+                return eITEM_RANK.NORMAL_RANK;
             case "ADVANCED":
-                return eITEM_RANK.ITEM_RANK_ADVANCED;
+                return eITEM_RANK.ADVANCED_RANK;
             case "RARE":
-                return eITEM_RANK.ITEM_RANK_RARE;
+                return eITEM_RANK.RARE_RANK;
             case "UNIQUE":
-                return eITEM_RANK.ITEM_RANK_UNIQUE;
+                return eITEM_RANK.UNIQUE_RANK;
             case "LEGEND":
-                return eITEM_RANK.ITEM_RANK_LEGEND;
+                return eITEM_RANK.LEGEND_RANK;
             case "ULTIMATE":
-                return eITEM_RANK.ITEM_RANK_ULTIMATE;
+                return eITEM_RANK.ULTIMATE_RANK;
             default:
-                return eITEM_RANK.MAX;
+                return eITEM_RANK.RANK_COUNT;
         }
     }
 }

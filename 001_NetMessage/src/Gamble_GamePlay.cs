@@ -113,7 +113,7 @@ public class GambleMatchBoxRewardData
 {
     private bool isActive = true;
     private int m_iItemID;
-    private eITEM_RANK m_eItemRank = eITEM_RANK.COMMON_RANK;  
+    private eITEM_RANK m_eItemRank = eITEM_RANK.NORMAL_RANK;  
     private int m_iAmount;
     
     private int[] m_iPICS;

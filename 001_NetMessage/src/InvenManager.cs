@@ -484,7 +484,7 @@ public class InvenManager : Singleton<InvenManager>
         if (kInven != null)
             return kInven;
 
-        kInven = GetCoverItem(sbInvenIndex);
+        kInven = GetGolfBagItem(sbInvenIndex);
         if (kInven != null)
             return kInven;
 

@@ -33,27 +33,27 @@ public class ItemSkillInfoBase
         // default.
         if (rank == "normal")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_NORMAL;
+            mItemRank = eITEM_RANK.NORMAL_RANK;
         }
         else if (rank == "advanced")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_ADVANCED;
+            mItemRank = eITEM_RANK.ADVANCED_RANK;
         }
         else if (rank == "rare")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_RARE;
+            mItemRank = eITEM_RANK.RARE_RANK;
         }
         else if (rank == "unique")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_UNIQUE;
+            mItemRank = eITEM_RANK.UNIQUE_RANK;
         }
         else if (rank == "legend")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_LEGEND;
+            mItemRank = eITEM_RANK.LEGEND_RANK;
         }
         else if (rank == "ultimate")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_ULTIMATE;
+            mItemRank = eITEM_RANK.ULTIMATE_RANK;
         }
 
         mSkillLevel = skillLevel;
@@ -92,27 +92,27 @@ public class ItemSkillInfoMaterial
 
         if (rank == "normal")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_NORMAL;
+            mItemRank = eITEM_RANK.NORMAL_RANK;
         }
         else if (rank == "advanced")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_ADVANCED;
+            mItemRank = eITEM_RANK.ADVANCED_RANK;
         }
         else if (rank == "rare")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_RARE;
+            mItemRank = eITEM_RANK.RARE_RANK;
         }
         else if (rank == "unique")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_UNIQUE;
+            mItemRank = eITEM_RANK.UNIQUE_RANK;
         }
         else if (rank == "legend")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_LEGEND;
+            mItemRank = eITEM_RANK.LEGEND_RANK;
         }
         else if (rank == "ultimate")
         {
-            mItemRank = eITEM_RANK.ITEM_RANK_ULTIMATE;
+            mItemRank = eITEM_RANK.ULTIMATE_RANK;
         }
 
         mPoint = skillPoint;

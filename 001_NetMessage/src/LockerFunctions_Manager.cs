@@ -478,19 +478,19 @@ public class LockerFunctionsManager : Singleton<LockerFunctionsManager>
                 if (m_ListCheckingItemInventoryInfo[lCount].m_eItemType == NetMessage.eITEM_TYPE.PART_CLUB)
                 {
                     InvenClubItem ltempInvenClub = Singleton<InvenManager>.Instance.GetClubItem(m_ListCheckingItemInventoryInfo[lCount].m_nInventoryIndex);
-                    if (ltempInvenClub.m_Inven.itemRank >= (int)NetMessage.eITEM_RANK.LEGEND)
+                    if (ltempInvenClub.m_Inven.itemRank >= (int)NetMessage.eITEM_RANK.LEGEND_RANK)
                         return true;
                 }
                 else if (m_ListCheckingItemInventoryInfo[lCount].m_eItemType == NetMessage.eITEM_TYPE.PART_GOLFBAG)
                 {
                     InvenGolfBagItem ltempInvenGolfBag = Singleton<InvenManager>.Instance.GetGolfBagItem(m_ListCheckingItemInventoryInfo[lCount].m_nInventoryIndex);
-                    if (ltempInvenGolfBag.m_Inven.itemRank >= (int)NetMessage.eITEM_RANK.LEGEND)
+                    if (ltempInvenGolfBag.m_Inven.itemRank >= (int)NetMessage.eITEM_RANK.LEGEND_RANK)
                         return true;
                 }
                 else if (m_ListCheckingItemInventoryInfo[lCount].m_eItemType == NetMessage.eITEM_TYPE.PART_COVER)
                 {
                     InvenCoverItem ltempInvenCover = Singleton<InvenManager>.Instance.GetCoverItem(m_ListCheckingItemInventoryInfo[lCount].m_nInventoryIndex);
-                    if (ltempInvenCover.m_Inven.itemRank >= (int)NetMessage.eITEM_RANK.LEGEND)
+                    if (ltempInvenCover.m_Inven.itemRank >= (int)NetMessage.eITEM_RANK.LEGEND_RANK)
                         return true;
                 }
             }

@@ -12,7 +12,7 @@ public class OverflowBaseInfo
     {
     }
 
-    private eITEM_RANK m_eItemRank = eITEM_RANK.MAX;
+    private eITEM_RANK m_eItemRank = eITEM_RANK.RANK_COUNT;
     public eITEM_RANK Grade { get { return m_eItemRank; } }
 
     private eOVERFLOW_GRADE m_eOverflowGrade = eOVERFLOW_GRADE.OVERFLOW_GRADE_MAX;

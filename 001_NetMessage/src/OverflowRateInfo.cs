@@ -49,7 +49,7 @@ public class OverflowRateInfo
         m_dicSuccessRateInfos.Clear();
     }
 
-    private eITEM_RANK m_eItemGrade = eITEM_RANK.MAX;
+    private eITEM_RANK m_eItemGrade = eITEM_RANK.RANK_COUNT;
     public eITEM_RANK ItemGrade { get { return m_eItemGrade; } }
 
     private Dictionary<eITEM_RANK, SuccessRateInfo> m_dicSuccessRateInfos;
@@ -69,7 +69,7 @@ public class OverflowRateInfo
         }
         
         // grade parse
-        for( int i = 0; i < (int)eITEM_RANK.MAX; i++ )
+        for( int i = 0; i < (int)eITEM_RANK.RANK_COUNT; i++ )
         {
             string strGrade = string.Empty;
 

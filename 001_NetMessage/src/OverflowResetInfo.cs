@@ -23,7 +23,7 @@ public class OverflowResetInfo
         }
     }
 
-    private eITEM_RANK m_eItemGrade = eITEM_RANK.MAX;
+    private eITEM_RANK m_eItemGrade = eITEM_RANK.RANK_COUNT;
     public eITEM_RANK ItemGrade
     {
         get

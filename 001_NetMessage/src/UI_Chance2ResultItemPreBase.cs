@@ -20,7 +20,7 @@ public class UI_Chance2ResultItemPreBase : GuiOneShotAni
 		// Items of type 6 take their rank from the converted item's grade; every other type uses
 		// the rank sent with the drop.
 		bool useItemGrade = _dropItem.type == 6;
-		NetMessage.eITEM_RANK rank = NetMessage.eITEM_RANK.ANCIENT;
+		NetMessage.eITEM_RANK rank = NetMessage.eITEM_RANK.NORMAL_RANK;
 		if (useItemGrade)
 		{
 			rank = _itemInfo.m_eItemGrade;
@@ -31,11 +31,11 @@ public class UI_Chance2ResultItemPreBase : GuiOneShotAni
 		}
 		// SUPERIOR and above get the chance_result animation, NORMAL up to SUPERIOR get
 		// chance_result2, and lower ranks get no item display, only the close button.
-		if (rank >= NetMessage.eITEM_RANK.SUPERIOR)
+		if (rank >= NetMessage.eITEM_RANK.UNIQUE_RANK)
 		{
 			new UI_Chance2ResultItemBase(py, _dropItem, _itemInfo, "TinyAni/chance_result", new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2));
 		}
-		else if (rank >= NetMessage.eITEM_RANK.NORMAL)
+		else if (rank >= NetMessage.eITEM_RANK.NORMAL_RANK)
 		{
 			new UI_Chance2ResultItemBase(py, _dropItem, _itemInfo, "TinyAni/chance_result2", new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2));
 		}

@@ -411,7 +411,7 @@ public class UI_CombineResultItem : GuiControl
 	{
 		NetMessage.eITEM_RANK rank;
 		// Relies on the rank enum values running contiguously from NORMAL to UNIQUE.
-		for (rank = NetMessage.eITEM_RANK.ITEM_RANK_NORMAL; rank <= NetMessage.eITEM_RANK.ITEM_RANK_UNIQUE; ++rank)
+		for (rank = NetMessage.eITEM_RANK.NORMAL_RANK; rank <= NetMessage.eITEM_RANK.UNIQUE_RANK; ++rank)
 		{
 			float alpha = 1f;
 			if (mGetGrade.Contains(rank) == false)
@@ -419,22 +419,22 @@ public class UI_CombineResultItem : GuiControl
 
 			switch (rank)
 			{
-				case NetMessage.eITEM_RANK.ITEM_RANK_NORMAL:
+				case NetMessage.eITEM_RANK.NORMAL_RANK:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (112 * GuiControl.SCALE), mRect.y + (225 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_MAGIC:
+				case NetMessage.eITEM_RANK.ADVANCED_RANK:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (12 * GuiControl.SCALE), mRect.y + (225 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_RARE:
+				case NetMessage.eITEM_RANK.RARE_RANK:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (112 * GuiControl.SCALE), mRect.y + (185 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_ELITE:
+				case NetMessage.eITEM_RANK.UNIQUE_RANK:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (12 * GuiControl.SCALE), mRect.y + (185 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_EPIC:
+				case NetMessage.eITEM_RANK.LEGEND_RANK:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (112 * GuiControl.SCALE), mRect.y + (145 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_ULTIMATE:
+				case NetMessage.eITEM_RANK.ULTIMATE_RANK:
 					TextureMgr.Instance.DrawItemGrade(mRect.x + (12 * GuiControl.SCALE), mRect.y + (145 * GuiControl.SCALE), rank, Vector2.one, alpha);
 					break;
 			}

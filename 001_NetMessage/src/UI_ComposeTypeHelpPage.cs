@@ -20,26 +20,26 @@ public class UI_ComposeTypeHelpPage : GuiControl {
 		TextureMgr.Instance.DrawFont("font20", this.mRect.x + 454f * GuiControl.SCALE, this.mRect.y + 105f * GuiControl.SCALE, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1176", false), Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1f, true, -1, true, false, NetMessage.eLANGUAGE_CODE.NONE);
 		// Grade icons are spaced 52 units apart, starting at y 145. They must line up with the
 		// DrawComposeGrade rows below, which start 6 units higher at y 139.
-		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 145f * GuiControl.SCALE, NetMessage.eITEM_RANK.SS, new Vector2(1f, 1f));
-		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 197f * GuiControl.SCALE, NetMessage.eITEM_RANK.S, new Vector2(1f, 1f));
-		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 249f * GuiControl.SCALE, NetMessage.eITEM_RANK.A, new Vector2(1f, 1f));
-		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 301f * GuiControl.SCALE, NetMessage.eITEM_RANK.B, new Vector2(1f, 1f));
-		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 353f * GuiControl.SCALE, NetMessage.eITEM_RANK.C, new Vector2(1f, 1f));
-		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 405f * GuiControl.SCALE, NetMessage.eITEM_RANK.D, new Vector2(1f, 1f));
+		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 145f * GuiControl.SCALE, NetMessage.eITEM_RANK.ULTIMATE_RANK, new Vector2(1f, 1f));
+		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 197f * GuiControl.SCALE, NetMessage.eITEM_RANK.LEGEND_RANK, new Vector2(1f, 1f));
+		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 249f * GuiControl.SCALE, NetMessage.eITEM_RANK.UNIQUE_RANK, new Vector2(1f, 1f));
+		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 301f * GuiControl.SCALE, NetMessage.eITEM_RANK.RARE_RANK, new Vector2(1f, 1f));
+		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 353f * GuiControl.SCALE, NetMessage.eITEM_RANK.ADVANCED_RANK, new Vector2(1f, 1f));
+		TextureMgr.Instance.DrawItemGrade(this.mRect.x + 41f * GuiControl.SCALE, this.mRect.y + 405f * GuiControl.SCALE, NetMessage.eITEM_RANK.NORMAL_RANK, new Vector2(1f, 1f));
 		// The y passed in is already scaled, because DrawComposeGrade adds it to mRect.y without
 		// scaling it again.
-		this.DrawComposeGrade(139f * GuiControl.SCALE, NetMessage.eITEM_RANK.SS, NetMessage.eMONEY_TYPE.COIN);
-		this.DrawComposeGrade(191f * GuiControl.SCALE, NetMessage.eITEM_RANK.S, NetMessage.eMONEY_TYPE.COIN);
-		this.DrawComposeGrade(243f * GuiControl.SCALE, NetMessage.eITEM_RANK.A, NetMessage.eMONEY_TYPE.COIN);
-		this.DrawComposeGrade(295f * GuiControl.SCALE, NetMessage.eITEM_RANK.B, NetMessage.eMONEY_TYPE.COIN);
-		this.DrawComposeGrade(347f * GuiControl.SCALE, NetMessage.eITEM_RANK.C, NetMessage.eMONEY_TYPE.COIN);
-		this.DrawComposeGrade(399f * GuiControl.SCALE, NetMessage.eITEM_RANK.D, NetMessage.eMONEY_TYPE.COIN);
-		this.DrawComposeGrade(139f * GuiControl.SCALE, NetMessage.eITEM_RANK.SS, NetMessage.eMONEY_TYPE.GOLD);
-		this.DrawComposeGrade(191f * GuiControl.SCALE, NetMessage.eITEM_RANK.S, NetMessage.eMONEY_TYPE.GOLD);
-		this.DrawComposeGrade(243f * GuiControl.SCALE, NetMessage.eITEM_RANK.A, NetMessage.eMONEY_TYPE.GOLD);
-		this.DrawComposeGrade(295f * GuiControl.SCALE, NetMessage.eITEM_RANK.B, NetMessage.eMONEY_TYPE.GOLD);
-		this.DrawComposeGrade(347f * GuiControl.SCALE, NetMessage.eITEM_RANK.C, NetMessage.eMONEY_TYPE.GOLD);
-		this.DrawComposeGrade(399f * GuiControl.SCALE, NetMessage.eITEM_RANK.D, NetMessage.eMONEY_TYPE.GOLD);
+		this.DrawComposeGrade(139f * GuiControl.SCALE, NetMessage.eITEM_RANK.ULTIMATE_RANK, NetMessage.eMONEY_TYPE.COIN);
+		this.DrawComposeGrade(191f * GuiControl.SCALE, NetMessage.eITEM_RANK.LEGEND_RANK, NetMessage.eMONEY_TYPE.COIN);
+		this.DrawComposeGrade(243f * GuiControl.SCALE, NetMessage.eITEM_RANK.UNIQUE_RANK, NetMessage.eMONEY_TYPE.COIN);
+		this.DrawComposeGrade(295f * GuiControl.SCALE, NetMessage.eITEM_RANK.RARE_RANK, NetMessage.eMONEY_TYPE.COIN);
+		this.DrawComposeGrade(347f * GuiControl.SCALE, NetMessage.eITEM_RANK.ADVANCED_RANK, NetMessage.eMONEY_TYPE.COIN);
+		this.DrawComposeGrade(399f * GuiControl.SCALE, NetMessage.eITEM_RANK.NORMAL_RANK, NetMessage.eMONEY_TYPE.COIN);
+		this.DrawComposeGrade(139f * GuiControl.SCALE, NetMessage.eITEM_RANK.ULTIMATE_RANK, NetMessage.eMONEY_TYPE.GOLD);
+		this.DrawComposeGrade(191f * GuiControl.SCALE, NetMessage.eITEM_RANK.LEGEND_RANK, NetMessage.eMONEY_TYPE.GOLD);
+		this.DrawComposeGrade(243f * GuiControl.SCALE, NetMessage.eITEM_RANK.UNIQUE_RANK, NetMessage.eMONEY_TYPE.GOLD);
+		this.DrawComposeGrade(295f * GuiControl.SCALE, NetMessage.eITEM_RANK.RARE_RANK, NetMessage.eMONEY_TYPE.GOLD);
+		this.DrawComposeGrade(347f * GuiControl.SCALE, NetMessage.eITEM_RANK.ADVANCED_RANK, NetMessage.eMONEY_TYPE.GOLD);
+		this.DrawComposeGrade(399f * GuiControl.SCALE, NetMessage.eITEM_RANK.NORMAL_RANK, NetMessage.eMONEY_TYPE.GOLD);
 		base.Draw(mat);
 	}
 

@@ -23,27 +23,27 @@ public class UI_ItemSkillUpMaterial : Gui2ImgBtn
 			// A rank outside these six keeps the previous frame images.
 			switch ((NetMessage.eITEM_RANK)m_Item.m_EquipInven.itemRank)
 			{
-				case NetMessage.eITEM_RANK.ITEM_RANK_NORMAL:
+				case NetMessage.eITEM_RANK.NORMAL_RANK:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_01_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_01_btn");
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_MAGIC:
+				case NetMessage.eITEM_RANK.ADVANCED_RANK:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_02_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_02_btn");
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_RARE:
+				case NetMessage.eITEM_RANK.RARE_RANK:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_03_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_03_btn");
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_ELITE:
+				case NetMessage.eITEM_RANK.UNIQUE_RANK:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_04_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_04_btn");
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_EPIC:
+				case NetMessage.eITEM_RANK.LEGEND_RANK:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_05_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_05_btn");
 					break;
-				case NetMessage.eITEM_RANK.ITEM_RANK_ULTIMATE:
+				case NetMessage.eITEM_RANK.ULTIMATE_RANK:
 					mImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_06_btn");
 					mDownImageName = TaiManager.Instance.GetInfo("ios_itemskill_select_06_btn");
 					break;

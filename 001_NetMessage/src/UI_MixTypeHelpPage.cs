@@ -47,12 +47,12 @@ public class UI_MixTypeHelpPage : GuiControl
         
         // Rows are 52 units apart from 145 down; DrawComposeGrade rows start 6 units higher (139,
         // 191, ...) so icons sit level with these grade badges.
-        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 145 * SCALE, eITEM_RANK.ULTIMATE, new Vector2(1, 1));
-        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 197 * SCALE, eITEM_RANK.LEGEND, new Vector2(1, 1));
-        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 249 * SCALE, eITEM_RANK.SUPERIOR, new Vector2(1, 1));
-        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 301 * SCALE, eITEM_RANK.ADVANCED, new Vector2(1, 1));
-        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 353 * SCALE, eITEM_RANK.NORMAL, new Vector2(1, 1));
-        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 405 * SCALE, eITEM_RANK.WOOD, new Vector2(1, 1));
+        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 145 * SCALE, eITEM_RANK.ULTIMATE_RANK, new Vector2(1, 1));
+        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 197 * SCALE, eITEM_RANK.LEGEND_RANK, new Vector2(1, 1));
+        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 249 * SCALE, eITEM_RANK.UNIQUE_RANK, new Vector2(1, 1));
+        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 301 * SCALE, eITEM_RANK.ADVANCED_RANK, new Vector2(1, 1));
+        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 353 * SCALE, eITEM_RANK.NORMAL_RANK, new Vector2(1, 1));
+        TextureMgr.Instance.DrawItemGrade(mRect.x + 41 * SCALE, mRect.y + 405 * SCALE, eITEM_RANK.NORMAL_RANK, new Vector2(1, 1));
 
         // The rank badges drawn above and the grade strings here are paired by row only; the
         // strings are lookup keys for GetGradeCheckSet and must match its naming, not eITEM_RANK

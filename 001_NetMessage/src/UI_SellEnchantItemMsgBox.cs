@@ -167,7 +167,7 @@ public class UI_SellEnchantItemMsgBox : UI_MessageBox
     private void SetSellInfo(ItemBase kItem, InvenItemBase kInvenItem,
                              ref int sellPrice, ref int rewardItemID, ref int rewardItemCount, ref int enchantRank)
     {
-        NetMessage.eITEM_RANK eItemRank = NetMessage.eITEM_RANK.COMMON;
+        NetMessage.eITEM_RANK eItemRank = NetMessage.eITEM_RANK.NORMAL_RANK;
         if (kItem.m_eItemType == gs.ITEM_TYPE.CLUB)
         {
             InvenClubItem kClubItem = Singleton<InvenManager>.Instance.GetClubItem(kInvenItem.m_shInvenIndex);

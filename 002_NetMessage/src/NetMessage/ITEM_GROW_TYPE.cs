@@ -10,11 +10,11 @@ namespace NetMessage {
     ITEM_GROW_TRANSCEND = 4,
     ITEM_GROW_TRANSCEND_REVISION = 5,
     ITEM_GROW_MAX = 6,
-    eGROW_AvatarItem = 7,
-    eGROW_AvatarItemConvert = 8,
-    eGROW_ClubConvert = 9,
-    eGROW_ItemEnchant = 10,
-    eGROW_ItemEnchantV2 = 11,
-    eGROW_Tattoo = 12,
+    eGROW_AvatarItem = ITEM_GROW_SKILLUP,
+    eGROW_AvatarItemConvert = ITEM_GROW_TRANSCEND,
+    eGROW_ClubConvert = ITEM_GROW_COMPOSE,
+    eGROW_ItemEnchant = ITEM_GROW_ENCHANT,
+    eGROW_ItemEnchantV2 = ITEM_GROW_COMBINE,
+    eGROW_Tattoo = ITEM_GROW_TRANSCEND_REVISION,
   };
 };

@@ -7,6 +7,6 @@ namespace NetMessage {
     ITEM_UNLOCK,
     ITEM_LOCK,
     LOCK = ITEM_LOCK,
-    NOT_LOCK = 2,
+    NOT_LOCK = ITEM_UNLOCK,
   };
 };
