@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using gs;
+using eGuildwarResult = NetMessage.eGUILDWAR_RESULT;
 
 public class GuildWarMgr : Singleton<GuildWarMgr> 
 {
@@ -22,6 +23,7 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
 
     public List<GuildWarEmblemReward> mListGuildWarEmblemReward = new List<GuildWarEmblemReward>();
     public List<GuildWarRewardData> mListGuildWarReward = new List<GuildWarRewardData>();
+    public List<GuildWarRankingReward> mListGuildWarRankingReward = new List<GuildWarRankingReward>();
     public List<GuildWarResultHistory> mListGuildWarResultHistory = new List<GuildWarResultHistory>();
     public List<GuildWarLeagueStringData> mListGuildWarLeagueStringData = new List<GuildWarLeagueStringData>();
 
@@ -77,7 +79,8 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
     public enum GuildWarPageInfo
 	{
 		MY_GUILD = 0,
-		OPPONENT_GUILD
+		OPPONENT_GUILD,
+		wp_UITYPE_SHOODOWN,
 	}
 
     public int m_nMatchingTimeMyGuildWarRank = 0;
@@ -887,7 +890,50 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
             return false;
         }
 
+        XmlNodeList lXnList_GuildWarRanking_Reward_Set = xml.SelectNodes( "/db/GuildWarRanking_Reward_Set/GuildWarRanking_Reward_info" );
+        try
+        {
+            mListGuildWarRankingReward.Clear();
+
+            foreach ( XmlNode itNode in lXnList_GuildWarRanking_Reward_Set )
+            {
+                XmlElement attrList = (XmlElement)itNode;
+
+                GuildWarRankingReward lBuf = new GuildWarRankingReward();
+
+                int.TryParse( attrList.GetAttribute( "ID" ), out lBuf.m_iID );
+                int.TryParse( attrList.GetAttribute( "strRank_Type" ), out lBuf.m_iType );
+                int.TryParse( attrList.GetAttribute( "nS_Rank" ), out lBuf.m_iMinRank );
+                int.TryParse( attrList.GetAttribute( "nE_Rank" ), out lBuf.m_iMaxRank );
+                XMLUtil.StringToEnum<gs.eGUILDWAR_REWARD_TYPE>( "REWARD_TYPE_" + attrList.GetAttribute( "strReward_Type_1" ).ToUpper(), ref lBuf.m_eRewardType1 );
+                int.TryParse( attrList.GetAttribute( "nReward_Value_1" ), out lBuf.m_iRewardValue1 );
+                int.TryParse( attrList.GetAttribute( "nReward_Count_1" ), out lBuf.m_iRewardCount1 );
+                XMLUtil.StringToEnum<gs.eGUILDWAR_REWARD_TYPE>( "REWARD_TYPE_" + attrList.GetAttribute( "strReward_Type_2" ).ToUpper(), ref lBuf.m_eRewardType2 );
+                int.TryParse( attrList.GetAttribute( "nReward_Value_2" ), out lBuf.m_iRewardValue2 );
+                int.TryParse( attrList.GetAttribute( "nReward_Count_2" ), out lBuf.m_iRewardCount2 );
+                XMLUtil.StringToEnum<gs.eGUILDWAR_REWARD_TYPE>( "REWARD_TYPE_" + attrList.GetAttribute( "strReward_Type_3" ).ToUpper(), ref lBuf.m_eRewardType3 );
+                int.TryParse( attrList.GetAttribute( "nReward_Value_3" ), out lBuf.m_iRewardValue3 );
+                int.TryParse( attrList.GetAttribute( "nReward_Count_3" ), out lBuf.m_iRewardCount3 );
+                int.TryParse( attrList.GetAttribute( "EmblemReward_ID" ), out lBuf.m_nEmblemRewardID );
+
+                mListGuildWarRankingReward.Add( lBuf );
+            }
+        }
+        catch ( Exception e )
+        {
+            Singleton<LogManager>.Instance.LogError( "GuildWarRanking_Reward_info Parse Exception : " + e );
+            return false;
+        }
+
         return true;
+    }
+
+    /// <summary>
+    /// The ranking reward row whose rank band holds aRank, or null.
+    /// </summary>
+    public GuildWarRankingReward GetGuildWarRankingReward( int aRank )
+    {
+        return mListGuildWarRankingReward.Find( rx => rx.IsEnableRank( aRank ) );
     }
 
     /// <summary>

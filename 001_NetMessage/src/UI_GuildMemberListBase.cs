@@ -1,4 +1,5 @@
 using UnityEngine;
+using EGuildWarPageInfo = GuildWarMgr.GuildWarPageInfo;
 
 /// <summary>
 /// One row of the guild member list. The constructor fixes every texture, string and child button,

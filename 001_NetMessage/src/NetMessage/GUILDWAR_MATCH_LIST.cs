@@ -9,7 +9,7 @@ namespace NetMessage
     {
         public int guildUniqueId;
         public char[] guildName;
-        public int emblemId;
+        public ushort emblemId;
         public int guildWarRank;
         public int ladderPoint;
 
@@ -23,7 +23,7 @@ namespace NetMessage
         {
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref guildUniqueId);
             CONVERT_DATA.StreamToChar(ref stream, ref pos, ref guildName, 13);
-            CONVERT_DATA.StreamToInt(ref stream, ref pos, ref emblemId);
+            CONVERT_DATA.StreamToUShort(ref stream, ref pos, ref emblemId);
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref guildWarRank);
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref ladderPoint);
         }
@@ -32,7 +32,7 @@ namespace NetMessage
         {
             CONVERT_DATA.IntToStream(ref stream, ref pos, guildUniqueId);
             CONVERT_DATA.CharToStream(ref stream, ref pos, guildName, 13);
-            CONVERT_DATA.IntToStream(ref stream, ref pos, emblemId);
+            CONVERT_DATA.UShortToStream(ref stream, ref pos, emblemId);
             CONVERT_DATA.IntToStream(ref stream, ref pos, guildWarRank);
             CONVERT_DATA.IntToStream(ref stream, ref pos, ladderPoint);
         }

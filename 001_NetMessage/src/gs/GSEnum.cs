@@ -181,6 +181,10 @@ namespace gs {
         FIS_INVITE,
         FIS_ROOM,
         FIS_COUNT,
+        DENY,
+        NONE = FIS_NOTAVAILABLE,
+        AVAILABLE = FIS_AVAILABLE,
+        PLAYING = FIS_ROOM,
     }
 
     /// <summary>
