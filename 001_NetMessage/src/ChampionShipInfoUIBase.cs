@@ -346,7 +346,7 @@ public class ChampionShipInfoUIBase : MonoBehaviour
             Tournament tour = DivisionManager.Instance.GetTournament(courseInfo.TournamentIndex);
             // The distance rule appears only for distance event tournaments, and m_iEventType
             // holds the distance value.
-            if (tour.m_eEventMode == Tournament.EVENT_MODE.TM_DISTANCE)
+            if (tour.m_eEventMode == EVENTMATCH_EVENT_MODE.EVENT_MODE_DISTANCE)
             {
                 SetEnable(true);
                 m_Text.text     = CUnitManager.Instance.GetDistanceString(tour.m_iEventType);

@@ -274,8 +274,8 @@ public class DrinkManager : Singleton<DrinkManager>
         int num2 = (tournament != null) ? tournament.m_byTee : -1;
         if ((boasttype == eBOAST_TYPE.HOLE) && (tournament != null))
         {
-            Tournament.GAME_TYPE teamPair = tournament.m_eGameType;
-            if ((teamPair == Tournament.GAME_TYPE._NORMAL) || (teamPair == Tournament.GAME_TYPE.TEAM_PAIR))
+            gs.Tournament.GAME_TYPE teamPair = tournament.m_eGameType;
+            if ((teamPair == gs.Tournament.GAME_TYPE._NORMAL) || (teamPair == gs.Tournament.GAME_TYPE.TEAM_PAIR))
             {
                 string str = "{\"post_fb\":true,\"text\":\"";
                 string str2 = "\"}";
@@ -313,7 +313,7 @@ public class DrinkManager : Singleton<DrinkManager>
                     {
                         // HOLE posts here only cover game types other than NORMAL and TEAM_PAIR,
                         // since those were already posted when queued.
-                        if ((tournament != null) && ((tournament.m_eGameType != Tournament.GAME_TYPE._NORMAL) && (tournament.m_eGameType != Tournament.GAME_TYPE.TEAM_PAIR)))
+                        if ((tournament != null) && ((tournament.m_eGameType != gs.Tournament.GAME_TYPE._NORMAL) && (tournament.m_eGameType != gs.Tournament.GAME_TYPE.TEAM_PAIR)))
                         {
                             string str4 = str + string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_601"), Singleton<LoginData>.Instance.GetLoginID(), Singleton<LocalizedMgr>.Instance.GetLocalText(tournament.m_kCourse.m_sCourseName), info.holeindex) + str2;
                             HUB2.Request("wall/write", "RequestCallback", str4, ConstEHeader.EHTYPE.EMSG_OPEN_WEBPAGE);

@@ -278,7 +278,7 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
 			m_SelectedTournamentMade = new Tournament_Made( 0 											// ID
 															, (byte)m_SelectedGameType.m_lstTee[0]														// Tee
 															, (byte)m_SelectedGameType.m_lstHoleCount[0]												// HoleCount
-															, Tournament.GAME_TYPE.OFFICIAL_MATCH 															// GameType
+															, gs.Tournament.GAME_TYPE.OFFICIAL_MATCH 															// GameType
 															, m_SelectedGameType.Type																	// GameMode
 															, (byte)m_SelectedGameType.JoinMax															// MaxPlayer
 															, m_SelectedGameType.m_lstCoursePreset[0]													// CourseIdx
@@ -611,7 +611,7 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
         Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_FRIENDLYMATCH);
 
         LobbyActionMgr.Instance.mLastPlayGameMode = (Int32)GAME_PLAY_REQ_TYPE.FRIENDLY_MATCH;
-        LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.FRIENDLY_MATCH;
+        LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.FRIENDLY_MATCH;
 		
         // SelectedGameType must not be null here, or this line throws.
         LobbyActionMgr.Instance.SelectGameIndex = Singleton<FriendlyMatchRemakeMgr>.Instance.SelectedGameType.TournamentID;

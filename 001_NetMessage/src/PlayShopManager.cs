@@ -92,7 +92,10 @@ public class PlayShopDataEffect
         ePOWER,
         eIMPACT,
         eCONTROL,
-        eSTAMINA
+        eSTAMINA,
+
+        // the distance-meter effect of gloves and armlets
+        SHOP_EFFECT_DISTANCEMETER = eDISTANCE,
     }
 
     public int _nItemId;

@@ -947,7 +947,7 @@ public class TutorialCondition_Unplayable : TutorialCondition
         // Passes only in a stroke or match tournament. With no current tournament it fails.
         if(Singleton<RoomManager>.Instance.CurTournament != null)
         {
-            if (Singleton<RoomManager>.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.STROKE || Singleton<RoomManager>.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.MATCH)
+            if (Singleton<RoomManager>.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.STROKE || Singleton<RoomManager>.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.MATCH)
             {
                 return true;
             }

@@ -137,11 +137,11 @@ public class UINetworkMessageBox : UIBase
 		
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_TOUR);
 		
-		Division division = DivisionManager.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.MAINMODE_TYPE_TOUR_MATCH);
+		Division division = DivisionManager.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_TOUR_MATCH);
 		if(division != null)
 		{
 			LobbyActionMgr.Instance.DivisionID = division.ID;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.MAINMODE_TYPE_TOUR_MATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_TOUR_MATCH;
 			// mLastPlayGameMode codes set in this class: 0 career, 1 free round, 2 tour, 3 world
 			// ranking, 4 friendly, 6 event, 8 PvP tournament, 9 gamble, 10 custom, 11 grand
 			// championship.
@@ -168,13 +168,13 @@ public class UINetworkMessageBox : UIBase
 
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_WORLDRANKING);
 
-		Division division = DivisionManager.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.MAINMODE_TYPE_WORLDRANK_MATCH);
+		Division division = DivisionManager.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_WORLDRANK_MATCH);
 		// With no world-ranking division, only the click is recorded and nothing is saved or
 		// requested.
 		if(division != null)
 		{
 			LobbyActionMgr.Instance.DivisionID = division.ID;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.MAINMODE_TYPE_WORLDRANK_MATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_WORLDRANK_MATCH;
 			LobbyActionMgr.Instance.mLastPlayGameMode = 3;
 			LobbyActionMgr.Instance.SaveSelectData();
 
@@ -260,19 +260,19 @@ public class UINetworkMessageBox : UIBase
 			&& division.m_bActive 
 			&& division.m_bAutoTournamentSelect == false 
 			&& division.m_JoinCondition.IsEnable(iLevel, (eCHAR_GRADE)iGrade) == JoinCondition.eConditionError.eConditionError_NONE 
-			&& division.m_eMainModeType == Tournament.MAINMODE_TYPE.MAINMODE_TYPE_CAREER_MATCH)
+			&& division.m_eMainModeType == gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_CAREER_MATCH)
 		{
 			Tournament tm = division.GetSuitableTournament(iLevel, iGrade);
 
 			// 싱글 챔피언십이면...
-			if (tm != null && tm.m_byJoinMax <= 1 && tm.m_eGameType == Tournament.GAME_TYPE.GAME_TYPE_STROKE && tm.m_eGameMode == eGAME_MODE_.eGAME_MODE_SINGLE)
+			if (tm != null && tm.m_byJoinMax <= 1 && tm.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_STROKE && tm.m_eGameMode == eGAME_MODE_.eGAME_MODE_SINGLE)
 				bFound = true;
 		}
 
 		// 2. 선택 가능한 챔피언쉽을 찾는다.
 		if (bFound == false)
 		{
-			division = DivisionManager.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.MAINMODE_TYPE_CAREER_MATCH);
+			division = DivisionManager.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_CAREER_MATCH);
 			// Walks every career division with no break, so the last joinable one is the
 			// DivisionID that ends up stored.
 			while (division != null)
@@ -292,7 +292,7 @@ public class UINetworkMessageBox : UIBase
 		// 3. 찾은 챔피언십이 있으면 다음으로 진행한다.
 		if (bFound == true)
 		{
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.MAINMODE_TYPE_CAREER_MATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_CAREER_MATCH;
 			LobbyActionMgr.Instance.mLastPlayGameMode = 0;
 			LobbyActionMgr.Instance.SaveSelectData();
 
@@ -340,11 +340,11 @@ public class UINetworkMessageBox : UIBase
 
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_EVENTMATCH);
 
-		Division division = DivisionManager.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.MAINMODE_TYPE_EVENT_MATCH);
+		Division division = DivisionManager.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_EVENT_MATCH);
 		if(division != null)
 		{
 			LobbyActionMgr.Instance.DivisionID = division.ID;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.MAINMODE_TYPE_EVENT_MATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_EVENT_MATCH;
 			LobbyActionMgr.Instance.mLastPlayGameMode = 6;
 			LobbyActionMgr.Instance.SaveSelectData();
 
@@ -358,11 +358,11 @@ public class UINetworkMessageBox : UIBase
 
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_GRANDCHAMPION);
 
-		Division division = DivisionManager.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.MAINMODE_TYPE_GRANDCHAMPIONSHIP);
+		Division division = DivisionManager.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_GRANDCHAMPIONSHIP);
 		if (division != null)
 		{
 			LobbyActionMgr.Instance.DivisionID = division.ID;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.MAINMODE_TYPE_GRANDCHAMPIONSHIP;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_TYPE_GRANDCHAMPIONSHIP;
 			LobbyActionMgr.Instance.mLastPlayGameMode = 11;
 			LobbyActionMgr.Instance.SaveSelectData();
 			Singleton<CNetwork>.Instance.GAME_REQ_GRAND_CHAMPIONSHIP_STATE_INFO();

@@ -561,11 +561,11 @@ public class UI_CareerStart : UIBase
             Singleton<CNetwork>.Instance.GAME_REQ_GAME_RECORD();
             Singleton<CNetwork>.Instance.GAME_REQ_GAME_RECORD_COURSE();
 
-            if (mTour.m_eGameType == Tournament.GAME_TYPE.GAME_TYPE_MULTI)
+            if (mTour.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_MULTI)
             {
                 Singleton<CNetwork>.Instance.GAME_REQ_ROOM_CREATE();
             }
-            else if (mTour.m_eGameType == Tournament.GAME_TYPE.GAME_TYPE_SINGLE || mTour.IsWorldCareer())
+            else if (mTour.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_SINGLE || mTour.IsWorldCareer())
             {
                 Singleton<CNetwork>.Instance.GAME_REQ_SINGLE_GAME_START(mTour.ID, LobbyActionMgr.Instance.SelectRoundIndex);
             }

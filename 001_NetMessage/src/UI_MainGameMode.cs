@@ -216,11 +216,11 @@ public class UI_MainGameModeBtnBase_Tour : UI_MainGameModeBtnBase
         Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_TOUR);
         // Without a tour division nothing is saved or requested, so the click does nothing after
         // ClickMode.
-        Division div = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.TOUR);
+        Division div = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.TOUR);
         if (div != null)
         {
             LobbyActionMgr.Instance.DivisionID = div.ID;
-            LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.TOUR;
+            LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.TOUR;
             LobbyActionMgr.Instance.mLastPlayGameMode = (int)LobbyActionMgr.SELECT_GAME_MODE.TOUR;
             // The selection is saved before the request, so the lobby knows the chosen mode when
             // the response arrives.
@@ -444,11 +444,11 @@ public class UI_MainGameModeBtnBase_WR : UI_MainGameModeBtnBase
         {
             Singleton<LogManager>.Instance.Log("Enter WorldRank");
             Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_WORLDRANKING);
-            Division div = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.WORLDRANK);
+            Division div = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.WORLDRANK);
             if (div != null)
             {
                 LobbyActionMgr.Instance.DivisionID = div.ID;
-                LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.WORLDRANK;
+                LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.WORLDRANK;
                 LobbyActionMgr.Instance.mLastPlayGameMode = (int)LobbyActionMgr.SELECT_GAME_MODE.WORLDRANK;
                 LobbyActionMgr.Instance.SaveSelectData();
 
@@ -749,11 +749,11 @@ public class UI_MainGameModeBtnBase_Gamble : UI_MainGameModeBtnBase
         else
         {
             Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_GAMBLEMATCH);
-            Division div = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.GAMBLE);
+            Division div = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.GAMBLE);
             if (div != null)
             {
                 LobbyActionMgr.Instance.DivisionID = div.ID;
-                LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.GAMBLE;
+                LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.GAMBLE;
                 LobbyActionMgr.Instance.mLastPlayGameMode = (int)LobbyActionMgr.SELECT_GAME_MODE.GAMBLE;
                 LobbyActionMgr.Instance.SaveSelectData();
 

@@ -558,7 +558,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 				Tournament tournament = aiDivision.GetSuitableTournament(m_iPlayLevel, m_iPlayGrade);
 				
 				//초보의 경우는 일단 최대 인원이 1이나. 그보다 같거나 작은 조건으로 설정했다.
-				if (tournament != null && tournament.m_byJoinMax <= 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_BASIC && tournament.m_eGameMode == gs.Tournament.GAME_MODE.GAME_MODE_BASIC)
+				if (tournament != null && tournament.m_byJoinMax <= 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_BASIC && tournament.m_eGameMode == NetMessage.eGAME_MODE_.GAME_MODE_BASIC)
 				{
 					bEnterOK = true;
 				}
@@ -623,7 +623,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 				
 				//friend
 				
-				if (tournament != null && tournament.m_byJoinMax == 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_FRIEND && tournament.m_eGameMode == gs.Tournament.GAME_MODE.GAME_MODE_BASIC)
+				if (tournament != null && tournament.m_byJoinMax == 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_FRIEND && tournament.m_eGameMode == NetMessage.eGAME_MODE_.GAME_MODE_BASIC)
 				{
 					LobbyActionMgr.Instance.mLastPlayGameMode = (int)m_eGameMode;
 					

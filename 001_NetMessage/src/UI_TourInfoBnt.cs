@@ -247,14 +247,14 @@ public class UI_TourInfoBnt : Gui2ImgTextBtn
             {
                 // A SINGLE-typed tournament only logs an error; just BOTH and TOURMODE go on to
                 // start.
-                if (kTournament.m_eGameType == Tournament.GAME_TYPE.SINGLE)
+                if (kTournament.m_eGameType == gs.Tournament.GAME_TYPE.SINGLE)
                 {
                     Singleton<LogManager>.Instance.LogError("kTournament.ID - {" + kTournament.ID + "} : 'Tour' is only for Single GameMode.");
                 }
-                else if (kTournament.m_eGameType == Tournament.GAME_TYPE.BOTH || kTournament.m_eGameType == Tournament.GAME_TYPE.TOURMODE)
+                else if (kTournament.m_eGameType == gs.Tournament.GAME_TYPE.BOTH || kTournament.m_eGameType == gs.Tournament.GAME_TYPE.TOURMODE)
                 {
                     LobbyActionMgr.Instance.SelectTournament = kTournament;
-                    LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.SINGLE;
+                    LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.SINGLE;
                     LobbyActionMgr.Instance.mLastPlayGameMode = (int)NetLeaveServer.TOURNAMENT_PROGRESS_SIGN.TOUR;
                     // The lobby selection is saved before any start request so it survives leaving
                     // the scene.

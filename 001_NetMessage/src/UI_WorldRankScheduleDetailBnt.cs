@@ -66,7 +66,7 @@ public class UI_WorldRankScheduleDetailBnt : Gui2ImgBtn
         LobbyActionMgr.Instance.SelectRoundIndex = 0;
 
         //선택된화면에 넘어 갈때 강제로 첫번째 디비젼으로 고정함
-        Division targetDiv = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.MT_TOURNAMENT);// WORLD_RANKING
+        Division targetDiv = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MT_TOURNAMENT);// WORLD_RANKING
 
         if ( targetDiv != null )
         {
@@ -96,7 +96,7 @@ public class UI_WorldRankScheduleDetailBnt : Gui2ImgBtn
         Singleton<CNetwork>.Instance.GAME_REQ_GAME_RECORD();                //radar 표시를 위해 요청
         Singleton<CNetwork>.Instance.GAME_REQ_GAME_RECORD_COURSE();         //radar 표시를 위해 요청
 
-        LobbyActionMgr.Instance.mLastPlayGameMode = (int)Tournament.MAINMODE_TYPE.MT_TOURNAMENT; // WORLD_RANKING
+        LobbyActionMgr.Instance.mLastPlayGameMode = (int)gs.Tournament.MAINMODE_TYPE.MT_TOURNAMENT; // WORLD_RANKING
 
         int index = LobbyActionMgr.Instance.SelectGameIndex;
         if (index == -1) return;
@@ -110,12 +110,12 @@ public class UI_WorldRankScheduleDetailBnt : Gui2ImgBtn
         {
             switch (selectTour.m_eGameType)
             {
-                case Tournament.GAME_TYPE.GT_STROKE:
-                case Tournament.GAME_TYPE.GT_MATCH:
+                case gs.Tournament.GAME_TYPE.GT_STROKE:
+                case gs.Tournament.GAME_TYPE.GT_MATCH:
                     //대회정보로 방을 생성
                     Singleton<CNetwork>.Instance.GAME_REQ_ROOM_CREATE( Singleton<WorldRankManager>.Instance.CurrentConpetition.m_iConpetitionID );
                     break;
-                case Tournament.GAME_TYPE.GT_SINGLE:
+                case gs.Tournament.GAME_TYPE.GT_SINGLE:
                     // Single games start directly unless a level check applies, then go to the
                     // play shop or an item experience check.
                     if (!Singleton<PlayShopMgr>.Instance.IsLevelCheck())

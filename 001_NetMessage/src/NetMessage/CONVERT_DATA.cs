@@ -235,6 +235,9 @@ namespace NetMessage
 		public int		paidGpMoney;
 		public int		paidStar;
 
+		// The icon the player shows beside the name; kept by the client, not on the wire.
+		public int		equipIconId;
+
 		public CHAR_INFO_ ( )
 		{
 			Array.Clear ( ability, 0, 4 );

@@ -13,6 +13,8 @@ namespace gs
 		PLAY_STATE_GAMEFINISH = 2,
 		PLAY_STATE_MAINMODE = 3,
 		PLAY_STATE_MAX = 4,
+
+		PVPTOURNAMENT_PLAY_STATE_NONE = PLAY_STATE_NONE,
 	}
 
 	/// <summary>
@@ -48,5 +50,8 @@ namespace gs
 		REWARD_TYPE_ITEM = 8,
 		REWARD_TYPE_TROPHY = 9,
 		REWARD_TYPE_MAX = 10,
+
+		// the cash reward, slot 0
+		REWARD_TYPE_CASH = REWARD_TYPE_SP,
 	};
 }

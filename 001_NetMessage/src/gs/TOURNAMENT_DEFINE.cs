@@ -36,6 +36,9 @@ namespace gs
 		REWARD_TYPE_PACKAGE = 7,
 		REWARD_TYPE_TROPHY = 8,
 		REWARD_TYPE_MAX = 9,
+
+		// no reward in the slot
+		REWARD_TYPE_NONE = REWARD_TYPE_MAX,
 	};
 
 	/// <summary>

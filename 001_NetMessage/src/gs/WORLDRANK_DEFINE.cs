@@ -7,6 +7,10 @@ namespace gs
 		TITLE_TYPE_MAIN = 0,
 		TITLE_TYPE_EVENT = 1,
 		TITLE_TYPE_MAX = 2,
+
+		// the main world rank and the adventure (event) titles
+		TITLE_TYPE_WORLDRANK = TITLE_TYPE_MAIN,
+		TITLE_TYPE_ADVEN = TITLE_TYPE_EVENT,
 	}
 
 	/// <summary>
@@ -30,7 +34,8 @@ namespace gs
 		/// </summary>
 		REWARD_GET_TYPE_RANK = 0,
 		REWARD_GET_TYPE_PERCENT = 1,
-		REWARD_GET_TYPE_MAX = 2,
+		REWARD_GET_TYPE_MANUAL = 2,
+		REWARD_GET_TYPE_MAX = 3,
 	}
 
 	public enum WORLDRANK_REWARD_TYPE
@@ -46,6 +51,11 @@ namespace gs
 		REWARD_TYPE_ITEM = 8,
 		REWARD_TYPE_TROPHY = 9,
 		REWARD_TYPE_MAX = 10,
+
+		// other names of the cash (star) reward, slot 0 of the reward icons
+		REWARD_TYPE_MONEY = REWARD_TYPE_STAR,
+		REWARD_TYPE_POINT = REWARD_TYPE_STAR,
+		REWARD_TYPE_NONE = REWARD_TYPE_STAR,
 	};
 
 	public enum WORLDRANK_FEE_TYPE
@@ -67,5 +77,7 @@ namespace gs
 		REWARD_BONUS_TYPE_ALBATROSS = 1,
 		REWARD_BONUS_TYPE_EAGLE = 2,
 		REWARD_BONUS_TYPE_MAX = 3,
+
+		REWARD_BONUS_TYPE_HOLE = REWARD_BONUS_TYPE_HOLEINONE,
 	};
 }

@@ -141,6 +141,27 @@ namespace gs
         }
 
         /// <summary>
+        /// "r,g,b" or "r,g,b,a": the numbers are kept as written (callers scale them); on false the
+        /// color is left as it was.
+        /// </summary>
+        public static bool ParseColor(string strValue, ref Color kColor)
+        {
+            string[] splitValue = strValue.Replace("(", string.Empty).Replace(")", string.Empty).Split(',');
+            if (splitValue.Length != 3 && splitValue.Length != 4)
+                return false;
+
+            float[] values = new float[4] { 0f, 0f, 0f, kColor.a };
+            for (int i = 0; i < splitValue.Length; ++i)
+            {
+                if (false == float.TryParse(splitValue[i], out values[i]))
+                    return false;
+            }
+
+            kColor = new Color(values[0], values[1], values[2], values[3]);
+            return true;
+        }
+
+        /// <summary>
         /// Each number uses the current culture. ParseVector3 gets three pieces back only when that
         /// culture's decimal separator is not a comma.
         /// </summary>
