@@ -22,6 +22,18 @@ public class PvPRankMgr : Singleton<PvPRankMgr>
 
     protected float m_nMyPosition = 100f;   //상위 0~100%
 
+    // Which week's ranking the ladder board shows
+    public enum eWeekRanking
+    {
+        THIS_WEEK,
+        BEFORE_WEEK,
+
+        CURRENT_WEEK = THIS_WEEK,
+        LAST_WEEK = BEFORE_WEEK,
+    }
+
+    public eWeekRanking WeekRanking = eWeekRanking.THIS_WEEK;
+
 
     #region Public Methods
 

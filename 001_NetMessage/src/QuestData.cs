@@ -79,6 +79,16 @@ public class QuestData
         NORMAL
         ,TUTORIAL
         ,MAX
+
+        // a quest the tutorial skips: a normal one
+        ,SKIP = NORMAL
+    }
+
+    // The quests of a tournament asked for by round: all rounds, or the weekly (first round) ones
+    public enum eQuestType
+    {
+        QUESET_ALL
+        ,QUESET_WEEK
     }
 
     public int mIndex;

@@ -43,7 +43,7 @@ public class UI_WorldCareerRoundArea : GuiScrollX_EX2
             // creates them.
             if (!CEngine.Instance.IsInGameState())
             {
-                Singleton<QuestManager>.Instance.CreateReward(quest._index, LobbyActionMgr.Instance.SelectTournament.IsWorldCareer, false);
+                Singleton<QuestManager>.Instance.CreateReward(quest.mIndex, LobbyActionMgr.Instance.SelectTournament.IsWorldCareer, false);
             }
         }
         // Dequeued once after the rounds are built. This runs even when the quest list is empty.
@@ -204,7 +204,7 @@ public class UI_WorldCareerRound : GuiControl
         // normal background.
         m_blnIsClear = (m_QuestData._clearQuestConfirm && _aniClear == null && !m_QuestData._clearAni);
         // Locked means the round is not the current one and is neither confirmed nor cleared.
-        m_blnIsLock = (Singleton<WorldCareerManager>.Instance.CurrentRound != m_QuestData._index) && !(m_QuestData._clearQuestConfirm || m_QuestData._clearQuest == 1);
+        m_blnIsLock = (Singleton<WorldCareerManager>.Instance.CurrentRound != m_QuestData.mIndex) && !(m_QuestData._clearQuestConfirm || m_QuestData._clearQuest == 1);
 
         base.Update(timeElapsed);
     }

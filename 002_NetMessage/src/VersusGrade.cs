@@ -188,7 +188,10 @@ public class VersusRankingReward
 		NONE = 0,
 		RANKING,
 		WIN,
-		MAX
+		MAX,
+
+		// the ranking of the week just ended
+		REWARD_CONDITON_LAST_WEEK = RANKING,
 	}
 	public eRewardCondition Condition;
 	public int Min;
