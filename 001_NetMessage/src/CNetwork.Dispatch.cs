@@ -298,5 +298,24 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(23435,                                             OnGameNotGameShotEx);                          // sGAME_NOT_GAME_SHOT_EX
         m_dicPacketHandler.Add(23436,                                             OnGameNotGameShotEx2);                         // sGAME_NOT_GAME_SHOT_EX2
         m_dicPacketHandler.Add(23437,                                             OnGameNotGameShotResult);                      // sGAME_NOT_GAME_SHOT_RESULT
+
+        // CNetwork.Modes.cs
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_LOBBY_ENTER,      OnGameAnsFriendlyMatchLobbyEnter);             // sGAME_ANS_FRIENDLY_MATCH_LOBBY_ENTER
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE,      OnGameAnsFriendlyMatchRoomCreate);             // sGAME_ANS_FRIENDLY_MATCH_ROOM_CREATE
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN,        OnGameAnsFriendlyMatchRoomJoin);               // sGAME_ANS_FRIENDLY_MATCH_ROOM_JOIN
+        m_dicPacketHandler.Add(22524,                                             OnGameAnsFriendlyMatchRoomQuickJoin);          // sGAME_ANS_FRIENDLY_MATCH_ROOM_QUICK_JOIN
+        m_dicPacketHandler.Add(22521,                                             OnGameAnsFriendlyMatchRoomSetting);            // sGAME_ANS_FRIENDLY_MATCH_ROOM_SETTING
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_SKINS_MATCH_INFO,                OnGameAnsSkinsMatchInfo);                      // sGAME_ANS_SKINS_MATCH_INFO
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_SKINS_ROOM_INFO,                 OnGameAnsSkinsRoomInfo);                       // sGAME_ANS_SKINS_ROOM_INFO
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_CLOVER_INFO,                     OnGameAnsCloverInfo);                          // sGAME_ANS_CLOVER_INFO
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_CLOVER_BOX_SELECT,               OnGameAnsCloverBoxSelect);                     // sGAME_ANS_CLOVER_BOX_SELECT
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_CLOVER_BOX_TIME_RESET,           OnGameAnsCloverBoxTimeReset);                  // sGAME_ANS_CLOVER_BOX_TIME_RESET
+        m_dicPacketHandler.Add(Define.dGAME_ANS_GRAND_CHAMPION_STATE_INFO,        OnGameAnsGrandChampionStateInfo);              // sGAME_ANS_GRAND_CHAMPION_STATE_INFO
+        m_dicPacketHandler.Add(Define.dGAME_ANS_GRAND_CHAMPION_ROOM_INFO,         OnGameAnsGrandChampionRoomInfo);               // sGAME_ANS_GRAND_CHAMPION_ROOM_INFO
+        m_dicPacketHandler.Add(Define.dGAME_ANS_GRAND_CHAMPION_RESERVE_RANK_INFO, OnGameAnsGrandChampionReserveRankInfo);        // sGAME_ANS_GRAND_CHAMPION_RESERVE_RANK_INFO
+        m_dicPacketHandler.Add(Define.dGAME_ANS_GRAND_CHAMPION_FINAL_RANK_INFO,   OnGameAnsGrandChampionFinalRankInfo);          // sGAME_ANS_GRAND_CHAMPION_FINAL_RANK_INFO
+        m_dicPacketHandler.Add(Define.dGAME_ANS_GRAND_CHAMPION_REWARD,            OnGameAnsGrandChampionReward);                 // sGAME_ANS_GRAND_CHAMPION_REWARD
+        m_dicPacketHandler.Add(22467,                                             OnGameAnsEventMatchInfo);                      // sGAME_ANS_EVENTMATCH_INFO
+        m_dicPacketHandler.Add(22466,                                             OnGameAnsEventMatchRank);                      // sGAME_ANS_EVENTMATCH_RANK
     }
 }

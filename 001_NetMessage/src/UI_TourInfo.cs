@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Entry popup of a tour round: the round's name and period, and one fee button per entry fee of
+/// the round at the player's current try count (UI_TourInfoBnt starts the game).
+/// </summary>
+public class UI_TourInfo : GuiControl
+{
+    TexInfo m_ImgBG = TaiManager.Instance.GetInfo("ios_popup_bg_01");
+    TourRound m_Round;
+    List<TourFee> m_lstFee = new List<TourFee>();
+
+    public UI_TourInfo(GuiControl parent, TourRound round)
+    {
+        m_Round = round;
+        float w = (m_ImgBG != null ? m_ImgBG.Width : 600) * SCALE;
+        float h = (m_ImgBG != null ? m_ImgBG.Height : 400) * SCALE;
+        Init(parent, TextureMgr.AdjRect(new Rect(Screen.width / 2 - w / 2, Screen.height / 2 - h / 2, w, h)));
+
+        new UI_TourFeeInfoCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, -20, 0);
+
+        if (m_Round == null)
+            return;
+
+        m_lstFee = Singleton<TourManager>.Instance.GetListRoundFee(m_Round);
+        // Fee buttons sit side by side along the bottom, 200 apart, centred.
+        float start = -(m_lstFee.Count - 1) * 100f;
+        for (int i = 0; i < m_lstFee.Count; i++)
+            new UI_TourInfoBnt(this, start + 200f * i, -40f, m_lstFee[i]);
+    }
+
+    public override void Draw(Material mat)
+    {
+        if (m_ImgBG != null)
+            TextureMgr.Instance.DrawInfo(m_ImgBG, mRect.x, mRect.y, TextureMgr.AlignOPT.LEFT_TOP);
+        base.Draw(mat);
+        if (m_Round != null)
+            TextureMgr.Instance.DrawFont("font20", mRect.center.x, mRect.y + 60 * SCALE, m_Round.m_kTournament != null ? m_Round.m_kTournament.m_strName : string.Empty, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.2f, true, -1, true, false);
+    }
+}
