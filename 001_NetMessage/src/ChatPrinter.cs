@@ -1,4 +1,5 @@
 using UnityEngine;
+using eFontSize = UI_Chat_UGUI.eFontSize;
 
 //----------------------------------------------------------------------------------------------------
 public class ChatPrinter : MonoBehaviour

@@ -32,14 +32,16 @@ public class GuildMissionNode : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Scrolls the mission path to its right end, where this node stands.
+	/// Scrolls the mission path left until this node stands at the left edge of its view.
 	/// </summary>
 	public void LeftMoveNodePosition()
 	{
 		ScrollRect scroll = GetComponentInParent< ScrollRect >();
-		if( scroll != null )
+		if( scroll != null && scroll.content != null )
 		{
-			scroll.horizontalNormalizedPosition = 1f;
+			Vector3 pos = scroll.content.localPosition;
+			pos.x = -transform.localPosition.x;
+			scroll.content.localPosition = pos;
 		}
 	}
 }

@@ -32,6 +32,7 @@ public class UI_Chat_UGUI : UIBase
 		Middle,
 		Small,
 		Max,
+		Large = Big,
 	}
 	#endregion
 
