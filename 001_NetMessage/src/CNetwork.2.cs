@@ -140,6 +140,100 @@ public partial class CNetwork : Singleton<CNetwork>
         }
     }
 
+    //  우편함 열기
+    /// <summary>
+    /// The answer holds every mail of the box; the post manager sorts them into the tabs and keeps
+    /// the page shown of the current one.
+    /// </summary>
+    void OnGameAnsOpenMailbox(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        NetMessage.sGAME_ANS_OPEN_MAILBOX recv = new NetMessage.sGAME_ANS_OPEN_MAILBOX(OnError);
+        recv.ParseByteStream(ref packet.data);
+
+        if (recv.ack == 1)
+        {
+            System.Collections.Generic.List<Post> posts = new System.Collections.Generic.List<Post>();
+            for (int i = 0; i < recv.count; ++i)
+            {
+                posts.Add(new Post(recv.mailInfo[i]));
+            }
+            Singleton<PostManager>.Instance.SetMailBox(posts);
+
+            if (Singleton<PostManager>.Instance.mPostBox != null)
+            {
+                Singleton<PostManager>.Instance.mPostBox.SetOpenMailBox();
+            }
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recv, recv.err), ConstEHeader.EHTYPE.DEFAULT, null);
+        }
+    }
+
+    //  새 우편 알림
+    void OnGameNotRecvMail(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        NetMessage.sGAME_NOT_RECV_MAIL recv = new NetMessage.sGAME_NOT_RECV_MAIL(OnError);
+        recv.ParseByteStream(ref packet.data);
+
+        Singleton<PostManager>.Instance.OnRecvNewMail(new Post(recv.mailInfo));
+    }
+
+    //  우편 보내기
+    public bool GAME_REQ_SEND_MAIL(string loginId, string content)
+    {
+        SetBlockReservation((int)NetMessage.CONST_PACKITEM.PM_GAME_ANS_SEND_MAIL, true);
+        NetMessage.sGAME_REQ_SEND_MAIL sSend = new NetMessage.sGAME_REQ_SEND_MAIL(new Interface.AsyncSocketErrorEventHandler(this.OnError));
+        sSend.loginId = loginId.ToCharArray();
+        sSend.content = content.ToCharArray();
+        sSend.MakeByteStream(m_CClient);
+
+        return true;
+    }
+
+    /// <summary>
+    /// A sent mail empties the draft and the chosen friend, and the post box shows it again.
+    /// </summary>
+    void OnGameAnsSendMail(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        SetBlockReservation(false);
+        NetMessage.sGAME_ANS_SEND_MAIL recv = new NetMessage.sGAME_ANS_SEND_MAIL(OnError);
+        recv.ParseByteStream(ref packet.data);
+
+        if (recv.ack == 1)
+        {
+            Singleton<PostManager>.Instance.SetNick(string.Empty);
+            Singleton<PostManager>.Instance.SetContent(string.Empty);
+            Singleton<FriendManager>.Instance.SelectData = null;
+            CUtil.Instance.CreateMessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("Mailbox_Send_Complete"), ConstEHeader.EHTYPE.EH_TYPE_MESSAGEBOX_POST_REFRESH);
+            UIManager.Instance.OnReflesh();
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recv, recv.err), ConstEHeader.EHTYPE.DEFAULT, null);
+        }
+    }
+
+    //  우편 재화 모두 받기
+    void OnGameAnsRecvAllMailMoney(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        NetMessage.sGAME_ANS_RECV_ALL_MAIL_MONEY recv = new NetMessage.sGAME_ANS_RECV_ALL_MAIL_MONEY(OnError);
+        recv.ParseByteStream(ref packet.data);
+
+        if (recv.ack == 1)
+        {
+            if (Singleton<PostManager>.Instance.mPostBox != null)
+            {
+                Singleton<PostManager>.Instance.mPostBox.SetIsAllReceiveTrue();
+            }
+            UIManager.Instance.OnReflesh();
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recv, recv.err), ConstEHeader.EHTYPE.DEFAULT, null);
+        }
+    }
+
 	public bool GAME_REQ_CHECK_LOGINID(string loginId)
 	{
         NetMessage.sGAME_REQ_CHECK_LOGINID sSend = new NetMessage.sGAME_REQ_CHECK_LOGINID(new Interface.AsyncSocketErrorEventHandler(this.OnError));

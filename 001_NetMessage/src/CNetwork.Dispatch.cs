@@ -75,6 +75,10 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22598,                                             OnGameAnsTinyMailinfo);                        // sGAME_ANS_TINY_MAILINFO
         m_dicPacketHandler.Add(22599,                                             OnGameAnsDeleteMailAll);                       // sGAME_ANS_DELETE_MAIL_ALL
         m_dicPacketHandler.Add(22600,                                             OnGameAnsCheckLoginid);                        // sGAME_ANS_CHECK_LOGINID
+        m_dicPacketHandler.Add(22206,                                             OnGameAnsOpenMailbox);                         // sGAME_ANS_OPEN_MAILBOX
+        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_RECV_MAIL,                       OnGameNotRecvMail);                            // sGAME_NOT_RECV_MAIL
+        m_dicPacketHandler.Add(22210,                                             OnGameAnsSendMail);                            // sGAME_ANS_SEND_MAIL
+        m_dicPacketHandler.Add(22596,                                             OnGameAnsRecvAllMailMoney);                    // sGAME_ANS_RECV_ALL_MAIL_MONEY
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_SELECT_LANGUAGE,   OnGameAnsSelectLanguage);                      // sGAME_ANS_SELECT_LANGUAGE
         m_dicPacketHandler.Add(23413,                                             OnGAMENOTGAMESHOTCELEBRATION);                 // sGAME_NOT_GAME_SHOT_CELEBRATION
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_EVENT_BUFF_INFO,   OnGameAnsEventBuffDBInfo);                     // sGAME_ANS_EVENT_BUFF_INFO

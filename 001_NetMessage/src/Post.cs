@@ -1,6 +1,7 @@
 using System;
 using gs;
 using NetMessage;
+using eATTACH_TYPE = NetMessage.eATTACH_ITEM_TYPE;
 
 public class Post
 {

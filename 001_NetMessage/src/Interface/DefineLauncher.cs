@@ -215,6 +215,7 @@ namespace NetMessage
 		eATTACH_ITEM_TYPE_GP = ATTACH_GP,
 		eATTACH_ITEM_TYPE_HEART = ATTACH_HEART,
 		eATTACH_ITEM_TYPE_PROF_EXP = 24,
+		COMBINE_SHOP = 25,		// combined-shop goods: itemId is the goods id
 	}
 
 	public enum eBASE_BODY_TYPE
