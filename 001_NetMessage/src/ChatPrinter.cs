@@ -343,7 +343,7 @@ public class ChatPrinter : MonoBehaviour
 
     public static void SetScale()
     {
-        stModel kModel = DeviceModelMgr.Instance.getModelResolutionInfo();
+        stModel kModel = DeviceModelMgr.Instance.getModelInfo();
 
         if (kModel != null)
         {

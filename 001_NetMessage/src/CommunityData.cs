@@ -20,7 +20,9 @@ public partial class CommunityData
         FRIENDGIFT,
         FRIENDMAIL,
 
-        EVENTVIEW_KEY_MAX
+        EVENTVIEW_KEY_MAX,
+        eSERVERINDEX,
+        FRIENDGAME = eSERVERINDEX,
     };
 
     public struct sRewardContainer
@@ -41,6 +43,7 @@ public partial class CommunityData
         public Vector2      vRewardCountPos;//보상 텍스트 좌표
         public float        fRewardCountSize;	//보상 텍스트 크기
         public Color        colorReward;	//보상 텍스트 색
+        public bool         mIsRewardRecv;
     };
     
     /// eventType, 설정정보 등을 한 후 사용

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using UI_Friend = UI_Friend_UGUI;
 
 public class FriendManager : Singleton<FriendManager>
 {

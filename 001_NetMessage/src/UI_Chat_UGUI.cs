@@ -131,7 +131,7 @@ public class UI_Chat_UGUI : UIBase
 	public static string GetBannerImgName()
 	{
 		string curLocale = string.Empty;
-		if(XMLUtil.EnumToString(LocalizedMgr.Instance.LocalIndex, ref curLocale, "LOCALE_"))
+		if(XMLUtil.EnumToString<NetMessage.eLANGUAGE_CODE>(LocalizedMgr.Instance.LocalIndex, ref curLocale, "LOCALE_"))
 		{
 			return "Banner_Img_" + curLocale;
 		}
