@@ -70,6 +70,16 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22437,                                             OnGameAnsSponsorshipSpecialsponsorRewardinfo); // sGAME_ANS_SPONSORSHIP_SPECIALSPONSOR_REWARDINFO
         m_dicPacketHandler.Add(22438,                                             OnGameAnsSponsorshipRankingList);              // sGAME_ANS_SPONSORSHIP_RANKING_LIST
 
+        // CNetwork.Guild.cs
+        m_dicPacketHandler.Add(22399,                                             OnGameAnsMyGuildInfo);                         // sGAME_ANS_MY_GUILD_INFO
+        m_dicPacketHandler.Add(22400,                                             OnGameAnsGuildCreate);                         // sGAME_ANS_GUILD_CREATE
+        m_dicPacketHandler.Add(22401,                                             OnGameAnsGuildJoin);                           // sGAME_ANS_GUILD_JOIN
+        m_dicPacketHandler.Add(22402,                                             OnGameAnsGuildLeave);                          // sGAME_ANS_GUILD_LEAVE
+        m_dicPacketHandler.Add(22403,                                             OnGameAnsGuildMemberList);                     // sGAME_ANS_GUILD_MEMBER_LIST
+        m_dicPacketHandler.Add(22404,                                             OnGameAnsGuildList);                           // sGAME_ANS_GUILD_LIST
+        m_dicPacketHandler.Add(22405,                                             OnGameAnsGuildInfo);                           // sGAME_ANS_GUILD_INFO
+        m_dicPacketHandler.Add(22505,                                             OnGameAnsRecommendGuildList);                  // sGAME_ANS_RECOMMEND_GUILD_LIST
+
         // CNetwork.2.cs
         m_dicPacketHandler.Add(22597,                                             OnGameAnsSendMailInfo);                        // sGAME_ANS_SEND_MAIL_INFO
         m_dicPacketHandler.Add(22598,                                             OnGameAnsTinyMailinfo);                        // sGAME_ANS_TINY_MAILINFO

@@ -55,6 +55,10 @@ namespace gs
 
 		public static Color DarkRed = new Color(99f / 255f, 5f / 255f, 0f);
 
+		public static Color LightYellow = new Color(1f, 1f, 0.6f, 1f);
+
+		public static Color Sand = new Color(0.87f, 0.76f, 0.56f, 1f);
+
 
 		/// <summary>
 		/// nItemRank must be 0 to 4, or the array lookup throws IndexOutOfRangeException.
