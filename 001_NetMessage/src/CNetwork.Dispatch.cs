@@ -285,6 +285,10 @@ public partial class CNetwork : Singleton<CNetwork>
 
         // CNetwork_Msg_Game.cs
         m_dicPacketHandler.Add(22327,                                             OnGameAnsFriendFashionInfo);                   // sGAME_ANS_FRIEND_FASHION_INFO
+        m_dicPacketHandler.Add(22295,                                             OnGameAnsFriendInfo);                          // sGAME_ANS_FRIEND_INFO
+        m_dicPacketHandler.Add(22296,                                             OnGameAnsFriendAdd);                           // sGAME_ANS_FRIEND_ADD
+        m_dicPacketHandler.Add(22297,                                             OnGameAnsFriendDel);                           // sGAME_ANS_FRIEND_DEL
+        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_FRIEND_REQUEST,                  OnGameNotFriendRequest);                       // sGAME_NOT_FRIEND_REQUEST
         m_dicPacketHandler.Add(22277,                                             OnGameAnsSingleGameStart);                     // sGAME_ANS_SINGLE_GAME_START
         m_dicPacketHandler.Add(22278,                                             OnGameAnsSingleGameResult);                    // sGAME_ANS_SINGLE_GAME_RESULT
         m_dicPacketHandler.Add(22279,                                             OnGameAnsSingleGameFinish);                    // sGAME_ANS_SINGLE_GAME_FINISH

@@ -784,4 +784,139 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
     }
+
+    #region 친구 목록
+    /// <summary>
+    /// Friend rows of the answer: each friend with the friend's best round of the week.
+    /// </summary>
+    private FriendData MakeFriendData(long uId, char[] loginId, byte level, byte grade, int iconId)
+    {
+        FriendData data = new FriendData();
+        data.uid = uId;
+        data.strUserNick = CUtilPlugin.Instance.MakeString(loginId);
+        data.strNatinalCode = Singleton<HubProfileTexMgr>.Instance.GetCountry(uId);
+        data.nUserLevel = level;
+        data.eGrade = (NetMessage.eCHAR_GRADE)grade;
+        data.m_nIconId = iconId;
+        return data;
+    }
+
+    /// <summary>
+    /// The friend list replaces the one held; the received requests and the recommendations only
+    /// when the answer says they changed.
+    /// </summary>
+    void OnGameAnsFriendInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIEND_INFO ans = new sGAME_ANS_FRIEND_INFO(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.ack != 1)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.EH_NULL);
+            return;
+        }
+
+        FriendManager manager = Singleton<FriendManager>.Instance;
+        manager.ClearLists(FriendManager.eFriendState.FRIEND);
+        for (int i = 0; i < ans.friendCount && i < ans.friendInfos.Length; i++)
+        {
+            FRIEND_ADDITIONAL_INFO info = ans.friendInfos[i];
+            FriendData data = MakeFriendData(info.uId, info.loginId, info.level, info.grade, info.iconId);
+            data.nRecvCongratulate = info.recvCongratulate;
+            data.rankInfo = new FriendRankData(info.rankInfo);
+            data.rankInfo.uId = info.uId;
+            manager.SetFriendList(FriendManager.eFriendState.FRIEND, data);
+        }
+
+        if (ans.friendRequestUpdate != 0)
+        {
+            manager.ClearLists(FriendManager.eFriendState.RECV);
+            for (int i = 0; i < ans.friendRequestCount && i < ans.friendRequestInfos.Length; i++)
+            {
+                FRIEND_INFO info = ans.friendRequestInfos[i];
+                manager.SetFriendList(FriendManager.eFriendState.RECV, MakeFriendData(info.uId, info.loginId, info.level, info.grade, info.iconId));
+            }
+        }
+
+        if (ans.friendRecommendUpdate != 0)
+        {
+            manager.ClearLists(FriendManager.eFriendState.RECOMMEND);
+            for (int i = 0; i < ans.friendRecommendCount && i < ans.friendRecommendInfos.Length; i++)
+            {
+                FRIEND_INFO info = ans.friendRecommendInfos[i];
+                manager.SetFriendList(FriendManager.eFriendState.RECOMMEND, MakeFriendData(info.uId, info.loginId, info.level, info.grade, info.iconId));
+            }
+        }
+
+        manager.SetMyRank(ans.myRankInfo);
+        manager.RefreshData();
+        UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
+    #region 친구 추가
+    /// <summary>
+    /// The player asked for becomes a friend (a request the other side sent is accepted so); the
+    /// player leaves the received and recommended lists.
+    /// </summary>
+    void OnGameAnsFriendAdd(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIEND_ADD ans = new sGAME_ANS_FRIEND_ADD(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.ack != 1)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.EH_NULL);
+            return;
+        }
+
+        FriendManager manager = Singleton<FriendManager>.Instance;
+        FRIEND_ADDITIONAL_INFO info = ans.friendInfo;
+        FriendData data = MakeFriendData(info.uId, info.loginId, info.level, info.grade, info.iconId);
+        data.nRecvCongratulate = info.recvCongratulate;
+        data.rankInfo = new FriendRankData(info.rankInfo);
+        data.rankInfo.uId = info.uId;
+
+        manager.RemoveData(info.uId, FriendManager.eFriendState.RECV);
+        manager.RemoveData(info.uId, FriendManager.eFriendState.RECOMMEND);
+        manager.SetFriendList(FriendManager.eFriendState.FRIEND, data);
+        manager.RefreshData();
+        UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
+    #region 친구 삭제
+    /// <summary>
+    /// The player leaves the list the request named (friendType is the friend state).
+    /// </summary>
+    void OnGameAnsFriendDel(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIEND_DEL ans = new sGAME_ANS_FRIEND_DEL(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.ack != 1)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.EH_NULL);
+            return;
+        }
+
+        Singleton<FriendManager>.Instance.RemoveData(ans.uId, (FriendManager.eFriendState)ans.friendType);
+        Singleton<FriendManager>.Instance.RefreshData();
+        Singleton<DeletedFriendMgr>.Instance.RefreshUI();
+        UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
+    #region 친구 요청 알림
+    void OnGameNotFriendRequest(object o, CPacketWrapper packet)
+    {
+        sGAME_NOT_FRIEND_REQUEST not = new sGAME_NOT_FRIEND_REQUEST(OnError);
+        not.ParseByteStream(ref packet.data);
+
+        FRIEND_INFO info = not.friendRequestInfo;
+        Singleton<FriendManager>.Instance.SetFriendList(FriendManager.eFriendState.RECV, MakeFriendData(info.uId, info.loginId, info.level, info.grade, info.iconId));
+        Singleton<FriendManager>.Instance.NewRequest = true;
+        Singleton<FriendManager>.Instance.RefreshData();
+    }
+    #endregion
 }
