@@ -78,6 +78,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22403,                                             OnGameAnsGuildMemberList);                     // sGAME_ANS_GUILD_MEMBER_LIST
         m_dicPacketHandler.Add(22404,                                             OnGameAnsGuildList);                           // sGAME_ANS_GUILD_LIST
         m_dicPacketHandler.Add(22405,                                             OnGameAnsGuildInfo);                           // sGAME_ANS_GUILD_INFO
+        m_dicPacketHandler.Add(22412,                                             OnGameAnsGuildMasterChange);                   // sGAME_ANS_GUILD_MASTER_CHANGE
         m_dicPacketHandler.Add(22505,                                             OnGameAnsRecommendGuildList);                  // sGAME_ANS_RECOMMEND_GUILD_LIST
 
         // CNetwork.2.cs

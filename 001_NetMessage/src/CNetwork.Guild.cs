@@ -123,6 +123,35 @@ public partial class CNetwork : Singleton<CNetwork>
     }
     #endregion
 
+    #region 길드 마스터 변경
+    public void GAME_REQ_GUILD_MASTER_CHANGE(int guildUniqueId, long hubUniqueId)
+    {
+        sGAME_REQ_GUILD_MASTER_CHANGE kPacket = new sGAME_REQ_GUILD_MASTER_CHANGE(OnError);
+        kPacket.guildUniqueId = guildUniqueId;
+        kPacket.hubUniqueId = hubUniqueId;
+        kPacket.MakeByteStream(m_CClient);
+    }
+
+    /// <summary>
+    /// The master change mode ends, and the player's own place in the guild is fetched again.
+    /// </summary>
+    public void OnGameAnsGuildMasterChange(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_GUILD_MASTER_CHANGE kPacket = new sGAME_ANS_GUILD_MASTER_CHANGE(OnError);
+        kPacket.ParseByteStream(ref packet.data);
+
+        Singleton<GuildManager>.Instance.mChangeMasterMode = false;
+        if (kPacket.ack == 1)
+        {
+            GAME_REQ_MY_GUILD_INFO();
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(kPacket, kPacket.err), ConstEHeader.EHTYPE.Acceptable, null);
+        }
+    }
+    #endregion
+
     #region 길드 정보
     /// <summary>
     /// The guild searched for opens in its info window.
