@@ -907,6 +907,33 @@ public partial class CNetwork : Singleton<CNetwork>
     }
     #endregion
 
+    #region 친구 상세 정보
+    public void GAME_REQ_FRIEND_DETAIL_INFO(long uid)
+    {
+        sGAME_REQ_FRIEND_DETAIL_INFO req = new sGAME_REQ_FRIEND_DETAIL_INFO(OnError);
+        req.uId = uid;
+        req.MakeByteStream(m_CClient);
+    }
+
+    void OnGameAnsFriendDetailInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIEND_DETAIL_INFO ans = new sGAME_ANS_FRIEND_DETAIL_INFO(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.ack != 1)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.EH_NULL);
+            return;
+        }
+
+        if (Singleton<FriendManager>.Instance.IsMyFriend(ans.friendDetailInfo.uId))
+        {
+            Singleton<FriendManager>.Instance.SetFriendDetailInfo(ans.friendDetailInfo);
+        }
+        Singleton<FriendsInfoManager>.Instance.OnFriendDetailInfo(ans.friendDetailInfo);
+    }
+    #endregion
+
     #region 친구 요청 알림
     void OnGameNotFriendRequest(object o, CPacketWrapper packet)
     {

@@ -188,7 +188,7 @@ public class CommunityMgr : Singleton<CommunityMgr>
 	/// tiers should be listed in rising threshold order. With no tier reached the type stays cash
 	/// and the cash text is returned. Throws if no data exists for eventKey.
 	/// </summary>
-	public string GetCurrentReward(CommunityData.eEVENTVIEW_KEY eventKey)
+	public string GetCurrentReward(CommunityData.eEVENTVIEW_KEY eventKey = CommunityData.eEVENTVIEW_KEY.eSERVERINDEX)
 	{
 		string value = string.Empty;
 		gs.eREWARD_TYPE type = gs.eREWARD_TYPE.eTPYE_CASH;
@@ -262,7 +262,7 @@ public class CommunityMgr : Singleton<CommunityMgr>
 	/// <summary>
 	/// Largest threshold among active tiers for the current platform; 0 if none are active.
 	/// </summary>
-	public int GetMaxInviteCnt(CommunityData.eEVENTVIEW_KEY eventKey)
+	public int GetMaxInviteCnt(CommunityData.eEVENTVIEW_KEY eventKey = CommunityData.eEVENTVIEW_KEY.eSERVERINDEX)
 	{
 		int cnt = 0;
 		CommunityData data = GetCommunityData(eventKey);
@@ -296,7 +296,7 @@ public class CommunityMgr : Singleton<CommunityMgr>
 	/// True only when the count equals an active tier's threshold exactly. eventKey is ignored; the
 	/// server-index data is always used.
 	/// </summary>
-	public bool RewardCheck(CommunityData.eEVENTVIEW_KEY eventKey)
+	public bool RewardCheck(CommunityData.eEVENTVIEW_KEY eventKey = CommunityData.eEVENTVIEW_KEY.eSERVERINDEX)
 	{
 		string value = string.Empty;
 		gs.eREWARD_TYPE type = gs.eREWARD_TYPE.eTPYE_CASH;

@@ -9,6 +9,7 @@ public class FriendHubData
 		FRIEND_TYPE_HUB,
 		FRIEND_TYPE_FACEBOOK,
 		FRIEND_TYPE_MAX,
+		FRIEND_TYPE_DEFAULT = FRIEND_TYPE_HUB,
 	};
 	public long					uid;
 	public string				strUserNick	= string.Empty;

@@ -24,8 +24,12 @@ public class FriendUIManager : Singleton<FriendUIManager>
 	public eFRIEND_POPUP_INVITE_TYPE InviteType = eFRIEND_POPUP_INVITE_TYPE.eHUB;
 
 	public int RecvRequestFriendCount = 0;
-	public int RecvRequestUpdateCount = 0;
 	public int InviteFriendCount = 0;
+	/// <summary>
+	/// Rows one fill of the received and invite lists adds.
+	/// </summary>
+	public int RecvRequestUpdateCount = 30;
+	public int InviteUpdateCount = 30;
 
 	public UI_FriendAddPopupBg RootControl = null;
 	public UI_FriendAddPopupBg BGControl = null;

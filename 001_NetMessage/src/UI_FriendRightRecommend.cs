@@ -1,4 +1,5 @@
 using UnityEngine;
+using UI_FriendFindBtn = UI_FriendFindBtn2;
 
 /// <summary>
 /// Panel for recommended players. A search box sits above a shorter list, which starts at y 189
