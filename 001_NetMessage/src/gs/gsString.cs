@@ -36,17 +36,25 @@ namespace gs
 		}
 
 		/// <summary>
-		/// The grade's name without "CHAR_", e.g. NATIONAL_PRO_C (the enum also holds other
-		/// spellings of some values, so the CHAR_ one is looked up).
+		/// The name of the value that starts with prefix, without it: the enums also hold other
+		/// spellings of some values.
+		/// </summary>
+		private static string EnumName(System.Type type, int value, string prefix)
+		{
+			foreach (string name in System.Enum.GetNames(type))
+			{
+				if (name.StartsWith(prefix) && (int)System.Enum.Parse(type, name) == value)
+					return name.Substring(prefix.Length);
+			}
+			return value.ToString();
+		}
+
+		/// <summary>
+		/// e.g. NATIONAL_PRO_C for CHAR_NATIONAL_PRO_C.
 		/// </summary>
 		private static string GradeName(int grade)
 		{
-			foreach (string name in System.Enum.GetNames(typeof(eCHAR_GRADE)))
-			{
-				if (name.StartsWith("CHAR_") && (int)System.Enum.Parse(typeof(eCHAR_GRADE), name) == grade)
-					return name.Substring(5);
-			}
-			return grade.ToString();
+			return EnumName(typeof(eCHAR_GRADE), grade, "CHAR_");
 		}
 
 		/// <summary>
@@ -131,7 +139,7 @@ namespace gs
 		/// </summary>
 		public static string MoenyName(int moneyType)
 		{
-			return Singleton<LocalizedMgr>.Instance.GetLocalText("strkey_" + ((eMONEY_TYPE)moneyType).ToString().Replace("MONEY_TYPE_", string.Empty), false);
+			return Singleton<LocalizedMgr>.Instance.GetLocalText("strkey_" + EnumName(typeof(eMONEY_TYPE), moneyType, "MONEY_TYPE_"), false);
 		}
 
 		/// <summary>
