@@ -1,6 +1,6 @@
 // Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Behaviour): a working scene of game
 // objects with components, found by name, cloned, activated and destroyed as in Unity. Prefab placeholders (see
-// Resources) make their children and components on first look-up.
+// Resources) make their children and components on first look-up; a script added to one gets its references set.
 using System;
 using System.Collections.Generic;
 

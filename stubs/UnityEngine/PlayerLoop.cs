@@ -40,7 +40,8 @@ namespace UnityEngine
         public static bool HasQuit { get { return s_HasQuit; } }
 
         // Marks a game object as a placeholder: its missing children (Transform.Find, GetChild) and components
-        // (GetComponent, GetComponentInChildren) are made on first look-up, as for prefabs from Resources.
+        // (GetComponent, GetComponentInChildren) are made on first look-up, as for prefabs from Resources, and a
+        // script added to it gets its empty references set to such children.
         public static void MakePlaceholder(GameObject go) { go.m_Placeholder = true; }
 
         public static void Frame()

@@ -55,8 +55,71 @@ namespace UnityEngine
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(go, c);
+            if (go.m_Placeholder) FillReferences(c);
             if (go.activeInHierarchy && !go.m_IsAsset) NotifyActive(c, true);
             return c;
+        }
+
+        // A placeholder's new script gets the references a prefab asset would hold: each empty public or
+        // [SerializeField] GameObject or Component field of the program's classes (an array or List of them: one
+        // element) is set to the placeholder child named after the field, or to that child's component. A type
+        // already being filled further up is left empty, so a script that refers to its own kind ends there.
+        static readonly List<Type> s_Filling = new List<Type>();
+
+        static void FillReferences(Component c)
+        {
+            Assembly stubs = typeof(Object).Assembly;
+            Type type = c.GetType();
+            if (type.Assembly == stubs || s_Filling.Contains(type)) return;
+            s_Filling.Add(type);
+            try
+            {
+                for (Type t = type; t != null && t.Assembly != stubs; t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+                        if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                        Type ft = f.FieldType;
+                        object value = f.GetValue(c);
+                        if (ft.IsArray)
+                        {
+                            if (value != null && ((Array)value).Length > 0) continue;
+                            object e = Reference(c, f.Name, ft.GetElementType());
+                            if (e == null) continue;
+                            Array a = Array.CreateInstance(ft.GetElementType(), 1);
+                            a.SetValue(e, 0);
+                            f.SetValue(c, a);
+                        }
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                        {
+                            IList list = (IList)value;
+                            if (list != null && list.Count > 0) continue;
+                            object e = Reference(c, f.Name, ft.GetGenericArguments()[0]);
+                            if (e == null) continue;
+                            if (list == null) f.SetValue(c, list = (IList)Activator.CreateInstance(ft));
+                            list.Add(e);
+                        }
+                        else if ((Object)(value as Object) == null)
+                        {
+                            object e = Reference(c, f.Name, ft);
+                            if (e != null) f.SetValue(c, e);
+                        }
+                    }
+                }
+            }
+            finally { s_Filling.Remove(type); }
+        }
+
+        // The child named after the field (made if missing), or its component of that type; null for other types.
+        static object Reference(Component owner, string name, Type type)
+        {
+            bool component = typeof(Transform).IsAssignableFrom(type) || CanMake(type);
+            if (type != typeof(GameObject) && !component) return null;
+            Transform child = owner.transform.Find(name);
+            if (child == null) return null;
+            if (type == typeof(GameObject)) return child.gameObject;
+            return child.gameObject.GetComponent(type);
         }
 
         static bool HasComponent(GameObject go, Type t)
