@@ -133,6 +133,9 @@ public partial class UIManager : MonoBehaviour
         GameObject cameraObj = new GameObject("UGUICamera");
         cameraObj.transform.SetParent(transform, false);
         m_UICamera = cameraObj.AddComponent<Camera>();
+        m_UICamera.orthographic = true;
+        m_UICamera.orthographicSize = Screen.height * 0.5f;
+        cameraObj.transform.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, -10f);
 
         GameObject canvasObj = new GameObject("RootCanvas");
         canvasObj.transform.SetParent(transform, false);

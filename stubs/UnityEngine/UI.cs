@@ -47,18 +47,20 @@ namespace UnityEngine
             foreach (Canvas c in RootCanvases()) c.Fit();
         }
 
-        // A root canvas is the screen: its centre at the screen's, its size the screen's.
+        // A root canvas is the screen, wherever it hangs: its centre at the screen's, its size the screen's,
+        // unscaled and unrotated in the world.
         void Fit()
         {
-            if (gameObject.m_IsAsset || transform.parent != null) return;
+            if (gameObject.m_IsAsset || !IsRoot) return;
             RectTransform rt = (RectTransform)transform;
             rt.anchorMin = new Vector2(0.5f, 0.5f);
             rt.anchorMax = new Vector2(0.5f, 0.5f);
             rt.pivot = new Vector2(0.5f, 0.5f);
             rt.sizeDelta = new Vector2(Screen.width, Screen.height);
-            rt.localScale = Vector3.one;
-            rt.localRotation = Quaternion.identity;
-            rt.localPosition = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+            Vector3 ps = rt.parent != null ? rt.parent.lossyScale : Vector3.one;
+            rt.localScale = new Vector3(1f / ps.x, 1f / ps.y, 1f / ps.z);
+            rt.rotation = Quaternion.identity;
+            rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
         }
     }
 
