@@ -173,6 +173,8 @@ namespace UnityEngine
             return true;
         }
 
+        public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
+
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
         {
             if (image != null && Event.current != null && Event.current.type == EventType.Repaint) FrameDraw.Gui("texture", image.name, Place(position), color);

@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity;
         public const float PI = (float)Math.PI;
-        internal const float Deg2Rad = PI / 180f;
+        public const float Deg2Rad = PI / 180f;
         internal const float Rad2Deg = 180f / PI;
 
         public static float Sin(float f) { return (float)Math.Sin(f); }

@@ -154,6 +154,8 @@ namespace UnityEngine
         public bool Contains(string name) { return false; }
         [Obsolete]
         public Object Load(string name) { return null; }
+        [Obsolete]
+        public Object Load(string name, Type type) { return null; }
         public Object LoadAsset(string name) { return null; }
         public void Unload(bool unloadAllLoadedObjects) { }
     }

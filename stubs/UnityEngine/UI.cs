@@ -352,7 +352,24 @@ namespace UnityEngine.UI
         public float verticalNormalizedPosition
         {
             get { return GetNormalized(1); }
-            set { if (SetNormalized(value, 1)) m_OnValueChanged.Invoke(new Vector2(GetNormalized(0), GetNormalized(1))); }
+            set { if (SetNormalized(value, 1)) m_OnValueChanged.Invoke(normalizedPosition); }
+        }
+
+        public float horizontalNormalizedPosition
+        {
+            get { return GetNormalized(0); }
+            set { if (SetNormalized(value, 0)) m_OnValueChanged.Invoke(normalizedPosition); }
+        }
+
+        public Vector2 normalizedPosition
+        {
+            get { return new Vector2(GetNormalized(0), GetNormalized(1)); }
+            set
+            {
+                bool moved = SetNormalized(value.x, 0);
+                moved |= SetNormalized(value.y, 1);
+                if (moved) m_OnValueChanged.Invoke(normalizedPosition);
+            }
         }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { }
