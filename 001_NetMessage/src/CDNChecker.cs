@@ -50,11 +50,11 @@ public class CDNChecker : SingletonMonoBehaviour<CDNChecker>
     }
 
     /// <summary>
-    /// Called when the title object goes away with the title scene.
+    /// Called when the title object goes away with the title scene. The checker itself stays:
+    /// DownLoadOK is read for the rest of the run.
     /// </summary>
     public void DestroyObj()
     {
         mTitleObj = null;
-        Destroy(gameObject);
     }
 }
