@@ -132,19 +132,19 @@ public class AngleInfoRawImg : Singleton<AngleInfoRawImg> {
         }
 
         UnityEngine.GameObject sel_obj = null;
-        if (ttype == gs.TERRAINTYPE.TERRAIN_FAIRWAY) {
+        if (ttype == gs.TERRAINTYPE.TT_FAIRWAY) {
             sel_obj = m_sBallAngleObjects[gs.BALLANGLEOBJECTTYPE.FAIRWAY];
             m_eCurBallAngleObjectType = gs.BALLANGLEOBJECTTYPE.FAIRWAY;
         }
-        else if (ttype == gs.TERRAINTYPE.TERRAIN_HARD_FAIRWAY) {
-            sel_obj = m_sBallAngleObjects[gs.BALLANGLEOBJECTTYPE.PREFAIRWAY];
-            m_eCurBallAngleObjectType = gs.BALLANGLEOBJECTTYPE.PREFAIRWAY;
+        else if (ttype == gs.TERRAINTYPE.TT_CARA) {
+            sel_obj = m_sBallAngleObjects[gs.BALLANGLEOBJECTTYPE.FAIRWAY];
+            m_eCurBallAngleObjectType = gs.BALLANGLEOBJECTTYPE.FAIRWAY;
         }
-        else if (ttype == gs.TERRAINTYPE.TERRAIN_ROUGH) {
+        else if (ttype == gs.TERRAINTYPE.TT_SEMIROUGH) {
             sel_obj = m_sBallAngleObjects[gs.BALLANGLEOBJECTTYPE.SEMIROUGH];
             m_eCurBallAngleObjectType = gs.BALLANGLEOBJECTTYPE.SEMIROUGH;
         }
-        else if (ttype == gs.TERRAINTYPE.TERRAIN_ROAD) {
+        else if (ttype == gs.TERRAINTYPE.TT_ROAD) {
             sel_obj = m_sBallAngleObjects[gs.BALLANGLEOBJECTTYPE.HEAVYROUGH];
             m_eCurBallAngleObjectType = gs.BALLANGLEOBJECTTYPE.HEAVYROUGH;
         }

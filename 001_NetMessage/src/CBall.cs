@@ -175,8 +175,8 @@ public class CBall : MonoBehaviour{
 		SetSpin (CPhysics.Instance.MakeSpin (tspinamount, sspinamount, m_sVelocity));
 		SetRenderSpinRoll (UnityEngine.Random.Range (-180.0f, 180.0f));
 		SetRenderSpinPitch(0.0f);
-		SetState (isputting ? BALLSTATE.DROPPED : BALLSTATE.SHOT);
-		SetExtraState (BALLEXTRASTATE.NORMAL);
+		SetState (isputting ? BALLSTATE.BS_ROLL : BALLSTATE.BS_FLY);
+		SetExtraState (BALLEXTRASTATE.BES_NONE);
 	}
 
 	public void EnableRender(bool enable){
@@ -492,7 +492,7 @@ public class CBall : MonoBehaviour{
 
 	public bool IsBallStop(){
 		// Only the NORMAL state counts as stopped.
-		return m_eBallState==BALLSTATE.NORMAL;
+		return m_eBallState==BALLSTATE.BS_STOP;
 	}
 
 	public bool IsActive(){

@@ -4,37 +4,37 @@ using System.Collections.Generic;
 public class CEffectManager : Singleton<CEffectManager> {
 
 	static Dictionary<gs.INGAMEEFFECT, gs.INGAMEEFFECTTYPE> INGAMEEFFECTDICTIONARY = new Dictionary<gs.INGAMEEFFECT, gs.INGAMEEFFECTTYPE> (new INGAMEEFFECTComparer () ) {
-		{ gs.INGAMEEFFECT.SHOT_BUNKER, gs.INGAMEEFFECTTYPE.SHOT},
-		{ gs.INGAMEEFFECT.SHOT_FAIRWAY, gs.INGAMEEFFECTTYPE.SHOT},
-		{ gs.INGAMEEFFECT.SHOT_ROUGH, gs.INGAMEEFFECTTYPE.SHOT},
-		{ gs.INGAMEEFFECT.SHOT_PERFECTSHOT, gs.INGAMEEFFECTTYPE.SHOT},
-		{ gs.INGAMEEFFECT.SHOT_NICESHOT, gs.INGAMEEFFECTTYPE.SHOT},
+		{ gs.INGAMEEFFECT.IGE_BALLSHOT_BUNKER, gs.INGAMEEFFECTTYPE.IGET_BALLSHOT},
+		{ gs.INGAMEEFFECT.IGE_BALLSHOT_FAIRWAY, gs.INGAMEEFFECTTYPE.IGET_BALLSHOT},
+		{ gs.INGAMEEFFECT.IGE_BALLSHOT_ROUGH, gs.INGAMEEFFECTTYPE.IGET_BALLSHOT},
+		{ gs.INGAMEEFFECT.IGE_BALLSHOT_PERFECTSHOT, gs.INGAMEEFFECTTYPE.IGET_BALLSHOT},
+		{ gs.INGAMEEFFECT.IGE_BALLSHOT_NICESHOT, gs.INGAMEEFFECTTYPE.IGET_BALLSHOT},
 		
-		{ gs.INGAMEEFFECT.LANDING_BUNKER, gs.INGAMEEFFECTTYPE.LANDING},
-		{ gs.INGAMEEFFECT.LANDING_FAIRWAY, gs.INGAMEEFFECTTYPE.LANDING},
-		{ gs.INGAMEEFFECT.LANDING_ROUGH, gs.INGAMEEFFECTTYPE.LANDING},
-		{ gs.INGAMEEFFECT.LANDING_GREEN, gs.INGAMEEFFECTTYPE.LANDING},
+		{ gs.INGAMEEFFECT.IGE_BALLBOUND_BUNKER, gs.INGAMEEFFECTTYPE.IGET_BALLBOUND},
+		{ gs.INGAMEEFFECT.IGE_BALLBOUND_FAIRWAY, gs.INGAMEEFFECTTYPE.IGET_BALLBOUND},
+		{ gs.INGAMEEFFECT.IGE_BALLBOUND_ROUGH, gs.INGAMEEFFECTTYPE.IGET_BALLBOUND},
+		{ gs.INGAMEEFFECT.IGE_BALLBOUND_GREEN, gs.INGAMEEFFECTTYPE.IGET_BALLBOUND},
 		
-		{ gs.INGAMEEFFECT.FLY_SKILL_1, gs.INGAMEEFFECTTYPE.FLY},
-		{ gs.INGAMEEFFECT.FLY_SKILL_2, gs.INGAMEEFFECTTYPE.FLY},
-		{ gs.INGAMEEFFECT.FLY_SKILL_3, gs.INGAMEEFFECTTYPE.FLY},
+		{ gs.INGAMEEFFECT.IGE_BALLFLYING_SKILL1, gs.INGAMEEFFECTTYPE.IGET_BALLFLYING},
+		{ gs.INGAMEEFFECT.IGE_BALLFLYING_SKILL2, gs.INGAMEEFFECTTYPE.IGET_BALLFLYING},
+		{ gs.INGAMEEFFECT.IGE_BALLFLYING_SKILL3, gs.INGAMEEFFECTTYPE.IGET_BALLFLYING},
 		
-		{ gs.INGAMEEFFECT.HOLEIN_ALBATROSS, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_EAGLE, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_BIRDIE, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_ALBATROSS_GHOST, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_EAGLE_GHOST, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_BIRDIE_GHOST, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_LONG, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLEIN_GHOST, gs.INGAMEEFFECTTYPE.HOLE},
-		{ gs.INGAMEEFFECT.HOLE_POSITION, gs.INGAMEEFFECTTYPE.HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_ALBATROSS, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_EAGLE, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_BIRDIE, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_ALBATROSSLONG, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_EAGLELONG, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_BIRDIELONG, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_LONG, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_GHOST, gs.INGAMEEFFECTTYPE.IGET_HOLE},
+		{ gs.INGAMEEFFECT.IGE_HOLE_POSITION, gs.INGAMEEFFECTTYPE.IGET_HOLE},
 		
-		{ gs.INGAMEEFFECT.CONG_ALBATROSS, gs.INGAMEEFFECTTYPE.CONG},
-		{ gs.INGAMEEFFECT.CONG_EAGLE, gs.INGAMEEFFECTTYPE.CONG},
+		{ gs.INGAMEEFFECT.IGE_CONGRATULATION_ALBATROSS, gs.INGAMEEFFECTTYPE.IGET_CONGRATULATION},
+		{ gs.INGAMEEFFECT.IGE_CONGRATULATION_EAGLE, gs.INGAMEEFFECTTYPE.IGET_CONGRATULATION},
 		
-		{ gs.INGAMEEFFECT.FLY_SPEED, gs.INGAMEEFFECTTYPE.FLY_SPEED},
-		{ gs.INGAMEEFFECT.FLY_SPEED_FORWARD, gs.INGAMEEFFECTTYPE.FLY_SPEED_FORWARD},
-		{ gs.INGAMEEFFECT.FLY_PARACHUTE, gs.INGAMEEFFECTTYPE.FLY_PARACHUTE},
+		{ gs.INGAMEEFFECT.IGE_CAMERA_CHASING, gs.INGAMEEFFECTTYPE.IGET_CAMERA},
+		{ gs.INGAMEEFFECT.IGE_FIXEDCAMERA_FLOWER, gs.INGAMEEFFECTTYPE.IGET_FIXEDCAMERA},
+		{ gs.INGAMEEFFECT.IGE_FLY_PARACHUTE, gs.INGAMEEFFECTTYPE.IGET_PARACHUTE},
 	};
 
 	/// <summary>
@@ -125,13 +125,13 @@ public class CEffectManager : Singleton<CEffectManager> {
 
 			// Throws KeyNotFoundException if an enum value below 25 has no dictionary entry.
 			gs.INGAMEEFFECTTYPE type = INGAMEEFFECTDICTIONARY[((gs.INGAMEEFFECT)i)];
-			if (type == gs.INGAMEEFFECTTYPE.HOLE) {
+			if (type == gs.INGAMEEFFECTTYPE.IGET_HOLE) {
 				m_sInGameEffect [i].m_sObject.transform.position = CTerrain.Instance ().GetHolePos ();
 			}
 
 			switch ((gs.INGAMEEFFECT)i) {
-			case gs.INGAMEEFFECT.SHOT_FAIRWAY:
-			case gs.INGAMEEFFECT.SHOT_ROUGH:
+			case gs.INGAMEEFFECT.IGE_BALLSHOT_FAIRWAY:
+			case gs.INGAMEEFFECT.IGE_BALLSHOT_ROUGH:
 				MeshRenderer[] meshRenders = m_sInGameEffect [i].m_sObject.GetComponentsInChildren<MeshRenderer> ();
 				foreach (MeshRenderer r in meshRenders) {
 					if (r.material.name.Contains ("divot_ground")) {
@@ -201,33 +201,33 @@ public class CEffectManager : Singleton<CEffectManager> {
 			m_sInGameEffect [(int)effect].m_sObject.SetActiveRecursively(true);
 			m_sInGameEffect [(int)effect].m_bPlaying = true;
 			switch (INGAMEEFFECTDICTIONARY[(effect)]) {
-			case gs.INGAMEEFFECTTYPE.SHOT:
-			case gs.INGAMEEFFECTTYPE.LANDING:
-			case gs.INGAMEEFFECTTYPE.FLY:
+			case gs.INGAMEEFFECTTYPE.IGET_BALLSHOT:
+			case gs.INGAMEEFFECTTYPE.IGET_BALLBOUND:
+			case gs.INGAMEEFFECTTYPE.IGET_BALLFLYING:
 				m_sInGameEffect [(int)effect].m_sObject.transform.position = player.GetBallPos ();
 				break;
-			case gs.INGAMEEFFECTTYPE.CONG:
+			case gs.INGAMEEFFECTTYPE.IGET_CONGRATULATION:
 				m_sInGameEffect [(int)effect].m_sObject.transform.position = player.GetBallSourcePosition ();
 				break;
-			case gs.INGAMEEFFECTTYPE.FLY_SPEED:
+			case gs.INGAMEEFFECTTYPE.IGET_CAMERA:
 				m_sInGameEffect [(int)effect].m_sObject.transform.position = CameraManager.Instance.GetPos ();
 				break;
-			case gs.INGAMEEFFECTTYPE.FLY_SPEED_FORWARD:
+			case gs.INGAMEEFFECTTYPE.IGET_FIXEDCAMERA:
 				m_sInGameEffect [(int)effect].m_sObject.transform.position = CameraManager.Instance.GetPos ();
 				break;
-			case gs.INGAMEEFFECTTYPE.HOLE:
+			case gs.INGAMEEFFECTTYPE.IGET_HOLE:
 				// Ghost hole-ins also trigger the long hole-in effect through a recursive Play.
-				if (effect == gs.INGAMEEFFECT.HOLEIN_ALBATROSS_GHOST || effect == gs.INGAMEEFFECT.HOLEIN_EAGLE_GHOST || effect == gs.INGAMEEFFECT.HOLEIN_BIRDIE_GHOST) {
-					Play (gs.INGAMEEFFECT.HOLEIN_LONG);
-				} else if (effect == gs.INGAMEEFFECT.HOLEIN_GHOST) {
+				if (effect == gs.INGAMEEFFECT.IGE_HOLE_ALBATROSSLONG || effect == gs.INGAMEEFFECT.IGE_HOLE_EAGLELONG || effect == gs.INGAMEEFFECT.IGE_HOLE_BIRDIELONG) {
+					Play (gs.INGAMEEFFECT.IGE_HOLE_LONG);
+				} else if (effect == gs.INGAMEEFFECT.IGE_HOLE_GHOST) {
 					EffectSoundManager.Instance.PlayOneShot( "GhostFX", 1f );
-				} else if (effect != gs.INGAMEEFFECT.HOLE_POSITION && effect != gs.INGAMEEFFECT.HOLEIN_BIRDIE) {
+				} else if (effect != gs.INGAMEEFFECT.IGE_HOLE_POSITION && effect != gs.INGAMEEFFECT.IGE_HOLE_BIRDIE) {
 					EffectSoundManager.Instance.PlayOneShot( "Putting_goal", 1f );
 				}
 				break;
 			}
 			switch (INGAMEEFFECTDICTIONARY[(effect)]) {
-			case gs.INGAMEEFFECTTYPE.SHOT:
+			case gs.INGAMEEFFECTTYPE.IGET_BALLSHOT:
 				Vector3 ballPos = player.GetBallSourcePosition ();
 				Vector3 hitTargetPos = Target.Instance.GetFullDistPosition ();
 				// Only the horizontal direction from ball to target is used. Vector3.Angle is
@@ -286,7 +286,7 @@ public class CEffectManager : Singleton<CEffectManager> {
 			if (m_sInGameEffect [i] != null) {
 				if (m_sInGameEffect [i].m_bPlaying && player != null) {
 					switch (INGAMEEFFECTDICTIONARY[((gs.INGAMEEFFECT)i)]) {
-					case gs.INGAMEEFFECTTYPE.FLY:
+					case gs.INGAMEEFFECTTYPE.IGET_BALLFLYING:
 						m_sInGameEffect [i].m_sObject.transform.position = player.GetBallPos ();
 						if (m_sInGameEffect [i].m_sTrailRenderer != null) {
 							foreach (TrailRenderer tr in m_sInGameEffect[i].m_sTrailRenderer) {
@@ -302,7 +302,7 @@ public class CEffectManager : Singleton<CEffectManager> {
 							Stop ((gs.INGAMEEFFECT)i);
 						}
 						break;
-					case gs.INGAMEEFFECTTYPE.FLY_SPEED:
+					case gs.INGAMEEFFECTTYPE.IGET_CAMERA:
 						m_sInGameEffect [i].m_sObject.transform.position = CameraManager.Instance.GetPos ();
 						// The effect looks away from the camera's look direction.
 						m_sInGameEffect [i].m_sObject.transform.LookAt (
@@ -312,7 +312,7 @@ public class CEffectManager : Singleton<CEffectManager> {
 							Stop ((gs.INGAMEEFFECT)i);
 						}
 						break;
-					case gs.INGAMEEFFECTTYPE.FLY_SPEED_FORWARD:
+					case gs.INGAMEEFFECTTYPE.IGET_FIXEDCAMERA:
 						m_sInGameEffect [i].m_sObject.transform.position = CameraManager.Instance.GetPos ();
 						break;
 					}

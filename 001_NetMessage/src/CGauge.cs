@@ -170,7 +170,7 @@ public class CGauge : MonoBehaviour
 		// The penalty is applied only for the local player's own shot.
 		if (zPlayer != null && zPlayer.IsMyPlayer()) 
 		{
-			float fnormalable = CGaugeData.Instance.fImpactZoneMaxDistPercent[(int)impactzone, (int)gs.GAUGEFACTORTYPE.NORMAL];
+			float fnormalable = CGaugeData.Instance.fImpactZoneMaxDistPercent[(int)impactzone, (int)gs.GAUGEFACTORTYPE.GF_FAIRWAY];
 			float penalty = Singleton<RoomManager>.Instance.MyPlayer.m_sClubOptionTypeGroup.GetClubOptionPenaltyRatio();
 
 			// 인거리 초과
@@ -191,7 +191,7 @@ public class CGauge : MonoBehaviour
 		CPlayer zPlayer = CPlayerManager.CurPlayerInstance();
 		if (zPlayer != null && zPlayer.IsMyPlayer()) 
 		{
-			float fnormalable = CGaugeData.Instance.fImpactZoneMaxDistPercent[(int)impactzone, (int)gs.GAUGEFACTORTYPE.NORMAL];
+			float fnormalable = CGaugeData.Instance.fImpactZoneMaxDistPercent[(int)impactzone, (int)gs.GAUGEFACTORTYPE.GF_FAIRWAY];
 			float penalty = Singleton<RoomManager>.Instance.MyPlayer.m_sClubOptionTypeGroup.GetClubOptionPenaltyRatio();
 
 			// 인거리 초과
@@ -212,7 +212,7 @@ public class CGauge : MonoBehaviour
 		CPlayer zPlayer = CPlayerManager.CurPlayerInstance();
 		if (zPlayer != null && zPlayer.IsMyPlayer()) 
 		{
-			float fnormalable = CGaugeData.Instance.fImpactZoneMaxDistPercent[(int)impactzone, (int)gs.GAUGEFACTORTYPE.NORMAL];
+			float fnormalable = CGaugeData.Instance.fImpactZoneMaxDistPercent[(int)impactzone, (int)gs.GAUGEFACTORTYPE.GF_FAIRWAY];
 			float penalty = Singleton<RoomManager>.Instance.MyPlayer.m_sClubOptionTypeGroup.GetClubOptionPenaltyRatio();
 
 			// 인거리 초과
@@ -257,7 +257,7 @@ public class CGauge : MonoBehaviour
 
         TERRAINGROUP terraingroup = player.GetBallTerrainGroup();
         // A ball on an obstacle is treated as lying flat.
-        if (terraingroup == TERRAINGROUP.OBSTACLE)
+        if (terraingroup == TERRAINGROUP.TG_OBSTACLE)
         {
             m_fSlopeFB = 0f;
             m_fSlopeLR = 0f;
@@ -378,29 +378,29 @@ public class CGauge : MonoBehaviour
 		// skill case matches.
 		m_eGaugeFactorType = CConst.GAUGEFACTORTYPEDICTIONARY[ballterraingroup];
 
-		if (isSkilluse && curskill == gs.SKILL.S09)
+		if (isSkilluse && curskill == gs.SKILL.SKILL_BACKSPINBUNKERSHOT)
 		{
-			m_eGaugeFactorType = GAUGEFACTORTYPE.DIRT_NORMAL;
+			m_eGaugeFactorType = GAUGEFACTORTYPE.GF_BUNKERSHOT;
 		}
-		else if (isSkilluse && curskill == gs.SKILL.S08 && player.GetBallExtraState() == BALLEXTRASTATE.Heel)
+		else if (isSkilluse && curskill == gs.SKILL.SKILL_ROUGHSHOT && player.GetBallExtraState() == BALLEXTRASTATE.BEG_ROUGHFLOAT)
 		{
-			m_eGaugeFactorType = GAUGEFACTORTYPE.BANANA;
+			m_eGaugeFactorType = GAUGEFACTORTYPE.GF_SEMIROUGHFLOATSHOT;
 		}
-		else if (isSkilluse && curskill == gs.SKILL.S08 && ballterraingroup == TERRAINGROUP.GREEN_RAIN)
+		else if (isSkilluse && curskill == gs.SKILL.SKILL_ROUGHSHOT && ballterraingroup == TERRAINGROUP.TG_SEMIROUGH)
 		{
-			m_eGaugeFactorType = GAUGEFACTORTYPE.WATER_NORMAL;
+			m_eGaugeFactorType = GAUGEFACTORTYPE.GF_SEMIROUGHSHOT;
 		}
-		else if (isSkilluse && curskill == gs.SKILL.S08 && ballterraingroup == TERRAINGROUP.GREEN_SNOW)
+		else if (isSkilluse && curskill == gs.SKILL.SKILL_ROUGHSHOT && ballterraingroup == TERRAINGROUP.TG_HEAVYROUGH)
 		{
-			m_eGaugeFactorType = GAUGEFACTORTYPE.ICE_NORMAL;
+			m_eGaugeFactorType = GAUGEFACTORTYPE.GF_HEAVYROUGHSHOT;
 		}
-		else if (player.GetBallExtraState() == BALLEXTRASTATE.Attacked)
+		else if (player.GetBallExtraState() == BALLEXTRASTATE.BES_BUNKEREGG)
 		{
-			m_eGaugeFactorType = GAUGEFACTORTYPE.SLAVE_NORMAL;
+			m_eGaugeFactorType = GAUGEFACTORTYPE.GF_BUNKEREGG;
 		}
-		else if (player.GetBallExtraState() == BALLEXTRASTATE.Heel)
+		else if (player.GetBallExtraState() == BALLEXTRASTATE.BEG_ROUGHFLOAT)
 		{
-			m_eGaugeFactorType = GAUGEFACTORTYPE.HEEL_NORMAL;
+			m_eGaugeFactorType = GAUGEFACTORTYPE.GF_SEMIROUGHFLOAT;
 		}
 	}
 
@@ -437,12 +437,12 @@ public class CGauge : MonoBehaviour
 
 		// The constants are in milliseconds and the * 0.001f converts them to seconds. Only
 		// GOODZONE is derived from stats.
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.PERFECTZONE] = CConst.GAUGE_IMPACT_PERFECTZONE_HALFTIME * 0.001f;
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.MAXZONE] = CConst.GAUGE_IMPACT_GOODZONE_MAXHALFTIME * 0.001f;
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.NORMALZONE] = CConst.GAUGE_IMPACT_NORMALZONE_HALFTIME * 0.001f;
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.MISSZONE] = CConst.GAUGE_IMPACT_MISSZONE_HALFTIME * 0.001f;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_PERFECT] = CConst.GAUGE_IMPACT_PERFECTZONE_HALFTIME * 0.001f;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_GOOD] = CConst.GAUGE_IMPACT_GOODZONE_MAXHALFTIME * 0.001f;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NORMAL] = CConst.GAUGE_IMPACT_NORMALZONE_HALFTIME * 0.001f;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_MISS] = CConst.GAUGE_IMPACT_MISSZONE_HALFTIME * 0.001f;
 
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.GOODZONE] = nicezonetime * 0.001f;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NICE] = nicezonetime * 0.001f;
 
 		float factoryshotpercent = 1f;
 
@@ -451,7 +451,7 @@ public class CGauge : MonoBehaviour
 			factoryshotpercent += Singleton<RoomManager>.Instance.MyPlayer.m_sClubOptionTypeGroup.GetClubOptionShotgaugeRatio(eABILITY_TYPE.Impact);
 		}
 
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.GOODZONE] *= factoryshotpercent;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NICE] *= factoryshotpercent;
 
 		float perfectzonefactoryshotpercent = 1f;
 
@@ -466,11 +466,11 @@ public class CGauge : MonoBehaviour
 		// item.
 		if( nUseGodLevelSpeedItemEffectValue > 0)
 		{
-			m_fGaugeZoneHalfTime[(int)IMPACTZONE.GOODZONE] = m_fGaugeZoneHalfTime[(int)IMPACTZONE.MAXZONE];
+			m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NICE] = m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_GOOD];
 		}
         else if (nUseItemEffectValue > 0)
 		{
-			m_fGaugeZoneHalfTime[(int)IMPACTZONE.GOODZONE] *= (1 + 0.01f * nUseItemEffectValue);
+			m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NICE] *= (1 + 0.01f * nUseItemEffectValue);
 		}
 
 		int nUsePerfectZoneTimeItemEffectValue = player.GetUseItemEffectValue( eITEM_EFFECT_TYPE.PERFECTZONETIME );
@@ -481,14 +481,14 @@ public class CGauge : MonoBehaviour
 			perfectzonefactoryshotpercent = nUsePerfectZoneTimeItemEffectValue;
 		}
 
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.PERFECTZONE] *= perfectzonefactoryshotpercent;
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_PERFECT] *= perfectzonefactoryshotpercent;
 
 		// 최소값 설정(최대존보다 현재 완전존이 커서는 안된다)
-		m_fGaugeZoneHalfTime[(int)IMPACTZONE.GOODZONE] = Mathf.Min(m_fGaugeZoneHalfTime[(int)IMPACTZONE.MAXZONE], m_fGaugeZoneHalfTime[(int)IMPACTZONE.GOODZONE]);
+		m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NICE] = Mathf.Min(m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_GOOD], m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_NICE]);
 
 
 		if( CEngine.Instance.m_bTestLog )
-			Singleton<LogManager>.Instance.LogError( "impactzone : " + Singleton<GameHistoryManager>.Instance.m_kUseItemRecord.SelectItem + ", " + nUsePerfectZoneTimeItemEffectValue + ", " + m_fGaugeZoneHalfTime[(int)IMPACTZONE.PERFECTZONE] );
+			Singleton<LogManager>.Instance.LogError( "impactzone : " + Singleton<GameHistoryManager>.Instance.m_kUseItemRecord.SelectItem + ", " + nUsePerfectZoneTimeItemEffectValue + ", " + m_fGaugeZoneHalfTime[(int)IMPACTZONE.IZ_PERFECT] );
 	}
 
 	public bool CatchImpactZone(float swingtime)
@@ -501,14 +501,14 @@ public class CGauge : MonoBehaviour
 		m_bShotRecoveryInvoked = false;
 		// Relies on the zones being declared in enum order from PERFECTZONE to MAXZONE, and on
 		// each index above PERFECTZONE having a predecessor at i - 1.
-		for (int i = (int)IMPACTZONE.PERFECTZONE; i <= (int)IMPACTZONE.MAXZONE; i++)
+		for (int i = (int)IMPACTZONE.IZ_PERFECT; i <= (int)IMPACTZONE.IZ_GOOD; i++)
 		{
 			if (deltaswingtime < m_fGaugeZoneHalfTime[i])
 			{
 				m_eImpactZone = (IMPACTZONE)i;
 				// The ratio is the position inside the matched zone's band. Example: half-times
 				// 0.02 and 0.06 with a delta of 0.04 give 0.5. PERFECTZONE always gives 0.
-				m_fImpactZoneRatio = (m_eImpactZone == IMPACTZONE.PERFECTZONE) ? 0 : ((deltaswingtime - m_fGaugeZoneHalfTime[i - 1]) / (m_fGaugeZoneHalfTime[i] - m_fGaugeZoneHalfTime[i - 1]));
+				m_fImpactZoneRatio = (m_eImpactZone == IMPACTZONE.IZ_PERFECT) ? 0 : ((deltaswingtime - m_fGaugeZoneHalfTime[i - 1]) / (m_fGaugeZoneHalfTime[i] - m_fGaugeZoneHalfTime[i - 1]));
 
 				return true;
 			}
@@ -631,15 +631,15 @@ public class CGauge : MonoBehaviour
 
 		// The PW, AW and SW clubs each have their own top time, and every other club uses the
 		// normal one.
-		if( clubtype == gs.CLUBTYPE.PW )
+		if( clubtype == gs.CLUBTYPE.CT_PW )
 		{
 			return CConst.BARGAUGE_TOPTIME_LONGPUTT;
 		}
-		else if( clubtype == gs.CLUBTYPE.AW )
+		else if( clubtype == gs.CLUBTYPE.CT_AW )
 		{
 			return CConst.BARGAUGE_TOPTIME_MIDDLEPUTT;
 		}
-		else if( clubtype == gs.CLUBTYPE.SW )
+		else if( clubtype == gs.CLUBTYPE.CT_SW )
 		{
 			return CConst.BARGAUGE_TOPTIME_SHORTPUTT;
 		}

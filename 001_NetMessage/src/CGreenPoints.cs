@@ -55,8 +55,8 @@ public class CGreenPoints : MonoBehaviour {
 
 		float terrainheight = 0f;
 		Vector3 terrainnormal = Vector3.up;
-		gs.TERRAINTYPE terrainType = gs.TERRAINTYPE.COUNT;
-		gs.TERRAINGROUP terraingroup = gs.TERRAINGROUP.COUNT;
+		gs.TERRAINTYPE terrainType = gs.TERRAINTYPE.TT_UNKNOWN;
+		gs.TERRAINGROUP terraingroup = gs.TERRAINGROUP.TG_COUNT;
 
 		int pointcount = 0;
 		for( float i = SquarePos.x ; i < SquarePos.x + CHECKSQUARESIZE ; i++ )
@@ -66,7 +66,7 @@ public class CGreenPoints : MonoBehaviour {
 				Vector3 fromSky = new Vector3( i, SquarePos.y, j );
 				CTerrain.Instance().GetTerrainInfo( fromSky, out terrainheight, out terrainnormal, out terrainType, out terraingroup );
 
-				if( terrainType == gs.TERRAINTYPE.GREEN )
+				if( terrainType == gs.TERRAINTYPE.TT_GREEN )
 				{
 					listPoints.Add( new Vector3( fromSky.x, terrainheight, fromSky.z ) );
 					pointcount++;

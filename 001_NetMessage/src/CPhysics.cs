@@ -94,7 +94,7 @@ public class CPhysics
 	private float m_fLastTreeLeafBoundTime;
 	
 	private gs.BALLSTATE m_eCurBallState;
-	private gs.BALLEXTRASTATE m_eCurBallExtraState = gs.BALLEXTRASTATE.NONE;
+	private gs.BALLEXTRASTATE m_eCurBallExtraState = gs.BALLEXTRASTATE.BES_NONE;
 	private UnityEngine.Vector3 m_sCurBallPos = UnityEngine.Vector3.zero;
 	private UnityEngine.Vector3 m_sCurBallVelocity = UnityEngine.Vector3.zero;
 	private UnityEngine.Vector3 m_sCurBallAccel = UnityEngine.Vector3.zero;
@@ -104,14 +104,14 @@ public class CPhysics
 	private UnityEngine.Vector3 m_sCurNormal = UnityEngine.Vector3.zero;
 	private gs.TERRAINGROUP m_eCurTGroup;
 	private float m_fCurHoleDistXZ;
-	private gs.HOLEAREA m_eCurHoleArea = gs.HOLEAREA.NULL;
+	private gs.HOLEAREA m_eCurHoleArea = gs.HOLEAREA.HOLEAREA_NOTHOLEAREA;
 
 	private bool m_bCurBallTerrainBound;
 	private bool m_bCurBallObjectBound;
 	private bool m_bCurBallHoleBottomBound;
 	private string m_eCurBallSoundClip;
 	private float m_fCurBallSoundVolume = 1.0f;
-	private gs.INGAMEEFFECT m_eCurBallEffect = gs.INGAMEEFFECT.NULL;
+	private gs.INGAMEEFFECT m_eCurBallEffect = gs.INGAMEEFFECT.IGE_COUNT;
 	
 	private bool m_bHoleBottomCollide;
 	public bool m_bWaterHazardIn;
@@ -144,7 +144,7 @@ public class CPhysics
 	{
 		m_sSourcePos = pos;
 		m_sCurBallPos = pos;
-		m_eCurBallState = gs.BALLSTATE.STOP;
+		m_eCurBallState = gs.BALLSTATE.BS_STOP;
 		m_sCurBallVelocity = UnityEngine.Vector3.zero;
 		m_fCurHoleDistXZ = CUtilPlugin.Instance.GetDistXZ(m_sHolepos, m_sCurBallPos);
 		m_eCurTType = CTerrain.Instance().GetTerrainType(pos);
@@ -187,7 +187,7 @@ public class CPhysics
 
 		float HoleHeight = 0.0f;
 		UnityEngine.Vector3 Normal = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
-		gs.TERRAINTYPE type = gs.TERRAINTYPE.OB;
+		gs.TERRAINTYPE type = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
 		gs.TERRAINGROUP group;
 		gs.HOLEAREA area;
 		UnityEngine.Vector3 pos = UnityEngine.Vector3.zero;
@@ -197,13 +197,13 @@ public class CPhysics
 		
 		while (fDistSeed > 0.0f)
 		{
-			while (type != gs.TERRAINTYPE.FAIRWAY)
+			while (type != gs.TERRAINTYPE.TT_FAIRWAY)
 			{
 				x = UnityEngine.Mathf.Cos(radiantemp) * fDistSeed;
 				y = UnityEngine.Mathf.Sin(radiantemp) * fDistSeed;
 
 				pos = new UnityEngine.Vector3(aHolePos.x + x, aHolePos.y, aHolePos.z + y);
-				GetTerrainInfo(pos, gs.BALLSTATE.STOP, 0.0f, out HoleHeight, out Normal, out type, out group, out area);
+				GetTerrainInfo(pos, gs.BALLSTATE.BS_STOP, 0.0f, out HoleHeight, out Normal, out type, out group, out area);
 
 				radiantemp += 0.01f;
 				// 57.29578 converts radians to degrees. The angle resets to 0 after the wrap, so a
@@ -215,7 +215,7 @@ public class CPhysics
 				}
 			}
 			
-			if (type == gs.TERRAINTYPE.FAIRWAY)
+			if (type == gs.TERRAINTYPE.TT_FAIRWAY)
 			{
 				break;
 			}
@@ -238,7 +238,7 @@ public class CPhysics
 
 		float HoleHeight = 0.0f;
 		UnityEngine.Vector3 Normal = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
-		gs.TERRAINTYPE type = gs.TERRAINTYPE.OB;
+		gs.TERRAINTYPE type = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
 		gs.TERRAINGROUP group;
 		gs.HOLEAREA area;
 		UnityEngine.Vector3 pos = UnityEngine.Vector3.zero;
@@ -248,13 +248,13 @@ public class CPhysics
 		
 		while (fDistSeed > 0)
 		{
-			while (type != gs.TERRAINTYPE.FAIRWAY)
+			while (type != gs.TERRAINTYPE.TT_FAIRWAY)
 			{
 				x = UnityEngine.Mathf.Cos(radiantemp) * fDistSeed;
 				y = UnityEngine.Mathf.Sin(radiantemp) * fDistSeed;
 
 				pos = new UnityEngine.Vector3(aHolePos.x + x, aHolePos.y, aHolePos.z + y);
-				GetTerrainInfo(pos, gs.BALLSTATE.STOP, 0.0f, out HoleHeight, out Normal, out type, out group, out area);
+				GetTerrainInfo(pos, gs.BALLSTATE.BS_STOP, 0.0f, out HoleHeight, out Normal, out type, out group, out area);
 
 				pos.y = HoleHeight + gs.CConst.BALL_RADIUS;
 
@@ -266,7 +266,7 @@ public class CPhysics
 				}
 			}
 			
-			if (type == gs.TERRAINTYPE.FAIRWAY)
+			if (type == gs.TERRAINTYPE.TT_FAIRWAY)
 			{
 				break;
 			}
@@ -316,10 +316,10 @@ public class CPhysics
 
 		float fFlyDist;
 		
-        bool bSkillTouchTerrain = isskilluse && skill.m_eSkillType == gs.SKILLTYPE.SKILL3;
+        bool bSkillTouchTerrain = isskilluse && skill.m_eSkillType == gs.SKILLTYPE.SKILLTYPE_TROUBLE;
         // Skill 3 shots and clubs past UTILITY0 start from fairway physics; every other shot
         // starts from the tee group.
-        gs.TERRAINTYPE start_ttype = (bSkillTouchTerrain || clubkind > gs.CLUBTYPE.UTILITY0) ? gs.TERRAINTYPE.FAIRWAY : gs.TERRAINTYPE.TEE;
+        gs.TERRAINTYPE start_ttype = (bSkillTouchTerrain || clubkind > gs.CLUBTYPE.CT_5W) ? gs.TERRAINTYPE.TT_FAIRWAY : gs.TERRAINTYPE.TT_TGREEN;
         gs.TERRAINGROUP start_tgroup = m_pTerrain.GetTerrainGroupByTerrainType(start_ttype);
 
         UnityEngine.Vector3 start_pos = new UnityEngine.Vector3(0, gs.CConst.BALL_RADIUS, 0);
@@ -362,23 +362,23 @@ public class CPhysics
             m_fCurBallRenderSpinPitch = 0.0f;
             m_nBallTerrainBoundCount = 0;
             m_sCurBallAccel = UnityEngine.Vector3.zero;
-            m_eCurBallState = (isPutting ? gs.BALLSTATE.ROLL : gs.BALLSTATE.FLY);
+            m_eCurBallState = (isPutting ? gs.BALLSTATE.BS_ROLL : gs.BALLSTATE.BS_FLY);
             
-            m_eCurBallExtraState = gs.BALLEXTRASTATE.NONE;
+            m_eCurBallExtraState = gs.BALLEXTRASTATE.BES_NONE;
             m_bCurBallTerrainBound = false;
             m_bCurBallObjectBound = false;
             m_bCurBallHoleBottomBound = false;
-            m_eCurBallEffect = gs.INGAMEEFFECT.NULL;
+            m_eCurBallEffect = gs.INGAMEEFFECT.IGE_COUNT;
             
             float curunittime = gs.CConst.T_UNIT_SEC;
             m_fCurHeight = 0.0f;
             m_sCurNormal = normal;
             m_fCurHoleDistXZ = 1000.0f;
-            m_eCurHoleArea = gs.HOLEAREA.OUTHOLE;
+            m_eCurHoleArea = gs.HOLEAREA.HOLEAREA_OUTSIDE;
             
             // Flat mode never writes the trace buffers. The loop ends only when DoFly or DoRoll
             // sets STOP.
-            while (m_eCurBallState != gs.BALLSTATE.STOP)
+            while (m_eCurBallState != gs.BALLSTATE.BS_STOP)
 				DoMove(true, curunittime);
             
             // check this movedist condition
@@ -495,7 +495,7 @@ public class CPhysics
 		m_CShotInfo.m_sShotTargetPos = targetpos;
 		m_CShotInfo.m_eShotImpactZone = impactzone;
 		m_CShotInfo.m_eShotStartTerrainType = m_eCurTType;
-		m_CShotInfo.m_eShotStopTerrainType = gs.TERRAINTYPE.OB;
+		m_CShotInfo.m_eShotStopTerrainType = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
 		m_CShotInfo.m_nShotSkillUse = skilluse;
 		m_CShotInfo.m_eShotSkill = skill;
 	}
@@ -519,7 +519,7 @@ public class CPhysics
 			float unittime = gs.CConst.T_UNIT_SEC;
 			float t = unittime;
 
-			while (t < term + m_fRemainTerm && m_pBall.m_eBallState != gs.BALLSTATE.STOP)
+			while (t < term + m_fRemainTerm && m_pBall.m_eBallState != gs.BALLSTATE.BS_STOP)
 			{
 				DoMove(false, unittime);
 				t += unittime;
@@ -529,7 +529,7 @@ public class CPhysics
 			// leftover is stored.
 			m_fRemainTerm = term + m_fRemainTerm - (t - unittime);
 
-			if (m_pBall.m_eBallState == gs.BALLSTATE.STOP)
+			if (m_pBall.m_eBallState == gs.BALLSTATE.BS_STOP)
 			{
 				m_bBallTraceEnd = true;
 			}
@@ -575,7 +575,7 @@ public class CPhysics
 			{
                 Singleton<EffectSoundManager>.Instance.PlayOneShot(m_eBallSoundClipRecord[m_nCurReplaySound], m_fBallSoundVolumeRecord[m_nCurReplaySound]);
 
-                if (m_eBallEffectRecord[m_nCurReplaySound] != gs.INGAMEEFFECT.NULL)
+                if (m_eBallEffectRecord[m_nCurReplaySound] != gs.INGAMEEFFECT.IGE_COUNT)
 					Singleton<CEffectManager>.Instance.Play(m_eBallEffectRecord[m_nCurReplaySound]);
 				
 				m_nCurReplaySound++;
@@ -678,7 +678,7 @@ public class CPhysics
 		{
 			try
 			{
-				return m_nBallTerrainBoundCount > 0 && m_eTerrainTypeRecord[m_nBallTerrainBoundIndexRecord[m_nBallTerrainBoundCount - 1]] == gs.TERRAINTYPE.HOLE;
+				return m_nBallTerrainBoundCount > 0 && m_eTerrainTypeRecord[m_nBallTerrainBoundIndexRecord[m_nBallTerrainBoundCount - 1]] == gs.TERRAINTYPE.TT_HOLE;
 			}
 			catch (System.Exception)
 			{
@@ -731,13 +731,13 @@ public class CPhysics
 			
 			// Every cup area reports HOLE terrain except the two rings outside the cup radius.
 			// Those two rings report fairway.
-			ttype = gs.TERRAINTYPE.HOLE;
+			ttype = gs.TERRAINTYPE.TT_HOLE;
 			
 			if (dist > holeradius_outer)
 			{
-				holearea = gs.HOLEAREA.NEARHOLE;
+				holearea = gs.HOLEAREA.HOLEAREA_NEAR;
 
-				ttype = gs.TERRAINTYPE.FAIRWAY;
+				ttype = gs.TERRAINTYPE.TT_FAIRWAY;
 				height = hheight;
 				normal = UnityEngine.Vector3.up;
                 
@@ -746,18 +746,18 @@ public class CPhysics
 			}
 			else if (dist > holeradius)
 			{
-				holearea = gs.HOLEAREA.AROUNDHOLE;
+				holearea = gs.HOLEAREA.HOLEAREA_ARROUND;
 
-				ttype = gs.TERRAINTYPE.FAIRWAY;
+				ttype = gs.TERRAINTYPE.TT_FAIRWAY;
 				height = hheight;
 				normal = UnityEngine.Vector3.up;
 
                 if (gs.CConst.PHYSICS_TEST)
 					Singleton<LogManager>.Instance.LogUnity("hole around, h = " + height);
 			}
-			else if (ballstate == gs.BALLSTATE.FLY && bdiff < 0.0f)
+			else if (ballstate == gs.BALLSTATE.BS_FLY && bdiff < 0.0f)
 			{
-				holearea = gs.HOLEAREA.OVERHOLE;
+				holearea = gs.HOLEAREA.HOLEAREA_OVER;
 				
 				height = m_fHoleHeightIn;
 				normal = UnityEngine.Vector3.up;
@@ -767,7 +767,7 @@ public class CPhysics
 			}
 			else if (dist < holeradius_inner - ballradius)
 			{
-				holearea = gs.HOLEAREA.INHOLE;
+				holearea = gs.HOLEAREA.HOLEAREA_BOTTOM;
 				
 				height = m_fHoleHeightIn;
 				normal = UnityEngine.Vector3.up;
@@ -777,7 +777,7 @@ public class CPhysics
 			}
 			else if (bdiff < 1.0f && edist < ballradius)
 			{
-				holearea = gs.HOLEAREA.EDGEHOLE;
+				holearea = gs.HOLEAREA.HOLEAREA_EDGE;
 
 				// The edge angle grows with the overlap of the ball past the rim: edist equal to
 				// the ball radius gives 90 degrees. This angle is scaled by a difficulty factor
@@ -786,7 +786,7 @@ public class CPhysics
 
 				height = hheight - ballradius * (1.0f - UnityEngine.Mathf.Cos(radian * gs.CConst.D2R));
 
-				if (ballstate == gs.BALLSTATE.ROLL)
+				if (ballstate == gs.BALLSTATE.BS_ROLL)
 					radian *= CEngine.Instance.HOLE_DIFFICULTY_LOWSPEED;
 				else
 					radian *= CEngine.Instance.HOLE_DIFFICULTY_HIGHSPEED;
@@ -809,7 +809,7 @@ public class CPhysics
 			}
 			else
 			{
-				holearea = gs.HOLEAREA.WALLHOLE;
+				holearea = gs.HOLEAREA.HOLEAREA_WALL;
 
 				// The wall slope comes from the cup depth over the gap between the cup radius and
 				// the inner radius. Height drops linearly from the rim to the full depth across
@@ -832,7 +832,7 @@ public class CPhysics
 		}
 		else
 		{
-			holearea = gs.HOLEAREA.OUTHOLE;
+			holearea = gs.HOLEAREA.HOLEAREA_OUTSIDE;
 			return m_pTerrain.GetTerrainInfo(ballpos, out height, out normal, out ttype, out tgroup);
 		}
 	}
@@ -864,14 +864,14 @@ public class CPhysics
 		    m_bCurBallHoleBottomBound = false;
 		    m_eCurBallSoundClip = string.Empty;
 		    m_fCurBallSoundVolume = 1.0f;
-		    m_eCurBallEffect = gs.INGAMEEFFECT.NULL;
+		    m_eCurBallEffect = gs.INGAMEEFFECT.IGE_COUNT;
 	    }
 
-	    if (m_eCurBallState == gs.BALLSTATE.FLY)
+	    if (m_eCurBallState == gs.BALLSTATE.BS_FLY)
 	    {
 		    DoFly(isFlat, timesec);
 	    }
-	    else if (m_eCurBallState == gs.BALLSTATE.ROLL)
+	    else if (m_eCurBallState == gs.BALLSTATE.BS_ROLL)
 	    {
 		    DoRoll(isFlat, timesec);
 	    }
@@ -907,7 +907,7 @@ public class CPhysics
 		    if (m_nBallTraceOffset == gs.CConst.BALL_TRACE_LENGTH - 1)
 		    {
 			    Singleton<LogManager>.Instance.LogUnity("Exceeded BallTrace Buffer!");
-			    m_pBall.SetState(gs.BALLSTATE.STOP);
+			    m_pBall.SetState(gs.BALLSTATE.BS_STOP);
 			    return;
 		    }
 		    
@@ -1034,8 +1034,8 @@ public class CPhysics
 
         UnityEngine.Vector3 pos = UnityEngine.Vector3.zero;
 	    UnityEngine.Vector3 nn = UnityEngine.Vector3.zero;
-	    gs.TERRAINTYPE ntype = gs.TERRAINTYPE.OB;
-	    gs.TERRAINGROUP ngroup = gs.TERRAINGROUP.NULL;
+	    gs.TERRAINTYPE ntype = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
+	    gs.TERRAINGROUP ngroup = gs.TERRAINGROUP.TG_UNKNOWN;
 	    
 		float vxyz2 = (v.magnitude*1000.0f);
 		
@@ -1152,7 +1152,7 @@ public class CPhysics
 		    nn = n;
 		    ntype = m_eCurTType;
 		    ngroup = m_eCurTGroup;
-		    harea = gs.HOLEAREA.OUTHOLE;
+		    harea = gs.HOLEAREA.HOLEAREA_OUTSIDE;
 	    }
 	    else
 	    {
@@ -1160,7 +1160,7 @@ public class CPhysics
 	    }
 
 	    UnityEngine.Vector3 nn2 = n;
-	    gs.TERRAINTYPE ntype2 = gs.TERRAINTYPE.OB;
+	    gs.TERRAINTYPE ntype2 = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
 
 		// nextnormdeg is how far the path is from lying along the next surface: 0 means the path
 		// skims the surface, 90 means it hits head-on.
@@ -1248,7 +1248,7 @@ public class CPhysics
 		collidedobject = new UnityEngine.RaycastHit();
 	    bool btobject = false;
 	    UnityEngine.Vector3 bobjectnormal = UnityEngine.Vector3.up;
-	    gs.OBJECTTYPE bobjecttype = gs.OBJECTTYPE.MAX;
+	    gs.OBJECTTYPE bobjecttype = gs.OBJECTTYPE.OT_COUNT;
 
 	    if (!isFlat)
 	    {
@@ -1264,7 +1264,7 @@ public class CPhysics
 
 		// The cup bottom is hit only once per shot, while the current group is the cup group and
 		// the ball is under the cup floor plus its radius.
-		bool bHoleBottom = (!m_bHoleBottomCollide && m_eCurTGroup == gs.TERRAINGROUP.HOLE && pos.y < m_fHoleHeightIn + ballradius) ? true : false;
+		bool bHoleBottom = (!m_bHoleBottomCollide && m_eCurTGroup == gs.TERRAINGROUP.TG_HOLE && pos.y < m_fHoleHeightIn + ballradius) ? true : false;
         
 		if (!isFlat)
 		{
@@ -1298,12 +1298,12 @@ public class CPhysics
 		
 		// Outside the cup and water, and on gentle slopes, the ball is pushed up so it never sinks
 		// into the terrain. Inside the cup it never sinks below the cup floor.
-		if (m_eCurBallExtraState == gs.BALLEXTRASTATE.NONE && m_eCurTGroup != gs.TERRAINGROUP.PENALTY && m_eCurTGroup != gs.TERRAINGROUP.HOLE &&
+		if (m_eCurBallExtraState == gs.BALLEXTRASTATE.BES_NONE && m_eCurTGroup != gs.TERRAINGROUP.TG_WATER && m_eCurTGroup != gs.TERRAINGROUP.TG_HOLE &&
 			nn.y > gs.CConst.MAX_BOUND_NORMAL && m_sCurBallPos.y < nextterrainheight + (ballradius / nn.y))
 		{
 			m_sCurBallPos.y = nextterrainheight + (ballradius / nn.y);
 		}
-		if (m_eCurTGroup == gs.TERRAINGROUP.HOLE && m_sCurBallPos.y < m_fHoleHeightIn + ballradius)
+		if (m_eCurTGroup == gs.TERRAINGROUP.TG_HOLE && m_sCurBallPos.y < m_fHoleHeightIn + ballradius)
 		{
 			m_sCurBallPos.y = m_fHoleHeightIn + ballradius;
 		}
@@ -1316,7 +1316,7 @@ public class CPhysics
 		    if (gs.CConst.PHYSICS_TEST)
 			    Singleton<LogManager>.Instance.LogUnity("FLY HOLEBOTTOM HIT, " + m_fCurTime + ", " + m_eCurBallState);
 		    
-            DoTerrainBound(isFlat, UnityEngine.Vector3.up, gs.TERRAINTYPE.HOLE);
+            DoTerrainBound(isFlat, UnityEngine.Vector3.up, gs.TERRAINTYPE.TT_HOLE);
 	    }
 	    else if (bfrontbound)
 	    {
@@ -1337,7 +1337,7 @@ public class CPhysics
 		    if (gs.CConst.PHYSICS_TEST)
 			    Singleton<LogManager>.Instance.LogUnity("FLY TO ROLL : " + m_fCurTime);
 
-		    m_eCurBallState = gs.BALLSTATE.ROLL;
+		    m_eCurBallState = gs.BALLSTATE.BS_ROLL;
 	    }
 
 		if (bHoleBottom || m_bWaterHazardIn)
@@ -1348,7 +1348,7 @@ public class CPhysics
 					Singleton<LogManager>.Instance.LogUnity("FLY TO STOP : " + m_fCurTime + ", holedistxz = " + CUtilPlugin.Instance.GetDistXZ(m_sHolepos, m_sCurBallPos) +
 						", v = " + m_sCurBallVelocity.magnitude + ", a = " + m_sCurBallAccel.magnitude + ", n = " + m_sCurNormal.y);
 
-				m_eCurBallState = gs.BALLSTATE.STOP;
+				m_eCurBallState = gs.BALLSTATE.BS_STOP;
 			}
 		}
 
@@ -1393,8 +1393,8 @@ public class CPhysics
 	    float ballradius = gs.CConst.BALL_RADIUS_UNITY;
 	    
 	    UnityEngine.Vector3 dirxz = UnityEngine.Vector3.zero;
-	    gs.TERRAINTYPE ntype = gs.TERRAINTYPE.OB;
-	    gs.TERRAINGROUP ngroup = gs.TERRAINGROUP.NULL;
+	    gs.TERRAINTYPE ntype = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
+	    gs.TERRAINGROUP ngroup = gs.TERRAINGROUP.TG_UNKNOWN;
 	    
 	    // Friction Acceleration
 	    float fricaccel_x = 0.0f;
@@ -1428,7 +1428,7 @@ public class CPhysics
         UnityEngine.Vector3 retNormal = n;
         // A slow ball on the rim ring sees a 45 degree slope toward the cup centre, which draws it
         // in.
-        if (harea == gs.HOLEAREA.AROUNDHOLE && v.magnitude < gs.CConst.MAX_STOP_VELOCITY * 2.0f)
+        if (harea == gs.HOLEAREA.HOLEAREA_ARROUND && v.magnitude < gs.CConst.MAX_STOP_VELOCITY * 2.0f)
         {
             float managledf = 45.0f;
             retNormal.x = m_sHolepos.x - p.x;
@@ -1445,7 +1445,7 @@ public class CPhysics
             float sint = UnityEngine.Mathf.Sqrt(1.0f - max * max);
             float gacceleffect = -gs.CConst.GRAVITY_ACCELLATION * sint;
             
-            if (m_eCurTGroup == gs.TERRAINGROUP.GREEN)
+            if (m_eCurTGroup == gs.TERRAINGROUP.TG_GREEN)
 				gacceleffect *= gs.CConst.ROLL_GRAVITY_EFFECT_ON_GREEN;
 			else
 				gacceleffect *= gs.CConst.ROLL_GRAVITY_EFFECT_EXCEPT_GREEN;
@@ -1504,7 +1504,7 @@ public class CPhysics
             nextnormal = n;
             ntype = m_eCurTType;
             ngroup = m_eCurTGroup;
-            harea = gs.HOLEAREA.OUTHOLE;
+            harea = gs.HOLEAREA.HOLEAREA_OUTSIDE;
         }
         else
             GetTerrainInfo(nextpos, state, v.magnitude, out nextterrainheight, out nextnormal, out ntype, out ngroup, out harea);
@@ -1512,7 +1512,7 @@ public class CPhysics
 	    float normalchangedegree = UnityEngine.Vector3.Angle(nextnormal, n);
 	    
 	    UnityEngine.Vector3 nextnormal2 = nextnormal;
-	    gs.TERRAINTYPE ntype2 = gs.TERRAINTYPE.OB;
+	    gs.TERRAINTYPE ntype2 = gs.TERRAINTYPE.TT_SEMIROUGH_OB;
 	    
 		float nextnormdeg = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(nextnormal, movedist) - 90.0f);
 	    bool bfrontbound = false;
@@ -1541,7 +1541,7 @@ public class CPhysics
             float cc = -UnityEngine.Vector3.Dot(nextnormal2, v);
 
             // On green terrain any contact below the surface counts as a bounce.
-            bdownbound = ntype2 == gs.TERRAINTYPE.GREEN ||
+            bdownbound = ntype2 == gs.TERRAINTYPE.TT_GREEN ||
                             (cc > gs.CConst.MIN_BOUND_VELOCITY && nextnormdeg > gs.CConst.MIN_BOUND_DEGREE) ||
 							(cc > 0.0f && nextnormal2.y < gs.CConst.MAX_BOUND_NORMAL);
 	    }
@@ -1575,7 +1575,7 @@ public class CPhysics
 	    bool bobject = false;
 
 	    UnityEngine.Vector3 bobjectnormal = UnityEngine.Vector3.up;
-	    gs.OBJECTTYPE bobjecttype = gs.OBJECTTYPE.MAX;
+	    gs.OBJECTTYPE bobjecttype = gs.OBJECTTYPE.OT_COUNT;
 		
 		if (!isFlat)
 		{
@@ -1617,12 +1617,12 @@ public class CPhysics
 		
 		m_sCurBallPos = nextpos;
 		
-		if (!btofly && m_eCurBallExtraState == gs.BALLEXTRASTATE.NONE && m_eCurTGroup != gs.TERRAINGROUP.PENALTY && m_eCurTGroup != gs.TERRAINGROUP.HOLE &&
+		if (!btofly && m_eCurBallExtraState == gs.BALLEXTRASTATE.BES_NONE && m_eCurTGroup != gs.TERRAINGROUP.TG_WATER && m_eCurTGroup != gs.TERRAINGROUP.TG_HOLE &&
 			nextnormal.y > gs.CConst.MAX_BOUND_NORMAL)
 		{
 			m_sCurBallPos.y = nextterrainheight + (ballradius / nextnormal.y);
 		}
-		if(m_eCurTGroup == gs.TERRAINGROUP.HOLE && m_sCurBallPos.y < m_fHoleHeightIn + ballradius)
+		if(m_eCurTGroup == gs.TERRAINGROUP.TG_HOLE && m_sCurBallPos.y < m_fHoleHeightIn + ballradius)
 		{
 			m_sCurBallPos.y = m_fHoleHeightIn + ballradius;
 		}
@@ -1630,21 +1630,21 @@ public class CPhysics
 		
 		if (btofly)
         {
-            m_eCurBallState = gs.BALLSTATE.FLY;
+            m_eCurBallState = gs.BALLSTATE.BS_FLY;
         }
 	    else if (m_sCurBallVelocity.magnitude < gs.CConst.MAX_STOP_VELOCITY && m_sCurBallAccel.magnitude < gs.CConst.MAX_STOP_ACCELLATION && m_sCurNormal.y > gs.CConst.MIN_STOP_NORMAL)
         {
 		    float distxz = CUtilPlugin.Instance.GetDistXZ(m_sHolepos, m_sCurBallPos);
 		    if (distxz > gs.CConst.HOLE_RADIUS || m_sCurBallPos.y < m_fHoleHeightIn + ballradius * 2.0f)
             {
-				m_eCurBallState = gs.BALLSTATE.STOP;
+				m_eCurBallState = gs.BALLSTATE.BS_STOP;
 
 				// A random-like test on the rough: if the second decimal digit of y is 8 or more,
 				// the ball is marked as sitting low. For example, y = 1.289 gives 0.89 × 10 = 8.9,
 				// which marks it.
-				if (m_eCurTGroup == gs.TERRAINGROUP.ROUGH && (m_sCurBallPos.y * 10.0f - (int)(m_sCurBallPos.y * 10.0f)) * 10.0f >= 8.0f)
+				if (m_eCurTGroup == gs.TERRAINGROUP.TG_SEMIROUGH && (m_sCurBallPos.y * 10.0f - (int)(m_sCurBallPos.y * 10.0f)) * 10.0f >= 8.0f)
 				{
-					m_eCurBallExtraState = gs.BALLEXTRASTATE.UNDERGROUND_SLOPE;
+					m_eCurBallExtraState = gs.BALLEXTRASTATE.BEG_ROUGHFLOAT;
 				}
 			}
 		}
@@ -1662,7 +1662,7 @@ public class CPhysics
                 m_sCurBallPos.y = nextterrainheight + ballradius / nextnormal.y;
             }
 	    }
-		else if (m_eCurHoleArea == gs.HOLEAREA.EDGEHOLE && harea == gs.HOLEAREA.AROUNDHOLE)
+		else if (m_eCurHoleArea == gs.HOLEAREA.HOLEAREA_EDGE && harea == gs.HOLEAREA.HOLEAREA_ARROUND)
 		{
 			m_eCurBallSoundClip = "ES_HoleBack22";
 			m_fCurBallSoundVolume = 1.0f;
@@ -1714,7 +1714,7 @@ public class CPhysics
         
 	    // Cup contacts are told apart by the normal: straight up means the cup floor, steeper than
 	    // MAX_BOUND_NORMAL means the wall, and anything else means the edge.
-	    bool BHole = (!isFlat && tgroup == gs.TERRAINGROUP.HOLE);
+	    bool BHole = (!isFlat && tgroup == gs.TERRAINGROUP.TG_HOLE);
 	    bool BHole_FallHole = (BHole && n.y < gs.CConst.MAX_BOUND_NORMAL);
 	    bool BHole_HoleBottom = (BHole && n.y == 1.0f);
 	    bool BHole_HoleEdge = (BHole && !BHole_FallHole && !BHole_HoleBottom);
@@ -1740,18 +1740,18 @@ public class CPhysics
 				bool bLongPutt = (dist>5)? true : false;
 
 				if (m_pPlayer.GetUseItemEffectValue(NetMessage.eITEM_EFFECT_TYPE.IEFT37) > 0 &&
-					(transval <= -2 || bLongPutt || (m_pPlayer.GetClubGroup() != NetMessage.eEQ_CLUB_TYPE.ETC_3 && m_pPlayer.GetBallTerrainType() != gs.TERRAINTYPE.FAIRWAY)))
-					m_eCurBallEffect = gs.INGAMEEFFECT.ES_Success_Golf;
+					(transval <= -2 || bLongPutt || (m_pPlayer.GetClubGroup() != NetMessage.eEQ_CLUB_TYPE.ETC_3 && m_pPlayer.GetBallTerrainType() != gs.TERRAINTYPE.TT_FAIRWAY)))
+					m_eCurBallEffect = gs.INGAMEEFFECT.IGE_HOLE_GHOST;
 				else if (transval <= -3)
-					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.ES_Hole_Eagle : gs.INGAMEEFFECT.ES_Hole_Eagle_Distance;
+					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.IGE_HOLE_EAGLELONG : gs.INGAMEEFFECT.IGE_HOLE_EAGLE;
 				else if (transval == -2)
-					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.ES_Hole_Birdie_Long : gs.INGAMEEFFECT.ES_Hole_Birdie_Long_Distance;
+					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.IGE_HOLE_BIRDIELONG : gs.INGAMEEFFECT.IGE_HOLE_BIRDIE;
 				else if (transval == -1)
-					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.ES_Hole_Par : gs.INGAMEEFFECT.ES_Hole_Par_Distance;
+					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.IGE_HOLE_LONG : gs.INGAMEEFFECT.IGE_HOLE_PAR;
 				else
 				{
 					if(bLongPutt)
-						m_eCurBallEffect = gs.INGAMEEFFECT.ES_Hole_Over_Distance;
+						m_eCurBallEffect = gs.INGAMEEFFECT.IGE_HOLE_LONG;
 				}
 			}
 			
@@ -1767,7 +1767,7 @@ public class CPhysics
         float horizontal = vdotq * hrate * (m_nBallTerrainBoundCount == 0 ? gs.CConst.BOUND_FIRSTBOUND_EFFECTH * CEngine.Instance.effrate : 1.0f);
         float vertical = vdotn * vrate * (m_nBallTerrainBoundCount == 0 ? gs.CConst.BOUND_FIRSTBOUND_EFFECTV * CEngine.Instance.effrate : 1.0f);
 
-        bool BWater = (tgroup == gs.TERRAINGROUP.PENALTY);
+        bool BWater = (tgroup == gs.TERRAINGROUP.TG_WATER);
 		
 		if (!m_bWaterHazardIn && BWater)
 		{
@@ -1838,11 +1838,11 @@ public class CPhysics
         if (!BWater && n.y >= gs.CConst.MAX_BOUND_NORMAL && vdotnresult < gs.CConst.MIN_BOUND_TOFLY_VELOCITY &&
             !(BHole_HoleEdge && UnityEngine.Mathf.Abs(velocity.normalized.y) > 0.8f))
         {
-            m_eCurBallState = gs.BALLSTATE.ROLL;
+            m_eCurBallState = gs.BALLSTATE.BS_ROLL;
         }
         else
         {
-            m_eCurBallState = gs.BALLSTATE.FLY;
+            m_eCurBallState = gs.BALLSTATE.BS_FLY;
 
 	        if (!isFlat)
 	        {
@@ -1852,32 +1852,32 @@ public class CPhysics
 
 		        switch (tgroup)
 		        {
-		        case gs.TERRAINGROUP.TEE:
-		        case gs.TERRAINGROUP.FAIRWAY:
-		        case gs.TERRAINGROUP.HALFROUGH:
-		        case gs.TERRAINGROUP.GREEN:
+		        case gs.TERRAINGROUP.TG_TGREEN:
+		        case gs.TERRAINGROUP.TG_FAIRWAY:
+		        case gs.TERRAINGROUP.TG_CARA:
+		        case gs.TERRAINGROUP.TG_GREEN:
 			        m_eCurBallSoundClip = "ES_Fall_FairwayGreen";
                     m_fCurBallSoundVolume = soundvolume;
 				
 			        if (m_nBallTerrainBoundCount == 0 && vdotnresult > 0.002f)
 			        {
-				        if(tgroup == gs.TERRAINGROUP.FAIRWAY)
-					        m_eCurBallEffect = gs.INGAMEEFFECT.ES_FairwayLanding;
+				        if(tgroup == gs.TERRAINGROUP.TG_FAIRWAY)
+					        m_eCurBallEffect = gs.INGAMEEFFECT.IGE_BALLBOUND_FAIRWAY;
 				        else
-                            m_eCurBallEffect = gs.INGAMEEFFECT.ES_NormalLanding;
+                            m_eCurBallEffect = gs.INGAMEEFFECT.IGE_BALLBOUND_GREEN;
 			        }
 			        break;
 			    
-		        case gs.TERRAINGROUP.ROUGH:
-		        case gs.TERRAINGROUP.DEEPROUGH:
+		        case gs.TERRAINGROUP.TG_SEMIROUGH:
+		        case gs.TERRAINGROUP.TG_HEAVYROUGH:
 			        m_eCurBallSoundClip = "ES_Fall_Rough";
 				    m_fCurBallSoundVolume = soundvolume;
 				
 			        if (m_nBallTerrainBoundCount == 0)
-				        m_eCurBallEffect = gs.INGAMEEFFECT.ES_RoughLanding;
+				        m_eCurBallEffect = gs.INGAMEEFFECT.IGE_BALLBOUND_ROUGH;
 			        break;
 			    
-		        case gs.TERRAINGROUP.BUNKER:
+		        case gs.TERRAINGROUP.TG_BUNKER:
 			        m_eCurBallSoundClip = "ES_Fall_Bunker";
 			        m_fCurBallSoundVolume = soundvolume;
 				
@@ -1886,27 +1886,27 @@ public class CPhysics
 			        // 0.6 ball diameters.
 			        if (vdotnresult > 0.0009f && UnityEngine.Vector3.Angle(v, n) > 110.0f)
 			        {
-				        m_eCurBallExtraState = gs.BALLEXTRASTATE.BUNKER_SLOPE;
+				        m_eCurBallExtraState = gs.BALLEXTRASTATE.BES_BUNKEREGG;
 				        m_sCurBallVelocity = UnityEngine.Vector3.zero;
 				        m_sCurBallAccel = UnityEngine.Vector3.zero;
 				        m_sCurBallPos.y -= (gs.CConst.BALL_RADIUS_UNITY * 2.0f) * UnityEngine.Mathf.Min(0.6f, 0.3f + (vdotnresult - 0.0009f) * 500.0f);
 					
-						m_eCurBallEffect = gs.INGAMEEFFECT.ES_Shake_BunkerIn;
+						m_eCurBallEffect = gs.INGAMEEFFECT.IGE_BALLBOUND_BUNKER;
 				    }
 			        break;
 			    
-		        case gs.TERRAINGROUP.ROCK:
-		        case gs.TERRAINGROUP.CART:
+		        case gs.TERRAINGROUP.TG_ROCK:
+		        case gs.TERRAINGROUP.TG_ROAD:
 			        m_eCurBallSoundClip = "ES_Fall_Rock";
 				    m_fCurBallSoundVolume = soundvolume;
 			        break;
 			    
-		        case gs.TERRAINGROUP.PENALTY:
+		        case gs.TERRAINGROUP.TG_WATER:
 			        m_eCurBallSoundClip = "ES_Fall_Water";
                     m_fCurBallSoundVolume = 1.0f;
 			        break;
 			    
-		        case gs.TERRAINGROUP.HOLE:
+		        case gs.TERRAINGROUP.TG_HOLE:
 			        break;
 		        }
 	        }
@@ -1922,7 +1922,7 @@ public class CPhysics
     /// </summary>
     public void DoObjectBound(bool isFlat, UnityEngine.Vector3 n, gs.OBJECTTYPE otype)
     {
-	    if (otype == gs.OBJECTTYPE.TREE)
+	    if (otype == gs.OBJECTTYPE.OT_TREE)
 	    {
 		    // Tree hits closer than 1 second apart are ignored, so one canopy does not slow the
 		    // ball on every step.
@@ -1931,19 +1931,19 @@ public class CPhysics
 		    m_fLastTreeLeafBoundTime = m_fCurTime;
 	    }
 
-	    if (otype == gs.OBJECTTYPE.TREE)
+	    if (otype == gs.OBJECTTYPE.OT_TREE)
 	    {
 		    m_sCurBallVelocity *= 0.5f;
 		    m_eCurBallSoundClip = "ES_Fall_Rough";
 		    m_fCurBallSoundVolume = 1.0f;
 	    }
-	    else if (otype == gs.OBJECTTYPE.ROCK)
+	    else if (otype == gs.OBJECTTYPE.OT_ROCK)
 	    {
 		    m_sCurBallVelocity = UnityEngine.Vector3.Reflect(m_sCurBallVelocity, n) * 0.3f;
 		    m_eCurBallSoundClip = "ES_Fall_Rock";
 		    m_fCurBallSoundVolume = 1.0f;
 	    }
-	    else if (otype == gs.OBJECTTYPE.STAKE)
+	    else if (otype == gs.OBJECTTYPE.OT_STAKE)
 	    {
 		    if(m_nBallObjectBoundCount == 0)
 		    {
@@ -1962,7 +1962,7 @@ public class CPhysics
 		    m_eCurBallSoundClip = "ES_Fall_Rock";
 		    m_fCurBallSoundVolume = 1.0f;
 	    }
-	    if (otype != gs.OBJECTTYPE.STAKE)
+	    if (otype != gs.OBJECTTYPE.OT_STAKE)
 	    {
 		    // Except for stakes, the rebound speed is raised to at least 0.003 so the ball leaves
 		    // the object.
@@ -1971,7 +1971,7 @@ public class CPhysics
 	    }
 		
 	    m_sCurBallSpin *= gs.CConst.BOUND_SPIN_CHANGE;
-	    m_eCurBallState = gs.BALLSTATE.FLY;
+	    m_eCurBallState = gs.BALLSTATE.BS_FLY;
 
 	    m_bCurBallObjectBound = true;
     }

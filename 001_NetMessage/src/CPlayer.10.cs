@@ -32,7 +32,7 @@ public partial class CPlayer : CPlayerBase {
         m_CLastShotInfo.m_fShotSSpinAmount      = shotInfo.gaugeSidespin;
         // The server sends the catch zone one-based with zero for none, so 1 maps to enum value 0
         // and 0 or below maps to NORMAL.
-        m_CLastShotInfo.m_eShotImpactZone       = (IMPACTZONE)(shotInfo.gaugeCatchzoneType > 0 ? (shotInfo.gaugeCatchzoneType - 1) : (int)IMPACTZONE.NORMAL);
+        m_CLastShotInfo.m_eShotImpactZone       = (IMPACTZONE)(shotInfo.gaugeCatchzoneType > 0 ? (shotInfo.gaugeCatchzoneType - 1) : (int)IMPACTZONE.IZ_NORMAL);
         m_CLastShotInfo.m_eShotStartTerrainType = (TERRAINTYPE)shotInfo.startAreaType;
         m_CLastShotInfo.m_nShotSkillUse = shotInfo.skillUse;
         m_CLastShotInfo.m_eShotSkill = (gs.SKILL)shotInfo.skillInfo.skillId;
@@ -60,7 +60,7 @@ public partial class CPlayer : CPlayerBase {
 			m_CLastShotInfo.m_fShotXZAngle			= msg.shotInfo.strokeAddedXZangle;
 			m_CLastShotInfo.m_fShotTSpinAmount		= msg.shotInfo.gaugeTopspin;
 			m_CLastShotInfo.m_fShotSSpinAmount		= msg.shotInfo.gaugeSidespin;
-			m_CLastShotInfo.m_eShotImpactZone		= (IMPACTZONE)(msg.shotInfo.gaugeCatchzoneType > 0 ? (msg.shotInfo.gaugeCatchzoneType - 1) : (int)IMPACTZONE.NORMAL);
+			m_CLastShotInfo.m_eShotImpactZone		= (IMPACTZONE)(msg.shotInfo.gaugeCatchzoneType > 0 ? (msg.shotInfo.gaugeCatchzoneType - 1) : (int)IMPACTZONE.IZ_NORMAL);
 			m_CLastShotInfo.m_eShotStartTerrainType = (TERRAINTYPE)msg.shotInfo.startAreaType;
 			m_CLastShotInfo.m_nShotSkillUse			= msg.shotInfo.skillUse;
 			m_CLastShotInfo.m_eShotSkill = (gs.SKILL)msg.shotInfo.skillInfo.skillId;
@@ -75,7 +75,7 @@ public partial class CPlayer : CPlayerBase {
 			}
 			else
 			{
-				SetState( PLAYERSTATE.OTHERPLAYER_SHOT_READY );
+				SetState( PLAYERSTATE.PS_SHOT );
 			}
 
 			mRcvShotResult = false;
@@ -117,14 +117,14 @@ public partial class CPlayer : CPlayerBase {
 			int holeIndex = CTerrain.Instance().GetCourseIndex();
 			//미라클 샷
 			if ( RoomManager.Instance.IsPVPTournament() || RoomManager.Instance.IsPVP() )
-				m_sGamePointThisTurn.Add( new CGamePoint( holeIndex, gs.GPSHOTRESULTTYPE.MIRACLE ) );
+				m_sGamePointThisTurn.Add( new CGamePoint( holeIndex, gs.GPSHOTRESULTTYPE.HOLEINONEANOTHER ) );
 		}
 
 		if (msg.isFirstOnGreen == 1 )
 		{
 			//어프로치
 			int holeIndex = CTerrain.Instance().GetCourseIndex();
-			m_sGamePointThisTurn.Add( new CGamePoint( holeIndex, gs.GPSHOTRESULTTYPE.APPROACH ) );
+			m_sGamePointThisTurn.Add( new CGamePoint( holeIndex, gs.GPSHOTRESULTTYPE.NICEAPPROACH ) );
 		}
 
 		if (IsMyPlayer() && IsHoleOut() == false && !TutorialManager.Instance.IsTutorialPlaying() && !IntroTutorialMgr.Instance.IsIntroMode() )
@@ -159,13 +159,13 @@ public partial class CPlayer : CPlayerBase {
 			// A remote hole-out also claims first hole-out, outside PvP and gamble matches.
 			if ( PvpMatchMgr.Instance.IsPvpMatch() == false &&
 				 RoomManager.Instance.IsGambleMatchMode() == false &&
-				 bFirstHolePlayer && m_CLastShotInfo.m_eShotStopTerrainType == TERRAINTYPE.TERRAIN_HOLEOUT )
+				 bFirstHolePlayer && m_CLastShotInfo.m_eShotStopTerrainType == TERRAINTYPE.TT_HOLE )
 			{
 				//미라클 샷의 경우, (티샷홀인원체크같은것은 우선적으로 배제)
 				CPlayerManager.SetFirstHoleOutPlayer( this );
 				int holeIndex = CTerrain.Instance().GetCourseIndex();
 				if ( RoomManager.Instance.IsPVPTournament() || RoomManager.Instance.IsPVP() )
-					m_sGamePointThisTurn.Add( new CGamePoint( holeIndex, gs.GPSHOTRESULTTYPE.MIRACLE ) );
+					m_sGamePointThisTurn.Add( new CGamePoint( holeIndex, gs.GPSHOTRESULTTYPE.HOLEINONEANOTHER ) );
 			}
 
 			m_CBall.SetBezierPoints( msg.shotInfo.fshotbezier, msg.shotInfo.lshotbeziertime );
@@ -181,8 +181,8 @@ public partial class CPlayer : CPlayerBase {
             if (m_CBall.IsActive() == false)
                 m_CBall.SetActive( true );
 
-            m_CBall.SetState( BALLSTATE.WAIT_BEZIER_START );
-            SetState( PLAYERSTATE.OTHERPLAYER_PLAY_SHOT );
+            m_CBall.SetState( BALLSTATE.BS_WAITBEZIER );
+            SetState( PLAYERSTATE.PS_SHOTCALCULATE );
         }
 	}
 
@@ -197,7 +197,7 @@ public partial class CPlayer : CPlayerBase {
 		}
 		
 		Singleton<LogManager>.Instance.Log( "GameFlow-ReqShotResult : " + m_sPlayerName + ", " + m_nShotCount + ", " + m_nResultShotCount );
-		m_ePlayerPacketState = PLAYERSTATE.OTHERPLAYER_SHOT_RESULT;
+		m_ePlayerPacketState = PLAYERSTATE.PS_SHOTEND;
 		NetMessage.sGAME_REQ_GAME_SHOT_RESULT msg = new NetMessage.sGAME_REQ_GAME_SHOT_RESULT( OnError );
 		msg.checksum = 0;
 
@@ -313,7 +313,7 @@ public partial class CPlayer : CPlayerBase {
 		// The server's stroke count is final here and overrides local counting.
 		m_nResultShotCount = msg.shotCnt;
 
-		if(m_CLastShotInfo.m_eShotStopTerrainType == TERRAINTYPE.TERRAIN_HOLEOUT && !m_bMyPlayer)
+		if(m_CLastShotInfo.m_eShotStopTerrainType == TERRAINTYPE.TT_HOLE && !m_bMyPlayer)
 		{
 			//unique use key & player & stroke
 			InGameCelebrateMgr.Instance.AddCelebrateList(msg.uniqueId, this, m_nResultShotCount);
@@ -330,7 +330,7 @@ public partial class CPlayer : CPlayerBase {
             
 			if (SpecialGameRule.Instance.IsAllRoundingEnd(GetShotCount()) == true)
 			{
-				SetState( PLAYERSTATE.PLAYER_END );
+				SetState( PLAYERSTATE.PS_FINISH );
 				m_CBall.SetActive( false );
 			}
 			else
@@ -340,7 +340,7 @@ public partial class CPlayer : CPlayerBase {
 
 			// The intro replays only for the local player's first three rounds after a time over,
 			// and while not finished.
-			if (IsMyPlayer() == true && GetShotCount() <= 3 && m_bSpecialGameLastRoundTimeOver == true && GetState() < PLAYERSTATE.PLAYER_END)
+			if (IsMyPlayer() == true && GetShotCount() <= 3 && m_bSpecialGameLastRoundTimeOver == true && GetState() < PLAYERSTATE.PS_FINISH)
 			{
 				PlayIntro();
 			}
@@ -412,7 +412,7 @@ public partial class CPlayer : CPlayerBase {
 
 	public void	GAME_REQ_GAME_SHOT_MOTION()
 	{
-		m_ePlayerPacketState = PLAYERSTATE.OTHERPLAYER_MOTION_DONE;
+		m_ePlayerPacketState = PLAYERSTATE.PS_WAIT;
 		NetMessage.sGAME_REQ_GAME_SHOT_MOTION msg
 			= new NetMessage.sGAME_REQ_GAME_SHOT_MOTION( OnError );
 
@@ -425,7 +425,7 @@ public partial class CPlayer : CPlayerBase {
 
 		// The intro plays only for the first three rounds of a special rule and only before the
 		// player has finished.
-		if (RoomManager.Instance.IsLongPuttingOrNearPinRule() == true && IsMyPlayer() == true && GetShotCount() <= 3 && GetState() < PLAYERSTATE.PLAYER_END)
+		if (RoomManager.Instance.IsLongPuttingOrNearPinRule() == true && IsMyPlayer() == true && GetShotCount() <= 3 && GetState() < PLAYERSTATE.PS_FINISH)
 		{
 			PlayIntro();
 		}
@@ -503,7 +503,7 @@ public partial class CPlayer : CPlayerBase {
 			return false;
 		}
 
-		return (m_CGauge.GetGaugeFactorType() == GAUGEFACTORTYPE.GREEN);
+		return (m_CGauge.GetGaugeFactorType() == GAUGEFACTORTYPE.GF_GREEN);
 	}
 
 	/// <summary>

@@ -15,8 +15,8 @@ public partial class CPlayer : CPlayerBase {
 		// first frame of the swing. This keeps a frame hitch from jumping the gauge or intro timer
 		// forward; other players keep the real step.
 		if( m_bMyPlayer && runtime > 0.03f ) {
-			if( m_ePlayerState == PLAYERSTATE.N5_SWING && m_nPlayerStateCount <= 1 || 
-				m_ePlayerState == PLAYERSTATE.S1_PLAYINTRO) {
+			if( m_ePlayerState == PLAYERSTATE.PS_POWER && m_nPlayerStateCount <= 1 || 
+				m_ePlayerState == PLAYERSTATE.PS_INTRO) {
 				runtime = 0.03f;
 			}
 		}
@@ -39,7 +39,7 @@ public partial class CPlayer : CPlayerBase {
             float fTopSwingTime = CConst.ANIMATION_TOPSWING_TIME;
 			float fImpactTime = IsPutting()?CConst.ANIMATION_IMPACTSWINGPUTTER_TIME:CConst.ANIMATION_IMPACTSWING_TIME;
             IMPACTZONE eImpactZone = GetImpactZone();
-			bool bSideShot = (m_eShotDirection==SHOTDIRECTION.DEFAULT)?false:true;
+			bool bSideShot = (m_eShotDirection==SHOTDIRECTION.SD_NONE)?false:true;
 
 			if( CEngine.Instance.m_bTestLog ) {
 				Singleton<LogManager>.Instance.LogError("CPlayer Update Animation : "+m_bUpSwing+", "+m_fSwingTime+", "+bSideShot+", "+fAniTime+", "+sUpSwingAnimationName+
@@ -47,7 +47,7 @@ public partial class CPlayer : CPlayerBase {
 			}
             
 			switch( m_ePlayerState ) {
-			case PLAYERSTATE.N4_STAND :
+			case PLAYERSTATE.PS_AIM :
 				if( m_fNextAnimationTime > 0.0f ) {
 					m_fNextAnimationTime = Mathf.Max(0.0f,m_fNextAnimationTime-runtime);
 				}
@@ -63,8 +63,8 @@ public partial class CPlayer : CPlayerBase {
 					PlayStandAnimation(false);
 				}
 				break;
-			case PLAYERSTATE.N5_SWING :
-			case PLAYERSTATE.S6_ACCUTRACY :
+			case PLAYERSTATE.PS_POWER :
+			case PLAYERSTATE.PS_ACCURACY :
                 fTopSwingTime = m_CGauge.GetBarGaugeTopTime();
                 fImpactTime = m_CGauge.GetBarGaugeImpactTime();
 
@@ -77,9 +77,9 @@ public partial class CPlayer : CPlayerBase {
                     }
 
                     if (Singleton<TutorialManager>.Instance.IsShotTutorial() && m_CGauge.GetPowerPercent() >= Singleton<TutorialManager>.Instance.GetCurTutorialValue()) {
-                        if(m_eTutorialState == TUTORIALSTATE.AIM || 
-                            m_eTutorialState == TUTORIALSTATE.CLUB || 
-                            m_eTutorialState == TUTORIALSTATE.SKILL
+                        if(m_eTutorialState == TUTORIALSTATE.TS_AIM || 
+                            m_eTutorialState == TUTORIALSTATE.TS_CLUB || 
+                            m_eTutorialState == TUTORIALSTATE.TS_SKILL
                             ) {
                             m_bTutorialPauseState = true;
                             
@@ -92,7 +92,7 @@ public partial class CPlayer : CPlayerBase {
                     // Past impact in a shot tutorial, the swing time is clamped to fImpactTime and
                     // the game pauses. Without the clamp the power gauge would read beyond the
                     // impact point while the tutorial popup is shown.
-                    if (m_eTutorialState == TUTORIALSTATE.POWERACCURACY || m_eTutorialState == TUTORIALSTATE.IMPACTSKILL) {
+                    if (m_eTutorialState == TUTORIALSTATE.TS_POWERACCURACY || m_eTutorialState == TUTORIALSTATE.TS_IMPACTSKILL) {
                         m_fSwingTime = fImpactTime; //파워게제지 타임은 fImpactTime이상이 되어서는 안됨
                         m_bTutorialPauseState = true;
                         m_eTutorialState++;
@@ -100,11 +100,11 @@ public partial class CPlayer : CPlayerBase {
                     }
                 }
 				break;
-			case PLAYERSTATE.N8_SWINGEND :
+			case PLAYERSTATE.PS_SHOT :
 				if( m_bUpSwing ) {
 					m_fSwingTime = fAniTime;
                     if (m_fSwingTime > fTopSwingTime) {
-						if( bSideShot && m_eShotDirection==SHOTDIRECTION.RIGHT ) {
+						if( bSideShot && m_eShotDirection==SHOTDIRECTION.SD_TRIPLESWING ) {
 							// 샷을 하고 나서 첫번째 스윙이 끝나는 타이밍에 같은 상황을 피하기 위해 여기서 바꿔줌
 							CameraManager.Instance.ChangeState("ShotCamera");
 						}
@@ -131,15 +131,15 @@ public partial class CPlayer : CPlayerBase {
 			UpdatePlayerShadow();
 
 			switch( m_ePlayerState ) {
-			case PLAYERSTATE.N0_IDLE :
-				SetState(PLAYERSTATE.S1_PLAYINTRO);
+			case PLAYERSTATE.PS_INIT :
+				SetState(PLAYERSTATE.PS_INTRO);
 				break;
-			case PLAYERSTATE.S1_PLAYINTRO :
+			case PLAYERSTATE.PS_INTRO :
 				IntroCamera cam = CameraManager.Instance.CurrentCam as IntroCamera;
 				if( m_fPlayerStateTime > CConst.CAMERA_INTRO_TIME || (cam!=null && cam.IsEnd()) ) {
 					if (UI_GambleHoleRewardBoard.Instance != null) { UI_GambleHoleRewardBoard.Instance.Destroy(); }
 
-					SetState(PLAYERSTATE.S2_SHOTREADY);// 샷준비단계로
+					SetState(PLAYERSTATE.PS_STANDBY);// 샷준비단계로
 					if( IsMyPlayer() ) {
 						if( Singleton<RoomManager>.Instance.IsMultiGame() ) {
 							Singleton<CNetwork>.Instance.GAME_REQ_GAME_HOLE_PLAY();
@@ -183,12 +183,12 @@ public partial class CPlayer : CPlayerBase {
 					}
 				}
 				break;
-			case PLAYERSTATE.S2_SHOTREADY :
-				if( m_ePlayerPacketState > PLAYERSTATE.S2_SHOTREADY ) {
-					SetState(PLAYERSTATE.N3_CAMERAMOVE);
+			case PLAYERSTATE.PS_STANDBY :
+				if( m_ePlayerPacketState > PLAYERSTATE.PS_STANDBY ) {
+					SetState(PLAYERSTATE.PS_TEEOFF);
 				}
 				break;
-			case PLAYERSTATE.S5_POWER :
+			case PLAYERSTATE.PS_POWER :
 				m_CGauge.SetPowerTime(m_fSwingTime, m_bUpSwing);
                 if (m_CGauge.UsePowerFix && m_CGauge.CheckFixedPowerTime())
                 {
@@ -198,29 +198,29 @@ public partial class CPlayer : CPlayerBase {
                         if (Singleton<RoomManager>.Instance.MultiShotShild) {
 							if( IsMyPlayer() && Singleton<RoomManager>.Instance.IsMultiGame() ) {
 								Singleton<CNetwork>.Instance.GAME_REQ_BEFORE_SHOT_NETWORK_CHECK();
-								SetState(PLAYERSTATE.S7_BEFORESHOT);
+								SetState(PLAYERSTATE.PS_REPLAYSWING);
 							}
 							else {
-								SetState(PLAYERSTATE.N8_SWINGEND);
+								SetState(PLAYERSTATE.PS_SHOT);
                             	RunPhysics(0.0f);                     
 							}
                         }
                         else {
-                            SetState(PLAYERSTATE.N8_SWINGEND);
+                            SetState(PLAYERSTATE.PS_SHOT);
                             RunPhysics(0.0f);                     
                         }
                         CPuttingLine.Instance.Enable(false);
                     }
                     else {
-                        SetState(PLAYERSTATE.S6_ACCUTRACY);
+                        SetState(PLAYERSTATE.PS_ACCURACY);
                     }
                 }
                 if (m_fSwingTime >= fImpactTime + CConst.BARGAUGE_ENDBLANKTIME) {
                     OnCancelShot();
-                    SetState(PLAYERSTATE.N4_STAND);                 
+                    SetState(PLAYERSTATE.PS_AIM);                 
                 }
 				break;
-			case PLAYERSTATE.S6_ACCUTRACY :
+			case PLAYERSTATE.PS_ACCURACY :
 				if( !m_bUpSwing ) {
 					m_CGauge.SetAccuracyTime(m_fSwingTime);
 				}
@@ -228,25 +228,25 @@ public partial class CPlayer : CPlayerBase {
                 {
                     m_CGauge.SetLastPowerPercent();
                     OnCancelShot();
-                    SetState(PLAYERSTATE.N4_STAND);                    
+                    SetState(PLAYERSTATE.PS_AIM);                    
                 }
                 else if (m_fSwingTime > fImpactTime + 0.3f) {
                     m_CGauge.SetLastPowerPercent();
                     OnCancelShot();
-                    SetState(PLAYERSTATE.N4_STAND);
+                    SetState(PLAYERSTATE.PS_AIM);
                 }
 				break;
-			case PLAYERSTATE.N8_SWINGEND :
+			case PLAYERSTATE.PS_SHOT :
                     if (m_fSwingTime >= fImpactTime) {
                         Singleton<LogManager>.Instance.Log("perfectshot start : "+m_eShotDirection+", "+m_nTripleSwingCount);
-                        if (m_eShotDirection == SHOTDIRECTION.RIGHT && m_nTripleSwingCount < 3) {
+                        if (m_eShotDirection == SHOTDIRECTION.SD_TRIPLESWING && m_nTripleSwingCount < 3) {
                             UnityEngine.Vector3 targetPos = CUtilPlugin.Instance.GetVectorXZ(m_sTargetPosition - m_sBallSourcePosition).normalized;
 
                             if (m_bShotSoundPlayed == false) {
                                 PlayShotSound();
                                 if (m_bUsePerfectShotEffect) {
-                                    Singleton<CEffectManager>.Instance.Stop(INGAMEEFFECT.PERFECT_SHOT);
-                                    Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.PERFECT_SHOT);
+                                    Singleton<CEffectManager>.Instance.Stop(INGAMEEFFECT.IGE_BALLSHOT_PERFECTSHOT);
+                                    Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_BALLSHOT_PERFECTSHOT);
                                 }
 								if( m_bIsTShot && !IsPutting() ) {						
 									CTerrain.Instance().ShotTeePin(targetPos);
@@ -291,12 +291,12 @@ public partial class CPlayer : CPlayerBase {
                                 m_fSwingTime = fImpactTime; //체크 임펙트 타임으로 최대값으로 했으나, 체크바가 끝나고 스윙을 계속 한다면, 이모션이 발생할 수 있음
                                 m_sPlayerObject.GetComponent<Animation>()[m_sCurAnimationName].time = m_fSwingTime - fTopSwingTime;
                             }
-                            SetState(PLAYERSTATE.N9_BALLEND);
+                            SetState(PLAYERSTATE.PS_SHOTCALCULATE);
                         }
                         Singleton<LogManager>.Instance.Log("perfectshot tripleswing end : " + m_nTripleSwingCount);
                     }
                     break;
-			case PLAYERSTATE.N9_BALLEND :
+			case PLAYERSTATE.PS_SHOTCALCULATE :
 				CMuligunLine.Instance.Enable(false);
                 // Physics is stepped here at double speed and again in the branch below, so a
                 // non-intro frame advances it by runtime*4 in total.
@@ -321,10 +321,10 @@ public partial class CPlayer : CPlayerBase {
 				if( m_bMyPlayer ) {
 					// The first replay frame sends the shot; afterwards the client waits for the
 					// packet state to reach N9 before acting on the end of the replay.
-					if( m_ePlayerPacketState < PLAYERSTATE.N9_BALLEND ) { // 로직서버에 리플레이 샷결과 패킷보내기
+					if( m_ePlayerPacketState < PLAYERSTATE.PS_SHOTCALCULATE ) { // 로직서버에 리플레이 샷결과 패킷보내기
 						GAME_REQ_GAME_SHOT_EX();
 					}
-					else if( m_ePlayerPacketState == PLAYERSTATE.N9_BALLEND ) {
+					else if( m_ePlayerPacketState == PLAYERSTATE.PS_SHOTCALCULATE ) {
 						if( bMiss ) {
 							int nOffset = CPhysics.Instance.m_nBallTraceOffset;
 							// When the replay reports a miss, the stop position and terrain are
@@ -334,7 +334,7 @@ public partial class CPlayer : CPlayerBase {
 							CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType = CPhysics.Instance.m_eTerrainTypeRecord[nOffset];
                             if( m_bAutoPutt ) {
                                 // An auto putt always reports green as the stop terrain.
-                                CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType = TERRAINTYPE.GREEN;
+                                CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType = TERRAINTYPE.TT_GREEN;
                             }
 							GAME_REQ_GAME_SHOT_EX2();
 						}
@@ -357,16 +357,16 @@ public partial class CPlayer : CPlayerBase {
 				}
 
 				// The shot voice plays once per shot, half a second into the ball flight.
-				if( m_eVoiceState < VOICESTATE.PLAYED && m_fPlayerStateTime > 0.5f ) {
-					m_eVoiceState = VOICESTATE.PLAYED;
+				if( m_eVoiceState < VOICESTATE.VS_SHOTVOICE && m_fPlayerStateTime > 0.5f ) {
+					m_eVoiceState = VOICESTATE.VS_SHOTVOICE;
 					if( !IsPutting() ) {
-						if( eImpactZone == IMPACTZONE.PERFECT ) {
+						if( eImpactZone == IMPACTZONE.IZ_PERFECT ) {
                             if (m_bUsePerfectShotEffect) {
                                 Singleton<EffectSoundManager>.Instance.PlayOneShotRandom("ES_PerfectShot_", startNum: 1, endNum:2, fVolume: 1.0f);
                                 Singleton<EffectSoundManager>.Instance.PlayOneShot("PerfectShot", 1.0f);
                             }
 						}
-						else if( eImpactZone == IMPACTZONE.GOOD ) {
+						else if( eImpactZone == IMPACTZONE.IZ_GOOD ) {
                             eLANGUAGE_CODE code = Singleton<OptionManager>.Instance.m_kCurOption.m_eLocale;
                             // The nice-shot voice plays only on tee shots, and never for the
                             // listed locales.
@@ -380,7 +380,7 @@ public partial class CPlayer : CPlayerBase {
 					}
 				}
 				break;
-			case PLAYERSTATE.N12_SHOTEND :
+			case PLAYERSTATE.PS_NEXTSHOT :
 				if( m_bMyPlayer ) {
 					if (!ShotEndMyPlayer()) {
 						break;
@@ -401,9 +401,9 @@ public partial class CPlayer : CPlayerBase {
 					}
 				}
 				break;
-			case PLAYERSTATE.N13_HOLEIN :
-			case PLAYERSTATE.N14_EAGLE :
-			case PLAYERSTATE.N15_HOLEIN_SCREEN_ON :
+			case PLAYERSTATE.PS_HOLEIN :
+			case PLAYERSTATE.PS_DOUBLEPAR :
+			case PLAYERSTATE.PS_HOLEOUT :
 				float fShotEndTime = CConst.CAMERA_HOLEIN_TIME;
 				// The hole-in wait lasts at least the camera time, and longer when the current
 				// clip plus 0.15 s runs past it. It is stretched by 1.7 under the long-putting or
@@ -417,13 +417,13 @@ public partial class CPlayer : CPlayerBase {
 				if( m_bMyPlayer ) {
 					// The request is sent each frame until the packet state reaches N11, so it
 					// goes out again while the reply is pending.
-					if( m_ePlayerPacketState < PLAYERSTATE.N11_SHOTEND ) { // 패킷보내기
+					if( m_ePlayerPacketState < PLAYERSTATE.PS_SHOTEND ) { // 패킷보내기
 						GAME_REQ_GAME_SHOT_RESULT();
 						if( !Singleton<RoomManager>.Instance.IsMultiGame() ) {
 							GAME_NOT_GAME_SHOT_RESULT();
 						}
 					}
-					else if( m_ePlayerPacketState == PLAYERSTATE.N11_SHOTEND ) {
+					else if( m_ePlayerPacketState == PLAYERSTATE.PS_SHOTEND ) {
 						// Hole points are counted once: the flag is cleared the first time it is
 						// used.
 						if(m_holeout && m_pointCalculate ) {
@@ -439,7 +439,7 @@ public partial class CPlayer : CPlayerBase {
 							m_pSceneMainGame.StartScreenFade(true);
 						}
 						if( m_fPlayerStateTime > fShotEndTime ) {
-							SetState(PLAYERSTATE.N16_WAIT);
+							SetState(PLAYERSTATE.PS_WAIT);
 							GAME_REQ_GAME_SHOT_MOTION();
 							if( !Singleton<RoomManager>.Instance.IsMultiGame() ) {
                                 if (!Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule())
@@ -459,26 +459,26 @@ public partial class CPlayer : CPlayerBase {
 					// In PvP and gamble matches other players skip the hole-in wait and go
 					// straight to waiting.
 					if( Singleton<PvpMatchMgr>.Instance.IsPvpMatch() || Singleton<RoomManager>.Instance.IsGambleMatchMode() ) {
-						SetState(PLAYERSTATE.N16_WAIT);
+						SetState(PLAYERSTATE.PS_WAIT);
 					}
 					else {
 						if( m_fPlayerStateTime-runtime < fShotEndTime-0.6f && m_fPlayerStateTime > fShotEndTime-0.6f ) {
 							m_pSceneMainGame.StartScreenFade(true);
 						}
 						if (m_nShotCount <= m_nResultShotCount && m_fPlayerStateTime > fShotEndTime) {
-							SetState(PLAYERSTATE.N16_WAIT);
+							SetState(PLAYERSTATE.PS_WAIT);
 							CPlayerManager.SetActiveTopPlayer();
 						}
 					}
 				}
 				break;
-            case PLAYERSTATE.N19_CEREMONY_SCREEN_ON :
+            case PLAYERSTATE.PS_CEREMONY :
                 float fCeremonyEndTime = CConst.CAMERA_CEREMONY_TIME;
                 if (m_fPlayerStateTime - runtime < fCeremonyEndTime - 0.6f && m_fPlayerStateTime > fCeremonyEndTime - 0.6f) {
                     m_pSceneMainGame.StartScreenFade(true); 
                 }
                 if (m_fPlayerStateTime > fCeremonyEndTime) {
-                    SetState(PLAYERSTATE.N20_CEREMONY_SCREEN_OFF);
+                    SetState(PLAYERSTATE.PS_CEREMONYEND);
                 }
                 break;
 			}
@@ -486,10 +486,10 @@ public partial class CPlayer : CPlayerBase {
 		else if( !IsHoleOut() && IsAfterShot() && !IsConcedeEnd() ) {
 			if( m_CBall.SetBezierPosition(m_fPlayerStateTime) ) {
 				if( m_nShotCount <= m_nResultShotCount ) {
-					m_CBall.SetState(BALLSTATE.IDLE);
+					m_CBall.SetState(BALLSTATE.BS_STOP);
 					BranchShotStopState();
 					if (IsHoleOut()) {
-						SetState(PLAYERSTATE.N16_WAIT);
+						SetState(PLAYERSTATE.PS_WAIT);
 					}
 					else {
 						SetNextShot();
@@ -501,9 +501,9 @@ public partial class CPlayer : CPlayerBase {
 
 		// On a win or a loss, the loop clip plays once and the result clip is queued after it. The
 		// pair repeats every 10 to 15 seconds; a draw plays nothing here.
-		if (m_ePlayerState == PLAYERSTATE.N17_FINISH && m_eLastPvpResult != eHOLE_RESULT.DRAW) {
-			string sVitoryAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WIN ? PLAYERANIMATION.PLAYER_WIN : PLAYERANIMATION.PLAYER_LOSE);
-			string sLoopAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WIN ? PLAYERANIMATION.PLAYER_WIN_LOOP : PLAYERANIMATION.PLAYER_LOSE_LOOP);
+		if (m_ePlayerState == PLAYERSTATE.PS_FINISH && m_eLastPvpResult != eHOLE_RESULT.DRAW) {
+			string sVitoryAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WIN ? PLAYERANIMATION.PA_CEREMONY_WIN : PLAYERANIMATION.PA_PVP_LOSEARM);
+			string sLoopAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WIN ? PLAYERANIMATION.PA_CEREMONY_WIN : PLAYERANIMATION.PA_PVP_LOSEIDLE);
 			if (m_fNextAnimationTime > 0.0f) {
 				m_fNextAnimationTime = Mathf.Max(0.0f, m_fNextAnimationTime - runtime);
 			}
@@ -522,13 +522,13 @@ public partial class CPlayer : CPlayerBase {
 	/// until the packet state reaches N11; the next shot comes after the shot-end camera time.
 	/// </summary>
 	public bool ShotEndMyPlayer() {
-		if( m_ePlayerPacketState < PLAYERSTATE.N11_SHOTEND ) { // 패킷보내기
+		if( m_ePlayerPacketState < PLAYERSTATE.PS_SHOTEND ) { // 패킷보내기
 			GAME_REQ_GAME_SHOT_RESULT();
 			if( !Singleton<RoomManager>.Instance.IsMultiGame() ) {
 				GAME_NOT_GAME_SHOT_RESULT();
 			}
 		}
-		else if( m_ePlayerPacketState == PLAYERSTATE.N11_SHOTEND && m_fPlayerStateTime > CConst.CAMERA_SHOTEND_TIME ) {
+		else if( m_ePlayerPacketState == PLAYERSTATE.PS_SHOTEND && m_fPlayerStateTime > CConst.CAMERA_SHOTEND_TIME ) {
 			GAME_REQ_GAME_SHOT_MOTION();
 			if( !Singleton<RoomManager>.Instance.IsMultiGame() ) {
 				SetNextShot();
@@ -594,7 +594,7 @@ public partial class CPlayer : CPlayerBase {
 		m_bShotReplaying = true;
         m_bSwingSoundPlayed = false;
         m_bShotSoundPlayed = false;
-        m_eShotDirection = SHOTDIRECTION.DEFAULT;
+        m_eShotDirection = SHOTDIRECTION.SD_NONE;
         CPhysics.Instance.RestartPhysics();
         m_CBall.SetPosition(m_sBallSourcePosition);
         m_CBall.Refresh();
@@ -603,7 +603,7 @@ public partial class CPlayer : CPlayerBase {
         CameraManager.Instance.ChangeState("FixedCamera");
         CameraManager.Instance.ChangeState("ShotCamera");
 
-		SetState(PLAYERSTATE.N8_SWINGEND);
+		SetState(PLAYERSTATE.PS_SHOT);
 	}
 
     /// <summary>

@@ -117,9 +117,9 @@ public partial class CPlayer : CPlayerBase {
 		}
 
 		switch(m_ePlayerState) {
-		case gs.PLAYERSTATE.PREPARED_ARCRECOVERY:
+		case gs.PLAYERSTATE.PS_AIM:
 			if(Singleton<TutorialManager>.Instance.IsTutorialPlaying()) {
-				if(m_eTutorialState == gs.TUTORIALSTATE.IDLE || m_eTutorialState == gs.TUTORIALSTATE.IDLE3 || m_eTutorialState == gs.TUTORIALSTATE.IDLE6) {
+				if(m_eTutorialState == gs.TUTORIALSTATE.TS_DRIVERINIT || m_eTutorialState == gs.TUTORIALSTATE.TS_DRIVERSTARTACCURACY || m_eTutorialState == gs.TUTORIALSTATE.TS_WEDGEINIT) {
 				    m_bTutorialPauseState = false;
 					m_eTutorialState = m_eTutorialState + 1;
 				}
@@ -134,17 +134,17 @@ public partial class CPlayer : CPlayerBase {
 				Singleton<CNetwork>.Instance.ResetTimeout();
 			}
 
-			SetState(gs.PLAYERSTATE.PREPARED);
+			SetState(gs.PLAYERSTATE.PS_POWER);
 			Singleton<CNetwork>.Instance.GAME_REQ_KEEPALIVE();
 			break;
-		case gs.PLAYERSTATE.PREPARED:
+		case gs.PLAYERSTATE.PS_POWER:
 		 	// With a fixed power the shot is not started from this press.
 		 	if(m_bUsePowerFixed) return;
 
 			// A press with zero power on the gauge does nothing, so the player stays in prepared.
 			if(CGauge.Instance.GetPowerPercent() > 0) {
 				if(Singleton<TutorialManager>.Instance.IsTutorialPlaying()) {
-					if(m_eTutorialState == gs.TUTORIALSTATE.IDLE1 || m_eTutorialState == gs.TUTORIALSTATE.IDLE4 || m_eTutorialState == gs.TUTORIALSTATE.IDLE7) {
+					if(m_eTutorialState == gs.TUTORIALSTATE.TS_DRIVERSTARTPOWER || m_eTutorialState == gs.TUTORIALSTATE.TS_DRIVERSTOPACCURACY || m_eTutorialState == gs.TUTORIALSTATE.TS_WEDGESTARTPOWER) {
 					    m_bTutorialPauseState = false;
 					    m_eTutorialState = m_eTutorialState + 1;
 					}
@@ -170,31 +170,31 @@ public partial class CPlayer : CPlayerBase {
 					if(Singleton<RoomManager>.Instance.MultiShotShild) {
 						if(IsMyPlayer() && Singleton<RoomManager>.Instance.IsMultiGame()) {
 							Singleton<CNetwork>.Instance.GAME_REQ_BEFORE_SHOT_NETWORK_CHECK();
-							SetState(gs.PLAYERSTATE.PREPAREWAIT);
+							SetState(gs.PLAYERSTATE.PS_REPLAYSWING);
 						}
 						else {
-							SetState(gs.PLAYERSTATE.SHOT);
+							SetState(gs.PLAYERSTATE.PS_SHOT);
 							RunPhysics(0f);
 						}
 					}
 					else {
-						SetState(gs.PLAYERSTATE.SHOT);
+						SetState(gs.PLAYERSTATE.PS_SHOT);
 						RunPhysics(0f);
 					}
 
 					CPuttingLine.Instance.Enable(false);
 				} 
 				else {
-					SetState(gs.PLAYERSTATE.SWINGING);
+					SetState(gs.PLAYERSTATE.PS_ACCURACY);
 				}
 
 				if(UI_TutorialGuideLine.Instance != null)
 					UI_TutorialGuideLine.Instance.Reset();
 			}
 			break;
-		case gs.PLAYERSTATE.SWINGING:
+		case gs.PLAYERSTATE.PS_ACCURACY:
 			if(Singleton<TutorialManager>.Instance.IsTutorialPlaying()) {
-				if(m_eTutorialState == gs.TUTORIALSTATE.IDLE2 || m_eTutorialState == gs.TUTORIALSTATE.IDLE5) {
+				if(m_eTutorialState == gs.TUTORIALSTATE.TS_DRIVERSTOPPOWER || m_eTutorialState == gs.TUTORIALSTATE.TS_DRIVERSTARTSHOT) {
 				    m_bTutorialPauseState = false;
 				    m_eTutorialState = m_eTutorialState + 1;
 				}
@@ -213,21 +213,21 @@ public partial class CPlayer : CPlayerBase {
 				if(Singleton<RoomManager>.Instance.MultiShotShild) {
 					if(IsMyPlayer() && Singleton<RoomManager>.Instance.IsMultiGame()) {
 						Singleton<CNetwork>.Instance.GAME_REQ_BEFORE_SHOT_NETWORK_CHECK();
-						SetState(gs.PLAYERSTATE.PREPAREWAIT);
+						SetState(gs.PLAYERSTATE.PS_REPLAYSWING);
 					}
 					else {
-						SetState(gs.PLAYERSTATE.SHOT);
+						SetState(gs.PLAYERSTATE.PS_SHOT);
 						RunPhysics(0f);
 					}
 				}
 				else {
-					SetState(gs.PLAYERSTATE.SHOT);
+					SetState(gs.PLAYERSTATE.PS_SHOT);
 					RunPhysics(0f);
 				}
 			}
 			else if(m_fSwingTime - CGauge.Instance.GetBarGaugeImpactTime() > gs.CConst.ANIMATION_RESWINGABLE_TIME) {
-				SetState(gs.PLAYERSTATE.PREPARED_ARCRECOVERY);
-				SetState(gs.PLAYERSTATE.PREPARED);
+				SetState(gs.PLAYERSTATE.PS_AIM);
+				SetState(gs.PLAYERSTATE.PS_POWER);
 			}
 			break;
 		}
@@ -244,15 +244,15 @@ public partial class CPlayer : CPlayerBase {
 		if(!CSceneMgr.Instance.IsSceneMainGame())
 			return;
 
-		if(m_ePlayerPacketState != gs.PLAYERSTATE.PREPARED_ARCRECOVERY && m_ePlayerPacketState != gs.PLAYERSTATE.PLAY)
+		if(m_ePlayerPacketState != gs.PLAYERSTATE.PS_AIM && m_ePlayerPacketState != gs.PLAYERSTATE.PS_TEEOFF)
 			return;
 
 		if(!CEngine.Instance.IsHoleStart())
 			return;
 
-		if(m_ePrevPlayerState == gs.PLAYERSTATE.PREPARED || m_ePrevPlayerState == gs.PLAYERSTATE.SWINGING || m_ePrevPlayerState == gs.PLAYERSTATE.PREPAREWAIT) {
+		if(m_ePrevPlayerState == gs.PLAYERSTATE.PS_POWER || m_ePrevPlayerState == gs.PLAYERSTATE.PS_ACCURACY || m_ePrevPlayerState == gs.PLAYERSTATE.PS_REPLAYSWING) {
             mShotStartServer = false;
-			SetState(gs.PLAYERSTATE.SHOT);
+			SetState(gs.PLAYERSTATE.PS_SHOT);
 			RunPhysics(0f);
 		}
 	}	
@@ -325,11 +325,11 @@ public partial class CPlayer : CPlayerBase {
 		// machine starts; the packet state is READY until the server moves it.
 		Reset();
 
-		SetState(gs.PLAYERSTATE.INIT);
-		m_ePlayerPacketState = gs.PLAYERSTATE.READY;
+		SetState(gs.PLAYERSTATE.PS_INIT);
+		m_ePlayerPacketState = gs.PLAYERSTATE.PS_STANDBY;
 		m_bTutorialPauseState = (Singleton<TutorialManager>.Instance.IsTutorialPlaying() ? true : false);
 
-		m_eTutorialState = gs.TUTORIALSTATE.IDLE;
+		m_eTutorialState = gs.TUTORIALSTATE.TS_DRIVERINIT;
 
 		m_bUsePerfectShotEffect = Singleton<OptionManager>.Instance.m_kCurOption.m_bPerfectShotEffect;
 		m_bUsePerfectShotText = Singleton<OptionManager>.Instance.m_kCurOption.m_bPerfectShotText;
@@ -485,7 +485,7 @@ public partial class CPlayer : CPlayerBase {
 			// Only LFULLGREEN, TSHOT and DISTPAR points are multiplied: double point gives x2 and
 			// overrides the item multiplier, e.g. 10 points becomes 20.
 			if(GetUseItemEffectValue(eITEM_EFFECT_TYPE.GPPLUSADD) > 0 || m_CLastShotInfo.m_isDoublePoint) {
-				if(value.type == gs.GPSHOTRESULTTYPE.LFULLGREEN || value.type == gs.GPSHOTRESULTTYPE.TSHOT || value.type == gs.GPSHOTRESULTTYPE.DISTPAR) {
+				if(value.type == gs.GPSHOTRESULTTYPE.GREEN || value.type == gs.GPSHOTRESULTTYPE.FAIRWAY || value.type == gs.GPSHOTRESULTTYPE.PAR) {
 					if(m_CLastShotInfo.m_isDoublePoint)
 						m_fGamePointThisHole += value.gamepoint * 2;
 					else
@@ -671,7 +671,7 @@ public partial class CPlayer : CPlayerBase {
 						// straight to hole out.
 						if(m_nAIShotResultCount == m_nAIShotPlayCount) {
 							Singleton<LogManager>.Instance.Log("AIShot Skip to Holeout : " + m_sPlayerName);
-							SetState(gs.PLAYERSTATE.AI_HOLEOUT);
+							SetState(gs.PLAYERSTATE.PS_HOLEIN);
 						}
 					}
 				}

@@ -126,13 +126,13 @@ public partial class CPlayer : CPlayerBase
     // next round
     if (Singleton<RoomManager>.Instance.IsMultiGame() == true)
     {
-      SetState(PLAYERSTATE.STATE_GAME_SHOT_RESULT);
+      SetState(PLAYERSTATE.PS_NEXTSHOT);
     }
     else
     {
       if (m_bMyPlayer == true)
       {
-        SetState(PLAYERSTATE.STATE_GAME_SHOT_RESULT);
+        SetState(PLAYERSTATE.PS_NEXTSHOT);
       }
       else
       {
@@ -147,7 +147,7 @@ public partial class CPlayer : CPlayerBase
         {
           GAME_NOT_GAME_SHOT_RESULT();
         }
-        SetState(PLAYERSTATE.STATE_GAME_ROUND_END);
+        SetState(PLAYERSTATE.PS_HOLEIN);
       }
     }
   }
@@ -157,7 +157,7 @@ public partial class CPlayer : CPlayerBase
     // In single near-pin games a round already ended for the local player is not ended twice.
     if (Singleton<RoomManager>.Instance.IsSpecialRuleGameSingle(NetMessage.eGAME_MODE_.GAME_MODE_SPECIAL_NEARPIN)
       && CPlayerManager.MyPlayerInstance() != null
-      && CPlayerManager.MyPlayerInstance().GetState() >= PLAYERSTATE.STATE_GAME_ROUND_END)
+      && CPlayerManager.MyPlayerInstance().GetState() >= PLAYERSTATE.PS_HOLEIN)
     {
       return;
     }
@@ -176,7 +176,7 @@ public partial class CPlayer : CPlayerBase
 				isOBByWater = true;
 		}
 
-		bool isHole = (eCurTerrainGroup == TERRAINGROUP.GROUP_HOLE);
+		bool isHole = (eCurTerrainGroup == TERRAINGROUP.TG_HOLE);
 
     // A stop counts as out of bounds once the shot count, plus one penalty stroke when it ended in
     // OB water, reaches twice par, except on a hole or in free rounding. Example: par 4, 7 strokes
@@ -209,19 +209,19 @@ public partial class CPlayer : CPlayerBase
       }
       else
       {
-        SetState(PLAYERSTATE.STATE_GAME_ROUND_END);
+        SetState(PLAYERSTATE.PS_HOLEIN);
         m_CBall.SetActive(false);  
       }
 		}
 		// If Unplayable Area
 		else if (isOB == true)
 		{
-				SetState(PLAYERSTATE.STATE_GAME_UNPLAYABLE);
+				SetState(PLAYERSTATE.PS_DOUBLEPAR);
 		}
     else if ((Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && Singleton<PvpMatchMgr>.Instance.IsFixedLose(this))
           || (Singleton<RoomManager>.Instance.IsGambleMatchMode() && Singleton<GambleMatchManager>.Instance.IsFixedLose(this)))
     {
-      SetState(PLAYERSTATE.STATE_GAME_OVER);
+      SetState(PLAYERSTATE.PS_HOLEOUT);
       m_CBall.SetActive(false);
 
       mConcedeEnd = true;
@@ -235,11 +235,11 @@ public partial class CPlayer : CPlayerBase
 		{
       if (m_bActive == true)
       {
-				SetState(PLAYERSTATE.STATE_GAME_SHOT_RESULT);
+				SetState(PLAYERSTATE.PS_NEXTSHOT);
       }
 			else
 			{
-				SetState(PLAYERSTATE.STATE_GAME_ROUND);
+				SetState(PLAYERSTATE.PS_AIM);
 			}
 	  }
 	}
@@ -403,8 +403,8 @@ public partial class CPlayer : CPlayerBase
       CheckLongestShot();
       CTerrain.Instance().SetNextShot( m_nResultShotCount + 1 );
       Reset();
-      SetState(PLAYERSTATE.STATE_GAME_ROUND);
-      m_ePlayerPacketState = PLAYERSTATE.STATE_GAME_ROUND;
+      SetState(PLAYERSTATE.PS_AIM);
+      m_ePlayerPacketState = PLAYERSTATE.PS_AIM;
     }
   }
 
@@ -426,8 +426,8 @@ public partial class CPlayer : CPlayerBase
       CTerrain.Instance().SetFlagRenderEnable(true);   // to last shot location, it is enabled too            
     }
 
-		SetState(PLAYERSTATE.STATE_GAME_ROUND);
-		m_ePlayerPacketState = PLAYERSTATE.STATE_GAME_ROUND;
+		SetState(PLAYERSTATE.PS_AIM);
+		m_ePlayerPacketState = PLAYERSTATE.PS_AIM;
 
 		if (!Singleton<RoomManager>.Instance.IsMultiGame() && IsMyPlayer() == true)
 		{
@@ -447,9 +447,9 @@ public partial class CPlayer : CPlayerBase
 		// TUTORIAL Slope_Read Card Making
 		if (Singleton<TutorialManager>.Instance.IsShotTutorial())
 		{
-			if ( m_eTutorialState == TUTORIALSTATE.TUTORIALSTATE_SHOTCARD_READ_TUTORIAL0
-				|| m_eTutorialState == TUTORIALSTATE.TUTORIALSTATE_SHOTCARD_READ_TUTORIAL6
-				|| m_eTutorialState == TUTORIALSTATE.TUTORIALSTATE_SHOTCARD_READ_TUTORIAL10
+			if ( m_eTutorialState == TUTORIALSTATE.TS_SHOTCARD_READ0
+				|| m_eTutorialState == TUTORIALSTATE.TS_SHOTCARD_READ6
+				|| m_eTutorialState == TUTORIALSTATE.TS_SHOTCARD_READ10
 				)
 			{
 				// Reading states 0, 6 and 10 move on to the next tutorial state and start the
@@ -470,12 +470,12 @@ public partial class CPlayer : CPlayerBase
     }
 
 		// if near from hole play special voice
-		if ( m_bActive == true && m_eVoiceState < VOICESTATE.eVOICESTATE_SHURE && Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule() == false)
+		if ( m_bActive == true && m_eVoiceState < VOICESTATE.VS_TURNVOICE && Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule() == false)
 		{
-			m_eVoiceState = VOICESTATE.eVOICESTATE_SHURE;
+			m_eVoiceState = VOICESTATE.VS_TURNVOICE;
 
 			// ground shot && dist < 50.0f
-			bool bIsShureEnable = (m_eBallTerrainType == TERRAINTYPE.GROUND_FAIRWAY && dist < 50.0f);
+			bool bIsShureEnable = (m_eBallTerrainType == TERRAINTYPE.TT_FAIRWAY && dist < 50.0f);
 			if ( m_bAutoPutt == false && bIsShureEnable == true )
 			{
 				int nFlag = UnityEngine.Random.Range(0, 60);
@@ -565,7 +565,7 @@ public partial class CPlayer : CPlayerBase
 			SetTargetPosition(vFinalPin, true);
 
 			// in putting case, hide ball and collider
-			bool bIsPutting = (m_eBallTerrainType == TERRAINTYPE.GROUND_FAIRWAY && dist < 50.0f) ? true : false;
+			bool bIsPutting = (m_eBallTerrainType == TERRAINTYPE.TT_FAIRWAY && dist < 50.0f) ? true : false;
 			CTerrain.Instance().SetFlagCollider(!bIsPutting);
 			// The flag is hidden when the ball is within 5 units of the hole.
 			CTerrain.Instance().SetFlagEnable(dist > 5.0f);
@@ -594,13 +594,13 @@ public partial class CPlayer : CPlayerBase
 		if (m_bActive)
 			SetTargetPinAtHole();
 
-		m_eVoiceState = VOICESTATE.eVOICESTATE_NONE;
+		m_eVoiceState = VOICESTATE.VS_INIT;
 		m_bSwingSoundPlayed = false;
 		m_bShotSoundPlayed = false;
 		m_bShotReplaying = false;
 		m_bShotTimeJump = false;
 
-		m_eShotDirection = SHOTDIRECTION.SHOTDIRECTION_L;
+		m_eShotDirection = SHOTDIRECTION.SD_STOPCAMERAWEDGE2;
 
 		m_nTripleSwingCount = 0;
 
@@ -613,7 +613,7 @@ public partial class CPlayer : CPlayerBase
 			{
 				if (UnityEngine.Random.Range(0, 2) == 0)
 				{
-					Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_TABANANAS_TREE);
+					Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_BANANAS_TREE);
 				}
 			}
 		}
@@ -668,7 +668,7 @@ public partial class CPlayer : CPlayerBase
 			return;
 		}
 
-		if (IsMyPlayer() && GetState() == PLAYERSTATE.STATE_GAME_ROUND)
+		if (IsMyPlayer() && GetState() == PLAYERSTATE.PS_AIM)
 		{
 			CSimBallGuide.Instance.StopSimulation();
 			CBasicShotGuide.Instance.StopSimulation();
@@ -687,7 +687,7 @@ public partial class CPlayer : CPlayerBase
 			return;
 		}
 
-		if (IsMyPlayer() && GetState() == PLAYERSTATE.STATE_GAME_ROUND)
+		if (IsMyPlayer() && GetState() == PLAYERSTATE.PS_AIM)
 		{
 			CBasicShotGuide.Instance.StopSimulation();
 
@@ -720,7 +720,7 @@ public partial class CPlayer : CPlayerBase
 	{
 		TERRAINGROUP eTerrainGroup = CTerrain.Instance().GetTerrainGroupByTerrainType(GetBallTerrainType());
 		// Special terrain never gets an auto skill.
-		if (eTerrainGroup == TERRAINGROUP.GROUP_SPECIAL)
+		if (eTerrainGroup == TERRAINGROUP.TG_SPECIAL)
 		{
 			return;
 		}
@@ -809,18 +809,18 @@ public partial class CPlayer : CPlayerBase
       {
         // do not execute physics
         Singleton<CNetwork>.Instance.GAME_REQ_BEFORE_SHOT_NETWORK_CHECK();
-        SetState(PLAYERSTATE.STATE_GAME_SHOT_PRECHECK);
+        SetState(PLAYERSTATE.PS_REPLAYSWING);
       }
       else
       {
         RunPhysics(0.0f);
-        SetState(PLAYERSTATE.STATE_GAME_SHOTANIM);
+        SetState(PLAYERSTATE.PS_SHOT);
       }
     }
     else
     {
       RunPhysics(0.0f);
-      SetState(PLAYERSTATE.STATE_GAME_SHOTANIM);
+      SetState(PLAYERSTATE.PS_SHOT);
     }
 	}
 
@@ -869,7 +869,7 @@ public partial class CPlayer : CPlayerBase
 		m_CGauge.CatchImpactZone(m_fSwingTime);
 
 		RunPhysics(0.0f);
-		SetState(PLAYERSTATE.STATE_GAME_SHOTANIM);
+		SetState(PLAYERSTATE.PS_SHOT);
 	}
 
 	//---------------------------------------------------------------------------------------
@@ -911,14 +911,14 @@ public partial class CPlayer : CPlayerBase
 				Vector3 nextpos = holePos + (curpos2 - holePos).normalized * j;
 				float height = 0.0f;
 				Vector3 normal = Vector3.zero;
-				gs.TERRAINTYPE terType = gs.TERRAINTYPE.NOT_EXISTING_TYPE;
-				gs.TERRAINGROUP terGroup = gs.TERRAINGROUP.GROUP_NONE;
+				gs.TERRAINTYPE terType = gs.TERRAINTYPE.TT_UNKNOWN;
+				gs.TERRAINGROUP terGroup = gs.TERRAINGROUP.TG_UNKNOWN;
 				CTerrain.Instance().GetTerrainInfo(nextpos, out height, out normal, out terType, out terGroup);
 
 				// The first candidate whose terrain is OB, fairway or the enum's default value is
 				// returned at once, so the order of the rotation table decides which spot wins.
-				if (terType == gs.TERRAINTYPE.GROUND_OB || terType == default(gs.TERRAINTYPE)
-					|| terType == gs.TERRAINTYPE.GROUND_FAIRWAY)
+				if (terType == gs.TERRAINTYPE.TT_SEMIROUGH_OB || terType == default(gs.TERRAINTYPE)
+					|| terType == gs.TERRAINTYPE.TT_FAIRWAY)
 				{
 					Singleton<LogManager>.Instance.LogUnity("unplayable : " + curpos2hole + ", " + prevpos2hole + ", " + j + ", " + i + ", " + rotatingVec[i]);
 					// Dividing the ball radius by the normal's Y lifts the ball more on steeper

@@ -34,8 +34,8 @@ public partial class CPlayer : CPlayerBase
 		float			newHeight		= 0;
 		Vector3			newNormal		= Vector3.zero;
 		
-		gs.TERRAINTYPE	eTerrainType	= gs.TERRAINTYPE.TERRAIN_SAND_SAND;
-		gs.TERRAINGROUP	eTerrainGroup	= gs.TERRAINGROUP.TERRAIN_SAND;
+		gs.TERRAINTYPE	eTerrainType	= gs.TERRAINTYPE.TT_BUNKER;
+		gs.TERRAINGROUP	eTerrainGroup	= gs.TERRAINGROUP.TG_BUNKER;
 		
 		// When the ball ended no nearer the hole than the source, the search is skipped and the
 		// source position is returned.
@@ -56,7 +56,7 @@ public partial class CPlayer : CPlayerBase
 				pos = vBallPos + (dir * i);
 				CTerrain.Instance().GetTerrainInfo(pos, out newHeight, out newNormal, out eTerrainType, out eTerrainGroup);
 				
-				if (newNormal.y > fMinConeValue && eTerrainType == gs.TERRAINTYPE.TERRAIN_WATER_WATER)
+				if (newNormal.y > fMinConeValue && eTerrainType == gs.TERRAINTYPE.TT_WATER)
 				{
 					break;
 				}
@@ -74,7 +74,7 @@ public partial class CPlayer : CPlayerBase
 					
 					CTerrain.Instance().GetTerrainInfo(pos, out newHeight, out newNormal, out eTerrainType, out eTerrainGroup);
 					
-					if (newNormal.y > fMinConeValue && eTerrainType == gs.TERRAINTYPE.TERRAIN_OBWATER_WATER)
+					if (newNormal.y > fMinConeValue && eTerrainType == gs.TERRAINTYPE.TT_WATER)
 					{
 						break;
 					}
@@ -88,7 +88,7 @@ public partial class CPlayer : CPlayerBase
 						pos = vBallPos + (dir * i);
 						CTerrain.Instance().GetTerrainInfo(pos, out newHeight, out newNormal, out eTerrainType, out eTerrainGroup);
 						
-						if (newNormal.y > fMinConeValue && eTerrainType == gs.TERRAINTYPE.TERRAIN_OBWATER_WATER_AREA)
+						if (newNormal.y > fMinConeValue && eTerrainType == gs.TERRAINTYPE.TT_WATER)
 						{
 							break;
 						}
@@ -169,16 +169,16 @@ public partial class CPlayer : CPlayerBase
 		{
 			return true;
 		}
-		else if (ttype == gs.TERRAINTYPE.TERRAIN_GRASS ||
-			ttype == gs.TERRAINTYPE.TERRAIN_FLAG_AREA)
+		else if (ttype == gs.TERRAINTYPE.TT_SEMIROUGH ||
+			ttype == gs.TERRAINTYPE.TT_GREEN)
 		{
-			if (cSkill.m_eAvailableArea1 == gs.TERRAINTYPE.TERRAIN_FAIRWAY ||
-				cSkill.m_eAvailableArea1 == gs.TERRAINTYPE.TERRAIN_GRASS)
+			if (cSkill.m_eAvailableArea1 == gs.TERRAINTYPE.TT_FAIRWAY ||
+				cSkill.m_eAvailableArea1 == gs.TERRAINTYPE.TT_SEMIROUGH)
 			{
 				return true;
 			}
-			else if (cSkill.m_eAvailableArea2 == gs.TERRAINTYPE.TERRAIN_FAIRWAY ||
-				cSkill.m_eAvailableArea2 == gs.TERRAINTYPE.TERRAIN_GRASS)
+			else if (cSkill.m_eAvailableArea2 == gs.TERRAINTYPE.TT_FAIRWAY ||
+				cSkill.m_eAvailableArea2 == gs.TERRAINTYPE.TT_SEMIROUGH)
 			{
 				return true;
 			}
@@ -209,11 +209,11 @@ public partial class CPlayer : CPlayerBase
 		CSkillLevel cSkillLevel = CSkillInfo.Instance.GetSkillLevel(skill, skilllevel);
 		float fShotDist = CPhysics.Instance.GetCurHoleDistXZ();
 
-		if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_ADD)
+		if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_NORMAL)
 		{
 			return true;
 		}
-		else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIX)
+		else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIXEDMETER)
 		{
 			return (cSkillLevel.m_fFixedDist > fShotDist);
 		}
@@ -330,19 +330,19 @@ public partial class CPlayer : CPlayerBase
 	/// </summary>
 	public int GetDefaultSkillPage()
 	{
-		gs.SKILL skill = gs.SKILL.SKILL_NONE;
+		gs.SKILL skill = gs.SKILL.SKILL_COUNT;
 
 		if (IsSkillUse())
 		{
 			skill = GetCurSkill();
 		}
-		else if (m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_SAND || m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_WATER || m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_OBWATER)
+		else if (m_eBallTerrainGroup == gs.TERRAINGROUP.TG_BUNKER || m_eBallTerrainGroup == gs.TERRAINGROUP.TG_WATER || m_eBallTerrainGroup == gs.TERRAINGROUP.TG_WATER)
 		{
-			skill = gs.SKILL.BUNKER_DRIVING;
+			skill = gs.SKILL.SKILL_BUNKERDRIVING;
 		}
-		else if (GetClubDist(gs.CLUBTYPE.CLUBTYPE_SANDWEDGE) > CUtilPlugin.Instance.GetDistXZ(m_pTerrain.GetHolePos(), m_sBallSourcePosition))
+		else if (GetClubDist(gs.CLUBTYPE.CT_SW) > CUtilPlugin.Instance.GetDistXZ(m_pTerrain.GetHolePos(), m_sBallSourcePosition))
 		{
-			skill = gs.SKILL.HOLE_IN_ONE;
+			skill = gs.SKILL.SKILL_HOLEINONE;
 		}
 		else
 		{
@@ -470,7 +470,7 @@ public partial class CPlayer : CPlayerBase
 	public void ResetSkill(bool bSet = false)
 	{
 		m_bSkillUse = false;
-		m_eCurSkill = gs.SKILL.SKILL_PLAY_MAX;
+		m_eCurSkill = gs.SKILL.SKILL_COUNT;
 		m_nCurSkillLevel = 0;
 		
 		m_bSkillFail = false;
@@ -579,7 +579,7 @@ public partial class CPlayer : CPlayerBase
 	public bool IsShotReplaying()
 	{
 		// A replay counts only before the player reaches the wait-for-new-shot state.
-		return m_bShotReplaying && m_ePlayerState < gs.PLAYERSTATE.BALL_WAIT_NEW_SHOT;
+		return m_bShotReplaying && m_ePlayerState < gs.PLAYERSTATE.PS_NEXTSHOT;
 	}
 
 	public gs.SHOTDIRECTION GetShotDirection()
@@ -595,8 +595,8 @@ public partial class CPlayer : CPlayerBase
 		// skill.
 		return IsMyPlayer() && !IsAutoPutting() &&
 		       (
-			((m_eBallTerrainGroup == gs.TERRAINGROUP.TERRAIN_GREEN && fDist < 100.0f) ||
-			 fDist < 30.0f || (IsSkillUse() && m_eCurSkill == gs.SKILL.PERFECT_BACKSPIN && fDist < 50.0f)));
+			((m_eBallTerrainGroup == gs.TERRAINGROUP.TG_GREEN && fDist < 100.0f) ||
+			 fDist < 30.0f || (IsSkillUse() && m_eCurSkill == gs.SKILL.SKILL_BACKSPINAPPROACHSHOT && fDist < 50.0f)));
 	}
 
 	public bool IsGreenPointsOn()
@@ -847,7 +847,7 @@ public partial class CPlayer : CPlayerBase
 	/// </summary>
 	public void SetClubDist()
 	{
-		for (int i = 0; i < (int)gs.CLUBTYPE.CLUBTYPE_MAX; ++i)
+		for (int i = 0; i < (int)gs.CLUBTYPE.CT_COUNT; ++i)
 		{
 			gs.CLUBTYPE clubtype = (gs.CLUBTYPE)i;
             
@@ -865,18 +865,18 @@ public partial class CPlayer : CPlayerBase
 				
 					CSkillLevel cSkillLevel			= GetCurSkillLevelInfo();
 					
-					if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIX)
+					if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIXEDMETER)
 					{
 						if (cSkillLevel.m_bAvailableClub[i])
 						{
 							dist = cSkillLevel.m_fFixedDist;
 						}
 					}
-					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_RATIO)
+					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIXEDPERCENT)
 					{
 						dist = dist * cSkillLevel.m_fFixedDistPercent * 0.01f;
 					}
-					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_ADD)
+					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_NORMAL)
 					{
 						dist += dist * cSkillLevel.m_fAddedDistancePercent * 0.01f;
 					}
@@ -944,7 +944,7 @@ public partial class CPlayer : CPlayerBase
 	/// </summary>
 	public void SetMaxClubDist()
 	{
-		for (int i = 0; i < (int)gs.CLUBTYPE.CLUBTYPE_MAX; ++i)
+		for (int i = 0; i < (int)gs.CLUBTYPE.CT_COUNT; ++i)
 		{
 			gs.CLUBTYPE clubtype	 = (gs.CLUBTYPE)i;			
 			
@@ -961,18 +961,18 @@ public partial class CPlayer : CPlayerBase
 					
 					CSkillLevel cSkillLevel		= GetCurSkillLevelInfo();
 					
-					if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIX)
+					if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIXEDMETER)
 					{
 						if (cSkillLevel.m_bAvailableClub[i])
 						{
 							dist = cSkillLevel.m_fFixedDist;
 						}
 					}
-					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_RATIO)
+					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_FIXEDPERCENT)
 					{
 						dist = dist * cSkillLevel.m_fFixedDistPercent * 0.01f;
 					}
-					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_ADD)
+					else if (cSkill.m_eSkillDistanceType == gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_NORMAL)
 					{
 						dist += dist * cSkillLevel.m_fAddedDistancePercent * 0.01f;
 					}
@@ -1020,7 +1020,7 @@ public partial class CPlayer : CPlayerBase
 
 	private float GetClubPhysicalDist(gs.CLUBTYPE clubtype)
 	{
-		if (clubtype == gs.CLUBTYPE.CLUBTYPE_NONE)
+		if (clubtype == gs.CLUBTYPE.CT_1W)
 		{
 			return 0;
 		}
@@ -1041,7 +1041,7 @@ public partial class CPlayer : CPlayerBase
 			float fDriverDist = GetAbilityDriverDistanceMeter();
 		    // Maps the driver distance linearly into this club's min–max range. If the driver sits
 		    // at 75% of its own range, every club also sits at 75% of its range.
-		    dist = (fDriverDist - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CLUBTYPE_DRIVER]) * (gs.CConst.CLUBMAXDIST[(int)clubtype] - gs.CConst.CLUBMINDIST[(int)clubtype])  / (gs.CConst.CLUBMAXDIST[(int)gs.CLUBTYPE.CLUBTYPE_DRIVER] - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CLUBTYPE_DRIVER]) + gs.CConst.CLUBMINDIST[(int)clubtype];
+		    dist = (fDriverDist - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CT_1W]) * (gs.CConst.CLUBMAXDIST[(int)clubtype] - gs.CConst.CLUBMINDIST[(int)clubtype])  / (gs.CConst.CLUBMAXDIST[(int)gs.CLUBTYPE.CT_1W] - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CT_1W]) + gs.CConst.CLUBMINDIST[(int)clubtype];
 		}
 		
 		
@@ -1050,7 +1050,7 @@ public partial class CPlayer : CPlayerBase
 
 	private float GetMaxClubPhysicalDist(gs.CLUBTYPE clubtype)
 	{
-		if (clubtype == gs.CLUBTYPE.CLUBTYPE_NONE)
+		if (clubtype == gs.CLUBTYPE.CT_1W)
 		{
 			return 0;
 		}
@@ -1069,7 +1069,7 @@ public partial class CPlayer : CPlayerBase
 			//캐디들이 주는 힌트클럽을 계산하기위해 거리 계산 (어차피 능력치에 의해 정해진 자기 거리를 사용하므로 거리가 짧아서 필요없다해도 10은 나오게 됨)
 
 			float fDriverDist = GetAbilityDriverDistanceMeterMax();
-		    dist = (fDriverDist - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CLUBTYPE_DRIVER]) * (gs.CConst.CLUBMAXDIST[(int)clubtype] - gs.CConst.CLUBMINDIST[(int)clubtype])  / (gs.CConst.CLUBMAXDIST[(int)gs.CLUBTYPE.CLUBTYPE_DRIVER] - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CLUBTYPE_DRIVER]) + gs.CConst.CLUBMINDIST[(int)clubtype];
+		    dist = (fDriverDist - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CT_1W]) * (gs.CConst.CLUBMAXDIST[(int)clubtype] - gs.CConst.CLUBMINDIST[(int)clubtype])  / (gs.CConst.CLUBMAXDIST[(int)gs.CLUBTYPE.CT_1W] - gs.CConst.CLUBMINDIST[(int)gs.CLUBTYPE.CT_1W]) + gs.CConst.CLUBMINDIST[(int)clubtype];
 		}
 		
 		return dist;	

@@ -58,28 +58,28 @@ public partial class CPlayer : CPlayerBase
     {
         int shift = 1;
 
-        if (m_eClubType - 1 == CLUBTYPE.SW)
+        if (m_eClubType - 1 == CLUBTYPE.CT_SW)
         {
             bool haveSkill = false;
-            haveSkill = IsSkillAblePlayer(SKILL.SW_Master, 1);
+            haveSkill = IsSkillAblePlayer(SKILL.SKILL_SWMASTER, 1);
             if (!haveSkill)
             {
                 shift = 2;
             }
         }
-        else if (m_eClubType - 1 == CLUBTYPE.I)
+        else if (m_eClubType - 1 == CLUBTYPE.CT_3I)
         {
             bool haveSkill = false;
-            haveSkill = IsSkillAblePlayer(SKILL.I_Master, 1);
+            haveSkill = IsSkillAblePlayer(SKILL.SKILL_IMASTER, 1);
             if (!haveSkill)
             {
                 shift = 2;
             }
         }
-        else if (m_eClubType - 1 == CLUBTYPE.UT)
+        else if (m_eClubType - 1 == CLUBTYPE.CT_5W)
         {
             bool haveSkill = false;
-            haveSkill = IsSkillAblePlayer(SKILL.UT_Master, 1);
+            haveSkill = IsSkillAblePlayer(SKILL.SKILL_UTMASTER, 1);
             if (!haveSkill)
             {
                 shift = 2;
@@ -91,7 +91,7 @@ public partial class CPlayer : CPlayerBase
 
         // No change happens while input is blocked, while the ball is simulating, or when already
         // at NONE.
-        if (IsAllowInput() && m_eClubType != CLUBTYPE.NONE && !m_CSimBall.IsSimulating())
+        if (IsAllowInput() && m_eClubType != CLUBTYPE.CT_1W && !m_CSimBall.IsSimulating())
         {
             if (SetClub(clubtype))
             {
@@ -104,7 +104,7 @@ public partial class CPlayer : CPlayerBase
             {
                 // Failing to reach NONE outside a tee shot returns quietly. Every other failure
                 // shows a notice.
-                if (!IsTShot() && clubtype == CLUBTYPE.NONE) { return false; }
+                if (!IsTShot() && clubtype == CLUBTYPE.CT_1W) { return false; }
                 else
                 {
                     // When an active skill limits the clubs, the notice names the skill and the
@@ -133,28 +133,28 @@ public partial class CPlayer : CPlayerBase
     {
         int shift = 1;
 
-        if (m_eClubType + 1 == CLUBTYPE.SW)
+        if (m_eClubType + 1 == CLUBTYPE.CT_SW)
         {
             bool haveSkill = false;
-            haveSkill = IsSkillAblePlayer(SKILL.SW_Master, 1);
+            haveSkill = IsSkillAblePlayer(SKILL.SKILL_SWMASTER, 1);
             if (!haveSkill)
             {
                 shift = 2;
             }
         }
-        else if (m_eClubType + 1 == CLUBTYPE.I)
+        else if (m_eClubType + 1 == CLUBTYPE.CT_3I)
         {
             bool haveSkill = false;
-            haveSkill = IsSkillAblePlayer(SKILL.I_Master, 1);
+            haveSkill = IsSkillAblePlayer(SKILL.SKILL_IMASTER, 1);
             if (!haveSkill)
             {
                 shift = 2;
             }
         }
-        else if (m_eClubType + 1 == CLUBTYPE.UT)
+        else if (m_eClubType + 1 == CLUBTYPE.CT_5W)
         {
             bool haveSkill = false;
-            haveSkill = IsSkillAblePlayer(SKILL.UT_Master, 1);
+            haveSkill = IsSkillAblePlayer(SKILL.SKILL_UTMASTER, 1);
             if (!haveSkill)
             {
                 shift = 2;
@@ -163,7 +163,7 @@ public partial class CPlayer : CPlayerBase
 
         CLUBTYPE clubtype = (CLUBTYPE)(m_eClubType + shift);
 
-        if (IsAllowInput() && m_eClubType != CLUBTYPE.MAX && !m_CSimBall.IsSimulating())
+        if (IsAllowInput() && m_eClubType != CLUBTYPE.CT_SP && !m_CSimBall.IsSimulating())
         {
             if (SetClub(clubtype))
             {
@@ -174,7 +174,7 @@ public partial class CPlayer : CPlayerBase
             }
             else
             {
-                if (clubtype == CLUBTYPE.NONE) { return false; }
+                if (clubtype == CLUBTYPE.CT_1W) { return false; }
                 else
                 {
                     if (IsSkillUse())
@@ -206,7 +206,7 @@ public partial class CPlayer : CPlayerBase
         // is the first usable club counting up from NONE, but never past the current club.
         if (pindist > clubdist)
         {
-            CLUBTYPE topclubtype = CLUBTYPE.NONE;
+            CLUBTYPE topclubtype = CLUBTYPE.CT_1W;
             while (!IsAbleClub(topclubtype) && topclubtype < curclubtype) { topclubtype++; }
 
             // If even the top club falls short, that club is returned as the longest option.
@@ -236,7 +236,7 @@ public partial class CPlayer : CPlayerBase
             // The pin is within reach, so the search moves toward shorter clubs. It starts at LW
             // and steps back past unusable clubs, then stops at the first usable club that still
             // covers the pin. It never goes below the current club.
-            CLUBTYPE bottomclubtype = CLUBTYPE.LW;
+            CLUBTYPE bottomclubtype = CLUBTYPE.CT_SW;
 
             while (!IsAbleClub(bottomclubtype) && bottomclubtype > curclubtype)
             {
@@ -268,43 +268,43 @@ public partial class CPlayer : CPlayerBase
     {
         float dist = CUtilPlugin.Instance.GetDistXZ(m_pTerrain.GetHolePos(), m_sBallSourcePosition);
         float tshotdist = CUtilPlugin.Instance.GetDistXZ(m_pTerrain.GetTShotPos(GetTeeNumber()), m_sBallSourcePosition);
-        bool isandistance = m_eBallTerrainType == TERRAINTYPE.CUP;
+        bool isandistance = m_eBallTerrainType == TERRAINTYPE.TT_GREEN;
         // The ball counts as on the tee when it is within 0.1 units of the tee position on XZ.
-        bool issandtshot = m_eBallTerrainType == TERRAINTYPE.SANDBUNKER && tshotdist < 0.1f;
+        bool issandtshot = m_eBallTerrainType == TERRAINTYPE.TT_BUNKER && tshotdist < 0.1f;
         CLUBTYPE initclubtype;
         CLUBTYPE maxclubtype;
 
         if (byonlydistance)
         {
-            initclubtype = CLUBTYPE.NONE;
-            maxclubtype = CLUBTYPE.MAX;
+            initclubtype = CLUBTYPE.CT_1W;
+            maxclubtype = CLUBTYPE.CT_SP;
         }
         else if (issandtshot)
         {
-            initclubtype = CLUBTYPE.NONE;
-            maxclubtype = CLUBTYPE.LW;
+            initclubtype = CLUBTYPE.CT_1W;
+            maxclubtype = CLUBTYPE.CT_SW;
         }
         else if (isandistance)
         {
-            initclubtype = CLUBTYPE.PT;
-            maxclubtype = CLUBTYPE.MAX;
+            initclubtype = CLUBTYPE.CT_LP;
+            maxclubtype = CLUBTYPE.CT_SP;
         }
         else
         {
-            if (IsAbleClub(CLUBTYPE.UT))
+            if (IsAbleClub(CLUBTYPE.CT_5W))
             {
-                initclubtype = CLUBTYPE.UT;
+                initclubtype = CLUBTYPE.CT_5W;
             }
             else
             {
                 // In the new version, the first shot may start the search from NONE. Otherwise it
                 // starts from W.
                 if (FreeRoundingMgr.Instance.IsNewVer() && GetShotCount() == 1)
-                    initclubtype = CLUBTYPE.NONE;
+                    initclubtype = CLUBTYPE.CT_1W;
                 else
-                    initclubtype = CLUBTYPE.W;
+                    initclubtype = CLUBTYPE.CT_3W;
             }
-            maxclubtype = CLUBTYPE.LW;
+            maxclubtype = CLUBTYPE.CT_SW;
         }
 
         int i;
@@ -328,7 +328,7 @@ public partial class CPlayer : CPlayerBase
 	public bool IsAbleClub(CLUBTYPE clubtype)
 	{
 		float tshotdist = CUtilPlugin.Instance.GetDistXZ(m_pTerrain.GetTShotPos(GetTeeNumber()), m_sBallSourcePosition);
-		bool isandistance = m_eBallTerrainType == TERRAINTYPE.CUP;
+		bool isandistance = m_eBallTerrainType == TERRAINTYPE.TT_GREEN;
 		bool istshot = m_bIsTShot;
 
 		if (!FreeRoundingMgr.Instance.IsNewVer())
@@ -336,7 +336,7 @@ public partial class CPlayer : CPlayerBase
 			// In the old version, NONE is allowed only on the first shot or from the tee.
 			if (GetShotCount() != 1 && !istshot)
 			{
-				if (clubtype == CLUBTYPE.NONE)
+				if (clubtype == CLUBTYPE.CT_1W)
 				{
 					return false;
 				}
@@ -347,7 +347,7 @@ public partial class CPlayer : CPlayerBase
 		{
 			if (!FreeRoundingMgr.Instance.IsStartTerrain())
 			{
-				if (clubtype == CLUBTYPE.NONE)
+				if (clubtype == CLUBTYPE.CT_1W)
 				{
 					return false;
 				}
@@ -358,7 +358,7 @@ public partial class CPlayer : CPlayerBase
 		{
 			if (FreeRoundingMgr.Instance.IsStartTerrain())
 			{
-				if (clubtype == CLUBTYPE.PT || clubtype == CLUBTYPE.PT_LONG || clubtype == CLUBTYPE.MAX)
+				if (clubtype == CLUBTYPE.CT_LP || clubtype == CLUBTYPE.CT_MP || clubtype == CLUBTYPE.CT_SP)
 				{
 					return false;
 				}
@@ -370,22 +370,22 @@ public partial class CPlayer : CPlayerBase
 			return false;
 		}
 
-		if (clubtype == CLUBTYPE.SW)
+		if (clubtype == CLUBTYPE.CT_SW)
 		{
 			bool haveSkill = false;
-			haveSkill = IsSkillAblePlayer(gs.SKILL.SW_Master, 1);
+			haveSkill = IsSkillAblePlayer(gs.SKILL.SKILL_SWMASTER, 1);
 			return haveSkill;
 		}
-		else if (clubtype == CLUBTYPE.I)
+		else if (clubtype == CLUBTYPE.CT_3I)
 		{
 			bool haveSkill = false;
-			haveSkill = IsSkillAblePlayer(gs.SKILL.I_Master, 1);
+			haveSkill = IsSkillAblePlayer(gs.SKILL.SKILL_IMASTER, 1);
 			return haveSkill;
 		}
-		else if (clubtype == CLUBTYPE.UT)
+		else if (clubtype == CLUBTYPE.CT_5W)
 		{
 			bool haveSkill = false;
-			haveSkill = IsSkillAblePlayer(gs.SKILL.UT_Master, 1);
+			haveSkill = IsSkillAblePlayer(gs.SKILL.SKILL_UTMASTER, 1);
 			return haveSkill;
 		}
 
@@ -400,8 +400,8 @@ public partial class CPlayer : CPlayerBase
     {
         if(RoomManager.Instance.m_eCurrentInGameRule == eGAME_RULE.NEAR_PIN)
         {
-            if (clubtype > CLUBTYPE.LW)
-                clubtype = CLUBTYPE.LW;
+            if (clubtype > CLUBTYPE.CT_SW)
+                clubtype = CLUBTYPE.CT_SW;
         }
 
         if (!IsAbleClub(clubtype))
@@ -425,9 +425,9 @@ public partial class CPlayer : CPlayerBase
         if (FreeRoundingMgr.Instance.mMode == FreeRoundingMgr.FreeRoundingMode.PUTTING_MODE
             || RoomManager.Instance.m_eCurrentInGameRule == eGAME_RULE.LONG_PUTTING)
         {
-            if (clubtype < CLUBTYPE.PT)
+            if (clubtype < CLUBTYPE.CT_LP)
             {
-                clubtype = CLUBTYPE.PT;
+                clubtype = CLUBTYPE.CT_LP;
             }
         }
 
@@ -472,7 +472,7 @@ public partial class CPlayer : CPlayerBase
     /// </summary>
     public void StartPVPResult(Transform postransform)
     {
-        SetState(PLAYERSTATE.PVP_RESULT);
+        SetState(PLAYERSTATE.PS_PVPRESULT);
 
         if (!m_bResourceLoaded)
         {
@@ -496,7 +496,7 @@ public partial class CPlayer : CPlayerBase
             m_eLastPvpResult = iswinner ? NetMessage.eHOLE_RESULT.WIN_ME : NetMessage.eHOLE_RESULT.WIN_OPPONENT;
         }
 
-        string animationname = GetAnimationName(m_eLastPvpResult == NetMessage.eHOLE_RESULT.WIN_OPPONENT ? PLAYERANIMATION.LOSER : PLAYERANIMATION.WINNER);
+        string animationname = GetAnimationName(m_eLastPvpResult == NetMessage.eHOLE_RESULT.WIN_OPPONENT ? PLAYERANIMATION.PA_PVP_LOSEARM : PLAYERANIMATION.PA_CEREMONY_WIN);
         m_sPlayerObject.GetComponent<Animation>().Play(animationname);
         m_sPlayerObject.GetComponent<Animation>()[animationname].speed = 1.0f;
         m_sPlayerObject.GetComponent<Animation>()[animationname].wrapMode = WrapMode.Loop;
@@ -517,7 +517,7 @@ public partial class CPlayer : CPlayerBase
     /// </summary>
     public void EndPVPResult()
     {
-        if (m_ePlayerState == PLAYERSTATE.PVP_RESULT)
+        if (m_ePlayerState == PLAYERSTATE.PS_PVPRESULT)
         {
             if (!CPlayerManager.SetActive(this, m_bMyPlayer)) {
                 SetActive(m_bMyPlayer);
@@ -553,8 +553,8 @@ public partial class CPlayer : CPlayerBase
 
 		float terrainheight = 0.0f;
 		Vector3 terrainnormal = Vector3.zero;
-		TERRAINTYPE terraintype = TERRAINTYPE.NONE;
-		TERRAINGROUP terraingroup = TERRAINGROUP.OUT;
+		TERRAINTYPE terraintype = TERRAINTYPE.TT_UNKNOWN;
+		TERRAINGROUP terraingroup = TERRAINGROUP.TG_UNKNOWN;
 
 		// The active player samples terrain through physics, which also moves the physics ball.
 		// Inactive players query the terrain directly.
@@ -571,17 +571,17 @@ public partial class CPlayer : CPlayerBase
 			CTerrain.Instance().GetTerrainInfo(pos, out terrainheight, out terrainnormal, out terraintype, out terraingroup);
 		}
 
-		BALLEXTRASTATE ballextrastate = BALLEXTRASTATE.NONE;
+		BALLEXTRASTATE ballextrastate = BALLEXTRASTATE.BES_NONE;
 
 		// The ball is in water when it rests less than 0.4 of the ball radius above the water
 		// surface.
-		if (terraingroup == TERRAINGROUP.WATER && pos.y - terrainheight < CConst.BALL_RADIUS_UNITY * 2.0f * 0.2f)
+		if (terraingroup == TERRAINGROUP.TG_WATER && pos.y - terrainheight < CConst.BALL_RADIUS_UNITY * 2.0f * 0.2f)
 		{
-			ballextrastate = BALLEXTRASTATE.WATER;
+			ballextrastate = BALLEXTRASTATE.BES_WATER;
 		}
-		else if (terraingroup == TERRAINGROUP.TREE && (float)(pos.y * 10.0f - (int)(pos.y * 10.0f)) * 10.0f > 8.0f)
+		else if (terraingroup == TERRAINGROUP.TG_TREE && (float)(pos.y * 10.0f - (int)(pos.y * 10.0f)) * 10.0f > 8.0f)
 		{
-			ballextrastate = BALLEXTRASTATE.TREE_TOP;
+			ballextrastate = BALLEXTRASTATE.BES_TREETOP;
 		}
 
 		m_sBallSourcePosition = pos;
@@ -590,7 +590,7 @@ public partial class CPlayer : CPlayerBase
 		m_sPlayerObject.transform.localEulerAngles = Vector3.zero;
 		m_CBall.SetSourcePosition(pos);
 		m_CBall.SetPosition(pos);
-		m_CBall.SetState(BALLSTATE.STOP);
+		m_CBall.SetState(BALLSTATE.BS_STOP);
 		m_CBall.SetExtraState(ballextrastate);
 		m_CBall.EnableRender(true);
 		m_eBallExtraState = ballextrastate;
@@ -655,8 +655,8 @@ public partial class CPlayer : CPlayerBase
 	/// </summary>
 	private Vector3 SetPlayerIK(bool includeupperbody)
 	{
-		TERRAINTYPE terraintype = TERRAINTYPE.NONE;
-		TERRAINGROUP terraingroup = TERRAINGROUP.NONE;
+		TERRAINTYPE terraintype = TERRAINTYPE.TT_UNKNOWN;
+		TERRAINGROUP terraingroup = TERRAINGROUP.TG_UNKNOWN;
 		float dist = m_fPlayerToBallDistance;
 		float awayfromballunit = 0.06f;
 
@@ -754,7 +754,7 @@ public partial class CPlayer : CPlayerBase
 				{
 					shouldernewangle = Mathf.Acos((m_fShoulderHeight - (ballearthheight - playertofootdist3)) / shoulderdist) * CConst.R2D;
 					playertofootdist = (Mathf.Sin(shoulderangle * CConst.D2R) - Mathf.Sin(shouldernewangle * CConst.D2R)) * shoulderdist;
-					if (IsPutting() && GetBallTerrainGroup() == TERRAINGROUP.FAIRWAY)
+					if (IsPutting() && GetBallTerrainGroup() == TERRAINGROUP.TG_FAIRWAY)
 					{
 						playertofootdist *= 0.8f;
 					}
@@ -895,7 +895,7 @@ public partial class CPlayer : CPlayerBase
 			if (shaded)
 			{
 				if (hit.collider.gameObject.layer != LayerMask.NameToLayer("Object") || 
-					CTerrain.Instance().GetObjectTypeByName(hit.collider.gameObject.name) != OBJECTTYPE.TREEBIG)
+					CTerrain.Instance().GetObjectTypeByName(hit.collider.gameObject.name) != OBJECTTYPE.OT_TREEWALL)
  				hitcount++;
 			}
 		}

@@ -70,7 +70,7 @@ public partial class CPlayer : CPlayerBase
 			m_LastestMuligunInfo = muligunRecordInfo;
 			m_lstMuligunRecords.Add(muligunRecordInfo);
 		}
-		SetState(PLAYERSTATE.PLAYERSTATE_SHOT);
+		SetState(PLAYERSTATE.PS_AIM);
 		Singleton<EffectSoundManager>.Instance.PlayOneShot("ES_MyTurnBell");
 		SetTeeShotTimer();
 	}
@@ -205,7 +205,7 @@ public partial class CPlayer : CPlayerBase
 		// The concede flag is cleared only for states that order before BALL_FLYING.
 		// ConcedeEndCheck can therefore raise it while the ball is in flight or finishing, and it
 		// stays raised until the player goes back to a pre-flight state.
-		if (state < PLAYERSTATE.PLAYERSTATE_BALL_FLYING)
+		if (state < PLAYERSTATE.PS_NEXTSHOT)
 		{
 			mConcedeEnd = false;
 		}
@@ -222,7 +222,7 @@ public partial class CPlayer : CPlayerBase
 			// Leaving SHOT_NOW always turns off the ball trail and glow and restores full opacity.
 			// This happens before the new state's branch, so a branch that turns them on again
 			// still wins.
-			if (m_ePrevPlayerState == PLAYERSTATE.PLAYERSTATE_SHOT_NOW)
+			if (m_ePrevPlayerState == PLAYERSTATE.PS_SHOTCALCULATE)
 			{
 				m_CBall.EnableTrailRenderer(false);
 				m_CBall.EnableGlowRenderer(false);
@@ -230,22 +230,22 @@ public partial class CPlayer : CPlayerBase
 			}
 			switch (state)
 			{
-			case PLAYERSTATE.PLAYERSTATE_INIT:
+			case PLAYERSTATE.PS_INIT:
 				CameraManager.Instance.ChangeState("InitCamera");
 				Target.Instance.Enable(false);
 				EnableShadowRender(true);
 				break;
-			case PLAYERSTATE.PLAYERSTATE_INTRO:
+			case PLAYERSTATE.PS_INTRO:
 				if (Singleton<IntroTutorialMgr>.Instance.IsIntroMode())
 				{
 					new GuiOneShotAni(GuiManager.Instance.Canvas, "TinyAni/change", new Vector2(Screen.width / 2, Screen.height / 2), null);
 				}
 				CameraManager.Instance.ChangeState("IntroCamera");
 				break;
-			case PLAYERSTATE.PLAYERSTATE_TELEPORT:
+			case PLAYERSTATE.PS_STANDBY:
 				CameraManager.Instance.ChangeState("FixedCamera");
 				break;
-			case PLAYERSTATE.PLAYERSTATE_TEEOFF:
+			case PLAYERSTATE.PS_TEEOFF:
 				CameraManager.Instance.ChangeState("FixedCamera");
 				if (Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule())
 				{
@@ -256,7 +256,7 @@ public partial class CPlayer : CPlayerBase
 					DoTeeOffOtherGameRules();
 				}
 				break;
-			case PLAYERSTATE.PLAYERSTATE_SHOT:
+			case PLAYERSTATE.PS_AIM:
 				if (UI_ShotInfo.Instance != null)
 				{
 					UI_ShotInfo.Instance.SetPos();
@@ -274,15 +274,15 @@ public partial class CPlayer : CPlayerBase
 				EnableShadowRender(true);
 				if (Singleton<TutorialManager>.Instance.IsTutorialPlaying())
 				{
-					m_eTutorialState = TUTORIALSTATE.TUTORIALSTATE_NONE;
+					m_eTutorialState = TUTORIALSTATE.TS_NONE;
 				}
 				// When a single-game swing is cancelled back to SHOT, the shot preview is turned
 				// off, unless the putting guide is in use.
-				if (m_bMyPlayer && m_ePrevPlayerState == PLAYERSTATE.PLAYERSTATE_SWING && Singleton<RoomManager>.Instance.IsSingleGame() && !IsUsePuttingGuide())
+				if (m_bMyPlayer && m_ePrevPlayerState == PLAYERSTATE.PS_POWER && Singleton<RoomManager>.Instance.IsSingleGame() && !IsUsePuttingGuide())
 				{
 					CSimBall.Instance.Enable(false);
 				}
-				if (m_bMyPlayer && (m_ePrevPlayerState == PLAYERSTATE.PLAYERSTATE_SWING || m_ePrevPlayerState == PLAYERSTATE.PLAYERSTATE_FINISH_SWING))
+				if (m_bMyPlayer && (m_ePrevPlayerState == PLAYERSTATE.PS_POWER || m_ePrevPlayerState == PLAYERSTATE.PS_ACCURACY))
 				{
 					if (CEngine.Instance.m_nDrawingTypeOnGauge > 0)
 					{
@@ -309,7 +309,7 @@ public partial class CPlayer : CPlayerBase
 				}
 				ShowShotGuide(true);
 				break;
-			case PLAYERSTATE.PLAYERSTATE_SWING:
+			case PLAYERSTATE.PS_POWER:
 				ShowShotGuide(false);
 				if (m_bMyPlayer)
 				{
@@ -317,13 +317,13 @@ public partial class CPlayer : CPlayerBase
 				}
 				m_bUpSwing = true;
 				break;
-			case PLAYERSTATE.PLAYERSTATE_FINISH_SWING:
+			case PLAYERSTATE.PS_ACCURACY:
 				if (m_bMyPlayer)
 				{
 					Singleton<EffectSoundManager>.Instance.PlayOneShot("BarGauge");
 				}
 				break;
-			case PLAYERSTATE.PLAYERSTATE_SHOT_READY:
+			case PLAYERSTATE.PS_SHOT:
 				// During a replay, the simulation, gauge impact time and sounds are left as they
 				// are. Only the swing animation plays.
 				if (!m_bShotReplaying)
@@ -351,7 +351,7 @@ public partial class CPlayer : CPlayerBase
 				m_bUpSwing = true;
 				PlaySwingAnimation();
 				break;
-			case PLAYERSTATE.PLAYERSTATE_SHOT_NOW:
+			case PLAYERSTATE.PS_SHOTCALCULATE:
 				if ((object)Singleton<ParabolaDrawingUtil>.Instance != null)
 				{
 					Singleton<ParabolaDrawingUtil>.Instance.ClearPos();
@@ -373,36 +373,36 @@ public partial class CPlayer : CPlayerBase
 				{
 					if (m_eBallTerrainGroup == TERRAINGROUP.TG_GREEN)
 					{
-						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_HIT_GREEN);
+						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_HIT_GREEN);
 					}
 					else if (m_eBallTerrainGroup == TERRAINGROUP.TG_BUNKER)
 					{
-						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_HIT_SAND);
+						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_HIT_SAND);
 					}
 					else if (m_eBallTerrainGroup == TERRAINGROUP.TG_WATER || m_eBallTerrainGroup == TERRAINGROUP.TG_OB)
 					{
-						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_HIT_WATER);
+						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_HIT_WATER);
 					}
-					else if (impactZone == IMPACTZONE.IMPACTZONE_SIWTCHHITTING)
+					else if (impactZone == IMPACTZONE.IZ_SWITCHHITTING)
 					{
-						Singleton<CEffectManager>.Instance.Play(m_bUsePerfectShotEffect ? INGAMEEFFECT.INGAMEEFFECT_IMPACTCIRCLE : INGAMEEFFECT.INGAMEEFFECT_IMPACT_ERROR);
+						Singleton<CEffectManager>.Instance.Play(m_bUsePerfectShotEffect ? INGAMEEFFECT.IGE_IMPACTCIRCLE : INGAMEEFFECT.IGE_IMPACT_ERROR);
 					}
-					else if (impactZone == IMPACTZONE.IMPACTZONE_HITAGAIN)
+					else if (impactZone == IMPACTZONE.IZ_HITAGAIN)
 					{
-						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_IMPACT_ERROR);
+						Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_IMPACT_ERROR);
 					}
 					if (IsSkillUse())
 					{
 						switch (GetCurSkillInfo().m_eSkillType)
 						{
 						case SKILLTYPE.SKILLTYPE_ON:
-							Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_IMPACT_ON);
+							Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_IMPACT_ON);
 							break;
 						case SKILLTYPE.SKILLTYPE_UNDER:
-							Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_IMPACT_UNDER);
+							Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_IMPACT_UNDER);
 							break;
 						case SKILLTYPE.SKILLTYPE_DOUBLE:
-							Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.INGAMEEFFECT_IMPACT_SUPERGOLF);
+							Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_IMPACT_SUPERGOLF);
 							break;
 						}
 					}
@@ -413,11 +413,11 @@ public partial class CPlayer : CPlayerBase
 				m_pSceneMainGame.EnablePuttingGrid(false);
 				// The impact text is skipped for putts, replays and time jumps. For the
 				// switch-hitting zone it shows only when the perfect-shot text is enabled.
-				if (!IsPutting() && !m_bShotReplaying && !m_bShotTimeJump && (impactZone != IMPACTZONE.IMPACTZONE_SIWTCHHITTING || m_bUsePerfectShotText))
+				if (!IsPutting() && !m_bShotReplaying && !m_bShotTimeJump && (impactZone != IMPACTZONE.IZ_SWITCHHITTING || m_bUsePerfectShotText))
 				{
 					JudgeEffectCreator.PlayShotImpactText(impactZone);
 				}
-				if (!m_bAutoPutt && !m_bShotReplaying && m_eShotDirection == SHOTDIRECTION.SHOTDIRECTION_CENTER)
+				if (!m_bAutoPutt && !m_bShotReplaying && m_eShotDirection == SHOTDIRECTION.SD_NONE)
 				{
 					CameraManager.Instance.ChangeState("ShotCamera");
 				}
@@ -439,7 +439,7 @@ public partial class CPlayer : CPlayerBase
 				}
 				Singleton<NpcTalkManager>.Instance.RemoveCurTalkUI();
 				break;
-			case PLAYERSTATE.PLAYERSTATE_BALL_FLYING:
+			case PLAYERSTATE.PS_NEXTSHOT:
 				if (!Singleton<RoomManager>.Instance.IsMultiGame() && IsMyPlayer())
 				{
 					// In single play this records a retry snapshot for the shot just hit. It
@@ -464,23 +464,23 @@ public partial class CPlayer : CPlayerBase
 				UIManager.Instance.Push<UI_ResultPoint>("ResultPoint/ResultPoint", false, false);
 				UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, false);
 				break;
-			case PLAYERSTATE.PLAYERSTATE_BALLHOLEOUT:
-			case PLAYERSTATE.PLAYERSTATE_BALLWATERIN:
-			case PLAYERSTATE.PLAYERSTATE_BALLOB:
+			case PLAYERSTATE.PS_HOLEIN:
+			case PLAYERSTATE.PS_DOUBLEPAR:
+			case PLAYERSTATE.PS_HOLEOUT:
 				SetShotRecordAndDirection();
 				break;
-			case PLAYERSTATE.PLAYERSTATE_CUPIN:
+			case PLAYERSTATE.PS_WAIT:
 				break;
-			case PLAYERSTATE.PLAYERSTATE_HOLEOUT:
+			case PLAYERSTATE.PS_CEREMONY:
 				SetTransparency(1f);
 				PlayCeremony();
 				break;
-			case PLAYERSTATE.PLAYERSTATE_AFTER_CEREMONY:
+			case PLAYERSTATE.PS_CEREMONYEND:
 				(CSceneMgr.Instance.CurrentScene as SceneMainGame).AfterCeremony();
 				break;
-			case PLAYERSTATE.PLAYERSTATE_END_HOLEOUTCEREMONY:
+			case PLAYERSTATE.PS_FINISH:
 				break;
-			case PLAYERSTATE.PLAYERSTATE_RESURRECTION:
+			case PLAYERSTATE.PS_SHOTSTOP:
 				if (CameraManager.Instance.IsFixedCam())
 				{
 					CameraManager.Instance.CurrentCam.Restart();
@@ -493,12 +493,12 @@ public partial class CPlayer : CPlayerBase
 				// directly as SHOT. It bypasses SetState, so the SHOT branch does not run: the
 				// gauge, target and shot guide are not reset here, and the previous state stays as
 				// it was set above.
-				m_ePlayerState = PLAYERSTATE.PLAYERSTATE_SHOT;
+				m_ePlayerState = PLAYERSTATE.PS_AIM;
 				break;
 			}
 		}
 		// HOLE_END sets hole-out whether or not this player is active.
-		if (state == PLAYERSTATE.PLAYERSTATE_HOLE_END)
+		if (state == PLAYERSTATE.PS_WAIT)
 		{
 			SetHoleOut();
 		}
@@ -510,7 +510,7 @@ public partial class CPlayer : CPlayerBase
 		if (!Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule())
 		{
 			JudgeEffectCreator.PlayShotResultText(nextttype, niceapproach, niceon, ongreen, remainholedistxz);
-			m_eVoiceState = VOICESTATE.VOICESTATE_NONE;
+			m_eVoiceState = VOICESTATE.VS_INIT;
 			if (niceapproach)
 			{
 				Singleton<EffectSoundManager>.Instance.PlayOneShot("Applause_good");

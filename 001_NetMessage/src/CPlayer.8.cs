@@ -16,24 +16,24 @@ public partial class CPlayer : CPlayerBase
 		TERRAINTYPE nPrevBallTerrainType = this.m_eBallTerrainType;
 		TERRAINTYPE nCurBallTerrainType = (!this.m_bMyPlayer) ? this.m_CLastShotInfo.m_eShotStopTerrainType : CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType;
 		int parNumber = CTerrain.Instance().GetParNumber();
-		bool isConceding = this.m_ePlayerState == PLAYERSTATE.CONCEDING;
-		bool isHoleInAlbatross = this.m_ePlayerState == PLAYERSTATE.HOLEIN_ALBATROSS;
-		bool isHoleInOne = this.m_ePlayerState == PLAYERSTATE.HOLEIN_HOLEIN1;
+		bool isConceding = this.m_ePlayerState == PLAYERSTATE.PS_HOLEIN;
+		bool isHoleInAlbatross = this.m_ePlayerState == PLAYERSTATE.PS_HOLEIN;
+		bool isHoleInOne = this.m_ePlayerState == PLAYERSTATE.PS_HOLEIN;
 		bool isHoleOut = isConceding || isHoleInAlbatross || isHoleInOne;
 		float holeDist = CPhysics.Instance.GetCurHoleDistXZ();
 		float distXZ = CUtilPlugin.Instance.GetDistXZ(this.m_sBallSourcePosition, this.m_pTerrain.GetHolePos());
 		// A conceded ball is not at the hole, so the distance from the shot's start to the hole is
 		// used in place of the real travel distance.
 		float shotDist = (!isConceding) ? CUtilPlugin.Instance.GetDistXZ(this.m_sBallSourcePosition, this.GetBallPos()) : distXZ;
-		bool wasOnPlayArea = nPrevBallTerrainType == TERRAINTYPE.FAIRWAY || nPrevBallTerrainType == TERRAINTYPE.ROUGH || nPrevBallTerrainType == TERRAINTYPE.GREENROUGH || nPrevBallTerrainType == TERRAINTYPE.APPROACH;
-		bool isOnPlayArea = nCurBallTerrainType == TERRAINTYPE.FAIRWAY || nCurBallTerrainType == TERRAINTYPE.ROUGH || nCurBallTerrainType == TERRAINTYPE.GREENROUGH || nCurBallTerrainType == TERRAINTYPE.APPROACH;
+		bool wasOnPlayArea = nPrevBallTerrainType == TERRAINTYPE.TT_FAIRWAY || nPrevBallTerrainType == TERRAINTYPE.TT_SEMIROUGH || nPrevBallTerrainType == TERRAINTYPE.TT_CARA || nPrevBallTerrainType == TERRAINTYPE.TT_CARA;
+		bool isOnPlayArea = nCurBallTerrainType == TERRAINTYPE.TT_FAIRWAY || nCurBallTerrainType == TERRAINTYPE.TT_SEMIROUGH || nCurBallTerrainType == TERRAINTYPE.TT_CARA || nCurBallTerrainType == TERRAINTYPE.TT_CARA;
 		bool isOB = CTerrain.Instance().IsOBTerrainType(nCurBallTerrainType);
 		bool isOBWater = CTerrain.Instance().IsOBWaterTerrainType(nCurBallTerrainType);
 		// Water that does not also count as OB is scored as a water hazard rather than an OB shot.
 		bool isWaterHazard = isOBWater && !isOB;
-		bool wasOnFairway = nPrevBallTerrainType == TERRAINTYPE.FAIRWAY;
-		bool isOnFairway = nCurBallTerrainType == TERRAINTYPE.FAIRWAY;
-		bool isOnGreenRough = nCurBallTerrainType == TERRAINTYPE.GREENROUGH;
+		bool wasOnFairway = nPrevBallTerrainType == TERRAINTYPE.TT_FAIRWAY;
+		bool isOnFairway = nCurBallTerrainType == TERRAINTYPE.TT_FAIRWAY;
+		bool isOnGreenRough = nCurBallTerrainType == TERRAINTYPE.TT_CARA;
 		// Counts only when the ball arrives on FAIRWAY from another terrain. A shot that starts
 		// and ends there does not count.
 		bool isNewlyOn = isOnFairway && !wasOnFairway;
@@ -60,10 +60,10 @@ public partial class CPlayer : CPlayerBase
 			{
 				JudgeEffectCreator.PlayHoleResultText(101, 0f);
 			}
-			this.ReservedAni = PLAYERANIMATION.HOLE_WIN;
+			this.ReservedAni = PLAYERANIMATION.PA_CEREMONY_WIN;
 			if (otherPlayer != null)
 			{
-				otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_LOSE;
+				otherPlayer.ReservedAni = PLAYERANIMATION.PA_PVP_LOSEARM;
 			}
 			CameraManager.Instance.ChangeState("HoleInCamera");
 		}
@@ -88,8 +88,8 @@ public partial class CPlayer : CPlayerBase
 					{
 						JudgeEffectCreator.PlayHoleResultText(100, -178f * GuiControl.SCALE);
 					}
-					this.ReservedAni = PLAYERANIMATION.HOLE_LOSE;
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_WIN;
+					this.ReservedAni = PLAYERANIMATION.PA_PVP_LOSEARM;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_CEREMONY_WIN;
 				}
 				else if (otherShotCount < myShotCount)
 				{
@@ -101,14 +101,14 @@ public partial class CPlayer : CPlayerBase
 					{
 						JudgeEffectCreator.PlayHoleResultText(101, 0f);
 					}
-					this.ReservedAni = PLAYERANIMATION.HOLE_WIN;
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_LOSE;
+					this.ReservedAni = PLAYERANIMATION.PA_CEREMONY_WIN;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_PVP_LOSEARM;
 				}
 				else
 				{
 					JudgeEffectCreator.PlayHoleResultText(102, -166f * GuiControl.SCALE);
-					this.ReservedAni = PLAYERANIMATION.HOLE_DRAW;
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_DRAW;
+					this.ReservedAni = PLAYERANIMATION.PA_HOLE_PAR;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_HOLE_PAR;
 				}
 				CameraManager.Instance.ChangeState("HoleInCamera");
 			}
@@ -127,8 +127,8 @@ public partial class CPlayer : CPlayerBase
 					{
 						JudgeEffectCreator.PlayHoleResultText(100, -178f * GuiControl.SCALE);
 					}
-					this.ReservedAni = PLAYERANIMATION.HOLE_LOSE;
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_WIN;
+					this.ReservedAni = PLAYERANIMATION.PA_PVP_LOSEARM;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_CEREMONY_WIN;
 				}
 				else if (otherShotCount < myShotCount)
 				{
@@ -140,14 +140,14 @@ public partial class CPlayer : CPlayerBase
 					{
 						JudgeEffectCreator.PlayHoleResultText(101, 0f);
 					}
-					this.ReservedAni = PLAYERANIMATION.HOLE_WIN;
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_LOSE;
+					this.ReservedAni = PLAYERANIMATION.PA_CEREMONY_WIN;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_PVP_LOSEARM;
 				}
 				else
 				{
 					JudgeEffectCreator.PlayHoleResultText(102, -166f * GuiControl.SCALE);
-					this.ReservedAni = PLAYERANIMATION.HOLE_DRAW;
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_DRAW;
+					this.ReservedAni = PLAYERANIMATION.PA_HOLE_PAR;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_HOLE_PAR;
 				}
 				CameraManager.Instance.ChangeState("HoleInCamera");
 			}
@@ -171,9 +171,9 @@ public partial class CPlayer : CPlayerBase
 					{
 						JudgeEffectCreator.PlayHoleResultText(100, -178f * GuiControl.SCALE);
 					}
-					this.ReservedAni = PLAYERANIMATION.HOLE_LOSE;
+					this.ReservedAni = PLAYERANIMATION.PA_PVP_LOSEARM;
 					CPlayer otherPlayer = CPlayerManager.GetOtherPlayerByloginId(this.GetPlayerName());
-					otherPlayer.ReservedAni = PLAYERANIMATION.HOLE_WIN;
+					otherPlayer.ReservedAni = PLAYERANIMATION.PA_CEREMONY_WIN;
 				}
 				else
 				{
@@ -276,7 +276,7 @@ public partial class CPlayer : CPlayerBase
 			{
 				Singleton<GameHistoryManager>.Instance.m_sHoleRecords[holeIndex].m_nPuttingCount++;
 			}
-			if (nPrevBallTerrainType == TERRAINTYPE.BUNKER)
+			if (nPrevBallTerrainType == TERRAINTYPE.TT_BUNKER)
 			{
 				Singleton<GameHistoryManager>.Instance.m_sHoleRecords[holeIndex].m_nBunkerShotCount++;
 			}
@@ -294,32 +294,32 @@ public partial class CPlayer : CPlayerBase
 			// that stayed in play are graded. Effect _41 also bumps the matching "double" counter.
 			if (!wasOnFairway && !this.IsPutting() && !isOB && !isWaterHazard)
 			{
-				if (impactZone == IMPACTZONE.PERFECT)
+				if (impactZone == IMPACTZONE.IZ_PERFECT)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.perfectShotCnt++;
 					if (this.GetUseItemEffectValue(NetMessage.eITEM_EFFECT_TYPE._41) > 0)
 					{
 						Singleton<GameHistoryManager>.Instance.m_sGameRecord.perfectShotDoubleCnt++;
 					}
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.SHOT_PERFECT));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.PERFECTSHOT));
 				}
-				else if (impactZone == IMPACTZONE.GREAT)
+				else if (impactZone == IMPACTZONE.IZ_NICE)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.niceShotCnt++;
 					if (this.GetUseItemEffectValue(NetMessage.eITEM_EFFECT_TYPE._41) > 0)
 					{
 						Singleton<GameHistoryManager>.Instance.m_sGameRecord.niceShotDoubleCnt++;
 					}
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.SHOT_GREAT));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.NICESHOT));
 				}
-				else if (impactZone == IMPACTZONE.GOOD)
+				else if (impactZone == IMPACTZONE.IZ_GOOD)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.goodShotCnt++;
 					if (this.GetUseItemEffectValue(NetMessage.eITEM_EFFECT_TYPE._41) > 0)
 					{
 						Singleton<GameHistoryManager>.Instance.m_sGameRecord.goodShotDoubleCnt++;
 					}
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.SHOT_GOOD));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.GOODSHOT));
 				}
 			}
 			// The check uses an exact float comparison, so only a gauge reading of exactly 100
@@ -327,19 +327,19 @@ public partial class CPlayer : CPlayerBase
 			if (this.m_CGauge.GetPowerPercent() == 100f && !this.IsPutting())
 			{
 				Singleton<GameHistoryManager>.Instance.m_sGameRecord.powerShotCnt++;
-				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.SHOT_POWER));
+				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.POWERSHOT));
 			}
 			// The chain is exclusive: OB beats water, water beats GREENROUGH, and GREENROUGH beats
 			// newly-on. Water also increments obShotCnt.
 			if (isOB)
 			{
 				Singleton<GameHistoryManager>.Instance.m_sGameRecord.obShotCnt++;
-				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.SHOT_OB));
+				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.OB));
 			}
 			else if (isWaterHazard)
 			{
 				Singleton<GameHistoryManager>.Instance.m_sGameRecord.obShotCnt++;
-				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.SHOT_WATER));
+				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.WATER));
 			}
 			else if (isOnGreenRough)
 			{
@@ -349,7 +349,7 @@ public partial class CPlayer : CPlayerBase
 			else if (isNewlyOn)
 			{
 				Singleton<GameHistoryManager>.Instance.m_sGameRecord.onGreenCnt++;
-				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.ON_GREEN));
+				this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.GREEN));
 			}
 			if (isApproach)
 			{
@@ -359,17 +359,17 @@ public partial class CPlayer : CPlayerBase
 				if (holeDist > 5f && holeDist <= 10f)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.approach5Cnt++;
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.APPROACH_5));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.NICEAPPROACH));
 				}
 				else if (holeDist > 2f && holeDist <= 5f)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.approach3Cnt++;
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.APPROACH_3));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.NICEAPPROACH));
 				}
 				else if (holeDist <= 2f)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.approach1Cnt++;
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.APPROACH_1));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.NICEAPPROACH));
 				}
 			}
 			// Score points (ace, albatross down to par) are given only outside PvP and gamble
@@ -378,7 +378,7 @@ public partial class CPlayer : CPlayerBase
 			{
 				if (this.m_nShotCount == 1)
 				{
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.ONE_SHOT));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.HOLEINONE));
 				}
 				else if (this.m_nShotCount - parNumber == -3)
 				{
@@ -412,12 +412,12 @@ public partial class CPlayer : CPlayerBase
 				if (shotDist > 5f && shotDist <= 10f)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.longPutting5Cnt++;
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.LONG_PUTTING_5));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.LONGPUTTING));
 				}
 				else if (shotDist > 10f)
 				{
 					Singleton<GameHistoryManager>.Instance.m_sGameRecord.longPutting12Cnt++;
-					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.LONG_PUTTING_10));
+					this.m_sGamePointThisTurn.Add(new CGamePoint(curCourseAndHoleData, GPSHOTRESULTTYPE.LONGPUTTING));
 				}
 			}
 			// m_passhole is cleared on both paths, so one flag never scores twice.
@@ -529,7 +529,7 @@ public partial class CPlayer : CPlayerBase
 		bool fDotRun = this.IsSkillUse();
 		CSkill skillInfo = (!fDotRun) ? null : this.GetCurSkillInfo();
 		CSkillLevel skillLevelInfo = (!fDotRun) ? null : this.GetCurSkillLevelInfo();
-		gs.SKILL enumSkill = (!fDotRun) ? gs.SKILL.NONE : skillInfo.m_eSkill;
+		gs.SKILL enumSkill = (!fDotRun) ? gs.SKILL.SKILL_COUNT : skillInfo.m_eSkill;
 		BALLEXTRASTATE ballExtraState = this.GetBallExtraState();
 		if (fDotRun)
 		{
@@ -539,7 +539,7 @@ public partial class CPlayer : CPlayerBase
 			// Only skills that can fail fail, and only on a non-putt with an impact zone worse
 			// than GOOD. A failed skill scatters distance by up to plus or minus m_fFailDistRatio,
 			// floored at 0.1.
-			this.m_bSkillFail = (!isPutting && skillInfo.m_bCanFail && impactZone > IMPACTZONE.GOOD);
+			this.m_bSkillFail = (!isPutting && skillInfo.m_bCanFail && impactZone > IMPACTZONE.IZ_GOOD);
 			if (this.m_bSkillFail)
 			{
 				shotDist = Mathf.Max(0.1f, shotDist + shotDist * UnityEngine.Random.Range(skillLevelInfo.m_fFailDistRatio * -1f, skillLevelInfo.m_fFailDistRatio));
@@ -571,7 +571,7 @@ public partial class CPlayer : CPlayerBase
 			float distRatio = impactZoneRatio * minDistRatio + (1f - impactZoneRatio) * maxDistRatio;
 			switch (impactZone)
 			{
-			case IMPACTZONE.PERFECT:
+			case IMPACTZONE.IZ_PERFECT:
 			{
 				// A perfect shot scatters within a circle of radius perfectRatio. Cosine drives
 				// the direction error and sine drives the distance error.
@@ -586,12 +586,12 @@ public partial class CPlayer : CPlayerBase
 				}
 				break;
 			}
-			case IMPACTZONE.GREAT:
-			case IMPACTZONE.GOOD:
+			case IMPACTZONE.IZ_NICE:
+			case IMPACTZONE.IZ_GOOD:
 			{
 				// GREAT maps into [0,0.5] and GOOD into [0.5,1], so GOOD always errs more. For
 				// example, a GOOD at 0.4 becomes 0.7.
-				if (impactZone == IMPACTZONE.GREAT)
+				if (impactZone == IMPACTZONE.IZ_NICE)
 				{
 					impactZoneRatio *= 0.5f;
 				}
@@ -622,13 +622,13 @@ public partial class CPlayer : CPlayerBase
 				}
 				break;
 			}
-			case IMPACTZONE.MISS:
+			case IMPACTZONE.IZ_MISS:
 				shotDist *= distRatio;
 				// Miss zones steer by the full miss angle plus a set angle, signed by timing.
 				directionOffset = ((!isEarly) ? -1f : 1f) * (missAngle + impactZoneRatio * CShotScript.Instance.m_CShotSetData.m_fNormalShot_Angle);
 				addedSideSpin *= 0.7f;
 				break;
-			case IMPACTZONE.SUPERMISS:
+			case IMPACTZONE.IZ_SUPERMISS:
 				shotDist *= distRatio;
 				directionOffset = ((!isEarly) ? -1f : 1f) * (missAngle + CShotScript.Instance.m_CShotSetData.m_fNormalShot_Angle);
 				sideSpinOffset = ((!isEarly) ? 1f : -1f) * impactZoneRatio * CConst.GAUGEZONE_MISSZONE_MAXSSPIN;
@@ -654,13 +654,13 @@ public partial class CPlayer : CPlayerBase
 			// Spin reduction by lie: rough 0.8 unless preferred lie or skill _8, bunker 0.7 unless
 			// skill _8, and magic wall 0.7. With skill _156, the magic wall value rises linearly
 			// to 0.9 at max level; a skill whose max level is 1 would divide by zero.
-			if (ballTerrainGroup != TERRAINGROUP.ROUGH)
+			if (ballTerrainGroup != TERRAINGROUP.TG_SEMIROUGH)
 			{
-				if (ballTerrainGroup != TERRAINGROUP.BUNKER)
+				if (ballTerrainGroup != TERRAINGROUP.TG_BUNKER)
 				{
-					if (ballTerrainGroup == TERRAINGROUP.MAGICWALL)
+					if (ballTerrainGroup == TERRAINGROUP.TG_MAGICWALL)
 					{
-						if (fDotRun && enumSkill == gs.SKILL._156)
+						if (fDotRun && enumSkill == gs.SKILL.SKILL_MAGICWALL)
 						{
 							terrainFactor = 0.7f + (float)(skillLevelInfo.m_nSkillLevel - 1) / (float)(skillInfo.m_nSkillMaxLevel - 1) * 0.2f;
 						}
@@ -670,7 +670,7 @@ public partial class CPlayer : CPlayerBase
 						}
 					}
 				}
-				else if (!fDotRun || enumSkill != gs.SKILL._8)
+				else if (!fDotRun || enumSkill != gs.SKILL.SKILL_ROUGHSHOT)
 				{
 					terrainFactor = 0.7f;
 				}
@@ -679,7 +679,7 @@ public partial class CPlayer : CPlayerBase
 					terrainFactor = 1f;
 				}
 			}
-			else if (ballExtraState == BALLEXTRASTATE.PREFERRED_LIE || (fDotRun && enumSkill == gs.SKILL._8))
+			else if (ballExtraState == BALLEXTRASTATE.BES_PREFERREDLIE || (fDotRun && enumSkill == gs.SKILL.SKILL_ROUGHSHOT))
 			{
 				terrainFactor = 1f;
 			}
@@ -692,68 +692,68 @@ public partial class CPlayer : CPlayerBase
 			// A late supermiss always becomes NORMAL2. Early ones with driver or wood-iron roll
 			// 40% OB, 30% water and 30% normal. Other clubs roll 20% OB, 30% snap, 30% water and
 			// 20% normal.
-			if (impactZone == IMPACTZONE.SUPERMISS)
+			if (impactZone == IMPACTZONE.IZ_SUPERMISS)
 			{
 				int missRoll = UnityEngine.Random.Range(0, 100);
-				MISSSHOT missshot = MISSSHOT.NORMAL2;
+				MISSSHOT missshot = MISSSHOT.MISSSHOT_JUMPBALL;
 				if (isEarly)
 				{
 					if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.WOODIRON)
 					{
 						if (missRoll < 40)
 						{
-							missshot = MISSSHOT.OB;
+							missshot = MISSSHOT.MISSSHOT_SHANK;
 						}
 						else if (missRoll < 70)
 						{
-							missshot = MISSSHOT.WATER;
+							missshot = MISSSHOT.MISSSHOT_TOPPING;
 						}
 						else
 						{
-							missshot = MISSSHOT.NORMAL;
+							missshot = MISSSHOT.MISSSHOT_DUFF;
 						}
 					}
 					else if (missRoll < 20)
 					{
-						missshot = MISSSHOT.OB;
+						missshot = MISSSHOT.MISSSHOT_SHANK;
 					}
 					else if (missRoll < 50)
 					{
-						missshot = MISSSHOT.SNAP;
+						missshot = MISSSHOT.MISSSHOT_HEELSHOT;
 					}
 					else if (missRoll < 80)
 					{
-						missshot = MISSSHOT.WATER;
+						missshot = MISSSHOT.MISSSHOT_TOPPING;
 					}
 					else
 					{
-						missshot = MISSSHOT.NORMAL;
+						missshot = MISSSHOT.MISSSHOT_DUFF;
 					}
 				}
 				switch (missshot)
 				{
-				case MISSSHOT.OB:
+				case MISSSHOT.MISSSHOT_SHANK:
 					horizontalAngle += UnityEngine.Random.Range(-10f, 10f);
 					verticalAngle += 10f;
 					ballSpeed *= 0.25f;
 					sideSpin = 0f;
 					backSpin = 0f;
 					break;
-				case MISSSHOT.SNAP:
+				case MISSSHOT.MISSSHOT_HEELSHOT:
 					horizontalAngle -= 70f;
 					verticalAngle = 1f;
 					ballSpeed *= 0.25f;
 					sideSpin = CConst.GAUGEZONE_MISSZONE_MAXSSPIN * 0.5f;
 					backSpin = 0f;
 					break;
-				case MISSSHOT.NORMAL:
+				case MISSSHOT.MISSSHOT_DUFF:
 					horizontalAngle -= UnityEngine.Random.Range(0f, 10f);
 					verticalAngle = 85f;
 					ballSpeed *= 0.25f;
 					sideSpin = 0f;
 					backSpin *= 0.5f;
 					break;
-				case MISSSHOT.NORMAL2:
+				case MISSSHOT.MISSSHOT_JUMPBALL:
 					horizontalAngle += UnityEngine.Random.Range(-5f, 5f);
 					verticalAngle = 1f;
 					ballSpeed *= 0.3f;
@@ -761,7 +761,7 @@ public partial class CPlayer : CPlayerBase
 					// Negative back spin reverses the spin for this grounded miss.
 					backSpin *= -0.5f;
 					break;
-				case MISSSHOT.WATER:
+				case MISSSHOT.MISSSHOT_TOPPING:
 					horizontalAngle -= 30f;
 					verticalAngle *= 0.5f;
 					ballSpeed *= 0.5f;
@@ -808,7 +808,7 @@ public partial class CPlayer : CPlayerBase
 		Target.Instance.SetPosition(position, true);
 		this.m_fSwingTime = this.m_CGauge.GetBarGaugeImpactTime();
 		CGauge.Instance.SetImpactTime(this.m_fSwingTime);
-		CGauge.Instance.SetImpactZone(IMPACTZONE.PERFECT);
+		CGauge.Instance.SetImpactZone(IMPACTZONE.IZ_PERFECT);
 		// The skill is reset before RunPhysics so that no skill applies to the automatic shot.
 		this.ResetSkill(false);
 		this.RunPhysics(power);
@@ -820,6 +820,6 @@ public partial class CPlayer : CPlayerBase
 		{
 			CameraManager.Instance.ChangeState("FixedCamera");
 		}
-		this.SetState(PLAYERSTATE.SHOT);
+		this.SetState(PLAYERSTATE.PS_SHOT);
 	}
 }

@@ -69,18 +69,18 @@ public partial class CPlayer : CPlayerBase
         // Without a time jump the shot always replays from the start, whatever the elapsed time.
         if (jumptime == false)
         {
-            SetState(PLAYERSTATE.SHOTREPLAY);
+            SetState(PLAYERSTATE.PS_SHOT);
             return;
         }
 
         // 재생시간이 음수일 경우 바로 샷리플레이
         if (progressTime < 0.0f)
-            SetState(PLAYERSTATE.SHOTREPLAY);
+            SetState(PLAYERSTATE.PS_SHOT);
         // 다운스윙 상태로 최신 스텝까지 시간 이동하여 재생
         else
         {
             m_bShotTimeJump = true;
-            SetState(PLAYERSTATE.SHOTREPLAYTIMEJUMP);
+            SetState(PLAYERSTATE.PS_SHOT);
 
             m_bUpSwing = false;
             PlaySwingAnimation();
@@ -125,7 +125,7 @@ public partial class CPlayer : CPlayerBase
             Singleton<EffectSoundManager>.Instance.PlayOneShot("ES_Impact_Putt", 1.0f);
         else if (m_eBallTerrainGroup == TERRAINGROUP.TG_BUNKER)
             Singleton<EffectSoundManager>.Instance.PlayOneShot("ES_Impact_Bunker", 1.0f);
-        else if (eImpactZone == IMPACTZONE.MISS)
+        else if (eImpactZone == IMPACTZONE.IZ_MISS)
             Singleton<EffectSoundManager>.Instance.PlayOneShot("ES_Impact_Miss", 1.0f);
         else if (m_eClubGroup == eEQ_CLUB_TYPE.DRIVER)
             Singleton<EffectSoundManager>.Instance.PlayOneShot((int)eImpactZone <= 2 ? "ES_Impact_DriverGood" : "ES_Impact_DriverNormal", 1.0f);
@@ -164,7 +164,7 @@ public partial class CPlayer : CPlayerBase
         // Wedge shots under 50 percent power use a separate short up-swing clip; skill clips below
         // replace it.
         if (m_eClubGroup == eEQ_CLUB_TYPE.WEDGE && m_CGauge.GetPowerPercent() < 50.0f)
-            eAni = PLAYERANIMATION.PA_BI_UP_LM;
+            eAni = PLAYERANIMATION.PA_UPSWING_WEDGECHIPSHOT;
 
         // An active skill with its own swing wins over the club and power choice; other skills
         // keep the club clip.
@@ -172,15 +172,15 @@ public partial class CPlayer : CPlayerBase
         {
             switch (GetCurSkill())
             {
-                case SKILL.OPTIONSWING_POWER:
-                case SKILL.OPTIONSWING_CONTROL:
-                    eAni = PLAYERANIMATION.PA_SK_OPT_UP_L;
+                case SKILL.SKILL_OPTIONSWINGPOWER:
+                case SKILL.SKILL_OPTIONSWINGCONTROL:
+                    eAni = PLAYERANIMATION.PA_UPSWING_IRONHIGHSHOT;
                     break;
-                case SKILL.DRAW_FADE_CONTROL:
-                    eAni = PLAYERANIMATION.PA_SK_DF_UP_L;
+                case SKILL.SKILL_DRAWFADECONTROL:
+                    eAni = PLAYERANIMATION.PA_UPSWING_DRIVERLOWSHOT;
                     break;
-                case SKILL.SHORT_GAME:
-                    eAni = PLAYERANIMATION.PA_SK_AP_UP_L;
+                case SKILL.SKILL_SHORTGAME:
+                    eAni = PLAYERANIMATION.PA_UPSWING_WEDGEPITCHSHOT;
                     break;
             }
         }
@@ -195,21 +195,21 @@ public partial class CPlayer : CPlayerBase
         // Mirrors the up-swing choice so the up and down clips of one swing always come from the
         // same family.
         if (m_eClubGroup == eEQ_CLUB_TYPE.WEDGE && m_CGauge.GetPowerPercent() < 50.0f)
-            eAni = PLAYERANIMATION.PA_BI_DN_LM;
+            eAni = PLAYERANIMATION.PA_DOWNSWING_WEDGECHIPSHOT;
 
         if (IsSkillUse())
         {
             switch (GetCurSkill())
             {
-                case SKILL.OPTIONSWING_POWER:
-                case SKILL.OPTIONSWING_CONTROL:
-                    eAni = PLAYERANIMATION.PA_SK_OPT_DN_L;
+                case SKILL.SKILL_OPTIONSWINGPOWER:
+                case SKILL.SKILL_OPTIONSWINGCONTROL:
+                    eAni = PLAYERANIMATION.PA_DOWNSWING_IRONHIGHSHOT;
                     break;
-                case SKILL.DRAW_FADE_CONTROL:
-                    eAni = PLAYERANIMATION.PA_SK_DF_DN_L;
+                case SKILL.SKILL_DRAWFADECONTROL:
+                    eAni = PLAYERANIMATION.PA_DOWNSWING_DRIVERLOWSHOT;
                     break;
-                case SKILL.SHORT_GAME:
-                    eAni = PLAYERANIMATION.PA_SK_AP_DN_L;
+                case SKILL.SKILL_SHORTGAME:
+                    eAni = PLAYERANIMATION.PA_DOWNSWING_WEDGEPITCHSHOT;
                     break;
             }
         }
@@ -295,20 +295,20 @@ public partial class CPlayer : CPlayerBase
         }
         else if (isUpSwing)
         {
-            if (IsSkillUse() && GetCurSkill() == SKILL.SHORT_GAME)
+            if (IsSkillUse() && GetCurSkill() == SKILL.SKILL_SHORTGAME)
                 m_fSwingSpeedRatio = CConst.ANIMATION_UPSWINGCHIPSHOT_SPEEDRATIO;
             else
                 m_fSwingSpeedRatio = CConst.ANIMATION_UPSWING_SPEEDRATIO;
         }
         else
         {
-            if (IsSkillUse() && GetCurSkill() == SKILL.SHORT_GAME)
+            if (IsSkillUse() && GetCurSkill() == SKILL.SKILL_SHORTGAME)
                 m_fSwingSpeedRatio = CConst.ANIMATION_DOWNSWINGCHIPSHOT_SPEEDRATIO;
             else
                 m_fSwingSpeedRatio = CConst.ANIMATION_DOWNSWING_SPEEDRATIO;
 
             // 퀵샷은 좀 점 더 빨리
-            if (m_eShotDirection == SHOTDIRECTION.QUICK_SHOT)
+            if (m_eShotDirection == SHOTDIRECTION.SD_QUICKSHOT)
                 m_fSwingSpeedRatio *= 1.7f;
         }
 
@@ -327,7 +327,7 @@ public partial class CPlayer : CPlayerBase
         else
         {
             // 다운스윙일 때 퀵샷이 아니면 Play, 퀵샷이면 CrossFade
-            if (m_eShotDirection != SHOTDIRECTION.QUICK_SHOT)
+            if (m_eShotDirection != SHOTDIRECTION.SD_QUICKSHOT)
                 m_sPlayerObject.GetComponent<Animation>().Play(ani);
             else
                 m_sPlayerObject.GetComponent<Animation>().CrossFade(ani, 0.1f);
@@ -362,7 +362,7 @@ public partial class CPlayer : CPlayerBase
         RefreshClubHand(lefthand);
 
         // 미리 펼쳐두고
-        string initPose = GetAnimationName(PLAYERANIMATION.PA_INITIAL_POSE);
+        string initPose = GetAnimationName(PLAYERANIMATION.PA_STAND_DRIVER);
         // The initial pose is sampled at frame 0 first, so the directed clip starts or blends from
         // a known pose and not from the previous swing.
         m_sPlayerObject.GetComponent<Animation>().Play(initPose);
@@ -463,7 +463,7 @@ public partial class CPlayer : CPlayerBase
         Singleton<GameHistoryManager>.Instance.m_sGameRecord.unplayableCnt++;
 
         // 해당 플레이어의 포인트 기록
-        m_sGamePointThisTurn.Add(new CGamePoint(CTerrain.Instance().GetCourseIndex(), GPSHOTRESULTTYPE.GPSHOT_UNPLAYABLE));
+        m_sGamePointThisTurn.Add(new CGamePoint(CTerrain.Instance().GetCourseIndex(), GPSHOTRESULTTYPE.UNPLAYABLE));
 
         #region ..:: 코드 절약을 위해 ::..
 
@@ -515,15 +515,15 @@ public partial class CPlayer : CPlayerBase
         m_sPlayerObject.transform.localEulerAngles = Vector3.zero;
         CTerrain.Instance().SetFlagRenderEnable(false);
 
-        Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.CEREMONYCONFETTI);
+        Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_CEREMONYCONFETTI);
 
         // 트로피를 들고 인사하는 모션을 연주                        
-        PlayDirectingAnimation(PLAYERANIMATION.PA_ACT_TROPHYHURRAY_HOLD_0, false);
+        PlayDirectingAnimation(PLAYERANIMATION.PA_CEREMONY_WIN, false);
         // Called after PlayDirectingAnimation because that call shows the current club; hiding all
         // clubs afterward leaves only the trophy in hand.
         HideAllClubs();
 
-        Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.CEREMONY);
+        Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_CEREMONY);
         Singleton<EffectSoundManager>.Instance.Play("Applause_verygood", false, 1.0f);
         CameraManager.Instance.ChangeState("CeremonyCamera");
     }
@@ -541,9 +541,9 @@ public partial class CPlayer : CPlayerBase
     public bool IsWalkingAnimation()
     {
         // Only these three walk clips count as walking.
-        return m_eCurAnimation == PLAYERANIMATION.PA_WALK_SLOW_MALE
-            || m_eCurAnimation == PLAYERANIMATION.PA_WALK_SLOW_MALE_TROPHY
-            || m_eCurAnimation == PLAYERANIMATION.PA_WALK_SLOW_MALE_WOODL;
+        return m_eCurAnimation == PLAYERANIMATION.PA_WALK
+            || m_eCurAnimation == PLAYERANIMATION.PA_WALK
+            || m_eCurAnimation == PLAYERANIMATION.PA_WALK;
     }
 
     public string GetCurAnimationName()
@@ -706,7 +706,7 @@ public partial class CPlayer : CPlayerBase
     public float GetBallFloatRatio()
     {
         BALLEXTRASTATE ballextrastate = GetBallExtraState();
-        if (ballextrastate == BALLEXTRASTATE.BES_FLOATING )
+        if (ballextrastate == BALLEXTRASTATE.BEG_ROUGHFLOAT )
         {
             // For a floating ball the ratio is 0.5 plus the height above the terrain in ball
             // diameters, e.g. a ball raised one radius gives 1.0.
@@ -834,7 +834,7 @@ public partial class CPlayer : CPlayerBase
 
     public void GAME_NOT_GAME_HOLE_PLAY()
     {
-        m_ePlayerPacketState = PLAYERSTATE.GAMEPLAY;
+        m_ePlayerPacketState = PLAYERSTATE.PS_TEEOFF;
 
         if (Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule() && IsMyPlayer())
         {
@@ -851,7 +851,7 @@ public partial class CPlayer : CPlayerBase
 	public void GAME_REQ_GAME_SHOT_EX()
     {
         Singleton<LogManager>.Instance.Log("GameFlow-ReqShotEx : " + m_sPlayerName + ", " + m_nShotCount + ", " + m_nResultShotCount);
-        m_ePlayerPacketState = PLAYERSTATE.SHOTREPLAY;
+        m_ePlayerPacketState = PLAYERSTATE.PS_SHOTCALCULATE;
 
         // 샷 리플레이
         sGAME_REQ_GAME_SHOT_EX msg = new sGAME_REQ_GAME_SHOT_EX(OnError);
@@ -892,7 +892,7 @@ public partial class CPlayer : CPlayerBase
     public void GAME_REQ_GAME_SHOT_EX2()
     {
         Singleton<LogManager>.Instance.Log("GameFlow-ReqShotEx2 : " + m_sPlayerName + ", " + m_nShotCount + ", " + m_nResultShotCount);
-        m_ePlayerPacketState = PLAYERSTATE.SHOTREPLAYRESULT;
+        m_ePlayerPacketState = PLAYERSTATE.PS_SHOTSTOP;
 
         // 샷 리플레이
         sGAME_REQ_GAME_SHOT_EX2 msg = new sGAME_REQ_GAME_SHOT_EX2(OnError);

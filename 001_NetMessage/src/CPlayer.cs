@@ -14,11 +14,11 @@ public partial class CPlayer : CPlayerBase
     }    
 
     // state var
-    state m_ePlayerState = state.NONE_SHOT_INIT_DATA;
-    state m_ePrevPlayerState = state.NONE_SHOT_INIT_DATA;
-    state m_ePlayerPacketState = state.NONE_SHOT_INIT_DATA;
+    state m_ePlayerState = state.PS_INIT;
+    state m_ePrevPlayerState = state.PS_INIT;
+    state m_ePlayerPacketState = state.PS_INIT;
 
-    gs.VOICESTATE m_eVoiceState = gs.VOICESTATE.VOICESTATE_NONE;
+    gs.VOICESTATE m_eVoiceState = gs.VOICESTATE.VS_INIT;
 
     // net var
     NetPlayerBase m_pNetPlayer = null;
@@ -178,7 +178,7 @@ public partial class CPlayer : CPlayerBase
     int m_nAIShotResultCount = -1;
     int m_nAICaseIndex = -1;
 
-    dir m_eShotDirection = dir.MaxNum;
+    dir m_eShotDirection = dir.SD_NONE;
     List<CClubOptionTypeEntity> m_sClubOptionType = new List<CClubOptionTypeEntity>();
 
     // IK
@@ -390,12 +390,12 @@ public partial class CPlayer : CPlayerBase
                 // This depends on the declared order of PLAYERSTATE: every state below SWING
                 // counts as "shot not started yet", so the golfer is put back at the ball and the
                 // state restarts at IN. Reordering the enum changes which branch runs.
-                if (m_ePlayerState < gs.PLAYERSTATE.SWING)
+                if (m_ePlayerState < gs.PLAYERSTATE.PS_REPLAYSWING)
                 {
                     Singleton<LogManager>.Instance.Log("1. before receving shot start, set position");
                     SetPosition(m_sBallSourcePosition);
                     Reset();
-                    SetState((state)gs.PLAYERSTATE.IN);
+                    SetState((state)gs.PLAYERSTATE.PS_AIM);
                 }
                 else
                 {
@@ -504,28 +504,28 @@ public partial class CPlayer : CPlayerBase
     public bool IsHoleOut()
     {
         // Depends on enum order: every state from POINTCALCULATE onward counts as holed out.
-        return m_ePlayerState >= state.POINTCALCULATE;
+        return m_ePlayerState >= state.PS_HOLEIN;
     }
 
     public bool IsAllowInput()
     {
-        return (m_ePlayerState == state.IN || m_ePlayerState == state.READY);
+        return (m_ePlayerState == state.PS_AIM || m_ePlayerState == state.PS_STANDBY);
     }
 
     public bool IsAllowShot()
     {
-        return (m_ePlayerState == state.IN || m_ePlayerState == state.STANDBY_TERRAIN_TOUCH || m_ePlayerState == state.WAITINGTIMEOVER);
+        return (m_ePlayerState == state.PS_AIM || m_ePlayerState == state.PS_POWER || m_ePlayerState == state.PS_ACCURACY);
     }
 
     public bool IsGaugeRunState()
     {
-        return (m_ePlayerState == state.STANDBY_TERRAIN_TOUCH || m_ePlayerState == state.WAITINGTIMEOVER);
+        return (m_ePlayerState == state.PS_POWER || m_ePlayerState == state.PS_ACCURACY);
     }
 
     public bool IsBeforeShot()
     {
         // SWING itself still counts as before the shot. IsAfterShot starts with the next state.
-        return (m_ePlayerState <= state.SWING);
+        return (m_ePlayerState <= state.PS_REPLAYSWING);
     }
 
 
@@ -543,34 +543,34 @@ public partial class CPlayer : CPlayerBase
     {
         // In ONPAUSED, the intro UI appears only after more than one second has passed in that
         // state.
-        return IsShowUI() && ((m_ePlayerState == state.ONPAUSED && m_fPlayerStateTime > 1f) || (m_ePlayerState > state.ONPAUSED && m_ePlayerState <= state.READY));
+        return IsShowUI() && ((m_ePlayerState == state.PS_INTRO && m_fPlayerStateTime > 1f) || (m_ePlayerState > state.PS_INTRO && m_ePlayerState <= state.PS_STANDBY));
     }
 
     public bool IsShowMatchBanner()
     {
-        return IsShowUI() && m_ePlayerState != state.CELEBRATE && m_ePlayerState != state.BALL_OPEN;
+        return IsShowUI() && m_ePlayerState != state.PS_CEREMONY && m_ePlayerState != state.PS_HOLEOUT;
     }
 
     public bool IsShowNameCardUI()
     {
         // In multi-player games the name card shows again from BALL_STOP onward, except at
         // TURN_END.
-        return IsShowUI() && (m_ePlayerState == gs.PLAYERSTATE.ONPAUSED || (m_ePlayerState > state.ONPAUSED && m_ePlayerState <= state.SWING) || (Singleton<RoomManager>.Instance.IsMultiGame() && m_ePlayerState >= state.BALL_STOP && m_ePlayerState != state.TURN_END));
+        return IsShowUI() && (m_ePlayerState == gs.PLAYERSTATE.PS_INTRO || (m_ePlayerState > state.PS_INTRO && m_ePlayerState <= state.PS_REPLAYSWING) || (Singleton<RoomManager>.Instance.IsMultiGame() && m_ePlayerState >= state.PS_NEXTSHOT && m_ePlayerState != state.PS_WAIT));
     }
 
     public bool IsShowEmoticonCelebrate()
     {
-        return IsShowUI() && Singleton<RoomManager>.Instance.IsMultiGame() && m_ePlayerState >= state.BALL_MOVING;
+        return IsShowUI() && Singleton<RoomManager>.Instance.IsMultiGame() && m_ePlayerState >= state.PS_SHOTCALCULATE;
     }
 
     public bool IsShowGameUI()
     {
-        return IsShowUI() && (m_ePlayerState >= state.IN && m_ePlayerState <= state.SWING);
+        return IsShowUI() && (m_ePlayerState >= state.PS_AIM && m_ePlayerState <= state.PS_REPLAYSWING);
     }
 
     public bool IsShowSimulationUI()
     {
-        return IsShowUI() && (m_ePlayerState >= state.IN && m_ePlayerState < state.POINTCALCULATE);
+        return IsShowUI() && (m_ePlayerState >= state.PS_AIM && m_ePlayerState < state.PS_HOLEIN);
     }
 
     public bool IsShowNameCardToggleUI()
@@ -580,7 +580,7 @@ public partial class CPlayer : CPlayerBase
 
     public bool IsShowHeightUI()
     {
-        return IsShowUI() && (m_ePlayerState >= gs.PLAYERSTATE.IN && m_ePlayerState <= gs.PLAYERSTATE.BALL_STOP);
+        return IsShowUI() && (m_ePlayerState >= gs.PLAYERSTATE.PS_AIM && m_ePlayerState <= gs.PLAYERSTATE.PS_NEXTSHOT);
     }
 
     public bool IsShowShotButtonUI()
@@ -596,25 +596,25 @@ public partial class CPlayer : CPlayerBase
 
     public bool IsShotEnd()
     {
-        return m_ePlayerState == gs.PLAYERSTATE.BALL_STOP;
+        return m_ePlayerState == gs.PLAYERSTATE.PS_NEXTSHOT;
     }
 
     public bool IsShowShotSkipButtonUI()
     {
         // The skip button is never offered while putting.
-        return m_ePlayerState == gs.PLAYERSTATE.BALL_MOVING && IsMyPlayer() && !IsPutting();
+        return m_ePlayerState == gs.PLAYERSTATE.PS_SHOTCALCULATE && IsMyPlayer() && !IsPutting();
     }
 
     public bool IsShowHoleInOneBoastButtonUI()
     {
-        return m_ePlayerState >= state.BALL_MOVING && m_ePlayerState < state.RESULT && IsMyPlayer();
+        return m_ePlayerState >= state.PS_SHOTCALCULATE && m_ePlayerState < state.PS_WAIT && IsMyPlayer();
     }
 
     public bool IsShotState()
     {
         // This window starts at STANDBY_TERRAIN_TOUCH and ends just before SWING. Unlike
         // IsShowGameUI, IN is not part of it.
-        return m_ePlayerState >= state.STANDBY_TERRAIN_TOUCH && m_ePlayerState < state.SWING && IsMyPlayer();
+        return m_ePlayerState >= state.PS_POWER && m_ePlayerState < state.PS_REPLAYSWING && IsMyPlayer();
     }
 
     void SetObjectLink()

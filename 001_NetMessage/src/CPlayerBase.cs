@@ -15,7 +15,7 @@ public class CPlayerBase : MonoBehaviour
 	private int[] m_nFashionTextureType = new int[(int)FASHIONTYPE.MAX_FASHION];
 	private int m_nSkinColorType = 1;
 	private bool m_bSkinColorChanged = false;
-	private string[] m_sAnimationName = new string[(int)PLAYERANIMATION.MAX_ANIMATION];
+	private string[] m_sAnimationName = new string[(int)PLAYERANIMATION.PA_COUNT];
 
 	private bool m_bEnableBlink = false;
 	private float m_fNextBlinkTime = -1.0f;
@@ -300,7 +300,7 @@ public class CPlayerBase : MonoBehaviour
 		{
 			// Each slot takes the first clip whose name contains its partial name. A slot with no
 			// match keeps its previous value, which is null at first.
-			for( int i = 0; i < (int)PLAYERANIMATION.MAX_ANIMATION; i++ )
+			for( int i = 0; i < (int)PLAYERANIMATION.PA_COUNT; i++ )
 			{
 				foreach( AnimationState anim in m_sPlayerObject.GetComponent<Animation>() )
 				{
@@ -359,7 +359,7 @@ public class CPlayerBase : MonoBehaviour
 	/// </summary>
 	public string GetAnimationName( PLAYERANIMATION ani ) 
 	{
-		if( ani >= PLAYERANIMATION.MAX_ANIMATION )
+		if( ani >= PLAYERANIMATION.PA_COUNT )
 		{
 			return string.Empty;
 		}

@@ -1140,7 +1140,7 @@ public static class CPlayerManager
 				joininfo.setId = data.fashionSetId;
 			}
 			SetActive(m_pCeremonyWinner, true);
-			m_pCeremonyWinner.SetState(PLAYERSTATE.END_WINNING_BALL);
+			m_pCeremonyWinner.SetState(PLAYERSTATE.PS_CEREMONY);
 		}
 	}
 	
@@ -1150,7 +1150,7 @@ public static class CPlayerManager
 			
 			// Relies on the winning states being contiguous in PLAYERSTATE, from END_WINNING_BALL
 			// to END_WINNING_VICTORY_2.
-			return (m_pCeremonyWinner.GetState() >= PLAYERSTATE.END_WINNING_BALL && m_pCeremonyWinner.GetState() <= PLAYERSTATE.END_WINNING_VICTORY_2);
+			return (m_pCeremonyWinner.GetState() >= PLAYERSTATE.PS_CEREMONY && m_pCeremonyWinner.GetState() <= PLAYERSTATE.PS_CEREMONYEND);
 		}
 		
 		return false;
@@ -1323,7 +1323,7 @@ public static class CPlayerManager
 			// The concede check runs before the state is forced to HOLEOUT, so it still sees the
 			// state from before hole-out.
 			pPlayer.ConcedeEndCheck();
-			pPlayer.SetState(PLAYERSTATE.HOLEOUT);
+			pPlayer.SetState(PLAYERSTATE.PS_HOLEOUT);
 		}
 	}
 	

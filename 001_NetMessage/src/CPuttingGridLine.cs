@@ -63,7 +63,7 @@ public class CPuttingGridLine : MonoBehaviour
 
 	public void UpdateTime(float runtime)
 	{
-		if(m_bEnable && CPlayerManager.CurPlayerInstance().GetState() == gs.PLAYERSTATE.PS_PUTTING)
+		if(m_bEnable && CPlayerManager.CurPlayerInstance().GetState() == gs.PLAYERSTATE.PS_AIM)
 		{
 			int r;
 			int c;
@@ -132,9 +132,9 @@ public class CPuttingGridLine : MonoBehaviour
 		
 		NetMessage.eEQ_CLUB_TYPE cg = CUtil.Instance.GetClubGroup(clubtype);
 		// 퍼터가 아닌 경우 10번클럽보다 짧은 거리는 Medium으로 처리한다
-		if( cg != NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER && clubtypebydistance < gs.CLUBTYPE.CLUBTYPE_10)
+		if( cg != NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER && clubtypebydistance < gs.CLUBTYPE.CT_MP)
 		{
-			clubtypebydistance = gs.CLUBTYPE.CLUBTYPE_10;
+			clubtypebydistance = gs.CLUBTYPE.CT_MP;
 			m_nRowCount = PUTTINGGRID_ROWCOUNT_MEDIUMDIST;
 			m_nColCount = PUTTINGGRID_COLCOUNT_MEDIUMDIST;
 			m_sMeshObject = m_sMediumMeshObject;
@@ -143,14 +143,14 @@ public class CPuttingGridLine : MonoBehaviour
 			// the hole. With 18 rows it starts 14 units back along the line.
 			startpos = holepos - forward * (m_nRowCount - 4);
 		}
-		else if (clubtypebydistance == gs.CLUBTYPE.CLUBTYPE_PUTT)	// Short
+		else if (clubtypebydistance == gs.CLUBTYPE.CT_SP)	// Short
 		{
 			m_nRowCount = PUTTINGGRID_ROWCOUNT_SHORTDIST;
 			m_nColCount = PUTTINGGRID_COLCOUNT_SHORTDIST;
 			m_sMeshObject = m_sShortMeshObject;
 			m_fFlowSize = 0.1f;
 		}
-		else if (clubtypebydistance == gs.CLUBTYPE.CLUBTYPE_10)		// Medium
+		else if (clubtypebydistance == gs.CLUBTYPE.CT_MP)		// Medium
 		{
 			m_nRowCount = PUTTINGGRID_ROWCOUNT_MEDIUMDIST;
 			m_nColCount = PUTTINGGRID_COLCOUNT_MEDIUMDIST;
@@ -176,7 +176,7 @@ public class CPuttingGridLine : MonoBehaviour
 		bool needinit = false;
 		
 		// 모델에서 사용할 MeshVertex정보가 없다면 생성한다.
-		if(clubtypebydistance == gs.CLUBTYPE.CLUBTYPE_PUTT)
+		if(clubtypebydistance == gs.CLUBTYPE.CT_SP)
 		{
 			if(m_sShortMeshVertexDefault == null)
 			{
@@ -184,7 +184,7 @@ public class CPuttingGridLine : MonoBehaviour
 				m_sShortMeshVertexDefault = new Vector3[mesh.vertices.Length];			
 			}			
 		}
-		else if (clubtypebydistance == gs.CLUBTYPE.CLUBTYPE_10)
+		else if (clubtypebydistance == gs.CLUBTYPE.CT_MP)
 		{
 			if(m_sMediumMeshVertexDefault == null)
 			{
@@ -264,7 +264,7 @@ public class CPuttingGridLine : MonoBehaviour
 			
 			// 기존 terrain height 값과 비교해서 신규 terrain height 값이 높으면 + 값을 낮으면 - 값을 갱신해준다.
 			heightdist = m_sVertex[findex].y - lowerleft.y;
-			if(clubtypebydistance == gs.CLUBTYPE.CLUBTYPE_PUTT)
+			if(clubtypebydistance == gs.CLUBTYPE.CT_SP)
 			{
 				// The first pass stores the model's untouched vertices. Later calls offset from
 				// these and not from vertices already moved, so offsets never pile up.
@@ -272,7 +272,7 @@ public class CPuttingGridLine : MonoBehaviour
 				// The model is turned 270 degrees on x, so its local z is world up.
 				meshvertex[index] = m_sShortMeshVertexDefault[index] + new Vector3(0, 0, heightdist);
 			}
-			else if (clubtypebydistance == gs.CLUBTYPE.CLUBTYPE_10)
+			else if (clubtypebydistance == gs.CLUBTYPE.CT_MP)
 			{
 				if(needinit) m_sMediumMeshVertexDefault[index] = meshvertex[index];
 				meshvertex[index] = m_sMediumMeshVertexDefault[index] + new Vector3(0, 0, heightdist);				

@@ -73,7 +73,7 @@ public class CPuttingLine
 		
 		
 		// Draws nothing once the player is past the waiting-to-finish state.
-		if(m_bEnable == false || m_bEnableRender == false || CPlayerManager.CurPlayerInstance().GetState() > gs.PLAYERSTATE.PS_WAIT_FINISH )
+		if(m_bEnable == false || m_bEnableRender == false || CPlayerManager.CurPlayerInstance().GetState() > gs.PLAYERSTATE.PS_REPLAYSWING )
 			return;
 
 		float clubdist;

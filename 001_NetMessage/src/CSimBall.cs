@@ -130,7 +130,7 @@ public class CSimBall : MonoBehaviour {
             m_nTryCount++;
         }
 
-        gs.CLUBTYPE clubtype = gs.CLUBTYPE.CT_HIGH;
+        gs.CLUBTYPE clubtype = gs.CLUBTYPE.CT_1W;
         bool adjustpower = true;
 
         float volume     = 0.0f;
@@ -191,7 +191,7 @@ public class CSimBall : MonoBehaviour {
         }
 
         CPhysics.Instance.StartPhysics(m_sTargetPos,angle_fb,angle_lr,angle_fb2,maxriserate,maxairheight,clubtype,
-                                       gs.IMPACTZONE.NONE,0,gs.SKILL.NONE,false);
+                                       gs.IMPACTZONE.IZ_PERFECT,0,gs.SKILL.SKILL_COUNT,false);
 
         m_SimBallObject.transform.position = CPlayerManager.CurPlayerInstance().GetBallSourcePosition();
         // The start point is the first trace point, so the strip begins at the ball.
@@ -253,7 +253,7 @@ public class CSimBall : MonoBehaviour {
                     float distfromstart = CUtilPlugin.Instance.GetDistXZ(curpos, m_sStartPos );
                     // Success means the ball travelled at least the flat distance to the hole, or
                     // its recorded terrain at the current trace offset is the hole itself.
-                    bool success = (distfromstart >= m_fHoleDistXZ || CPhysics.Instance.m_eTerrainTypeRecord[CPhysics.Instance.m_nBallTraceOffset] == gs.TERRAINTYPE.HOLE);
+                    bool success = (distfromstart >= m_fHoleDistXZ || CPhysics.Instance.m_eTerrainTypeRecord[CPhysics.Instance.m_nBallTraceOffset] == gs.TERRAINTYPE.TT_HOLE);
                     // With the tutorial guide present and the putting guide unused, the result
                     // comes from the green-guide flag instead of the roll, and further updates
                     // stop.

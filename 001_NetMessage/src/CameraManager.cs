@@ -385,15 +385,15 @@ public class CameraManager : StateMgr
         //==========present the wind
 
         bool turnonwind = (IsFirstCam() || IsQuarterViewCam()) && (camHeight < 20 || playerputting);
-        bool windplaying = Singleton<CEffectManager>.Instance.IsPlaying(INGAMEEFFECT.CEFFECT_SAND_FLY);
+        bool windplaying = Singleton<CEffectManager>.Instance.IsPlaying(INGAMEEFFECT.IGE_SAND_FLY);
 
         if (turnonwind && !windplaying)
         {
-            Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.CEFFECT_SAND_FLY);
+            Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_SAND_FLY);
         }
         else if (!turnonwind && windplaying)
         {
-            Singleton<CEffectManager>.Instance.Stop(INGAMEEFFECT.CEFFECT_SAND_FLY);
+            Singleton<CEffectManager>.Instance.Stop(INGAMEEFFECT.IGE_SAND_FLY);
         }
 
         //==========present the wind
@@ -775,23 +775,23 @@ public class CameraManager : StateMgr
 
         CLUBTYPE clubtype = CPlayerManager.CurPlayerInstance().GetClubType();
 
-        bool isGround = CPhysics.Instance.GetCurTerrainType() == TERRAINTYPE.GROUND;
+        bool isGround = CPhysics.Instance.GetCurTerrainType() == TERRAINTYPE.TT_ROAD;
 
         // On the ground terrain type the next view is framed with a wedge or 9-iron chosen from
         // the ball-to-hole distance, not the club in hand.
         if (isGround)
         {
-            if (balldist < CPlayerManager.CurPlayerInstance().GetClubDist(CLUBTYPE.PW))
+            if (balldist < CPlayerManager.CurPlayerInstance().GetClubDist(CLUBTYPE.CT_PW))
             {
-                clubtype = CLUBTYPE.PW;
+                clubtype = CLUBTYPE.CT_PW;
             }
-            else if (balldist < CPlayerManager.CurPlayerInstance().GetClubDist(CLUBTYPE.SW))
+            else if (balldist < CPlayerManager.CurPlayerInstance().GetClubDist(CLUBTYPE.CT_SW))
             {
-                clubtype = CLUBTYPE.SW;
+                clubtype = CLUBTYPE.CT_SW;
             }
             else
             {
-                clubtype = CLUBTYPE.I9;
+                clubtype = CLUBTYPE.CT_9I;
             }
         }
 
@@ -805,7 +805,7 @@ public class CameraManager : StateMgr
 
         // Green or putting uses the putting-aware regular position; every other lie uses the
         // slightly-right position.
-        if (CPlayerManager.CurPlayerInstance().GetBallTerrainGroup() == TERRAINGROUP.GREEN ||
+        if (CPlayerManager.CurPlayerInstance().GetBallTerrainGroup() == TERRAINGROUP.TG_GREEN ||
             CPlayerManager.CurPlayerInstance().IsPutting())
         {
             return RegularPosition(ballpos, targetpos, clubType);

@@ -90,7 +90,7 @@ public class GameTypeMultiBase : GameTypeBase
                     // next hole.
                     if (gi.playerStatus != 0 && !p.IsHoleOut())
                     {
-                        p.SetState(PLAYERSTATE.PLAYERSTATE_WAITNEXTHOLE);
+                        p.SetState(PLAYERSTATE.PS_WAIT);
                     }
 
                     for (int i = 0; gi.historyCount > i; i++)

@@ -54,88 +54,88 @@ public class HoleInCamera : CameraBaseState
         } else {
 		    if (shotCount == 1)
 		    {
-		    	eAction = gs.PLAYERANIMATION.HOLEIN_1_009;
+		    	eAction = gs.PLAYERANIMATION.PA_HOLE_ALBATROSS;
 		    }
 		    else if (num == -3)
 		    {
-		    	eAction = gs.PLAYERANIMATION.HOLEIN_1_009;
+		    	eAction = gs.PLAYERANIMATION.PA_HOLE_ALBATROSS;
 		    }
 		    else if (num == -2)
 		    {
 		    	if (flag || flag5)
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_009;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_ALBATROSS;
 		    	}
 		    	else
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_008;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_BIRDIE2;
 		    	}
 		    }
 		    else if (num == -1)
 		    {
 		    	if (flag4 || (flag && flag5))
 		    	{
-		    		eAction = ((UnityEngine.Random.Range(0, 2) != 0) ? gs.PLAYERANIMATION.HOLEIN_1_008 : gs.PLAYERANIMATION.HOLEIN_1_009);
+		    		eAction = ((UnityEngine.Random.Range(0, 2) != 0) ? gs.PLAYERANIMATION.PA_HOLE_BIRDIE2 : gs.PLAYERANIMATION.PA_HOLE_ALBATROSS);
 		    	}
 		    	else if (flag3 || flag)
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_007;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_BIRDIE;
 		    	}
 		    	else
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_006;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_PAR;
 		    	}
 		    }
 		    else if (num == 0)
 		    {
 		    	if (flag4 || flag)
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_007;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_BIRDIE;
 		    	}
 		    	else
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_006;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_PAR;
 		    	}
 		    }
 		    else if (num == 1)
 		    {
 		    	if (flag4 || flag)
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_006;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_PAR;
 		    	}
 		    	else
 		    	{
-		    		eAction = gs.PLAYERANIMATION.HOLEIN_1_005;
+		    		eAction = gs.PLAYERANIMATION.PA_HOLE_BOGEY;
 		    	}
 		    }
 		    else
 		    {
-		    	eAction = gs.PLAYERANIMATION.HOLEIN_1_004;
+		    	eAction = gs.PLAYERANIMATION.PA_HOLE_DOUBLEBOGEY;
 		    }
         }
 		// Long-putting and near-pin rules always use this animation and, below, show no fireworks.
 		if (Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule())
 		{
-			eAction = gs.PLAYERANIMATION.HOLEIN_1_006;
+			eAction = gs.PLAYERANIMATION.PA_HOLE_PAR;
 		}
 		String sound;
 		String sound2;
-		if (eAction == gs.PLAYERANIMATION.HOLEIN_1_009)
+		if (eAction == gs.PLAYERANIMATION.PA_HOLE_ALBATROSS)
 		{
 			sound = "Applause_verygood";
 			sound2 = "BGM_HoleOutVictory";
 		}
-		else if (eAction == gs.PLAYERANIMATION.HOLEIN_1_007 || eAction == gs.PLAYERANIMATION.HOLEIN_1_008)
+		else if (eAction == gs.PLAYERANIMATION.PA_HOLE_BIRDIE || eAction == gs.PLAYERANIMATION.PA_HOLE_BIRDIE2)
 		{
 			sound = "Applause_Success";
 			sound2 = "BGM_HoleOutVictory";
 		}
-		else if (eAction == gs.PLAYERANIMATION.HOLEIN_1_006)
+		else if (eAction == gs.PLAYERANIMATION.PA_HOLE_PAR)
 		{
 			sound = "Applause_good";
 			sound2 = "BGM_HoleOutVictory";
 		}
-		else if (eAction == gs.PLAYERANIMATION.HOLEIN_1_005)
+		else if (eAction == gs.PLAYERANIMATION.PA_HOLE_BOGEY)
 		{
 			sound = "Applause_UnderPar";
 			sound2 = "BGM_HoleOutEncourage";
@@ -149,11 +149,11 @@ public class HoleInCamera : CameraBaseState
 		{
 			if (shotCount == 1 || num == -3)
 			{
-				Singleton<CEffectManager>.Instance.Play(gs.INGAMEEFFECT.FIREWORK_L);
+				Singleton<CEffectManager>.Instance.Play(gs.INGAMEEFFECT.IGE_FIREWORK_L);
 			}
 			else if (num == -2)
 			{
-				Singleton<CEffectManager>.Instance.Play(gs.INGAMEEFFECT.FIREWORK_M);
+				Singleton<CEffectManager>.Instance.Play(gs.INGAMEEFFECT.IGE_FIREWORK_M);
 			}
 		}
 		Singleton<EffectSoundManager>.Instance.PlayOneShot(sound, 1f);

@@ -28,7 +28,7 @@ public class HoleOutCamera : CameraBaseState
         Vector3 playerPosition = new Vector3(lookAtPosition.x, lookAtPosition.y + 4.0f, lookAtPosition.z);
 
         CameraManager.Instance.MovePos(playerPosition);
-        CameraManager.Instance.LookAtTowardTarget(playerPosition, holePosition, CLUBTYPE.ALL);
+        CameraManager.Instance.LookAtTowardTarget(playerPosition, holePosition, CLUBTYPE.CT_COUNT);
 
         // Starting at 15 puts the first cycle in its slowing half, so the camera starts at full
         // speed and does not ramp up from rest.

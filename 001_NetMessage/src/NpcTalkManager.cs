@@ -403,7 +403,7 @@ public class NpcTalkManager : Singleton<NpcTalkManager>
                 return false;
             }
 
-            if (UI_InfoBall3D.Instance.GetBallObjType() == curTerrain || curTerrain == gs.BALLANGLEOBJECTTYPE.ETC)
+            if (UI_InfoBall3D.Instance.GetBallObjType() == curTerrain || curTerrain == gs.BALLANGLEOBJECTTYPE.COUNT)
             {
                 return true;
             }
@@ -435,25 +435,25 @@ public class NpcTalkManager : Singleton<NpcTalkManager>
 
         //-------------클럽
         //1번 우드 거리
-        strResult = strResult.Replace("##1W##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.WOOD1)));
+        strResult = strResult.Replace("##1W##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_1W)));
         //3번 우드 거리
-        strResult = strResult.Replace("##3W##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.WOOD3)));
+        strResult = strResult.Replace("##3W##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_3W)));
         //5번 우드 거리
-        strResult = strResult.Replace("##5W##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.WOOD5)));
+        strResult = strResult.Replace("##5W##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_5W)));
         //3번 아이언 거리
-        strResult = strResult.Replace("##3I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON3)));
+        strResult = strResult.Replace("##3I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_3I)));
         //4번 아이언 거리
-        strResult = strResult.Replace("##4I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON4)));
+        strResult = strResult.Replace("##4I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_4I)));
         //5번 아이언 거리
-        strResult = strResult.Replace("##5I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON5)));
+        strResult = strResult.Replace("##5I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_5I)));
         //6번 아이언 거리
-        strResult = strResult.Replace("##6I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON6)));
+        strResult = strResult.Replace("##6I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_6I)));
         //7번 아이언 거리
-        strResult = strResult.Replace("##7I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON7)));
+        strResult = strResult.Replace("##7I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_7I)));
         //8번 아이언 거리
-        strResult = strResult.Replace("##8I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON8)));
+        strResult = strResult.Replace("##8I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_8I)));
         //9번 아이언 거리
-        strResult = strResult.Replace("##9I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.IRON9)));
+        strResult = strResult.Replace("##9I##", string.Format("{0:0.#}", CPlayerManager.MyPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_9I)));
 
 
         //------LR계산 현재 캐디의 기울기 방향 : 오르막 경사 = '-'s

@@ -65,10 +65,10 @@ public class QuarterViewCamera : CameraBaseState
 		// UpdateCameraToTarget; any other source slerps the look vector instead.
 		this.m_bFixedToQuarterCamera = (oldState.GetType() == typeof(FixedCamera) || oldState.GetType() == typeof(FirstCamera));
 		this.m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
-		this.m_ePreSkillType = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? gs.SKILL.SK_CH_NULL : CPlayerManager.CurPlayerInstance().GetCurSkill();
+		this.m_ePreSkillType = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? gs.SKILL.SKILL_COUNT : CPlayerManager.CurPlayerInstance().GetCurSkill();
 		// The distance is chosen from the pin's terrain at entry; a pin on the green forces the
 		// closest framing whatever the club.
-		this.m_bCameraDistanceTargetOnGreen = (CTerrain.Instance().GetTerrainType(Target.Instance.GetPinPosition()) == gs.TERRAINTYPE.GREEN);
+		this.m_bCameraDistanceTargetOnGreen = (CTerrain.Instance().GetTerrainType(Target.Instance.GetPinPosition()) == gs.TERRAINTYPE.TT_GREEN);
 		this.m_eCameraDistanceClubType = this.m_ePreClubType;
 		this.SetLerpTrace(true, 0f);
 		(CSceneMgr.Instance.CurrentScene as SceneMainGame).EnableGreenPoints(CPlayerManager.CurPlayerInstance().IsGreenPointsOn());
@@ -120,15 +120,15 @@ public class QuarterViewCamera : CameraBaseState
 		float num;
 		// This relies on club enum order: PW and higher pick 14, I6 to PW 50, I3 to I6 80, and
 		// everything below I3 gets 110.
-		if (this.m_bCameraDistanceTargetOnGreen || eCameraDistanceClubType >= gs.CLUBTYPE.PW)
+		if (this.m_bCameraDistanceTargetOnGreen || eCameraDistanceClubType >= gs.CLUBTYPE.CT_PW)
 		{
 			num = 14f;
 		}
-		else if (eCameraDistanceClubType >= gs.CLUBTYPE.I6)
+		else if (eCameraDistanceClubType >= gs.CLUBTYPE.CT_6I)
 		{
 			num = 50f;
 		}
-		else if (eCameraDistanceClubType >= gs.CLUBTYPE.I3)
+		else if (eCameraDistanceClubType >= gs.CLUBTYPE.CT_3I)
 		{
 			num = 80f;
 		}
@@ -219,7 +219,7 @@ public class QuarterViewCamera : CameraBaseState
 		float runtime = CameraManager.Instance.m_fRuntime;
 		Vector3 pinPosition = Target.Instance.GetPinPosition();
 		gs.CLUBTYPE clubType = CPlayerManager.CurPlayerInstance().GetClubType();
-		gs.SKILL y = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? gs.SKILL.SK_CH_NULL : CPlayerManager.CurPlayerInstance().GetCurSkill();
+		gs.SKILL y = (!CPlayerManager.CurPlayerInstance().IsSkillUse()) ? gs.SKILL.SKILL_COUNT : CPlayerManager.CurPlayerInstance().GetCurSkill();
 		// A change of club or skill re-aims the camera. A putter hands control to FixedCamera, yet
 		// the rest of this frame still runs.
 		if (this.m_ePreClubType != clubType || this.m_ePreSkillType != y)

@@ -1399,7 +1399,7 @@ public class QuestManager : Singleton<QuestManager> {
                 if ( data._charType != Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.charType )
                     continue;
             
-            if (Singleton<RoomManager>.Instance.MyPlayer.GetMySkillLevel( (NetMessage.SKILL)( int ) data._value[ 0 ], false ) != 0)
+            if (Singleton<RoomManager>.Instance.MyPlayer.GetMySkillLevel( (gs.SKILL)( int ) data._value[ 0 ], false ) != 0)
             {
                 return true;
             }
@@ -1569,7 +1569,7 @@ public class QuestManager : Singleton<QuestManager> {
 
         // Tutorial skill quests temporarily set the required skill to level 5. ResetSkill restores
         // the previous level.
-        player.SetMySkillLevel((NetMessage.SKILL)skillQuestData._value[0], 5);
+        player.SetMySkillLevel((gs.SKILL)skillQuestData._value[0], 5);
     }
 
     public void ResetSkill(int TournamentID, NetMyPlayer player)
@@ -1583,7 +1583,7 @@ public class QuestManager : Singleton<QuestManager> {
         if (skillQuestData == null)
             return;
 
-        player.SetMyPreSkillLevel((NetMessage.SKILL)skillQuestData._value[0]);
+        player.SetMyPreSkillLevel((gs.SKILL)skillQuestData._value[0]);
     }
 
     #endregion Quest Tutorial

@@ -29,9 +29,9 @@ public class ResultPointCell : MonoBehaviour {
 
         // Only hole-in-one, birdie and par points are multiplied, so negative results are never
         // amplified.
-        if (nDoublePoint > 0 && (gamepoint.type == GPSHOTRESULTTYPE.GP_STRIKE_HOLEIN ||
-                                 gamepoint.type == GPSHOTRESULTTYPE.GP_BIRDIE ||
-                                 gamepoint.type == GPSHOTRESULTTYPE.GP_PAR))
+        if (nDoublePoint > 0 && (gamepoint.type == GPSHOTRESULTTYPE.HOLEINONE ||
+                                 gamepoint.type == GPSHOTRESULTTYPE.BIRDIE ||
+                                 gamepoint.type == GPSHOTRESULTTYPE.PAR))
         {
             fGamePoint *= nDoublePoint;
             // Red is set but never reset here, so the cell relies on being freshly instantiated

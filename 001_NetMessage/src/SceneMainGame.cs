@@ -630,7 +630,7 @@ public class SceneMainGame : SceneBase
         if (myPlayer != null)
         {
             Vector3 TShotPos = m_pTerrain.GetTShotPos(myPlayer.GetTeeNumber());
-            float fDisatance = myPlayer.GetClubDist(gs.CLUBTYPE.CLUBTYPE_DRIVER);
+            float fDisatance = myPlayer.GetClubDist(gs.CLUBTYPE.CT_1W);
             targetPos = m_pTerrain.GetIPPos(TShotPos, fDisatance, myPlayer.GetTeeNumber());
         }
 
@@ -1189,7 +1189,7 @@ public class SceneMainGame : SceneBase
             // after-ceremony path.
             if (Singleton<IntroTutorialMgr>.Instance.GetIntroStep() == 2)
             {
-                CPlayerManager.CurPlayerInstance().SetState(gs.PLAYERSTATE.PlayerState_Ceremony_Winner);
+                CPlayerManager.CurPlayerInstance().SetState(gs.PLAYERSTATE.PS_CEREMONY);
 
                 new UI_CeremonyWinnerForIntro(GuiManager.Instance.Canvas);
             }

@@ -74,9 +74,9 @@ public class ShotCamera : CameraBaseState
         m_bKnowFirstWaterThroughTime = false;
         m_bKnowStopTime = false;
         m_sShotResultPos = Vector3.zero;
-        m_eShotTerrainTypeResult = TERRAINTYPE.NONE;
-        m_eShotCameraType = SHOTCAMERA.NONE;
-        m_ePrevShotCameraType = SHOTCAMERA.NONE;
+        m_eShotTerrainTypeResult = TERRAINTYPE.TT_UNKNOWN;
+        m_eShotCameraType = SHOTCAMERA.SHOTCAMERA_COUNT;
+        m_ePrevShotCameraType = SHOTCAMERA.SHOTCAMERA_COUNT;
         m_bStartCamRotate = false;
         m_bStartCamMove = false;
         m_bStartShot = false;
@@ -108,7 +108,7 @@ public class ShotCamera : CameraBaseState
         // state of the same frame the camera starts moving.
         m_bShotCameraFirstFrame = true;
 
-        SHOTCAMERA eNewCamera = SHOTCAMERA.NONE;
+        SHOTCAMERA eNewCamera = SHOTCAMERA.SHOTCAMERA_COUNT;
 
         if (bIsPutting)
         {
@@ -121,11 +121,11 @@ public class ShotCamera : CameraBaseState
                 //거리가 매우 짧으면 게임이 리플레이 일때만 뒤로 / 아닐때는 티샷 전과 같이.
                 if (bIsReplaying)
                 {
-                    eNewCamera = SHOTCAMERA.SHOT_BACK;
+                    eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_CHASE;
                 }
                 else
                 {
-                    eNewCamera = SHOTCAMERA.TEE_SHOT_BEFORE;
+                    eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_STOP;
                 }
             }
             else if (fRestDistToHole < 10.0f) //거리가 짧을때,
@@ -137,11 +137,11 @@ public class ShotCamera : CameraBaseState
                     //Randome Val With Replay
                     if (fRandVal < 50)
                     {
-                        eNewCamera = SHOTCAMERA.PUTT_CAMERA1; //리플레이 짧을때는 한번은 팔로워, 한번은 라테럴 캠.
+                        eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_GROUND; //리플레이 짧을때는 한번은 팔로워, 한번은 라테럴 캠.
                     }
                     else
                     {
-                        eNewCamera = SHOTCAMERA.PUTT_CAMERA2;
+                        eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_SKY;
                     }
                 }
                 else
@@ -149,15 +149,15 @@ public class ShotCamera : CameraBaseState
                     //Randome Val With No Replay
                     if (fRandVal < 33)
                     {
-                        eNewCamera = SHOTCAMERA.PUTT_CAMERA1;
+                        eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_GROUND;
                     }
                     else if (fRandVal < 66)
                     {
-                        eNewCamera = SHOTCAMERA.PUTT_CAMERA2;
+                        eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_SKY;
                     }
                     else
                     {
-                        eNewCamera = SHOTCAMERA.TEE_SHOT_BEFORE;
+                        eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_STOP;
                     }
                 }
             }
@@ -165,54 +165,54 @@ public class ShotCamera : CameraBaseState
             {
                 if (fRandVal < 50)
                 {
-                    eNewCamera = SHOTCAMERA.PUTT_CAMERA2;
+                    eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_SKY;
                 }
                 else
                 {
-                    eNewCamera = SHOTCAMERA.PUTT_GREEN;
+                    eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_CHASE;
                 }
             }
         }
-        else if (bIsReplaying || eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_BACK)
+        else if (bIsReplaying || eShotDirection == SHOTDIRECTION.SD_STOPCAMERANORMAL)
         {
             //샷 시전 카메라는 리플레이중이거나 백스윙샷인경우.
-            eNewCamera = SHOTCAMERA.SHOT_BACK;
+            eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_CHASE;
         }
-        else if (eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_LEFT
-                 || (eShotDirection >= SHOTDIRECTION.SHOT_DIRECTION_FRONT && eShotDirection <= SHOTDIRECTION.SHOT_DIRECTION_RIGHT))
+        else if (eShotDirection == SHOTDIRECTION.SD_STOPCAMERAWEDGE2
+                 || (eShotDirection >= SHOTDIRECTION.SD_STOPCAMERAWEDGE1 && eShotDirection <= SHOTDIRECTION.SD_STOPCAMERAWEDGE3))
         {
-            eNewCamera = SHOTCAMERA.SHOT_SIDE;
+            eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_REPLAYSWING;
         }
         else if (!CPlayerManager.IsMyTurn() && CPhysics.Instance.GetCurTime() > 1.0f)
         {
-            eNewCamera = SHOTCAMERA.SHOT_AI;
+            eNewCamera = SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT;
         }
         else if (bIsTShot && bIsSkillUse) //티샷스킬 사용시.
         {
             if (fRandVal < 80)
             {
-                eNewCamera = SHOTCAMERA.SHOT_START;
+                eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_FLOAT;
             }
             else
             {
-                eNewCamera = SHOTCAMERA.SHOT_BACK_SHORT;
+                eNewCamera = SHOTCAMERA.SHOTCAMERA_FLY_CHASE;
             }
         }
         else if (fRestDistToHole < 30)
         {
-            eNewCamera = SHOTCAMERA.SHOT_BACK_SHORT;
+            eNewCamera = SHOTCAMERA.SHOTCAMERA_FLY_CHASE;
         }
         else if (fRandVal < 50)
         {
-            eNewCamera = SHOTCAMERA.SHOT_START;
+            eNewCamera = SHOTCAMERA.SHOTCAMERA_HIT_FLOAT;
         }
         else
         {
-            eNewCamera = SHOTCAMERA.SHOT_BACK_SHORT;
+            eNewCamera = SHOTCAMERA.SHOTCAMERA_FLY_CHASE;
         }
 
         SetFirstShotCamera(eNewCamera);
-        if (eNewCamera == SHOTCAMERA.PUTT_CAMERA1 || eNewCamera == SHOTCAMERA.PUTT_CAMERA2)
+        if (eNewCamera == SHOTCAMERA.SHOTCAMERA_PUTT_GROUND || eNewCamera == SHOTCAMERA.SHOTCAMERA_PUTT_SKY)
         {
             // PUTT_CAMERA1 and PUTT_CAMERA2 place the camera where the player can be seen. The
             // player's transparency is set to 1.0 for them.
@@ -245,7 +245,7 @@ public class ShotCamera : CameraBaseState
         Singleton<LogManager>.Instance.Log("Shot Camera : " + m_ePrevShotCameraType + " -> " + m_eShotCameraType + " -> " + nextshotcamera + " (" + m_fPhaseTime + ")");
 
         // This value is computed but not read later in the method.
-        bool bIsShotCamera = m_eShotCameraType < SHOTCAMERA.LANDING_NEAR;
+        bool bIsShotCamera = m_eShotCameraType < SHOTCAMERA.SHOTCAMERA_FLY_GROUND;
 
         /////////////////////////////////
         // 기존 카메라로부터 정보값 받음 //
@@ -274,10 +274,10 @@ public class ShotCamera : CameraBaseState
         /////////////////////////////
         switch (m_eShotCameraType)
         {
-            case SHOTCAMERA.SHOT_BACK_SHORT:
-                if (nextshotcamera != SHOTCAMERA.SHOT_AI)
+            case SHOTCAMERA.SHOTCAMERA_FLY_CHASE:
+                if (nextshotcamera != SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT)
                 {
-                    Singleton<CEffectManager>.Instance.Stop(INGAMEEFFECT.PERFECT_EFFECT);
+                    Singleton<CEffectManager>.Instance.Stop(INGAMEEFFECT.IGE_BALLSHOT_PERFECTSHOT);
                 }
                 break;
         }
@@ -287,13 +287,13 @@ public class ShotCamera : CameraBaseState
         /////////////////////////
         switch (nextshotcamera)
         {
-            case SHOTCAMERA.SHOT_BACK:                                      //Back View, 공의 후방
+            case SHOTCAMERA.SHOTCAMERA_HIT_CHASE:                                      //Back View, 공의 후방
                 fMoveAngle = Random.Range(-170f, 40f);
                 fMoveDist = Random.Range(4.0f, 7.0f);
                 fMoveHeight = Random.Range(1f, 2.0f);
                 fLookHeight = Random.Range(0.2f, 0.5f);
 
-                if (eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_BACK)
+                if (eShotDirection == SHOTDIRECTION.SD_STOPCAMERANORMAL)
                 {
                     int iTripleSwingCount = CPlayerManager.CurPlayerInstance().GetTripleSwingCount();
 
@@ -333,8 +333,8 @@ public class ShotCamera : CameraBaseState
                 CameraManager.Instance.LookAtPos(sBallSourcePos + new Vector3(0f, fLookHeight, 0f));
                 break;
 
-            case SHOTCAMERA.SHOT_SIDE:
-                if (eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_LEFT)
+            case SHOTCAMERA.SHOTCAMERA_HIT_REPLAYSWING:
+                if (eShotDirection == SHOTDIRECTION.SD_STOPCAMERAWEDGE2)
                 {
                     fMoveAngle = -90;
                     fMoveDist = 2.5f;
@@ -342,7 +342,7 @@ public class ShotCamera : CameraBaseState
                     fLookHeight = 1.0f;
                     fGoalHeight = 0.0f;
                 }
-                else if (eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_FRONT)
+                else if (eShotDirection == SHOTDIRECTION.SD_STOPCAMERAWEDGE1)
                 {
                     fMoveAngle = 150;
                     fMoveDist = 5;
@@ -350,7 +350,7 @@ public class ShotCamera : CameraBaseState
                     fLookHeight = 0f;
                     fGoalHeight = 10.0f;
                 }
-                else if (eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_LEFT_45)
+                else if (eShotDirection == SHOTDIRECTION.SD_LEFT45)
                 {
                     fMoveAngle = -60.0f;
                     fMoveDist = 2.5f;
@@ -358,7 +358,7 @@ public class ShotCamera : CameraBaseState
                     fLookHeight = 0.9f;
                     fGoalHeight = 0.4f;
                 }
-                else if (eShotDirection == SHOTDIRECTION.SHOT_DIRECTION_RIGHT)
+                else if (eShotDirection == SHOTDIRECTION.SD_STOPCAMERAWEDGE3)
                 {
                     fMoveAngle = 5.0f;
                     fMoveDist = 9.0f;
@@ -380,7 +380,7 @@ public class ShotCamera : CameraBaseState
                 CameraManager.Instance.LookAtPos(sBallSourcePos + sPlayerLookVec * fGoalHeight + Vector3.up * fLookHeight);
                 break;
 
-            case SHOTCAMERA.SHOT_START: //샷 시작 카메라, 현재 위치에서 뒤로 물러남
+            case SHOTCAMERA.SHOTCAMERA_HIT_FLOAT: //샷 시작 카메라, 현재 위치에서 뒤로 물러남
                 m_sCamMovePos = sCurCameraPos - sPlayerLookVec * 2;
                 fTerrainHeight = CTerrain.Instance().GetTerrainHeight(m_sCamMovePos);
                 //카메라가 이동할 위치의 지형 높이가 공의 지형높이보다 훨씬 높으면 이동하지 않음
@@ -396,24 +396,24 @@ public class ShotCamera : CameraBaseState
                 m_fSpringConst = 0.01f;
                 break;
 
-            case SHOTCAMERA.TEE_SHOT_BEFORE:
+            case SHOTCAMERA.SHOTCAMERA_HIT_STOP:
                 m_fSpringLookConst = 0.01f;
                 break;
 
-            case SHOTCAMERA.SHOT_BACK_SHORT:                               //공을 따라가는 카메라
-            case SHOTCAMERA.SHOT_AI:
-            case SHOTCAMERA.PUTT_GREEN:
-                if (nextshotcamera == SHOTCAMERA.SHOT_BACK_SHORT && CPlayerManager.CurPlayerInstance().GetImpactZone() == IMPACTZONE.SWEET_SPOT)
+            case SHOTCAMERA.SHOTCAMERA_FLY_CHASE:                               //공을 따라가는 카메라
+            case SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT:
+            case SHOTCAMERA.SHOTCAMERA_PUTT_CHASE:
+                if (nextshotcamera == SHOTCAMERA.SHOTCAMERA_FLY_CHASE && CPlayerManager.CurPlayerInstance().GetImpactZone() == IMPACTZONE.IZ_PERFECT)
                 {
                     if (Singleton<OptionManager>.Instance.m_kCurOption.m_bPerfectShotEffect)
                     {
-                        Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.PERFECT_EFFECT);
+                        Singleton<CEffectManager>.Instance.Play(INGAMEEFFECT.IGE_BALLSHOT_PERFECTSHOT);
                     }
                 }
 
                 // The club angle limits are recomputed except on the SHOT_BACK_SHORT to SHOT_AI
                 // hand-over, which keeps the landing angle state already built up.
-                if (m_eShotCameraType != SHOTCAMERA.SHOT_BACK_SHORT || nextshotcamera != SHOTCAMERA.SHOT_AI)
+                if (m_eShotCameraType != SHOTCAMERA.SHOTCAMERA_FLY_CHASE || nextshotcamera != SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT)
                 {
                     if (m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_CLUB_TYPE_WOOD)
                     {
@@ -441,7 +441,7 @@ public class ShotCamera : CameraBaseState
                     // first landing.
                     m_bIsStartedAngleFix = m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_CLUB_TYPE_PUTTER;
 
-                    if (nextshotcamera == SHOTCAMERA.SHOT_BACK_SHORT || nextshotcamera == SHOTCAMERA.PUTT_GREEN)
+                    if (nextshotcamera == SHOTCAMERA.SHOTCAMERA_FLY_CHASE || nextshotcamera == SHOTCAMERA.SHOTCAMERA_PUTT_CHASE)
                     {
                         m_fSpringConst = 0.0f;
                     }
@@ -468,13 +468,13 @@ public class ShotCamera : CameraBaseState
                 }
                 break;
 
-            case SHOTCAMERA.LANDING_NEAR:                              //낙구 지점 주변 카메라 (가까움)
-            case SHOTCAMERA.LANDING_FAR:                               //낙구 지점 주변 카메라 (멂)
+            case SHOTCAMERA.SHOTCAMERA_FLY_GROUND:                              //낙구 지점 주변 카메라 (가까움)
+            case SHOTCAMERA.SHOTCAMERA_FLY_SKY:                               //낙구 지점 주변 카메라 (멂)
                 fMoveAngle = Random.Range(-85.0f, 85.0f);
                 // Adding ±35 keeps the landing camera between 35 and 120 degrees off the shot
                 // line, never straight ahead of the ball.
                 fMoveAngle = fMoveAngle + ((fMoveAngle > 0) ? 35.0f : -35.0f);
-                fMoveDist = (nextshotcamera == SHOTCAMERA.LANDING_FAR ? Random.Range(12.0f, 18.0f) : Random.Range(6.0f, 12.0f)) * gs.CConst.CAMERA_FOV_DISTRATIO;
+                fMoveDist = (nextshotcamera == SHOTCAMERA.SHOTCAMERA_FLY_SKY ? Random.Range(12.0f, 18.0f) : Random.Range(6.0f, 12.0f)) * gs.CConst.CAMERA_FOV_DISTRATIO;
                 fSin = Mathf.Sin(fMoveAngle * gs.CConst.D2R);
                 fCos = Mathf.Cos(fMoveAngle * gs.CConst.D2R);
                 sMoveDir = new Vector3(sPlayerLookVec.x * fCos - sPlayerLookVec.z * fSin, 0f, sPlayerLookVec.z * fCos + sPlayerLookVec.x * fSin).normalized;
@@ -488,7 +488,7 @@ public class ShotCamera : CameraBaseState
 
                 Vector3 sArroundResult = (m_bKnowFirstTerrainBoundTime ? sBallTerrainBoundsPos : sGoalPos) + sMoveDir * fMoveDist;
                 fTerrainHeight = CTerrain.Instance().GetTerrainHeight(sArroundResult);
-                sArroundResult.y = (nextshotcamera == SHOTCAMERA.LANDING_FAR ? Mathf.Max((fTerrainHeight + 4.0f), sResultPos.y) : (fTerrainHeight + 4.0f));
+                sArroundResult.y = (nextshotcamera == SHOTCAMERA.SHOTCAMERA_FLY_SKY ? Mathf.Max((fTerrainHeight + 4.0f), sResultPos.y) : (fTerrainHeight + 4.0f));
                 // The landing camera is never placed lower than the ball's start height.
                 if (sArroundResult.y < sBallSourcePos.y)
                 {
@@ -500,7 +500,7 @@ public class ShotCamera : CameraBaseState
                 CameraManager.Instance.MovePos(sArroundResult);
                 break;
 
-            case SHOTCAMERA.HOLE_CAMERA:
+            case SHOTCAMERA.SHOTCAMERA_PUTT_HOLE:
                 fMoveAngle = Random.Range(-180f, 180f);
                 // The hole view sits 0.1 to 0.4 m from the hole, times the FOV ratio, 0.6 to 1 m
                 // above the rim.
@@ -518,7 +518,7 @@ public class ShotCamera : CameraBaseState
                 CameraManager.Instance.LookAtPos(sHolePos);
                 break;
 
-            case SHOTCAMERA.PUTT_CAMERA1:
+            case SHOTCAMERA.SHOTCAMERA_PUTT_GROUND:
                 fMoveAngle = Random.Range(0, 2) == 0 ? -30f : 30f;
                 fMoveDist = 5.0f * gs.CConst.CAMERA_FOV_DISTRATIO;
                 fSin = Mathf.Sin(fMoveAngle * gs.CConst.D2R);
@@ -533,7 +533,7 @@ public class ShotCamera : CameraBaseState
                 CameraManager.Instance.MovePos(sArroundResult);
                 break;
 
-            case SHOTCAMERA.PUTT_CAMERA2:
+            case SHOTCAMERA.SHOTCAMERA_PUTT_SKY:
                 fMoveAngle = Random.Range(0, 2) == 0 ? -38f : 38f;
                 fMoveDist = 2.0f * gs.CConst.CAMERA_FOV_DISTRATIO;
                 fSin = Mathf.Sin(fMoveAngle * gs.CConst.D2R);
@@ -583,9 +583,9 @@ public class ShotCamera : CameraBaseState
         TERRAINGROUP eBallTerrainGroup = CPhysics.Instance.GetCurTerrainGroup();
         bool bBallIsPutting = CPlayerManager.CurPlayerInstance().IsPutting();
         bool bBallIsOBOrWaterThrough = CTerrain.Instance().IsOBTerrainType(eBallTerrainType);
-        bool bBallIsObGreen = (eBallTerrainGroup == TERRAINGROUP.OB_GREEN);
+        bool bBallIsObGreen = (eBallTerrainGroup == TERRAINGROUP.TG_OBGREEN);
 
-        bool bIsShotCamera = m_eShotCameraType < SHOTCAMERA.LANDING_NEAR;
+        bool bIsShotCamera = m_eShotCameraType < SHOTCAMERA.SHOTCAMERA_FLY_GROUND;
 
         int nCurOffset = CPhysics.Instance.GetCurTraceOffset();
         Vector3 sSourcePos = CPlayerManager.CurPlayerInstance().GetBallSourcePosition();
@@ -647,7 +647,7 @@ public class ShotCamera : CameraBaseState
         // view so a view is never cut immediately after it starts.
         if (!bBallIsPutting && m_fPhaseTime > 2.0f)
         {
-            bIsShotCamera = m_eShotCameraType < SHOTCAMERA.LANDING_NEAR;
+            bIsShotCamera = m_eShotCameraType < SHOTCAMERA.SHOTCAMERA_FLY_GROUND;
             if (bIsShotCamera)
             {
                 // A first bounce within 3 s means a short flight. Leaving the opening view early
@@ -655,29 +655,29 @@ public class ShotCamera : CameraBaseState
                 bool bIsEarlyFirstTB = m_bKnowFirstTerrainBoundTime && fFirstTBTime < 3.0f;
                 // SHOT_BACK may leave after 1 s of physics time. The other opening views wait for
                 // 3 s unless the bounce comes early.
-                if (m_fCurTime >= 3.0f || bIsEarlyFirstTB || (m_fCurTime >= 1.0f && !bBallIsPutting && m_eShotCameraType == SHOTCAMERA.SHOT_BACK))
+                if (m_fCurTime >= 3.0f || bIsEarlyFirstTB || (m_fCurTime >= 1.0f && !bBallIsPutting && m_eShotCameraType == SHOTCAMERA.SHOTCAMERA_HIT_CHASE))
                 {
                     if (bIsEarlyFirstTB)
                     {
                         // SHOT_BACK_SHORT already follows the ball, so it hands over to SHOT_AI.
                         // SetShotCamera then keeps its angle settings, because SHOT_BACK_SHORT to
                         // SHOT_AI is the one pair excluded there.
-                        if (m_eShotCameraType == SHOTCAMERA.SHOT_BACK_SHORT)
+                        if (m_eShotCameraType == SHOTCAMERA.SHOTCAMERA_FLY_CHASE)
                         {
-                            SetShotCamera(SHOTCAMERA.SHOT_AI);
+                            SetShotCamera(SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT);
                         }
                         else
                         {
-                            SetShotCamera(SHOTCAMERA.LANDING_FAR);
+                            SetShotCamera(SHOTCAMERA.SHOTCAMERA_FLY_SKY);
                         }
                     }
                     else if (fRandVal < 50)
                     {
-                        SetShotCamera(SHOTCAMERA.LANDING_FAR);
+                        SetShotCamera(SHOTCAMERA.SHOTCAMERA_FLY_SKY);
                     }
                     else
                     {
-                        SetShotCamera(SHOTCAMERA.SHOT_AI);
+                        SetShotCamera(SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT);
                     }
                 }
             }
@@ -716,7 +716,7 @@ public class ShotCamera : CameraBaseState
         // the rest. The lower the angle, the more the view trails the ball. For example, with the
         // ball 10 degrees above the camera at 20 m, the SHOT_BACK_SHORT view aims at camera height
         // plus 20*tan(-2°), about -0.7 m.
-        float fLookAngleLimit = m_eShotCameraType == SHOTCAMERA.SHOT_START ? -6f : -12f; //각도 낮을수록 팔로워
+        float fLookAngleLimit = m_eShotCameraType == SHOTCAMERA.SHOTCAMERA_HIT_FLOAT ? -6f : -12f; //각도 낮을수록 팔로워
         float fToAngle = Mathf.Asin(sLookToDirVec.y) * gs.CConst.R2D;
         float fLookAtPosHeight = sCamPos.y + fDist * Mathf.Tan((fToAngle + fLookAngleLimit) * gs.CConst.D2R);
         Vector3 sResultLookAtPos = new Vector3(sBallPos.x, fLookAtPosHeight, sBallPos.z);
@@ -753,7 +753,7 @@ public class ShotCamera : CameraBaseState
             float fDistSourceToResult = CUtilPlugin.Instance.GetDistXZ(m_sShotResultPos, sPosHole);
             // Overshot check. The trace has ended, the last 0.5 s before stop has been reached,
             // and the ball does not rest on MIDDLE terrain.
-            bool bIsBallFlyingOver = m_bKnowStopTime && m_fCurTime > fShotStopTime - 0.5f && !(m_eShotTerrainTypeResult == TERRAINTYPE.MIDDLE); //Overshot check
+            bool bIsBallFlyingOver = m_bKnowStopTime && m_fCurTime > fShotStopTime - 0.5f && !(m_eShotTerrainTypeResult == TERRAINTYPE.TT_FAIRWAY); //Overshot check
             bool bIsBallFlyingOverHole = bIsBallFlyingOver && fDistSourceToResult > fDistFromSource;
             // Near-hole miss. The source is within 0.6 m of the hole and the ball has already
             // travelled more than 5 cm past that distance.
@@ -787,7 +787,7 @@ public class ShotCamera : CameraBaseState
 
                     bPlayCameraSplit = false;
                     m_bPlayedDirectingAnimation = true;
-                    CPlayerManager.CurPlayerInstance().PlayDirectingAnimation(PLAYERANIMATION.DIRECTING_PUTT_SHOOT_BACK_WOMEN, false);
+                    CPlayerManager.CurPlayerInstance().PlayDirectingAnimation(PLAYERANIMATION.PA_SHOT_PUTTMISS, false);
                     Singleton<EffectSoundManager>.Instance.PlayOneShot("LongPutting_Miss", 1.0f);
                 }
             }
@@ -802,7 +802,7 @@ public class ShotCamera : CameraBaseState
                     // Only the water or out-of-bounds reaction opens the split screen. OnExit
                     // closes it.
                     bPlayCameraSplit = !bIsBallFlyingInsideHole;
-                    CPlayerManager.CurPlayerInstance().PlayDirectingAnimation(bIsBallFlyingInsideHole ? PLAYERANIMATION.DIRECTING_PUTT_SHOOT_BACK_WOMEN : (Random.Range(0,2) == 0 ? PLAYERANIMATION.DIRECTING_WATER_HAZZARD_WOMEN : PLAYERANIMATION.DIRECTING_OB_WOMEN), false);
+                    CPlayerManager.CurPlayerInstance().PlayDirectingAnimation(bIsBallFlyingInsideHole ? PLAYERANIMATION.PA_SHOT_PUTTMISS : (Random.Range(0,2) == 0 ? PLAYERANIMATION.PA_PVP_LOSEIDLE : PLAYERANIMATION.PA_PVP_LOSEARM), false);
                     Singleton<EffectSoundManager>.Instance.PlayOneShot("LongPutting_Miss", 1.0f);
                 }
             }
@@ -819,7 +819,7 @@ public class ShotCamera : CameraBaseState
         {
             switch (m_eShotCameraType)
             {
-                case SHOTCAMERA.SHOT_START:                                 //시선의 시작 처리
+                case SHOTCAMERA.SHOTCAMERA_HIT_FLOAT:                                 //시선의 시작 처리
                     //시작 포지션에서 이동할 계산된 위치로 Spring처리
                     CameraManager.Instance.SpringPos(sCamPos, m_sCamMovePos, m_fSpringConst, 0.0f, 0.0f);
 
@@ -841,14 +841,14 @@ public class ShotCamera : CameraBaseState
                     }
                     break;
 
-                case SHOTCAMERA.TEE_SHOT_BEFORE:                        //처음 보던 방향을 유지
+                case SHOTCAMERA.SHOTCAMERA_HIT_STOP:                        //처음 보던 방향을 유지
                     CameraManager.Instance.SpringLook(new Vector3(m_sPhaseFirstLook.x, m_sPhaseFirstLook.y + 0.1f, m_sPhaseFirstLook.z), 0, m_fSpringLookConst, 0, false);
                     break;
 
                 //각도 차이 보간 /Y축/
-                case SHOTCAMERA.SHOT_BACK_SHORT:
-                case SHOTCAMERA.SHOT_AI:
-                case SHOTCAMERA.PUTT_GREEN:
+                case SHOTCAMERA.SHOTCAMERA_FLY_CHASE:
+                case SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT:
+                case SHOTCAMERA.SHOTCAMERA_PUTT_CHASE:
                     float fHeight = sCamPos.y - sBallPos.y;
                     float fDistFromBall = CUtilPlugin.Instance.GetDistXZ(sCamPos, sBallPos);
                     // fDistFromBall of zero, with the camera straight above the ball, gives Atan
@@ -904,7 +904,7 @@ public class ShotCamera : CameraBaseState
                     // Snap the look only on the first SHOT_AI frame when the view did not come
                     // from SHOT_BACK_SHORT. SetShotCamera already placed this camera behind the
                     // ball, so a spring there would swing across the scene.
-                    CameraManager.Instance.SpringLook(m_sLastLookPos, 0, m_fSpringLookConst, 0, (m_bPhaseFirstFrame && m_ePrevShotCameraType != SHOTCAMERA.SHOT_BACK_SHORT && m_eShotCameraType == SHOTCAMERA.SHOT_AI));
+                    CameraManager.Instance.SpringLook(m_sLastLookPos, 0, m_fSpringLookConst, 0, (m_bPhaseFirstFrame && m_ePrevShotCameraType != SHOTCAMERA.SHOTCAMERA_FLY_CHASE && m_eShotCameraType == SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT));
 
                     // The putt view locks once the ball has stopped, the camera moved less than 5
                     // cm this frame, and it sits near its follow distance.
@@ -915,8 +915,8 @@ public class ShotCamera : CameraBaseState
 
                     break;
 
-                case SHOTCAMERA.LANDING_NEAR:   //공이 가까워지거나 멈출 즈음 공 쪽으로 이동
-                case SHOTCAMERA.PUTT_CAMERA1:
+                case SHOTCAMERA.SHOTCAMERA_FLY_GROUND:   //공이 가까워지거나 멈출 즈음 공 쪽으로 이동
+                case SHOTCAMERA.SHOTCAMERA_PUTT_GROUND:
                     if (!m_bStartCamMove)
                     {
                         // The approach starts when the camera is under 5 m above the ground, the
@@ -965,8 +965,8 @@ public class ShotCamera : CameraBaseState
 
                     break;
 
-                case SHOTCAMERA.LANDING_FAR:
-                case SHOTCAMERA.PUTT_CAMERA2:
+                case SHOTCAMERA.SHOTCAMERA_FLY_SKY:
+                case SHOTCAMERA.SHOTCAMERA_PUTT_SKY:
                     if (!m_bStartCamMove)
                     {
                         // The far and PUTT_CAMERA2 views need the ball more squarely ahead (dot
@@ -1007,7 +1007,7 @@ public class ShotCamera : CameraBaseState
                     }
                     break;
 
-                case SHOTCAMERA.HOLE_CAMERA:
+                case SHOTCAMERA.SHOTCAMERA_PUTT_HOLE:
                     break;
             }
         }

@@ -845,7 +845,7 @@ public class TutorialCondition_UseSkill : TutorialCondition
 
         for (int i = 0; i < (int)SKILL.MAX; ++i)
         {          
-            int nLv = myPlayer.GetMySkillLevel((NetMessage.SKILL)i, false);
+            int nLv = myPlayer.GetMySkillLevel((gs.SKILL)i, false);
             if (nLv >= 1)
                 return false;         
         }

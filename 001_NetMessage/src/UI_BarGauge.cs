@@ -300,7 +300,7 @@ public class UI_BarGauge : GuiControl
 			}
 
 			// The use effect is destroyed in any state other than PUTT_READY.
-			if (m_sUseItemEffect != null && player.GetState() != PLAYERSTATE.PUTT_READY)
+			if (m_sUseItemEffect != null && player.GetState() != PLAYERSTATE.PS_AIM)
 			{
 				m_sUseItemEffect.Destroy(false);
 			}
@@ -315,7 +315,7 @@ public class UI_BarGauge : GuiControl
 		float lastpowerpercent = CGauge.Instance.GetLastPowerPercent();
 		float mulligunpowerpercent = CGauge.Instance.LastMuligunPowerPecent;
 		float swingtime = CPhysics.Instance.GetCurTime();
-		bool isimpact = state == PLAYERSTATE.IMPACT;
+		bool isimpact = state == PLAYERSTATE.PS_SHOT;
 		// Outside impact the gauge is fully opaque. At impact it starts at half alpha and fades
 		// linearly to 0 over GAUGE_IMPACT_FADEOUTTIME. For example, at half that time the alpha is
 		// 0.25.
@@ -359,8 +359,8 @@ public class UI_BarGauge : GuiControl
 			// zone. Zone half-times times this give zone widths, at least 1 px each. The zone
 			// images are scaled by 0.4 of that.
 			float fDeltaByPerfectPos = (centerx - perfectwidth) / CGauge.Instance.GetBarGaugeTopTime();
-			float zoneGoodShot		= Mathf.Max(1, CGauge.Instance.GetImpactZoneHalfTime(IMPACTZONE.GOOD) * fDeltaByPerfectPos);
-			float zoneNiceShot		= Mathf.Max(1, CGauge.Instance.GetImpactZoneHalfTime(IMPACTZONE.NICE) * fDeltaByPerfectPos);
+			float zoneGoodShot		= Mathf.Max(1, CGauge.Instance.GetImpactZoneHalfTime(IMPACTZONE.IZ_GOOD) * fDeltaByPerfectPos);
+			float zoneNiceShot		= Mathf.Max(1, CGauge.Instance.GetImpactZoneHalfTime(IMPACTZONE.IZ_NICE) * fDeltaByPerfectPos);
 
 			TextureMgr.Instance.DrawInfo(m_sGoodShotZoneImage	, mRect.x + centerx * scale, mRect.yMax - 64 * scale, new Vector2(zoneGoodShot*0.4f, 1), fadecolor, TextureMgr.AlignOPT.CENTER_TOP);
 			TextureMgr.Instance.DrawInfo(m_sNiceShotZoneImage	, mRect.x + centerx * scale, mRect.yMax - 64 * scale, new Vector2(zoneNiceShot*0.4f, 1), fadecolor, TextureMgr.AlignOPT.CENTER_TOP);
@@ -374,7 +374,7 @@ public class UI_BarGauge : GuiControl
 		}
 		else
 		{
-			float tick = CGauge.Instance.GetImpactZoneHalfTime(IMPACTZONE.PERFECT) * 2;
+			float tick = CGauge.Instance.GetImpactZoneHalfTime(IMPACTZONE.IZ_PERFECT) * 2;
 			// The perfect window is converted to pixels against the normal top time, not the
 			// current one. It is then divided by 26 because the wide texture is 26 px wide. For
 			// example, a 52 px window scales it by 2.
@@ -605,8 +605,8 @@ public class UI_BarGauge : GuiControl
 		// The arrow never goes below the power at the start-blank time ratio, so it rests at that
 		// point before the swing begins.
 		float downpspercent = CGauge.Instance.GetPowerPercentFromPowerCurve(CConst.BARGAUGE_STARTBLANKTIMERATIO * 100);
-		bool isupswing = player.IsUpSwing() || state == PLAYERSTATE.SWING_READY;
-		bool ismuligun = state == PLAYERSTATE.IMPACT_READY || (player.IsPutting() && state == PLAYERSTATE.IMPACT_PASS_READY);
+		bool isupswing = player.IsUpSwing() || state == PLAYERSTATE.PS_POWER;
+		bool ismuligun = state == PLAYERSTATE.PS_REPLAYSWING || (player.IsPutting() && state == PLAYERSTATE.PS_REPLAYSWING);
 		float curIPTime = isimpact || ismuligun ? CGauge.Instance.GetImpactTime() : player.GetSwingTime();
 		// On the upswing the percent is elapsed time over top time. Otherwise it counts back from
 		// impact time: 100 at top time and 0 at impact time.
@@ -627,17 +627,17 @@ public class UI_BarGauge : GuiControl
 		TextureMgr.Instance.DrawInfo(m_sArrowImage, mRect.x + (centerx + pos) * scale, mRect.yMin + ((m_bUseThickBarGauge ? 35 : 28)+addedWidth)*scale, 
 			Vector2.one, fadecolor, TextureMgr.AlignOPT.CENTER_TOP);
 		
-		if (powerpercent == 100 && state >= PLAYERSTATE.PUTT_ADDRESS)
+		if (powerpercent == 100 && state >= PLAYERSTATE.PS_POWER)
 		{
 			// In PUTT_ADDRESS the lit max image waits 0.25 s into the state.
-			if (state != PLAYERSTATE.PUTT_ADDRESS || player.GetStateTime() > 0.25f )
+			if (state != PLAYERSTATE.PS_POWER || player.GetStateTime() > 0.25f )
 			{
 				TextureMgr.Instance.DrawInfo(m_sMaxOnImage, mRect.x + 19 * scale, mRect.y + (addedWidth-15) * scale, Vector2.one, fadecolor, TextureMgr.AlignOPT.LEFT_TOP);
 			}
 			
 			// The max animation starts only on the frame the state leaves READY. This works
 			// because m_ePrevPlayerState is updated after this check.
-			if( m_ePrevPlayerState== PLAYERSTATE.READY )
+			if( m_ePrevPlayerState== PLAYERSTATE.PS_POWER )
 			{
 				UIManager.Instance.CreateUIAni(GuiManager.Instance.Canvas
 					,"TinyAni/gauge_max"

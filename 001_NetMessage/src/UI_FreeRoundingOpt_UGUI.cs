@@ -877,23 +877,23 @@ public class UI_FreeRoundingOpt_UGUI : UIBase
 
         // Each lie shows the distance percentage range from the standard-zone minimum to the
         // excellent-zone maximum, floored to whole percent.
-        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.STANDARD, gs.GAUGEFACTORTYPE.FAIRWAY, true);
-        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.EXCELLENT, gs.GAUGEFACTORTYPE.FAIRWAY, false);
+        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_NORMAL, gs.GAUGEFACTORTYPE.GF_FAIRWAY, true);
+        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_PERFECT, gs.GAUGEFACTORTYPE.GF_FAIRWAY, false);
         minMax = Mathf.FloorToInt(min).ToString() + "~" + Mathf.FloorToInt(max).ToString() + "%";
         m_TabUI2.mDistPer1.text = minMax;
 
-        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.STANDARD, gs.GAUGEFACTORTYPE.ROUGH, true);
-        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.EXCELLENT, gs.GAUGEFACTORTYPE.ROUGH, false);
+        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_NORMAL, gs.GAUGEFACTORTYPE.GF_SEMIROUGH, true);
+        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_PERFECT, gs.GAUGEFACTORTYPE.GF_SEMIROUGH, false);
         minMax = Mathf.FloorToInt(min).ToString() + "~" + Mathf.FloorToInt(max).ToString() + "%";
         m_TabUI2.mDistPer2.text = minMax;
 
-        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.STANDARD, gs.GAUGEFACTORTYPE.HEAVYROUGH, true);
-        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.EXCELLENT, gs.GAUGEFACTORTYPE.HEAVYROUGH, false);
+        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_NORMAL, gs.GAUGEFACTORTYPE.GF_HEAVYROUGH, true);
+        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_PERFECT, gs.GAUGEFACTORTYPE.GF_HEAVYROUGH, false);
         minMax = Mathf.FloorToInt(min).ToString() + "~" + Mathf.FloorToInt(max).ToString() + "%";
         m_TabUI2.mDistPer3.text = minMax;
 
-        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.STANDARD, gs.GAUGEFACTORTYPE.BUNKER, true);
-        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.EXCELLENT, gs.GAUGEFACTORTYPE.BUNKER, false);
+        min = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_NORMAL, gs.GAUGEFACTORTYPE.GF_BUNKER, true);
+        max = CGauge.Instance.GetDistPercent(gs.IMPACTZONE.IZ_PERFECT, gs.GAUGEFACTORTYPE.GF_BUNKER, false);
         minMax = Mathf.FloorToInt(min).ToString() + "~" + Mathf.FloorToInt(max).ToString() + "%";
         m_TabUI2.mDistPer4.text = minMax;
 

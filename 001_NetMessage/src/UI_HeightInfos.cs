@@ -305,8 +305,8 @@ public class UI_ApproachingHeightInfo : GuiControl
 		CPlayer ply = CPlayerManager.CurPlayerInstance();
 		// Shows while the ball rests off the hole on a hole-type terrain without putting, or
 		// whenever the ball is on the floor while putting.
-		bool isShow = ( ply != null && ply.GetState() == PLAYERSTATE.BALL_FLOOR && ply.GetBallTerrainType() != TERRAINTYPE.HOLE && CPhysics.Instance.GetCurTerrainType()==TERRAINTYPE.HOLE && !ply.IsPutting() )
-					|| ( ply != null && ply.GetState() == PLAYERSTATE.BALL_FLOOR && ply.IsPutting() == isSPUT);
+		bool isShow = ( ply != null && ply.GetState() == PLAYERSTATE.PS_NEXTSHOT && ply.GetBallTerrainType() != TERRAINTYPE.TT_HOLE && CPhysics.Instance.GetCurTerrainType()==TERRAINTYPE.TT_HOLE && !ply.IsPutting() )
+					|| ( ply != null && ply.GetState() == PLAYERSTATE.PS_NEXTSHOT && ply.IsPutting() == isSPUT);
 
 		if( mIsShow && isShow == false )
 		{
@@ -371,7 +371,7 @@ public class UI_RemainHeightInfo : GuiControl
 		base.Update( timeElapsed );
 		CPlayer ply = CPlayerManager.CurPlayerInstance();
 		
-		bool isShow = ply && ply.GetState() == PLAYERSTATE.BALL_HOLE;
+		bool isShow = ply && ply.GetState() == PLAYERSTATE.PS_HOLEIN;
 		if( mIsShow && isShow == false )
 		{
 			Hide();

@@ -21,6 +21,8 @@ namespace gs
 
 		IGET_FIXEDCAMERA,
 
+		IGET_PARACHUTE,
+
 		/// <summary>
 		/// Each *_COUNT entry comes last and equals the number of entries before it, so new values
 		/// must be added above it.
@@ -87,6 +89,38 @@ namespace gs
 
 		IGE_FIXEDCAMERA_FLOWER,
 
+		IGE_HOLE_PAR,
+
+		IGE_SAND_FLY,
+
+		IGE_CEREMONY,
+
+		IGE_CEREMONYCONFETTI,
+
+		IGE_FIREWORK_L,
+
+		IGE_FIREWORK_M,
+
+		IGE_FLY_PARACHUTE,
+
+		IGE_HIT_GREEN,
+
+		IGE_HIT_SAND,
+
+		IGE_HIT_WATER,
+
+		IGE_IMPACTCIRCLE,
+
+		IGE_IMPACT_ERROR,
+
+		IGE_IMPACT_ON,
+
+		IGE_IMPACT_UNDER,
+
+		IGE_IMPACT_SUPERGOLF,
+
+		IGE_BANANAS_TREE,
+
 		IGE_COUNT
 
 	}
@@ -108,6 +142,12 @@ namespace gs
 		IZ_NORMAL,
 
 		IZ_MISS,
+
+		IZ_SUPERMISS,
+
+		IZ_SWITCHHITTING,
+
+		IZ_HITAGAIN,
 
 		IZ_COUNT
 
@@ -154,6 +194,8 @@ namespace gs
 		OT_FLAG,
 
 		OT_UNKNOWN,
+
+		OT_STAKE,
 
 		OT_COUNT
 
@@ -235,6 +277,8 @@ namespace gs
 
 		PA_SHOP_STAND3,
 
+		PA_WALK,
+
 		PA_COUNT
 
 	}
@@ -271,17 +315,25 @@ namespace gs
 
 		PS_SHOTEND,
 
+		PS_NEXTSHOT,
+
 		PS_HOLEIN,
 
 		PS_DOUBLEPAR,
 
 		PS_HOLEOUT,
 
+		PS_WAIT,
+
+		PS_FINISH,
+
 		PS_PVPRESULT,
 
 		PS_CEREMONY,
 
 		PS_CEREMONYEND,
+
+		PS_TRAINING,
 
 		PS_COUNT
 
@@ -332,6 +384,24 @@ namespace gs
 		TS_PUTTERSTARTSHOT,
 
 		TS_SHOTTUTORIALEND,
+
+		TS_AIM,
+
+		TS_CLUB,
+
+		TS_SKILL,
+
+		TS_POWERACCURACY,
+
+		TS_IMPACTSKILL,
+
+		TS_NONE,
+
+		TS_SHOTCARD_READ0,
+
+		TS_SHOTCARD_READ6,
+
+		TS_SHOTCARD_READ10,
 
 		TS_COUNT
 
@@ -399,6 +469,10 @@ namespace gs
 		SD_STOPCAMERAWEDGE2,
 
 		SD_STOPCAMERAWEDGE3,
+
+		SD_QUICKSHOT,
+
+		SD_LEFT45,
 
 		SD_COUNT
 
@@ -494,7 +568,20 @@ namespace gs
 
 		SKILL_COUNT,
 		// the shot guide recommends no skill
-		STRATEGY
+		STRATEGY,
+
+		// skills the player's own skill list holds beside the shot skills
+		SKILL_SWMASTER,
+		SKILL_IMASTER,
+		SKILL_UTMASTER,
+		SKILL_OPTIONSWINGPOWER,
+		SKILL_OPTIONSWINGCONTROL,
+		SKILL_DRAWFADECONTROL,
+		SKILL_SHORTGAME,
+		SKILL_BUNKERDRIVING,
+		SKILL_HOLEINONE,
+		SKILL_MAGICWALL,
+		SKILL_LESSENARROW
 
 	}
 
@@ -534,6 +621,16 @@ namespace gs
 
 		SKILLTYPE_ETC,
 
+		SKILLTYPE_HOLE,
+
+		SKILLTYPE_PASSIVE,
+
+		SKILLTYPE_ON,
+
+		SKILLTYPE_UNDER,
+
+		SKILLTYPE_DOUBLE,
+
 		SKILLTYPE_COUNT
 
 	}
@@ -569,6 +666,20 @@ namespace gs
 		TG_HOLE,
 
 		TG_UNKNOWN,
+
+		TG_ROCK,
+
+		TG_OB,
+
+		TG_OBSTACLE,
+
+		TG_TREE,
+
+		TG_MAGICWALL,
+
+		TG_SPECIAL,
+
+		TG_OBGREEN,
 
 		TG_COUNT
 

@@ -24,6 +24,7 @@ namespace gs {
         WATER,
         UNPLAYABLE,
 
+        PASSHOLE,
         GPSHOTRESULTTYPECOUNT
     }
 }

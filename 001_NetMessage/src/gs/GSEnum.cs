@@ -25,6 +25,7 @@ namespace gs {
         BS_FLY,
         BS_ROLL,
         BS_BOUND,
+        BS_WAITBEZIER,
         BS_COUNT,
     }
 
@@ -37,6 +38,9 @@ namespace gs {
         BES_NONE,
         BES_BUNKEREGG,
         BEG_ROUGHFLOAT,
+        BES_PREFERREDLIE,
+        BES_WATER,
+        BES_TREETOP,
         BEG_COUNT,
     }
 
@@ -235,6 +239,7 @@ namespace gs {
         HOLEAREA_BOTTOM,
         HOLEAREA_EDGE,
         HOLEAREA_WALL,
+        HOLEAREA_NEAR,
         HOLEAREA_COUNT,
     }
 }
