@@ -371,8 +371,8 @@ public partial class CNetwork : Singleton<CNetwork>
         if (mode == null)
             return;
 
-        LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.MT_CUSTOM;
-        LobbyActionMgr.Instance.mLastPlayGameMode = (int)Tournament.MAINMODE_TYPE.MT_CUSTOM;
+        LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MT_CUSTOM;
+        LobbyActionMgr.Instance.mLastPlayGameMode = (int)gs.Tournament.MAINMODE_TYPE.MT_CUSTOM;
         LobbyActionMgr.Instance.SelectGameIndex = mode.ID;
         LobbyActionMgr.Instance.SelectTournament = mode;
 

@@ -532,7 +532,7 @@ public partial class CNetwork : Singleton<CNetwork>
             CompareScore += Singleton<ResultViewData>.Instance.TotalScore;
             ComparePoint += (int)Singleton<ResultViewData>.Instance.PlayPoint;
 
-            if(tour.m_eGameType != Tournament.GAME_TYPE.PUTTING_GAME && tour.m_eGameType != Tournament.GAME_TYPE.CHIP_IN_GAME)
+            if(tour.m_eGameType != gs.Tournament.GAME_TYPE.PUTTING_GAME && tour.m_eGameType != gs.Tournament.GAME_TYPE.CHIP_IN_GAME)
             {
                 if(CompareScore < friendrankdata.score)
                 {

@@ -60,8 +60,8 @@ public partial class CNetwork : Singleton<CNetwork> {
 			t_weightVictryPoint += Singleton<ResultViewData>.Instance.TotalScore;
 			t_nWeightPoint += (int)Singleton<ResultViewData>.Instance.PlayPoint;
 			//대회와 크라운 셋업전에서는 기록을 설정하면 안된다.
-			if( Singleton<ResultViewData>.Instance.mTour.m_eGameType != Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT &&
-				Singleton<ResultViewData>.Instance.mTour.m_eGameType != Tournament.GAME_TYPE.GAME_TYPE_CROWN_SETUP )
+			if( Singleton<ResultViewData>.Instance.mTour.m_eGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT &&
+				Singleton<ResultViewData>.Instance.mTour.m_eGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_CROWN_SETUP )
 			{
 
 				// The comparison treats a lower weighted score as better, and a tie is broken by a
@@ -230,7 +230,7 @@ public partial class CNetwork : Singleton<CNetwork> {
 		// The last shot info is cleared on RoomManager for ROOM game types and on RealRoomManager
 		// for everything else, including when CurGameType is null.
 		if( Singleton<RoomManager>.Instance.CurGameType != null &&
-			Singleton<RoomManager>.Instance.CurGameType.m_eGameType == Tournament.GAME_TYPE.GAME_TYPE_ROOM )
+			Singleton<RoomManager>.Instance.CurGameType.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_ROOM )
 		{
 			Singleton<RoomManager>.Instance.mLastShotInfo = null;
 		}

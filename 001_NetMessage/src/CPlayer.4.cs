@@ -508,7 +508,7 @@ public partial class CPlayer : CPlayerBase
     // NPC 말풍선 초기화
     if (m_bMyPlayer == true)
     {
-      Singleton<NpcTalkManager>.Instance.SetCurrentNpcTalk(NpcTalkData.eTALK_TYPE.BASIC); 
+      Singleton<NpcTalkManager>.Instance.SetCurrentNpcTalk(NpcTalkData.eTALK_TYPE.TALK_PLAYING); 
     }
 
 		// Skill

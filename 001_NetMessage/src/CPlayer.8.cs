@@ -187,7 +187,7 @@ public partial class CPlayer : CPlayerBase
 					{
 						JudgeEffectCreator.PlayHoleResultText(this.m_nShotCount - parNumber, 0f);
 					}
-					Singleton<NpcTalkManager>.Instance.SetCurrentNpcTalk(NpcTalkData.eTALK_TYPE.PLAY);
+					Singleton<NpcTalkManager>.Instance.SetCurrentNpcTalk(NpcTalkData.eTALK_TYPE.TALK_HOLEOUT);
 				}
 			}
 		}

@@ -1373,13 +1373,13 @@ public static class CPlayerManager
 		
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_PVPMATCH);
 		Singleton<LogManager>.Instance.Log("Enter one to one match");
-		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.SYVOVO); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
+		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.SYVOVO); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
 		{
 			if( divisionItem.m_bActive && divisionItem.m_bAutoTournamentSelect && (JoinCondition.eConditionError.eConditionError_NONE == divisionItem.m_JoinCondition.IsEnable(level, (NetMessage.eCHAR_GRADE)grade)) )
 			{
 				Tournament pkTourament = divisionItem.GetSuitableTournament(level, grade);
 				
-				if (null != pkTourament && pkTourament.m_byJoinMax == 2 && pkTourament.m_eGameType == Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_PVPMATCH)
+				if (null != pkTourament && pkTourament.m_byJoinMax == 2 && pkTourament.m_eGameType == gs.Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_PVPMATCH)
 				{
 					Singleton<LogManager>.Instance.Log("Tournament ID : " + pkTourament.ID);
 					Singleton<LogManager>.Instance.Log("Division ID : " + divisionItem.ID);
@@ -1388,7 +1388,7 @@ public static class CPlayerManager
 					Singleton<LogManager>.Instance.Log("Join Max : " + pkTourament.m_byJoinMax.ToString()); 
 					
 					LobbyActionMgr.Instance.mLastPlayGameMode = 7;
-					LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.PVP_MATCH;
+					LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.PVP_MATCH;
 					LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
 					LobbyActionMgr.Instance.SelectTournament = pkTourament;
 					LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
@@ -1418,7 +1418,7 @@ public static class CPlayerManager
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_PVPTOURNAMENT);
 		Singleton<LogManager>.Instance.Log("Enter PVPTournament match");
 
-		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.PVPTOURNAMENT_MATCH);
+		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.PVPTOURNAMENT_MATCH);
 		// A missing selected round shows the message and returns before divisionItem is used.
 		if (Singleton<PVPTournamentMgr>.Instance.SelectedRound == null)
 		{
@@ -1427,7 +1427,7 @@ public static class CPlayerManager
 		}
 
 		Tournament pkTourament = Singleton<PVPTournamentMgr>.Instance.SelectedRound.m_Tour;
-		if (null != pkTourament && pkTourament.m_byJoinMax == 2 && pkTourament.m_eGameType == Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_PVPTOURNAMENTMATCH)
+		if (null != pkTourament && pkTourament.m_byJoinMax == 2 && pkTourament.m_eGameType == gs.Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_PVPTOURNAMENTMATCH)
 		{
 			Singleton<LogManager>.Instance.Log("Tournament ID : " + pkTourament.ID);
 			Singleton<LogManager>.Instance.Log("Division ID : " + divisionItem.ID);
@@ -1435,8 +1435,8 @@ public static class CPlayerManager
 			Singleton<LogManager>.Instance.Log("Type : " + pkTourament.m_eGameType.ToString());
 			Singleton<LogManager>.Instance.Log("Join Max : " + pkTourament.m_byJoinMax.ToString());
 
-			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)Tournament.MAINMODE_TYPE.PVPTOURNAMENT_MATCH;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.PVPTOURNAMENT_MATCH;
+			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)gs.Tournament.MAINMODE_TYPE.PVPTOURNAMENT_MATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.PVPTOURNAMENT_MATCH;
 			LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
 			LobbyActionMgr.Instance.SelectTournament = pkTourament;
 			LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
@@ -1473,7 +1473,7 @@ public static class CPlayerManager
 		}
 
 		Tournament pkTourament = Singleton<GambleMatchManager>.Instance.SkinsCourse.m_tournament;
-		if (null != pkTourament && pkTourament.m_byJoinMax >= 2 && pkTourament.m_eGameType == Tournament.GAME_TYPE.GAMETYPE_SKINS && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_GAMBLEMATCH)
+		if (null != pkTourament && pkTourament.m_byJoinMax >= 2 && pkTourament.m_eGameType == gs.Tournament.GAME_TYPE.GAMETYPE_SKINS && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_GAMBLEMATCH)
 		{
 			LobbyActionMgr.Instance.SaveSelectData();
 
@@ -1497,7 +1497,7 @@ public static class CPlayerManager
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_GRANDCHAMPION);
 		Singleton<LogManager>.Instance.Log("GrandChampionShip");
 
-		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.GRAND_CHAMPION);
+		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.GRAND_CHAMPION);
 		Tournament pkTourament = Singleton<GrandChampionShipManager>.Instance.GetSelectMatchTournament();
 
 		if ( null != pkTourament )
@@ -1508,8 +1508,8 @@ public static class CPlayerManager
 			Singleton<LogManager>.Instance.Log("Type : " + pkTourament.m_eGameType.ToString());
 			Singleton<LogManager>.Instance.Log("Join Max : " + pkTourament.m_byJoinMax.ToString());
 
-			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)Tournament.MAINMODE_TYPE.GRAND_CHAMPION;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.GRAND_CHAMPION;
+			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)gs.Tournament.MAINMODE_TYPE.GRAND_CHAMPION;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.GRAND_CHAMPION;
 			LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
 			LobbyActionMgr.Instance.SelectTournament = pkTourament;
 			LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
@@ -1537,14 +1537,14 @@ public static class CPlayerManager
 		if (null != Singleton<TourManager>.Instance.SelectRound)
 			tour = Singleton<TourManager>.Instance.SelectRound.m_kTournament;
 
-		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.TOURNAMENT_MATCH);
+		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.TOURNAMENT_MATCH);
 
 		if ( null != tour && true == tour.CheckJoinCondition() && null != divisionItem )
 		{
 			LobbyActionMgr.Instance.SelectTournament = tour;
 			LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.TOURNAMENT_MATCH;
-			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)Tournament.MAINMODE_TYPE.TOURNAMENT_MATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.TOURNAMENT_MATCH;
+			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)gs.Tournament.MAINMODE_TYPE.TOURNAMENT_MATCH;
 			LobbyActionMgr.Instance.SaveSelectData();
 
 			Singleton<CNetwork>.Instance.GAME_REQ_ROOM_CREATE((UInt16)tour.ID, (byte)eGAME_LEVEL_TYPE.LEVEL_TYPE_NORMAL, 0, 0);
@@ -1566,7 +1566,7 @@ public static class CPlayerManager
 		int level = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level;
 		eCHAR_GRADE grade = (eCHAR_GRADE)Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade;
 
-		Tournament.MAINMODE_TYPE maintype = Tournament.MAINMODE_TYPE.WORLDRANKING;
+		gs.Tournament.MAINMODE_TYPE maintype = gs.Tournament.MAINMODE_TYPE.WORLDRANKING;
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_WORLDRANKING);
 		Singleton<LogManager>.Instance.Log("Enter multi match");
 		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(maintype); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
@@ -1575,12 +1575,12 @@ public static class CPlayerManager
 			{
 				Tournament pkTourament = divisionItem.GetSuitableTournament(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade);
 
-				if ( null != pkTourament && pkTourament.m_byJoinMax > 2 && pkTourament.m_eGameType == Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_STANDARD )
+				if ( null != pkTourament && pkTourament.m_byJoinMax > 2 && pkTourament.m_eGameType == gs.Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_STANDARD )
 				{
 					// 자동 선택 아닌 일반 조건에 맞는 것들(기본 방)
 					LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
-					LobbyActionMgr.Instance.mLastPlayGameMode = (byte)Tournament.MAINMODE_TYPE.WORLDRANKING;
-					LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.WORLDRANKING;
+					LobbyActionMgr.Instance.mLastPlayGameMode = (byte)gs.Tournament.MAINMODE_TYPE.WORLDRANKING;
+					LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.WORLDRANKING;
 					LobbyActionMgr.Instance.SaveSelectData();
 					
 					//씬이동.
@@ -1615,12 +1615,12 @@ public static class CPlayerManager
 			Singleton<LogManager>.Instance.LogError("EventMatch is null.");
 			return;
 		}
-		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.EVENTMATCH); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
+		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.EVENTMATCH); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
 		{
 			if( divisionItem.m_bActive && !divisionItem.m_bAutoTournamentSelect)//이미 자동 선택으로 들어간 토너먼트는 제외
 			{
 				Tournament pkTourament = divisionItem.GetTournament(mEventMatch.m_iTournamentIndex);
-				if (null != pkTourament && pkTourament.m_byJoinMax == 10 && pkTourament.m_eGameType == Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_EVENT )
+				if (null != pkTourament && pkTourament.m_byJoinMax == 10 && pkTourament.m_eGameType == gs.Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.MODE_EVENT )
 				{
 					Singleton<LogManager>.Instance.Log("Tournament ID : " + pkTourament.ID);
 					Singleton<LogManager>.Instance.Log("Division ID : " + divisionItem.ID);
@@ -1629,7 +1629,7 @@ public static class CPlayerManager
 					Singleton<LogManager>.Instance.Log("Join Max : " + pkTourament.m_byJoinMax.ToString()); 
 					
 					LobbyActionMgr.Instance.mLastPlayGameMode = 6;
-					LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.EVENTMATCH;
+					LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.EVENTMATCH;
 					LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
 					LobbyActionMgr.Instance.SelectTournament = pkTourament;
 					LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
@@ -1670,7 +1670,7 @@ public static class CPlayerManager
 			Singleton<LogManager>.Instance.LogError("FriendlyMatch is null.");
 		}
 		
-		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.FRIENDLYMATCH);
+		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.FRIENDLYMATCH);
 		
 		if( null != divisionItem && null != mfriend)
 		{			
@@ -1702,13 +1702,13 @@ public static class CPlayerManager
 		// upper bound.
 		int nTee = Singleton<GuildWarMgr>.Instance.m_GuildWarRoundingActionMgr.mSelectedTee + 1;
 
-		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.GUILDWAR);
+		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.GUILDWAR);
 		if (nTee > gs.CConst.MAX_TEE_COUNT)
 			nTee = UnityEngine.Random.Range(1, gs.CConst.MAX_TEE_COUNT + 1);
 
 		Tournament pkTourament = divisionItem.GetGuildWarTournament(nCourseIndex, nTee);
 		LobbyActionMgr.Instance.mLastPlayGameMode = 5;
-		LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.GUILDWAR;
+		LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.GUILDWAR;
 		LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
 		LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
 		LobbyActionMgr.Instance.SelectTournament = pkTourament;
@@ -1748,11 +1748,11 @@ public static class CPlayerManager
 		int nCourseIndex = Singleton<GuildWarMgr>.Instance.m_GuildWarOpponentMemberPlayer.m_nGuildwarRoundingCourseIndex;
 		int nTee = Singleton<GuildWarMgr>.Instance.m_GuildWarOpponentMemberPlayer.m_nGuildwarRoundingTee;
 
-		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(Tournament.MAINMODE_TYPE.GUILDWAR);
+		Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.GUILDWAR);
 
 		Tournament pkTourament = divisionItem.GetGuildWarTournament(nCourseIndex, nTee);
 		LobbyActionMgr.Instance.mLastPlayGameMode = 5;
-		LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.GUILDWAR;
+		LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.GUILDWAR;
 		LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
 		LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
 		LobbyActionMgr.Instance.SelectTournament = pkTourament;
@@ -1778,8 +1778,8 @@ public static class CPlayerManager
 		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_FRIENDLYMATCH);
 		Singleton<LogManager>.Instance.Log("Enter FriendlyMatch Remake!!");
 		{
-			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)Tournament.MAINMODE_TYPE.FRIENDLYMATCH;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.FRIENDLYMATCH;
+			LobbyActionMgr.Instance.mLastPlayGameMode = (byte)gs.Tournament.MAINMODE_TYPE.FRIENDLYMATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.FRIENDLYMATCH;
 			LobbyActionMgr.Instance.SelectGameIndex = Singleton<FriendlyMatchRemakeMgr>.Instance.SelectedGameType.TournamentID;
 			Singleton<FriendlyMatchRemakeMgr>.Instance.CreateRoom();
 				
@@ -1797,7 +1797,7 @@ public static class CPlayerManager
 		Singleton<LogManager>.Instance.Log("Enter CustomMatch!!");
 		{
 			LobbyActionMgr.Instance.mLastPlayGameMode = 10;
-			LobbyActionMgr.Instance.mModeType = Tournament.MAINMODE_TYPE.FRIENDLYMATCH;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.FRIENDLYMATCH;
 			LobbyActionMgr.Instance.SelectGameIndex = Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.TournamentID;
 			Singleton<CustomConpetitionMgr>.Instance.CreateConpetition();
 				

@@ -37,7 +37,7 @@ public class CTerrain
         public bool Contains(float x, float z)
         {
             if (m_bCircle)
-                return (new Vector2(x, z) - m_vCenter).sqrMagnitude <= m_fRadius * m_fRadius;
+                return (new Vector2(x, z) - m_vCenter).magnitude <= m_fRadius;
             return x >= m_vMin.x && x <= m_vMax.x && z >= m_vMin.y && z <= m_vMax.y;
         }
     }
@@ -248,6 +248,11 @@ public class CTerrain
         return GetHolePos().y;
     }
 
+    public float GetHoleHeightOut(Vector3 pos)
+    {
+        return GetHoleHeightOut();
+    }
+
     public float GetHoleHeightIn()
     {
         return GetHolePos().y - CConst.HOLE_RADIUS * 2f;
@@ -388,6 +393,34 @@ public class CTerrain
         return false;
     }
 
+    /// <summary>
+    /// The terrain type a terrain collider stands for, from its name ("GREEN", "BUNKER", ...).
+    /// </summary>
+    public TERRAINTYPE GetTerrainTypeByName(string name)
+    {
+        TERRAINTYPE eType = TERRAINTYPE.TT_UNKNOWN;
+        if (!string.IsNullOrEmpty(name))
+            XMLUtil.StringToEnum<TERRAINTYPE>("TT_" + name.ToUpper(), ref eType);
+        return eType;
+    }
+
+    /// <summary>
+    /// A ray from pos along dir, up to maxdist, against the terrain's colliders.
+    /// </summary>
+    public bool GetTerrainCollision(Vector3 pos, Vector3 dir, out RaycastHit hit, float maxdist)
+    {
+        return Physics.Raycast(pos, dir.normalized, out hit, maxdist, 1 << LayerMask.NameToLayer("Terrain"));
+    }
+
+    /// <summary>
+    /// A ray from pos along dir, up to maxdist, against the objects on the course (trees, rocks,
+    /// the flag).
+    /// </summary>
+    public bool GetObjectCollision(Vector3 pos, Vector3 dir, out RaycastHit hit, float maxdist)
+    {
+        return Physics.Raycast(pos, dir.normalized, out hit, maxdist, (1 << LayerMask.NameToLayer("Object")) | (1 << LayerMask.NameToLayer("Flag")));
+    }
+
     public OBJECTTYPE GetObjectTypeByName(string name)
     {
         OBJECTTYPE eType = OBJECTTYPE.OT_TREE;
@@ -406,7 +439,7 @@ public class CTerrain
     {
         m_fCurWindSpeed = windPower;
         m_fCurWindAngle = windAngle;
-        float rad = windAngle * Mathf.Deg2Rad;
+        float rad = windAngle * CConst.D2R;
         m_sCurWindDirection = new Vector3(Mathf.Sin(rad), 0f, Mathf.Cos(rad)) * m_fCurWindSpeed;
     }
     #endregion

@@ -15,11 +15,11 @@ public class GameTypeFriend : GameTypeSingle
 
 	public override void onNetworkEvent(int iMessageID,  CPacketWrapper packet)
 	{
-		switch((PACKET_INDEX)iMessageID)
+		switch((eSERVER_GAME_ANS)iMessageID)
 		{
-		case PACKET_INDEX.GAME_ANS_RECONNECT:
+		case eSERVER_GAME_ANS.GAME_ANS_RECONNECT:
 		{
-			sGAME_ANS_RECONNECT pkAnsms = new sGAME_ANS_RECONNECT();
+			sGAME_ANS_RECONNECT pkAnsms = new sGAME_ANS_RECONNECT(null);
 			pkAnsms.ParseByteStream(ref packet.data);
 
 			Debug.Log("GAME_ANS_RECONNECT-GameTypeFriend playerState[" + ((eUSER_STATE)pkAnsms.playerState).ToString() + "]");

@@ -235,7 +235,7 @@ public class GameTypeMultiBase : GameTypeBase
             // 접속
             case (int)eMESSAGE.eMESSAGE_GAME_ANS_RECONNECT:
                 {
-                    NetMessage.sGAME_ANS_RECONNECT oSGAME_ANS_RECONNECT = new NetMessage.sGAME_ANS_RECONNECT();
+                    NetMessage.sGAME_ANS_RECONNECT oSGAME_ANS_RECONNECT = new NetMessage.sGAME_ANS_RECONNECT(null);
                     oSGAME_ANS_RECONNECT.ParseByteStream(ref packet.data);
 
                     Singleton<LogManager>.Instance.Log("GAME_ANS_RECONNECT-GameTypeMulti: playerState[" + ((eUSER_STATE)oSGAME_ANS_RECONNECT.playerState).ToString() + "]");

@@ -358,7 +358,7 @@ public class NpcTalkManager : Singleton<NpcTalkManager>
                 if(curTalk._hole == holeNumber || curTalk._hole == -1)
                 {
 
-                    if (isQuest == true && eType == curTalk._type && eType == NpcTalkData.eTALK_TYPE.SHOT
+                    if (isQuest == true && eType == curTalk._type && eType == NpcTalkData.eTALK_TYPE.TALK_PLAYING
                     && curTalk._value == hitCount && curTalk._holeDistMin <= dist && curTalk._holeDistMax > dist
                         && CheckTerrain(curTalk))
                     {
@@ -373,7 +373,7 @@ public class NpcTalkManager : Singleton<NpcTalkManager>
 
                 if (curTalk._hole == holeNumber || curTalk._hole == -1)
                 {
-                    if (isQuest == true && curTalk._type == eType && eType == NpcTalkData.eTALK_TYPE.GOOD
+                    if (isQuest == true && curTalk._type == eType && eType == NpcTalkData.eTALK_TYPE.TALK_HOLEOUT
                      && curTalk._value == holeScore)
                     {
                          _queCurNpcTalk.Add(curTalk);

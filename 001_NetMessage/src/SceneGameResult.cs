@@ -198,7 +198,7 @@ public class SceneGameResult : SceneBase
     public override void onNetworkEvent(int iMessageID, CPacketWrapper packet)
     {
         if ( iMessageID == PACKETID.ID_GAME_ANS_RECONNECT ) {
-            sGAME_ANS_RECONNECT ans = new sGAME_ANS_RECONNECT();
+            sGAME_ANS_RECONNECT ans = new sGAME_ANS_RECONNECT(null);
 
             ans.ParseByteStream( ref packet.data );
 

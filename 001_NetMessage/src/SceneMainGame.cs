@@ -672,7 +672,7 @@ public class SceneMainGame : SceneBase
         if (GetActiveAIShotPlayerCount() > 0)
         {
             CShotDataScript.Instance.InitHole(CEngine.Instance.m_CourseData.m_nCourseIndex, CEngine.Instance.m_nHoleNumber,
-                (int)Singleton<RoomManager>.Instance.RoomInfo.teePosition, (int)holeLoadInfo.envHolecupIndex);
+                (int)holeLoadInfo.envHolecupIndex);
         }
     }
     public void SetSoundBox()

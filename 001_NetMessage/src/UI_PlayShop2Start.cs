@@ -28,7 +28,7 @@ public class UI_PlayShop2Start : Gui2ImgBtn
 		}
 		else if (LobbyActionMgr.Instance.mLastPlayGameMode == 7)
 		{
-			_nNeedHeart = Singleton<GameModeInfoManager>.Instance.GetNeedHeart(3, Tournament.GAME_TYPE.ONE_VS_ONE, eGAME_MODE_.ONE_VS_ONE);
+			_nNeedHeart = Singleton<GameModeInfoManager>.Instance.GetNeedHeart(3, gs.Tournament.GAME_TYPE.ONE_VS_ONE, eGAME_MODE_.ONE_VS_ONE);
 		}
 		// Mode 8 pays a ticket fee instead of hearts. This overrides any value set above and swaps
 		// the background icon.

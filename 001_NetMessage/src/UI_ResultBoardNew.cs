@@ -217,8 +217,8 @@ public class UI_ResultBoardNew : GuiControl
         {
             // In the DEV_70 and DEV_72 types the result tutorial start is requested on every frame
             // while this board exists.
-            if (Singleton<RoomManager>.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.DEV_70 ||
-                Singleton<RoomManager>.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.DEV_72)
+            if (Singleton<RoomManager>.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.DEV_70 ||
+                Singleton<RoomManager>.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.DEV_72)
             {
                 Singleton<TutorialManager>.Instance.MakeTutorial_Start(TutorialStruct.TUTORIAL_START_TYPE.eTUTORIAL_START_TYPE_RESULT1, true, TutorialStruct.TUTORIAL_TYPE.eTUTORIAL_TYPE_MAX);
             }

@@ -78,7 +78,7 @@ public class UI_ResultCenter : UI_RightBorder4
         REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_CASH] = TaiManager.Instance.GetInfo("ios_img_main_cashmark");
 		REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_GP]   = TaiManager.Instance.GetInfo("ios_img_main_gpmark");
 		REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_DRINK]   = TaiManager.Instance.GetInfo("ios_img_main_drink");
-		if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT)
+		if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT)
 		{
 			WorldRankManager.Instance.CheckRoundReward(ResultData.Instance.kResultData);
 		}
@@ -88,7 +88,7 @@ public class UI_ResultCenter : UI_RightBorder4
 			mPvpMatchWin		= TaiManager.Instance.GetInfo("quickmatch_win");
 			mPvpMatchLose		= TaiManager.Instance.GetInfo("quickmatch_lose");
 			mPvpMatchDraw		= TaiManager.Instance.GetInfo("ios_guild_record_draw");
-		}else if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
+		}else if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
 			_texBg = TaiManager.Instance.GetInfo("ios_gamble_result_score_bg");
 			mPvpMatchWin		= TaiManager.Instance.GetInfo("quickmatch_win");
 			mPvpMatchLose		= TaiManager.Instance.GetInfo("quickmatch_lose");
@@ -98,7 +98,7 @@ public class UI_ResultCenter : UI_RightBorder4
 			m_ImgBoxRewardBG = TaiManager.Instance.GetInfo( "ios_gamble_result_box_clover" );
 			m_ImgStarReward = TaiManager.Instance.GetInfo( "ios_gamble_result_box_star" );
 			m_ImgGPReward = TaiManager.Instance.GetInfo( "ios_gamble_result_box_gp" );
-		}else if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE){
+		}else if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE){
 			 _texBg = TaiManager.Instance.GetInfo("ios_img_guildwar_result_score_bg");  //길드전
 		}else if( mSpecialRuleMode ){
 			if (ResultData.Instance.IsWorldCareerSpecialRule() )
@@ -175,8 +175,8 @@ public class UI_ResultCenter : UI_RightBorder4
 		// The friend ranking entry is rewritten with this round plus the handicap, but only
 		// outside gamble and guild-war rounds and only when both records exist. With score 72 and
 		// a handicap score of -3, the stored score becomes 69.
-		if(pTour.m_eGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE &&
-			pTour.m_eGameType != Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && 
+		if(pTour.m_eGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE &&
+			pTour.m_eGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && 
 			MyFriendRanking != null && 
 			mHandicapRankInfo != null)
 		{
@@ -200,7 +200,7 @@ public class UI_ResultCenter : UI_RightBorder4
 		}
 
         // 골드 클로버 완료
-		if(pTour.m_eGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+		if(pTour.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 		{
 			// A compensation value of 1 is treated as none and shown as 0. A null data block also
 			// gives 0 for gambleCompensation.
@@ -232,12 +232,12 @@ public class UI_ResultCenter : UI_RightBorder4
 	{		
 
 		int index = 1;
-		if (ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT)
+		if (ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT)
 		{
 			UI_ResultWorldRank rankUI = new UI_ResultWorldRank(this, 393, 6f);
 		}
 		
-		if (ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+		if (ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 		{
 			UI_NextBtn btn = new UI_NextBtn( this, "ios_btn_01_normal", "ios_btn_01_click", TextureMgr.AlignOPT.RIGHT_BOT, 225f, 7, ConstEHeader.EHTYPE.EH_RENEWALRANKING_UI, "Reward");
 		}else{
@@ -268,7 +268,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				float CurTotal = ResultViewData.Instance.TotalScore;
 				// A lower score beats the stored best, so a best greater than the current total
 				// means a new record. Gamble rounds and PvP matches never show it.
-				if(TotalMyBest > CurTotal && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && Singleton<PvpMatchMgr>.Instance.IsPvpMatch() == false)
+				if(TotalMyBest > CurTotal && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && Singleton<PvpMatchMgr>.Instance.IsPvpMatch() == false)
 				{
 					mNewRecordAni = new IKAniState("TinyAni/new_record", true);
 					
@@ -337,7 +337,7 @@ public class UI_ResultCenter : UI_RightBorder4
 			Color.white, 
 			TextureMgr.AlignOPT.CENTER_MID);
 		
-        if( Singleton<PvpMatchMgr>.Instance.IsPvpMatch() || ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE ){
+        if( Singleton<PvpMatchMgr>.Instance.IsPvpMatch() || ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE ){
         }else{
     		
             if(ResultViewData.Instance.mTour != null && 
@@ -366,8 +366,8 @@ public class UI_ResultCenter : UI_RightBorder4
                 (ResultViewData.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.MODE_TEAM_MATCH || 
                 ResultViewData.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.MODE_TEAM_STROKE || 
                 ResultViewData.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.MODE_TEAM_WIN_2 || 
-                ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_CUSTOMCONPETITION_TEAM || 
-                ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_CUSTOMCONPETITION_USER))
+                ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_CUSTOMCONPETITION_TEAM || 
+                ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_CUSTOMCONPETITION_USER))
             {
                 NetMessage.eSLOT_TEAM team = ResultViewData.Instance.team;
                 NetMessage.eHOLE_RESULT result = ResultViewData.Instance.teamresult;
@@ -437,13 +437,13 @@ public class UI_ResultCenter : UI_RightBorder4
 		if( Singleton<PvpMatchMgr>.Instance.IsPvpMatch() ){
 			tmpScoreX = 718.0f;
 			tmpPointX = 907.0f;
-		}else if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
+		}else if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
 			tmpScoreX = 810.0f;
 			tmpScoreY = 99.0f;
 			tmpScoreScale = 0.82f;
 		}
 		
-		if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
+		if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
 			TextureMgr.Instance.DrawFont("font20", x + tmpScoreX * scale, mRect.y + 53.0f * scale, 
 				LocalizedMgr.Instance.GetLocalText("SOURCECODE_2708"), 
 				new Color32(30, 30, 30, 255), 
@@ -477,7 +477,7 @@ public class UI_ResultCenter : UI_RightBorder4
 		}	
 
 		//내 핸드캡 포인트, 총점				
-		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && mSpecialRuleMode == false && mHandicapRankInfo != null)
+		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && mSpecialRuleMode == false && mHandicapRankInfo != null)
 		{
 			TextureMgr.Instance.DrawFont("font30_Main", 
 				x + 817.0f * scale, 
@@ -491,10 +491,10 @@ public class UI_ResultCenter : UI_RightBorder4
 		// Guild-war and special-rule layouts push the value row down by 15 units.
 		float addY = 0;
 
-		if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE || mSpecialRuleMode == true)
+		if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE || mSpecialRuleMode == true)
 			addY = 15;
 
-		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 		{
 				
 			TextureMgr.Instance.DrawFont("font55_Main", 
@@ -511,7 +511,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				new Color32(255, 170, 0, 255),
 				TextureMgr.AlignOPT.CENTER_MID, 0, tmpScoreScale);
 		
-			if(ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && mSpecialRuleMode == false && mHandicapRankInfo != null)
+			if(ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && mSpecialRuleMode == false && mHandicapRankInfo != null)
 			{
 				TextureMgr.Instance.DrawFont("font30_Main", 
 					x + 946.0f * scale, 
@@ -528,7 +528,7 @@ public class UI_ResultCenter : UI_RightBorder4
 
         int drawMinNum = 9;       
 
-		if( Singleton<PvpMatchMgr>.Instance.IsPvpMatch() || ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE ){
+		if( Singleton<PvpMatchMgr>.Instance.IsPvpMatch() || ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE ){
 			// In PvP and gamble rounds the column count comes from the result's hole count, not
 			// from the fixed nine. Hole columns are then spaced by lineGap from x = 346.
 			drawMinNum = ResultData.Instance.kResultData.count;
@@ -554,7 +554,7 @@ public class UI_ResultCenter : UI_RightBorder4
 					new Color32(77,70,54,255), 
 					TextureMgr.AlignOPT.CENTER_MID, 0, 1,true, -1, true, false, NetMessage.eLANGUAGE_CODE.eLANGUAGE_CODE_KO );
 					
-			}else if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
+			}else if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
 				TextureMgr.Instance.DrawFont("font20_Main", 
 					x + (346 + (lineGap * (i-1))) * scale, mRect.y + 175.0f * scale, 
 					(i).ToString(), 
@@ -569,9 +569,9 @@ public class UI_ResultCenter : UI_RightBorder4
 			}
 		}
 
-		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 		{
-			if( ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE || mSpecialRuleMode == true)
+			if( ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE || mSpecialRuleMode == true)
 			{
 				addY = 15;
 				
@@ -720,7 +720,7 @@ public class UI_ResultCenter : UI_RightBorder4
 						new Color32(202,200,187,255), 
 						TextureMgr.AlignOPT.CENTER_MID, 0, 1,true, -1, true, false, NetMessage.eLANGUAGE_CODE.eLANGUAGE_CODE_KO );
 				}
-				else if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+				else if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 				{
 					string holeResult = LocalizedMgr.Instance.GetLocalText("SOURCECODE_2216");	// 무승부
 					if( Singleton<ResultViewData>.Instance.HoleScore[holeCount-1].score == 1 )
@@ -818,7 +818,7 @@ public class UI_ResultCenter : UI_RightBorder4
                         pMarkInfo = mHoleInOneImg;
                     }
 
-					if(pMarkInfo != null && Singleton<PvpMatchMgr>.Instance.IsPvpMatch() == false && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+					if(pMarkInfo != null && Singleton<PvpMatchMgr>.Instance.IsPvpMatch() == false && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 					{
 						TextureMgr.Instance.DrawInfo(pMarkInfo, new Vector2(x + (346 + (lineGap * (i-1))) * scale, mRect.y + 270.0f * scale), new Vector2(1.0f, 1.0f), Color.white, TextureMgr.AlignOPT.CENTER_MID);
 					}
@@ -833,7 +833,7 @@ public class UI_ResultCenter : UI_RightBorder4
 						holeScore, Color.black, 
 						TextureMgr.AlignOPT.CENTER_MID, 0, 1.3f,true, -1, true, false, NetMessage.eLANGUAGE_CODE.eLANGUAGE_CODE_KO  );
 					}
-					else if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
+					else if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE)
 					{
 					}
 					else
@@ -855,8 +855,8 @@ public class UI_ResultCenter : UI_RightBorder4
 					
 					// This condition needs mGameType to equal two different values at once, so as
 					// written the win image is never drawn.
-					if(ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && 
-						ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && 
+					if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && 
+						ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GUILDWAR_FREE && 
 						ResultViewData.Instance.HoleScore[holeCount - 1].win)		// 승리때 표시
 					{
 						TextureMgr.Instance.DrawInfo(m_ImgHoleWin, new Vector2(x + (346 + (lineGap * (i-1))) * scale, mRect.y + 297.0f * scale), new Vector2(1.0f, 1.0f), Color.white, TextureMgr.AlignOPT.CENTER_MID);
@@ -865,7 +865,7 @@ public class UI_ResultCenter : UI_RightBorder4
 			}
 		} 
 		
-		if(Singleton<PvpMatchMgr>.Instance.IsPvpMatch() == true || ResultData.Instance.mGameType == Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
+		if(Singleton<PvpMatchMgr>.Instance.IsPvpMatch() == true || ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
 			
 			// A data rank of 1 draws a win and 2 draws a loss. Any other rank draws a draw.
 			if( ResultData.Instance.kResultData.data.rank == 1 ){
@@ -905,7 +905,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				TextureMgr.AlignOPT.CENTER_MID, 0, 0.7f);
 		}
 		
-		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && mSpecialRuleMode == false){
+		if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE && mSpecialRuleMode == false){
 			//OUT
 			TextureMgr.Instance.DrawFont("font20", 
 				x + (310 + (lineGap * 10)) * scale, 
@@ -929,7 +929,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				TextureMgr.AlignOPT.CENTER_MID, 0, 1.3f,true, -1, true, false, NetMessage.eLANGUAGE_CODE.eLANGUAGE_CODE_KO);
 		}
 
-		if(ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT && mSpecialRuleMode == false)
+		if(ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT && mSpecialRuleMode == false)
 		{
 			TextureMgr.Instance.DrawFont("font20", 
 				x + 340.0f * scale, 
@@ -1004,7 +1004,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				Color.white, 
 				TextureMgr.AlignOPT.RIGHT_MID, 0, 1,true, -1, true, false, NetMessage.eLANGUAGE_CODE.eLANGUAGE_CODE_KO );
 				
-			if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
+			if(!Singleton<PvpMatchMgr>.Instance.IsPvpMatch() && ResultData.Instance.mGameType != gs.Tournament.GAME_TYPE.GAME_TYPE_GAMBLE){
                 if (mStartAniState == 1)
                 {
 				    TextureMgr.Instance.DrawInfo(mRankInfo, new Vector2(x + 220.0f * TextureMgr.Instance.SCALE, mRect.y + 385.0f * TextureMgr.Instance.SCALE), new Vector2(1.0f, 1.0f), Color.white, TextureMgr.AlignOPT.CENTER_MID);

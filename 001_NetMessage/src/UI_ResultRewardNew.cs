@@ -628,7 +628,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 // guild match games.
                 if (RoomManager.Instance.CurTournament != null)
                 {
-                    if (RoomManager.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.eGT_SINGLE || RoomManager.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.eGT_GUILDMATCH)
+                    if (RoomManager.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.eGT_SINGLE || RoomManager.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.eGT_GUILDMATCH)
                     {
                         TutorialManager.Instance.MakeTutorial_Start(TutorialStruct.TUTORIAL_START_TYPE.eTUTORIAL_START_TYPE_RESULT2_HEART_BUY, true, TutorialStruct.TUTORIAL_TYPE.eTUTORIAL_TYPE_MAX);
                     }
@@ -691,7 +691,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                 {
                     if (RoomManager.Instance.CurTournament != null)
                     {
-                        if (RoomManager.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.eGT_SINGLE || RoomManager.Instance.CurTournament.m_eGameType == Tournament.GAME_TYPE.eGT_GUILDMATCH)
+                        if (RoomManager.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.eGT_SINGLE || RoomManager.Instance.CurTournament.m_eGameType == gs.Tournament.GAME_TYPE.eGT_GUILDMATCH)
                         {
                             if (TutorialManager.Instance.MakeTutorial_Start(TutorialStruct.TUTORIAL_START_TYPE.eTUTORIAL_START_TYPE_RESULT2, true, TutorialStruct.TUTORIAL_TYPE.eTUTORIAL_TYPE_MAX))
                             {
@@ -872,7 +872,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
         //vip
         DrawBonusExpEventIcon(xPos + 138f * scale, mRect.y + 264 * scale, 70);
 
-        if(LobbyActionMgr.Instance.mModeType == Tournament.MAINMODE_TYPE.MMT_FRIENDLY && ResultData.Instance.GameResultVIPValue > 0)
+        if(LobbyActionMgr.Instance.mModeType == gs.Tournament.MAINMODE_TYPE.MMT_FRIENDLY && ResultData.Instance.GameResultVIPValue > 0)
         {
             DrawFriendlyMatchVIPBonusExpIcon(xPos + 440f * scale, mRect.y + 198 * scale, ResultData.Instance.GameResultVIPValue);
         }
@@ -1412,17 +1412,17 @@ public class UI_ResultRewardNew : UI_RightBorder4
 
         // The game types listed here send the multi bonus request; every other type sends the
         // single one.
-        if (ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_DOUBLE ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_TOURNAMENT ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_THREE ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_RANDOM_2 ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_EVENT ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_NEWANDOLD ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_PASSPOD ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_COLISEUM ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_SCRAMBLE ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_MASTER ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_DIVISION
+        if (ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_DOUBLE ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_TOURNAMENT ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_THREE ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_RANDOM_2 ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_EVENT ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_NEWANDOLD ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_PASSPOD ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_COLISEUM ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_SCRAMBLE ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_MASTER ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_DIVISION
         )
         {
 
@@ -1447,17 +1447,17 @@ public class UI_ResultRewardNew : UI_RightBorder4
 
         LogManager.Instance.LogUnity("Bonus X : " + mBonusX);
 
-        if (ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_DOUBLE ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_TOURNAMENT ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_THREE ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_RANDOM_2 ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_EVENT ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_NEWANDOLD ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_PASSPOD ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_COLISEUM ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_SCRAMBLE ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_MASTER ||
-            ResultData.Instance.mGameType == Tournament.GAME_TYPE.eGT_DIVISION
+        if (ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_DOUBLE ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_TOURNAMENT ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_THREE ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_RANDOM_2 ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_EVENT ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_NEWANDOLD ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_PASSPOD ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_COLISEUM ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_SCRAMBLE ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_MASTER ||
+            ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.eGT_DIVISION
         )
         {
             CNetwork.Instance.REQ_MULTI_BONUS_CONPENSATION(1);
