@@ -1123,12 +1123,11 @@ namespace NetMessage
 	    ITEM_TYPE_USE,
 	    ITEM_TYPE_GOLFBAG,
 	    ITEM_TYPE_ETC,
-		ITEM_TYPE_MAX,
 	    /// <summary>
-	    /// The club cover: equipment like the club and the golf bag, after the count of the kinds
-	    /// above so that ITEM_TYPE_MAX stays the "no kind" value callers preset.
+	    /// The club cover, equipment like the club and the golf bag (callers name it as 5).
 	    /// </summary>
 	    ITEM_TYPE_CORVER,
+		ITEM_TYPE_MAX,
 	    /// <summary>
 	    /// Marks a rank enchant paid with GP rather than an item kind.
 	    /// </summary>
