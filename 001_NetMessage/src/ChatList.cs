@@ -27,7 +27,7 @@ public class InvenCoverItem : InvenEquipmentItem
         // null m_ItemBase.
         if (m_ItemBase == null)
         {
-            Singleton<LogManager>.Instance.LogCrash("Invlaid ItemCover[ID:" + ((NetMessage.EQUIPITEM)kInven).itemId + "]");
+            Singleton<LogManager>.Instance.LogError("Invlaid ItemCover[ID:" + ((NetMessage.EQUIPITEM)kInven).itemId + "]");
         }
     }
 
@@ -64,7 +64,7 @@ public class InvenCoverItem : InvenEquipmentItem
         m_shInvenIndex = ((NetMessage.EQUIPITEM)kInven).inventoryIndex;
         if (m_ItemBase == null)
         {
-            Singleton<LogManager>.Instance.LogCrash("Set Invlaid ItemCover[ID:" + ((NetMessage.EQUIPITEM)kInven).itemId + "]");
+            Singleton<LogManager>.Instance.LogError("Set Invlaid ItemCover[ID:" + ((NetMessage.EQUIPITEM)kInven).itemId + "]");
         }
     }
 
@@ -195,7 +195,7 @@ public class InvenUseItem : InvenItemBase
         m_ItemType = NetMessage.eITEM_TYPE.USE;
         if (m_ItemBase == null)
         {
-            Singleton<LogManager>.Instance.LogCrash("Invlaid ItemUse[ID:" + kInven.itemId + "]");
+            Singleton<LogManager>.Instance.LogError("Invlaid ItemUse[ID:" + kInven.itemId + "]");
         }
     }
 
@@ -273,7 +273,7 @@ public class InvenEtcItem : InvenItemBase
         m_ItemType = NetMessage.eITEM_TYPE.ETC;
         if (m_ItemBase == null)
         {
-            Singleton<LogManager>.Instance.LogCrash("Invlaid ItemETC[ID:" + kInven.itemId + "]");
+            Singleton<LogManager>.Instance.LogError("Invlaid ItemETC[ID:" + kInven.itemId + "]");
         }
     }
 

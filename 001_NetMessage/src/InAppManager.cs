@@ -283,7 +283,7 @@ public class InAppManager : Singleton<InAppManager>
                 else
                 {
                     inAppData._Currency = "USD";
-                    Singleton<LogManager>.Instance.LogCrash("MarketData is null!!");
+                    Singleton<LogManager>.Instance.LogError("MarketData is null!!");
                 }
             }
             else
@@ -504,7 +504,7 @@ public class InAppManager : Singleton<InAppManager>
         }
         else
         {
-            Singleton<LogManager>.Instance.LogCrash("_dicInAppProducts is null!");
+            Singleton<LogManager>.Instance.LogError("_dicInAppProducts is null!");
             return skuList.ToArray();
         }
 
@@ -1137,7 +1137,7 @@ public class InAppManager : Singleton<InAppManager>
         {
             if (iter.Current.Value == null)
             {
-                Singleton<LogManager>.Instance.LogCrash("iter.Current.Value is null!!");
+                Singleton<LogManager>.Instance.LogError("iter.Current.Value is null!!");
                 continue;
             }
 

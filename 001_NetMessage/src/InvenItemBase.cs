@@ -197,7 +197,7 @@ public class InvenClubItem : InvenEquipmentItem
 
         if (m_ItemBase == null)
         {
-            LogManager.Instance.LogCrash("InvenClubItem Invlaid ItemClub[ID:" + kInven.itemId + "]");
+            LogManager.Instance.LogError("InvenClubItem Invlaid ItemClub[ID:" + kInven.itemId + "]");
         }
     }
 
@@ -227,7 +227,7 @@ public class InvenClubItem : InvenEquipmentItem
 
         if (m_ItemBase == null)
         {
-            LogManager.Instance.LogCrash("Set Invlaid ItemClub[ID:" + kInven.itemId + "]");
+            LogManager.Instance.LogError("Set Invlaid ItemClub[ID:" + kInven.itemId + "]");
         }
     }
 
@@ -379,7 +379,7 @@ public class InvenGolfBagItem : InvenEquipmentItem
 
         if (m_ItemBase == null)
         {
-            LogManager.Instance.LogCrash("Invlaid ItemGolfBag[ID:" + kInven.itemId + "]");
+            LogManager.Instance.LogError("Invlaid ItemGolfBag[ID:" + kInven.itemId + "]");
         }
     }
 
@@ -409,7 +409,7 @@ public class InvenGolfBagItem : InvenEquipmentItem
 
         if (m_ItemBase == null)
         {
-            LogManager.Instance.LogCrash("Invlaid ItemGolfBag[ID:" + kInven.itemId + "]");
+            LogManager.Instance.LogError("Invlaid ItemGolfBag[ID:" + kInven.itemId + "]");
         }
     }
 

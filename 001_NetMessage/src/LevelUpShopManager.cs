@@ -62,7 +62,7 @@ public class LevelUpShopManager : Singleton<LevelUpShopManager>
         {
             if (levelUpIter.Current.Value == null)
             {
-                Singleton<LogManager>.Instance.LogCrash("levelUpIter.Current.Value is null!!");
+                Singleton<LogManager>.Instance.LogError("levelUpIter.Current.Value is null!!");
                 continue;
             }
                

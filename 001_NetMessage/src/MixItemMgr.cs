@@ -93,13 +93,13 @@ public class MixItemMgr : Singleton<MixItemMgr>
         mRecvResult = false;
         if (mPanelControl == null)
         {
-            Singleton<LogManager>.Instance.LogCrash("StartMix: mPanelControl is null");
+            Singleton<LogManager>.Instance.LogError("StartMix: mPanelControl is null");
         }
         mPanelControl.StartMix();
         new UI_TempCover(GuiManager.Instance.Canvas);
 		if (mMaterialList == null)
 		{
-            Singleton<LogManager>.Instance.LogCrash("StartMix: mMaterialList is null");
+            Singleton<LogManager>.Instance.LogError("StartMix: mMaterialList is null");
 		}
 		mMaterialList.Destroy();
     }

@@ -291,7 +291,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
         // in which this happens.
         if (enchantInfo == null)
         {
-            Singleton<LogManager>.Instance.LogCrash("enchantInfo is null");
+            Singleton<LogManager>.Instance.LogError("enchantInfo is null");
             return;
         }
 
@@ -373,7 +373,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
             }
             else
             {
-                Singleton<LogManager>.Instance.LogCrash(string.Format("{0} is not contained in {1}", ((int)eEnchantId).ToString(), "NeedItemDesc"));
+                Singleton<LogManager>.Instance.LogError(string.Format("{0} is not contained in {1}", ((int)eEnchantId).ToString(), "NeedItemDesc"));
             }
 
         }
@@ -391,7 +391,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
             }
             else
             {
-                Singleton<LogManager>.Instance.LogCrash(string.Format("{0} is not contained in {1}", ((int)eEnchantId).ToString(), "Show1ItemDesc"));
+                Singleton<LogManager>.Instance.LogError(string.Format("{0} is not contained in {1}", ((int)eEnchantId).ToString(), "Show1ItemDesc"));
             }
         }
 
@@ -407,7 +407,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
             }
             else
             {
-                Singleton<LogManager>.Instance.LogCrash(string.Format("{0} is not contained in {1}", ((int)eEnchantId).ToString(), "Show2ItemDesc"));
+                Singleton<LogManager>.Instance.LogError(string.Format("{0} is not contained in {1}", ((int)eEnchantId).ToString(), "Show2ItemDesc"));
             }
         }
 

@@ -344,14 +344,14 @@ public class UI_EnchantItemRightBoarder : UI_UpBorder1
             mCash1Btn.RefreshPrice();
         }
         else
-	        Singleton<LogManager>.Instance.LogCrash( "mCash1Btn is null" );
+	        Singleton<LogManager>.Instance.LogError( "mCash1Btn is null" );
 
         if( mCash2Btn != null )
         {
             mCash2Btn.RefreshPrice();
         }
         else
-	        Singleton<LogManager>.Instance.LogCrash( "mCash2Btn is null" );
+	        Singleton<LogManager>.Instance.LogError( "mCash2Btn is null" );
 	}
 
     protected override void ActionCloseAni()

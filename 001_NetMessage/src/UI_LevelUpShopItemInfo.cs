@@ -35,7 +35,7 @@ public class UI_LevelUpShopItemInfo : GuiControl
 		
 		if (mItem == null)
 		{
-			Singleton<LogManager>.Instance.LogCrash("UI_LevelUpShopItemInfo - mItem is null!!");
+			Singleton<LogManager>.Instance.LogError("UI_LevelUpShopItemInfo - mItem is null!!");
 			return;
 		}
 		

@@ -35,7 +35,7 @@ public class UI_SkillUpMaterialList : GuiListCtrl
 		else
 		{
 			// Logs instead of throwing, so the list is still built with no item excluded.
-			Singleton<LogManager>.Instance.LogCrash("UI_SkillUpMaterialList Err!!!");
+			Singleton<LogManager>.Instance.LogError("UI_SkillUpMaterialList Err!!!");
 		}
 		// First/Next iterate a cursor held by InvenManager, so each loop must run to completion
 		// before another begins.

@@ -234,6 +234,8 @@ namespace NetMessage
 		public int[]	trophyInfo = new int[3];
 		public int		paidGpMoney;
 		public int		paidStar;
+		// The equipped fashion set: not in the record, set by the fashion equip answer.
+		public ushort	equipSetId;
 
 		public CHAR_INFO_ ( )
 		{
