@@ -227,9 +227,9 @@ public class PackageShopGroupPopupCell : InfinityCell
                 bool ret = Singleton<PackageExpansionManager>.Instance.IsLuckyPack( goods.m_iGoodsID);
                 mLuckyObj.SetActive(ret);
 
-                // Price text is only written for goods placed in the CENTER popup position; other
+                // Price text is only written for goods placed in the PACKAGE shop position; other
                 // positions keep whatever the reused cell showed before.
-                if (Singleton<PackageExpansionManager>.Instance.GetGoodsPosition( goods.m_iGoodsID) == ePopupPosition.CENTER)
+                if (Singleton<PackageExpansionManager>.Instance.GetGoodsPosition( goods.m_iGoodsID) == eShopPosition.PACKAGE)
                 {
                     mMoneyIcon.gameObject.SetActive(false);
 
@@ -262,7 +262,7 @@ public class PackageShopGroupPopupCell : InfinityCell
                 bool ret = Singleton<PackageExpansionManager>.Instance.IsLuckyPack( goods.m_iGoodsID);
                 mLuckyObj.SetActive(ret);
 
-                if (Singleton<PackageExpansionManager>.Instance.GetGoodsPosition( goods.m_iGoodsID) == ePopupPosition.CENTER)
+                if (Singleton<PackageExpansionManager>.Instance.GetGoodsPosition( goods.m_iGoodsID) == eShopPosition.PACKAGE)
                 {
                     mMoneyIcon.gameObject.SetActive(false);
 
@@ -293,7 +293,7 @@ public class PackageShopGroupPopupCell : InfinityCell
                 bool ret = Singleton<PackageExpansionManager>.Instance.IsLuckyPack( goods.m_iGoodsID);
                 mLuckyObj.SetActive(ret);
 
-                if (Singleton<PackageExpansionManager>.Instance.GetGoodsPosition( goods.m_iGoodsID) == ePopupPosition.CENTER)
+                if (Singleton<PackageExpansionManager>.Instance.GetGoodsPosition( goods.m_iGoodsID) == eShopPosition.PACKAGE)
                 {
                     mMoneyIcon.gameObject.SetActive(false);
 
