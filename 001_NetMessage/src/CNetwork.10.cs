@@ -94,7 +94,7 @@ public partial class CNetwork : Singleton<CNetwork>
             	}
 				// The buy-equip state is handed the inventory slot the server assigned to the
 				// bought item.
-				Singleton<PlayShopMgr>.Instance.ResetBuyEquip((int)ans.useItem[0].inventoryIndex);
+				Singleton<PlayShopMgr>.Instance.ResetBuyEquip(ans.useItem[0].inventoryIndex);
 			}
 		}
 		

@@ -298,5 +298,21 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(23435,                                             OnGameNotGameShotEx);                          // sGAME_NOT_GAME_SHOT_EX
         m_dicPacketHandler.Add(23436,                                             OnGameNotGameShotEx2);                         // sGAME_NOT_GAME_SHOT_EX2
         m_dicPacketHandler.Add(23437,                                             OnGameNotGameShotResult);                      // sGAME_NOT_GAME_SHOT_RESULT
+
+        // CNetwork.Items.cs
+        m_dicPacketHandler.Add(22546,                                             OnGameAnsEnchantItem);                         // sGAME_ANS_ENCHANT_ITEM
+        m_dicPacketHandler.Add(22547,                                             OnGameAnsTranscendItem);                       // sGAME_ANS_TRANSCEND_ITEM
+        m_dicPacketHandler.Add(22548,                                             OnGameAnsTranscendItemRevision);               // sGAME_ANS_TRANSCEND_ITEM_REVISION
+        m_dicPacketHandler.Add(22580,                                             OnGameAnsTranscendItemRevisionReset);          // sGAME_ANS_TRANSCEND_ITEM_REVISION_RESET
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_ITEM_COMBINE,                    OnGameAnsItemCombine);                         // sGAME_ANS_ITEM_COMBINE
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_ITEM_LOCK,                       OnGameAnsItemLock);                            // sGAME_ANS_ITEM_LOCK
+        m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_ITEM_SELECTED_SELL,              OnGameAnsItemSelectedSell);                    // sGAME_ANS_ITEM_SELECTED_SELL
+        m_dicPacketHandler.Add(22309,                                             OnGameAnsClubEnchantMaxExpansion);             // sGAME_ANS_CLUB_ENCHANTMAX_EXPANSION
+        m_dicPacketHandler.Add(22310,                                             OnGameAnsGolfBagEnchantMaxExpansion);          // sGAME_ANS_GOLFBAG_ENCHANTMAX_EXPANSION
+        m_dicPacketHandler.Add(22307,                                             OnGameAnsGolfInventoryExpansion);              // sGAME_ANS_GOLFINVENTORY_EXPANSION
+        m_dicPacketHandler.Add(22308,                                             OnGameAnsUseInventoryExpansion);               // sGAME_ANS_USEINVENTORY_EXPANSION
+        m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_INAPP_DB_INFO,     OnGameAnsInAppDBInfo);                         // sGAME_ANS_INAPP_DB_INFO
+        m_dicPacketHandler.Add(22291,                                             OnGameAnsInAppBuyStar);                        // sGAME_ANS_INAPP_BUY_STAR
+        m_dicPacketHandler.Add(22292,                                             OnGameAnsInAppBuyCash);                        // sGAME_ANS_INAPP_BUY_CASH
     }
 }

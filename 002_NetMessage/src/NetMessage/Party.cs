@@ -606,7 +606,7 @@ namespace NetMessage
             }
             catch( Exception ex )
             {
-                AsyncSocketErrorEventArgs errorArgs = new AsyncSocketErrorEventArgs(22546, ex.ToString(), ex);
+                AsyncSocketErrorEventArgs errorArgs = new AsyncSocketErrorEventArgs(22547, ex.ToString(), ex);
 
                 ErrorOccured( errorArgs );
             }
