@@ -304,6 +304,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22547,                                             OnGameAnsTranscendItem);                       // sGAME_ANS_TRANSCEND_ITEM
         m_dicPacketHandler.Add(22548,                                             OnGameAnsTranscendItemRevision);               // sGAME_ANS_TRANSCEND_ITEM_REVISION
         m_dicPacketHandler.Add(22580,                                             OnGameAnsTranscendItemRevisionReset);          // sGAME_ANS_TRANSCEND_ITEM_REVISION_RESET
+        m_dicPacketHandler.Add(22435,                                             OnGameAnsItemSkillUp);                         // sGAME_ANS_ITEM_SKILL_UP
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_ITEM_COMBINE,                    OnGameAnsItemCombine);                         // sGAME_ANS_ITEM_COMBINE
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_ITEM_LOCK,                       OnGameAnsItemLock);                            // sGAME_ANS_ITEM_LOCK
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_ITEM_SELECTED_SELL,              OnGameAnsItemSelectedSell);                    // sGAME_ANS_ITEM_SELECTED_SELL

@@ -118,6 +118,35 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<InvenManager>.Instance.SetUseCount(ans.subItemIndex, ans.subItemRestCount);
         Singleton<EnchantManager>.Instance.CombineResult(ans.costValue, ans.combinedItemType, ans.equipItem, ans.remainPaidMoney);
     }
+
+    private void OnGameAnsItemSkillUp(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_ITEM_SKILL_UP ans = new sGAME_ANS_ITEM_SKILL_UP(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.TIME_LIMIT_ITEM_NOT_EXIST, null);
+            return;
+        }
+
+        // The material is given up.
+        switch ((eITEM_TYPE)ans.materialItemType)
+        {
+            case eITEM_TYPE.ITEM_TYPE_CLUB:
+                Singleton<InvenManager>.Instance.RemoveCub(ans.materialInvenIndex);
+                break;
+            case eITEM_TYPE.ITEM_TYPE_GOLFBAG:
+                Singleton<InvenManager>.Instance.RemoveGolfBag(ans.materialInvenIndex);
+                break;
+            case eITEM_TYPE.ITEM_TYPE_CORVER:
+                Singleton<InvenManager>.Instance.RemoveCover(ans.materialInvenIndex);
+                break;
+        }
+
+        Singleton<ItemSkillLevelMgr>.Instance.RecvResult(ans.bonusType, ans.equipItem);
+        Singleton<InvenManager>.Instance.Save();
+    }
     #endregion
 
     #region 락커: 보호 / 일괄 판매
