@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
 using gs;
+using ChanceShop;
 
 public class ChanceShopDataManager : Singleton<ChanceShopDataManager>
 {

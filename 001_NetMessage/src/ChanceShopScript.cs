@@ -1,5 +1,6 @@
 using DG.Tweening;
 using gs;
+using ChanceShop;
 using NetMessage;
 using System;
 using System.Collections.Generic;

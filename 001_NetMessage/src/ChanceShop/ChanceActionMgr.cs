@@ -3,6 +3,7 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using gs;
+using ChanceShop;
 
 public class ChanceActionMgr : Singleton<ChanceActionMgr>
 {

@@ -3,6 +3,7 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using gs;
+using ChanceShop;
 
 /// <summary>
 /// Holds the parsed drop types, series and rolling tips and tracks how deep the player has
@@ -27,7 +28,7 @@ public class ChanceMgr : Singleton<ChanceMgr>
     //////////////////////////////////////////////////////////////////////////
     protected XmlDocument               xml;
     private Dictionary<int, ChanceShop.ChanceItemType>  dicChanceItemType;  // DROPTYPE Data
-    private MultiSortedDictionary<int, ChanceShop.ChanceDropType>       multidicChanceDropType; // DROPSERIES DATA
+    private MultiSortedDictionary<int, ChanceDropType>       multidicChanceDropType; // DROPSERIES DATA
     private List<ChanceShop.RollingTip> listChanceRollTip;  // ROLLINGTIP Data
     public int  curDepth = 0;       // 현재 하고 있는 뎁스;
     public GuiControl parentControl = new GuiControl();
