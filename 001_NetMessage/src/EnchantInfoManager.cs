@@ -14,6 +14,86 @@ public class EnchantInfoManager : Singleton<EnchantInfoManager>
 
 	protected int _nMaxEnchantCount = 20;
 
+	// Old enchant window: the use items of each tier (by EnchantStruct.ENCHANT_BTN_ID or
+	// EnchantManager.eEnchantTYPE value), their texts and the quick shop goods of each tier.
+	Dictionary<int, EnchantUseItem> m_dicEnchantUseItem = new Dictionary<int, EnchantUseItem>();
+	Dictionary<int, string> m_dicNeedItemDesc = new Dictionary<int, string>();
+	Dictionary<int, string> m_dicShow1ItemDesc = new Dictionary<int, string>();
+	Dictionary<int, string> m_dicShow2ItemDesc = new Dictionary<int, string>();
+	Dictionary<int, int> m_dicQuickShopId = new Dictionary<int, int>();
+
+	public Dictionary<int, string> NeedItemDesc { get { return m_dicNeedItemDesc; } }
+	public Dictionary<int, string> Show1ItemDesc { get { return m_dicShow1ItemDesc; } }
+	public Dictionary<int, string> Show2ItemDesc { get { return m_dicShow2ItemDesc; } }
+
+	/// <summary>
+	/// Reads /db/Enchant_UseItem_Set/Enchant_UseItem_Info (Enchant_ID, NEED_ITEM, SHOW_ITEM_1,
+	/// SHOW_ITEM_2 id lists and their *_TEXT keys, QUICK_SHOP_ID): the items a tier needs or may
+	/// use, and the goods its quick-buy button sells.
+	/// </summary>
+	public void ParseEnchantUseItem(XMLDoc xmlDoc)
+	{
+		m_dicEnchantUseItem.Clear();
+		m_dicNeedItemDesc.Clear();
+		m_dicShow1ItemDesc.Clear();
+		m_dicShow2ItemDesc.Clear();
+		m_dicQuickShopId.Clear();
+		m_dicNeedItem = new MultiSortedDictionary<int, int>();
+		m_dicShowItem1 = new MultiSortedDictionary<int, int>();
+		m_dicShowItem2 = new MultiSortedDictionary<int, int>();
+
+		foreach (XmlNode node in xmlDoc.SelectNodes("/db/Enchant_UseItem_Set/Enchant_UseItem_Info"))
+		{
+			XmlElement element = node as XmlElement;
+			EnchantUseItem useItem = new EnchantUseItem();
+			if (!useItem.Parse(element))
+				continue;
+
+			int id = useItem.EnchantID;
+			m_dicEnchantUseItem[id] = useItem;
+			m_dicNeedItemDesc[id] = element.GetAttribute("NEED_ITEM_DESC");
+			m_dicShow1ItemDesc[id] = element.GetAttribute("SHOW_ITEM_1_DESC");
+			m_dicShow2ItemDesc[id] = element.GetAttribute("SHOW_ITEM_2_DESC");
+			AddIdList(m_dicNeedItem, id, element.GetAttribute("NEED_ITEM"));
+			AddIdList(m_dicShowItem1, id, element.GetAttribute("SHOW_ITEM_1"));
+			AddIdList(m_dicShowItem2, id, element.GetAttribute("SHOW_ITEM_2"));
+
+			int shopId;
+			if (int.TryParse(element.GetAttribute("QUICK_SHOP_ID"), out shopId))
+				m_dicQuickShopId[id] = shopId;
+		}
+	}
+
+	static void AddIdList(MultiSortedDictionary<int, int> dic, int key, string list)
+	{
+		foreach (string s in list.Split(','))
+		{
+			int v;
+			if (int.TryParse(s.Trim(), out v))
+				dic.Add(key, v);
+		}
+	}
+
+	/// <summary>The use items of a tier, or null.</summary>
+	public EnchantUseItem GetEnchantNeedItem(EnchantManager.eEnchantTYPE type)
+	{
+		EnchantUseItem item;
+		return m_dicEnchantUseItem.TryGetValue((int)type, out item) ? item : null;
+	}
+
+	/// <summary>Goods id the tier's quick-buy button sells; 0 when it sells none.</summary>
+	public int GetEnchantQuickShopId(int enchantId)
+	{
+		int shopId;
+		return m_dicQuickShopId.TryGetValue(enchantId, out shopId) ? shopId : 0;
+	}
+
+	public bool IsEnchantQuickShopOpen(int enchantId)
+	{
+		int shopId = GetEnchantQuickShopId(enchantId);
+		return shopId > 0 && Singleton<GoodsManager>.Instance.GetGoods(shopId) != null;
+	}
+
 	public int MaxEnchantCount
 	{
 		get { return _nMaxEnchantCount; }

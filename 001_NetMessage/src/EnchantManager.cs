@@ -3,7 +3,7 @@ using NetMessage;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class EnchantManager : Singleton<EnchantManager> {
+public partial class EnchantManager : Singleton<EnchantManager> {
     private bool mCombineActive;
     private InvenEquipmentItem mCombineResultItem;
     private bool mComposeSuccess;

@@ -140,7 +140,7 @@ public class ItemSkillLevelMgr : Singleton<ItemSkillLevelMgr>
 
 	#region 스킬 정보
 	// Covers share the skills of the other (avatar) items, as ItemSkillInfoBase files them.
-	private ItemSkillInfoBase GetSkillInfo(eITEM_TYPE type, eITEM_RANK rank, int skillLevel)
+	public ItemSkillInfoBase GetSkillInfo(eITEM_TYPE type, eITEM_RANK rank, int skillLevel)
 	{
 		eITEM_TYPE key = (type == eITEM_TYPE.ITEM_TYPE_CLUB || type == eITEM_TYPE.ITEM_TYPE_GOLFBAG) ? type : eITEM_TYPE.ITEM_TYPE_AVATAR;
 		return m_listSkillInfo.Find(x => x.mItemType == key && x.mItemRank == rank && x.mSkillLevel == skillLevel);
@@ -200,7 +200,7 @@ public class ItemSkillLevelMgr : Singleton<ItemSkillLevelMgr>
 	}
 
 	// [1] base, [2] enchant, [3] option, [4] same kind, [5] rank points of one material.
-	private int[] GetMaterialValue(InvenEquipmentItem material)
+	public int[] GetMaterialValue(InvenEquipmentItem material)
 	{
 		int[] value = new int[6];
 		if (material == null || material.m_EquipInven == null)
