@@ -249,25 +249,25 @@ namespace NetMessage
 		BILLING_MAX,
 		BILLING_SERVICE_NORMAL = 19,
 		BUY_CASH = 20,
-		GOOGLE = 21,
+		GOOGLE = BILLING_GOOGLE_PLAY,
 		GROWTH_UP = 22,
 		NONE = BILLING_NONE,
 		PLAY_PASS = 23,
 		REAL_SERVICE = 24,
-		billing_apple = 25,
-		billing_google = 26,
-		billing_kcarrier = 27,
-		billing_kqhuben = 28,
+		billing_apple = BILLING_APPLE_APPSTORE,
+		billing_google = BILLING_GOOGLE_PLAY,
+		billing_kcarrier = BILLING_T_STORE,
+		billing_kqhuben = BILLING_UPLUS_APPMARKET,
 		billing_lebi = BILLING_LEBI,
-		billing_mobiipayouth = 29,
-		billing_samsung = 30,
-		eBILLING_SERVICE_TYPE_ANDROID_GLOBAL = 31,
-		eBILLING_SERVICE_TYPE_COUNT = 32,
-		eBILLING_SERVICE_TYPE_IOS_GLOBAL = 33,
+		billing_mobiipayouth = BILLING_NONE,
+		billing_samsung = BILLING_SAMSUNG_APPS,
+		eBILLING_SERVICE_TYPE_ANDROID_GLOBAL = BILLING_GOOGLE_PLAY,
+		eBILLING_SERVICE_TYPE_COUNT = BILLING_MAX,
+		eBILLING_SERVICE_TYPE_IOS_GLOBAL = BILLING_APPLE_APPSTORE,
 		eBILLING_SERVICE_TYPE_LEBI_CHINA = BILLING_LEBI_CHINA,
-		eBILLING_SERVICE_TYPE_LEBI_GLOBAL = 34,
-		eBILLING_SERVICE_TYPE_OLLEH = 35,
-		eBILLING_SERVICE_TYPE_SAMSUNG = 36,
+		eBILLING_SERVICE_TYPE_LEBI_GLOBAL = BILLING_LEBI,
+		eBILLING_SERVICE_TYPE_OLLEH = BILLING_OLLEH_MARKET,
+		eBILLING_SERVICE_TYPE_SAMSUNG = BILLING_SAMSUNG_APPS,
 		eBILLING_SERVICE_TYPE_TSTORE = BILLING_T_STORE,
 		eCASH_BILLING = 37,
 	}
@@ -1123,12 +1123,11 @@ namespace NetMessage
 	    ITEM_TYPE_USE,
 	    ITEM_TYPE_GOLFBAG,
 	    ITEM_TYPE_ETC,
-		ITEM_TYPE_MAX,
 	    /// <summary>
-	    /// The club cover: equipment like the club and the golf bag, after the count of the kinds
-	    /// above so that ITEM_TYPE_MAX stays the "no kind" value callers preset.
+	    /// The club cover, equipment like the club and the golf bag (callers name it as 5).
 	    /// </summary>
 	    ITEM_TYPE_CORVER,
+		ITEM_TYPE_MAX,
 	    /// <summary>
 	    /// Marks a rank enchant paid with GP rather than an item kind.
 	    /// </summary>
