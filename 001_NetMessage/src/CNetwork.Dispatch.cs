@@ -70,11 +70,26 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22437,                                             OnGameAnsSponsorshipSpecialsponsorRewardinfo); // sGAME_ANS_SPONSORSHIP_SPECIALSPONSOR_REWARDINFO
         m_dicPacketHandler.Add(22438,                                             OnGameAnsSponsorshipRankingList);              // sGAME_ANS_SPONSORSHIP_RANKING_LIST
 
+        // CNetwork.Guild.cs
+        m_dicPacketHandler.Add(22399,                                             OnGameAnsMyGuildInfo);                         // sGAME_ANS_MY_GUILD_INFO
+        m_dicPacketHandler.Add(22400,                                             OnGameAnsGuildCreate);                         // sGAME_ANS_GUILD_CREATE
+        m_dicPacketHandler.Add(22401,                                             OnGameAnsGuildJoin);                           // sGAME_ANS_GUILD_JOIN
+        m_dicPacketHandler.Add(22402,                                             OnGameAnsGuildLeave);                          // sGAME_ANS_GUILD_LEAVE
+        m_dicPacketHandler.Add(22403,                                             OnGameAnsGuildMemberList);                     // sGAME_ANS_GUILD_MEMBER_LIST
+        m_dicPacketHandler.Add(22404,                                             OnGameAnsGuildList);                           // sGAME_ANS_GUILD_LIST
+        m_dicPacketHandler.Add(22405,                                             OnGameAnsGuildInfo);                           // sGAME_ANS_GUILD_INFO
+        m_dicPacketHandler.Add(22412,                                             OnGameAnsGuildMasterChange);                   // sGAME_ANS_GUILD_MASTER_CHANGE
+        m_dicPacketHandler.Add(22505,                                             OnGameAnsRecommendGuildList);                  // sGAME_ANS_RECOMMEND_GUILD_LIST
+
         // CNetwork.2.cs
         m_dicPacketHandler.Add(22597,                                             OnGameAnsSendMailInfo);                        // sGAME_ANS_SEND_MAIL_INFO
         m_dicPacketHandler.Add(22598,                                             OnGameAnsTinyMailinfo);                        // sGAME_ANS_TINY_MAILINFO
         m_dicPacketHandler.Add(22599,                                             OnGameAnsDeleteMailAll);                       // sGAME_ANS_DELETE_MAIL_ALL
         m_dicPacketHandler.Add(22600,                                             OnGameAnsCheckLoginid);                        // sGAME_ANS_CHECK_LOGINID
+        m_dicPacketHandler.Add(22206,                                             OnGameAnsOpenMailbox);                         // sGAME_ANS_OPEN_MAILBOX
+        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_RECV_MAIL,                       OnGameNotRecvMail);                            // sGAME_NOT_RECV_MAIL
+        m_dicPacketHandler.Add(22210,                                             OnGameAnsSendMail);                            // sGAME_ANS_SEND_MAIL
+        m_dicPacketHandler.Add(22596,                                             OnGameAnsRecvAllMailMoney);                    // sGAME_ANS_RECV_ALL_MAIL_MONEY
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_SELECT_LANGUAGE,   OnGameAnsSelectLanguage);                      // sGAME_ANS_SELECT_LANGUAGE
         m_dicPacketHandler.Add(23413,                                             OnGAMENOTGAMESHOTCELEBRATION);                 // sGAME_NOT_GAME_SHOT_CELEBRATION
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_EVENT_BUFF_INFO,   OnGameAnsEventBuffDBInfo);                     // sGAME_ANS_EVENT_BUFF_INFO
@@ -271,6 +286,10 @@ public partial class CNetwork : Singleton<CNetwork>
 
         // CNetwork_Msg_Game.cs
         m_dicPacketHandler.Add(22327,                                             OnGameAnsFriendFashionInfo);                   // sGAME_ANS_FRIEND_FASHION_INFO
+        m_dicPacketHandler.Add(22295,                                             OnGameAnsFriendInfo);                          // sGAME_ANS_FRIEND_INFO
+        m_dicPacketHandler.Add(22296,                                             OnGameAnsFriendAdd);                           // sGAME_ANS_FRIEND_ADD
+        m_dicPacketHandler.Add(22297,                                             OnGameAnsFriendDel);                           // sGAME_ANS_FRIEND_DEL
+        m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_FRIEND_REQUEST,                  OnGameNotFriendRequest);                       // sGAME_NOT_FRIEND_REQUEST
         m_dicPacketHandler.Add(22277,                                             OnGameAnsSingleGameStart);                     // sGAME_ANS_SINGLE_GAME_START
         m_dicPacketHandler.Add(22278,                                             OnGameAnsSingleGameResult);                    // sGAME_ANS_SINGLE_GAME_RESULT
         m_dicPacketHandler.Add(22279,                                             OnGameAnsSingleGameFinish);                    // sGAME_ANS_SINGLE_GAME_FINISH
