@@ -237,6 +237,9 @@ namespace NetMessage
 		// The equipped fashion set: not in the record, set by the fashion equip answer.
 		public ushort	equipSetId;
 
+		// The icon the player shows beside the name; kept by the client, not on the wire.
+		public int		equipIconId;
+
 		public CHAR_INFO_ ( )
 		{
 			Array.Clear ( ability, 0, 4 );
