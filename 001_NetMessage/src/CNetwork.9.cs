@@ -26,7 +26,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (s.ack == 1)
         {
             Singleton<HallOfFameManager>.Instance.SetHallOfRecordData(s);
-            Singleton<HallOfFameManager>.Instance.m_MyHoleOfRecord = s.myRecord;
+            Singleton<HallOfFameManager>.Instance.m_MyHoleOfRecord.recordData[s.recordType] = s.myRecord;
 
             List<long> userIdList = new List<long>();
             userIdList.Clear();

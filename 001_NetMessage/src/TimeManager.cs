@@ -79,6 +79,12 @@ public class TimeManager : Singleton<TimeManager>
         TimeSpan span = time - GetCurrentTime();
         return span;
     }
+
+    // from a given now (a shifted clock)
+    public TimeSpan GetRemainTime(DateTime time, DateTime now)
+    {
+        return time - now;
+    }
     public DateTime StartTime
     {
         get { return _currentTime; }

@@ -49,8 +49,8 @@ public class UI_HallOfFameListRecordPanel : GuiControl
         // Must run before m_YYYY and m_MM are read for the label.
         Singleton<HallOfFameManager>.Instance.SetSelectedRecordYYYYDotMM();
         mYearAndMonth = Singleton<HallOfFameManager>.Instance.m_YYYY + "." + Singleton<HallOfFameManager>.Instance.m_MM;
-        new UI_HallOfFameRecordSearchButton(this, TextureMgr.AlignOPT.LEFT_TOP, 1f, 15f, "ios_record_list_img_l_non", "ios_record_list_img_l", true, m_eActiveType);
-        new UI_HallOfFameRecordSearchButton(this, TextureMgr.AlignOPT.RIGHT_TOP, 1f, 15f, "ios_record_list_img_r_non", "ios_record_list_img_r", false, m_eActiveType);
+        new UI_HallOfFameSearchButton(this, TextureMgr.AlignOPT.LEFT_TOP, 1f, 15f, "ios_record_list_img_l_non", "ios_record_list_img_l", true, m_eActiveType);
+        new UI_HallOfFameSearchButton(this, TextureMgr.AlignOPT.RIGHT_TOP, 1f, 15f, "ios_record_list_img_r_non", "ios_record_list_img_r", false, m_eActiveType);
         // The list's page size is the row image height, matching the height each row uses.
         new UI_HallOfFameRecordList(this, TextureMgr.AlignOPT.CENTER_MID, 70f, (float)(mChildImg.Height / 2 + 25), (float)(mBGPanel.Width + 120), mBGPanel.Height - 35f, mChildImg.Height);
     }

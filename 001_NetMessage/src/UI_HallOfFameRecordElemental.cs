@@ -248,9 +248,9 @@ public class UI_HallOfFameRecordElemental : GuiControl
 
         private HallOfFameRecordRewardData mHallOfFameRecordRewardData;
 
-        private NetMessage.eHOLE_OF_RECORD mHoleOfRecord;
+        private NetMessage.eHALL_OF_RECORD mHoleOfRecord;
 
-        public UI_HallOfFameRecordRewardView(GuiControl parent, NetMessage.eHOLE_OF_RECORD aHoleOfRecord)
+        public UI_HallOfFameRecordRewardView(GuiControl parent, NetMessage.eHALL_OF_RECORD aHoleOfRecord)
         {
             mHoleOfRecord = aHoleOfRecord;
             mBG = TaiManager.Instance.GetInfo("ios_img_popup_complete");

@@ -44,6 +44,8 @@ namespace gs
 
 		public static Color Orange = new Color(1f, 0.7f, 0f, 1f);
 
+		public static Color Gold = new Color(1f, 0.84f, 0f, 1f);
+
 		public static Color SmoothRed = new Color(1f, 0.25f, 0.25f, 1f);
 
 		public static Color TextColor = new Color(1f, 1f, 1f, 0.5f);
