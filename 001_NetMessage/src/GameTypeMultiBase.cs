@@ -90,7 +90,7 @@ public class GameTypeMultiBase : GameTypeBase
                     // next hole.
                     if (gi.playerStatus != 0 && !p.IsHoleOut())
                     {
-                        p.SetState(PLAYERSTATE.PLAYERSTATE_WAITNEXTHOLE);
+                        p.SetState(PLAYERSTATE.PS_WAIT);
                     }
 
                     for (int i = 0; gi.historyCount > i; i++)
@@ -235,7 +235,7 @@ public class GameTypeMultiBase : GameTypeBase
             // 접속
             case (int)eMESSAGE.eMESSAGE_GAME_ANS_RECONNECT:
                 {
-                    NetMessage.sGAME_ANS_RECONNECT oSGAME_ANS_RECONNECT = new NetMessage.sGAME_ANS_RECONNECT();
+                    NetMessage.sGAME_ANS_RECONNECT oSGAME_ANS_RECONNECT = new NetMessage.sGAME_ANS_RECONNECT(null);
                     oSGAME_ANS_RECONNECT.ParseByteStream(ref packet.data);
 
                     Singleton<LogManager>.Instance.Log("GAME_ANS_RECONNECT-GameTypeMulti: playerState[" + ((eUSER_STATE)oSGAME_ANS_RECONNECT.playerState).ToString() + "]");
