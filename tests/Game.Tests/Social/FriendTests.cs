@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using NetMessage;
+using Xunit;
+
+namespace Game.Tests.Social
+{
+    [Collection("Social")]
+    public class FriendTests
+    {
+        static FriendData Friend(long uid, int score, int point, bool record = true)
+        {
+            FriendData data = new FriendData();
+            data.uid = uid;
+            if (record)
+            {
+                data.rankInfo.courseIndex = 1;
+                data.rankInfo.score = score;
+                data.rankInfo.point = point;
+            }
+            return data;
+        }
+
+        // Job 33: a friend added and removed goes in and out of the friend list.
+        [Fact]
+        public void FriendAddedAndRemovedLeavesTheList()
+        {
+            FriendManager friends = Singleton<FriendManager>.Instance;
+            friends.ClearLists();
+            friends.SetFriendList(FriendManager.eFriendState.RECV, Friend(7, 0, 0));
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(7, 70, 10));
+            friends.RemoveData(7, FriendManager.eFriendState.RECV);
+            Assert.True(friends.IsMyFriend(7));
+            Assert.Empty(friends.GetRecvFriends);
+
+            friends.RemoveData(7, FriendManager.eFriendState.FRIEND);
+            Assert.False(friends.IsMyFriend(7));
+        }
+
+        // Rule: the weekly ranking puts a record first, then the lower score, then the higher point.
+        [Fact]
+        public void RankingOrdersRecordThenScoreThenPoint()
+        {
+            List<FriendData> list = new List<FriendData> { Friend(1, 0, 0, false), Friend(2, 72, 10), Friend(3, 70, 5), Friend(4, 72, 30) };
+            list.Sort(new FriendRankingComparer());
+            Assert.Equal(new long[] { 3, 4, 2, 1 }, list.ConvertAll(f => f.uid).ToArray());
+        }
+
+        // Rule: the week resets on Monday 00:00 and last week's result is fetched until 09:00.
+        [Fact]
+        public void WeeklyRankingResetsOnMondayAndFetchesLastWeekUntilNine()
+        {
+            FriendRankingManager ranking = new FriendRankingManager();
+            DateTime sunday = new DateTime(2024, 3, 10, 23, 0, 0);
+            Assert.Equal(new DateTime(2024, 3, 11), ranking.GetRankingResetTime(sunday));
+            Assert.Equal(TimeSpan.FromHours(1), ranking.GetRemainRankingResetTime(sunday));
+            Assert.False(ranking.IsEnableLastWeekRankingWindow(sunday));
+            Assert.True(ranking.IsEnableLastWeekRankingWindow(new DateTime(2024, 3, 11, 8, 59, 0)));
+            Assert.False(ranking.IsEnableLastWeekRankingWindow(new DateTime(2024, 3, 11, 9, 0, 0)));
+        }
+
+        // Rules: the invite gauge's end is the largest active tier; a reward is due only on a tier's
+        // exact count.
+        [Fact]
+        public void InviteRewardTiersGiveTheMaxAndExactThresholds()
+        {
+            string tier = "<Invitation_Info ACTIVE=\"{0}\" Group_Index=\"0\" Invite_Count=\"{1}\" Coordinate_Count=\"0,0\" Size_Count=\"1\" Color_Count=\"255,255,255\" Reward_Type=\"GP\" Reward_Value=\"0\" Reward_Count=\"100\" Coordinate_Reward=\"0,0\" Size_Reward=\"1\" Color_Reward=\"255,255,255\"/>";
+            SocialCollection.DataFolder("test_community", "<db><Invitation_Control_Set><Invitation_Control_Info New_Notice=\"false\" Facebook_Active=\"false\" Hive_Active=\"true\"/></Invitation_Control_Set><Invitation_Set>"
+                + string.Format(tier, "true", 3) + string.Format(tier, "true", 10) + string.Format(tier, "false", 20) + "</Invitation_Set></db>");
+            CommunityMgr community = new CommunityMgr();
+            community.Parse("GAMEDATA/test_community");
+            community.PlatformType = gs.eFRIEND_PLAFORM_TYPE.GENERAL_FRIEND;
+
+            Assert.Equal(10, community.GetMaxInviteCnt(CommunityData.eEVENTVIEW_KEY.eSERVERINDEX));
+            community.BasicInviteCnt = 3;
+            Assert.True(community.RewardCheck(CommunityData.eEVENTVIEW_KEY.eSERVERINDEX));
+            community.BasicInviteCnt = 4;
+            Assert.False(community.RewardCheck(CommunityData.eEVENTVIEW_KEY.eSERVERINDEX));
+        }
+
+        // Rule: an invite time of a friend type out of range is now.
+        [Fact]
+        public void InviteTimeOfAnUnknownFriendTypeIsNow()
+        {
+            FriendHubData data = new FriendHubData();
+            data.eFriendType = FriendHubData.TYPE_FRIEND.FRIEND_TYPE_MAX;
+            DateTime before = DateTime.Now;
+            DateTime time = Singleton<FriendManager>.Instance.LoadHubFriendInviteTime(data);
+            Assert.InRange(time, before, DateTime.Now);
+        }
+    }
+}
