@@ -8,18 +8,48 @@ namespace Game.Tests.Social
     [Collection("Social")]
     public class GuildWarTests
     {
-        // Job 35: the league round answer fills the round view with each match and its result.
-        [Fact]
-        public void LeagueRoundAnswerFillsTheRoundView()
+        static void WriteRound(ref byte[] body, ref int pos, string left, int leftStar, string right, int rightStar)
         {
-            GuildWarMgr war = Singleton<GuildWarMgr>.Instance;
-            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.LEFT_WIN, war.GetGuildwarRoundResult(5, 3));
-            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.RIGHT_WIN, war.GetGuildwarRoundResult(2, 3));
-            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.DRAW, war.GetGuildwarRoundResult(4, 4));
+            GUILD_LEAGUE_ROUND_INFO info = new GUILD_LEAGUE_ROUND_INFO();
+            left.ToCharArray().CopyTo(info.leftGuildName, 0);
+            right.ToCharArray().CopyTo(info.rightGuildName, 0);
+            info.leftGuildGainStar = leftStar;
+            info.rightGuildGainStar = rightStar;
+            info.MakeByteStream(ref body, ref pos);
+        }
 
+        // Job 35: the league round answer reaches its handler and fills the round view, the
+        // player's guild's match first.
+        [Fact]
+        public void LeagueRoundAnswerFillsTheRoundViewWithTheOwnMatchFirst()
+        {
+            GUILDINFO mine = new GUILDINFO();
+            "MINE".ToCharArray().CopyTo(mine.guildName, 0);
+            Singleton<GuildManager>.Instance.guildInfo = mine;
+            Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance = null;
+            Singleton<GuildWarMgr>.Instance.m_bCallFromLeagueInfoMathingRound = true;
+
+            byte[] body = new byte[4096];
+            int pos = 0;
+            CONVERT_DATA.ByteToStream(ref body, ref pos, 1);
+            CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
+            CONVERT_DATA.IntToStream(ref body, ref pos, 3);
+            CONVERT_DATA.IntToStream(ref body, ref pos, 2);
+            WriteRound(ref body, ref pos, "B", 4, "C", 4);
+            WriteRound(ref body, ref pos, "A", 2, "MINE", 5);
+            for (int i = 2; i < 5; ++i)
+                WriteRound(ref body, ref pos, string.Empty, 0, string.Empty, 0);
+
+            Singleton<CNetwork>.Instance.OnGameAnsGuildWarLeagueRoundInfo(null, new CPacketWrapper((short)pos, 0, (short)pos, 0, body));
+
+            GuildWarLeagueRoundResult round = Singleton<GuildWarMgr>.Instance.GetMyGuildWarLeagueRoundInfo();
+            Assert.Equal("MINE", round.m_strRightGuildName);
+            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.RIGHT_WIN, round.m_eRoundResult);
+            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.DRAW, Singleton<GuildManager>.Instance.m_ListGuildWarLeagueRoundResultData[1].m_eRoundResult);
+
+            // A round with no result shows an empty match.
             Singleton<CNetwork>.Instance.NotThisTimeGuildWarRound();
-            GuildWarLeagueRoundResult round = war.GetMyGuildWarLeagueRoundInfo();
-            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.NOTHING, round.m_eRoundResult);
+            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.NOTHING, Singleton<GuildWarMgr>.Instance.GetMyGuildWarLeagueRoundInfo().m_eRoundResult);
         }
 
         // Rule: more stars win; fewer lose, specially when the enemy has less than twice mine.
