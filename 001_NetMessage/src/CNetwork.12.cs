@@ -58,7 +58,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		else
 		{
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(
+			CUtil.Instance.CreateMessageBoxOK(
 				Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 		}
 	}
@@ -80,7 +80,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + msg.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(
+			CUtil.Instance.CreateMessageBoxOK(
 				Make_PacketErrorMessage(msg, msg.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
@@ -137,7 +137,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + msg.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(
+			CUtil.Instance.CreateMessageBoxOK(
 				Make_PacketErrorMessage(msg, msg.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
@@ -185,7 +185,7 @@ public partial class CNetwork : Singleton<CNetwork>
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
 
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(
+			CUtil.Instance.CreateMessageBoxOK(
 				Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
@@ -267,7 +267,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + msg.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(
+			CUtil.Instance.CreateMessageBoxOK(
 				Make_PacketErrorMessage(msg, msg.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
@@ -327,7 +327,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + msg.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(
+			CUtil.Instance.CreateMessageBoxOK(
 				Make_PacketErrorMessage(msg, msg.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
@@ -402,7 +402,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 
@@ -451,7 +451,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 
@@ -479,7 +479,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 
@@ -505,7 +505,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 
@@ -541,7 +541,7 @@ public partial class CNetwork : Singleton<CNetwork>
 				// shown instead of the shortfall message.
 				if (Singleton<SupportSystemManager>.Instance.SelectInfo == null)
 				{
-					Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+					CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 					return;
 				}
 				else
@@ -555,13 +555,13 @@ public partial class CNetwork : Singleton<CNetwork>
 					else					lack = selectInfo.supportingPriceValue - (Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.gpMoney + Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.paidGpMoney);
 					
 					string msg = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1409", false), lack + gs.gsString.MoenyName(selectInfo.supportingPriceType), gs.gsString.MoenyName(selectInfo.supportingPriceType) + selectInfo.supportingPriceValue);
-					Singleton<CUtil>.Instance.CreateMessageBoxOK(msg, (ConstEHeader.EHTYPE)171);
+					CUtil.Instance.CreateMessageBoxOK(msg, (ConstEHeader.EHTYPE)171);
 					return;
 				}
 			}
 			else
 			{
-				Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+				CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 				return;
 			}
 		}
@@ -582,7 +582,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
 		string msg2 = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1407", false), worldStar,
 			usedMoney + gs.gsString.MoenyName(parser.remainMoneyType));
-		Singleton<CUtil>.Instance.CreateMessageBoxOK(msg2, (ConstEHeader.EHTYPE)53);
+		CUtil.Instance.CreateMessageBoxOK(msg2, (ConstEHeader.EHTYPE)53);
 	}
 
 	public void GAME_REQ_SPONSORSHIP_REWARD()
@@ -606,7 +606,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		else if (parser.err != 0)
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 
@@ -627,7 +627,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		if (parser.err != 0)
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 
@@ -658,7 +658,7 @@ public partial class CNetwork : Singleton<CNetwork>
 		{
 			Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + parser.err);
 			// 메시지 박스 팝업
-			Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
+			CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(parser, parser.err), (ConstEHeader.EHTYPE)171);
 			return;
 		}
 

@@ -20,7 +20,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
         UIBoostConfirmPopup popup = UIManager.Instance.GetUIBase<UIBoostConfirmPopup>();
@@ -55,7 +55,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
 
@@ -86,7 +86,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
         
@@ -119,7 +119,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             Singleton<BoostManager>.Instance.SendPatronRewardInfo = null;
             return;
         }
@@ -179,7 +179,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         if (p.err != 0)
         {
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
 
@@ -219,7 +219,7 @@ public partial class CNetwork : Singleton<CNetwork>
         {
             // Unlike other handlers this one does not return on error, so the refresh hold is
             // cleared either way.
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
         }
 
         RefreshHold = false;
@@ -244,7 +244,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         if (p.err != 0)
         {
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_LOGIN_START, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_LOGIN_START, null);
             return;
         }
 
@@ -317,7 +317,7 @@ public partial class CNetwork : Singleton<CNetwork>
                 Singleton<CustomConpetitionMgr>.Instance.m_UI_CustomUserCreateConpetitionPopup.OnErrorClose();
             }
 
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_QUEST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_QUEST, null);
             return;
         }
 
@@ -350,14 +350,14 @@ public partial class CNetwork : Singleton<CNetwork>
         }
         else if (p.err == 293) // RESERR_CONTINUE_PLAY_TIMEOUT
         {
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(
+            CUtil.Instance.CreateMessageBoxOK(
                 Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_333", false),
                 EHTYPE.UI_BOOST, null);
             return;
         }
         else if (p.err != 0)
         {
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
 
@@ -460,7 +460,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
 
@@ -506,7 +506,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
             return;
         }
     }
@@ -579,7 +579,7 @@ public partial class CNetwork : Singleton<CNetwork>
         if (p.err != 0)
         {
             Singleton<LogManager>.Instance.LogUnity("NetMsg Error : " + p.err);
-            Singleton<CUtil>.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(p, p.err), EHTYPE.UI_BOOST, null);
 
             // A failed channel move drops the connection and restarts loading, instead of leaving
             // the user in the old channel.

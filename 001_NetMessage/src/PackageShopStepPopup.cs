@@ -139,7 +139,7 @@ public class PackageShopStepPopup : UIBase
 		if (this.mBonusItemData != null)
 		{
 			TimeSpan tempTime = this.mBonusItemData.InappEnd - Singleton<TimeManager>.Instance.GetCurrentTime();
-			string str = Singleton<CUtil>.Instance.GetStrRemainTime(tempTime);
+			string str = CUtil.Instance.GetStrRemainTime(tempTime);
 			this.mRemainPeriod.text = str;
 		}
 
@@ -161,7 +161,7 @@ public class PackageShopStepPopup : UIBase
 			if (this.mLimitPakcageExpansionData.m_bTimeCount)
 			{
 				// 갱신할시간이 있다.
-				string str = Singleton<CUtil>.Instance.GetStrRemainTime(this.mLimitRemainTimeSpan);
+				string str = CUtil.Instance.GetStrRemainTime(this.mLimitRemainTimeSpan);
 				this.mRemainPeriod.text = str;
 			}
 		}
@@ -1376,7 +1376,7 @@ public class PackageShopStepPopup : UIBase
 				break;
 			}
 
-			this.mRemainPeriod.text = Singleton<CUtil>.Instance.GetRemainTimeString(this.mShopInapp_ShopInappData.monthbuyendtime);
+			this.mRemainPeriod.text = CUtil.Instance.GetRemainTimeString(this.mShopInapp_ShopInappData.monthbuyendtime);
 			yield return new WaitForSecondsRealtime(0.1f);
 		}
 
