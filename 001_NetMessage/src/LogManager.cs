@@ -176,7 +176,7 @@ public class LogManager : Singleton<LogManager>
     {
         if (m_kPrinter != null)
         {
-            m_kPrinter.m_bShow = bShow;
+            LogPrinter.m_bShow = bShow;
         }
     }
 
