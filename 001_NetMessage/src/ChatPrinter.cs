@@ -1,4 +1,5 @@
 using UnityEngine;
+using eFontSize = UI_Chat_UGUI.eFontSize;
 
 //----------------------------------------------------------------------------------------------------
 public class ChatPrinter : MonoBehaviour
@@ -342,7 +343,7 @@ public class ChatPrinter : MonoBehaviour
 
     public static void SetScale()
     {
-        stModel kModel = DeviceModelMgr.Instance.getModelResolutionInfo();
+        stModel kModel = DeviceModelMgr.Instance.getModelInfo();
 
         if (kModel != null)
         {
