@@ -73,5 +73,17 @@ namespace Game.Tests.Social
             Assert.Null(guild.GetGuildMissionGroupData(20, 2));
             Assert.Null(guild.GetGuildMissionGroupData(31, 1));
         }
+
+        // Data: the shipped guild table parses, and its fame bands and mission groups are read.
+        [Fact]
+        public void ShippedGuildScriptParses()
+        {
+            SocialCollection.ShippedData();
+            GuildManager guild = new GuildManager();
+            Assert.True(guild.Parse("GAMEDATA/GuildScript"));
+            Assert.Equal(2, guild.PickGuildLevel(1500));
+            Assert.Equal(guild.m_nGuildMaxLevel, guild.PickGuildLevel(100000));
+            Assert.Equal(21, guild.GetGuildMissionGroupData(25, 1).m_nMemberMinCount);
+        }
     }
 }

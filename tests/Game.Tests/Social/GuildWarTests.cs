@@ -86,5 +86,19 @@ namespace Game.Tests.Social
             war.m_MyGuildMemeberHistoryList = new List<GUILDWAR_HISTORY> { new GUILDWAR_HISTORY { attackerhubUniqueid = me }, new GUILDWAR_HISTORY { attackerhubUniqueid = me + 1 } };
             Assert.Equal(1, war.GetRemainMyTicketCount());
         }
+
+        // Data: the shipped guild war table parses: tickets, final round, league and ranking rewards.
+        [Fact]
+        public void ShippedGuildWarScriptParses()
+        {
+            SocialCollection.ShippedData();
+            GuildWarMgr war = new GuildWarMgr();
+            Assert.True(war.Parse("GAMEDATA/GuildWarScript"));
+            Assert.Equal(3, war.mRemainGameTicketMaxCount);
+            Assert.Equal(9, war.m_nGuildWarFinalRound);
+            Assert.Equal(50, war.GetGuildWarReward(1, 1).m_iRewardCount[0]);
+            Assert.Equal(2, war.GetGuildWarRankingReward(5).m_iID);
+            Assert.Equal(2, war.GetGuildWarEmblemReward(1).m_nEmblemIndex[1]);
+        }
     }
 }

@@ -21,5 +21,19 @@ namespace Game.Tests.Social
             File.WriteAllText(Path.Combine(dir, "GAMEDATA", name + ".xml"), text);
             PlayerLoop.Init(new[] { dir }, null, null);
         }
+
+        /// <summary>
+        /// The game's own data folder (001_NetMessage/Resources), found above the test's output folder.
+        /// </summary>
+        public static void ShippedData()
+        {
+            DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "001_NetMessage", "Resources")))
+            {
+                dir = dir.Parent;
+            }
+            Assert.NotNull(dir);
+            PlayerLoop.Init(new[] { Path.Combine(dir.FullName, "001_NetMessage", "Resources") }, null, null);
+        }
     }
 }
