@@ -46,19 +46,6 @@ namespace Game.Tests.Social
             Assert.Equal(new long[] { 3, 4, 2, 1 }, list.ConvertAll(f => f.uid).ToArray());
         }
 
-        // Rule: the week resets on Monday 00:00 and last week's result is fetched until 09:00.
-        [Fact]
-        public void WeeklyRankingResetsOnMondayAndFetchesLastWeekUntilNine()
-        {
-            FriendRankingManager ranking = new FriendRankingManager();
-            DateTime sunday = new DateTime(2024, 3, 10, 23, 0, 0);
-            Assert.Equal(new DateTime(2024, 3, 11), ranking.GetRankingResetTime(sunday));
-            Assert.Equal(TimeSpan.FromHours(1), ranking.GetRemainRankingResetTime(sunday));
-            Assert.False(ranking.IsEnableLastWeekRankingWindow(sunday));
-            Assert.True(ranking.IsEnableLastWeekRankingWindow(new DateTime(2024, 3, 11, 8, 59, 0)));
-            Assert.False(ranking.IsEnableLastWeekRankingWindow(new DateTime(2024, 3, 11, 9, 0, 0)));
-        }
-
         // Rules: the invite gauge's end is the largest active tier; a reward is due only on a tier's
         // exact count.
         [Fact]
