@@ -234,6 +234,8 @@ namespace NetMessage
 		public int[]	trophyInfo = new int[3];
 		public int		paidGpMoney;
 		public int		paidStar;
+		// The equipped fashion set: not in the record, set by the fashion equip answer.
+		public ushort	equipSetId;
 
 		// The icon the player shows beside the name; kept by the client, not on the wire.
 		public int		equipIconId;
