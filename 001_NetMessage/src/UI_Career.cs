@@ -56,14 +56,14 @@ public class UI_Career : UIBase
 /// </summary>
 public class CareerWorldMapScrollView : MonoBehaviour
 {
-    public class Cell
+    public class CareerStageCell
     {
         public Tournament Tour;
     }
 
     public class Stage
     {
-        public Cell Cell = new Cell();
+        public CareerStageCell Cell = new CareerStageCell();
         public RectTransform StageRect;
     }
 
