@@ -145,7 +145,7 @@ public class ChanceShopDataManager : Singleton<ChanceShopDataManager>
 		if( !CUtil.Instance.CheckInvenCondition( (gs.ITEM_LOCKER_TYPE)gs.ITEM_LOCKER_TYPE.CLUB, lCheckData.m_nReserveClubInventory))
 		{
 			Singleton<InvenManager>.Instance.ExpensionItemType = (gs.ITEM_LOCKER_EXPENSION_TYPE)gs.ITEM_LOCKER_EXPENSION_TYPE.CLUB;
-			UIManager.Instance.CreateInvenExtensionType( gs.ITEM_TYPE.ITEM );
+			UIManager.Instance.CreateInvenExtensionType( gs.ITEM_TYPE.CLUB );
 			return false;
 		}
 		

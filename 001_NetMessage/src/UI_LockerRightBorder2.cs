@@ -4,6 +4,12 @@ public class UI_LockerRightBorder2 : UI_ShopRightBorderBase
 {
 	private GuiControl mSlot;
 
+	/// <summary>The locker's selected item.</summary>
+	public InvenItemBase mItem
+	{
+		get { return GolfShopActionMgr.Instance.Item; }
+	}
+
 	protected UI_LockerFunctionsSellingAtOnceButton mLockerFunctionsSellingAtOnceBtn;
 
 	protected UI_LockerFunctionsProtectSetupButton mLockerFunctionsProtectSetupBtn;
