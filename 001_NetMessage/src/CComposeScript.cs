@@ -107,7 +107,7 @@ public class CComposeScript
                         {
                             // The skill type is stored as the raw integer cast to the enum, with
                             // no check that the value is defined.
-                            tList.m_eSkillType = (NetMessage.SKILL)int.Parse(equipmentElement.GetAttribute("Option_Type"));
+                            tList.m_eSkillType = (gs.SKILL)int.Parse(equipmentElement.GetAttribute("Option_Type"));
                         }
                         break;
                     // 무한 보관함 옵션

@@ -7,6 +7,7 @@ public class PlayShopDataViewItem {
         ITEM_EQUIP,
         ITEM_INVEN,
         ITEM_SHOP,
+        ITEM_NONE = ITEM_EMPTY,
     }
     public ePLAYSHOPITEMTYPE _eShopType;
     public int _nIndex;

@@ -92,7 +92,17 @@ public class PlayShopDataEffect
         ePOWER,
         eIMPACT,
         eCONTROL,
-        eSTAMINA
+        eSTAMINA,
+
+        // spellings other screens ask for the same effects with
+        ePLAYSHOP_EFFECT_BACKSPIN = eBACK,
+        ePLAYSHOP_EFFECT_DISTANCE = eDISTANCE,
+        PSEFF_USE_ITEM_ADD_DRIVERDISTANCE = eDISTANCE,
+        PSEffect_DriverAblity = eDISTANCE,
+        SHOP_EFFECT_DISTANCEMETER = eDISTANCE,
+        ePlayShopEffect_ADDER_ABT_DISTANCE = eDISTANCE,
+        eePlayShopEftAddDriverDistance = eDISTANCE,
+        PARTS_ABILITY = ePOWER,
     }
 
     public int _nItemId;

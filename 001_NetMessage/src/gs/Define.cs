@@ -570,7 +570,10 @@ namespace gs
 
 		TG_UNKNOWN,
 
-		TG_COUNT
+		TG_COUNT,
+
+		// the club option table's "no terrain"
+		eCOUNT = TG_COUNT
 
 	}
 

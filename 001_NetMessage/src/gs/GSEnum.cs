@@ -142,6 +142,8 @@ namespace gs {
         CT_MP,
         CT_SP,
         CT_COUNT,
+        // the club option table's "any club"
+        MAX_COUNT = CT_COUNT,
     };
 
     /// <summary>
