@@ -19,6 +19,14 @@ public class InAppData
         CATEGORY_DRINK = 3,
         CATEGORY_CHIP = 4,
         CATEGORY_COUNT = 5,
+
+        // the in-app screen's tab names for the same pages
+        CATEGORY_CLUB = CATEGORY_SP,
+        CATEGORY_PLAYER_GOODS = CATEGORY_GP,
+        CATEGORY_CONSUMPTABLE = CATEGORY_DRINK,
+        CATEGORY_MILEAGE = CATEGORY_CHIP,
+        eCategory_Star = CATEGORY_SP,
+        eCategory_Mtems = CATEGORY_GP,
     }
 
     #endregion Category

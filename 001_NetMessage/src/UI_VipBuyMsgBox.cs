@@ -67,7 +67,7 @@ public class UI_VipBuyMsgBox : UI_MessageBox
         // SetPlusItem reads _data, so it must run after _data is assigned.
         SetPlusItem();
 
-        if (InAppData.eMoneyType.SP == _data._moneyType)
+        if (gs.eMoneyType.SP == _data._moneyType)
         {
             SetMileageHelpBtn();
         }
@@ -124,8 +124,8 @@ public class UI_VipBuyMsgBox : UI_MessageBox
 	}
 	public virtual void SetPlusItem()
     {
-        mPlusItemType = TaiManager.Instance.GetInfo(GetPlusItemIconName(_data._plusType2));
-        mPlustItemValue = _data._nPlusValue2.ToString();
+        mPlusItemType = TaiManager.Instance.GetInfo(GetPlusItemIconName(_data.GetPlusItem(2)._plusType));
+        mPlustItemValue = _data.GetPlusItem(2)._nPlusValue.ToString();
 	}
 
 	public override void DrawBG()
@@ -169,7 +169,7 @@ public class UI_VipBuyMsgBox : UI_MessageBox
             0, 1f);
 
 
-		if (null != _data && _data._moneyType == InAppData.eMoneyType.SP)
+		if (null != _data && _data._moneyType == gs.eMoneyType.SP)
         {
 
 			// Mileage is the star-shop point rate times the price truncated to int. For example, a
@@ -212,25 +212,25 @@ public class UI_VipBuyMsgBox : UI_MessageBox
     /// <summary>
     /// Returns an empty name for any bonus type not listed, so no matching icon is looked up.
     /// </summary>
-    private string GetPlusItemIconName(InAppData.ePlusType type)
+    private string GetPlusItemIconName(NetMessage.ePLUS_TYPE type)
     {
-        if (type == InAppData.ePlusType.CHIP)
+        if (type == NetMessage.ePLUS_TYPE.CHIP)
         {
             return "ios_img_main_chancemark";
         }
-        else if (type == InAppData.ePlusType.DRINK)
+        else if (type == NetMessage.ePLUS_TYPE.HEART)
         {
             return "ios_img_main_drink";
         }
-        else if (type == InAppData.ePlusType.EXP)
+        else if (type == NetMessage.ePLUS_TYPE.EXP)
         {
             return "ios_img_main_exp";
         }
-        else if (type == InAppData.ePlusType.GP)
+        else if (type == NetMessage.ePLUS_TYPE.GP)
         {
             return "ios_img_main_gpmark";
         }
-		else if (type == InAppData.ePlusType.SP)
+		else if (type == NetMessage.ePLUS_TYPE.SP)
 		{
 			return "ios_img_main_cashmark";
 		}
