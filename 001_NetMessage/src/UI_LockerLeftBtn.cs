@@ -2,39 +2,17 @@ using UnityEngine;
 using NetMessage;
 
 /// <summary>
-/// Image button of the locker borders; mFontSize scales its title. Subclasses that leave Draw
-/// empty are drawn by their border through DrawBtn, above the border's own drawing.
+/// Button of the locker's function bar; mFontSize scales the title its subclasses draw.
 /// </summary>
 public class UI_LockerLeftBtn : Gui2ImgBtn
 {
-    protected float mFontSize = 1f;
+    protected float mFontSize;
 
     public UI_LockerLeftBtn(GuiControl parent, string imgName, string downImage, TextureMgr.AlignOPT alignOpt, float marginx, float marginy,
-        ConstEHeader.EHTYPE eType)
-        : base(parent, imgName, downImage, alignOpt, marginx, marginy, eType)
-    {
-    }
-
-    public UI_LockerLeftBtn(GuiControl parent, string imgName, string downImage, TextureMgr.AlignOPT alignOpt, float marginx, float marginy,
-        ConstEHeader.EHTYPE eType, float fontSize)
+        ConstEHeader.EHTYPE eType, float fontSize = 1f)
         : base(parent, imgName, downImage, alignOpt, marginx, marginy, eType)
     {
         mFontSize = fontSize;
-    }
-
-    public override void Draw(Material mat)
-    {
-        base.Draw(mat);
-    }
-
-    public override void Update(int timeElapsed)
-    {
-        base.Update(timeElapsed);
-    }
-
-    public override void ClickAction()
-    {
-        base.ClickAction();
     }
 }
 
