@@ -8,4 +8,5 @@ public enum eSortType
 	OPTION_GRADE,
 	ITEM_SKILLPOINT,
 	ITEM_MAX_STAT,
+	ITEM_COUNT,
 }
