@@ -581,8 +581,10 @@ namespace gs
 		SKILL_BUNKERDRIVING,
 		SKILL_HOLEINONE,
 		SKILL_MAGICWALL,
-		SKILL_LESSENARROW
+		SKILL_LESSENARROW,
 
+		// the club option table's "no skill"
+		MAX_COUNT = SKILL_COUNT,
 	}
 
 
