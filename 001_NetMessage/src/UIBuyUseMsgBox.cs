@@ -15,6 +15,6 @@ public class UIBuyUseMsgBox : UIBuyItem
 
         Pop(true);
         GolfShopActionMgr.Instance.BuyGoods = m_Goods;
-        Singleton<GoodsManager>.Instance.SendBuy(m_Goods);
+        GoodsBuyRequest.Send(m_Goods);
     }
 }
