@@ -88,6 +88,39 @@ public class UI_Locker2 : GuiControl
         }
     }
 
+    private string m_InvenSignature;
+
+    /// <summary>
+    /// What the locker shows of the inventory: the equipped items and the counts of each kind. The
+    /// equip, sell, buy and lock answers change it; the locker rebuilds its list when it changes.
+    /// </summary>
+    public static string InvenSignature()
+    {
+        InvenManager inven = Singleton<InvenManager>.Instance;
+        InvenClubItem club = inven.GetEquipClub();
+        InvenGolfBagItem bag = inven.GetEquipGolfBag();
+        InvenCoverItem cover = inven.GetEquipCover();
+        return string.Format("{0}/{1}/{2}/{3}/{4}/{5}/{6}/{7}/{8}",
+            club == null ? -1 : club.m_shInvenIndex, bag == null ? -1 : bag.m_shInvenIndex, cover == null ? -1 : cover.m_shInvenIndex,
+            inven.GetEquipFashion(), inven.GetClubItemCount(), inven.GetGolfBagItemCount(), inven.GetCoverItemCount(),
+            inven.GetEtcItemCount(), inven.GetFashionItemCount());
+    }
+
+    public override void Update(int timeElapsed)
+    {
+        base.Update(timeElapsed);
+        string now = InvenSignature();
+        if (m_InvenSignature == null)
+        {
+            m_InvenSignature = now;
+        }
+        else if (m_InvenSignature != now)
+        {
+            m_InvenSignature = now;
+            RefreshOpen();
+        }
+    }
+
     /// <summary>
     /// The lobby scene hands the locker's events here (SceneMainMenu.onUIEvent); true when the
     /// event was the locker's.
