@@ -581,8 +581,10 @@ namespace gs
 		SKILL_BUNKERDRIVING,
 		SKILL_HOLEINONE,
 		SKILL_MAGICWALL,
-		SKILL_LESSENARROW
+		SKILL_LESSENARROW,
 
+		// the club option table's "no skill"
+		MAX_COUNT = SKILL_COUNT,
 	}
 
 
@@ -681,7 +683,10 @@ namespace gs
 
 		TG_OBGREEN,
 
-		TG_COUNT
+		TG_COUNT,
+
+		// the club option table's "no terrain"
+		eCOUNT = TG_COUNT
 
 	}
 
@@ -794,6 +799,9 @@ namespace gs
 		EQUIP_COVER = ITEM_TYPE_CLUBCOVER, CLUB_C = ITEM_TYPE_CLUBCOVER, ACCESSORY = ITEM_TYPE_CLUBCOVER, GLOBES = ITEM_TYPE_CLUBCOVER,
 		eITEM_TYPE_ZZWU_COVER = ITEM_TYPE_CLUBCOVER,
 		MAX = ITEM_TYPE_MAX, ITEM_MAX = ITEM_TYPE_MAX,
+		// the locker's names: clubs, bags and covers share the "goods" inventory, use items are "items", storage is ETC
+		GOODS = ITEM_TYPE_CLUB, ITEM = ITEM_TYPE_USE, GOLFWARE = ITEM_TYPE_GOLFBAG, WEAR_UPPER = ITEM_TYPE_GOLFBAG,
+		MATERIAL = ITEM_TYPE_USE, STORAGE = ITEM_TYPE_ETC, SPECIAL = ITEM_TYPE_MAX,
 
 	}
 
