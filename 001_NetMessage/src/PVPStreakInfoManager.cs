@@ -7,7 +7,7 @@ using NetMessage;
 /// <summary>
 /// Win-streak and block-streak thresholds read once from the versus reward table.
 /// </summary>
-public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
+public partial class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
 {
 
     public enum WINSTREAK_TYPE
@@ -21,8 +21,6 @@ public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
     private List<int> m_lstBlockStreak = new List<int>();
 
     // The ladder (1:1 PvP) grades by points, and the weekly ranking rewards.
-    private List<VersusGrade> m_lstGrade = new List<VersusGrade>();
-    private List<VersusRankingReward> m_lstRankingReward = new List<VersusRankingReward>();
 
     public int m_FeeCount = 0;                  // hearts a match costs
     public int DailyRewardRecvLimit = 0;        // wins a day that pay the daily reward
@@ -43,7 +41,9 @@ public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
     public int DailyRewardRecv = 0;
 
     public bool isEnterMainPage = false;        // the match info answer opens the PvP main page
-    public PVPMatchResultEach EachResult = null;
+
+    // The versus grades and ranking rewards (PVPStreakInfoManager.Versus.cs).
+    partial void ParseVersus(XMLDoc kXML);
 
     public PVPStreakInfoManager()
     {
@@ -95,19 +95,7 @@ public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
             TimeSpan.TryParse(xe.GetAttribute("stReset_Time"), out m_ResetHour);
         }
 
-        foreach (XmlNode xn in kXML.SelectNodes("/db/VersusGrade_Set/VersusGrade"))
-        {
-            VersusGrade kGrade = new VersusGrade();
-            if (kGrade.ParseData(xn as XmlElement))
-                m_lstGrade.Add(kGrade);
-        }
-
-        foreach (XmlNode xn in kXML.SelectNodes("/db/VersusRankingReward_Set/RankingReward"))
-        {
-            VersusRankingReward kReward = new VersusRankingReward();
-            if (kReward.Parse(xn))
-                m_lstRankingReward.Add(kReward);
-        }
+        ParseVersus(kXML);
 
         return true;
     }
@@ -117,46 +105,20 @@ public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
     /// </summary>
     public static eATTACH_ITEM_TYPE ParseItemType(string strType)
     {
-        eATTACH_ITEM_TYPE eType = eATTACH_ITEM_TYPE.ATTACH_NONE;
+        eATTACH_ITEM_TYPE eItemType = eATTACH_ITEM_TYPE.ATTACH_NONE;
         if (string.IsNullOrEmpty(strType))
-            return eType;
-        if (!gs.XMLUtil.StringToEnum<eATTACH_ITEM_TYPE>("ATTACH_" + strType.ToUpper(), ref eType))
-            eType = eATTACH_ITEM_TYPE.ATTACH_NONE;
-        return eType;
-    }
-
-    /// <summary>
-    /// The grade whose point range (both ends inclusive) holds the ladder points; null if none.
-    /// </summary>
-    public VersusGrade GetGradeIndex(int iLadderPoint)
-    {
-        return m_lstGrade.Find(rx => rx.MinPoint <= iLadderPoint && iLadderPoint <= rx.MaxPoint);
-    }
-
-    public VersusGrade GetGradeIndexID(int iGrade)
-    {
-        return m_lstGrade.Find(rx => rx.Grade == iGrade);
-    }
-
-    public int VersusRankingRewardListCnt
-    {
-        get { return m_lstRankingReward.Count; }
-    }
-
-    /// <summary>
-    /// The reward of the rank under the condition; both ends of a row's range inclusive.
-    /// </summary>
-    public VersusRankingReward GetRankingReward(int iRank, VersusRankingReward.eRewardCondition eCondition)
-    {
-        return m_lstRankingReward.Find(rx => rx.Condition == eCondition && rx.Min <= iRank && iRank <= rx.Max);
+            return eItemType;
+        if (!gs.XMLUtil.StringToEnum<eATTACH_ITEM_TYPE>("ATTACH_" + strType.ToUpper(), ref eItemType))
+            eItemType = eATTACH_ITEM_TYPE.ATTACH_NONE;
+        return eItemType;
     }
 
     /// <summary>
     /// Item icons are drawn at half size beside the money marks.
     /// </summary>
-    public Vector2 GetScale(eATTACH_ITEM_TYPE eType)
+    public Vector2 GetScale(eATTACH_ITEM_TYPE eItemType)
     {
-        switch (eType)
+        switch (eItemType)
         {
             case eATTACH_ITEM_TYPE.ATTACH_GP:
             case eATTACH_ITEM_TYPE.ATTACH_STAR:
@@ -211,14 +173,6 @@ public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
         MyPlayCount = iPlayCount;
         MyWinCount = iWinCount;
         DailyRewardRecv = iWinRewardCount;
-    }
-
-    /// <summary>
-    /// The match result keeps the grade of the points the player had before it.
-    /// </summary>
-    public void SetEachResult(int iLadderPoint)
-    {
-        EachResult = new PVPMatchResultEach(iLadderPoint);
     }
 
     /// <summary>
