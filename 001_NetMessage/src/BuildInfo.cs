@@ -13,6 +13,9 @@ public sealed class BuildInfo
     }
     public static BuildInfo s_Instance = new BuildInfo();
 
+    // The login id of the player signed in to the hub, once known
+    public string MyloginID = string.Empty;
+
     static private eBuildType _buildType = eBuildType.Max;
 	static public eBuildType buildType
 	{
@@ -258,6 +261,23 @@ public sealed class BuildInfo
         return string.Format( Singleton<LocalizedMgr>.Instance.GetLocalText( "SOURCECODE_1008" ), Singleton<RoomManager>.Instance.MyPlayer.LoginID );
     }
 
+    // gallery invite: the same text as the friend invite
+    public static string GetSendSmsMsgForFriendsGallaryInviteGame()
+    {
+        return GetSendSmsMsgForFriendsInviteGame();
+    }
+
+    // custom match invite
+    public static string GetSendSmsMsgForCustomInviteGame()
+    {
+        return GetSendSmsMsgForFriendsInviteGame();
+    }
+
+    public static string GetSendSmsMsgForCustomGallaryInviteGame()
+    {
+        return GetSendSmsMsgForCustomInviteGame();
+    }
+
     // global
     public static string GetAndroidDonwloadLink()
     {
@@ -349,6 +369,24 @@ public sealed class BuildInfo
         case eBuildType.Android_Samsung_Apps:       return false;
         default:
                  Singleton<LogManager>.Instance.LogError( "[error] UseAdditionalDownload >> unknown build type" );
+                 return false;
+        }
+    }
+
+    /// <summary>
+    /// ADX (ad exchange) payment reports: no build sends them.
+    /// </summary>
+    public static bool UseADX()
+    {
+        switch( BuildInfo.buildType )
+        {
+        case eBuildType.iPhone_AppStore_Global:     return false;
+        case eBuildType.Android_Google_Global:      return false;
+        case eBuildType.Android_Tstore:             return false;
+        case eBuildType.Android_Olleh:              return false;
+        case eBuildType.Android_Samsung_Apps:       return false;
+        default:
+                 Singleton<LogManager>.Instance.LogError( "[error] UseADX >> unknown build type" );
                  return false;
         }
     }

@@ -179,7 +179,9 @@ public class CEngine : MonoBehaviour
         if (IsDataLoaded() == false)
             return;
 
-        // GestureMgr also hands this frame's keys to KeyEventManager.
+        // The touches of this frame (the mouse comes in OnGUI); GestureMgr also hands this
+        // frame's keys to KeyEventManager.
+        GestureMgr.Instance.HelperUpdate();
         GestureMgr.Instance.Update();
         CSceneMgr.Instance.UpdateTime(m_fDeltaTime);
         GuiManager.Instance.Update((int)(m_fDeltaTime * 1000f));
@@ -197,6 +199,11 @@ public class CEngine : MonoBehaviour
 
     void OnGUI()
     {
+        if (IsDataLoaded())
+        {
+            GestureMgr.Instance.HelperUpdateOnGUI();
+        }
+
         if (m_kScreenFadeTexture != null && m_fScreenFadeRemainTime > 0f)
         {
             float alpha = m_bScreenFadeBlack ? 1f : m_fScreenFadeRemainTime / CConst.CAMERA_FADE_TIME;

@@ -680,7 +680,10 @@ public class CUtil
         UIManager.Instance.EventEnable(true);
     }
 
-    public void RemoveMessageBox()
+    /// <summary>
+    /// Closes every message box but exceptBox (none with null).
+    /// </summary>
+    public void RemoveMessageBox(GuiControl exceptBox = null)
     {
         int nCtrlCount = GuiManager.Instance.Canvas.GetChildControlCount();
         // Iterates backwards so that destroying a control does not shift the indexes still to be
@@ -689,7 +692,7 @@ public class CUtil
         {
             GuiControl ctrl = GuiManager.Instance.Canvas.GetChildControl(i);
             UI_MessageBox msgBox = ctrl as UI_MessageBox;
-            if (msgBox != null)
+            if (msgBox != null && msgBox != exceptBox)
             {
                 msgBox.DestroyCtrl();
             }
@@ -1874,7 +1877,7 @@ public class CUtil
 	/// result fits fMaxWidth. If even one character plus ".." does not fit, the last tried string
 	/// ("x.." form) is returned. Empty strings are returned unchanged.
 	/// </summary>
-	public string StringReduece(string fontSize, string strSrc, float fMaxWidth, TextureMgr.AlignOPT alignOpt, int gap = 0, float scale = 1.0f)
+	public string StringReduece(string fontSize, string strSrc, float fMaxWidth, TextureMgr.AlignOPT alignOpt = TextureMgr.AlignOPT.LEFT_TOP, int gap = 0, float scale = 1.0f)
 	{
 		string strDst = string.Empty;
 		strDst = strSrc;
@@ -1896,6 +1899,27 @@ public class CUtil
 		return strDst;
 	}
 	
+	/// <summary>
+	/// Whether str (4 characters from a '#') is one of the macros the texts carry: a line feed, the
+	/// player's name or a colour.
+	/// </summary>
+	public bool IsMacro(string str)
+	{
+		return str.Equals(gs.gsString.LineFeedMacro) || str.Equals(gs.gsString.PlayerNameMacro) || TextureMgr.Instance.IsColorMacro(str);
+	}
+
+	/// <summary>
+	/// value kept within min..max; all three of one type.
+	/// </summary>
+	public T GetMinMaxRestriction<T>(T value, T min, T max) where T : IComparable<T>
+	{
+		if (value.CompareTo(min) < 0)
+			return min;
+		if (value.CompareTo(max) > 0)
+			return max;
+		return value;
+	}
+
 	public gs.eDAYOFWEEK GetDayOfWeek(DateTime time)
 	{		
 		switch(time.DayOfWeek)
@@ -2853,7 +2877,7 @@ public class CUtil
 
     public void ShowItemDesc(RectTransform aRectTransform, float aHalfSize, float aOffsetX, float aOffsetY, float aOverHalfOffsetX, float aOverHalfOffsetY,
          ref int aLastSelectedIndex, int aSelectedIndex, ToolTipControl aToolTipControl, int aRewardValue, NetMessage.eQUEST_REWARD aType, Transform lTranform, 
-         bool aVerticalFlip)
+         bool aVerticalFlip = false)
     {
         RectTransform lNodeTransform        = aRectTransform;
 

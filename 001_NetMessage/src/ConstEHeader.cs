@@ -531,4 +531,12 @@ public class ConstEHeader
 		WAIT_NEXT_GAMEMODE,
 		GAMESTATE_COUNT
 	};
+
+	/// <summary>
+	/// How deep the chance (long putting) menu is; Root is its first page.
+	/// </summary>
+	public enum LongPuttingMenuDepth
+	{
+		Root,
+	}
 }

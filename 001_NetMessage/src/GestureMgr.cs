@@ -421,6 +421,7 @@ public class GestureMgr
 		if(!currScene.IsLoadCompleted)
 			return;
 		GUITouch();
+		eh.AfterUpdate();
 		Singleton<KeyEventManager>.Instance.CheckKeyInput();
 	}
 	

@@ -79,6 +79,8 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
             // int.Parse throws on a missing or non-numeric FlagIndex, which stops the rest of the
             // flag list from loading.
             data.flagIndex = int.Parse(element.GetAttribute("FlagIndex"));
+            float.TryParse(element.GetAttribute("PosX"), out data.location.x);
+            float.TryParse(element.GetAttribute("PosY"), out data.location.y);
 
             if (m_dicCountryFlag.ContainsKey(data.strCode))
             {
@@ -278,6 +280,55 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
         // The index is padded to three digits, so 7 becomes "country/region_flag_idx007"; values
         // over 999 print in full.
         return string.Format("country/region_flag_idx{0:000}", flagIndex);
+    }
+
+    /// <summary>
+    /// Where the country lies on the world map; an unknown code gives the map's origin.
+    /// </summary>
+    public Vector2 GetCountryLocation(string countryCode)
+    {
+        if (m_dicCountryFlag.ContainsKey(countryCode) == false)
+        {
+            return Vector2.zero;
+        }
+
+        return m_dicCountryFlag[countryCode].location;
+    }
+
+    /// <summary>
+    /// The image of the current language: the name with its language tag, e.g. name_ENG.
+    /// </summary>
+    public string GetLocalImageName(string imageName)
+    {
+        return imageName + "_" + GetLocal;
+    }
+
+    /// <summary>
+    /// The language tag of a guild's language code, e.g. KOR.
+    /// </summary>
+    public string GetLocalGuildLanguage(int languageCode)
+    {
+        string locale = string.Empty;
+        gs.XMLUtil.EnumToString<NetMessage.eLANGUAGE_CODE>(languageCode, ref locale, "LOCALE_");
+        return locale;
+    }
+
+    /// <summary>
+    /// The culture name of the current language, for prices; empty for an unknown one.
+    /// </summary>
+    public string GetCultureInfo()
+    {
+        switch ((NetMessage.eLANGUAGE_CODE)m_nLocalIdx)
+        {
+            case NetMessage.eLANGUAGE_CODE.LOCALE_KOR: return "ko-KR";
+            case NetMessage.eLANGUAGE_CODE.LOCALE_ENG: return "en-US";
+            case NetMessage.eLANGUAGE_CODE.LOCALE_GER: return "de-DE";
+            case NetMessage.eLANGUAGE_CODE.LOCALE_JPN: return "ja-JP";
+            case NetMessage.eLANGUAGE_CODE.LOCALE_FRN: return "fr-FR";
+            case NetMessage.eLANGUAGE_CODE.LOCALE_ZHCN: return "zh-CN";
+            case NetMessage.eLANGUAGE_CODE.LOCALE_ZHTW: return "zh-TW";
+            default: return string.Empty;
+        }
     }
 
     public void BuildFontLocale()

@@ -156,6 +156,12 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    // Crash report log: kept in release builds, where the other logs are empty
+    public void LogCrash(string strLog)
+    {
+        UnityEngine.Debug.LogError(strLog);
+    }
+
     // Unity log
     public void LogUnityWarning(string strLog)
     {

@@ -14,6 +14,12 @@ public class SceneMainMenu : SceneBase
     // The game mode panel on the right, while it is open.
     public GuiControl mCurRightBorder = null;
 
+    // Where the lobby goes once the server lets the player out of a multi room.
+    private EHTYPE m_eMultiRoomLeaveType = EHTYPE.MAINMENU_MAIN;
+
+    // While a window covers the whole lobby, the avatar and its bag are not drawn.
+    private bool m_bUICaptureMode = false;
+
     public SceneMainMenu() { sceneName = "MainMenu"; }
 
     protected override void OnEnter(SceneBase oldScene)
@@ -55,6 +61,55 @@ public class SceneMainMenu : SceneBase
 
         Singleton<OutGameEntityManager>.Instance.ShowAvatar();
         Singleton<OutGameEntityManager>.Instance.ShowClub();
+    }
+
+    /// <summary>
+    /// Opens the grand championship screen on the given page.
+    /// </summary>
+    public void OnGrandChampionShip(UI_GrandChampionShip.eGrandChampionShipUI eUI)
+    {
+        GuiManager.Instance.Canvas.DestroyAll();
+        UIManager.Instance.Push<UI_GrandChampionShip>("GrandChampionShip/GrandChampionShip_" + eUI, false, false);
+    }
+
+    public void StartUICaptureMode()
+    {
+        m_bUICaptureMode = true;
+        Singleton<OutGameEntityManager>.Instance.HideAvatar();
+        Singleton<OutGameEntityManager>.Instance.HideGolfBag();
+    }
+
+    public void EndUICaptureMode()
+    {
+        if (m_bUICaptureMode == false)
+            return;
+
+        m_bUICaptureMode = false;
+        Singleton<OutGameEntityManager>.Instance.ShowAvatar();
+        Singleton<OutGameEntityManager>.Instance.ShowClub();
+    }
+
+    public void SetMultiRoomLeaveType(EHTYPE eType)
+    {
+        m_eMultiRoomLeaveType = eType;
+    }
+
+    /// <summary>
+    /// The room-leave answer takes the lobby where SetMultiRoomLeaveType said.
+    /// </summary>
+    public override void onNetworkEvent(int iMessageID, NetMessage.CPacketWrapper packet)
+    {
+        if (iMessageID == NetMessage.PROTOCOL.GAME_ANS_ROOM_LEAVE)
+        {
+            NetMessage.sGAME_ANS_ROOM_LEAVE rev = new NetMessage.sGAME_ANS_ROOM_LEAVE(null);
+            rev.ParseByteStream(ref packet.data);
+            if (rev.err == 0)
+            {
+                EHTYPE eType = m_eMultiRoomLeaveType;
+                m_eMultiRoomLeaveType = EHTYPE.MAINMENU_MAIN;
+                CSceneMgr.Instance.UIEvent(eType, string.Empty);
+            }
+        }
     }
 
     public override bool onUIEvent(EHTYPE EventHeader, string args)

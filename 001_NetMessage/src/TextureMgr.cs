@@ -476,9 +476,20 @@ public class TextureMgr : Singleton<TextureMgr>
         return DrawFont(fontName, x, y, str, color, alignOpt, xGap, fScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
     }
 
-    public Rect DrawFont(string fontName, float x, float y, string str, Color color, AlignOPT alignOpt, int xGap = 0, float fScale = 1f, bool useColorMacro = true, int nLineHeight_ = -1, bool bDraw = true, bool bZeroGap = false, NetMessage.eLANGUAGE_CODE Lang = NetMessage.eLANGUAGE_CODE.MAX)
+    public Rect DrawFont(string fontName, float x, float y, string str, Color color, AlignOPT alignOpt = AlignOPT.LEFT_TOP, int xGap = 0, float bScale = 1f, bool useColorMacro = true, int nLineHeight_ = -1, bool bDraw = true, bool bZeroGap = false, NetMessage.eLANGUAGE_CODE Lang = NetMessage.eLANGUAGE_CODE.MAX, bool bOutlineMode = false, bool bOutlineSingleMode = false)
     {
-        return DrawFont(fontName, x, y, str, color, alignOpt, xGap, fScale, fScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
+        // Outline: the text in black one pixel around it first (single mode: one shadow below right).
+        if (bOutlineMode && bDraw)
+        {
+            DrawFont(fontName, x + 1f, y + 1f, str, Color.black, alignOpt, xGap, bScale, bScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
+            if (bOutlineSingleMode == false)
+            {
+                DrawFont(fontName, x - 1f, y - 1f, str, Color.black, alignOpt, xGap, bScale, bScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
+                DrawFont(fontName, x + 1f, y - 1f, str, Color.black, alignOpt, xGap, bScale, bScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
+                DrawFont(fontName, x - 1f, y + 1f, str, Color.black, alignOpt, xGap, bScale, bScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
+            }
+        }
+        return DrawFont(fontName, x, y, str, color, alignOpt, xGap, bScale, bScale, useColorMacro, nLineHeight_, bDraw, bZeroGap, Lang);
     }
 
     public Rect DrawFont(string fontName, float x, float y, string str, Color color, AlignOPT alignOpt, int xGap, float fScaleX, float fScaleY, bool useColorMacro = true, int nLineHeight_ = -1, bool bDraw = true, bool bZeroGap = false, NetMessage.eLANGUAGE_CODE Lang = NetMessage.eLANGUAGE_CODE.MAX)
@@ -1125,6 +1136,11 @@ public class TextureMgr : Singleton<TextureMgr>
     //-----------------------------
     // 컬러 매크로 설정
     //-----------------------------
+    public bool IsColorMacro(string str)
+    {
+        return m_dicColorMacro.ContainsKey(str);
+    }
+
     private void SetColorMacro()
     {
         // Each macro key is exactly 4 characters, which is the span the draw loops skip. Add
@@ -1695,7 +1711,7 @@ public class TextureMgr : Singleton<TextureMgr>
         }
     }
 
-    public bool DrawInfo(TexInfo info, float posx, float posy, Vector2 scale, Color color, AlignOPT alignOpt)
+    public bool DrawInfo(TexInfo info, float posx, float posy, Vector2 scale, Color color, AlignOPT alignOpt = AlignOPT.LEFT_TOP)
     {
         return DrawInfo(info, new Vector2(posx, posy), scale, color, alignOpt);
     }
@@ -1708,14 +1724,14 @@ public class TextureMgr : Singleton<TextureMgr>
     }
 
 
-    public bool DrawInfo(TexInfo info, Vector2 position, AlignOPT alignOpt)
+    public bool DrawInfo(TexInfo info, Vector2 position, AlignOPT alignOpt = AlignOPT.LEFT_TOP)
     {
         DrawInfo(info, position, new Vector2(1, 1), Color.white, alignOpt);
 
         return true;
     }
 
-    public bool DrawInfo(TexInfo info, Vector2 position, Vector2 scale, Color color, AlignOPT alignOpt)
+    public bool DrawInfo(TexInfo info, Vector2 position, Vector2 scale, Color color, AlignOPT alignOpt = AlignOPT.LEFT_TOP)
     {
         // A null image draws nothing and returns false. This is the only path that reports
         // failure.

@@ -23,6 +23,6 @@ public class UI_LoginMainOpenLogin : Gui2ImgBtn
 
 		base.Draw (mat);
 		// Version text is drawn at the button's top-left corner.
-		TextureMgr.Instance.DrawFont("font20", mRect.x + 0 * fScale, mRect.y + 0 * fScale, "Ver" + BuildInfo.CL_STR_VERSION  , Color.white, TextureMgr.AlignOPT.LEFT_TOP, 0, 1f, true);
+		TextureMgr.Instance.DrawFont("font20", mRect.x + 0 * fScale, mRect.y + 0 * fScale, "Ver" + CConst.CL_STR_VERSION_  , Color.white, TextureMgr.AlignOPT.LEFT_TOP, 0, 1f, true);
 	}
 }

@@ -49,6 +49,7 @@ public class GoodsBase
     public NetMessage.eLIMITED_TYPE _limitedType = NetMessage.eLIMITED_TYPE.LIMITED_NONE;
 
     public bool m_bLimitSale;                           //한정 판매 여부.
+    public string m_strSaleNation = string.Empty;       // the one country it is sold in; "NONE" or empty: all
 
     virtual public bool Parse(System.Xml.XmlElement kElement)
     {
@@ -169,6 +170,7 @@ public class GoodsBase
         m_bBuyLimited = XMLUtil.ParseBool(kElement.GetAttribute("BUY_LIMIT"));
 
         m_strShopIdText = kElement.GetAttribute("SHOPID_TEXT_KEY");
+        m_strSaleNation = kElement.GetAttribute("SALE_NATION");
 
 		// The lookup uses the ITEMID parsed above, so ItemManager must already be loaded.
 		m_Item = Singleton<ItemManager>.Instance.GetItem(m_iItemID);

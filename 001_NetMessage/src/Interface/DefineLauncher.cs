@@ -17,6 +17,21 @@ public enum eBuildType
 	Distribution,
 	None,
 	Max,
+
+	// the markets' names the store and the level-up shop data use
+	MARKET_IOS = iPhone_AppStore_Global,
+	MARKET_GOOGLE = Android_Google_Global,
+	MARKET_TSTORE = Android_Tstore,
+	MARKET_SAMSUNG = Android_Samsung_Apps,
+	MARKET_KAKAO = Max + 1,
+	MARKET_ONE_STORE,
+	MARKET_LEBI,
+	IOS_GLOBAL = MARKET_IOS,
+	ANDROID_GLOBAL = MARKET_GOOGLE,
+	TSTORE = Android_Tstore,
+	OLLEH = Android_Olleh,
+	SAMSUNG = Android_Samsung_Apps,
+	NONE = None,
 }
 
 public enum eObbName
@@ -106,7 +121,9 @@ public enum eSceneName
 	C051,
 	C060,
     C070,
-	Max
+	Max,
+	// the first course scene of the expansion file
+	mm = C000,
 }
 
 //----------------------------
@@ -114,6 +131,8 @@ public struct CountryFlag
 {
 	public string	strCode;
 	public int		flagIndex;
+	// where the country lies on the world map
+	public Vector2	location;
 }
 public struct LocalString
 {

@@ -262,6 +262,7 @@ namespace gs
 		/// Read live from the level data on every access, not fixed at start.
 		/// </summary>
 		public static int MAX_PLAYER_LEVEL { get { return Singleton<CLevelData>.Instance.MAX_LEVEL; } }
+		public static int MAX_LEVEL { get { return MAX_PLAYER_LEVEL; } }
 
 		// 스킬 이미지명
 		public static SKILL[] AUTOSKILL_ORDER = { SKILL.SKILL_BACKSPINBUNKERSHOT, SKILL.SKILL_ROUGHSHOT };

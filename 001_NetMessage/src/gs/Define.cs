@@ -794,6 +794,10 @@ namespace gs
 		EQUIP_COVER = ITEM_TYPE_CLUBCOVER, CLUB_C = ITEM_TYPE_CLUBCOVER, ACCESSORY = ITEM_TYPE_CLUBCOVER, GLOBES = ITEM_TYPE_CLUBCOVER,
 		eITEM_TYPE_ZZWU_COVER = ITEM_TYPE_CLUBCOVER,
 		MAX = ITEM_TYPE_MAX, ITEM_MAX = ITEM_TYPE_MAX,
+		// the message boxes' names: gear that shows a grade, the kinds a sell request goes by, and
+		// the chance coin, which is no inventory kind
+		EQUIP = ITEM_TYPE_GOLFBAG, OBJECT = ITEM_TYPE_CLUBCOVER, EQUIP_GLOVE = ITEM_TYPE_GOLFBAG, EQUIP_BALL = ITEM_TYPE_CLUBCOVER,
+		ITEM_TYPE_COIN = ITEM_TYPE_MAX + 1, COIN = ITEM_TYPE_COIN,
 
 	}
 
@@ -882,6 +886,13 @@ namespace gs
 		eTPYE_ITEM = REWARD_ITEM,
 		eTPYE_DRINK = REWARD_DRINK,
 		eTPYE_EXP = REWARD_EXP,
+
+		// the reward icons' and names' kinds: money by its name (star, coin, heart, gold), trophies
+		// and medals; NONE for no reward, STAMINA for the drink
+		REWARD_MONEY_CASH = REWARD_SP, REWARD_MONEY_COIN = REWARD_COIN, REWARD_MONEY_HEART = REWARD_DRINK, REWARD_MONEY_GOLD = REWARD_GP,
+		REWARD_TROPHY = eTPYE_ETERNIUM_ITEM + 1,
+		REWARD_MEDAL,
+		NONE = REWARD_COUNT, STAMINA = REWARD_DRINK,
 	}
 		public enum eDAYOFWEEK
 	{
