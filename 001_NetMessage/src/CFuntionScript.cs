@@ -8,6 +8,9 @@ public class CFunctionSetEntity
 	public float m_fValue;
 	public int m_nMinLV;
 	public int m_nMaxLV;
+	// the period it is in force; without one, always
+	public System.DateTime m_StartTime = System.DateTime.MinValue;
+	public System.DateTime m_EndTime = System.DateTime.MaxValue;
 }
 
 /// <summary>
@@ -58,6 +61,8 @@ public class CFunctionScript
 				if ( false == float.TryParse( element.GetAttribute( "Value" ), out (entity.m_fValue) ) ) return false;
 				if ( false == int.TryParse( element.GetAttribute( "Min_LV" ), out (entity.m_nMinLV) ) ) return false;
 				if ( false == int.TryParse( element.GetAttribute( "Max_LV" ), out (entity.m_nMaxLV) ) ) return false;
+				if ( element.HasAttribute( "Start_Time" ) ) entity.m_StartTime = System.DateTime.Parse( element.GetAttribute( "Start_Time" ) );
+				if ( element.HasAttribute( "End_Time" ) ) entity.m_EndTime = System.DateTime.Parse( element.GetAttribute( "End_Time" ) );
 
 				// Duplicate keys keep the first row; later ones are skipped.
 				if ( false == m_CFunctionSetData.ContainsKey( entity.m_tUIProvision ) )
@@ -79,6 +84,18 @@ public class CFunctionScript
 	{
 		// The level bounds are inclusive; an unknown key counts as inactive.
 		if ( m_CFunctionSetData.ContainsKey(UIProvision) && level >= m_CFunctionSetData[UIProvision].m_nMinLV && level <= m_CFunctionSetData[UIProvision].m_nMaxLV )
+		{
+			return m_CFunctionSetData[UIProvision].m_bActive;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Whether the function is on at the given time (within its period).
+	/// </summary>
+	public bool GetActive(string UIProvision, System.DateTime time)
+	{
+		if ( m_CFunctionSetData.ContainsKey(UIProvision) && time >= m_CFunctionSetData[UIProvision].m_StartTime && time <= m_CFunctionSetData[UIProvision].m_EndTime )
 		{
 			return m_CFunctionSetData[UIProvision].m_bActive;
 		}

@@ -41,7 +41,7 @@ public class UI_EventBar : GuiControl
 
         mBGImg = TaiManager.Instance.GetInfo("ios_img_notice_eventbg");
         EventBarSetData data = Singleton<EventBarMgr>.Instance.GetCurData();        
-        mBanner = TaiManager.Instance.GetInfo(data.mImageName);
+        mBanner = TaiManager.Instance.GetInfo(data.mImgArea);
 
         mGaugeBG = TaiManager.Instance.GetInfo("ios_img_notice_eventbg_info");
         mGaugeBG_Before = TaiManager.Instance.GetInfo("ios_img_notice_eventbg_info_before");
@@ -339,9 +339,9 @@ public class UI_EventBar : GuiControl
            mRect.y + mRect.height * 0.4f > position.y)
         {
             EventBarSetData data = Singleton<EventBarMgr>.Instance.GetCurData();
-            if(data.mUseLink == true)
+            if(data.mWebLink == true)
             {
-                Application.OpenURL(data.mLinkAddress);
+                Application.OpenURL(data.mWebLinkAddress);
             }
            
         }

@@ -18,7 +18,7 @@ public class GuiOneShotAni : GuiControl
 	/// optionally destroys itself.
 	/// </summary>
 	public GuiOneShotAni (GuiControl parent, string aniName, Vector2 aniPos, 
-	                      FuncAfterOneShotAni funcAfterAni, bool bLoop = false,
+	                      FuncAfterOneShotAni funcAfterAni = null, bool bLoop = false,
 	                      int loopCount = 0, bool IsLoopDestroy = true)
 	{
 		OriginalInfo rt = OriginalInfo.zero;

@@ -684,7 +684,7 @@ public class UI_MenuBottom : GuiControl
 		_texTimeBG        = TaiManager.Instance.GetInfo("ios_img_main_drink_timebg");
 		_texDrinkEvent = TaiManager.Instance.GetInfo("ios_img_main_drink_timebg_event");
 
-		new UI_MainMenuBottomCash(this, "ios_btn_result_cash+_normal", "ios_btn_result_cash+_click", TextureMgr.AlignOPT.LEFT_TOP, 12, 145 - fOffsety, EHTYPE.EH_UNKNOWN);
+		new UI_MenuBottomCash(this, "ios_btn_result_cash+_normal", "ios_btn_result_cash+_click", TextureMgr.AlignOPT.LEFT_TOP, 12, 145 - fOffsety, EHTYPE.EH_UNKNOWN);
 		new UI_MenuBottomGalrarexAdBtn(this, 0, 37 - fOffsety);
 
 		{
