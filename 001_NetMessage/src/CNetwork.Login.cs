@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Interface;
 using NetMessage;
+using DRATADEXHub2Plugin;
 
 /// <summary>
 /// The login sequence: auth server (key and game server address), game login, character info
@@ -103,7 +104,7 @@ public partial class CNetwork : Singleton<CNetwork>
         LoginData loginData = Singleton<LoginData>.Instance;
         loginData.SetGameKey(msg.authKey);
         loginData.securityKey = msg.securityKey;
-        Singleton<RoomManager>.Instance.MyPlayer.UniqueID = msg.uniqueId;
+        Singleton<RoomManager>.Instance.MyPlayer.SetUniqueID(msg.uniqueId);
         Singleton<TimeManager>.Instance.SetStartTime(msg.systemDate);
 
         GAME_REQ_CHAR_INFO();

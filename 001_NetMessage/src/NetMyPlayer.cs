@@ -12,6 +12,8 @@ public class NetMyPlayer : NetPlayerBase
     protected bool m_bMyPlayer = false; //내 플레이어(로그인 플레이어)
 
     public CHAR_INFO_ m_MyInfo = new CHAR_INFO_();
+    // the fashion slots the server tells at login
+    public FashionSlotData m_kFashionSlotData = new FashionSlotData();
     /// <summary>
     /// Indexed by SKILL; setters reject values of 26 and up, so the enum must stay below 26
     /// entries.
