@@ -915,6 +915,10 @@ namespace gs
 		eHUB_JOIN,
 		eGUEST_REGIST,
 		eFRIEND_ADD,
+		// the hub benefit box's kinds: after a Facebook login, for joining the hub, or none given
+		BenefitFaceBookLogin,
+		NONE,
+		BenefitJoinHub = eHUB_JOIN,
 	}
 
 }
