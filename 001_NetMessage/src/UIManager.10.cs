@@ -1,4 +1,3 @@
-
 /// <summary>
 /// The popup before a game mode is entered.
 /// </summary>
