@@ -67,6 +67,7 @@ public partial class CNetwork : Singleton<CNetwork>
     public bool RefreshHold
     {
         get { return m_bRefreshHold; }
+        set { m_bRefreshHold = value; }
     }
 
     #region Connect

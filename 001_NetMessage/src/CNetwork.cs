@@ -717,7 +717,7 @@ public partial class CNetwork : Singleton<CNetwork>
 	msg.ParseByteStream(ref packet.data);
 	// error
 
-	if (msg.err != (int)ErrorCheck.SUCCESS)
+	if (msg.err != (int)eNETWORK_ERROR_MSG.NONE)
 	{
 	    Singleton<LogManager>.Instance.LogUnity("ANS GAME_REQ_SET_CHAR_ABILITY ERROR : " + msg.err);
 	    return;
@@ -738,7 +738,7 @@ public partial class CNetwork : Singleton<CNetwork>
 	msg.ParseByteStream(ref packet.data);
 	// On failure the waiting room is reset and the start button enabled again so the player can
 	// retry. Success does nothing here.
-	if (msg.err != (int)ErrorCheck.SUCCESS)
+	if (msg.err != (int)eNETWORK_ERROR_MSG.NONE)
 	{
 	    CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(msg, msg.err));
 

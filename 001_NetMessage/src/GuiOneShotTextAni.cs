@@ -24,7 +24,7 @@ public class GuiOneShotTextAni : GuiControl
 
 	private float				mYpos;
 		
-	public GuiOneShotTextAni (GuiControl parent, string smallTxt, string bigTxt, Color32 color, int ticks, FuncAfterOneShotAni funcAfterAni, float ypos = 0)
+	public GuiOneShotTextAni (GuiControl parent, string smallTxt, string bigTxt, Color32 color, int ticks, FuncAfterOneShotAni funcAfterAni = null, float ypos = 0)
 	{
 		mBG = TaiManager.Instance.GetInfo ("ios_ingame_text_back");
 		
