@@ -341,7 +341,7 @@ public class HallOfFameManager : Singleton<HallOfFameManager>
                 {
                     IconData kIconData = Singleton<IconManager>.Instance.GetIconData(aReward.m_nRewardValue);
                     if (kIconData != null)
-                        kIcon = kIconData.m_IconImg;
+                        kIcon = TaiManager.Instance.GetInfo(kIconData.m_strIconImg.Replace(".png", string.Empty));
                 }
                 break;
         }

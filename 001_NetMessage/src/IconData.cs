@@ -23,7 +23,4 @@ public class IconData
     
     public string m_strIconImgListMember;
     public string m_strIconImgListMemberOn;  
-
-    // the old GUI draws the icon from the texture atlas
-    public TexInfo m_IconImg { get { return TaiManager.Instance.GetInfo(m_strIconImg.Replace(".png", string.Empty)); } }
 }
