@@ -764,6 +764,10 @@ namespace gs
 
 		REWARD_COUNT,
 
+		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
+		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
+		USER_GAMECOIN = REWARD_COIN, PRODUCE_DRINK = REWARD_DRINK, PRODUCE_STAR = REWARD_SP,
+
 	}
 		public enum eDAYOFWEEK
 	{
