@@ -1,0 +1,15 @@
+/// <summary>
+/// Hole out at the value or fewer strokes against par.
+/// </summary>
+public class QuestTypeHoleOut : QuestTypeBase
+{
+    public QuestTypeHoleOut(int value, int round, int count)
+        : base(value, round, count)
+    {
+    }
+
+    protected override bool IsMatch(int value)
+    {
+        return value <= m_nValue;
+    }
+}
