@@ -280,6 +280,17 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
         return string.Format("country/region_flag_idx{0:000}", flagIndex);
     }
 
+    /// <summary>
+    /// One language button per language, perRow to a row, starting at (marginX, marginY).
+    /// </summary>
+    public void BatchLocalizingButton(GuiControl parent, UI_OptionLanguageBtn[] buttons, float marginX, float offsetX, float marginY, float offsetY, int perRow)
+    {
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            buttons[i] = new UI_OptionLanguageBtn(parent, (NetMessage.eLANGUAGE_CODE)i, marginX + offsetX * (i % perRow), marginY + offsetY * (i / perRow));
+        }
+    }
+
     public void BuildFontLocale()
     {
         string locale = string.Empty;

@@ -783,6 +783,11 @@ namespace gs
 		FRIDAY,
 		SATURDAY,
 		DAYOFWEEK_MAX,
+
+		// spellings the data and screens use: the short day names, and one value past the days for
+		// "every day" (what an unknown name also gives)
+		SUN = SUNDAY, MON = MONDAY, TUE = TUESDAY, WED = WEDNESDAY, THU = THURSDAY, FRI = FRIDAY, SAT = SATURDAY,
+		MAX = DAYOFWEEK_MAX, WEEK_MAX = DAYOFWEEK_MAX, ALL = DAYOFWEEK_MAX, EVERY = DAYOFWEEK_MAX, EVERYDAY = DAYOFWEEK_MAX,
 	}
 
 	public enum eBENEFIT_CONFIRM_TYPE

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// A language button of the option panel. The button of the current language is disabled;
+/// clicking another asks the server to switch, and the texts reload when it answers.
+/// </summary>
+public class UI_OptionLanguageBtn : UI_GameInfoBtn
+{
+	// each language named in its own words
+	private static readonly string[] LANGUAGE_NAME = { "한국어", "日本語", "简体中文", "繁體中文", "English", "Français", "Deutsch" };
+
+	public NetMessage.eLANGUAGE_CODE m_eLocale;
+
+	public UI_OptionLanguageBtn(GuiControl parent, NetMessage.eLANGUAGE_CODE eLocale, float marginx, float marginy)
+	: base(parent, "ios_btn_setting_toggle_off", "ios_btn_setting_toggle_off", GetName(eLocale),
+			"font30", Color.black, Color.white, TextureMgr.AlignOPT.LEFT_TOP,
+			marginx, marginy, ConstEHeader.EHTYPE.BTN_COMMON_ALERT_YES, 0.733333337f)
+	{
+		m_eLocale = eLocale;
+
+		mDisableImageName = TaiManager.Instance.GetInfo("ios_btn_setting_toggle_on");
+
+		OriginalInfo mControlRt = TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_TOP, marginx, marginy, (float)mTexInfo.Width, (float)mTexInfo.Height);
+		Init(parent, mControlRt);
+	}
+
+	public static string GetName(NetMessage.eLANGUAGE_CODE eLocale)
+	{
+		int index = (int)eLocale;
+		return (index >= 0 && index < LANGUAGE_NAME.Length) ? LANGUAGE_NAME[index] : eLocale.ToString();
+	}
+
+	public override void ClickAction()
+	{
+		UI_OptionGameOptionPanel panel = py as UI_OptionGameOptionPanel;
+		if (panel != null)
+			panel.OnClickLanguage(m_eLocale);
+	}
+}
