@@ -38,6 +38,12 @@ public class UI_AlarmBase_UGUI : UIBase
         mPosY += mSafeAreaRectY;
     }
 
+    // the alarms ServerAlarmMgr opens: their go and cancel actions are their own
+    public void Init(ANNOUNCE_INFO announceinfo, bool myinfo)
+    {
+        Init(announceinfo, myinfo, null, null);
+    }
+
     public virtual void Init(ANNOUNCE_INFO announceinfo, bool myinfo, UnityEngine.Events.UnityAction goAction, UnityEngine.Events.UnityAction cancelAction, int idx = 1)
     {
         // Starts at -mPosY and tweens to 0 over 0.5s.
