@@ -182,6 +182,34 @@ namespace gs
             return kVector.x.ToString() + "," + kVector.y.ToString();
         }
 
+        /// <summary>
+        /// "x,y,width,height", with or without brackets; a value that does not parse leaves the
+        /// rect as it was.
+        /// </summary>
+        public static bool ParseRect(string strValue, ref Rect kRect)
+        {
+            strValue = strValue.Replace("(", string.Empty);
+            strValue = strValue.Replace(")", string.Empty);
+
+            string[] splitValue = strValue.Split(',');
+            if (4 != splitValue.Length)
+            {
+                return false;
+            }
+
+            float[] value = new float[4];
+            for (int i = 0; i < 4; i++)
+            {
+                if (false == float.TryParse(splitValue[i], out value[i]))
+                {
+                    return false;
+                }
+            }
+
+            kRect = new Rect(value[0], value[1], value[2], value[3]);
+            return true;
+        }
+
 
         /// <summary>
         /// Writes the length first, then each value, each followed by a space. For example, { 1, -2
