@@ -296,8 +296,8 @@ public class DailyManager : Singleton<DailyManager>
     /// </summary>
     public bool Parse(string strFile)
     {
-        XMLDoc ui = TabledataManager.Instance.FileOpen(strFile);
-        if (ui == null)
+        XMLDoc ui = new XMLDoc(strFile, false);
+        if (ui.FileNotFount)
         {
             Debug.LogError("cannot file .....!! DailyManager::Parse: " + strFile);
             return false;
@@ -356,8 +356,7 @@ public class DailyManager : Singleton<DailyManager>
                     }
                     catch (Exception)
                     {
-                        MessageLog.Instance.Add("DailyManager data error");
-                        MessageLog.Instance.CreateLogFile();
+                        Singleton<LogManager>.Instance.LogError("DailyManager data error");
                         return false;
                     }
                 }

@@ -107,6 +107,12 @@ public class XMLDoc
         }
     }
 
+    // the document is let go once its tables are read
+    public void Clear()
+    {
+        mXMLDoc.RemoveAll();
+    }
+
     public XmlNodeList SelectNodes(string name)
     {
         return mXMLDoc.SelectNodes(name);

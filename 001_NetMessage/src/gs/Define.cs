@@ -767,6 +767,9 @@ namespace gs
 		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
 		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
 		USER_GAMECOIN = REWARD_COIN, PRODUCE_DRINK = REWARD_DRINK, PRODUCE_STAR = REWARD_SP,
+		// and the daily bonus tables: a coupon item is a kind of its own
+		EXP = REWARD_EXP, ITEM = REWARD_ITEM, GP = REWARD_GP, COIN = REWARD_COIN, CASH = REWARD_SP, FATIGUE_RECHARGE = REWARD_DRINK,
+		ITEM_COUPON = REWARD_COUNT + 1,
 
 	}
 		public enum eDAYOFWEEK
