@@ -770,6 +770,8 @@ namespace gs
 		// and the daily bonus tables: a coupon item is a kind of its own
 		EXP = REWARD_EXP, ITEM = REWARD_ITEM, GP = REWARD_GP, COIN = REWARD_COIN, CASH = REWARD_SP, FATIGUE_RECHARGE = REWARD_DRINK,
 		ITEM_COUPON = REWARD_COUNT + 1,
+		// the world match rewards: star is SP
+		REWARD_STAR = REWARD_SP,
 
 	}
 		public enum eDAYOFWEEK
