@@ -1,122 +1,141 @@
 using UnityEngine;
+using NetMessage;
 
 /// <summary>
-/// An announcement bar at the top of the old GUI screen: who did it, the category's text and, for
-/// others' announcements, a go button. It stays for the category's view time (or mViewTime set by
-/// the alarm) and then goes. ServerAlarmMgr shows one at a time; alarms with their own buttons
-/// (invites) draw them themselves.
+/// Announcement banner of the old GUI (the uGUI twin is UI_AlarmBase_UGUI). It slides in from the
+/// screen edge, stays mViewTime milliseconds, slides back and destroys itself. While it is up it
+/// is the alarm manager's UIControl, which holds back the next alarm. OK runs OKClicked and closes
+/// it. The big window (the invites) has its own buttons and draws them itself, so it gets no OK
+/// button; nor does the player's own announcement.
 /// </summary>
 public class UI_AlarmBase : GuiControl
 {
-	protected const int VIEWTIME = 5;
+    protected TexInfo mBGImg;
+    protected ANNOUNCE_INFO mAnnounceInfo;
+    protected bool mMyInfo;
+    protected AlarmData mAlarmData;
 
-	protected NetMessage.ANNOUNCE_INFO mAnnounceInfo;
-	protected bool mMyInfo;
-	protected string mNick = string.Empty;
-	protected string mLevel = string.Empty;
-	// milliseconds
-	protected int mViewTime = VIEWTIME * 1000;
-	protected TexInfo mBGImg;
-	// the category's text, filled in by SetData
-	protected string mInfoText = string.Empty;
+    /// Hold time in milliseconds, read when the slide-in ends (subclasses may set it in their
+    /// constructors).
+    protected int mViewTime;
+    protected string mNick;
+    protected int mLevel;
 
-	private bool mOwnButton;
-	private int mElapsed = 0;
-	private UI_TextBtnMiddle mGoBtn = null;
+    private float mStartYPos;
+    private float mMoveDist;
+    private int mState;
+    private Rect mSafeAreaRect;
 
-	public UI_AlarmBase(GuiControl parent, NetMessage.ANNOUNCE_INFO announceinfo, bool myinfo, bool bOwnButton)
-	{
-		mBGImg = TaiManager.Instance.GetInfo("ios_img_toppush_bg");
-		OriginalInfo rt = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_TOP, 0f, 0f, (float)mBGImg.Width, (float)mBGImg.Height);
-		Init(parent, rt);
-		SetLayer(3);
+    public UI_AlarmBase(GuiControl parent, ANNOUNCE_INFO announceinfo, bool myinfo, bool bigwindow)
+    {
+        mBGImg = TaiManager.Instance.GetInfo(bigwindow ? "ios_img_top_popupbg2" : "ios_img_top_popupbg");
+        mSafeAreaRect = CUtil.Instance.GetSafeAreaRect_UGUI();
+        float height = (mBGImg != null ? mBGImg.Height : 100f) * TextureMgr.Instance.SCALE + mSafeAreaRect.y;
+        float width = mBGImg != null ? mBGImg.Width : 960f;
+        OriginalInfo rect = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_BOT, 0, -height, width, height);
+        Init(parent, rect);
 
-		mAnnounceInfo = announceinfo;
-		mMyInfo = myinfo;
-		mOwnButton = bOwnButton;
-		mNick = CUtilPlugin.Instance.MakeString(announceinfo.loginId);
-		mLevel = string.Format(LocalizedMgr.Instance.GetLocalText("SOURCECODE_2406"), announceinfo.level);
+        mAnnounceInfo = announceinfo;
+        mMyInfo = myinfo;
+        mNick = CUtilPlugin.Instance.MakeString(announceinfo.loginId);
+        mLevel = announceinfo.level;
 
-		AlarmData data = Singleton<ServerAlarmMgr>.Instance.GetData((NetMessage.eSUCCESS_CATEGORY)announceinfo.type);
-		if (data != null)
-			mViewTime = (int)(data.viewTime * 1000);
+        mAlarmData = ServerAlarmMgr.Instance.GetData((eSUCCESS_CATEGORY)announceinfo.type);
+        mViewTime = mAlarmData != null ? mAlarmData.viewTime * 1000 : 5000;
 
-		if (!mOwnButton && !mMyInfo)
-		{
-			string strBtn = (data != null && data.guideActive) ? LocalizedMgr.Instance.GetLocalText(data.btnText) : LocalizedMgr.Instance.GetLocalText("SOURCECODE_72");
-			mGoBtn = new UI_TextBtnMiddle(this, "ios_btn_toppush2_normal", "ios_btn_toppush2_click", strBtn, "ok", TextureMgr.AlignOPT.RIGHT_TOP, 62.0f, 24.0f, 0.85f);
-		}
+        SetData();
 
-		Singleton<ServerAlarmMgr>.Instance.UIControl = this;
+        mStartYPos = mRect.y;
+        mMoveDist = Screen.height - height;
+        mState = 0;
 
-		SetData();
-	}
+        if (!myinfo && !bigwindow)
+        {
+            string title = (mAlarmData != null && mAlarmData.guideActive)
+                ? LocalizedMgr.Instance.GetLocalText(mAlarmData.btnText)
+                : LocalizedMgr.Instance.GetLocalText("SOURCECODE_1324");
+            new UI_TextBtn(this, "ios_btn_toppush_normal", "ios_btn_toppush_click", title, "OK",
+                TextureMgr.AlignOPT.RIGHT_TOP, 20.0f, 15.0f, false, 1.0f);
+        }
 
-	/// <summary>
-	/// The alarm's own text from the announcement.
-	/// </summary>
-	protected virtual void SetData()
-	{
-	}
+        ServerAlarmMgr.Instance.UIControl = this;
+        GuiManager.Instance.Canvas.SetLayerSort();
+    }
 
-	/// <summary>
-	/// The category's first (idx 1) or second text.
-	/// </summary>
-	protected string GetAlarmText(int idx = 1)
-	{
-		AlarmData data = Singleton<ServerAlarmMgr>.Instance.GetData((NetMessage.eSUCCESS_CATEGORY)mAnnounceInfo.type);
-		if (data == null)
-			return string.Empty;
-		return LocalizedMgr.Instance.GetLocalText(idx == 1 ? data.text1 : data.text2);
-	}
+    public override void Update(int timeElapsed)
+    {
+        base.Update(timeElapsed);
 
-	protected string GetItemName(int itemId)
-	{
-		ItemBase item = Singleton<ItemManager>.Instance.GetItem(itemId);
-		return item != null ? LocalizedMgr.Instance.GetLocalText(item.m_strName) : string.Empty;
-	}
+        if (mState == 0 && mMoveDist <= mRect.y)
+        {
+            float y = mRect.y - 0.3f * timeElapsed;
+            if (y <= mMoveDist)
+            {
+                y = mMoveDist;
+                mState = 1;
+                ScheduleMgr.Instance.AddFunc(ReserveState, mViewTime, false);
+            }
+            ResetPosition(new Vector2(mRect.x, y));
+        }
+        if (mState == 2 && mStartYPos >= mRect.y)
+        {
+            float y = mRect.y + 0.3f * timeElapsed;
+            if (y >= mStartYPos)
+            {
+                y = mStartYPos;
+                Destroy(false);
+            }
+            ResetPosition(new Vector2(mRect.x, y));
+        }
+    }
 
-	/// <summary>
-	/// The go button: where the announcement leads.
-	/// </summary>
-	protected virtual void OKClicked()
-	{
-	}
+    private void ReserveState()
+    {
+        mState = 2;
+    }
 
-	public override void Update(int timeElapsed)
-	{
-		base.Update(timeElapsed);
+    /// Background, then the announcer's level and nickname at the left; the text goes right of
+    /// them (x 220 in the subclasses).
+    public override void Draw(Material mat)
+    {
+        if (mBGImg != null)
+            TextureMgr.Instance.DrawInfo(mBGImg, new Vector2(mRect.x, mRect.y),
+                new Rect(0.0f, 0.0f, mBGImg.Width, mBGImg.Height + mSafeAreaRect.y),
+                Vector2.one, Color.white, TextureMgr.AlignOPT.LEFT_TOP);
 
-		mElapsed += timeElapsed;
-		if (mElapsed >= mViewTime)
-			Destroy(false);
-	}
+        float sc = TextureMgr.Instance.SCALE;
+        TextureMgr.Instance.DrawFont("font20", mRect.x + 20.0f * sc, mRect.y + 30.0f * sc,
+            string.Format(LocalizedMgr.Instance.GetLocalText("SOURCECODE_2406"), mLevel),
+            Color.white, TextureMgr.AlignOPT.LEFT_MID);
+        TextureMgr.Instance.DrawFont("font20", mRect.x + 20.0f * sc, mRect.y + 55.0f * sc,
+            mNick, Color.white, TextureMgr.AlignOPT.LEFT_MID);
 
-	public override void Draw(Material mat)
-	{
-		TextureMgr.Instance.DrawInfo(mBGImg, new Vector2(mRect.x, mRect.y), Vector2.one, Color.white, TextureMgr.AlignOPT.LEFT_TOP);
-		TextureMgr.Instance.DrawFont("font20", mRect.x + 66.0f * GuiControl.SCALE, mRect.y + 22.0f * GuiControl.SCALE, mLevel + " " + mNick, gs.gsColor.Orange, TextureMgr.AlignOPT.LEFT_MID, 0, 0.85f);
-		if (!string.IsNullOrEmpty(mInfoText))
-			TextureMgr.Instance.DrawFont("font20", mRect.x + 220.0f * GuiControl.SCALE, mRect.y + 40.0f * GuiControl.SCALE, mInfoText, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 0.85f);
-		if (mGoBtn != null)
-			mGoBtn.Draw(mat);
-	}
+        base.Draw(mat);
+    }
 
-	protected override void RunEvent(GuiControl sender, string args)
-	{
-		base.RunEvent(sender, args);
+    protected override void RunEvent(GuiControl sender, string args)
+    {
+        if (args == "OK")
+        {
+            OKClicked();
+            Destroy(false);
+        }
+    }
 
-		if (args == "ok")
-		{
-			OKClicked();
-			Destroy(false);
-		}
-	}
+    /// Fills the subclass's text from mAnnounceInfo; runs at the end of the constructor's set-up,
+    /// before the slide starts.
+    protected virtual void SetData()
+    {
+    }
 
-	public override void onDestroy()
-	{
-		if (Singleton<ServerAlarmMgr>.Instance.UIControl == this)
-			Singleton<ServerAlarmMgr>.Instance.UIControl = null;
-		base.onDestroy();
-	}
+    protected virtual void OKClicked()
+    {
+    }
+
+    public override void onDestroy()
+    {
+        if (ServerAlarmMgr.Instance.UIControl == this)
+            ServerAlarmMgr.Instance.UIControl = null;
+        base.onDestroy();
+    }
 }
