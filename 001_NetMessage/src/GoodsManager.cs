@@ -119,4 +119,18 @@ public class GoodsManager : Singleton<GoodsManager>
 		if (kGoods.m_nBuyLimitedItemCount <= 0)
 			kGoods.m_bSell = false;
 	}
+
+	/// <summary>
+	/// The goods of the hot category (BUY_CATEGORY_HOT) that sell the item (memberships are sold
+	/// this way); null when there are none.
+	/// </summary>
+	public GoodsBase GetHotCategoryGoodsByItemID(int iItemID)
+	{
+		foreach (GoodsBase kGoods in m_dicGoods.Values)
+		{
+			if (kGoods.m_iItemID == iItemID && kGoods.m_eBuyCategory == BUY_CATEGORY_TYPE.BUY_CATEGORY_HOT)
+				return kGoods;
+		}
+		return null;
+	}
 }
