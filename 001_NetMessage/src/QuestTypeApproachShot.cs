@@ -1,17 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// Stop a shot this close (m) to the hole cup or closer.
+/// Stop the ball within the value (metres) of the hole.
 /// </summary>
 public class QuestTypeApproachShot : QuestTypeBase
 {
-    public QuestTypeApproachShot(float fValue, int nRound, int nCount)
-        : base(fValue, nRound, nCount)
+    private float m_fDistance;
+
+    public QuestTypeApproachShot(float value, int round, int count)
+        : base((int)value, round, count)
     {
+        m_fDistance = value;
     }
 
-    protected override bool IsSuccess(Vector3 vBall)
+    public override int CheckQuestProgress(Vector3 ballPos)
     {
-        return Vector3.Distance(vBall, CTerrain.Instance().GetHoleCupPos()) <= m_fValue;
+        float fDist = CUtilPlugin.Instance.GetDistXZ(ballPos, CTerrain.Instance().GetHoleCupPos());
+        return fDist <= m_fDistance ? ProgressCount + 1 : ProgressCount;
     }
 }

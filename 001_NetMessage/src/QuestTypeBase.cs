@@ -1,29 +1,33 @@
 using UnityEngine;
 
 /// <summary>
-/// The progress of one quest: how many times its condition was met and whether that reaches the
-/// count the quest asks for. Each kind of quest says what meets its condition; the values come
-/// from the game (rank, score, a shot ...).
+/// The progress of one quest: how many times its condition has been met (ProgressCount) of the
+/// count it needs. Each kind of quest compares what the round reports (a rank, a score, a shot)
+/// with its value; the quest counts only in its round (0: every round).
 /// </summary>
 public class QuestTypeBase
 {
-    protected float m_fValue;       // the quest's target value
-    protected int m_nRound;         // the round it is played in (0 = any)
-    protected int m_nCount;         // times the condition must be met
-    protected int m_nProgressCount = 0;
-    protected int m_nPreProgressCount = 0;
+    protected int m_nValue;
+    protected int m_nRound;
+    protected int m_nCount;
+
+    private int m_nProgressCount = 0;
+    private int m_nPreProgressCount = 0;
+
+    // the result of a tutorial quest (1 cleared)
+    protected int m_nTutorialClear = 0;
 
     public QuestData.eTutorialType TutorialType = QuestData.eTutorialType.NORMAL;
 
-    public QuestTypeBase(float fValue, int nRound, int nCount)
+    public QuestTypeBase(int value, int round, int count)
     {
-        m_fValue = fValue;
-        m_nRound = nRound;
-        m_nCount = (nCount < 1) ? 1 : nCount;
+        m_nValue = value;
+        m_nRound = round;
+        m_nCount = count;
     }
 
     /// <summary>
-    /// Setting it keeps the value it had as PreProgressCount.
+    /// Setting it keeps the value it had in PreProgressCount.
     /// </summary>
     public int ProgressCount
     {
@@ -40,80 +44,82 @@ public class QuestTypeBase
         get { return m_nPreProgressCount; }
     }
 
-    // Whether one game value meets the condition.
-    protected virtual bool IsSuccess(int nValue)
+    public int TutorialClear
     {
-        return false;
-    }
-
-    protected virtual bool IsSuccess(float fValue)
-    {
-        return IsSuccess((int)fValue);
-    }
-
-    protected virtual bool IsSuccess(Vector3 vValue)
-    {
-        return false;
-    }
-
-    /// <summary>
-    /// The progress after this value: one more when it meets the condition.
-    /// </summary>
-    public virtual int CheckQuestProgress(int nValue)
-    {
-        return IsSuccess(nValue) ? m_nProgressCount + 1 : m_nProgressCount;
-    }
-
-    public virtual int CheckQuestProgress(float fValue)
-    {
-        return IsSuccess(fValue) ? m_nProgressCount + 1 : m_nProgressCount;
-    }
-
-    public virtual int CheckQuestProgress(Vector3 vValue)
-    {
-        return IsSuccess(vValue) ? m_nProgressCount + 1 : m_nProgressCount;
-    }
-
-    /// <summary>
-    /// 1 when the progress reaches the quest's count, else 0.
-    /// </summary>
-    public virtual int CheckQuestClear(int nProgress)
-    {
-        return (nProgress >= m_nCount) ? 1 : 0;
-    }
-
-    // A tutorial quest keeps its progress at once.
-    public virtual void CheckTutorialProgress(int nValue)
-    {
-        ProgressCount = CheckQuestProgress(nValue);
-    }
-
-    public virtual void CheckTutorialProgress(Vector3 vValue)
-    {
-        ProgressCount = CheckQuestProgress(vValue);
+        get { return m_nTutorialClear; }
     }
 
     public virtual bool IsEnableQuest()
     {
-        return true;
+        if (m_nRound <= 0)
+            return true;
+
+        NetMessage.ROOM_INFO kRoom = Singleton<RoomManager>.Instance.RoomInfo;
+        return kRoom == null || kRoom.roundIdx + 1 == m_nRound;
     }
 
     /// <summary>
-    /// A tutorial quest starts over when it is set up.
+    /// The progress after a report: one more when the report meets the condition.
+    /// </summary>
+    public virtual int CheckQuestProgress(int value)
+    {
+        return IsMatch(value) ? ProgressCount + 1 : ProgressCount;
+    }
+
+    public virtual int CheckQuestProgress(float value)
+    {
+        return CheckQuestProgress((int)value);
+    }
+
+    public virtual int CheckQuestProgress(Vector3 value)
+    {
+        return ProgressCount;
+    }
+
+    protected virtual bool IsMatch(int value)
+    {
+        return value == m_nValue;
+    }
+
+    /// <summary>
+    /// 1 once the progress has reached the count, else 0.
+    /// </summary>
+    public virtual int CheckQuestClear(int progress)
+    {
+        return progress >= m_nCount ? 1 : 0;
+    }
+
+    public virtual void CheckTutorialProgress(int value)
+    {
+        m_nTutorialClear = IsMatch(value) ? 1 : 0;
+    }
+
+    public virtual void CheckTutorialProgress(Vector3 value)
+    {
+        m_nTutorialClear = CheckQuestProgress(value) > ProgressCount ? 1 : 0;
+    }
+
+    /// <summary>
+    /// Starts a tutorial quest afresh.
     /// </summary>
     public virtual void MakeQuest()
     {
-        ResetQuestProgress();
+        m_nTutorialClear = 0;
+        ProgressCount = 0;
     }
 
     public virtual void ResetQuestProgress()
     {
+        m_nTutorialClear = 0;
         m_nProgressCount = 0;
         m_nPreProgressCount = 0;
     }
 
+    /// <summary>
+    /// Forgets what a round kept (the counts stay).
+    /// </summary>
     public virtual void ClearQuestType()
     {
-        ResetQuestProgress();
+        m_nTutorialClear = 0;
     }
 }

@@ -1,15 +1,16 @@
 /// <summary>
-/// Hole out at this score or under on consecutive holes: a hole over it starts the run again.
+/// Hole out at the value or fewer strokes against par on holes in a row: a worse hole starts the
+/// run again.
 /// </summary>
 public class QuestTypeContinueHoleOut : QuestTypeBase
 {
-    public QuestTypeContinueHoleOut(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeContinueHoleOut(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    public override int CheckQuestProgress(int nValue)
+    public override int CheckQuestProgress(int value)
     {
-        return (nValue <= m_fValue) ? m_nProgressCount + 1 : 0;
+        return value <= m_nValue ? ProgressCount + 1 : 0;
     }
 }

@@ -1,15 +1,15 @@
 /// <summary>
-/// Hit this share of fairways (percent) or more.
+/// Hit the fairway on the value percent of the long holes or more.
 /// </summary>
 public class QuestTypeFairway : QuestTypeBase
 {
-    public QuestTypeFairway(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeFairway(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue >= m_fValue;
+        return value >= m_nValue;
     }
 }

@@ -1,23 +1,15 @@
 /// <summary>
-/// Play the hole with this item (club, golf bag or use item) equipped.
+/// Play the hole with the item of the value equipped.
 /// </summary>
 public class QuestTypeItemEquipCheck : QuestTypeBase
 {
-    public QuestTypeItemEquipCheck(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeItemEquipCheck(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nItemID)
+    protected override bool IsMatch(int value)
     {
-        InvenManager kInven = Singleton<InvenManager>.Instance;
-        if (kInven.GetEquipClubItemId() == nItemID || kInven.GetEquipGolfBagItemId() == nItemID)
-            return true;
-        foreach (NetMessage.eUSEITEM_TYPE eType in System.Enum.GetValues(typeof(NetMessage.eUSEITEM_TYPE)))
-        {
-            if (kInven.GetEquipUseItemId(eType) == nItemID)
-                return true;
-        }
-        return false;
+        return value == m_nValue;
     }
 }

@@ -1,15 +1,15 @@
 /// <summary>
-/// Leave the ball on the green this close (average over the round) or closer.
+/// Leave the ball, on average, within the value of the pin once on the green.
 /// </summary>
 public class QuestTypeNearPin : QuestTypeBase
 {
-    public QuestTypeNearPin(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeNearPin(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue <= m_fValue;
+        return value <= m_nValue;
     }
 }

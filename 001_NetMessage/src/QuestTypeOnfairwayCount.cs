@@ -1,21 +1,21 @@
 /// <summary>
-/// Land on the fairway this many times in the game; the count kept by the game record is judged.
+/// Hit the fairway the value times in the round: cleared by the round's fairway count.
 /// </summary>
 public class QuestTypeOnfairwayCount : QuestTypeBase
 {
-    public QuestTypeOnfairwayCount(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeOnfairwayCount(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    // The progress shown is the game's fairway count.
-    public override int CheckQuestProgress(int nValue)
+    // the value itself is reported; the count comes from the round's record
+    public override int CheckQuestProgress(int value)
     {
         return Singleton<GameHistoryManager>.Instance.m_sGameRecord.fairwayCnt;
     }
 
-    public override int CheckQuestClear(int nFairwayCount)
+    public override int CheckQuestClear(int fairwayCount)
     {
-        return (nFairwayCount >= m_fValue) ? 1 : 0;
+        return fairwayCount >= m_nValue ? 1 : 0;
     }
 }

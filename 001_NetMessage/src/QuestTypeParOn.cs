@@ -1,15 +1,15 @@
 /// <summary>
-/// Reach this share of greens in regulation (percent) or more.
+/// Reach the green in regulation on the value percent of the holes or more.
 /// </summary>
 public class QuestTypeParOn : QuestTypeBase
 {
-    public QuestTypeParOn(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeParOn(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue >= m_fValue;
+        return value >= m_nValue;
     }
 }

@@ -1,15 +1,15 @@
 /// <summary>
-/// Finish the round at this score or under.
+/// Finish the round at the value or fewer strokes against par.
 /// </summary>
 public class QuestTypeScore : QuestTypeBase
 {
-    public QuestTypeScore(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeScore(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue <= m_fValue;
+        return value <= m_nValue;
     }
 }

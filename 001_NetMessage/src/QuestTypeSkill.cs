@@ -1,15 +1,15 @@
 /// <summary>
-/// Use this skill (0: any skill).
+/// Use the skill of the value.
 /// </summary>
 public class QuestTypeSkill : QuestTypeBase
 {
-    public QuestTypeSkill(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeSkill(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue > 0 && (m_fValue == 0 || nValue == (int)m_fValue);
+        return value == m_nValue;
     }
 }

@@ -1,15 +1,15 @@
 /// <summary>
-/// Use this item in the round.
+/// Use the item of the value in the round.
 /// </summary>
 public class QuestTypeUseItemCheck : QuestTypeBase
 {
-    public QuestTypeUseItemCheck(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeUseItemCheck(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue != 0 && nValue == (int)m_fValue;
+        return value == m_nValue;
     }
 }

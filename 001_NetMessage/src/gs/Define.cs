@@ -901,6 +901,15 @@ namespace gs
 		REWARD_TROPHY = eTPYE_ETERNIUM_ITEM + 1,
 		REWARD_MEDAL,
 		NONE = REWARD_COUNT, STAMINA = REWARD_DRINK,
+		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
+		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
+		USER_GAMECOIN = REWARD_COIN, PRODUCE_DRINK = REWARD_DRINK, PRODUCE_STAR = REWARD_SP,
+		// and the daily bonus tables: a coupon item is a kind of its own
+		EXP = REWARD_EXP, ITEM = REWARD_ITEM, GP = REWARD_GP, COIN = REWARD_COIN, CASH = REWARD_SP, FATIGUE_RECHARGE = REWARD_DRINK,
+		ITEM_COUPON = REWARD_MEDAL + 1,
+		// the world match rewards: star is SP
+		REWARD_STAR = REWARD_SP,
+
 	}
 		public enum eDAYOFWEEK
 	{
@@ -916,6 +925,11 @@ namespace gs
 		FRIDAY,
 		SATURDAY,
 		DAYOFWEEK_MAX,
+
+		// spellings the data and screens use: the short day names, and one value past the days for
+		// "every day" (what an unknown name also gives)
+		SUN = SUNDAY, MON = MONDAY, TUE = TUESDAY, WED = WEDNESDAY, THU = THURSDAY, FRI = FRIDAY, SAT = SATURDAY,
+		MAX = DAYOFWEEK_MAX, WEEK_MAX = DAYOFWEEK_MAX, ALL = DAYOFWEEK_MAX, EVERY = DAYOFWEEK_MAX, EVERYDAY = DAYOFWEEK_MAX,
 	}
 
 	public enum eBENEFIT_CONFIRM_TYPE
