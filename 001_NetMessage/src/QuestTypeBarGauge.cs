@@ -1,15 +1,15 @@
 /// <summary>
-/// Stop the power bar at this percent or more.
+/// Stop the power bar at the value percent or more.
 /// </summary>
 public class QuestTypeBarGauge : QuestTypeBase
 {
-    public QuestTypeBarGauge(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeBarGauge(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue >= m_fValue;
+        return value >= m_nValue;
     }
 }

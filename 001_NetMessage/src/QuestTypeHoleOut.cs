@@ -1,15 +1,15 @@
 /// <summary>
-/// Hole out at this score or under.
+/// Hole out at the value or fewer strokes against par.
 /// </summary>
 public class QuestTypeHoleOut : QuestTypeBase
 {
-    public QuestTypeHoleOut(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeHoleOut(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue <= m_fValue;
+        return value <= m_nValue;
     }
 }

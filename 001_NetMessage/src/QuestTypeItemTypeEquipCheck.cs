@@ -1,15 +1,15 @@
 /// <summary>
-/// Play the hole with a use item of this kind equipped.
+/// Play the hole with an item of the kind of the value equipped.
 /// </summary>
 public class QuestTypeItemTypeEquipCheck : QuestTypeBase
 {
-    public QuestTypeItemTypeEquipCheck(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeItemTypeEquipCheck(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nUseItemType)
+    protected override bool IsMatch(int value)
     {
-        return Singleton<InvenManager>.Instance.GetEquipUse((NetMessage.eUSEITEM_TYPE)nUseItemType) != null;
+        return value == m_nValue;
     }
 }

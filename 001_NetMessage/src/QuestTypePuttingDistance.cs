@@ -1,15 +1,15 @@
 /// <summary>
-/// Hole a putt from this distance (m) or farther.
+/// Hole a putt from the value or farther.
 /// </summary>
 public class QuestTypePuttingDistance : QuestTypeBase
 {
-    public QuestTypePuttingDistance(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypePuttingDistance(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(float fDistance)
+    protected override bool IsMatch(int value)
     {
-        return fDistance > 0f && fDistance >= m_fValue;
+        return value >= m_nValue;
     }
 }

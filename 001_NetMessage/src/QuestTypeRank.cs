@@ -1,15 +1,15 @@
 /// <summary>
-/// Finish the round at this rank or better.
+/// Finish the round at the rank of the value or better.
 /// </summary>
 public class QuestTypeRank : QuestTypeBase
 {
-    public QuestTypeRank(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeRank(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue <= m_fValue;
+        return value > 0 && value <= m_nValue;
     }
 }

@@ -1,15 +1,15 @@
 /// <summary>
-/// Catch this zone of the swing gauge.
+/// Catch the impact zone of the value with a shot (putts do not count).
 /// </summary>
 public class QuestTypeShotZone : QuestTypeBase
 {
-    public QuestTypeShotZone(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeShotZone(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue == (int)m_fValue;
+        return value == m_nValue;
     }
 }

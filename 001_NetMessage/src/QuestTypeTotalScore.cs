@@ -1,15 +1,15 @@
 /// <summary>
-/// Total this score over the game or under.
+/// Finish with a total score of the value or less.
 /// </summary>
 public class QuestTypeTotalScore : QuestTypeBase
 {
-    public QuestTypeTotalScore(int nValue, int nRound, int nCount)
-        : base(nValue, nRound, nCount)
+    public QuestTypeTotalScore(int value, int round, int count)
+        : base(value, round, count)
     {
     }
 
-    protected override bool IsSuccess(int nValue)
+    protected override bool IsMatch(int value)
     {
-        return nValue <= m_fValue;
+        return value <= m_nValue;
     }
 }

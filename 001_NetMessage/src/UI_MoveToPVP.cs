@@ -1,10 +1,44 @@
 /// <summary>
-/// Asks whether to go to the PvP match the announcement tells of; yes leaves the room for it.
+/// The old GUI follow-up bar of a match-win alarm: go to the game modes, where the match is.
 /// </summary>
-public class UI_MoveToPVP : UI_MessageBoxOKCancel
+public class UI_MoveToPVP : UI_AlarmBase
 {
-    public UI_MoveToPVP(GuiControl parent, NetMessage.ANNOUNCE_INFO announceInfo)
-        : base(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2252"), ConstEHeader.EHTYPE.GAMEMODE_PVP_OK, ConstEHeader.EHTYPE.ExceptionHandle)
-    {
-    }
+	private string mText = string.Empty;
+
+	public UI_MoveToPVP(GuiControl parent, NetMessage.ANNOUNCE_INFO announceinfo)
+		: base(parent, announceinfo, false, false)
+	{
+	}
+
+	// the category's second text asks whether to go
+	protected override void SetData()
+	{
+		mText = AlarmText(2);
+	}
+
+	protected override void OKClicked()
+	{
+		if (Singleton<RoomManager>.Instance.IsMultiGame())
+		{
+			Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
+		}
+		CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_GAMEMODE, string.Empty);
+	}
+
+	// the category's first or second text
+	private string AlarmText(int idx)
+	{
+		AlarmData data = ServerAlarmMgr.Instance.GetData((NetMessage.eSUCCESS_CATEGORY)mAnnounceInfo.type);
+		if (data == null)
+			return string.Empty;
+		return LocalizedMgr.Instance.GetLocalText(idx == 1 ? data.text1 : data.text2);
+	}
+
+
+	public override void Draw(UnityEngine.Material mat)
+	{
+		base.Draw(mat);
+		float sc = TextureMgr.Instance.SCALE;
+		TextureMgr.Instance.DrawFont("font20", mRect.x + 220.0f * sc, mRect.y + 40.0f * sc, mText, UnityEngine.Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 0.85f);
+	}
 }

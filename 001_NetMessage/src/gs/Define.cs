@@ -802,6 +802,10 @@ namespace gs
 		// the locker's names: clubs, bags and covers share the "goods" inventory, use items are "items", storage is ETC
 		GOODS = ITEM_TYPE_CLUB, ITEM = ITEM_TYPE_USE, GOLFWARE = ITEM_TYPE_GOLFBAG, WEAR_UPPER = ITEM_TYPE_GOLFBAG,
 		MATERIAL = ITEM_TYPE_USE, STORAGE = ITEM_TYPE_ETC, SPECIAL = ITEM_TYPE_MAX,
+		// the message boxes' names: gear that shows a grade, the kinds a sell request goes by, and
+		// the chance coin, which is no inventory kind
+		EQUIP = ITEM_TYPE_GOLFBAG, OBJECT = ITEM_TYPE_CLUBCOVER, EQUIP_GLOVE = ITEM_TYPE_GOLFBAG, EQUIP_BALL = ITEM_TYPE_CLUBCOVER,
+		ITEM_TYPE_COIN = ITEM_TYPE_MAX + 1, COIN = ITEM_TYPE_COIN,
 
 	}
 
@@ -890,6 +894,22 @@ namespace gs
 		eTPYE_ITEM = REWARD_ITEM,
 		eTPYE_DRINK = REWARD_DRINK,
 		eTPYE_EXP = REWARD_EXP,
+
+		// the reward icons' and names' kinds: money by its name (star, coin, heart, gold), trophies
+		// and medals; NONE for no reward, STAMINA for the drink
+		REWARD_MONEY_CASH = REWARD_SP, REWARD_MONEY_COIN = REWARD_COIN, REWARD_MONEY_HEART = REWARD_DRINK, REWARD_MONEY_GOLD = REWARD_GP,
+		REWARD_TROPHY = eTPYE_ETERNIUM_ITEM + 1,
+		REWARD_MEDAL,
+		NONE = REWARD_COUNT, STAMINA = REWARD_DRINK,
+		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
+		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
+		USER_GAMECOIN = REWARD_COIN, PRODUCE_DRINK = REWARD_DRINK, PRODUCE_STAR = REWARD_SP,
+		// and the daily bonus tables: a coupon item is a kind of its own
+		EXP = REWARD_EXP, ITEM = REWARD_ITEM, GP = REWARD_GP, COIN = REWARD_COIN, CASH = REWARD_SP, FATIGUE_RECHARGE = REWARD_DRINK,
+		ITEM_COUPON = REWARD_MEDAL + 1,
+		// the world match rewards: star is SP
+		REWARD_STAR = REWARD_SP,
+
 	}
 		public enum eDAYOFWEEK
 	{
@@ -905,6 +925,11 @@ namespace gs
 		FRIDAY,
 		SATURDAY,
 		DAYOFWEEK_MAX,
+
+		// spellings the data and screens use: the short day names, and one value past the days for
+		// "every day" (what an unknown name also gives)
+		SUN = SUNDAY, MON = MONDAY, TUE = TUESDAY, WED = WEDNESDAY, THU = THURSDAY, FRI = FRIDAY, SAT = SATURDAY,
+		MAX = DAYOFWEEK_MAX, WEEK_MAX = DAYOFWEEK_MAX, ALL = DAYOFWEEK_MAX, EVERY = DAYOFWEEK_MAX, EVERYDAY = DAYOFWEEK_MAX,
 	}
 
 	public enum eBENEFIT_CONFIRM_TYPE
@@ -912,6 +937,10 @@ namespace gs
 		eHUB_JOIN,
 		eGUEST_REGIST,
 		eFRIEND_ADD,
+		// the hub benefit box's kinds: after a Facebook login, for joining the hub, or none given
+		BenefitFaceBookLogin,
+		NONE,
+		BenefitJoinHub = eHUB_JOIN,
 	}
 
 }

@@ -65,6 +65,8 @@ namespace gs
 
 		public static Color PistachioGreen = new Color(0.58f, 0.77f, 0.45f, 1f);
 
+		public static Color Lemon = new Color(1f, 0.97f, 0.45f, 1f);
+
 
 		/// <summary>
 		/// nItemRank must be 0 to 4, or the array lookup throws IndexOutOfRangeException.
