@@ -21,9 +21,9 @@ public class CClubOptionTypeEntity
 	public System.Single m_fValue;			// 능력의 수량 혹은 비율
 	public System.Collections.Generic.List<System.Int32> m_lstCourseID;   // 코스 index
 
-	public gs.CLUBTYPE m_eClubType = gs.CLUBTYPE.MAX_COUNT;					// 사용 가능한 Club
-	public gs.TERRAINGROUP m_eTerrainGroup = gs.TERRAINGROUP.eCOUNT;		// 적용되는 지형 패널티 존
-	public gs.SKILL m_eSkillType = gs.SKILL.MAX_COUNT;		// 클래스 스킬 종류 
+	public gs.CLUBTYPE m_eClubType = gs.CLUBTYPE.CT_COUNT;					// 사용 가능한 Club
+	public gs.TERRAINGROUP m_eTerrainGroup = gs.TERRAINGROUP.TG_COUNT;		// 적용되는 지형 패널티 존
+	public gs.SKILL m_eSkillType = gs.SKILL.SKILL_COUNT;		// 클래스 스킬 종류 
 	public gs.GPSHOTRESULTTYPE m_eGPSHOTRESULTTYPE;							// 클래스 스킬 적용되는 상태
 	public NetMessage.eETCITEM_TYPE m_ePouchType = NetMessage.eETCITEM_TYPE.MAX_COUNT;	// 가방 종류
 

@@ -451,7 +451,7 @@ public class CPhysics
 		}
 
 		var clubGroup = CUtil.Instance.GetClubGroup(clubtype);
-		var isPutting = clubGroup == NetMessage.eEQ_CLUB_TYPE.ETC_3;
+		var isPutting = clubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER;
 		m_pBall.StartInitialStatus(targetpos, yangle, xzangle, speed, tspinamount, sspinamount, isPutting);
 		
 		m_nBallTraceOffset = 0;
@@ -1740,7 +1740,7 @@ public class CPhysics
 				bool bLongPutt = (dist>5)? true : false;
 
 				if (m_pPlayer.GetUseItemEffectValue(NetMessage.eITEM_EFFECT_TYPE.IEFT37) > 0 &&
-					(transval <= -2 || bLongPutt || (m_pPlayer.GetClubGroup() != NetMessage.eEQ_CLUB_TYPE.ETC_3 && m_pPlayer.GetBallTerrainType() != gs.TERRAINTYPE.TT_FAIRWAY)))
+					(transval <= -2 || bLongPutt || (m_pPlayer.GetClubGroup() != NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER && m_pPlayer.GetBallTerrainType() != gs.TERRAINTYPE.TT_FAIRWAY)))
 					m_eCurBallEffect = gs.INGAMEEFFECT.IGE_HOLE_GHOST;
 				else if (transval <= -3)
 					m_eCurBallEffect = (bLongPutt)? gs.INGAMEEFFECT.IGE_HOLE_EAGLELONG : gs.INGAMEEFFECT.IGE_HOLE_EAGLE;

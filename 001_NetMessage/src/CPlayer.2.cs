@@ -51,7 +51,7 @@ public partial class CPlayer : CPlayerBase {
 				if( m_fNextAnimationTime > 0.0f ) {
 					m_fNextAnimationTime = Mathf.Max(0.0f,m_fNextAnimationTime-runtime);
 				}
-                if (m_eClubGroup == eEQ_CLUB_TYPE.WOOD || m_eClubGroup == eEQ_CLUB_TYPE.IRON)
+                if (m_eClubGroup == eEQ_CLUB_TYPE.EQ_WOODS || m_eClubGroup == eEQ_CLUB_TYPE.IRON)
                 {
                     if (IsTShot() && m_fNextAnimationTime == 0.0f) {
                         PlaySecondStandAnimation();
@@ -121,7 +121,7 @@ public partial class CPlayer : CPlayerBase {
                 // ball. The flag makes it play once per swing.
                 if (m_fSwingTime > fImpactTime-0.1f && !m_bSwingSoundPlayed) {
                     m_bSwingSoundPlayed = true;
-					if( m_eClubGroup != eEQ_CLUB_TYPE.SAND && m_eClubGroup != eEQ_CLUB_TYPE.PUTTER ) {
+					if( m_eClubGroup != eEQ_CLUB_TYPE.EQ_WEDGE && m_eClubGroup != eEQ_CLUB_TYPE.PUTTER ) {
 						Singleton<EffectSoundManager>.Instance.PlayOneShot("ES_Swing",1.0f);	
 					}
                 }

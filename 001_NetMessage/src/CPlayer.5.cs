@@ -568,7 +568,7 @@ public partial class CPlayer : CPlayerBase
 
     public bool IsPutting()
     {
-        return m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.CLUB_PUTTER;
+        return m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER;
     }
 
     public bool IsAutoPutting()
@@ -854,7 +854,7 @@ public partial class CPlayer : CPlayerBase
 		    float dist  = GetClubPhysicalDist(clubtype);
 			float orig	= GetClubPhysicalDist(clubtype);
 			
-			if (CUtil.Instance.GetClubGroup(clubtype) == NetMessage.eEQ_CLUB_TYPE.CLUB_PUTTER)
+			if (CUtil.Instance.GetClubGroup(clubtype) == NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER)
 			{
 			}
 			else
@@ -950,7 +950,7 @@ public partial class CPlayer : CPlayerBase
 			
 			float dist				= GetMaxClubPhysicalDist(clubtype);
 			
-			if (CUtil.Instance.GetClubGroup(clubtype) == NetMessage.eEQ_CLUB_TYPE.CLUB_PUTTER)
+			if (CUtil.Instance.GetClubGroup(clubtype) == NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER)
 			{
 			}
 			else
@@ -1029,7 +1029,7 @@ public partial class CPlayer : CPlayerBase
 		
 		NetMessage.eEQ_CLUB_TYPE eClubGroup = CUtil.Instance.GetClubGroup(clubtype);
 		
-		if (eClubGroup == NetMessage.eEQ_CLUB_TYPE.CLUB_PUTTER)
+		if (eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER)
 		{
 			dist = gs.CConst.CLUBMINDIST[(int)clubtype];
 		}
@@ -1059,7 +1059,7 @@ public partial class CPlayer : CPlayerBase
 		
 		NetMessage.eEQ_CLUB_TYPE eClubGroup = CUtil.Instance.GetClubGroup(clubtype);
 		
-		if (eClubGroup == NetMessage.eEQ_CLUB_TYPE.CLUB_PUTTER)
+		if (eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER)
 		{
 			dist = gs.CConst.CLUBMINDIST[(int)clubtype];
 		}

@@ -437,7 +437,7 @@ public partial class CPlayer : CPlayerBase
         // Only the active player refreshes the target, putting aids, club model, gauge and stance.
         if (m_bActive)
         {
-            Target.Instance.Enable(m_bMyPlayer && m_eClubGroup != eEQ_CLUB_TYPE.PT);
+            Target.Instance.Enable(m_bMyPlayer && m_eClubGroup != eEQ_CLUB_TYPE.EQ_PUTTER);
             m_pSceneMainGame.EnablePuttingGrid(IsPuttingGridOn());
             CPuttingLine.Instance.Enable(m_bMyPlayer && IsPutting());
             // Your own player fades to 0.1 while putting manually. The model is opaque otherwise.

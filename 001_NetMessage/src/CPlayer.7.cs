@@ -270,7 +270,7 @@ public partial class CPlayer : CPlayerBase
 				{
 					CameraManager.Instance.ChangeState("FixedCamera");
 				}
-				Target.Instance.Enable(m_eClubGroup != eEQ_CLUB_TYPE.ECT_PUTTER);
+				Target.Instance.Enable(m_eClubGroup != eEQ_CLUB_TYPE.EQ_PUTTER);
 				EnableShadowRender(true);
 				if (Singleton<TutorialManager>.Instance.IsTutorialPlaying())
 				{
@@ -369,7 +369,7 @@ public partial class CPlayer : CPlayerBase
 				{
 					PlayShotSound();
 				}
-				if (m_eClubGroup != eEQ_CLUB_TYPE.ECT_PUTTER)
+				if (m_eClubGroup != eEQ_CLUB_TYPE.EQ_PUTTER)
 				{
 					if (m_eBallTerrainGroup == TERRAINGROUP.TG_GREEN)
 					{

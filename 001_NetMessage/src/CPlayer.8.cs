@@ -580,7 +580,7 @@ public partial class CPlayer : CPlayerBase
 				distanceError = Mathf.Sin(randomAngle * CConst.D2R) * randomScale * perfectRatio;
 				shotDist *= distRatio + distanceError;
 				directionOffset = Mathf.Atan(horizontalError) * CConst.R2D;
-				if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.WOODIRON)
+				if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_WOODS)
 				{
 					addedSideSpin += horizontalError * 4000f;
 				}
@@ -616,7 +616,7 @@ public partial class CPlayer : CPlayerBase
 				}
 				shotDist *= distRatio + distanceError;
 				directionOffset = Mathf.Atan(horizontalError) * CConst.R2D;
-				if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.WOODIRON)
+				if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_WOODS)
 				{
 					addedSideSpin += horizontalError * 4000f;
 				}
@@ -698,7 +698,7 @@ public partial class CPlayer : CPlayerBase
 				MISSSHOT missshot = MISSSHOT.MISSSHOT_JUMPBALL;
 				if (isEarly)
 				{
-					if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.WOODIRON)
+					if (clubGroup == NetMessage.eEQ_CLUB_TYPE.DRIVER || clubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_WOODS)
 					{
 						if (missRoll < 40)
 						{

@@ -129,7 +129,7 @@ public partial class CPlayer : CPlayerBase
             Singleton<EffectSoundManager>.Instance.PlayOneShot("ES_Impact_Miss", 1.0f);
         else if (m_eClubGroup == eEQ_CLUB_TYPE.DRIVER)
             Singleton<EffectSoundManager>.Instance.PlayOneShot((int)eImpactZone <= 2 ? "ES_Impact_DriverGood" : "ES_Impact_DriverNormal", 1.0f);
-        else if (m_eClubGroup == eEQ_CLUB_TYPE.WOOD)
+        else if (m_eClubGroup == eEQ_CLUB_TYPE.EQ_WOODS)
             Singleton<EffectSoundManager>.Instance.PlayOneShot((int)eImpactZone <= 2 ? "ES_Impact_WoodGood" : "ES_Impact_WoodNormal", 1.0f);
         else if (m_eClubGroup == eEQ_CLUB_TYPE.IRON)
             Singleton<EffectSoundManager>.Instance.PlayOneShot((int)eImpactZone <= 2 ? "ES_Impact_IronGood" : "ES_Impact_IronNormal", 1.0f);
@@ -217,7 +217,7 @@ public partial class CPlayer : CPlayerBase
         return GetAnimationName(eAni);
     }
 
-    public void PlayStandAnimation(bool crossfade)
+    public void PlayStandAnimation(bool crossfade = false)
     {
         if (!m_bResourceLoaded)
             return;

@@ -11,8 +11,8 @@ public class CPlayerBase : MonoBehaviour
 	protected GameObject m_sPlayerObject = null;
 	protected int m_nPlayerType = -1;
 	private bool m_bFashionChanged = false;
-	private int[] m_nFashionMeshType = new int[(int)FASHIONTYPE.MAX_FASHION];
-	private int[] m_nFashionTextureType = new int[(int)FASHIONTYPE.MAX_FASHION];
+	private int[] m_nFashionMeshType = new int[(int)FASHIONTYPE.FT_COUNT];
+	private int[] m_nFashionTextureType = new int[(int)FASHIONTYPE.FT_COUNT];
 	private int m_nSkinColorType = 1;
 	private bool m_bSkinColorChanged = false;
 	private string[] m_sAnimationName = new string[(int)PLAYERANIMATION.PA_COUNT];
@@ -186,7 +186,7 @@ public class CPlayerBase : MonoBehaviour
 		if( m_bResourceLoaded )
 		{
 			Transform[] bones = m_sPlayerObject.GetComponentsInChildren<Transform>();
-			for( int i = 0; i < (int)FASHIONTYPE.MAX_FASHION; i++ )
+			for( int i = 0; i < (int)FASHIONTYPE.FT_COUNT; i++ )
 			{
 				CPlayerManager.GeneratePlayerFashion( m_nPlayerType, (gs.FASHIONTYPE)i, m_nFashionMeshType[i], m_nFashionTextureType[i], m_nFashionMeshType[(int)FASHIONTYPE.FT_FACE], m_nFashionMeshType[(int)FASHIONTYPE.FT_HAIR], m_nFashionTextureType[(int)FASHIONTYPE.FT_HAIR],
 					m_sPlayerObject, bones, false );

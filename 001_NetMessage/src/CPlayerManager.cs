@@ -168,7 +168,7 @@ public static class CPlayerManager
 		string HairMeshString = string.Format("M{0:00}", Mathf.Max(1, hairmeshtype));
 		string HairTextureString = string.Format("T{0:00}", Mathf.Max(1, hairtexturetype));
 				
-		string HairPartName = PlayerTypeMeshTexture + HairMeshString + HairTextureString + CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.HAIR];
+		string HairPartName = PlayerTypeMeshTexture + HairMeshString + HairTextureString + CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.FT_HAIR];
 		
 		string FashionPartMeshName = string.Empty;
 		string FashionPartTextureName = string.Empty;
@@ -180,21 +180,21 @@ public static class CPlayerManager
 		// A hat's mesh is chosen per hair mesh ("H" plus the hair index), so the hat fits the
 		// hairstyle. FashionNameString is then switched to the hair model name. This makes the
 		// renderer scan below match and replace the existing hair object rather than another hat.
-		if (fashiontype == FASHIONTYPE.HAT)
+		if (fashiontype == FASHIONTYPE.FT_CAP)
 		{
 			string hairpartname = string.Format("H{0:00}", Mathf.Max(1, hairmeshtype));
-			FashionPartMeshName = PlayerTypeMeshTexture + FashionMeshString + CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.HAIR] + hairpartname;
+			FashionPartMeshName = PlayerTypeMeshTexture + FashionMeshString + CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.FT_HAIR] + hairpartname;
 			FashionPartTextureName = PlayerTypeMeshTexture + FashionMeshString + FashionTextureString + FashionNameString;
-			FashionNameString = CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.HAIR];
+			FashionNameString = CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.FT_HAIR];
 		}
-		else if (fashiontype == FASHIONTYPE.SKIN)
+		else if (fashiontype == FASHIONTYPE.FT_FACE)
 		{
 			// The skin part takes its mesh from the face index rather than fashionmeshtype, and
 			// its texture uses the face index with "T01".
 			FashionPartMeshName = PlayerTypeMeshTexture + FaceNameString + CConst.FASHIONTYPEMODELNAME[(int)fashiontype];
 			FashionPartTextureName = PlayerTypeMeshTexture + FaceNameString + HairNegativeString + FashionNameString;
 		}
-		else if (fashiontype == FASHIONTYPE.GOGGLES)
+		else if (fashiontype == FASHIONTYPE.FT_GLASS)
 		{
 			FashionPartMeshName = PlayerTypeMeshTexture + FashionMeshString + CConst.FASHIONTYPEMODELNAME[(int)fashiontype];
 			FashionPartTextureName = PlayerTypeMeshTexture + FashionMeshString + FashionTextureString + "PY";
@@ -218,7 +218,7 @@ public static class CPlayerManager
 			// These accessory types are optional. A missing asset is logged and skipped, and for
 			// these types there is no retry with index 1.
 			if(fashiontype == FASHIONTYPE.HEAD 
-			   || fashiontype == FASHIONTYPE.GOGGLES
+			   || fashiontype == FASHIONTYPE.FT_GLASS
 			   || fashiontype == FASHIONTYPE.NECKLACE
 			   || fashiontype == FASHIONTYPE.BRACELET)
 			{
@@ -241,19 +241,19 @@ public static class CPlayerManager
 				FashionMeshString = string.Format("M{0:00}", fashionmeshtype);
 				FashionTextureString = string.Format("T{0:00}", fashiontexturetype);
 				
-				if(fashiontype == FASHIONTYPE.HAT)
+				if(fashiontype == FASHIONTYPE.FT_CAP)
 				{
 					string hairpartname = string.Format("H{0:00}", Mathf.Max(1, hairmeshtype));
-					FashionPartMeshName = PlayerTypeMeshTexture + FashionMeshString + CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.HAIR] + hairpartname;
+					FashionPartMeshName = PlayerTypeMeshTexture + FashionMeshString + CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.FT_HAIR] + hairpartname;
 					FashionPartTextureName = PlayerTypeMeshTexture + FashionMeshString + FashionTextureString + FashionNameString;
-					FashionNameString = CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.HAIR];
+					FashionNameString = CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.FT_HAIR];
 				}
-				else if (fashiontype == FASHIONTYPE.SKIN)
+				else if (fashiontype == FASHIONTYPE.FT_FACE)
 				{
 					FashionPartMeshName = PlayerTypeMeshTexture + FaceNameString + CConst.FASHIONTYPEMODELNAME[(int)fashiontype];
 					FashionPartTextureName = PlayerTypeMeshTexture + FaceNameString + HairNegativeString + FashionNameString;
 				}
-				else if (fashiontype == FASHIONTYPE.GOGGLES)
+				else if (fashiontype == FASHIONTYPE.FT_GLASS)
 				{
 					FashionPartMeshName = PlayerTypeMeshTexture + FashionMeshString + CConst.FASHIONTYPEMODELNAME[(int)fashiontype];
 					FashionPartTextureName = PlayerTypeMeshTexture + FashionMeshString + FashionTextureString + "PY";
@@ -271,11 +271,11 @@ public static class CPlayerManager
 		// Goggles go further even without a prefab, so that stale goggle renderers are still
 		// destroyed by the scan below. A missing required part with both loads failed skips
 		// everything.
-		if (PartObject != null || fashiontype == FASHIONTYPE.GOGGLES)
+		if (PartObject != null || fashiontype == FASHIONTYPE.FT_GLASS)
 		{
 			bool LoadInspector = false;
 			
-			if( fashiontype == FASHIONTYPE.GOGGLES )
+			if( fashiontype == FASHIONTYPE.FT_GLASS )
 			{
 				// Goggles are rigid MeshRenderers parented to the head bone. Every other part is a
 				// SkinnedMeshRenderer that is rebound to the base skeleton.
@@ -406,7 +406,7 @@ public static class CPlayerManager
 					{
 						Texture MainTex;
 
-						if(fashiontype == FASHIONTYPE.HAT)
+						if(fashiontype == FASHIONTYPE.FT_CAP)
 						{
 							MainTex = ResourceLoader.Load("Textures/Character/" + PlayerTypeMeshTexture + " CAP_SUNGLASS/" + FashionPartTextureName) as Texture;
 						}
@@ -425,7 +425,7 @@ public static class CPlayerManager
 						
 						// Only cloth materials on a CLOTH part get a normal map, loaded under the
 						// "N01" part name.
-						if( matitem.name.ToUpper().StartsWith("CLOTH_") && fashiontype == FASHIONTYPE.CLOTH ){
+						if( matitem.name.ToUpper().StartsWith("CLOTH_") && fashiontype == FASHIONTYPE.FT_BODY ){
 							Texture NormalTex = ResourceLoader.Load("Textures/Character/" + PlayerTypeMeshTexture + "/" + FashionPartName) as Texture;
 							if( null == NormalTex ){
 								NormalTex = ResourceLoader.Load("Textures/Character/Basic/" + PlayerTypeMeshTexture + "/" + FashionPartName) as Texture;
@@ -486,17 +486,17 @@ public static class CPlayerManager
 			// This reads the HAIR slot into facemeshtype and facetextutetype. These are passed to
 			// GeneratePlayerFashion in its hair mesh and hair texture positions, while bodyMesh
 			// fills the face position.
-			int facemeshtype = fashionmeshtype[(int)FASHIONTYPE.HAIR];
-			int facetextutetype = fashiontexturetype[(int)FASHIONTYPE.HAIR];
+			int facemeshtype = fashionmeshtype[(int)FASHIONTYPE.FT_HAIR];
+			int facetextutetype = fashiontexturetype[(int)FASHIONTYPE.FT_HAIR];
 
 			// A body index of 0 or less falls back to 1. The body texture is always 1.
-			int bodyMesh = fashionmeshtype[(int)FASHIONTYPE.SKIN] > 0 ? fashionmeshtype[(int)FASHIONTYPE.SKIN] : 1;
+			int bodyMesh = fashionmeshtype[(int)FASHIONTYPE.FT_FACE] > 0 ? fashionmeshtype[(int)FASHIONTYPE.FT_FACE] : 1;
 			int bodyTextute =  1;
 
 
 			string BodyMeshString = string.Format("M{0:00}", bodyMesh);
 			string BodyTextureString = string.Format("T{0:00}", bodyTextute);
-			string BodyPartName = CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.SKIN];
+			string BodyPartName = CConst.FASHIONTYPEMODELNAME[(int)FASHIONTYPE.FT_FACE];
 			
 
 
@@ -543,7 +543,7 @@ public static class CPlayerManager
 
 			// Relies on the FASHIONTYPE values from CLOTH through GOGGLES being contiguous, and on
 			// both index arrays covering GOGGLES.
-			for (FASHIONTYPE i = FASHIONTYPE.CLOTH; i <= FASHIONTYPE.GOGGLES; i++)
+			for (FASHIONTYPE i = FASHIONTYPE.FT_BODY; i <= FASHIONTYPE.FT_GLASS; i++)
 			{
 				GeneratePlayerFashion(playertype, i, fashionmeshtype[(int)i], fashiontexturetype[(int)i], bodyMesh, facemeshtype, facetextutetype, PlayerBaseObject, PlayerBaseTransforms, true);
 			}
@@ -735,7 +735,7 @@ public static class CPlayerManager
 
 		if (MyPlayer)
 		{
-			CharInfo charinfo = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
+			CHAR_INFO_ charinfo = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
 			playertype = Singleton<CreateChar2Mgr>.Instance.GetCharacterTypeFromArray(charinfo.charType);
 			// During intro step 1, when the intro tour list has more than two entries, the local
 			// player is shown as array character type 2 whatever type they chose.
@@ -1656,7 +1656,7 @@ public static class CPlayerManager
 		int maxDistance = -1;
 		for (NetPlayerBase player = Singleton<RoomManager>.Instance.GetFirstPlayer(); player != null; player = Singleton<RoomManager>.Instance.GetNextPlayer())
 		{
-			short[] fDist = player.GetJoinInfo().ability.ability;
+			short[] fDist = player.GetJoinInfo().ability;
 			byte fdLevel = player.GetJoinInfo().level;
 			int iDist = (int)CStatData.Instance.GetAbilityDriverDistanceMeter(fDist, fdLevel);
 			maxDistance = Mathf.Max(maxDistance, iDist);

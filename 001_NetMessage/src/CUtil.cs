@@ -48,30 +48,25 @@ public class CUtil
     protected int m_nLastSelectedIndexDesc = 0;
 
     /// <summary>
-    /// Two client types, CT_IRON and CT_50_IRON, map to the same server type. The reverse lookup in
-    /// GetClientClubType cannot tell them apart.
+    /// One server club type for each client club, so GetClientClubType finds the club back.
     /// </summary>
     private Dictionary<gs.CLUBTYPE, NetMessage.eCLUB_TYPE> SERVERCLUBTYPEDICTIONARY = new Dictionary<gs.CLUBTYPE, NetMessage.eCLUB_TYPE>(new CLUBTYPEComparer()) { 
-        { gs.CLUBTYPE.CT_DRIVER,    NetMessage.eCLUB_TYPE.BLUE_DRIVER }, 
-        { gs.CLUBTYPE.CT_WOOD,      NetMessage.eCLUB_TYPE.BLUE_3_WOOD }, 
-        { gs.CLUBTYPE.CT_FW_WOOD,   NetMessage.eCLUB_TYPE.BLUE_4_WOOD},
-        { gs.CLUBTYPE.CT_UTILITY,   NetMessage.eCLUB_TYPE.BLUE_5_UTILITY }, 
-        { gs.CLUBTYPE.CT_UTILITY2,  NetMessage.eCLUB_TYPE.BLUE_4_UTILITY }, 
-        { gs.CLUBTYPE.CT_IRON,      NetMessage.eCLUB_TYPE.BLUE_5_IRON },
-        { gs.CLUBTYPE.CT_50_IRON,   NetMessage.eCLUB_TYPE.BLUE_5_IRON },
-        { gs.CLUBTYPE.CT_IRON6,     NetMessage.eCLUB_TYPE.BLUE_6_IRON },
-        { gs.CLUBTYPE.CT_IRON7,     NetMessage.eCLUB_TYPE.BLUE_7_IRON },
-        { gs.CLUBTYPE.CT_IRON8,     NetMessage.eCLUB_TYPE.BLUE_8_IRON },
-        { gs.CLUBTYPE.CT_IRON9,     NetMessage.eCLUB_TYPE.BLUE_9_IRON},
-        { gs.CLUBTYPE.CT_PITCHING,  NetMessage.eCLUB_TYPE.BLUE_P_IRON},
-        { gs.CLUBTYPE.CT_AW,        NetMessage.eCLUB_TYPE.BLUE_A_IRON},
-        { gs.CLUBTYPE.CT_GAPPING,   NetMessage.eCLUB_TYPE.BLUE_G_IRON},
-        { gs.CLUBTYPE.CT_SW,        NetMessage.eCLUB_TYPE.BLUE_S_WEDGE},
-        { gs.CLUBTYPE.CT_WEDGE,     NetMessage.eCLUB_TYPE.BLUE_LAW_WEDGE},
-        { gs.CLUBTYPE.CT_UNBELIEVABLE,      NetMessage.eCLUB_TYPE.UNBELIEVABLE },
-        { gs.CLUBTYPE.CT_CHRONO_BOOMER,     NetMessage.eCLUB_TYPE.CHRONO_BOOMER },
-        { gs.CLUBTYPE.CT_SPECIAL_DRIVER,    NetMessage.eCLUB_TYPE.SPECIAL_DRIVER },
-        { gs.CLUBTYPE.CT_GOLDEN,            NetMessage.eCLUB_TYPE.GOLDEN }
+        { gs.CLUBTYPE.CT_1W, NetMessage.eCLUB_TYPE.CLUB_1W },
+        { gs.CLUBTYPE.CT_3W, NetMessage.eCLUB_TYPE.CLUB_3W },
+        { gs.CLUBTYPE.CT_5W, NetMessage.eCLUB_TYPE.CLUB_5W },
+        { gs.CLUBTYPE.CT_3I, NetMessage.eCLUB_TYPE.CLUB_3I },
+        { gs.CLUBTYPE.CT_4I, NetMessage.eCLUB_TYPE.CLUB_4I },
+        { gs.CLUBTYPE.CT_5I, NetMessage.eCLUB_TYPE.CLUB_5I },
+        { gs.CLUBTYPE.CT_6I, NetMessage.eCLUB_TYPE.CLUB_6I },
+        { gs.CLUBTYPE.CT_7I, NetMessage.eCLUB_TYPE.CLUB_7I },
+        { gs.CLUBTYPE.CT_8I, NetMessage.eCLUB_TYPE.CLUB_8I },
+        { gs.CLUBTYPE.CT_9I, NetMessage.eCLUB_TYPE.CLUB_9I },
+        { gs.CLUBTYPE.CT_PW, NetMessage.eCLUB_TYPE.CLUB_PW },
+        { gs.CLUBTYPE.CT_AW, NetMessage.eCLUB_TYPE.CLUB_AW },
+        { gs.CLUBTYPE.CT_SW, NetMessage.eCLUB_TYPE.CLUB_SW },
+        { gs.CLUBTYPE.CT_LP, NetMessage.eCLUB_TYPE.CLUB_PTL },
+        { gs.CLUBTYPE.CT_MP, NetMessage.eCLUB_TYPE.CLUB_PTM },
+        { gs.CLUBTYPE.CT_SP, NetMessage.eCLUB_TYPE.CLUB_PTS }
     };
 
     public static CUtil Instance
@@ -221,32 +216,32 @@ public class CUtil
     /// <summary>
     /// Grouping relies on the numeric order of gs.CLUBTYPE. Each branch catches every value up to
     /// its boundary that an earlier branch did not take, so reordering the enum changes the groups.
-    /// Values past CT_SPECIAL_DRIVER get GROUP_MAX.
+    /// Values past CT_SP get EQ_CLUB_MAX.
     /// </summary>
     public NetMessage.eEQ_CLUB_TYPE GetClubGroup(gs.CLUBTYPE clubtype)
     {
-        if (gs.CLUBTYPE.CT_DRIVER == clubtype)
+        if (gs.CLUBTYPE.CT_1W == clubtype)
         {
-            return NetMessage.eEQ_CLUB_TYPE.GROUP_DRIVER;
+            return NetMessage.eEQ_CLUB_TYPE.EQ_DRIVER;
         }
-        else if (gs.CLUBTYPE.CT_UTILITY2 >= clubtype)
+        else if (gs.CLUBTYPE.CT_5W >= clubtype)
         {
-            return NetMessage.eEQ_CLUB_TYPE.GROUP_WOOD;
+            return NetMessage.eEQ_CLUB_TYPE.EQ_WOODS;
         }
         else if (gs.CLUBTYPE.CT_AW >= clubtype)
         {
-            return NetMessage.eEQ_CLUB_TYPE.GROUP_IRON;
+            return NetMessage.eEQ_CLUB_TYPE.EQ_IRON;
         }
-        else if (gs.CLUBTYPE.CT_WEDGE >= clubtype)
+        else if (gs.CLUBTYPE.CT_SW >= clubtype)
         {
-            return NetMessage.eEQ_CLUB_TYPE.GROUP_WEDGE;
+            return NetMessage.eEQ_CLUB_TYPE.EQ_WEDGE;
         }
-        else if (gs.CLUBTYPE.CT_SPECIAL_DRIVER >= clubtype)
+        else if (gs.CLUBTYPE.CT_SP >= clubtype)
         {
-            return NetMessage.eEQ_CLUB_TYPE.GROUP_SPECIAL;
+            return NetMessage.eEQ_CLUB_TYPE.EQ_PUTTER;
         }
 
-        return NetMessage.eEQ_CLUB_TYPE.GROUP_MAX;
+        return NetMessage.eEQ_CLUB_TYPE.EQ_CLUB_MAX;
     }
 
     public NetMessage.eCLUB_TYPE GetServerClubType(gs.CLUBTYPE clubtype)
@@ -257,7 +252,7 @@ public class CUtil
 
     /// <summary>
     /// Linear reverse search: it returns the first key met for the server type. For a server type
-    /// with no entry, it logs an error and falls back to CT_GOLDEN instead of throwing.
+    /// with no entry, it logs an error and falls back to CT_SP instead of throwing.
     /// </summary>
     public gs.CLUBTYPE GetClientClubType(NetMessage.eCLUB_TYPE serverclubtype)
     {
@@ -270,7 +265,7 @@ public class CUtil
         }
 
         Debug.LogError("GetClientClubType Exception : " + serverclubtype);
-        return gs.CLUBTYPE.CT_GOLDEN;
+        return gs.CLUBTYPE.CT_SP;
     }
     #endregion
 

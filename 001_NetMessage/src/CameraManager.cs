@@ -579,7 +579,7 @@ public class CameraManager : StateMgr
 
         float lookatangle = CConst.CAMERA_FIXEDVIEW_LOOKATANGLE;
 
-        if (CUtil.Instance.GetClubGroup(clubtype) == eEQ_CLUB_TYPE.PT)
+        if (CUtil.Instance.GetClubGroup(clubtype) == eEQ_CLUB_TYPE.EQ_PUTTER)
         {
             lookatangle = -24.0f;
         }
@@ -701,7 +701,7 @@ public class CameraManager : StateMgr
         float height = 3.08f;
         float attitude = 1.20f;
 
-        if (CUtil.Instance.GetClubGroup(clubtype) == eEQ_CLUB_TYPE.PT)
+        if (CUtil.Instance.GetClubGroup(clubtype) == eEQ_CLUB_TYPE.EQ_PUTTER)
         {
             float targetDist = 30.0f;
             float puttingLimitmaxDist = 5.0f;

@@ -103,7 +103,7 @@ public class EffectSoundManager : Singleton<EffectSoundManager>
         }
     }
 
-    public void PlayOneShotRandom(string strFile, int iMin, int iMax, float fVolume = 1.0f)
+    public void PlayOneShotRandom(string strFile, int startNum = 1, int endNum = 2, float fVolume = 1.0f)
     {
         if (null == m_Object)
         {
@@ -115,8 +115,8 @@ public class EffectSoundManager : Singleton<EffectSoundManager>
             return;
         }
 
-        // Unlike the music version, iMax is exclusive here: 1, 3 picks 1 or 2.
-        int iRandom = m_kRandom.Next(iMin, iMax);
+        // Unlike the music version, endNum is exclusive here: 1, 3 picks 1 or 2.
+        int iRandom = m_kRandom.Next(startNum, endNum);
         strFile = strFile + iRandom.ToString();
 
         AudioClip kClip = LoadClip(strFile);

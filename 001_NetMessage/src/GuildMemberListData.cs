@@ -5,6 +5,7 @@ public class GuildMemberListData
 {
     public long m_nHubUniqueId;
     public char[] m_strLoginId = new char[0];
+    public string m_strNatinalCode = string.Empty;
     public byte m_btGrade;
     public byte m_btGuildGrade;
     public byte m_btLevel;

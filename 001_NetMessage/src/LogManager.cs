@@ -161,6 +161,10 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    public void LogCrash(string strLog)
+    {
+    }
+
     // Unity log
     public void TestLog(string strLog)
     {

@@ -50,7 +50,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
             // Every dictionary value is assumed non-null here; a null entry would throw before the
             // check.
             if (null!=pair.Value.gameObject)
-                Destroy(pair.Value.gameObject);
+                Object.Destroy(pair.Value.gameObject);
         }
 
         Singleton<LogManager>.Instance.LogUnity("DestroyClub2");
@@ -62,7 +62,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
         Singleton<LogManager>.Instance.LogUnity("DestroyClub3");
 
         if (null != m_kClubBag && null != m_kClubBag.gameObject)
-            Destroy(m_kClubBag.gameObject);
+            Object.Destroy(m_kClubBag.gameObject);
 
         m_kClubBag = null;
     }
@@ -205,7 +205,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
             iFashionTextureIndex = InvenManager.Instance.EquipManager.GetFashionTextureIndex();
         }
         // Both arrays must be long enough to hold the SHOES and HAT slots.
-        Singleton<LogManager>.Instance.Log("ShowAvatar : " + bChange + ", " + iFashionIndex[(int)gs.FASHIONTYPE.FASHIONTYPE_SHOES] + ", " + iFashionTextureIndex[(int)gs.FASHIONTYPE.FASHIONTYPE_HAT]);
+        Singleton<LogManager>.Instance.Log("ShowAvatar : " + bChange + ", " + iFashionIndex[(int)gs.FASHIONTYPE.FT_SHOE] + ", " + iFashionTextureIndex[(int)gs.FASHIONTYPE.FT_CAP]);
 
         //디폴트 아이템 처리
         iFashionIndex[0] = hairmeshtype;                   //헤어
@@ -234,7 +234,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
         if(bChange) ResetRotationAvatar();
         ResetPositionAvatar();
         // This requires the avatar to exist; creation above is assumed to succeed.
-        m_kAvatar.PlayAnimation(gs.PLAYERANIMATION.C_WAITING_2, gs.PLAYERANIMATION.C_WAITING_0);
+        m_kAvatar.PlayAnimation(gs.PLAYERANIMATION.PA_SHOP_STAND3, gs.PLAYERANIMATION.PA_SHOP_STAND1);
     }
 
 
@@ -255,7 +255,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
             iFashionTextureIndex = InvenManager.Instance.EquipManager.GetFashionTextureIndex();
         }
         // Both arrays need at least FASHIONTYPE_MAX entries.
-        for(int i =0;i< (int)gs.FASHIONTYPE.FASHIONTYPE_MAX;++i)
+        for(int i =0;i< (int)gs.FASHIONTYPE.FT_COUNT;++i)
         {
             SetFashion( (gs.FASHIONTYPE)i, iFashionIndex[i], iFashionTextureIndex[i] );
         }
@@ -272,19 +272,19 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
         switch(fashiontype)
         {
             case eEQ_FASHION_TYPE.EQ_FASHION_QUICK:
-                SetFashion(gs.FASHIONTYPE.FASHIONTYPE_UPPER_BODY, fashionmeshtype, fashiontexturetype);
+                SetFashion(gs.FASHIONTYPE.FT_BODY, fashionmeshtype, fashiontexturetype);
                 break;
             case eEQ_FASHION_TYPE.EQ_FASHION_JACKET:
-                SetFashion(gs.FASHIONTYPE.FASHIONTYPE_LOWER_BODY, fashionmeshtype, fashiontexturetype);
+                SetFashion(gs.FASHIONTYPE.FT_BODY2, fashionmeshtype, fashiontexturetype);
                 break;
             case eEQ_FASHION_TYPE.EQ_FASHION_GLOVE:
-                SetFashion(gs.FASHIONTYPE.FASHIONTYPE_GLOVES, fashionmeshtype, fashiontexturetype);
+                SetFashion(gs.FASHIONTYPE.FT_HAND, fashionmeshtype, fashiontexturetype);
                 break;
             case eEQ_FASHION_TYPE.EQ_FASHION_SHOES:
-                SetFashion(gs.FASHIONTYPE.FASHIONTYPE_SHOES, fashionmeshtype, fashiontexturetype);
+                SetFashion(gs.FASHIONTYPE.FT_SHOE, fashionmeshtype, fashiontexturetype);
                 break;
             case eEQ_FASHION_TYPE.EQ_FASHION_CAPS:
-                SetFashion(gs.FASHIONTYPE.FASHIONTYPE_HAT, fashionmeshtype, fashiontexturetype);
+                SetFashion(gs.FASHIONTYPE.FT_CAP, fashionmeshtype, fashiontexturetype);
                 break;
         }
     }
@@ -352,7 +352,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
         else
             MainMenuCamMgr.Instance.SetCamPosInstant(MainMenuCamMgr.eCamPos.CAMPOS_BODY);
 
-        string szGroupname = CConst.CLUBGROUPMODELNAME[0];
+        string szGroupname = gs.CConst.CLUBGROUPMODELNAME[0];
 
         string szMeshIndex = string.Format("{0:00}", m_nClubMeshIndex);
 
@@ -460,7 +460,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
 
                 foreach (MeshRenderer renderer in arrRenderer)
                 {
-                    if (!renderer.gameObject.name.Contains(CConst.CLUBGROUPMODELNAME[i]))
+                    if (!renderer.gameObject.name.Contains(gs.CConst.CLUBGROUPMODELNAME[i]))
                     {
                         Object.Destroy(renderer.gameObject);
                         continue;
@@ -469,19 +469,19 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
                     {
                         // For example, mesh 3 and texture 2 give "CLUB_M03T02" plus the group
                         // name. Otherwise the basic M01T01 texture for that group is used.
-                        string ut = "Textures/Character/CLUB/CLUB_M" + szMeshIndex + string.Format("T{0:00}", iTextureIndex) + CConst.CLUBGROUPMODELNAME[i];
+                        string ut = "Textures/Character/CLUB/CLUB_M" + szMeshIndex + string.Format("T{0:00}", iTextureIndex) + gs.CConst.CLUBGROUPMODELNAME[i];
                         Texture tex = ResourceLoader.Load(ut) as Texture;
                         if (tex == null)
                         {
-                            ut = "Textures/Character/Basic/CLUB/CLUB_M01T01" + CConst.CLUBGROUPMODELNAME[i];
+                            ut = "Textures/Character/Basic/CLUB/CLUB_M01T01" + gs.CConst.CLUBGROUPMODELNAME[i];
                             tex = ResourceLoader.Load(ut) as Texture;
                         }
                         if (tex != null)
                             mat.SetTexture("_MainTex", tex);
                     }
                 }
-                string stIndexPath = CUtil.Instance.GetTransformPath(m_kClubBag.transform, "CLUB_DUMMY" + CConst.CLUBGROUPMODELNAME[i]);
-                Transform tfrmIndex = m_kClubBag.transform.Find("CLUB_DUMMY" + CConst.CLUBGROUPMODELNAME[i]);
+                string stIndexPath = CUtil.Instance.GetTransformPath(m_kClubBag.transform, "CLUB_DUMMY" + gs.CConst.CLUBGROUPMODELNAME[i]);
+                Transform tfrmIndex = m_kClubBag.transform.Find("CLUB_DUMMY" + gs.CConst.CLUBGROUPMODELNAME[i]);
                 // If a group has no CLUB_DUMMY transform, its club is never added to m_dicClub, so
                 // DestroyClub will not remove it.
                 if (null != tfrmIndex)
@@ -512,7 +512,7 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
         {
             // The shadow needs m_kClubBag, which stays null if both bag prefabs failed to load.
             GameObject resObj = ResourceLoader.Load("prefabs/PlayerShadowPlain Prefab") as GameObject;
-            GameObject shadow = (GameObject)Instantiate(resObj);
+            GameObject shadow = (GameObject)Object.Instantiate(resObj);
             shadow.transform.parent = this.m_kClubBag.transform;
             shadow.transform.localPosition = new Vector3(0, 0, 0);
             shadow.transform.localScale *= 0.8f;
@@ -528,9 +528,9 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
 
     public float CalImpactFactor(short[] ability)
     {
-        int nP = ability[(int)gs.CharacterAbility.VARIABLE_POWER];
-        int nAP = ability[(int)gs.CharacterAbility.POWER];
-        int nAS = ability[(int)gs.CharacterAbility.STAMINA];
+        int nP = ability[(int)NetMessage.ABILITY_TYPE.POWER];
+        int nAP = ability[(int)NetMessage.ABILITY_TYPE.IMPACT];
+        int nAS = ability[(int)NetMessage.ABILITY_TYPE.STAMINA];
 
         float fS = (nP == 0) ? 1 : Mathf.Min(1, (nAS * 2) / (float)nP);
         // This is power minus variable power.
@@ -541,9 +541,9 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
 
     public float CalControlFactor(short[] ability)
     {
-        int nP = ability[(int)gs.CharacterAbility.VARIABLE_POWER];
-        int nD = ability[(int)gs.CharacterAbility.VARIABLE_CONTROL];
-        int nAS = ability[(int)gs.CharacterAbility.STAMINA];
+        int nP = ability[(int)NetMessage.ABILITY_TYPE.POWER];
+        int nD = ability[(int)NetMessage.ABILITY_TYPE.CONTROL];
+        int nAS = ability[(int)NetMessage.ABILITY_TYPE.STAMINA];
 
         float fS = (nP == 0) ? 1 : Mathf.Min(1, (nAS * 2) / (float)nP);
         float fControlFactor = (nD - nP);
@@ -596,8 +596,8 @@ public class OutGameEntityManager : Singleton<OutGameEntityManager> {
 
     public float GetStaminaFactor(short[] ability)
     {
-        int nAP = ability[(int)gs.CharacterAbility.VARIABLE_POWER];
-        int nAS = ability[(int)gs.CharacterAbility.STAMINA];
+        int nAP = ability[(int)NetMessage.ABILITY_TYPE.POWER];
+        int nAS = ability[(int)NetMessage.ABILITY_TYPE.STAMINA];
         // The result ranges from 0.8 to 1.0. For example, stamina 30 and variable power 100 give
         // min(1, 0.6) = 0.6, so 0.8 + 0.12 = 0.92. Zero variable power counts as the full 1.0.
         float fF = 0.8f + 0.2f * ((nAP == 0) ? 1 : Mathf.Min(1, (nAS * 2) / (float)nAP));

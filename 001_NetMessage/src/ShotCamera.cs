@@ -415,11 +415,11 @@ public class ShotCamera : CameraBaseState
                 // hand-over, which keeps the landing angle state already built up.
                 if (m_eShotCameraType != SHOTCAMERA.SHOTCAMERA_FLY_CHASE || nextshotcamera != SHOTCAMERA.SHOTCAMERA_PUTT_FLOAT)
                 {
-                    if (m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_CLUB_TYPE_WOOD)
+                    if (m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_DRIVER)
                     {
                         m_fLowerAngleLimit = 20f;
                     }
-                    else if (m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_CLUB_TYPE_HYBRID)
+                    else if (m_eClubGroup == NetMessage.eEQ_CLUB_TYPE.EQ_WOODS)
                     {
                         m_fLowerAngleLimit = 21f;
                     }

@@ -93,7 +93,7 @@ public class TutorialDataInfo
         if (success == false)
             Singleton<LogManager>.Instance.LogError("fff");
 
-        m_eClubtype = CLUBTYPE.CT_00;
+        m_eClubtype = CLUBTYPE.CT_1W;
         string clubtype = kElement.GetAttribute("Shot_Club");   //None CT_00
         // An empty Shot_Club keeps CT_00.
         if(clubtype.Length > 0)
@@ -821,7 +821,7 @@ public class TutorialCondition_Rounding : TutorialCondition
 {
     public override bool CheckCondition()
     {
-        if (CPlayerManager.MyPlayerInstance().GetBallTerrainType() == TERRAINTYPE.GREEN)
+        if (CPlayerManager.MyPlayerInstance().GetBallTerrainType() == TERRAINTYPE.TT_GREEN)
         {
             return true;
         }
@@ -843,7 +843,7 @@ public class TutorialCondition_UseSkill : TutorialCondition
             return false;
         }
 
-        for (int i = 0; i < (int)SKILL.MAX; ++i)
+        for (int i = 0; i < (int)SKILL.SKILL_COUNT; ++i)
         {          
             int nLv = myPlayer.GetMySkillLevel((gs.SKILL)i, false);
             if (nLv >= 1)
@@ -860,7 +860,7 @@ public class TutorialCondition_UseSkill2 : TutorialCondition
     {
         var myPlayer = Singleton<RoomManager>.Instance.MyPlayer;
 
-        int nLv = myPlayer.GetMySkillLevel(SKILL.SKILL_0, false);
+        int nLv = myPlayer.GetMySkillLevel(SKILL.SKILL_DRAWSHOT, false);
         if (nLv >= 1)
             return true;
       

@@ -146,7 +146,7 @@ public class UI_LoadingTip : GuiControl
 			
 		// Nothing is drawn, base included, while the current or own player is in training.
 		if(CPlayerManager.CurPlayerInstance() != null) {
-			if(CPlayerManager.CurPlayerInstance().GetState() == gs.PLAYERSTATE.ETRAINING || CPlayerManager.MyPlayerInstance().GetState() == gs.PLAYERSTATE.ETRAINING) {
+			if(CPlayerManager.CurPlayerInstance().GetState() == gs.PLAYERSTATE.PS_TRAINING || CPlayerManager.MyPlayerInstance().GetState() == gs.PLAYERSTATE.PS_TRAINING) {
 				return;
 			}
 		}

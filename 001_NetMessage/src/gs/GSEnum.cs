@@ -180,6 +180,11 @@ namespace gs {
         FT_CAP = 6,
         FT_GLASS = 7,
         FT_COUNT = 8,
+        // no part, and the optional accessory parts the model loader skips when missing
+        NONE = -1,
+        HEAD = 9,
+        NECKLACE = 10,
+        BRACELET = 11,
     };
 
     public enum FRIENDREWARDTYPE
