@@ -473,7 +473,7 @@ public partial class CPlayer : CPlayerBase {
 		}
         else
         {
-			UI_SkillPopupOpenButton.msOpenBtn.ClosePopup();
+			UI_SkillButton.msOpenBtn.ClosePopup();
 			UI_InGameUseItemController.m_Instance.CloseAllSlot();
         }
         Reset();

@@ -109,8 +109,8 @@ public partial class CPlayer : CPlayerBase {
 			return;
 
 		if(!Singleton<IntroTutorialMgr>.Instance.IsIntroMode()) {
-			if(UI_SkillPopupOpenButton.msOpenBtn != null)
-				UI_SkillPopupOpenButton.msOpenBtn.ClosePopup();
+			if(UI_SkillButton.msOpenBtn != null)
+				UI_SkillButton.msOpenBtn.ClosePopup();
 
 			if(UI_InGameUseItemController.m_Instance != null)
 				UI_InGameUseItemController.m_Instance.CloseAllSlot();

@@ -26,6 +26,11 @@ public class EventMatch
 
 
 	#endregion
+	// Tournament.m_iEventType: 0 puts the event rule on everything, else only on Event_Target.
+	public enum EVENT_TARGET
+	{
+		EVENT_ALL = 0,
+	}
 	#region Access Method
 	public int MatchIndex
 	{

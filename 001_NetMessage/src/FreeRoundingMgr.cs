@@ -321,7 +321,7 @@ public class FreeRoundingMgr : Singleton<FreeRoundingMgr>
 
 	public void ChangeMode(FreeRoundingMode mode)
 	{
-		UI_SkillPopupOpenButton.msOpenBtn.ClosePopup();
+		UI_SkillButton.msOpenBtn.ClosePopup();
 
 		// The new version rebuilds the terrain, wind, and position on a real mode change; the
 		// player is replaced at the start point on every call.

@@ -157,7 +157,7 @@ public class UI_InGameUseItemPopup : UI_LeftBorder
                     else
                     {
                         ItemUse Item = ItemManager.Instance.GetItem(items._nItemId) as ItemUse;
-                        if (Item != null && Item.CheckUseItem(RoomManager.Instance.CurTournament.ID) == ItemUse.INGAME_USE_ITEM_AVAILABLE.INGAME_USE_ITEM_AVAILABLE_READY)
+                        if (Item != null && Item.CheckUseItem(RoomManager.Instance.CurTournament.ID) == ItemUse.ERROR_USE_ITEM.ERROR_USE_ITEM_NONE)
                         {
                             list.Add(items);
                         }
@@ -188,7 +188,7 @@ public class UI_InGameUseItemPopup : UI_LeftBorder
                     else
                     {
                         ItemUse Item = ItemManager.Instance.GetItem(items._nItemId) as ItemUse;
-                        if (Item != null && Item.CheckUseItem(RoomManager.Instance.CurTournament.ID) == ItemUse.INGAME_USE_ITEM_AVAILABLE.INGAME_USE_ITEM_AVAILABLE_READY)
+                        if (Item != null && Item.CheckUseItem(RoomManager.Instance.CurTournament.ID) == ItemUse.ERROR_USE_ITEM.ERROR_USE_ITEM_NONE)
                         {
                             list.Add(items);
                         }

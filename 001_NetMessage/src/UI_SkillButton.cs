@@ -21,6 +21,8 @@ public class UI_SkillButton : GuiButton
 	public static int ms_ClipWidth;
 
 	public UI_SkillPopupNew mPopup;
+	// The skill button on the screen (a click replaces the button with a new one).
+	public static UI_SkillButton msOpenBtn;
 	private TexInfo mPopupHalfBG;
 
 	//////////////////////////////////////////////////////
@@ -67,6 +69,20 @@ public class UI_SkillButton : GuiButton
 
 		// The button starts hidden. Update shows it once the player allows the shot button UI.
 		Hide();
+		msOpenBtn = this;
+	}
+
+	public void ClosePopup()
+	{
+		if (mPopup != null)
+			mPopup.CloseBoarder();
+	}
+
+	public override void onDestroy()
+	{
+		base.onDestroy();
+		if (msOpenBtn == this)
+			msOpenBtn = null;
 	}
 
 	public static bool mIsClickEffect = false;
