@@ -139,6 +139,11 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    // in the given colour
+    public void Log(string strLog, string strColor)
+    {
+    }
+
     public void LogError(string strLog)
     {
     }

@@ -828,7 +828,7 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
 		if ( aInGamePlaying == true)
 		{
 			// The current round of a player still playing gives no result yet.
-			if (aPlayer != null && aCurrentRound == aRound && aPlayer.GetState() < ePlayerState.GameOut_Eagle)
+			if (aPlayer != null && aCurrentRound == aRound && aPlayer.GetState() < gs.PLAYERSTATE.PS_HOLEIN)
 			{
 				return eSPECIAL_RULE_MODE_RESULT.NONE;
 			}
