@@ -609,7 +609,7 @@ public partial class CPlayer : CPlayerBase
 		if (m_bActive)
 		{
 			Singleton<CEffectManager>.Instance.Reset();
-			if (CTerrain.Instance().GetCourse() == COURSE.COURSE1 && IsTShot())
+			if (CTerrain.Instance().GetCourse() == COURSE.COURSE_SAWGRASSNINEHOLE && IsTShot())
 			{
 				if (UnityEngine.Random.Range(0, 2) == 0)
 				{

@@ -623,7 +623,7 @@ public partial class CPlayer : CPlayerBase
         // tournament's m_iEventType; otherwise the player's stats decide it.
         if (Singleton<RoomManager>.Instance.CurTournament != null)
         {
-            if (Singleton<RoomManager>.Instance.CurTournament.m_eEventMode == EVENTMATCH_EVENT_MODE.EVENT_MODE_DDCAP)
+            if (Singleton<RoomManager>.Instance.CurTournament.m_eEventMode == EVENTMATCH_EVENT_MODE.EVENT_MODE_DISTANCE)
             {
                 if (CStatData.Instance.GetAbilityDriverDistanceMeter(GetPlayerStat(), GetPlayerLevel()) > Singleton<RoomManager>.Instance.CurTournament.m_iEventType)
                 {

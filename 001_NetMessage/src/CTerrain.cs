@@ -342,12 +342,16 @@ public class CTerrain
         return Vector3.up;
     }
 
-    public void GetTerrainInfo(Vector3 pos, out float height, out Vector3 normal, out TERRAINTYPE eType, out TERRAINGROUP eGroup)
+    /// <summary>
+    /// False when the point is off the course.
+    /// </summary>
+    public bool GetTerrainInfo(Vector3 pos, out float height, out Vector3 normal, out TERRAINTYPE eType, out TERRAINGROUP eGroup)
     {
         height = GetTerrainHeight(pos);
         normal = Vector3.up;
         eType = GetTerrainType(pos);
         eGroup = GetTerrainGroupByTerrainType(eType);
+        return IsTerrainExist(pos);
     }
 
     public TERRAINGROUP GetTerrainGroupByTerrainType(TERRAINTYPE eType)

@@ -206,7 +206,7 @@ public class Target : MonoBehaviour {
 
 		// In observer mode the cap is driver distance over current club distance, for example 250
 		// / 200 = 1.25. Otherwise it is 1.
-		float ratioobserver = CameraManager.Instance.IsObserverMode() ? CPlayerManager.CurPlayerInstance().GetClubDist(CLUBTYPE.CLUBTYPE_DRIVER) / CPlayerManager.CurPlayerInstance().GetClubDist() : 1;
+		float ratioobserver = CameraManager.Instance.IsObserverMode() ? CPlayerManager.CurPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_1W) / CPlayerManager.CurPlayerInstance().GetClubDist() : 1;
 		if(m_fPinRatio < ratioobserver) {
 			m_blnMaxDist = false;
 		}
@@ -235,7 +235,7 @@ public class Target : MonoBehaviour {
 		else 
 			m_fPinRatio = (pindistance / fulldistance);
 
-		float ratioobserver = CameraManager.Instance.IsObserverMode() ? CPlayerManager.CurPlayerInstance().GetClubDist(CLUBTYPE.CLUBTYPE_DRIVER) / CPlayerManager.CurPlayerInstance().GetClubDist() : 1;
+		float ratioobserver = CameraManager.Instance.IsObserverMode() ? CPlayerManager.CurPlayerInstance().GetClubDist(gs.CLUBTYPE.CT_1W) / CPlayerManager.CurPlayerInstance().GetClubDist() : 1;
 		// The ratio is clamped between 0.02 and the observer cap, so the pin never collapses onto
 		// the ball.
 		if(m_fPinRatio < 0.02f) {

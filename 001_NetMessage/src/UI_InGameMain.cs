@@ -40,6 +40,7 @@ public class UI_InGameMain : GuiControl
 	public UI_InGameUseItemOpenBtn m_pUseItemOpenBtn;
 	public UI_InGameUseItemController m_pUseItemController;
 	public UI_MuligunBtn m_pMuligunBtn;
+	public UI_InfoBall3D m_pInfoBall3D;
 
 	// The players whose name cards are on the screen, by name.
 	public Dictionary<string, CPlayer> m_sPlayerNameCard = new Dictionary<string, CPlayer>();
@@ -55,6 +56,7 @@ public class UI_InGameMain : GuiControl
 		m_pHeightInfo = new UI_HeightInfo(this);
 		m_pShotInfo = new UI_ShotInfo(this);
 		m_pZoomButton = new UI_ZoomButton(this);
+		m_pInfoBall3D = new UI_InfoBall3D(this);
 
 		bool bSpecialRule = Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule();
 		if (!Singleton<IntroTutorialMgr>.Instance.IsIntroMode())
@@ -69,6 +71,14 @@ public class UI_InGameMain : GuiControl
 		if (Singleton<RoomManager>.Instance.IsMultiGame())
 			m_pTimeInfo = new UI_TimeInfo(this);
 
+		if (Singleton<RoomManager>.Instance.IsFreeRounding())
+		{
+			if (Singleton<FreeRoundingMgr>.Instance.IsNewVer())
+				new UI_NewFreeRoundingIngame(this);
+			else
+				new UI_FreeRecord(this);
+		}
+
 		new UI_NameCardToggleButton(this, true);
 		new UI_NameCardToggleButton(this, false);
 		new UI_MyNameCardClickArea(this, NAMECARD_WIDTH, NAMECARD_HEIGHT);
@@ -77,6 +87,7 @@ public class UI_InGameMain : GuiControl
 		m_pBarGauge = new UI_BarGauge(this);
 		m_pNotice = new UI_InGameNotice(this);
 
+		Singleton<NpcTalkManager>.Instance.InitParent(this);
 		RefreshNameCard();
 	}
 
@@ -188,6 +199,7 @@ public class UI_InGameMain : GuiControl
 	{
 		// The card list follows the players as they join, leave and score.
 		RefreshNameCard();
+		Singleton<NpcTalkManager>.Instance.Update(timeElapsed);
 		base.Update(timeElapsed);
 	}
 

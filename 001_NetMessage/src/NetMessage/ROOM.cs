@@ -20,6 +20,9 @@ namespace NetMessage
         public byte minLevel;
         public byte maxLevel;
         public byte teePosition;
+        // The room's own settings (a friendly room may play without items or skills); not on the wire.
+        public bool itemUse = true;
+        public bool skillUse = true;
 
         /// <summary>
         /// ROOM_INFO is receive-only: it has no writer, and the field order here is the whole
