@@ -7,7 +7,7 @@ public class HoleResultData
     public byte holeResult;         // 홀 순위 (1부터)
     public short score;             // 파 기준 스코어
     public byte shot;               // 타수
-    public short shTotalScore;      // 누적 스코어
+    public int shTotalScore;        // 누적 스코어
     public float totalCompensation; // 누적 게임포인트
     public float holeCompensation;  // 이 홀의 게임포인트
     public int totalGambleCompansation;

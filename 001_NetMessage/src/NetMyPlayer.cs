@@ -176,7 +176,7 @@ public class NetMyPlayer : NetPlayerBase
     {
         // Uses the join-info level, which SetGameResult keeps in step with m_MyInfo.level.
         int nCurLevel = m_JoinInfo.level;
-        if (nCurLevel >= CConst.MAX_LEVEL)
+        if (nCurLevel >= CConst.MAX_PLAYER_LEVEL)
         {
             // The server sends no max-exp flag, so the cap is worked out from the level table's
             // needExp.
@@ -201,15 +201,15 @@ public class NetMyPlayer : NetPlayerBase
 
         int nEquipFashion = Singleton<InvenManager>.Instance.GetEquipFashion();
         FashionSet fSet = Singleton<FashionSetManager>.Instance.GetFashionSet(nEquipFashion);
-        ItemFashion itemFashion = fSet.GetItemByFashionType((byte)eITEM_FASHIONTYPE.SHOES);  //신발
+        ItemFashion itemFashion = fSet.GetItemByFashionType((byte)eEQ_FASHION_TYPE.EQ_SHOES);  //신발
         if (itemFashion != null)
             nFashionIndex[(int)FASHION_INDEX.SHOSE] = itemFashion.m_iMeshIndex;
 
-        itemFashion = fSet.GetItemByFashionType((byte)eITEM_FASHIONTYPE.CAP_HAIR);
+        itemFashion = fSet.GetItemByFashionType((byte)eEQ_FASHION_TYPE.EQ_HEAD);
         if (itemFashion != null)
             nFashionIndex[(int)FASHION_INDEX.HAIR] = itemFashion.m_iMeshIndex;
 
-        itemFashion = fSet.GetItemByFashionType((byte)eITEM_FASHIONTYPE.CLOTH_OUTER);
+        itemFashion = fSet.GetItemByFashionType((byte)eEQ_FASHION_TYPE.EQ_CLOTHES);
         if (itemFashion != null)
         {
             //보네로 남녀 사용 안함. 이 경우 모디파이어인덱스 참조해서 판단.
@@ -218,11 +218,11 @@ public class NetMyPlayer : NetPlayerBase
             nFashionIndex[(int)FASHION_INDEX.UPPER_TOP] = itemFashion.m_iMeshIndex;
         }
 
-        itemFashion = fSet.GetItemByFashionType((byte)eITEM_FASHIONTYPE.CLOTH_TOP);
+        itemFashion = fSet.GetItemByFashionType((byte)eEQ_FASHION_TYPE.EQ_CLOTHES);
         if (itemFashion != null)
             nFashionIndex[(int)FASHION_INDEX.UPPER_OUT] = itemFashion.m_iMeshIndex;
 
-        itemFashion = fSet.GetItemByFashionType((byte)eITEM_FASHIONTYPE.CLOTH_PANTS);
+        itemFashion = fSet.GetItemByFashionType((byte)eEQ_FASHION_TYPE.EQ_CLOTHES);
         if (itemFashion != null)
             nFashionIndex[(int)FASHION_INDEX.LOWER] = itemFashion.m_iMeshIndex;
 
@@ -240,7 +240,7 @@ public class NetMyPlayer : NetPlayerBase
     {
         // 장비 경험치 슬롯에서 능력치 합산. 클럽, 가방, 볼커버
         short[] totalAbility = new short[4];
-        short[] myAbility = m_MyInfo.ability.GetAbility();
+        short[] myAbility = m_MyInfo.ability;
 
         short[] clubAbt = new short[4];
         short[] bagAbt = new short[4];
@@ -308,7 +308,7 @@ public class NetMyPlayer : NetPlayerBase
     public short[] GetMaxTotalAbility()
     {
         short[] totalAbility = new short[4];
-        short[] myAbility = m_MyInfo.ability.GetAbility();
+        short[] myAbility = m_MyInfo.ability;
 
         int[] clubAbt = new int[4];
         int[] bagAbt = new int[4];
@@ -320,7 +320,7 @@ public class NetMyPlayer : NetPlayerBase
         InvenClubItem inven = Singleton<InvenManager>.Instance.GetEquipClub();
         if (inven != null)
         {
-            gs.ItemClub club = Singleton<ItemManager>.Instance.GetItem(inven.m_iItemID) as gs.ItemClub;
+            ItemClub club = Singleton<ItemManager>.Instance.GetItem(inven.m_iItemID) as ItemClub;
             if (club != null)
             {
                 clubAbt = Singleton<ItemManager>.Instance.GetMaxEnchantAblilty(club.m_iABT_Value);
@@ -330,7 +330,7 @@ public class NetMyPlayer : NetPlayerBase
         {
             if (dist != null && dist.GetItem(ITEM_TYPE.CLUB) != null)
             {
-                gs.ItemClub club = dist.GetItem(ITEM_TYPE.CLUB).BaseItem as ItemClub;
+                ItemClub club = dist.GetItem(ITEM_TYPE.CLUB).BaseItem as ItemClub;
                 if (club != null)
                 {
                     clubAbt = Singleton<ItemManager>.Instance.GetMaxEnchantAblilty(club.m_iABT_Value);
@@ -352,7 +352,7 @@ public class NetMyPlayer : NetPlayerBase
         {
             if (dist != null && dist.GetItem(ITEM_TYPE.GOLFBAG) != null)
             {
-                gs.ItemGolfBag golfBag = dist.GetItem(ITEM_TYPE.GOLFBAG).BaseItem as ItemGolfBag;
+                ItemGolfBag golfBag = dist.GetItem(ITEM_TYPE.GOLFBAG).BaseItem as ItemGolfBag;
                 if (golfBag != null)
                 {
                     bagAbt = Singleton<ItemManager>.Instance.GetMaxEnchantAblilty(golfBag.m_iABT_Value);
@@ -433,7 +433,7 @@ public class NetMyPlayer : NetPlayerBase
     public short[] GetTotalAbility()
     {
         short[] totalAbility = new short[4];
-        short[] myAbility = m_MyInfo.ability.GetAbility();
+        short[] myAbility = m_MyInfo.ability;
 
         short[] clubAbt = new short[4];
         short[] bagAbt = new short[4];

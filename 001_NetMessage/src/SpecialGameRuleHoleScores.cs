@@ -30,9 +30,10 @@ public class SpecialGameRuleHoleScores
 		return m_ListSpecialGameRuleScoreData.Find(_Value => _Value.m_nHoleNumber == aHoleNumber);
 	}
 
-	public void SetTotalHoleRankingPoint(int aRankingPoint)
+	// The server's total game point; the ranking point is its whole part.
+	public void SetTotalHoleRankingPoint(float aRankingPoint)
 	{
-		m_nTotalHoleRankingPoint = aRankingPoint;
+		m_nTotalHoleRankingPoint = (int)aRankingPoint;
 	}
 
 	public int GetTotalHoleRankingPoint()

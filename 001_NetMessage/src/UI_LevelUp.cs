@@ -332,7 +332,7 @@ public class UI_LevelUp : GuiControl
 	{
 		base.Update(timeElapsed);
 
-		if (UIManager.Instance.CurrentGUI == NetMessage.eGAMESTATE.GSTATE_LOBBY)
+		if (UIManager.Instance.CurrentGUI == UIManager.eGUIType.UGUI)
 		{
 			UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
 		}
