@@ -502,8 +502,8 @@ public partial class CPlayer : CPlayerBase {
 		// On a win or a loss, the loop clip plays once and the result clip is queued after it. The
 		// pair repeats every 10 to 15 seconds; a draw plays nothing here.
 		if (m_ePlayerState == PLAYERSTATE.PS_FINISH && m_eLastPvpResult != eHOLE_RESULT.DRAW) {
-			string sVitoryAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WIN ? PLAYERANIMATION.PA_CEREMONY_WIN : PLAYERANIMATION.PA_PVP_LOSEARM);
-			string sLoopAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WIN ? PLAYERANIMATION.PA_CEREMONY_WIN : PLAYERANIMATION.PA_PVP_LOSEIDLE);
+			string sVitoryAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WINNER ? PLAYERANIMATION.PA_CEREMONY_WIN : PLAYERANIMATION.PA_PVP_LOSEARM);
+			string sLoopAnimName = GetAnimationName(m_eLastPvpResult == eHOLE_RESULT.WINNER ? PLAYERANIMATION.PA_CEREMONY_WIN : PLAYERANIMATION.PA_PVP_LOSEIDLE);
 			if (m_fNextAnimationTime > 0.0f) {
 				m_fNextAnimationTime = Mathf.Max(0.0f, m_fNextAnimationTime - runtime);
 			}

@@ -492,11 +492,11 @@ public partial class CPlayer : CPlayerBase
         }
         else
         {
-            bool iswinner = m_bMyPlayer ? gameresult == NetMessage.eHOLE_RESULT.WIN_ME : gameresult == NetMessage.eHOLE_RESULT.WIN_OPPONENT;
-            m_eLastPvpResult = iswinner ? NetMessage.eHOLE_RESULT.WIN_ME : NetMessage.eHOLE_RESULT.WIN_OPPONENT;
+            bool iswinner = m_bMyPlayer ? gameresult == NetMessage.eHOLE_RESULT.WINNER : gameresult == NetMessage.eHOLE_RESULT.LOSE;
+            m_eLastPvpResult = iswinner ? NetMessage.eHOLE_RESULT.WINNER : NetMessage.eHOLE_RESULT.LOSE;
         }
 
-        string animationname = GetAnimationName(m_eLastPvpResult == NetMessage.eHOLE_RESULT.WIN_OPPONENT ? PLAYERANIMATION.PA_PVP_LOSEARM : PLAYERANIMATION.PA_CEREMONY_WIN);
+        string animationname = GetAnimationName(m_eLastPvpResult == NetMessage.eHOLE_RESULT.LOSE ? PLAYERANIMATION.PA_PVP_LOSEARM : PLAYERANIMATION.PA_CEREMONY_WIN);
         m_sPlayerObject.GetComponent<Animation>().Play(animationname);
         m_sPlayerObject.GetComponent<Animation>()[animationname].speed = 1.0f;
         m_sPlayerObject.GetComponent<Animation>()[animationname].wrapMode = WrapMode.Loop;

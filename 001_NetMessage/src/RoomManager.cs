@@ -759,6 +759,8 @@ public class RoomManager
         sGAME_NOT_GAME_RESULT._DATA d = result.data;
         NetPlayerBase.CopyLoginId(MyPlayer.LoginID, d.loginId);
         d.baseGpCompensation = gp;
+        // The result message has no place for the exp; the result screens take it from here.
+        Singleton<ResultData>.Instance.mRoundExp = exp;
 
         int total = 0;
         float point = 0f;

@@ -376,22 +376,22 @@ public class UI_ResultCenter : UI_RightBorder4
 
                 if (team == NetMessage.eSLOT_TEAM.SLOT_TEAM_A)
                 {
-                    if (result == NetMessage.eHOLE_RESULT.HOLE_WIN)
+                    if (result == NetMessage.eHOLE_RESULT.WINNER)
                     {
                         pTeamInfo = mTeamWinA;
                     }
-                    else if (result == NetMessage.eHOLE_RESULT.HOLE_LOSE)
+                    else if (result == NetMessage.eHOLE_RESULT.LOSE)
                     {
                         pTeamInfo = mTeamLoseA;
                     }
                 }
                 else if (team == NetMessage.eSLOT_TEAM.SLOT_TEAM_B)
                 {
-                    if (result == NetMessage.eHOLE_RESULT.HOLE_WIN)
+                    if (result == NetMessage.eHOLE_RESULT.WINNER)
                     {
                         pTeamInfo = mTeamWinB;
                     }
-                    else if (result == NetMessage.eHOLE_RESULT.HOLE_LOSE)
+                    else if (result == NetMessage.eHOLE_RESULT.LOSE)
                     {
                         pTeamInfo = mTeamLoseB;
                     }
@@ -1200,7 +1200,7 @@ public class UI_ResultCenter : UI_RightBorder4
 																			aScale, 
 																			m_ConpetitionSystemData.GameType, 
 																			m_ConpetitionSystemData.PlayType, 
-																			( NetMessage.eHOLE_RESULT.HOLE_WIN == ResultViewData.Instance.teamresult ), 
+																			( NetMessage.eHOLE_RESULT.WINNER == ResultViewData.Instance.teamresult ), 
 																			ResultViewData.Instance.UserRank );
 			}
 		}
@@ -1227,7 +1227,7 @@ public class UI_ResultCenter : UI_RightBorder4
 																			aScale, 
 																			m_ConpetitionUserData.GameType, 
 																			m_ConpetitionUserData.PlayType, 
-																			( NetMessage.eHOLE_RESULT.HOLE_WIN == ResultViewData.Instance.teamresult ),
+																			( NetMessage.eHOLE_RESULT.WINNER == ResultViewData.Instance.teamresult ),
 				                                                           ResultViewData.Instance.UserRank );
 			}
 		}
