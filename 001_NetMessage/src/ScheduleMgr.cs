@@ -107,7 +107,7 @@ public class ScheduleMgr : Singleton<ScheduleMgr>
     /// Ticks are milliseconds: 1500 ticks wait 1.5 s. The loop flag is ignored, so every callback
     /// fires only once.
     /// </summary>
-    public void AddFunc(ReserveFunc func, int ticks, bool loop)
+    public void AddFunc(ReserveFunc func, int ticks, bool loop = false)
     {
         float starttime = (float)ticks * 0.001f;
 

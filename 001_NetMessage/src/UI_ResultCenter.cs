@@ -75,9 +75,9 @@ public class UI_ResultCenter : UI_RightBorder4
         m_ConpetitionSystemData = CustomConpetitionMgr.Instance.GetSystemGameTypeData(ResultData.Instance.kResultData.tournamentId);
 		m_ConpetitionUserData = CustomConpetitionMgr.Instance.GetUserGameTypeData(ResultData.Instance.kResultData.tournamentId);
 
-        REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_CASH] = TaiManager.Instance.GetInfo("ios_img_main_cashmark");
-		REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_GP]   = TaiManager.Instance.GetInfo("ios_img_main_gpmark");
-		REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_DRINK]   = TaiManager.Instance.GetInfo("ios_img_main_drink");
+        REWARD_ICON[(int)eREWARD_TYPE.REWARD_SP] = TaiManager.Instance.GetInfo("ios_img_main_cashmark");
+		REWARD_ICON[(int)eREWARD_TYPE.REWARD_GP]   = TaiManager.Instance.GetInfo("ios_img_main_gpmark");
+		REWARD_ICON[(int)eREWARD_TYPE.REWARD_DRINK]   = TaiManager.Instance.GetInfo("ios_img_main_drink");
 		if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT)
 		{
 			WorldRankManager.Instance.CheckRoundReward(ResultData.Instance.kResultData);
@@ -1266,9 +1266,9 @@ public class UI_ResultCenter : UI_RightBorder4
         Vector2 t_ITemScale			= Vector2.one * 0.31f;
 		float	t_Icon_Margin		= 39;
 		
-		if(eType == eREWARD_TYPE.eREWARD_TYPE_GP || 
-			eType == eREWARD_TYPE.eREWARD_TYPE_CASH || 
-			eType == eREWARD_TYPE.eREWARD_TYPE_DRINK)
+		if(eType == eREWARD_TYPE.REWARD_GP || 
+			eType == eREWARD_TYPE.REWARD_SP || 
+			eType == eREWARD_TYPE.REWARD_DRINK)
 				
 		{
 			// Only cash, GP and drink slots are filled in REWARD_ICON, and the enum value is used
@@ -1286,7 +1286,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				Color.white, 
 				TextureMgr.AlignOPT.LEFT_MID, 0, 0.9f).xMax;
 		}
-		else if(eType == eREWARD_TYPE.eREWARD_TYPE_TROPHY)
+		else if(eType == eREWARD_TYPE.REWARD_TROPHY)
 		{
 			TextureMgr.Instance.DrawInfo(TaiManager.Instance.GetInfo( "ios_img_tour_ranking_trophy" ), 
 				fX, 
@@ -1301,7 +1301,7 @@ public class UI_ResultCenter : UI_RightBorder4
 					Color.white, 
 					TextureMgr.AlignOPT.LEFT_MID, 0, 0.9f).xMax;
 		}
-		else if(eType == eREWARD_TYPE.eREWARD_TYPE_NEWRECORD)
+		else if(eType == eREWARD_TYPE.REWARD_NEWRECORD)
         {
         
         }

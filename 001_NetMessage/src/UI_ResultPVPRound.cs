@@ -61,3 +61,66 @@ public class UI_PVPStopNewBtn : UI_MainMenuTopBackBtn
 
 
 }
+
+/// <summary>
+/// Result of a one-to-one round: the two players, the winner, each player's winning streak, and
+/// the choice to play the next round (Continue) or stop. Each side's choice is shown as it
+/// arrives.
+/// </summary>
+public class UI_ResultPVPRound : GuiControl
+{
+    // The opponent asked for the next round; the local player asked for it.
+    public static bool ReqNextRound = false;
+    public static bool ms_bMyReqNextRound = false;
+
+    private NetPlayerBase mMyPlayer;
+    private NetPlayerBase mRival;
+    private bool mWin;
+    private UI_PVPContinueBtn mContinueBtn;
+    private UI_PVPStopNewBtn mStopBtn;
+
+    public UI_ResultPVPRound(NetPlayerBase myPlayer, NetPlayerBase rival, bool win)
+    {
+        mMyPlayer = myPlayer;
+        mRival = rival;
+        mWin = win;
+        ReqNextRound = false;
+        ms_bMyReqNextRound = false;
+
+        Init(GuiManager.Instance.Canvas, TextureMgr.AdjRect(GuiManager.Instance.Canvas.ControlRt));
+        mContinueBtn = new UI_PVPContinueBtn(this, 0, 60);
+        mStopBtn = new UI_PVPStopNewBtn(this, "SOURCECODE_129");
+    }
+
+    /// <summary>
+    /// The local player chose: both buttons are off until the round goes on or ends.
+    /// </summary>
+    public void OnClicked()
+    {
+        mContinueBtn.Enable = false;
+        mStopBtn.Hide();
+    }
+
+    public override void Draw(Material mat)
+    {
+        float scale = TextureMgr.Instance.SCALE;
+        TextureMgr.Instance.DrawSolidRect(mRect, gs.gsColor.FadeBlack);
+        TextureMgr.Instance.DrawFont("font55", mRect.center.x, mRect.y + 120f * scale,
+            Singleton<LocalizedMgr>.Instance.GetLocalText(mWin ? "strkey_WIN" : "strkey_LOSE"), mWin ? gs.gsColor.Gold : Color.white, TextureMgr.AlignOPT.CENTER_MID);
+
+        DrawPlayer(mMyPlayer, mRect.center.x - 200f * scale, ms_bMyReqNextRound);
+        if (mRival != null)
+            DrawPlayer(mRival, mRect.center.x + 200f * scale, ReqNextRound);
+
+        base.Draw(mat);
+    }
+
+    private void DrawPlayer(NetPlayerBase player, float x, bool bNext)
+    {
+        float scale = TextureMgr.Instance.SCALE;
+        TextureMgr.Instance.DrawFont("font30", x, mRect.center.y - 40f * scale, player.LoginID, Color.white, TextureMgr.AlignOPT.CENTER_MID);
+        TextureMgr.Instance.DrawFont("font20", x, mRect.center.y, player.WinningStreakCount.ToString(), gs.gsColor.Orange, TextureMgr.AlignOPT.CENTER_MID);
+        if (bNext)
+            TextureMgr.Instance.DrawFont("font20", x, mRect.center.y + 40f * scale, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_430"), gs.gsColor.Lemon, TextureMgr.AlignOPT.CENTER_MID);
+    }
+}

@@ -227,7 +227,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
                     {
                         // Each matching option's text is followed by the "#$#$" separator; the
                         // trailing one is stripped after the loop.
-                        mCoverOptStr += TextForm.GetLocalText(cop.mDetailKey2, false) + "#$#$";
+                        mCoverOptStr += Singleton<LocalizedMgr>.Instance.GetLocalText(cop.mDetailKey2, false) + "#$#$";
                     }
                 }
 
@@ -330,7 +330,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
     {
         if (InvenManager.Instance.EtcItemUseful.ContainsKey(etcItemType))
         {        
-            string etcTexName = TextForm.GetLocalText(InvenManager.Instance.EtcItemUseful[etcItemType].m_ItemBase.m_strName, false);
+            string etcTexName = Singleton<LocalizedMgr>.Instance.GetLocalText(InvenManager.Instance.EtcItemUseful[etcItemType].m_ItemBase.m_strName, false);
 
             return etcTexName;
         }
@@ -721,7 +721,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
 
                     if (ResultData.Instance.IsCheatUser())
                     {
-                        new UI_MessageBoxOK(TextForm.GetLocalText("Notice_Hacking"), ConstEHeader.EHTYPE._HEADER_Etc);
+                        new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("Notice_Hacking"), ConstEHeader.EHTYPE._HEADER_Etc);
                     }
                 }
                 else if (RoomManager.Instance.MyPlayer.m_MyInfo.drink > 0)
@@ -924,7 +924,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
             {
                 TextureMgr.Instance.DrawFont("font30",
                     mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 195 * scale,
-                    TextForm.GetLocalText("SOURCECODE_646"), Color.black, TextureMgr.AlignOPT.CENTER_MID);
+                    Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_646"), Color.black, TextureMgr.AlignOPT.CENTER_MID);
 
                 // The buy and touch images take turns every 2 s, since mBlinkCheck counts the
                 // total elapsed ms.
@@ -947,7 +947,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
 					strdrinkAni = "SOURCECODE_920";
 				}
 
-                TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 195 * scale, TextForm.GetLocalText(strdrinkAni),
+                TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 195 * scale, Singleton<LocalizedMgr>.Instance.GetLocalText(strdrinkAni),
                     Color.black, TextureMgr.AlignOPT.CENTER_MID);
 
                 if ((mBlinkCheck % 4000) < 2000)
@@ -963,19 +963,19 @@ public class UI_ResultRewardNew : UI_RightBorder4
         }
 
         TextureMgr.Instance.DrawFont("font30_Main", xPos + 183 * scale,
-            mRect.y + 396 * scale, TextForm.GetLocalText("SOURCECODE_136") + RoomManager.Instance.MyPlayer.m_MyInfo.level, Color.black,
+            mRect.y + 396 * scale, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_136") + RoomManager.Instance.MyPlayer.m_MyInfo.level, Color.black,
             TextureMgr.AlignOPT.CENTER_MID);
 
         if (CLevelData.Instance.MAX_LEVEL == RoomManager.Instance.MyPlayer.m_MyInfo.level)
         {
             TextureMgr.Instance.DrawFont("font30_Main", xPos + 945 * scale,
-                mRect.y + 396 * scale, TextForm.GetLocalText("SOURCECODE_136") + TextForm.GetLocalText("strkey_MAX", true), Color.black,
+                mRect.y + 396 * scale, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_136") + Singleton<LocalizedMgr>.Instance.GetLocalText("strkey_MAX", true), Color.black,
                 TextureMgr.AlignOPT.CENTER_MID, 0, 0.8f, true);
         }
         else
         {
             TextureMgr.Instance.DrawFont("font30_Main", xPos + 945 * scale,
-                mRect.y + 396 * scale, TextForm.GetLocalText("SOURCECODE_136") + (RoomManager.Instance.MyPlayer.m_MyInfo.level + 1), Color.black,
+                mRect.y + 396 * scale, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_136") + (RoomManager.Instance.MyPlayer.m_MyInfo.level + 1), Color.black,
                 TextureMgr.AlignOPT.CENTER_MID);
         }
 
@@ -1018,12 +1018,12 @@ public class UI_ResultRewardNew : UI_RightBorder4
             {
                 if (IsDoubleChance())
                 {
-                    TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 296 * scale, TextForm.GetLocalText("SOURCECODE_891"),
+                    TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 296 * scale, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_891"),
                         gsColor.Orange, TextureMgr.AlignOPT.CENTER_MID);
                 }
                 else
                 {
-                    TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 296 * scale, TextForm.GetLocalText("QuickShop_Big_KEY_1"),
+                    TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2 + 144 * scale, mRect.y + 296 * scale, Singleton<LocalizedMgr>.Instance.GetLocalText("QuickShop_Big_KEY_1"),
                         gsColor.Orange, TextureMgr.AlignOPT.CENTER_MID);
                 }
             }
@@ -1135,7 +1135,7 @@ public class UI_ResultRewardNew : UI_RightBorder4
         if(VIPManager.Instance.IsVipMember(true) == true)
         {
             ItemBase item = ItemManager.Instance.GetItem(VIPManager.Instance.GetMembershipIDwithPresentType(MEMBERSHIPTYPE.MT_MATCH));
-            string msg = TextForm.GetLocalText(item.m_strName) + " 70%";
+            string msg = Singleton<LocalizedMgr>.Instance.GetLocalText(item.m_strName) + " 70%";
 
             if(new Rect(mRect.x + 138f * GuiControl.SCALE, mRect.y + 264f * GuiControl.SCALE, 100f * GuiControl.SCALE, 90f * GuiControl.SCALE).Contains(position) == true)
             {

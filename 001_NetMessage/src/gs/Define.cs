@@ -877,6 +877,9 @@ namespace gs
 
 		eTPYE_ETERNIUM,
 		eTPYE_ETERNIUM_ITEM,
+		// a competition's trophy and new-record rewards
+		REWARD_TROPHY = 30,
+		REWARD_NEWRECORD = 31,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
