@@ -139,6 +139,11 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    // in the given colour
+    public void Log(string strLog, string strColor)
+    {
+    }
+
     public void LogError(string strLog)
     {
     }
@@ -164,6 +169,10 @@ public class LogManager : Singleton<LogManager>
 
     // Unity log
     public void LogUnityWarning(string strLog)
+    {
+    }
+
+    public void LogCrash(string strLog)
     {
     }
 

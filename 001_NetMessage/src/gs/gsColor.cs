@@ -67,6 +67,8 @@ namespace gs
 
 		public static Color Lemon = new Color(1f, 0.97f, 0.45f, 1f);
 
+		public static Color YellowGreen = new Color(0.6f, 0.8f, 0.2f, 1f);
+
 
 		/// <summary>
 		/// nItemRank must be 0 to 4, or the array lookup throws IndexOutOfRangeException.
