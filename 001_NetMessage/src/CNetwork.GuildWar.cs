@@ -8,6 +8,9 @@ using NetMessage;
 /// </summary>
 public partial class CNetwork : Singleton<CNetwork>
 {
+    // Top margin of a ranking list board (the guild screens' border margin).
+    private const float CONST_OFFSET_LIST_Y = 87f;
+
     // Writes the member list of a guild war side to the log.
     public void MakeOutputGuildMemberList(List<GuildMemberListData> memberList)
     {

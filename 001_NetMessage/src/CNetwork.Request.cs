@@ -482,6 +482,8 @@ public partial class CNetwork : Singleton<CNetwork>
     {
         sGAME_REQ_OPEN_MAILBOX msg = new sGAME_REQ_OPEN_MAILBOX(OnError);
         msg.reload = (byte)((page == 0) ? 1 : 0);
+        // The answer fills the tabs; the page shown is kept here.
+        Singleton<PostManager>.Instance.mCurPage = page;
         msg.MakeByteStream(m_CClient);
     }
 

@@ -96,6 +96,8 @@ public class PlayShopDataEffect
 
         // the distance-meter effect of gloves and armlets
         SHOP_EFFECT_DISTANCEMETER = eDISTANCE,
+        // the friend info's driver distance adds it
+        ePlayShopEffect_ADDER_ABT_DISTANCE = eDISTANCE,
     }
 
     public int _nItemId;

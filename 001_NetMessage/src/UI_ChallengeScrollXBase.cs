@@ -20,6 +20,23 @@ public class UI_ChallengeScrollXBase : GuiScrollX_EX1
         ResetScrolledControl();
     }
 
+    // The pager buttons: step is -1 for the page on the left, +1 for the one on the right.
+    public bool CanMovePage(int step)
+    {
+        int page = mCurPage + step;
+        return page >= 0 && page < mTotalPage;
+    }
+
+    public void MovePage(int step)
+    {
+        if (!CanMovePage(step))
+            return;
+
+        mMovePage = mCurPage + step;
+        mIsOnePageMove = false;
+        mAniState = true;
+    }
+
     public override void DrawPage()
     {
         DrawStick();

@@ -151,7 +151,7 @@ public class UI_CommunitySell : GuiControl
 					}
 					else
 					{
-						TextureMgr.Instance.DrawItemGrade(mRect.x + (widthPart) * SCALE + (itemDrawVector.x * SCALE), mRect.y + (heightPart) * SCALE + (itemDrawVector.y * SCALE), (gs.ITEM_GRADE)itemGradeIndex, new Vector2(itemScale, itemScale));
+						TextureMgr.Instance.DrawItemGrade(mRect.x + (widthPart) * SCALE + (itemDrawVector.x * SCALE), mRect.y + (heightPart) * SCALE + (itemDrawVector.y * SCALE), (NetMessage.eITEM_RANK)itemGradeIndex, new Vector2(itemScale, itemScale));
 					}
 				}
 			}
@@ -190,7 +190,7 @@ public class UI_CommunitySell : GuiControl
 					}
 					else
 					{
-						TextureMgr.Instance.DrawItemGrade(mRect.x + (widthPart) * SCALE + (itemDrawVector.x * SCALE), mRect.y + (heightPart) * SCALE + (itemDrawVector.y * SCALE), (gs.ITEM_GRADE)itemGradeIndex, new Vector2(itemScale, itemScale));
+						TextureMgr.Instance.DrawItemGrade(mRect.x + (widthPart) * SCALE + (itemDrawVector.x * SCALE), mRect.y + (heightPart) * SCALE + (itemDrawVector.y * SCALE), (NetMessage.eITEM_RANK)itemGradeIndex, new Vector2(itemScale, itemScale));
 					}
 			}
 

@@ -777,6 +777,8 @@ namespace gs
 
 		ITEM_TYPE_MAX,
 
+		// the invite reward cell's stackable kind (storage items) and the gift shop's apparel
+		CURRENCY = ITEM_TYPE_ETC, ITEM_APC = ITEM_TYPE_FASHION,
 		// spellings parts of the client use for the same kinds
 		CLUB = ITEM_TYPE_CLUB, Club = ITEM_TYPE_CLUB, ITEM_CLUB = ITEM_TYPE_CLUB, CLUBITEM = ITEM_TYPE_CLUB, GT_CLUB = ITEM_TYPE_CLUB,
 		ET_CLUB = ITEM_TYPE_CLUB, EQUIP_CLUB = ITEM_TYPE_CLUB, DRIVER = ITEM_TYPE_CLUB, WEAPON = ITEM_TYPE_CLUB, eITEM_TYPE_ZZWU_CLUB = ITEM_TYPE_CLUB,
@@ -877,6 +879,9 @@ namespace gs
 
 		eTPYE_ETERNIUM,
 		eTPYE_ETERNIUM_ITEM,
+		// the friend game's reward table (CMatchingScript): free cash is SP, goods are a package
+		REWARD_TYPE_FCASH = REWARD_SP, REWARD_TYPE_FCOIN = REWARD_COIN, REWARD_TYPE_FDRINK = REWARD_DRINK, REWARD_TYPE_FGP = REWARD_GP,
+		REWARD_TYPE_ITEM = REWARD_ITEM, REWARD_TYPE_GOODS = REWARD_PACKAGE,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,

@@ -20,5 +20,7 @@ namespace gs
 		REWARD_TYPE_EMBLEM = 9,
 		REWARD_TYPE_ITEM = 10,
 		REWARD_TYPE_MAX = 11,
+		// the guild match screens draw a star for it
+		REWARD_TYPE_NONE = REWARD_TYPE_STAR,
 	};
 }
