@@ -94,10 +94,15 @@ public class PlayShopDataEffect
         eCONTROL,
         eSTAMINA,
 
-        // the distance-meter effect of gloves and armlets
+        // spellings other screens ask for the same effects with
+        ePLAYSHOP_EFFECT_BACKSPIN = eBACK,
+        ePLAYSHOP_EFFECT_DISTANCE = eDISTANCE,
+        PSEFF_USE_ITEM_ADD_DRIVERDISTANCE = eDISTANCE,
+        PSEffect_DriverAblity = eDISTANCE,
         SHOP_EFFECT_DISTANCEMETER = eDISTANCE,
-        // the friend info's driver distance adds it
         ePlayShopEffect_ADDER_ABT_DISTANCE = eDISTANCE,
+        eePlayShopEftAddDriverDistance = eDISTANCE,
+        PARTS_ABILITY = ePOWER,
     }
 
     public int _nItemId;
