@@ -5,14 +5,15 @@ using UnityEngine;
 /// </summary>
 public class MainRankActionMgr : Singleton<MainRankActionMgr>
 {
-	// The lobby rank button cycles through the first three.
+	// In the order of the ranking window's tabs (UI_MainRankTopBtnSet); the lobby rank button
+	// cycles through the first three. The guild ranking has no tab.
 	public enum eState
 	{
 		MAIN_RANKING_PVP,
 		MAIN_RANKING_TOUR,
 		MAIN_RANKING_WR,
-		MAIN_RANKING_GUILD,
 		MAIN_RANKING_GUILD_WAR,
+		MAIN_RANKING_GUILD,
 	}
 
 	public eState mState = eState.MAIN_RANKING_PVP;
