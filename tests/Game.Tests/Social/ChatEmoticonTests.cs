@@ -45,5 +45,16 @@ namespace Game.Tests.Social
             Assert.True(chat.CheckTimeCondition());
             Assert.False(chat.CheckTimeCondition());
         }
+
+        // Rule: in chat the player's language list is masked first, so a shared word holding one
+        // of its words is no longer found whole.
+        [Fact]
+        public void ChatMasksTheLanguageListBeforeTheSharedOne()
+        {
+            SocialCollection.DataFolder(new[] { "vilification_chat", "abcd\nxy\n", "vilification_chat_" + Singleton<LocalizedMgr>.Instance.GetLocal, "bc\n" });
+            ChatManager chat = new ChatManager();
+            Assert.True(chat.InitVilificationListForChat());
+            Assert.Equal("a?d ?", chat.GetRenewalTextForChat("abcd xy"));
+        }
     }
 }

@@ -75,5 +75,30 @@ namespace Game.Tests.Social
             DateTime time = Singleton<FriendManager>.Instance.LoadHubFriendInviteTime(data);
             Assert.InRange(time, before, DateTime.Now);
         }
+
+        // Rule: the ranking list is the friends plus the player (not for a guest), in ranking order,
+        // numbered from 1.
+        [Fact]
+        public void RankingListAddsThePlayerUnlessGuestAndNumbersTheRows()
+        {
+            FriendManager friends = Singleton<FriendManager>.Instance;
+            LoginData login = Singleton<LoginData>.Instance;
+            friends.ClearLists();
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(2, 72, 10));
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(3, 70, 5));
+
+            login.guestlogin = 1;
+            List<FriendData> guest = friends.GetMyFriendsForRank();
+            Assert.Equal(new long[] { 3, 2 }, guest.ConvertAll(f => f.uid).ToArray());
+            Assert.Equal(new[] { 1, 2 }, guest.ConvertAll(f => f.rank).ToArray());
+
+            login.guestlogin = 0;
+            login.uid = 9;
+            friends.m_kMyRankInfo = Friend(9, 71, 0).rankInfo;
+            List<FriendData> mine = friends.GetMyFriendsForRank();
+            Assert.Equal(new long[] { 3, 9, 2 }, mine.ConvertAll(f => f.uid).ToArray());
+            Assert.Equal(2, mine[1].rank);
+            friends.ClearLists();
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using NetMessage;
+using gs;
 using Xunit;
 
 namespace Game.Tests.Social
@@ -84,6 +86,28 @@ namespace Game.Tests.Social
             Assert.Equal(2, guild.PickGuildLevel(1500));
             Assert.Equal(guild.m_nGuildMaxLevel, guild.PickGuildLevel(100000));
             Assert.Equal(21, guild.GetGuildMissionGroupData(25, 1).m_nMemberMinCount);
+        }
+
+        // Rules: a guild match reward is the first band of the league holding the rank; the course
+        // turns with the match id through the league's courses.
+        [Fact]
+        public void GuildMatchRewardBandAndCourseByMatchId()
+        {
+            GuildMatchMgr match = new GuildMatchMgr();
+            GUILDMATCH_REWARD_TYPE gp = GUILDMATCH_REWARD_TYPE.REWARD_TYPE_GP;
+            match.mRewardDataSet.Add(1, new List<GuildMatchRewardData> {
+                new GuildMatchRewardData(1, "rank", 1, 3, gp, 0, 100, gp, 0, 0, gp, 0, 0, gp, 0, 0),
+                new GuildMatchRewardData(1, "rank", 2, 10, gp, 0, 50, gp, 0, 0, gp, 0, 0, gp, 0, 0) });
+            Assert.Same(match.mRewardDataSet[1][0], match.GetRewardData(1, 2));
+            Assert.Same(match.mRewardDataSet[1][1], match.GetRewardData(1, 4));
+            Assert.Null(match.GetRewardData(1, 11));
+            Assert.Null(match.GetRewardData(2, 1));
+
+            Assert.Equal(0, match.GetCourseSetID());
+            match.mCourseSet.Add(5, new List<int> { 101, 102, 103 });
+            match.mGuildLeagueId = 5;
+            match.mGuildMatchId = 7;
+            Assert.Equal(102, match.GetCourseSetID());
         }
     }
 }

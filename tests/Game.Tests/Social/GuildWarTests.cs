@@ -100,5 +100,37 @@ namespace Game.Tests.Social
             Assert.Equal(2, war.GetGuildWarRankingReward(5).m_iID);
             Assert.Equal(2, war.GetGuildWarEmblemReward(1).m_nEmblemIndex[1]);
         }
+
+        // Rule: a league round goes to the side with more stars; equal stars draw.
+        [Fact]
+        public void LeagueRoundGoesToTheSideWithMoreStars()
+        {
+            GuildWarMgr war = Singleton<GuildWarMgr>.Instance;
+            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.LEFT_WIN, war.GetGuildwarRoundResult(3, 1));
+            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.RIGHT_WIN, war.GetGuildwarRoundResult(1, 3));
+            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.DRAW, war.GetGuildwarRoundResult(2, 2));
+        }
+
+        // Rule: the first win over a defender takes the first-win medals (2), the second the
+        // second-win medals (1), later ones none; lost attacks take nothing. The defender's first
+        // and second losses are counted apart.
+        [Fact]
+        public void MedalsGoToTheFirstAndSecondWinsOverADefender()
+        {
+            GuildWarMgr war = Singleton<GuildWarMgr>.Instance;
+            List<GuildMemberListData> attackers = new List<GuildMemberListData> { new GuildMemberListData { m_nHubUniqueId = 1 } };
+            List<GuildMemberListData> defenders = new List<GuildMemberListData> { new GuildMemberListData { m_nHubUniqueId = 2, m_nGuildWarRemainMedalCount = 3 } };
+            List<GUILDWAR_HISTORY> history = new List<GUILDWAR_HISTORY>();
+            foreach (byte result in new byte[] { 0, 1, 1, 1 })
+                history.Add(new GUILDWAR_HISTORY { attackerhubUniqueid = 1, defenderHubUniqueid = 2, result = result });
+
+            war.GetMedalCalculate(history, ref attackers, ref defenders);
+
+            Assert.Equal(3, attackers[0].m_nGuildWarTakingMedalCount);
+            Assert.Equal(0, defenders[0].m_nGuildWarRemainMedalCount);
+            Assert.Equal(2, defenders[0].m_nGuildWarLoseCount);
+            Assert.Equal(1, war.mMyGuildWarResultValue[(int)eGUILDWAR_RESULT.LOSE]);
+            Assert.Equal(1, war.mMyGuildWarResultValue[(int)eGUILDWAR_RESULT.SPECIAL_LOSE]);
+        }
     }
 }

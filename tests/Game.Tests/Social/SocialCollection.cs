@@ -16,9 +16,18 @@ namespace Game.Tests.Social
         /// </summary>
         public static void DataFolder(string name, string text)
         {
+            DataFolder(new[] { name, text });
+        }
+
+        /// <summary>
+        /// A data folder holding GAMEDATA scripts given as name, text, name, text...
+        /// </summary>
+        public static void DataFolder(string[] namesAndTexts)
+        {
             string dir = Path.Combine(Path.GetTempPath(), "social-" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "GAMEDATA"));
-            File.WriteAllText(Path.Combine(dir, "GAMEDATA", name + ".xml"), text);
+            for (int i = 0; i + 1 < namesAndTexts.Length; i += 2)
+                File.WriteAllText(Path.Combine(dir, "GAMEDATA", namesAndTexts[i] + ".xml"), namesAndTexts[i + 1]);
             PlayerLoop.Init(new[] { dir }, null, null);
         }
 
