@@ -1,0 +1,216 @@
+using System;
+using System.Diagnostics;
+using System.Text;
+using System.Threading;
+using Game.Tests.Network;
+using NetMessage;
+using Xunit;
+
+namespace Game.Tests.Social
+{
+    /// <summary>
+    /// One test per social job through the network core: the request goes out on a socket on
+    /// 127.0.0.1 (reached through the GAME_SERVER setting) with the fields the job sets, and the
+    /// answer written back reaches its handler, which updates what the screen shows. They share
+    /// the setting and the network singleton with the network tests, so they run in their
+    /// collection.
+    /// </summary>
+    [Collection("Network")]
+    public class SocialWireTests : IDisposable
+    {
+        readonly WireServer server = new WireServer();
+        int serverType;
+
+        public SocialWireTests()
+        {
+            Environment.SetEnvironmentVariable(CNetwork.SERVER_SETTING, "127.0.0.1:" + server.Port);
+        }
+
+        public void Dispose()
+        {
+            CNetwork.Instance.DisconnetServer(serverType);
+            Environment.SetEnvironmentVariable(CNetwork.SERVER_SETTING, null);
+            server.Dispose();
+        }
+
+        void Connect(int type)
+        {
+            serverType = type;
+            // the code names other hosts; the setting sends the connect to the test socket
+            CNetwork.Instance.ConnectServer("server.example", 1, serverType);
+            server.Accept();
+            PumpUntil(() => CNetwork.Instance.IsConnect(serverType));
+        }
+
+        static void PumpUntil(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (watch.ElapsedMilliseconds > 5000) throw new TimeoutException("not reached");
+                CNetwork.Instance.UpdateNetwork();
+                Thread.Sleep(10);
+            }
+        }
+
+        // The first pos bytes of body: the answer as written.
+        static byte[] Take(byte[] body, int pos)
+        {
+            byte[] sent = new byte[pos];
+            Array.Copy(body, sent, pos);
+            return sent;
+        }
+
+        static void AckHeader(ref byte[] body, ref int pos)
+        {
+            CONVERT_DATA.ByteToStream(ref body, ref pos, 1);
+            CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
+        }
+
+        // Job 32: opening the mailbox asks for its first page; the mails of the answer go to the
+        // tabs by kind.
+        [Fact]
+        public void MailboxRequestAndItsMailsInTheTabs()
+        {
+            Connect(CNetwork.SERVER_TYPE_GAME);
+            PostManager mail = Singleton<PostManager>.Instance;
+            mail.mPostBox = null;
+
+            CNetwork.Instance.GAME_REQ_OPEN_MAILBOX(0, eMAILBOX_TYPE.PERSONAL);
+            Assert.Equal(1, server.ReadUntil((int)CONST_PACKITEM.PM_GAME_REQ_OPEN_MAILBOX).Payload[0]);
+
+            byte[] body = new byte[16384];
+            int pos = 0;
+            AckHeader(ref body, ref pos);
+            CONVERT_DATA.ByteToStream(ref body, ref pos, 3);
+            byte[] kinds = { (byte)eMAIL_TYPE.CASH_MAIL, (byte)eMAIL_TYPE.SYSTEM_MAIL, (byte)eMAIL_TYPE.NORMAL_MAIL };
+            for (int i = 0; i < GLOBAL_CONST.MAX_MAIL_COUNT; ++i)
+            {
+                TINYMAILINFO info = new TINYMAILINFO();
+                if (i < kinds.Length)
+                {
+                    info.mailUniqueId = 500 + i;
+                    info.mailType = kinds[i];
+                }
+                info.MakeByteStream(ref body, ref pos);
+            }
+            mail.mRewardPostList.Clear();
+            server.SendPlain((int)CONST_PACKITEM.PM_GAME_ANS_OPEN_MAILBOX, Take(body, pos));
+            PumpUntil(() => mail.mRewardPostList.Count == 1);
+
+            Assert.Equal(500, mail.mRewardPostList[0].PostID);
+            Assert.Equal(501, mail.mSystemPostList[0].PostID);
+            Assert.Equal(502, mail.mGeneralReceivePostList[0].PostID);
+        }
+
+        // Job 33: adding a friend by name sends the name; the answer puts the player in the friend
+        // list; deleting sends the id and the list, and the answer takes the player out.
+        [Fact]
+        public void FriendAddedAndDeletedThroughTheServer()
+        {
+            Connect(CNetwork.SERVER_TYPE_GAME);
+            FriendManager friends = Singleton<FriendManager>.Instance;
+            friends.ClearLists();
+
+            CNetwork.Instance.GAME_REQ_FRIEND_ADD("pal");
+            byte[] add = server.ReadUntil((int)CONST_PACKITEM.PM_GAME_REQ_FRIEND_ADD).Payload;
+            Assert.Equal("pal", Encoding.Unicode.GetString(add, 0, 6));
+
+            byte[] body = new byte[4096];
+            int pos = 0;
+            AckHeader(ref body, ref pos);
+            FRIEND_ADDITIONAL_INFO info = new FRIEND_ADDITIONAL_INFO();
+            info.uId = 77;
+            "pal".ToCharArray().CopyTo(info.loginId, 0);
+            info.level = 5;
+            info.MakeByteStream(ref body, ref pos);
+            server.SendPlain((int)CONST_PACKITEM.PM_GAME_ANS_FRIEND_ADD, Take(body, pos));
+            PumpUntil(() => friends.IsMyFriend(77));
+            Assert.Equal("pal", friends.GetMyFriend(77).strUserNick);
+
+            CNetwork.Instance.GAME_REQ_FRIEND_DEL(77, FriendManager.eFriendState.FRIEND);
+            byte[] del = server.ReadUntil((int)CONST_PACKITEM.PM_GAME_REQ_FRIEND_DEL).Payload;
+            Assert.Equal((int)FriendManager.eFriendState.FRIEND, BitConverter.ToInt32(del, 0));
+            Assert.Equal(77, BitConverter.ToInt64(del, 4));
+
+            pos = 0;
+            AckHeader(ref body, ref pos);
+            CONVERT_DATA.IntToStream(ref body, ref pos, (int)FriendManager.eFriendState.FRIEND);
+            CONVERT_DATA.LongToStream(ref body, ref pos, 77);
+            server.SendPlain((int)CONST_PACKITEM.PM_GAME_ANS_FRIEND_DEL, Take(body, pos));
+            PumpUntil(() => !friends.IsMyFriend(77));
+        }
+
+        // Job 34: creating a guild sends its name and emblem; the answer makes it the player's
+        // guild.
+        [Fact]
+        public void GuildCreatedThroughTheServer()
+        {
+            Connect(CNetwork.SERVER_TYPE_GAME);
+            GuildManager guild = Singleton<GuildManager>.Instance;
+            guild.guildInfo = null;
+
+            CNetwork.Instance.GAME_REQ_GUILD_CREATE("Eagles", 3, 1);
+            byte[] req = server.ReadUntil(21385).Payload;
+            Assert.Equal("Eagles", Encoding.Unicode.GetString(req, 0, 12));
+
+            byte[] body = new byte[4096];
+            int pos = 0;
+            AckHeader(ref body, ref pos);
+            GUILDINFO info = new GUILDINFO();
+            info.guildUniqueId = 9;
+            "Eagles".ToCharArray().CopyTo(info.guildName, 0);
+            info.emblemId = 3;
+            info.MakeByteStream(ref body, ref pos);
+            new MYGUILDMEMBERINFO().MakeByteStream(ref body, ref pos);
+            server.SendPlain(22400, Take(body, pos));
+            PumpUntil(() => guild.guildInfo != null);
+
+            Assert.Equal(9, guild.guildInfo.guildUniqueId);
+            Assert.Equal(3, guild.guildInfo.emblemId);
+        }
+
+        // Job 43: an emoticon sent in a room comes back on the player's own mark (the emoticon
+        // buttons open again).
+        [Fact]
+        public void EmoticonSentAndShownOnThePlayer()
+        {
+            Connect(CNetwork.SERVER_TYPE_GAME);
+            EmotionMgr emotion = Singleton<EmotionMgr>.Instance;
+            emotion.bEmotionBtnLock = true;
+
+            CNetwork.Instance.GAME_REQ_SEND_EMOTICON(4);
+            Assert.Equal(4, BitConverter.ToInt32(server.ReadUntil(21303).Payload, 0));
+
+            byte[] body = new byte[64];
+            int pos = 0;
+            CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
+            CONVERT_DATA.IntToStream(ref body, ref pos, 4);
+            server.SendPlain(22319, Take(body, pos));
+            PumpUntil(() => !emotion.bEmotionBtnLock);
+        }
+
+        // Job 43: a chat line goes to the chat server with its kind; a notice line from the server
+        // lands in the chat history.
+        [Fact]
+        public void ChatLineSentAndNoticeLineReceived()
+        {
+            Connect((int)eSERVER_TYPE.CHAT);
+            ChatManager chat = Singleton<ChatManager>.Instance;
+
+            Assert.True(CNetwork.Instance.CHAT_REQ_CHAT_MESSAGE("hi all", "me", eCHAT_TYPE.CHAT_TYPE_ROOM));
+            WireServer.ClientFrame frame = server.ReadUntil((int)eSERVER_CHAT_REQ.CHAT_REQ_CHAT_MESSAGE);
+            Assert.Contains("hi all", Encoding.Unicode.GetString(frame.Payload));
+
+            byte[] body = new byte[4096];
+            int pos = 0;
+            CONVERT_DATA.ByteToStream(ref body, ref pos, 4);
+            CONVERT_DATA.CharToStream(ref body, ref pos, "gm".ToCharArray(), SIZE_DEFINE.MAX_ID_SIZE);
+            CONVERT_DATA.CharToStream(ref body, ref pos, "welcome".ToCharArray(), sCHAT_REQ_CHAT_MESSAGE.MAX_CHAT_SIZE);
+            server.SendPlain((int)eSERVER_CHAT_NOT.CHAT_NOT_NORMAL_MESSAGE, Take(body, pos));
+            // a notice (4) of the chat server is kept with the default lines
+            PumpUntil(() => chat.m_chatQue[(int)eCHAT_TYPE.DEFAULT] != null && chat.GetLastMsg(eCHAT_TYPE.DEFAULT).msg == "welcome");
+            Assert.Equal("[All]", chat.GetLastMsg(eCHAT_TYPE.DEFAULT).title);
+        }
+    }
+}
