@@ -782,6 +782,8 @@ namespace gs
 
 		ITEM_TYPE_MAX,
 
+		// the invite reward cell's stackable kind (storage items) and the gift shop's apparel
+		CURRENCY = ITEM_TYPE_ETC, ITEM_APC = ITEM_TYPE_FASHION,
 		// spellings parts of the client use for the same kinds
 		CLUB = ITEM_TYPE_CLUB, Club = ITEM_TYPE_CLUB, ITEM_CLUB = ITEM_TYPE_CLUB, CLUBITEM = ITEM_TYPE_CLUB, GT_CLUB = ITEM_TYPE_CLUB,
 		ET_CLUB = ITEM_TYPE_CLUB, EQUIP_CLUB = ITEM_TYPE_CLUB, DRIVER = ITEM_TYPE_CLUB, WEAPON = ITEM_TYPE_CLUB, eITEM_TYPE_ZZWU_CLUB = ITEM_TYPE_CLUB,
@@ -889,17 +891,21 @@ namespace gs
 
 		eTPYE_ETERNIUM,
 		eTPYE_ETERNIUM_ITEM,
+		// a competition's trophy and new-record rewards
+		REWARD_TROPHY = 30,
+		REWARD_NEWRECORD = 31,
+		// the friend game's reward table (CMatchingScript): free cash is SP, goods are a package
+		REWARD_TYPE_FCASH = REWARD_SP, REWARD_TYPE_FCOIN = REWARD_COIN, REWARD_TYPE_FDRINK = REWARD_DRINK, REWARD_TYPE_FGP = REWARD_GP,
+		REWARD_TYPE_ITEM = REWARD_ITEM, REWARD_TYPE_GOODS = REWARD_PACKAGE,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
 		eTPYE_DRINK = REWARD_DRINK,
 		eTPYE_EXP = REWARD_EXP,
 
-		// the reward icons' and names' kinds: money by its name (star, coin, heart, gold), trophies
-		// and medals; NONE for no reward, STAMINA for the drink
+		// the reward icons' and names' kinds: money by its name (star, coin, heart, gold), medals; NONE for no reward, STAMINA for the drink
 		REWARD_MONEY_CASH = REWARD_SP, REWARD_MONEY_COIN = REWARD_COIN, REWARD_MONEY_HEART = REWARD_DRINK, REWARD_MONEY_GOLD = REWARD_GP,
-		REWARD_TROPHY = eTPYE_ETERNIUM_ITEM + 1,
-		REWARD_MEDAL,
+		REWARD_MEDAL = eTPYE_ETERNIUM_ITEM + 1,
 		NONE = REWARD_COUNT, STAMINA = REWARD_DRINK,
 		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
 		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
