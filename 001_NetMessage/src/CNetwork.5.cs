@@ -285,7 +285,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // MAX is the fallback when the conversion leaves the ref value untouched.
         var serverMode = CUSTOMCONPETITION_TYPE.CUSTOMCONPETITION_TYPE_MAX;
         Singleton<CustomConpetitionMgr>.Instance.ConvertTypeClientToServer(
-            Singleton<CustomConpetitionMgr>.Instance.MadeTournament.m_eGameMode,
+            (gs.FRIENDLY_MATCH_REMAKE_TYPE)Singleton<CustomConpetitionMgr>.Instance.MadeTournament.m_eGameMode,
             Singleton<CustomConpetitionMgr>.Instance.MadeTournament.m_ePlayType,
             ref serverMode);
 

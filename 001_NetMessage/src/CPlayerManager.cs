@@ -1409,6 +1409,35 @@ public static class CPlayerManager
 		}
 	}
 
+	/// <summary>
+	/// The multi-player (10P) match: like the one-to-one match, with a versus tournament of the
+	/// division that takes more than two players.
+	/// </summary>
+	public static void EnterMultiMatch()
+	{
+		int level = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level;
+		int grade = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade;
+		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_10P);
+		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.SYVOVO); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
+		{
+			if (!divisionItem.m_bActive || !divisionItem.m_bAutoTournamentSelect || JoinCondition.eConditionError.eConditionError_NONE != divisionItem.m_JoinCondition.IsEnable(level, (NetMessage.eCHAR_GRADE)grade))
+				continue;
+			Tournament pkTourament = divisionItem.GetSuitableTournament(level, grade);
+			if (null == pkTourament || pkTourament.m_byJoinMax <= 2)
+				continue;
+			LobbyActionMgr.Instance.mLastPlayGameMode = 2;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.PVP_MATCH;
+			LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
+			LobbyActionMgr.Instance.SelectTournament = pkTourament;
+			LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
+			LobbyActionMgr.Instance.SaveSelectData();
+			CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_ROOM;
+			Singleton<CNetwork>.Instance.GAME_REQ_PVP_ROOM_INFO();
+			return;
+		}
+		CUtil.Instance.CreateMessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_402", false), ConstEHeader.EHTYPE.EHTYPE_GAMEEXIT_CONFIRM, null);
+	}
+
 	public static void EnterPVPTournamentMatch()
 	{
 		bool SendProtocol = false;

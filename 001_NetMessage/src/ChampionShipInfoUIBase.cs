@@ -192,7 +192,7 @@ public class ChampionShipInfoUIBase : MonoBehaviour
                             // FeeType, FeeValue and FeeCount are indexed by attempts used, so each
                             // attempt can have its own price; the arrays need more than
                             // iRoundValue entries.
-                            if (admitionCost.FeeType[iRoundValue] == NetMessage.cashTYPE.FREE)
+                            if (admitionCost.FeeType[iRoundValue] == gs.eREWARD_TYPE.REWARD_NONE)
                             {
                                 m_CostImage.gameObject.SetActive(false);
                                 m_CostText.text = LocalizedMgr.Instance.GetLocalText("SOURCECODE_663");
@@ -346,7 +346,7 @@ public class ChampionShipInfoUIBase : MonoBehaviour
             Tournament tour = DivisionManager.Instance.GetTournament(courseInfo.TournamentIndex);
             // The distance rule appears only for distance event tournaments, and m_iEventType
             // holds the distance value.
-            if (tour.m_eEventMode == EVENTMATCH_EVENT_MODE.EVENT_MODE_DISTANCE)
+            if (tour.m_eEventMode == gs.EVENTMATCH_EVENT_MODE.EVENT_MODE_DISTANCE)
             {
                 SetEnable(true);
                 m_Text.text     = CUnitManager.Instance.GetDistanceString(tour.m_iEventType);

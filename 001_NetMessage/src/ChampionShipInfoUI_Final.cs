@@ -54,7 +54,7 @@ public class ChampionShipInfoUI_Final : ChampionShipInfoUIBase
             // There are always three reward slots, and an UNKNOWN type hides that slot.
             for (int i = 0; i < 3; i++)
             {
-                if (rewardInfo.RewardType[i] == cashTYPE.UNKNOWN)
+                if (rewardInfo.RewardType[i] == gs.eREWARD_TYPE.REWARD_NONE)
                 {
                     m_RewardObj[i].SetActive(false);
                 }

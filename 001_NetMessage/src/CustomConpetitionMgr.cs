@@ -412,6 +412,18 @@ public class CustomConpetitionMgr : Singleton<CustomConpetitionMgr>
     }
 
     //게임 타입 세팅 -> 유져에 따른 
+    // The made tournament keeps its mode as a game mode; the remake types are those game modes'
+    // numbers (13 stroke, 14 team).
+    public void SetGameType(NetMessage.eGAME_MODE_ mode, gs.PLAY_TYPE playtype)
+    {
+        SetGameType((gs.FRIENDLY_MATCH_REMAKE_TYPE)mode, playtype);
+    }
+
+    public CustomConpetitionUserOpenControlData GetGameTypeData(NetMessage.eGAME_MODE_ mode, gs.PLAY_TYPE playtype)
+    {
+        return GetGameTypeData((gs.FRIENDLY_MATCH_REMAKE_TYPE)mode, playtype);
+    }
+
     public void SetGameType(gs.FRIENDLY_MATCH_REMAKE_TYPE type, gs.PLAY_TYPE playtype)
     {
         // Falls back to solo stroke when the requested type and play combination is not in the
@@ -434,7 +446,7 @@ public class CustomConpetitionMgr : Singleton<CustomConpetitionMgr>
             }
             //생성.
             mMadeTournament = new CustomTournament_Made((byte)0, (byte)m_SelectedGameType.LstTee[0], (byte)m_SelectedGameType.LstHole[0], gs.CUSTOMCONPETITION_HOST_TYPE.CUSTOMCONPETITION_HOST_TYPE_USER, gs.Tournament.GAME_TYPE.GAME_TYPE_CUSTOM
-                                                               , m_SelectedGameType.GameType, m_SelectedGameType.PlayType, m_SelectedGameType.TournamentID, (byte)m_SelectedGameType.MAX_PLAYER
+                                                               , (NetMessage.eGAME_MODE_)m_SelectedGameType.GameType, m_SelectedGameType.PlayType, m_SelectedGameType.TournamentID, (byte)m_SelectedGameType.MAX_PLAYER
                                                                , m_SelectedGameType.LstCourse[0], !m_SelectedGameType.NoItem_Select, !m_SelectedGameType.NoSkill_Select);
         }
     }

@@ -36,7 +36,8 @@ public class Event_GameMode
 			return false;
 		}
 
-		m_bActive = Singleton<GameModeMgr>.Instance.GetModeInfo(m_eGamemode).IsModeCanWorking();
+		GameModeInfo kMode = Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(m_eGamemode);
+		m_bActive = kMode != null && kMode.IsModeCanWorking();
 
 		if (bool.TryParse(xe.GetAttribute("Day_Control"), out m_bShowDaily) == false)
 		{

@@ -279,7 +279,7 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
 															, (byte)m_SelectedGameType.m_lstTee[0]														// Tee
 															, (byte)m_SelectedGameType.m_lstHoleCount[0]												// HoleCount
 															, gs.Tournament.GAME_TYPE.OFFICIAL_MATCH 															// GameType
-															, m_SelectedGameType.Type																	// GameMode
+															, (NetMessage.eGAME_MODE_)m_SelectedGameType.Type											// GameMode
 															, (byte)m_SelectedGameType.JoinMax															// MaxPlayer
 															, m_SelectedGameType.m_lstCoursePreset[0]													// CourseIdx
 															, !m_SelectedGameType.NoItem_Select	// ItemUse
@@ -536,9 +536,10 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
         SelectedTournamentMade.m_bObserve = Singleton<RealRoomManager>.Instance.RoomInfo.observe;
         SelectedTournamentMade.m_bPublish = Singleton<RealRoomManager>.Instance.RoomInfo.publicRoom;
 
-        if (UI_FriendlyMatchRemake_CreateRoomPopupBase.Instance != null)
+        UI_FriendlyMatchCreateGamePopup kPopup = UIManager.Instance.GetUIBase<UI_FriendlyMatchCreateGamePopup>();
+        if (kPopup != null)
         {
-            UI_FriendlyMatchRemake_CreateRoomPopupBase.Instance.Refresh();
+            kPopup.OnReflesh();
         }
     }
 
@@ -610,7 +611,7 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
 
         Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_FRIENDLYMATCH);
 
-        LobbyActionMgr.Instance.mLastPlayGameMode = (Int32)GAME_PLAY_REQ_TYPE.FRIENDLY_MATCH;
+        LobbyActionMgr.Instance.mLastPlayGameMode = (Int32)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_FRIENDLYMATCH;
         LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.FRIENDLY_MATCH;
 		
         // SelectedGameType must not be null here, or this line throws.

@@ -113,6 +113,14 @@ public class GameModeInfo
         return IsOpenDay(kTime) && IsOpenHour(kTime);
     }
 
+    /// <summary>
+    /// The mode is switched on in the data (an event entry for it shows only then).
+    /// </summary>
+    public bool IsModeCanWorking()
+    {
+        return m_bActive;
+    }
+
     public bool CheckLevelCondition(int iLevel)
     {
         return iLevel >= m_minLevel;

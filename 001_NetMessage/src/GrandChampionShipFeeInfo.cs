@@ -55,7 +55,7 @@ public class GrandChampionShipFeeInfo
 				// "NONE" in upper case.
 				if (strData.ToUpper().CompareTo("NONE") != 0)
 				{
-					XMLUtil.StringToEnum(string.Format("REWARD_{0}", strData.ToUpper()), out this.m_FeeType[i]);
+					XMLUtil.StringToEnum(string.Format("REWARD_{0}", strData.ToUpper()), ref this.m_FeeType[i]);
 				}
 				else
 				{

@@ -101,7 +101,7 @@ public class GrandChampionShipMatchInfo
 			strData = element.GetAttribute("Match_Type");
 			// The attribute is upper-cased first, so a lower-case value in the sheet still matches
 			// the enum names.
-			XMLUtil.StringToEnum(strData.ToUpper(), out this.m_MatchType);
+			XMLUtil.StringToEnum(strData.ToUpper(), ref this.m_MatchType);
 
 			strData = element.GetAttribute("Match_Title");
 			this.m_MatchTitle = element.GetAttribute("Match_Title");

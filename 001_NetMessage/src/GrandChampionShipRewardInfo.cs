@@ -78,7 +78,7 @@ public class GrandChampionShipRewardInfo
 			this.m_RewardIndex = Int32.Parse(strData);
 
 			strData = element.GetAttribute("Rank_Type");
-			XMLUtil.StringToEnum(strData.ToUpper(), out this.m_eRankType);
+			XMLUtil.StringToEnum(strData.ToUpper(), ref this.m_eRankType);
 
 			strData = element.GetAttribute("S_Count");
 			this.m_SCount = Int32.Parse(strData);
@@ -95,7 +95,7 @@ public class GrandChampionShipRewardInfo
 				if (strData.CompareTo("NONE") != 0)
 				{
 					// A type such as "gold" is looked up as REWARD_GOLD.
-					XMLUtil.StringToEnum(string.Format("REWARD_{0}", strData.ToUpper()), out this.m_RewardType[i]);
+					XMLUtil.StringToEnum(string.Format("REWARD_{0}", strData.ToUpper()), ref this.m_RewardType[i]);
 				}
 				else
 				{

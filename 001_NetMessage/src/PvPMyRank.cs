@@ -9,6 +9,7 @@ public class PvPMyRank
     public int _nMyCurrentWinningStreak;
     public int _nMyCurrentWin;
     public int _nMyCurrentLose;
+    public int _nMyLadderPoint;         // the ladder ranking's points (PVP_RANK)
 
     public PvPMyRank()
     {
@@ -21,5 +22,6 @@ public class PvPMyRank
         _nMyCurrentWinningStreak = 0;
         _nMyCurrentWin = 0;
         _nMyCurrentLose = 0;
+        _nMyLadderPoint = 0;
     }
 }

@@ -65,6 +65,15 @@ public class PvPRankMgr : Singleton<PvPRankMgr>
             m_nMyPosition = 100 * myRank / playerCount;
     }
 
+    /// <summary>
+    /// The ladder ranking's own line: the rank and the ladder points (the win counts stay).
+    /// </summary>
+    public void SetMyRank(int myrank, int ladderPoint)
+    {
+        _mMyRankInfo._nMyRank = myrank;
+        _mMyRankInfo._nMyLadderPoint = ladderPoint;
+    }
+
     public void SetMyRank(int myrank, int myCurrentWinningStreak , int curWin, int curLose)
     {
         _mMyRankInfo._nMyRank = myrank;

@@ -14,6 +14,10 @@ public class TourRound
     public TourRoundPlayer m_kMyPlayer;
     public List<TourRoundPlayer> m_lstRoundPlayer = new List<TourRoundPlayer>();
 
+    public TourRound()
+    {
+    }
+
     public TourRound(TOURNEY_ROUND kRound, Tournament kTournament)
     {
         m_kRound = kRound;

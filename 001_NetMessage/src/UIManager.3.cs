@@ -89,6 +89,11 @@ public partial class UIManager
         return GetSprite("Money/" + type.ToString());
     }
 
+    public static Sprite GetMoneySprite(gs.eMoneyType type)
+    {
+        return GetSprite("Money/" + type.ToString());
+    }
+
     public static Sprite GetSkinsMoneySprite(GAMBLE_FEE_TYPE type)
     {
         return GetSprite("Money/" + type.ToString());

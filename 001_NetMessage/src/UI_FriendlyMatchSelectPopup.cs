@@ -353,7 +353,7 @@ public class UI_FriendlyMatchSelectBtn : Gui2ImgBtn
         // current friendly match.
         Singleton<RoomManager>.Instance.CurrentFriendlyMatch = mFriendlyMatch;
 
-        CPlayerManager.EnterFriendlyMatch();
+        CPlayerManager.EnterFriendlyMatchNew();
 
         // Closes through the static Instance, so this button assumes the popup is still open when
         // clicked.

@@ -9,6 +9,8 @@ public class UI_GameModeButtonCellBase : InfinityCell
 {
     public GameObject m_Locker;
     public UIText m_txtLockInfo;
+    public GameObject m_Gameinfo;       // the mode's info panel (period, entry), hidden while locked
+    public GameObject m_Reward;         // the mark of a reward to collect
 
     public GameModeInfo m_pGameModeInfo = null;
     public GameModeInfo.eGAME_MODE_INFO m_eGameMode;
@@ -91,6 +93,15 @@ public class UI_GameModeButtonCellBase : InfinityCell
             m_txtLockInfo.text = string.Empty;
     }
 
+    /// <summary>
+    /// A cell made in the scene (not by the list) takes its mode's info from GameModeInfoManager.
+    /// </summary>
+    protected void init()
+    {
+        if (m_pGameModeInfo == null)
+            m_pGameModeInfo = Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(m_eGameMode);
+    }
+
     public void SetLock(bool bLock)
     {
         m_Locker.SetActive(bLock);
@@ -106,6 +117,8 @@ public class UI_GameModeButtonCellBase : InfinityCell
 
     public virtual void SetRewardUI()
     {
+        if (m_Reward != null)
+            m_Reward.SetActive(CheckReward());
     }
 
     /// <summary>

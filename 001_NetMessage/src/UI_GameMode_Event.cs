@@ -99,7 +99,7 @@ public class UI_GameMode_Event : UI_GameModeButtonCellBase
                 // mode; with no event division the tap does nothing.
                 LobbyActionMgr.Instance.DivisionID = podhda.ID;
                 LobbyActionMgr.Instance.mModeType = MAINMODE_TYPE.MAINMODE_TYPE_EVENTMATCH;
-                LobbyActionMgr.Instance.mLastPlayGameMode = (int)eGAME_MODE_INFO.eGAME_MODE_EVENTMATCH;
+                LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_EVENTMATCH;
                 LobbyActionMgr.Instance.SaveSelectData();
 
                 Singleton<CNetwork>.Instance.GAME_REQ_EVENTMATCH_INFO();

@@ -40,6 +40,18 @@ public class UI_GameMode_Friendly : UI_GameModeButtonCellBase
         m_txtDistance.text = GetMyDistance();
     }
 
+    /// <summary>
+    /// The player's driver distance (the friendly match groups players by it); empty while no
+    /// player object is loaded.
+    /// </summary>
+    private string GetMyDistance()
+    {
+        CPlayer kPlayer = CPlayerManager.MyPlayerInstance();
+        if (kPlayer == null)
+            return string.Empty;
+        return Singleton<CUnitManager>.Instance.GetDistanceString(kPlayer.GetMaxClubDist(gs.CLUBTYPE.CT_1W));
+    }
+
     protected override void OnUpdate()
     {
         base.OnUpdate();

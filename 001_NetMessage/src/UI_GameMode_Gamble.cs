@@ -91,7 +91,7 @@ public class UI_GameMode_Gamble : UI_GameModeButtonCellBase
             {
                 LobbyActionMgr.Instance.DivisionID = division.ID;
                 LobbyActionMgr.Instance.mModeType = MAINMODE_TYPE.MAINMODE_TYPE_GAMBLE;
-                LobbyActionMgr.Instance.mLastPlayGameMode = (int)eGAME_MODE_INFO.eGAME_MODE_GAMBLEMATCH;
+                LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_GAMBLEMATCH;
                 LobbyActionMgr.Instance.SaveSelectData();
 
                 // Unlike the other modes, entry goes through a scene UI event instead of a direct

@@ -169,7 +169,7 @@ public class UI_GameMode_GrandChampionShip : UI_GameModeButtonCellBase
 			{
 				LobbyActionMgr.Instance.DivisionID = podhda.ID;
 				LobbyActionMgr.Instance.mModeType = MAINMODE_TYPE.MAINMODE_TYPE_GRANDCHAMPION;
-				LobbyActionMgr.Instance.mLastPlayGameMode = (int)eGAME_MODE_INFO.eGAME_MODE_GRANDCHAMPION;
+				LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_GRANDCHAMPION;
 				LobbyActionMgr.Instance.SaveSelectData();
 
                 // Only a state info request is sent here; no screen is popped, unlike event and

@@ -166,7 +166,7 @@ public class UI_GameMode_PVPTournament : UI_GameModeButtonCellBase
                 {
                     LobbyActionMgr.Instance.DivisionID = podhda.ID;
                     LobbyActionMgr.Instance.mModeType = MAINMODE_TYPE.MAINMODE_TYPE_PVPTOURNAMENT;
-                    LobbyActionMgr.Instance.mLastPlayGameMode = (int)eGAME_MODE_INFO.eGAME_MODE_PVPTOURNAMENT;
+                    LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_PVPTOURNAMENT;
                     LobbyActionMgr.Instance.SaveSelectData();
 
                     Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_SCHEDULE();//UI_PVPTournament_Schedule

@@ -50,7 +50,7 @@ public class UI_LobbyGamble : GuiControl
         new UI_PVP_PinSlot(this, TextureMgr.AlignOPT.LEFT_TOP, 0, 133);
         new UI_PVP_BallSlot(this, TextureMgr.AlignOPT.LEFT_TOP, 0, 236);
 
-        new UI_LobbyBottomBase(this);
+        new UI_LobbyBottom(this);
 
         // Master status is read once at construction and is not refreshed here.
         if (Singleton<RoomManager>.Instance.IsMaster(Singleton<RoomManager>.Instance.MyPlayer.UniqueID) && (Am_I_Master == false))
@@ -269,8 +269,8 @@ public class UI_LobbyGamble : GuiControl
         // key is consumed either way.
         if (e.keyType == KeyEventType.BackKey_Up || e.keyType == KeyEventType.GamepadButton0_Up)
         {
-            if (UI_LobbyFriendlyMatchTeamScrollSet.Instance.TeamSet == false)
-				CSceneMgr.Instance.UIEvent( ConstEHeader.EHTYPE.EVT_BACK_LOBBY, string.Empty );
+            // (the skins lobby has no team set window to close first)
+            CSceneMgr.Instance.UIEvent( ConstEHeader.EHTYPE.EVT_BACK_LOBBY, string.Empty );
             return true;
         }
 

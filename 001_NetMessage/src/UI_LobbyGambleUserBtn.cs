@@ -11,8 +11,6 @@ using Vector2 = UnityEngine.Vector2;
 /// </summary>
 public class UI_LobbyGambleUserBtn : UI_LobbyBaseBtn
 {
-    protected UI_LobbyLobbyAddFriendBtn mAddFriendBtn;
-
     protected int playertype;
     protected int equippedclubtype;
     protected int[] equippedfashionmeshs;
@@ -78,7 +76,7 @@ public class UI_LobbyGambleUserBtn : UI_LobbyBaseBtn
         if (mJoinInfo != null && mJoinInfo.ready == 1)
             ready = true;
 
-        string natinalcode = mNatinalCode;
+        string natinalcode = mNationCode;
         // Prefers the current country code from RoomManager and falls back to the code given at
         // join.
         NetPlayerBase tmpPlayer = Singleton<RoomManager>.Instance.GetPlayerByUniqueId(mJoinInfo.uniqueId);
@@ -92,7 +90,7 @@ public class UI_LobbyGambleUserBtn : UI_LobbyBaseBtn
 
         if (mPhotoTex != null)
         {
-            TextureMgr.Instance.DrawInfo(mPhotoBG, new Vector2(mRect.x + 42 * GuiControl.SCALE, mRect.y + 40 * GuiControl.SCALE),
+            TextureMgr.Instance.DrawInfo(mPhotoFrameTex, new Vector2(mRect.x + 42 * GuiControl.SCALE, mRect.y + 40 * GuiControl.SCALE),
                                             new Vector2(0.5f, 0.5f), Color.white, TextureMgr.AlignOPT.CENTER_MID);
         }
 
@@ -140,7 +138,7 @@ public class UI_LobbyGambleUserBtn : UI_LobbyBaseBtn
 					// Another player's avatar is built from their join info. baseBody index 1
 					// holds the skin value.
 					playertype = Singleton<CreateChar2Mgr>.Instance.GetCharacterTypeFromArray(mJoinInfo.charType);
-					basebody = tmpPlayer.MakeBaseBody();
+					basebody = Array.ConvertAll(tmpPlayer.MakeBaseBody(), x => (int)x);
 					equippedfashionmeshs = tmpPlayer.MakeEquipFashionIndex();
 					equippedfashiontextures = tmpPlayer.MakeEquipFashionTextureIndex();
 					equippedclubtype = tmpPlayer.MakeEquipClubIndex();
@@ -160,11 +158,11 @@ public class UI_LobbyGambleUserBtn : UI_LobbyBaseBtn
 			}
         }
 
-        UI_LobbyGamble th = this.mParent as UI_LobbyGamble;
+        UI_LobbyGamble th = this.py as UI_LobbyGamble;
 
         // Clears selection on every sibling seat, then marks this one, so only one seat stays
         // selected.
-        foreach (GuiControl _g in this.mParent.GetAllChildren())
+        foreach (GuiControl _g in this.py.GetAllChildren())
         {
             UI_LobbyGambleUserBtn tmp = _g as UI_LobbyGambleUserBtn;
 

@@ -8,12 +8,17 @@ public class UI_LobbyPVPBase : GuiControl
 {
     protected UI_LobbyBottom mPlayerBtn;
     protected NetPlayerBase mRival = null;
+    protected UI_PVP_PinSlot m_Pinslot;          // the equipped pin and ball, hidden once the rival is in
+    protected UI_PVP_BallSlot m_Ballslot;
+    protected TexInfo mVSBG = TaiManager.Instance.GetInfo("ios_pvp_vs_bg");
 
     public UI_LobbyPVPBase(GuiControl parent)
     {
         OriginalInfo info = TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_TOP, 0, 0, parent.ControlRt.width / SCALE, parent.ControlRt.height / SCALE);
         Init(parent, info);
         mPlayerBtn = new UI_LobbyBottom(this);
+        m_Pinslot = new UI_PVP_PinSlot(this, TextureMgr.AlignOPT.LEFT_TOP, 0, 133);
+        m_Ballslot = new UI_PVP_BallSlot(this, TextureMgr.AlignOPT.LEFT_TOP, 0, 236);
     }
 
     public virtual void OnShow()

@@ -107,7 +107,7 @@ public class UI_LobbyPVPTournament : UI_LobbyPVPBase
         // minutes. That frame skips the button updates below; later frames run them as usual.
         if (Singleton<PVPTournamentMgr>.Instance.CurrentTournament.CheckOpenTime() == false && bTimeOver == false)
         {
-            new UI_MessageBoxOK(String.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Tournament_Timeover_Info"), Singleton<PVPTournamentMgr>.Instance.CurrentTournament.m_OpenTime.TotalMinutes, Singleton<PVPTournamentMgr>.Instance.CurrentTournament.m_CloseTime.TotalMinutes));
+            new UI_MessageBoxOK(String.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Tournament_Timeover_Info"), Singleton<PVPTournamentMgr>.Instance.CurrentTournament.m_OpenTime.TimeOfDay.TotalMinutes, Singleton<PVPTournamentMgr>.Instance.CurrentTournament.m_CloseTime.TimeOfDay.TotalMinutes));
             bTimeOver = true;
             return;
         }

@@ -134,7 +134,7 @@ public class UI_MainGameModeBtnBase_Career : UI_MainGameModeBtnBase
                 // The && binds tighter than ||, so the world career lobby opens either for a
                 // selected world career tournament or when the division ID matches the world
                 // career division.
-                if (LobbyActionMgr.Instance.SelectTournament != null && LobbyActionMgr.Instance.SelectTournament.IsWorldCareer == true ||
+                if (LobbyActionMgr.Instance.SelectTournament != null && LobbyActionMgr.Instance.SelectTournament.IsWorldCareer() == true ||
                     LobbyActionMgr.Instance.DivisionID == WorldCareerManager.Instance.DivisionID)
                 {
                     // The room state is reset before the world career lobby enters; the plain

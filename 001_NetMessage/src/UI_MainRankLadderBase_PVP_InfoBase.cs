@@ -125,6 +125,7 @@ public class UI_MainRankLadderBase_PVP_InfoBase : Gui2ImgBtn
     public override void Draw(Material mat)
     {
         float SCALE = TextureMgr.Instance.SCALE;
+        float x = mRect.x, y = mRect.y, h = mRect.height;
 
         base.Draw(mat);
         // Three dividers split the columns; the ValueTester slots give default offsets of 400, 513

@@ -185,7 +185,7 @@ public class UI_SelectGameBoard : GuiControl
             , new Vector2(mRect.x + mCourseIndexData.m_nPoint.x * TextureMgr.Instance.SCALE, mRect.y + mCourseIndexData.m_nPoint.y * TextureMgr.Instance.SCALE));
         new UI_SelecGameScoreCardBtn(this, "ios_btn_select_scorecard_normal", "ios_btn_select_scorecard_click", "ios_btn_select_scorecard_non"
             , 1f, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_84", false), "font20", gs.gsColor.TextColor, TextureMgr.AlignOPT.LEFT_TOP
-            , 255f, 2 * 16);
+            , 255f, 2 * 16, true);
 
         if (mTournament != null)
         {
@@ -291,7 +291,7 @@ public class UI_SelectGameBoard : GuiControl
         float scale = TextureMgr.Instance.SCALE;
 
         float topY = mRect.y + 235 * scale;
-        bool bLevelError = mTournament.m_JoinCondition.IsEnable(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, CharGrade.none) == JoinCondition.eConditionError.eConditionError_Level;
+        bool bLevelError = mTournament.m_JoinCondition.IsEnable(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, NetMessage.eCHAR_GRADE.CHAR_ALL) == JoinCondition.eConditionError.eConditionError_Level;
         bool bTournamentError = Singleton<QuestManager>.Instance.EnableQuestCheck(mTournament.m_iPreClearTournamentID, false) == false;
 
         // The plain lock icon is used when the join check fails for some other reason. The
@@ -319,7 +319,7 @@ public class UI_SelectGameBoard : GuiControl
                 msg += " ~ " + mTournament.m_JoinCondition.m_iMaxLevel;
             }
 
-            TextureMgr.Instance.DrawFont("font30", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, DRAWTYPE.JUSTIFIED, 1f, true);
+            TextureMgr.Instance.DrawFont("font30", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, 0, 1f, true);
 
             // Moves the next line down so that the prerequisite-tournament message sits below the
             // level message.
@@ -333,7 +333,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 string msg = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_135")
                                                             , Singleton<LocalizedMgr>.Instance.GetLocalText(tournament.m_strName));
-                TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, DRAWTYPE.JUSTIFIED, 1.2f, true);
+                TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, 0, 1.2f, true);
             }
         }
     }
@@ -441,6 +441,17 @@ public class UI_SelectGameBoard : GuiControl
     /// Destroy is called on each child while mChildren is being enumerated. This relies on
     /// Destroy(false) not removing the child from that list during the loop.
     /// </summary>
+    /// <summary>
+    /// After a world career round's clear animation: the next round becomes the current one and
+    /// the board is built again for it.
+    /// </summary>
+    public void GoToNextStage()
+    {
+        Singleton<WorldCareerManager>.Instance.CurrentRound++;
+        DestroyAllChild();
+        MakeChild();
+    }
+
     public void DestroyAllChild()
     {
         foreach (GuiControl obj in mChildren)
@@ -475,7 +486,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 if (!quest._clearQuestConfirm)
                 {
-                    if (quest._clearQuest == (int)Quest.ClearStepType.Clear)
+                    if (quest._clearQuest == 1)
                     {
                         wasteQuestcount++;
                     }
@@ -534,7 +545,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 if (!quest._clearQuestConfirm)
                 {
-                    if(quest._clearQuest == (int)Quest.ClearStepType.Clear)
+                    if(quest._clearQuest == 1)
                     {
                         wasteQuestcount++;
                     }
@@ -680,7 +691,7 @@ public class UI_SelectGameBoard : GuiControl
             , new Vector2(mRect.x + mCourseIndexData.m_nPoint.x * TextureMgr.Instance.SCALE, mRect.y + mCourseIndexData.m_nPoint.y * TextureMgr.Instance.SCALE));
         new UI_SelecGameScoreCardBtn(this, "ios_btn_select_scorecard_normal", "ios_btn_select_scorecard_click", "ios_btn_select_scorecard_non"
             , 1f, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_84", false), "font20", gs.gsColor.TextColor, TextureMgr.AlignOPT.LEFT_TOP
-            , 255f, 2 * 16);
+            , 255f, 2 * 16, true);
 
         if (mTournament != null)
         {

@@ -552,7 +552,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 			//※ 초보대회를 입장시킨다는 기획자님의 의도.
 			if (aiDivision.m_bActive && 
 				aiDivision.m_bAutoTournamentSelect == false && 
-				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (gs.CHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
+				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (NetMessage.eCHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
 				aiDivision.m_eMainModeType == gs.Tournament.MAINMODE_TYPE.MAINMODE_CAREER)
 			{
 				Tournament tournament = aiDivision.GetSuitableTournament(m_iPlayLevel, m_iPlayGrade);
@@ -574,7 +574,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 			{
 				if (aiDivision.m_bActive && 
 					aiDivision.m_bAutoTournamentSelect == false && 
-					aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (gs.CHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE)
+					aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (NetMessage.eCHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE)
 				{
 					LobbyActionMgr.Instance.DivisionID = aiDivision.ID;
 					bEnterOK = true;
@@ -616,7 +616,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 		while (aiDivision != null)
 		{
 			if (aiDivision.m_bActive && 
-				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (gs.CHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
+				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (NetMessage.eCHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
 				aiDivision.m_bAutoTournamentSelect == false)
 			{
 				Tournament tournament = aiDivision.GetSuitableTournament(m_iPlayLevel, m_iPlayGrade);

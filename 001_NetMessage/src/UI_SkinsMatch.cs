@@ -633,7 +633,7 @@ public class UI_SkinsMatch : UIBase {
 
             mItemUse.mItemImg.sprite = UIManager.GetMoneySprite((NetMessage.eMONEY_TYPE)moneyType);
 
-            mItemUse.mItemName.text = Singleton<LocalizedMgr>.Instance.GetMoneyText((NetMessage.eMONEY_TYPE)moneyType);
+            mItemUse.mItemName.text = Singleton<LocalizedMgr>.Instance.GetLocalText("MONEY_" + ((NetMessage.eMONEY_TYPE)moneyType).ToString());
 
             mItemUse.mItemCnt.text = string.Format("x{0}", moneyCnt);
         }

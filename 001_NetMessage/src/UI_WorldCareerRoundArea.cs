@@ -43,7 +43,7 @@ public class UI_WorldCareerRoundArea : GuiScrollX_EX2
             // creates them.
             if (!CEngine.Instance.IsInGameState())
             {
-                Singleton<QuestManager>.Instance.CreateReward(quest.mIndex, LobbyActionMgr.Instance.SelectTournament.IsWorldCareer, false);
+                Singleton<QuestManager>.Instance.CreateReward(quest.mIndex, LobbyActionMgr.Instance.SelectTournament.IsWorldCareer());
             }
         }
         // Dequeued once after the rounds are built. This runs even when the quest list is empty.

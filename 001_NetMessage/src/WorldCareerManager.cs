@@ -5,7 +5,7 @@ using System.Xml;
 using System.Reflection;
 
 // 월드 경력 매니저 //
-public class WorldCareerManager : Singleton<WorldCareerManager>
+public partial class WorldCareerManager : Singleton<WorldCareerManager>
 {
     #region Constant
 

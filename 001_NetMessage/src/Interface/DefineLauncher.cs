@@ -904,6 +904,7 @@ namespace NetMessage
 	    GAME_MODE_SPECIAL_GRANDCHAMPIONSHIP = 59,
 	    GAME_MODE_SPECIAL_NEARPIN = 60,
 	    PVPTOURNAMENT = 61,
+	    GAME_MODE_BASIC = GAME_MODE_STROKE,	// the single stroke round the basic/friend tournaments play
 	}
 
 	public enum eGAME_TYPE

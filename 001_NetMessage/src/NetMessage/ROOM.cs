@@ -23,6 +23,39 @@ namespace NetMessage
         // The room's own settings (a friendly room may play without items or skills); not on the wire.
         public bool itemUse = true;
         public bool skillUse = true;
+        // The friendly/custom room settings (ROOM_INFO_V2) a room keeps when it came from those
+        // answers; not on the wire of this struct.
+        public int roomId;
+        public byte courseId;
+        public byte gameMode;
+        public byte teeId;
+        public byte distanceId;
+        public bool observe;
+        public bool publicRoom;
+        public DBTIMESTAMP roomCreateTime = new DBTIMESTAMP();
+        public byte roomState;
+        public bool blindCourse;
+        public DBTIMESTAMP roomCreatTime { get { return roomCreateTime; } set { roomCreateTime = value; } }
+
+        /// <summary>
+        /// A friendly or custom room's info (ROOM_INFO_V2) as the room info the rooms keep: its
+        /// settings, and its course, mode and tee also in the fields the single rooms read.
+        /// </summary>
+        public static implicit operator ROOM_INFO(ROOM_INFO_V2 v)
+        {
+            if (v == null)
+                return null;
+            return new ROOM_INFO
+            {
+                tournamentId = v.tournamentId, presetId = v.presetId, startHoleIndex = v.startHoleIndex,
+                holeCount = v.holeCount, limitTime = v.limitTime, maxJoinerCount = v.maxJoinerCount,
+                mode = v.gameMode, courseIndex = v.courseId, teePosition = v.teeId,
+                roomId = v.roomId, courseId = v.courseId, gameMode = v.gameMode, teeId = v.teeId,
+                distanceId = v.distanceId, itemUse = v.itemUse, skillUse = v.skillUse, observe = v.observe,
+                publicRoom = v.publicRoom, roomCreateTime = v.roomCreateTime, roomState = v.roomState,
+                blindCourse = v.blindCourse,
+            };
+        }
 
         /// <summary>
         /// ROOM_INFO is receive-only: it has no writer, and the field order here is the whole

@@ -55,6 +55,12 @@ namespace gs
         /// MAX is 23, one past the last type, not a count of types (there are seven).
         /// </summary>
         CUSTOMCONPETITION_TYPE_MAX = 23,
+        // the event spellings the competition list reads: the easy single and match strokes and
+        // the happy-hour stroke and match are the solo and team strokes
+        CUSTOMCONPETITION_TYPE_1P_EASY = CUSTOMCONPETITION_TYPE_SOLO_STROKE,
+        CUSTOMCONPETITION_TYPE_MS_EASY = CUSTOMCONPETITION_TYPE_TEAM_STROKE,
+        CUSTOMCONPETITION_TYPE_HAPPYHOURSTROKE = CUSTOMCONPETITION_TYPE_SOLO_STROKE,
+        CUSTOMCONPETITION_TYPE_HAPPYHOURMATCH = CUSTOMCONPETITION_TYPE_TEAM_STROKE,
     }
 
     public enum CUSTOMMATCH_CHANNEL_MOVE

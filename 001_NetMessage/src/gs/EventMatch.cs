@@ -99,6 +99,7 @@ namespace gs
         /// </summary>
         REWARD_RANK_TYPE_PERCENT = 1,
         REWARD_RANK_TYPE_MAX = 2,
+        REWARD_RANK_TYPE_NUM = REWARD_RANK_TYPE_RANK,
     }
 
     public enum EVENTMATCH_REWARD_TYPE

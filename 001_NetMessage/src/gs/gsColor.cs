@@ -63,6 +63,18 @@ namespace gs
 
 		public static Color LightGreen = new Color(0.6f, 1f, 0.6f, 1f);
 
+		public static Color Moss = new Color(0.54f, 0.6f, 0.36f, 1f);
+
+		public static Color Ivory = new Color(1f, 1f, 0.94f, 1f);
+
+		public static Color Brown = new Color(0.59f, 0.29f, 0f, 1f);
+
+		public static Color Navy = new Color(0f, 0f, 0.5f, 1f);
+
+		public static Color DarkGreen = new Color(0f, 0.39f, 0f, 1f);
+
+		public static Color GrayText = new Color(0.6f, 0.6f, 0.6f, 1f);
+
 		public static Color PistachioGreen = new Color(0.58f, 0.77f, 0.45f, 1f);
 
 		public static Color Lemon = new Color(1f, 0.97f, 0.45f, 1f);

@@ -8,5 +8,7 @@ namespace gs {
     MAX,
     // golf gear (clubs, bags, covers) and consumables
     GENERAL = CLUB, USE = USE_ITEM,
+    // the skins match's checks: the selected club set and its ball markers
+    SELECTED_CLUB_SET = CLUB, CLUBSET_BALL_MARKER = USE_ITEM,
   }
 }

@@ -12,6 +12,7 @@ namespace gs {
 		FEE_COIN,				// 코인
 		FEE_ITEM,				// 아이템 (아이템 오픈 이벤트)
 		//-----------------------------
-		FEE_MAX
+		FEE_MAX,
+		eFEE_TYPE_STAR = FEE_STAR, eFEE_TYPE_GP = FEE_GP, eFEE_TYPE_HEART = FEE_HEART,
 	};
 };
