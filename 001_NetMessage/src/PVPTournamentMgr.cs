@@ -477,7 +477,7 @@ public class PVPTournamentMgr : Singleton<PVPTournamentMgr>
 	{
         // Overwrites the player's ladder points with 1300 before every lookup, so the match below
         // always uses 1300.
-        Singleton<RoomManager>.Instance.MyPlayer.m_JoinInfo.ladderPoint = 1300;
+        Singleton<RoomManager>.Instance.MyPlayer.SetLadderPoint(1300);
 
         m_iMyPVPGrade = Singleton<PVPStreakInfoManager>.Instance.GetGradeIndex(
         Singleton<RoomManager>.Instance.MyPlayer.m_JoinInfo.ladderPoint);

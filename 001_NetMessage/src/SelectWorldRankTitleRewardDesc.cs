@@ -78,7 +78,7 @@ public class SelectWorldRankTitleRewardDesc : UI_SelectTourRoundBoardDescBase
             // 등수
             string strRankingNumber = string.Empty;
 
-            if (oneRankData.m_eGetType == ELigTierResultType.eLIGTIER_RESULT_NUMBER)
+            if (oneRankData.m_eGetType == gs.WORLDRANK_REWARD_GET_TYPE.REWARD_GET_TYPE_RANK)
             {
                 if (oneRankData.m_MinRank == oneRankData.m_MaxRank)
                     strRankingNumber = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), oneRankData.m_MinRank) + ": "; // 등

@@ -137,7 +137,7 @@ public class TeamEventIndividualRewardBtn : MonoBehaviour
             {
                 // A package that belongs to a fashion set shows the set-item popup. Otherwise the
                 // package UI is shown, unless the package is a lucky pack.
-                FashionSet fashion = Singleton<FashionSetManager>.Instance.GetSet(goods.m_iSetID);
+                FashionSet fashion = Singleton<FashionSetManager>.Instance.GetSet(goods.m_Item is ItemFashion ? ((ItemFashion)goods.m_Item).m_iSetID : 0);
                 if (fashion != null)
                 {
                     UIManager.Instance.OnItemColorYes(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_424", false), gs.eREWARD_TYPE.SET_ITEM, mInfo.mRewardValue1, Singleton<LocalizedMgr>.Instance.GetLocalText("Dmission_Info_Error2", false));

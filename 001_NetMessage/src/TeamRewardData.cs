@@ -14,7 +14,7 @@ public class TeamRewardData
 		
 		public TeamReward()
 		{
-			rewardType = eREWARD_TYPE.REWARD_NULL;
+			rewardType = eREWARD_TYPE.REWARD_NONE;
 			rewardValue = 0;
 			rewardCount = 0;
 		}
@@ -84,48 +84,48 @@ public class TeamRewardData
 	
 	/// <summary>
 	/// Always returns true. Each missing or bad field is logged and left at its default of 0 or
-	/// REWARD_NULL.
+	/// REWARD_NONE.
 	/// </summary>
 	public bool Parse(XmlElement xe)
 	{
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Reward_Index)), out m_iIndex))
+		if(!int.TryParse(xe.GetAttribute("Reward_Index"), out m_iIndex))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Index");
 
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Player_Count)), out m_iPlayerCnt))
+		if(!int.TryParse(xe.GetAttribute("Player_Count"), out m_iPlayerCnt))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : PlayerCount");
 		
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Team_Rank)), out m_iRank))
+		if(!int.TryParse(xe.GetAttribute("Team_Rank"), out m_iRank))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Rank");
 		
 		m_tRewardWin = new TeamReward();
 		// The attribute value is upper-cased and prefixed, so "gold" must match REWARD_GOLD.
-		if(!xe.HasAttribute(XML.Attr(XML.Win_Reward_Type)) || !XMLUtil.StringToEnum<eREWARD_TYPE>(Util.Format("REWARD_{0}", xe.GetAttribute(XML.Attr(XML.Win_Reward_Type)).ToUpper()), ref m_tRewardWin.rewardType))
+		if(!xe.HasAttribute("Win_Reward_Type") || !XMLUtil.StringToEnum<eREWARD_TYPE>(string.Format("REWARD_{0}", xe.GetAttribute("Win_Reward_Type").ToUpper()), ref m_tRewardWin.rewardType))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Win_RewardType");
 
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Win_Reward_Value)), out m_tRewardWin.rewardValue))
+		if(!int.TryParse(xe.GetAttribute("Win_Reward_Value"), out m_tRewardWin.rewardValue))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Win_RewardValue");
 		
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Win_Reward_Count)), out m_tRewardWin.rewardCount))
+		if(!int.TryParse(xe.GetAttribute("Win_Reward_Count"), out m_tRewardWin.rewardCount))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Win_RewardValue");
 
 		m_tRewardLose = new TeamReward();
-		if(!xe.HasAttribute(XML.Attr(XML.Lose_Reward_Type)) || !XMLUtil.StringToEnum<eREWARD_TYPE>(Util.Format("REWARD_{0}", xe.GetAttribute(XML.Attr(XML.Lose_Reward_Type)).ToUpper()), ref m_tRewardLose.rewardType))
+		if(!xe.HasAttribute("Lose_Reward_Type") || !XMLUtil.StringToEnum<eREWARD_TYPE>(string.Format("REWARD_{0}", xe.GetAttribute("Lose_Reward_Type").ToUpper()), ref m_tRewardLose.rewardType))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Lose_RewardType");
 		
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Lose_Reward_Value)), out m_tRewardLose.rewardValue))
+		if(!int.TryParse(xe.GetAttribute("Lose_Reward_Value"), out m_tRewardLose.rewardValue))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Lose_RewardValue");
 		
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Lose_Reward_Count)), out m_tRewardLose.rewardCount))
+		if(!int.TryParse(xe.GetAttribute("Lose_Reward_Count"), out m_tRewardLose.rewardCount))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Lose_RewardValue");
 		
 		m_tRewardDraw = new TeamReward();
-		if(!xe.HasAttribute(XML.Attr(XML.Draw_Reward_Type)) || !XMLUtil.StringToEnum<eREWARD_TYPE>(Util.Format("REWARD_{0}", xe.GetAttribute(XML.Attr(XML.Draw_Reward_Type)).ToUpper()), ref m_tRewardDraw.rewardType))
+		if(!xe.HasAttribute("Draw_Reward_Type") || !XMLUtil.StringToEnum<eREWARD_TYPE>(string.Format("REWARD_{0}", xe.GetAttribute("Draw_Reward_Type").ToUpper()), ref m_tRewardDraw.rewardType))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Draw_RewardType");
 		
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Draw_Reward_Value)), out m_tRewardDraw.rewardValue))
+		if(!int.TryParse(xe.GetAttribute("Draw_Reward_Value"), out m_tRewardDraw.rewardValue))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Draw_RewardValue");
 		
-		if(!int.TryParse(xe.GetAttribute(XML.Attr(XML.Draw_Reward_Count)), out m_tRewardDraw.rewardCount))
+		if(!int.TryParse(xe.GetAttribute("Draw_Reward_Count"), out m_tRewardDraw.rewardCount))
 			LogManager.Instance.LogError("TeamRewardData Parseing Error : Draw_RewardValue");
 
 		return true;

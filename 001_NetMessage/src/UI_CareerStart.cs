@@ -398,7 +398,7 @@ public class UI_CareerStart : UIBase
                     // one that opens the package UI.
                     case eREWARD_TYPE.eREWARD_OK_GOODS:
                         GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods(itemidx);
-                        FashionSet set = Singleton<FashionSetManager>.Instance.GetSet(goods.m_iSetID);
+                        FashionSet set = Singleton<FashionSetManager>.Instance.GetSet(goods.m_Item is ItemFashion ? ((ItemFashion)goods.m_Item).m_iSetID : 0);
                         if (set != null)
                         {
                             m_PackageBtn.gameObject.SetActive(false);

@@ -500,15 +500,11 @@ public class UI_CustomMatch_WaitingRoom_Single : UIBase
                 if (info.charType > 0)
                 {
                     int type = Singleton<CreateChar2Mgr>.Instance.GetCharacterTypeFromArray((int)info.charType);
-                    int body = info.baseBody[(int)PARTS_INDEX.PART_BASE_BODY_BODY];
-                    int pants = info.baseBody[(int)PARTS_INDEX.PART_BASE_BODY_PANTS];
-                    int waist = info.baseBody[(int)PARTS_INDEX.PART_BASE_BODY_WAIST];
-                    int foot = info.baseBody[(int)PARTS_INDEX.PART_BASE_BODY_FOOT];
 
                     int[] parts = showPlayer.MakeEquipFashionIndex();
                     int[] textureIdx = showPlayer.MakeEquipFashionTextureIndex();
                     int baseClubTypeIdx = showPlayer.MakeEquipClubIndex();
-                    int[] baseBodyIdx = showPlayer.MakeBaseBody();
+                    int[] baseBodyIdx = System.Array.ConvertAll(showPlayer.MakeBaseBody(), x => (int)x);
                     Singleton<OutGameEntityManager>.Instance.ShowAvatar(type, parts, textureIdx, baseBodyIdx);
                 }
             }

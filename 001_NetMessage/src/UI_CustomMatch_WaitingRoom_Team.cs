@@ -749,7 +749,7 @@ public class UI_CustomMatch_WaitingRoom_Team : UIBase
                     int[] colorIndex = infoBase.MakeEquipFashionTextureIndex();
                     int clubIndex = infoBase.MakeEquipClubIndex();
 
-                    int[] baseBodyIndex = infoBase.MakeBaseBody();
+                    int[] baseBodyIndex = System.Array.ConvertAll(infoBase.MakeBaseBody(), x => (int)x);
 
                     Singleton<OutGameEntityManager>.Instance.ShowAvatar(charType, fashionIndex, colorIndex, baseBodyIndex);
                 }

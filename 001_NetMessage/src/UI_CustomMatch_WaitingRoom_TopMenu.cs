@@ -320,7 +320,7 @@ public class UI_CustomMatch_WaitingRoom_TopMenu : UIBase
 		if (!RoomManager.Instance.IsMaster(RoomManager.Instance.MyPlayer.UniqueID))
 			return;
 
-		CNetwork.Instance.SetBlockReservation((int)eMSG.MSG_GAME_START_NOTICE, true);
+		CNetwork.Instance.SetBlockReservation(22034, true);  // the room start notice
 		CNetwork.Instance.GAME_REQ_ROOM_START();
 		TeamMatchManager.Instance.m_bLobbyLock = false;
 	}

@@ -17,7 +17,7 @@ public class UI_EventMatchDistanceLimitMark : Gui2ImgBtn3
 		base.Update(timeElapsed);
 		// Shown to an observer or in a world-rank room while the current player is at or before
 		// DEINIT_READY, or on the player's own turn while input is allowed.
-		bool showMark = (Singleton<RoomManager>.Instance.IsMyPlayerObserver() && CPlayerManager.CurPlayerInstance() && CPlayerManager.CurPlayerInstance().GetState() <= CPlayer.eSTATE.DEINIT_READY) || (CPlayerManager.IsMyTurn() && CPlayerManager.MyPlayerInstance().IsAllowInput()) || (Singleton<RoomManager>.Instance.IsWorldRank() && CPlayerManager.CurPlayerInstance() && CPlayerManager.CurPlayerInstance().GetState() <= CPlayer.eSTATE.DEINIT_READY);
+		bool showMark = (Singleton<RoomManager>.Instance.IsMyPlayerObserver() && CPlayerManager.CurPlayerInstance() && CPlayerManager.CurPlayerInstance().GetState() <= gs.PLAYERSTATE.PS_SHOTEND) || (CPlayerManager.IsMyTurn() && CPlayerManager.MyPlayerInstance().IsAllowInput()) || (Singleton<RoomManager>.Instance.IsWorldRank() && CPlayerManager.CurPlayerInstance() && CPlayerManager.CurPlayerInstance().GetState() <= gs.PLAYERSTATE.PS_SHOTEND);
 		if (this.mIsShow && !showMark)
 		{
 			this.Hide();

@@ -265,7 +265,7 @@ public class UI_EventMatchScheduleInfoBase : GuiControl
 
         if (m_Competition.m_eEventMode == gs.EVENTMATCH_EVENT_MODE.EVENT_MODE_FRIENDLYMATCH)
         {
-            LobbyActionMgr.Instance.mLastPlayGameMode = (int)E_LOBBY_ENTER_FLAG.MATCH;
+            LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_EVENTMATCH;
             
             // Friendly matches go straight to the lobby request; world-career matches take no
             // action here, and all other modes open the entry popup.
@@ -535,7 +535,7 @@ public class UI_EventMatchScheduleEnterBtn : Gui2ImgBtn
 
         if (m_Competition.m_eEventMode == gs.EVENTMATCH_EVENT_MODE.EVENT_MODE_FRIENDLYMATCH)
         {
-            LobbyActionMgr.Instance.mLastPlayGameMode = (int)E_LOBBY_ENTER_FLAG.MATCH;
+            LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_EVENTMATCH;
 
             CNetwork.Instance.GAME_REQ_FRIENDLY_MATCH_LOBBY_ENTER();
         }

@@ -204,19 +204,19 @@ public class UI_GambleMatchSelect : GuiControl
                 data = m_EquippedClub.m_ItemBase;
                 enchantInfo = ((NetMessage.EQUIPITEM)m_EquippedClub.m_Inven).enchantInfo;
                 count = 1;
-                new UI_SelectEquipItemInfoPopup(this, m_EquippedClub, count);
+                new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 1:
                 data = m_EquippedGolfBag.m_ItemBase;
                 enchantInfo = ((NetMessage.EQUIPITEM)m_EquippedGolfBag.m_Inven).enchantInfo;
                 count = 1;
-                new UI_SelectEquipItemInfoPopup(this, m_EquippedGolfBag, count);
+                new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 2:
                 data = m_EquippedCover.m_ItemBase;
                 enchantInfo = ((NetMessage.EQUIPITEM)m_EquippedCover.m_Inven).enchantInfo;
                 count = 1;
-                new UI_SelectEquipItemInfoPopup(this, m_EquippedCover, count);
+                new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 3:
                 data = m_EquippedUsePin.m_ItemBase;

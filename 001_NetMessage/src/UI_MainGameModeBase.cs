@@ -25,7 +25,7 @@ public class UI_MainGameModeBase : GuiControl
         Singleton<OutGameEntityManager>.Instance.HideAvatar();          //아바타 모두 숨겨버립니다.
         Singleton<OutGameEntityManager>.Instance.DestroyClub();         //클럽을 삭제합니다.
 
-        UI_BottomBar        bottomBar           = new UI_BottomBar(this);
+        UI_MenuBottom       bottomBar           = new UI_MenuBottom(this);
         UI_MainMenuTop      topBar              = new UI_MainMenuTop(this, UI_MainMenuTopBtnSet.eMENU_TOP_TYPE.eMENU_TOP_TYPE_MAX);
         UI_MainLobbyDrink   TalkingHead         = new UI_MainLobbyDrink(this);
         UI_ChatAniBtn       chatAniBtn          = new UI_ChatAniBtn(this, TextureMgr.AlignOPT.LEFT_BOT, 10f, 42f, 1f);

@@ -278,8 +278,8 @@ public class UI_MainGameModeBtnBase : Gui2ImgBtn
             return;
 
         // 이벤트 상태
-        int holeup = m_buffTimer.GetBuffValue((short)ConstE.EventBonusType.HoleCounteUpdate);
-        int GPup = m_buffTimer.GetBuffValue((short)ConstE.EventBonusType.PowerUp);
+        int holeup = m_buffTimer.GetBuffValue(15);    // the exp (hole count) buff, as UI_SelectGameModeBtn
+        int GPup = m_buffTimer.GetBuffValue(11);      // the GP buff
 
         if (GPup > 0 && holeup > 0)
         {
@@ -378,12 +378,6 @@ public class UI_MainGameModeBtnBase : Gui2ImgBtn
                     Refresh();
                 }
             }
-        }
-
-        if (null != m_buffTimer && m_buffTimer.IsOnEvent())
-        {
-            // The running event time is passed to TimeManager every frame.
-            Singleton<TimeManager>.Instance.SetNextBuffEventTime(m_buffTimer.m_reaminEventBuffTime);
         }
 
         base.Update(timeElapsed);

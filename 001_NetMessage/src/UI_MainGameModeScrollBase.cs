@@ -34,7 +34,7 @@ public class UI_MainGameModeScrollBase : GuiListCtrlX
         // scroll returns to position 0.
         DeleteAllChild();
         MakeGameModeBtn();
-        mPosMgr.SetPos(0, false);
+        mPosMgr.SetPos(0);
         base.Refresh();
     }
     public void MakeGameModeBtn()

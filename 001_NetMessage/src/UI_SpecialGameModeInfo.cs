@@ -71,7 +71,7 @@ public class UI_SpecialGameModeInfo : GuiControl
                 if (num3 < index)
                     continue;
                 // The current putt shows the pending icon while the player state is below 12.
-                if (num3 == index && CPlayerManager.MyPlayerInstance().GetState() < (short) 12)
+                if (num3 == index && (int)CPlayerManager.MyPlayerInstance().GetState() < 12)
                     TextureMgr.Instance.DrawInfo(this.m_texArrayScoreStatus[2], this.mRect.center.x + num5 + num1, this.mRect.center.y + num6 + num2, TextureMgr.AlignOPT.CENTER_MID);
                 else if (num4 > putttingTimeCountRecord)
                 {

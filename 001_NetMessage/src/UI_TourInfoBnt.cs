@@ -237,7 +237,7 @@ public class UI_TourInfoBnt : Gui2ImgTextBtn
             Singleton<CNetwork>.Instance.GAME_REQ_GAME_RECORD();
             Singleton<CNetwork>.Instance.GAME_REQ_GAME_RECORD_COURSE();// 코스별 경기이력 요청.
 
-            LobbyActionMgr.Instance.mLastPlayGameMode = (int)NetLeaveServer.TOURNAMENT_PROGRESS_SIGN.TOUR;
+            LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_TOUR;
 
             Tournament kTournament = curRound.m_kTournament;
 
@@ -255,7 +255,7 @@ public class UI_TourInfoBnt : Gui2ImgTextBtn
                 {
                     LobbyActionMgr.Instance.SelectTournament = kTournament;
                     LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.SINGLE;
-                    LobbyActionMgr.Instance.mLastPlayGameMode = (int)NetLeaveServer.TOURNAMENT_PROGRESS_SIGN.TOUR;
+                    LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_TOUR;
                     // The lobby selection is saved before any start request so it survives leaving
                     // the scene.
                     LobbyActionMgr.Instance.SaveSelectData();

@@ -385,7 +385,7 @@ public class UI_WaitingRoom_Player : UIBase
 
         if (uiTeam != null)
         {
-            uiTeam.SetCharacter(Singleton<CustomConpetitionRoomManager>.Instance.GetPlayerByLoginId(m_strName), true);
+            uiTeam.SetCharacter(Singleton<CustomConpetitionRoomManager>.Instance.GetPlayerByLoginId(m_strName), true, false);
         }
     }
 }

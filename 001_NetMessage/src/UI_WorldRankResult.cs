@@ -272,7 +272,7 @@ public class UI_WorldRankResult : GuiControl
         if (m_kReward != null) 
         {
             // 트로피
-            TrophyXmlData kTrophyData = Singleton<TrophyMgr>.Instance.GetData(m_kReward.IsHaveTrophy());
+            TrophyXmlData kTrophyData = Singleton<TrophyMgr>.Instance.GetData(m_kReward.GetTrophyID());
             if (kTrophyData != null)
             {
                 mTexTrophy = TaiManager.Instance.GetInfo(kTrophyData.imgName);

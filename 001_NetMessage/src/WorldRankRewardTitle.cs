@@ -38,4 +38,17 @@ public class WorldRankRewardTitle : WorldRankRewardBase
         }
         return false;
     }
+
+    /// <summary>
+    /// The trophy id of the trophy reward; 0 when there is none.
+    /// </summary>
+    public int GetTrophyID()
+    {
+        for (int i = 0; i < m_sReward.Length; ++i)
+        {
+            if (m_sReward[i].m_etype == WORLDRANK_REWARD_TYPE.REWARD_TYPE_TROPHY)
+                return m_sReward[i].m_iValue;
+        }
+        return 0;
+    }
 }

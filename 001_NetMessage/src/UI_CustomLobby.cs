@@ -1,0 +1,53 @@
+using UnityEngine;
+using gs;
+
+/// <summary>
+/// Custom competition lobby: the competitions the server listed, filtered by kind (all, single,
+/// team) on the tabs. The list answer refreshes it (SetConpetitionList).
+/// </summary>
+public class UI_CustomLobby : UIBase
+{
+    public UI_CustomConpetitionScrollView m_ScrollView;
+    public FRIENDLY_MATCH_REMAKE_FILTER_TYPE m_eFilter = FRIENDLY_MATCH_REMAKE_FILTER_TYPE.FRIENDLY_MATCH_REMAKE_FILTER_TYPE_ALL;
+
+    public void Init(FRIENDLY_MATCH_REMAKE_FILTER_TYPE eFilter)
+    {
+        m_eFilter = eFilter;
+        SetConpetitionList();
+    }
+
+    public void SetConpetitionList()
+    {
+        if (m_ScrollView == null)
+            return;
+        m_ScrollView.Data = Singleton<CustomConpetitionMgr>.Instance.RefreshCustomMathToListFiltered(m_eFilter);
+        m_ScrollView.ReLoadData();
+    }
+
+    public void OnTabAll() { Init(FRIENDLY_MATCH_REMAKE_FILTER_TYPE.FRIENDLY_MATCH_REMAKE_FILTER_TYPE_ALL); }
+    public void OnTabSingle() { Init(FRIENDLY_MATCH_REMAKE_FILTER_TYPE.FRIENDLY_MATCH_REMAKE_FILTER_TYPE_SINGLE); }
+    public void OnTabTeam() { Init(FRIENDLY_MATCH_REMAKE_FILTER_TYPE.FRIENDLY_MATCH_REMAKE_FILTER_TYPE_TEAM); }
+
+    public void OnCreate()
+    {
+        UIManager.Instance.Push<UI_CustomUserCreateConpetitionPopup>("Custom_Match/Custom_Match_Create", false, false);
+    }
+
+    // Leaving this screen leaves the custom lobby on the server.
+    protected virtual bool LeavesLobby { get { return true; } }
+
+    public override void OnExit()
+    {
+        if (LeavesLobby)
+            Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_LEAVE();
+        base.OnExit();
+    }
+}
+
+/// <summary>
+/// Finished custom competitions (their rankings): the same list screen over the finished list.
+/// </summary>
+public class UI_CustomRankingLobby : UI_CustomLobby
+{
+    protected override bool LeavesLobby { get { return false; } }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen of a PvP tournament round (old GUI): the round's 1:1 lobby over the whole canvas.
+/// </summary>
+public class UI_PVPTournamentBase : GuiControl
+{
+    public UI_LobbyPVPTournament m_Lobby;
+
+    public UI_PVPTournamentBase(GuiControl parent)
+    {
+        Init(parent, TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height)));
+        m_Lobby = new UI_LobbyPVPTournament(this);
+    }
+}
