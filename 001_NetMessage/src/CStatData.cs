@@ -7,6 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class CStatData
 {
+    // A box reward waits for the stat popup after the result's reward page.
+    public bool m_bReserveRewardStatPopup = false;
     public int STAT_CONTROLPOWER_MIN = -50;
     public int STAT_CONTROLPOWER_MAX = 50;
     public int STAT_IMPACTPOWER_MIN = -50;

@@ -92,7 +92,7 @@ public class UI_ResultBoardNew : GuiControl
             // In team mode the popup's last argument reports whether the team won; in scale mode
             // it is always true.
             if (Singleton<ResultViewData>.Instance.mTour.m_eGameMode == NetMessage.eGAME_MODE_.CUSTOMCONPETITION_TEAM)
-                _rewardPopup.Init(Singleton<ResultViewData>.Instance.mTour.ID, string.Empty, (CUSTOMCONPETITION_SCALE)Singleton<ResultData>.Instance.kResultData.rewardId, Singleton<ResultViewData>.Instance.UserRank, Singleton<ResultViewData>.Instance.teamresult == eHOLE_RESULT.WIN);
+                _rewardPopup.Init(Singleton<ResultViewData>.Instance.mTour.ID, string.Empty, (CUSTOMCONPETITION_SCALE)Singleton<ResultData>.Instance.kResultData.rewardId, Singleton<ResultViewData>.Instance.UserRank, Singleton<ResultViewData>.Instance.teamresult == eHOLE_RESULT.WINNER);
             else
                 _rewardPopup.Init(Singleton<ResultViewData>.Instance.mTour.ID, string.Empty, (CUSTOMCONPETITION_SCALE)Singleton<ResultData>.Instance.kResultData.rewardId, Singleton<ResultViewData>.Instance.UserRank, true);
         }
@@ -180,6 +180,7 @@ public class UI_ResultBoardNew : GuiControl
 
                 // Only the non-box path also requests the coupon count.
                 Singleton<CNetwork>.Instance.GAME_REQ_CORVER_COUPON_CNT();
+                Make3Page();
             }
         }
         // LevelUpNext
@@ -190,6 +191,7 @@ public class UI_ResultBoardNew : GuiControl
             // 라운드 리워드 푸시 준비(스케쥴 매니저)
             Singleton<ScheduleMgr>.Instance.ReleaseRoundRewardPush();
             Singleton<CNetwork>.Instance.GAME_REQ_CORVER_COUPON_CNT();
+            Make3Page();
         }
         // UnLock
         else if (args.Equals("UnLock"))
