@@ -12,6 +12,12 @@ public class UI_ResultUnlockNew : UI_RightBorder4
 		new UI_NextBtn(this, "ios_btn_01_normal", "ios_btn_01_click", TextureMgr.AlignOPT.RIGHT_BOT, 225f, 7f, ConstEHeader.EHTYPE._HEADER_Etc, "UnLock");
 	}
 
+	// The page has slid in.
+	public bool IsOpened()
+	{
+		return mAniEnd && !mCloseAni;
+	}
+
 	public override void Draw(Material mat)
 	{
 		base.Draw(mat);
