@@ -147,7 +147,7 @@ public partial class CNetwork : Singleton<CNetwork>
 	// 일일 업적
 	Singleton<QuestManager>.Instance.SetCurQuestList(msg.tournamentId);
 	Singleton<QuestManager>.Instance.CheckProgressQuestGameResult(msg);
-	Singleton<QuestManager>.Instance.SetRandomQuestHole(_tourElement);
+	Singleton<QuestManager>.Instance.SetRandomQuestHole(_tourElement, 1);
 
 	// Quest and archive progress are read after SetGameResult, so they see the result stored
 	// above.

@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 using Interface;
 using NetMessage;
 using gs;
+using static ConstEHeader;
 
 public partial class CNetwork : Singleton<CNetwork>
 {

@@ -603,7 +603,7 @@ public partial class CNetwork : Singleton<CNetwork> {
 			{
 				string sText = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2204"), t_cObj.GetPlayerName(), t_cObj.GetShotCount());
 
-                new GuiOneShotTextAni(GuiManager.Instance.Canvas, sText, string.Empty, new Color32(255,255,0,0), 3000);
+                new GuiOneShotTextAni(GuiManager.Instance.Canvas, sText, string.Empty, new Color32(255,255,0,0), 3000, null);
 			}
 		}
 
