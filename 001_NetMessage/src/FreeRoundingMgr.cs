@@ -32,7 +32,7 @@ public class FreeRoundingOptSet
 public class FreeRoundingMgr : Singleton<FreeRoundingMgr>
 {
 	private	bool	mIsNewFreeRounding = false;
-	public UI_FreeRoundingOpt_UGUI.eTabType mSelectedTap = UI_FreeRoundingOpt_UGUI.eTabType.eBASIC;
+	public UI_FreeRoundingOpt_UGUI.eTabType mSelectedTap = UI_FreeRoundingOpt_UGUI.eTabType.Distance;
 
 	public enum FreeRoundingMode
 	{
@@ -54,7 +54,9 @@ public class FreeRoundingMgr : Singleton<FreeRoundingMgr>
 		ROUGH		= 1,
 		HEAVY_ROUGH	= 2, 
 		BUNKER		= 3,
-		MAX
+		MAX,
+		// the putting lie, which has no terrain piece of its own
+		PUTTING
 	}
 
 	private GameObject mH1 = null;

@@ -351,7 +351,7 @@ public class UI_FreeRoundingOpt_UGUI : UIBase
         if (CPlayerManager.CurPlayerInstance().GetShotCount() > 1)
             m_TabUI1.mWarrningText.text = Singleton<LocalizedMgr>.Instance.GetLocalText("Freeround_Option_Change");
         
-        if (Singleton<FreeRoundingMgr>.Instance.GetSelectedTerrain() == (int)FreeRoundingMgr.TType.TT_PUTTING)
+        if (Singleton<FreeRoundingMgr>.Instance.GetSelectedTerrain() == (int)FreeRoundingMgr.TType.PUTTING)
         {
             m_TabUI1.mSlider.minValue = 40 / Singleton<FreeRoundingMgr>.Instance.mDataSet["Distance_Shot"].mCount; 
         }
@@ -636,7 +636,7 @@ public class UI_FreeRoundingOpt_UGUI : UIBase
         int checkIndex = 0;
         // The last toggle that is on wins; if none is on, index 0 is used. The toggle array must
         // hold at least TT_MAX entries.
-        for (int i = 0; i < (int)FreeRoundingMgr.TType.TT_MAX; ++i)
+        for (int i = 0; i < (int)FreeRoundingMgr.TType.MAX; ++i)
         {
             if (m_TabUI2.m_Toggle[i].isOn == true)
                 checkIndex = i;
@@ -656,11 +656,11 @@ public class UI_FreeRoundingOpt_UGUI : UIBase
 
         // Entering the putting lie forces distance 40; leaving it restores the data set default,
         // because the putting distance is outside the usual shot range.
-        if (checkIndex == (int)FreeRoundingMgr.TType.TT_PUTTING)
+        if (checkIndex == (int)FreeRoundingMgr.TType.PUTTING)
         {
             ApplyDist(40.0f);
         }
-        else if(terrainType == (int)FreeRoundingMgr.TType.TT_PUTTING)
+        else if(terrainType == (int)FreeRoundingMgr.TType.PUTTING)
         {
             ApplyDist(Singleton<FreeRoundingMgr>.Instance.mDataSet["Distance_Shot"].mDefault);
         }

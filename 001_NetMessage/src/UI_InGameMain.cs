@@ -41,6 +41,7 @@ public class UI_InGameMain : GuiControl
 	public UI_InGameUseItemController m_pUseItemController;
 	public UI_MuligunBtn m_pMuligunBtn;
 	public UI_InfoBall3D m_pInfoBall3D;
+	public UI_WindInfo m_pWindInfo;
 
 	// The players whose name cards are on the screen, by name.
 	public Dictionary<string, CPlayer> m_sPlayerNameCard = new Dictionary<string, CPlayer>();
@@ -57,6 +58,7 @@ public class UI_InGameMain : GuiControl
 		m_pShotInfo = new UI_ShotInfo(this);
 		m_pZoomButton = new UI_ZoomButton(this);
 		m_pInfoBall3D = new UI_InfoBall3D(this);
+		m_pWindInfo = new UI_WindInfo(this);
 
 		bool bSpecialRule = Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule();
 		if (!Singleton<IntroTutorialMgr>.Instance.IsIntroMode())
