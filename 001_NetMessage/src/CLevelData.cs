@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections.Generic;
+using System.Xml;
 
 
 public class LevelInfoSt
@@ -42,69 +44,82 @@ public class LevelUpQueData
 }
 
 /// <summary>
-/// The level table (GAMEDATA/LevelScript): what each level needs and gives. It also keeps the
-/// local player's exp as results add to it, and shows the level-up popups one after another.
+/// The level table of GAMEDATA/LevelScript (exp each level needs and what it gives), the player's
+/// exp against it, and the level-up popups that come one after another.
 /// </summary>
 public class CLevelData : Singleton<CLevelData>
 {
-	private System.Collections.Generic.Dictionary<int, LevelInfoSt> m_dicLevelInfo = new System.Collections.Generic.Dictionary<int, LevelInfoSt>();
-	private System.Collections.Generic.Queue<LevelUpQueData> m_queLevelUp = new System.Collections.Generic.Queue<LevelUpQueData>();
-	private bool m_bPopupShowing = false;
-
-	public int MAX_LEVEL = 1;
-	// From this level on, the result board offers the stat points.
-	public int STAT_BOX_SHOWING_LEVEL = 1;
+	// level 1 at index 0
+	private List<LevelInfoSt> m_listLevel = new List<LevelInfoSt>();
+	private Queue<LevelUpQueData> m_queLevelUp = new Queue<LevelUpQueData>();
+	private bool m_bPopup = false;
 
 	public CLevelData()
 	{
 		Parse("GAMEDATA/LevelScript");
 	}
 
-	public void Parse(string strFile)
+	public bool Parse(string strFile)
 	{
-		XMLDoc doc = new XMLDoc(strFile);
-		if (doc.FileNotFount)
-			return;
+		XMLDoc kXML = new XMLDoc(strFile);
 
-		foreach (System.Xml.XmlNode set in doc.SelectNodes("/db/Level_Set"))
-			int.TryParse((set as System.Xml.XmlElement).GetAttribute("Stat_Box_Level"), out STAT_BOX_SHOWING_LEVEL);
-
-		foreach (System.Xml.XmlNode node in doc.SelectNodes("/db/Level_Set/Level_Info"))
+		XmlNodeList kChildList = kXML.SelectNodes("/db/Level_Set/Level_Info");
+		foreach (XmlNode kChild in kChildList)
 		{
-			System.Xml.XmlElement e = node as System.Xml.XmlElement;
-			int level;
-			if (e == null || !int.TryParse(e.GetAttribute("Level"), out level))
-				continue;
+			XmlElement kElement = kChild as XmlElement;
 
 			LevelInfoSt info = new LevelInfoSt();
-			int.TryParse(e.GetAttribute("Need_Exp"), out info.needExp);
-			int.TryParse(e.GetAttribute("Abt_Point"), out info.abtPoint);
-			int.TryParse(e.GetAttribute("Skill_Point"), out info.skillPoint);
-			int.TryParse(e.GetAttribute("Max_Coin"), out info.maxCoinCount);
-			int.TryParse(e.GetAttribute("Stat_P"), out info.stat_p);
-			int.TryParse(e.GetAttribute("Stat_I"), out info.stat_i);
-			int.TryParse(e.GetAttribute("Stat_C"), out info.stat_c);
-			int.TryParse(e.GetAttribute("Stat_S"), out info.stat_s);
-			int.TryParse(e.GetAttribute("Drink"), out info.drink);
-			int.TryParse(e.GetAttribute("Star"), out info.star);
-			int.TryParse(e.GetAttribute("Popup_Level"), out info.popuplevel);
-			m_dicLevelInfo[level] = info;
-			MAX_LEVEL = Mathf.Max(MAX_LEVEL, level);
+			info.needExp = int.Parse(kElement.GetAttribute("NeedExp"));
+			info.abtPoint = int.Parse(kElement.GetAttribute("AbtPoint"));
+			info.skillPoint = int.Parse(kElement.GetAttribute("SkillPoint"));
+			info.maxCoinCount = int.Parse(kElement.GetAttribute("MaxCoin"));
+			info.stat_p = int.Parse(kElement.GetAttribute("Stat_P"));
+			info.stat_i = int.Parse(kElement.GetAttribute("Stat_I"));
+			info.stat_c = int.Parse(kElement.GetAttribute("Stat_C"));
+			info.stat_s = int.Parse(kElement.GetAttribute("Stat_S"));
+			info.drink = int.Parse(kElement.GetAttribute("Drink"));
+			info.star = int.Parse(kElement.GetAttribute("Star"));
+			info.popuplevel = int.Parse(kElement.GetAttribute("PopupLevel"));
+			m_listLevel.Add(info);
+		}
+		return true;
+	}
+
+	public int MAX_LEVEL
+	{
+		get { return m_listLevel.Count; }
+	}
+
+	/// <summary>
+	/// The stat box is shown from the first level that gives ability points.
+	/// </summary>
+	public int STAT_BOX_SHOWING_LEVEL
+	{
+		get
+		{
+			for (int i = 0; i < m_listLevel.Count; i++)
+			{
+				if (m_listLevel[i].abtPoint > 0)
+					return i + 1;
+			}
+			return MAX_LEVEL;
 		}
 	}
 
 	public LevelInfoSt GetInfo(int level)
 	{
-		LevelInfoSt info;
-		return m_dicLevelInfo.TryGetValue(level, out info) ? info : null;
+		if (level < 1 || level > m_listLevel.Count)
+			return null;
+		return m_listLevel[level - 1];
 	}
 
 	public int GetNeedExp(int level)
 	{
 		LevelInfoSt info = GetInfo(level);
-		return info != null ? info.needExp : 0;
+		return (info != null) ? info.needExp : 0;
 	}
 
+	// the player's exp in the current level, and what the level needs
 	public int CurExp
 	{
 		get { return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.exp; }
@@ -116,34 +131,39 @@ public class CLevelData : Singleton<CLevelData>
 	}
 
 	/// <summary>
-	/// Adds exp to the local player; each level reached is shown with a level-up popup
-	/// (addReward: with its reward).
+	/// Adds exp to the player. With bLevelUp every level it fills is taken (below MAX_LEVEL) and
+	/// its popup is queued; without it the exp only grows.
 	/// </summary>
-	public void AddExp(int exp, bool addReward)
+	public void AddExp(int exp, bool bLevelUp)
 	{
-		NetMessage.CHAR_INFO_ myInfo = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
-		myInfo.exp += exp;
-		while (myInfo.level < MAX_LEVEL && NeedExp > 0 && myInfo.exp >= NeedExp)
+		NetMessage.CHAR_INFO_ info = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
+		info.exp += exp;
+
+		if (bLevelUp == false)
+			return;
+
+		while (info.level < MAX_LEVEL && NeedExp > 0 && info.exp >= NeedExp)
 		{
-			myInfo.exp -= NeedExp;
-			myInfo.level++;
-			m_queLevelUp.Enqueue(new LevelUpQueData(myInfo.level, addReward));
+			info.exp -= NeedExp;
+			info.level++;
+			m_queLevelUp.Enqueue(new LevelUpQueData(info.level, true));
 		}
 
-		if (!m_bPopupShowing)
+		if (m_bPopup == false)
 			EndPopup();
 	}
 
 	/// <summary>
-	/// A level-up popup has closed: the next one waiting is shown.
+	/// A level-up popup has closed: the next queued one opens.
 	/// </summary>
 	public void EndPopup()
 	{
-		m_bPopupShowing = m_queLevelUp.Count > 0;
-		if (!m_bPopupShowing)
+		m_bPopup = false;
+		if (m_queLevelUp.Count == 0)
 			return;
 
 		LevelUpQueData data = m_queLevelUp.Dequeue();
+		m_bPopup = true;
 		new UI_LevelUp(GuiManager.Instance.Canvas, data.Level, data.AddReward);
 	}
 }

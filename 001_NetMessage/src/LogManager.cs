@@ -161,6 +161,12 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    // Crash report log: kept in release builds, where the other logs are empty
+    public void LogCrash(string strLog)
+    {
+        UnityEngine.Debug.LogError(strLog);
+    }
+
     // Unity log
     public void LogUnityWarning(string strLog)
     {
@@ -185,7 +191,7 @@ public class LogManager : Singleton<LogManager>
     {
         if (m_kPrinter != null)
         {
-            m_kPrinter.m_bShow = bShow;
+            LogPrinter.m_bShow = bShow;
         }
     }
 

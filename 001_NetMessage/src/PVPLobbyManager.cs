@@ -1,20 +1,28 @@
-using NetMessage;
-
 /// <summary>
-/// The one-to-one match lobby's state between rounds: the result of the last round played (the
-/// result camera poses the players by it).
+/// The 1:1 (PvP, skins) lobby: whether the rival has come in, whether the versus mark shows, and
+/// the last round's result for the result camera.
 /// </summary>
 public class PVPLobbyManager : Singleton<PVPLobbyManager>
 {
-    private eHOLE_RESULT m_eLastGameResult = eHOLE_RESULT.NOTPLAY;
+    public bool RivalEntered = false;
+    public bool isShowVS = false;
+    public UI_LobbyPVPBase m_LobbyUI = null;
 
-    public void SetLastGameResult(eHOLE_RESULT result)
+    private NetMessage.eHOLE_RESULT m_eLastGameResult = NetMessage.eHOLE_RESULT.DRAW;
+
+    public void SetLastGameResult(NetMessage.eHOLE_RESULT eResult)
     {
-        m_eLastGameResult = result;
+        m_eLastGameResult = eResult;
     }
 
-    public eHOLE_RESULT GetLastGameResult()
+    public NetMessage.eHOLE_RESULT GetLastGameResult()
     {
         return m_eLastGameResult;
+    }
+
+    // The versus mark goes until the rival comes in.
+    public void HideEffect()
+    {
+        isShowVS = false;
     }
 }

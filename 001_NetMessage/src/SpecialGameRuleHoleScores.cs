@@ -5,149 +5,184 @@ using NetMessage;
 using gs;
 
 /// <summary>
-/// The scores of each player on each hole of a special-rule game. Holes are numbered from 1; a
-/// hole's record is the sum of its rounds' records.
+/// The scores of each player on each hole of a special-rule game.
 /// </summary>
 public class SpecialGameRuleHoleScores
 {
-	public string m_strLoginID;
-	public string m_strNatinalCode;
-	public int m_nRanking = -1;
-	public int m_nTotalHoleRankingPoint;
-	public int m_nBestTime = int.MaxValue;
-	public int m_nBestRemainDist = int.MaxValue;
+    public string m_strLoginID = string.Empty;
+    public string m_strNatinalCode = string.Empty;
+    public int m_nRanking = -1;
+    public List<SpecialGameRuleScoreData> m_ListSpecialGameRuleScoreData = new List<SpecialGameRuleScoreData>();
 
-	public List<SpecialGameRuleScoreData> m_ListSpecialGameRuleScoreData = new List<SpecialGameRuleScoreData>();
+    private int m_nTotalHoleRankingPoint = 0;
+    private int m_nBestTime = -1;           // ms, -1 = no record
+    private int m_nBestRemainDist = -1;     // cm, -1 = no record
 
-	public SpecialGameRuleHoleScores()
-	{
-		for (int i = 0; i < gs.CConst.MAX_HOLE_COUNT; ++i)
-			m_ListSpecialGameRuleScoreData.Add(new SpecialGameRuleScoreData(i + 1));
-	}
+    public SpecialGameRuleHoleScores()
+    {
+        for (int i = 0; i < CConst.MAX_HOLE_COUNT; ++i)
+        {
+            SpecialGameRuleScoreData kData = new SpecialGameRuleScoreData();
+            kData.m_nHoleNumber = i + 1;
+            m_ListSpecialGameRuleScoreData.Add(kData);
+        }
+    }
 
-	private SpecialGameRuleScoreData GetHole(int aHoleNumber)
-	{
-		return m_ListSpecialGameRuleScoreData.Find(_Value => _Value.m_nHoleNumber == aHoleNumber);
-	}
+    private SpecialGameRuleScoreData GetHole(int nHole)
+    {
+        return m_ListSpecialGameRuleScoreData.Find(rx => rx.m_nHoleNumber == nHole);
+    }
 
-	// The server's total game point; the ranking point is its whole part.
-	public void SetTotalHoleRankingPoint(float aRankingPoint)
-	{
-		m_nTotalHoleRankingPoint = (int)aRankingPoint;
-	}
+    /// <summary>
+    /// A round timed out keeps no distance record.
+    /// </summary>
+    public void SetRangeScore(int nHole, int nRound, int nRemainRange, bool bTimeOver)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        if (kData == null || nRound < 0 || nRound >= SpecialGameRule.MAX_ROUNDING_COUNT)
+            return;
 
-	public int GetTotalHoleRankingPoint()
-	{
-		return m_nTotalHoleRankingPoint;
-	}
+        kData.m_nRemainDistRecord[nRound] = bTimeOver ? -1 : nRemainRange;
+        if (!bTimeOver && (m_nBestRemainDist < 0 || nRemainRange < m_nBestRemainDist))
+            m_nBestRemainDist = nRemainRange;
+    }
 
-	public void SetHoleRankingPoint(int aHoleNumber, int aHoleScore)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		if (data != null)
-			data.m_nHoleRankingPoint = aHoleScore;
-	}
+    public void SetTimeScore(int nHole, int nRound, int nTime)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        if (kData == null || nRound < 0 || nRound >= SpecialGameRule.MAX_ROUNDING_COUNT)
+            return;
 
-	public int GetHoleRankingPoint(int aHoleNumber)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		return data != null ? data.m_nHoleRankingPoint : 0;
-	}
+        kData.m_nTimeRecord[nRound] = nTime;
+        if (nTime >= 0 && (m_nBestTime < 0 || nTime < m_nBestTime))
+            m_nBestTime = nTime;
+    }
 
-	public void SetBestTime(int aBestTime)
-	{
-		m_nBestTime = aBestTime;
-	}
+    public void SetHoleRankingPoint(int nHole, int nPoint)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        if (kData != null)
+            kData.m_nHoleRankingPoint = nPoint;
+    }
 
-	public int GetBestTime()
-	{
-		return m_nBestTime;
-	}
+    public int GetHoleRankingPoint(int nHole)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        return (kData != null) ? kData.m_nHoleRankingPoint : 0;
+    }
 
-	public void SetBestRemainDist(int aBestRemainDist)
-	{
-		m_nBestRemainDist = aBestRemainDist;
-	}
+    public void SetTotalHoleRankingPoint(int nPoint)
+    {
+        m_nTotalHoleRankingPoint = nPoint;
+    }
 
-	public int GetBestRemainDist()
-	{
-		return m_nBestRemainDist;
-	}
+    public int GetTotalHoleRankingPoint()
+    {
+        return m_nTotalHoleRankingPoint;
+    }
 
-	/// <summary>
-	/// Rounds past the third are ignored. A round's time also counts for the best time.
-	/// </summary>
-	public void SetTimeScore(int aHoleNumber, int aRound, int aTimeRecord)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		if (data == null || aRound < 0 || aRound >= data.m_nTimeRecord.Length)
-			return;
+    public void SetBestTime(int nTime)
+    {
+        m_nBestTime = nTime;
+    }
 
-		data.m_nTimeRecord[aRound] = aTimeRecord;
-		if (aTimeRecord >= 0 && aTimeRecord < m_nBestTime)
-			m_nBestTime = aTimeRecord;
-	}
+    public int GetBestTime()
+    {
+        return m_nBestTime;
+    }
 
-	public void SetRangeScore(int aHoleNumber, int aRound, int aRangeRecord, bool aIsTimeOver)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		if (data == null || aRound < 0 || aRound >= data.m_nRemainDistRecord.Length)
-			return;
+    public void SetBestRemainDist(int nDist)
+    {
+        m_nBestRemainDist = nDist;
+    }
 
-		data.m_nRemainDistRecord[aRound] = aRangeRecord;
-		data.m_bTimeOver[aRound] = aIsTimeOver;
-		if (!aIsTimeOver && aRangeRecord >= 0 && aRangeRecord < m_nBestRemainDist)
-			m_nBestRemainDist = aRangeRecord;
-	}
+    public int GetBestRemainDist()
+    {
+        return m_nBestRemainDist;
+    }
 
-	public int GetHoleResultTimeRecord(int aHoleNumber)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		return data != null ? data.GetTimeRecord() : 0;
-	}
+    private static bool IsPlayed(SpecialGameRuleScoreData kData)
+    {
+        for (int i = 0; i < SpecialGameRule.MAX_ROUNDING_COUNT; ++i)
+        {
+            if (kData.m_nTimeRecord[i] >= 0 || kData.m_nRemainDistRecord[i] >= 0)
+                return true;
+        }
+        return false;
+    }
 
-	public int GetHoleResultRemainDistRecord(int aHoleNumber)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		return data != null ? data.GetRemainDistRecord() : 0;
-	}
+    /// <summary>
+    /// The hole's putting time: its rounds' times summed, a round without a record counting as its
+    /// whole time limit.
+    /// </summary>
+    public int GetHoleResultTimeRecord(int nHole)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        if (kData == null)
+            return int.MaxValue;
 
-	public int GetHoleResultTotalTimeRecord()
-	{
-		int total = 0;
-		foreach (SpecialGameRuleScoreData data in m_ListSpecialGameRuleScoreData)
-			total += data.GetTimeRecord();
-		return total;
-	}
+        int[] arrLimit = Singleton<SpecialGameRule>.Instance.GetCurrentLimitTimes();
+        int nSum = 0;
+        for (int i = 0; i < SpecialGameRule.MAX_ROUNDING_COUNT; ++i)
+            nSum += (kData.m_nTimeRecord[i] >= 0) ? kData.m_nTimeRecord[i] : arrLimit[Math.Min(i, arrLimit.Length - 1)] * 1000;
+        return nSum;
+    }
 
-	public int GetHoleResultTotalRemainDistRecord()
-	{
-		int total = 0;
-		foreach (SpecialGameRuleScoreData data in m_ListSpecialGameRuleScoreData)
-			total += data.GetRemainDistRecord();
-		return total;
-	}
+    /// <summary>
+    /// The hole's distance left: its rounds' distances summed, a round without a record counting as
+    /// the out limit.
+    /// </summary>
+    public int GetHoleResultRemainDistRecord(int nHole)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        if (kData == null)
+            return int.MaxValue;
 
-	/// <summary>
-	/// An NPC's rounds of the hole that got no record are given the records of no result: the
-	/// time two seconds past the round's limit, or the 40 m that a near pin shot may not reach.
-	/// </summary>
-	public void CheckBlankNpcScore(CPlayer aPlayer, int aHoleNumber)
-	{
-		SpecialGameRuleScoreData data = GetHole(aHoleNumber);
-		if (data == null)
-			return;
+        int nSum = 0;
+        for (int i = 0; i < SpecialGameRule.MAX_ROUNDING_COUNT; ++i)
+            nSum += (kData.m_nRemainDistRecord[i] >= 0) ? kData.m_nRemainDistRecord[i] : (int)(SpecialGameRule.NEARPIN_DISTNACE_OUT_LIMIT * 100f);
+        return nSum;
+    }
 
-		int[] limits = Singleton<SpecialGameRule>.Instance.GetCurrentLimitTimes();
-		for (int i = 0; i < data.m_nTimeRecord.Length; i++)
-		{
-			if (data.m_nTimeRecord[i] == -1)
-				data.m_nTimeRecord[i] = (limits[Mathf.Min(i, limits.Length - 1)] + 2) * 1000;
-			if (data.m_nRemainDistRecord[i] == -1)
-			{
-				data.m_nRemainDistRecord[i] = 4000;
-				data.m_bTimeOver[i] = true;
-			}
-		}
-	}
+    public int GetHoleResultTotalTimeRecord()
+    {
+        int nSum = 0;
+        foreach (SpecialGameRuleScoreData kData in m_ListSpecialGameRuleScoreData)
+        {
+            if (IsPlayed(kData))
+                nSum += GetHoleResultTimeRecord(kData.m_nHoleNumber);
+        }
+        return nSum;
+    }
+
+    public int GetHoleResultTotalRemainDistRecord()
+    {
+        int nSum = 0;
+        foreach (SpecialGameRuleScoreData kData in m_ListSpecialGameRuleScoreData)
+        {
+            if (IsPlayed(kData))
+                nSum += GetHoleResultRemainDistRecord(kData.m_nHoleNumber);
+        }
+        return nSum;
+    }
+
+    /// <summary>
+    /// Another player's rounds the client did not see (an AI's) count as failed: the time limit
+    /// and the out-limit distance.
+    /// </summary>
+    public void CheckBlankNpcScore(CPlayer kPlayer, int nHole)
+    {
+        SpecialGameRuleScoreData kData = GetHole(nHole);
+        if (kData == null || kPlayer == null)
+            return;
+
+        int[] arrLimit = Singleton<SpecialGameRule>.Instance.GetCurrentLimitTimes();
+        for (int i = 0; i < SpecialGameRule.MAX_ROUNDING_COUNT; ++i)
+        {
+            if (kData.m_nTimeRecord[i] < 0)
+                kData.m_nTimeRecord[i] = arrLimit[Math.Min(i, arrLimit.Length - 1)] * 1000;
+            if (kData.m_nRemainDistRecord[i] < 0)
+                kData.m_nRemainDistRecord[i] = (int)(SpecialGameRule.NEARPIN_DISTNACE_OUT_LIMIT * 100f);
+        }
+    }
 }

@@ -1,15 +1,20 @@
+using NetMessage;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Scoreboard of a long putting or near pin game: the players by ranking point with their
-/// records. After a hole it offers Next (the game goes on), during the hole only Close.
+/// Pause/hole-result board of the special-rule modes (long putting, near pin). It shows the
+/// players' hole scores in SpecialGameRule's order; as the hole result it moves the game on with
+/// Next, otherwise it closes.
 /// </summary>
 public class SpecialGameRuleScoreBoard : UIAutoLinkBase
 {
-    public Text m_RankText;
     public GameObject m_Close;
     public GameObject m_Next;
+    public GameObject m_TeamBG;
+    public Text m_TextGreenScore;
+    public Text m_TextWoodScore;
+    public Text[] m_TextRows;
 
     public bool m_bHallResult = false;
 
@@ -22,23 +27,32 @@ public class SpecialGameRuleScoreBoard : UIAutoLinkBase
     public void Init(bool aHallResult)
     {
         m_bHallResult = aHallResult;
-        if (m_Next != null)
-            m_Next.SetActive(m_bHallResult);
-        if (m_Close != null)
-            m_Close.SetActive(!m_bHallResult);
 
-        eGAME_RULE rule = Singleton<RoomManager>.Instance.m_eCurrentInGameRule;
-        Singleton<SpecialGameRule>.Instance.UsePointToSort(rule);
+        if (m_Next != null) m_Next.SetActive(m_bHallResult);
+        if (m_Close != null) m_Close.SetActive(!m_bHallResult);
 
-        System.Text.StringBuilder text = new System.Text.StringBuilder();
-        foreach (SpecialGameRuleHoleScores score in Singleton<SpecialGameRule>.Instance.m_ListSpecialGameRuleHoleScore)
+        var scores = Singleton<SpecialGameRule>.Instance.m_ListSpecialGameRuleHoleScore;
+        if (m_TextRows != null)
         {
-            int record = rule == eGAME_RULE.NEAR_PIN ? score.GetHoleResultTotalRemainDistRecord() : score.GetHoleResultTotalTimeRecord();
-            text.AppendLine(string.Format("{0}. {1} {2} {3}", score.m_nRanking, score.m_strLoginID, score.GetTotalHoleRankingPoint(),
-                Singleton<SpecialGameRule>.Instance.ScoreToText(record, rule)));
+            for (int i = 0; i < m_TextRows.Length; i++)
+            {
+                if (m_TextRows[i] == null) continue;
+                m_TextRows[i].text = i < scores.Count
+                    ? string.Format("{0} {1} {2}", scores[i].m_nRanking, scores[i].m_strLoginID, scores[i].GetTotalHoleRankingPoint())
+                    : string.Empty;
+            }
         }
-        if (m_RankText != null)
-            m_RankText.text = text.ToString();
+
+        if (m_TeamBG != null)
+        {
+            bool team = Singleton<RoomManager>.Instance.IsTeamPlaying();
+            m_TeamBG.SetActive(team);
+            if (team)
+            {
+                m_TextGreenScore.text = Singleton<RoomManager>.Instance.GetTeamScore(eSLOT_TEAM.SLOT_TEAM_GREEN).ToString();
+                m_TextWoodScore.text = Singleton<RoomManager>.Instance.GetTeamScore(eSLOT_TEAM.SLOT_TEAM_WOOD).ToString();
+            }
+        }
     }
 
     public void OnClose()
@@ -59,8 +73,7 @@ public class SpecialGameRuleScoreBoard : UIAutoLinkBase
 
     public override void OnExit()
     {
-        if (Singleton<SpecialGameRule>.Instance.m_CurrentLongPuttingScoreBoard == this)
-            Singleton<SpecialGameRule>.Instance.m_CurrentLongPuttingScoreBoard = null;
+        Singleton<SpecialGameRule>.Instance.m_CurrentLongPuttingScoreBoard = null;
         base.OnExit();
     }
 }

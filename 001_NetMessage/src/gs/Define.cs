@@ -581,8 +581,10 @@ namespace gs
 		SKILL_BUNKERDRIVING,
 		SKILL_HOLEINONE,
 		SKILL_MAGICWALL,
-		SKILL_LESSENARROW
+		SKILL_LESSENARROW,
 
+		// the club option table's "no skill"
+		MAX_COUNT = SKILL_COUNT,
 	}
 
 
@@ -681,7 +683,10 @@ namespace gs
 
 		TG_OBGREEN,
 
-		TG_COUNT
+		TG_COUNT,
+
+		// the club option table's "no terrain"
+		eCOUNT = TG_COUNT
 
 	}
 
@@ -777,6 +782,8 @@ namespace gs
 
 		ITEM_TYPE_MAX,
 
+		// the invite reward cell's stackable kind (storage items) and the gift shop's apparel
+		CURRENCY = ITEM_TYPE_ETC, ITEM_APC = ITEM_TYPE_FASHION,
 		// spellings parts of the client use for the same kinds
 		CLUB = ITEM_TYPE_CLUB, Club = ITEM_TYPE_CLUB, ITEM_CLUB = ITEM_TYPE_CLUB, CLUBITEM = ITEM_TYPE_CLUB, GT_CLUB = ITEM_TYPE_CLUB,
 		ET_CLUB = ITEM_TYPE_CLUB, EQUIP_CLUB = ITEM_TYPE_CLUB, DRIVER = ITEM_TYPE_CLUB, WEAPON = ITEM_TYPE_CLUB, eITEM_TYPE_ZZWU_CLUB = ITEM_TYPE_CLUB,
@@ -794,6 +801,13 @@ namespace gs
 		EQUIP_COVER = ITEM_TYPE_CLUBCOVER, CLUB_C = ITEM_TYPE_CLUBCOVER, ACCESSORY = ITEM_TYPE_CLUBCOVER, GLOBES = ITEM_TYPE_CLUBCOVER,
 		eITEM_TYPE_ZZWU_COVER = ITEM_TYPE_CLUBCOVER,
 		MAX = ITEM_TYPE_MAX, ITEM_MAX = ITEM_TYPE_MAX,
+		// the locker's names: clubs, bags and covers share the "goods" inventory, use items are "items", storage is ETC
+		GOODS = ITEM_TYPE_CLUB, ITEM = ITEM_TYPE_USE, GOLFWARE = ITEM_TYPE_GOLFBAG, WEAR_UPPER = ITEM_TYPE_GOLFBAG,
+		MATERIAL = ITEM_TYPE_USE, STORAGE = ITEM_TYPE_ETC, SPECIAL = ITEM_TYPE_MAX,
+		// the message boxes' names: gear that shows a grade, the kinds a sell request goes by, and
+		// the chance coin, which is no inventory kind
+		EQUIP = ITEM_TYPE_GOLFBAG, OBJECT = ITEM_TYPE_CLUBCOVER, EQUIP_GLOVE = ITEM_TYPE_GOLFBAG, EQUIP_BALL = ITEM_TYPE_CLUBCOVER,
+		ITEM_TYPE_COIN = ITEM_TYPE_MAX + 1, COIN = ITEM_TYPE_COIN,
 
 	}
 
@@ -880,11 +894,28 @@ namespace gs
 		// a competition's trophy and new-record rewards
 		REWARD_TROPHY = 30,
 		REWARD_NEWRECORD = 31,
+		// the friend game's reward table (CMatchingScript): free cash is SP, goods are a package
+		REWARD_TYPE_FCASH = REWARD_SP, REWARD_TYPE_FCOIN = REWARD_COIN, REWARD_TYPE_FDRINK = REWARD_DRINK, REWARD_TYPE_FGP = REWARD_GP,
+		REWARD_TYPE_ITEM = REWARD_ITEM, REWARD_TYPE_GOODS = REWARD_PACKAGE,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
 		eTPYE_DRINK = REWARD_DRINK,
 		eTPYE_EXP = REWARD_EXP,
+
+		// the reward icons' and names' kinds: money by its name (star, coin, heart, gold), medals; NONE for no reward, STAMINA for the drink
+		REWARD_MONEY_CASH = REWARD_SP, REWARD_MONEY_COIN = REWARD_COIN, REWARD_MONEY_HEART = REWARD_DRINK, REWARD_MONEY_GOLD = REWARD_GP,
+		REWARD_MEDAL = eTPYE_ETERNIUM_ITEM + 1,
+		NONE = REWARD_COUNT, STAMINA = REWARD_DRINK,
+		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
+		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
+		USER_GAMECOIN = REWARD_COIN, PRODUCE_DRINK = REWARD_DRINK, PRODUCE_STAR = REWARD_SP,
+		// and the daily bonus tables: a coupon item is a kind of its own
+		EXP = REWARD_EXP, ITEM = REWARD_ITEM, GP = REWARD_GP, COIN = REWARD_COIN, CASH = REWARD_SP, FATIGUE_RECHARGE = REWARD_DRINK,
+		ITEM_COUPON = REWARD_MEDAL + 1,
+		// the world match rewards: star is SP
+		REWARD_STAR = REWARD_SP,
+
 	}
 		public enum eDAYOFWEEK
 	{
@@ -900,6 +931,11 @@ namespace gs
 		FRIDAY,
 		SATURDAY,
 		DAYOFWEEK_MAX,
+
+		// spellings the data and screens use: the short day names, and one value past the days for
+		// "every day" (what an unknown name also gives)
+		SUN = SUNDAY, MON = MONDAY, TUE = TUESDAY, WED = WEDNESDAY, THU = THURSDAY, FRI = FRIDAY, SAT = SATURDAY,
+		MAX = DAYOFWEEK_MAX, WEEK_MAX = DAYOFWEEK_MAX, ALL = DAYOFWEEK_MAX, EVERY = DAYOFWEEK_MAX, EVERYDAY = DAYOFWEEK_MAX,
 	}
 
 	public enum eBENEFIT_CONFIRM_TYPE
@@ -907,6 +943,10 @@ namespace gs
 		eHUB_JOIN,
 		eGUEST_REGIST,
 		eFRIEND_ADD,
+		// the hub benefit box's kinds: after a Facebook login, for joining the hub, or none given
+		BenefitFaceBookLogin,
+		NONE,
+		BenefitJoinHub = eHUB_JOIN,
 	}
 
 }
