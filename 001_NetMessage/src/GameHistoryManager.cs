@@ -1027,7 +1027,7 @@ public class GameHistoryManager : Singleton<GameHistoryManager>
                         if (stSpecialGameRuleHoleScores != null)
                         {
                             stSpecialGameRuleHoleScores.SetHoleRankingPoint(his.historyInfo[i].holeIDX + 1, (int)his.historyInfo[i].currHoleCompensation);
-                            stSpecialGameRuleHoleScores.SetTotalHoleRankingPoint(his.totalCompensation);
+                            stSpecialGameRuleHoleScores.SetTotalHoleRankingPoint((int)his.totalCompensation);
 
                             if ((Singleton<RoomManager>.Instance.IsLongPuttingGameMode() == true) || (Singleton<RoomManager>.Instance.IsNearPinGameMode() == true))
                             {

@@ -241,15 +241,15 @@ public class SceneGameResult : SceneBase
 		}
         else if (EventHeader == EHTYPE.EH_INAPP_GP)
         {
-            UIManager.Instance.CreateInApp(InAppData.eCategory.CATEGORY_GP);
+            Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_GP);
         }
         else if (EventHeader == EHTYPE.EH_INAPP_SP)
         {
-            UIManager.Instance.CreateInApp(InAppData.eCategory.CATEGORY_SP);
+            Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_SP);
         }
         else if (EventHeader == EHTYPE.EH_INAPP_ENERGY)
         {
-            UIManager.Instance.CreateInApp(InAppData.eCategory.CATEGORY_DRINK);
+            Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_DRINK);
         }
         return true;
 

@@ -100,7 +100,7 @@ public class TutorialDataInfo
              XMLUtil.StringToEnum("CT_" + clubtype, ref m_eClubtype);
 
         float.TryParse(kElement.GetAttribute("Shot_Power"), out m_fPower);
-        XMLUtil.ParseVector2(kElement.GetAttribute("Shot_Target"), ref m_TargetPos);
+        XMLUtil.ParseVector2(kElement.GetAttribute("Shot_Target"), out m_TargetPos);
         int.TryParse(kElement.GetAttribute("Difficult"), out m_Difficult);
 
         // A missing or non-boolean Complete leaves m_bComplete false. The same attribute is read
@@ -129,7 +129,7 @@ public class TutorialDataInfo
             m_ClickRect.height *= fUISize;
         }
 
-        XMLUtil.ParseVector2(kElement.GetAttribute("EventPos"), ref m_EventPos);
+        XMLUtil.ParseVector2(kElement.GetAttribute("EventPos"), out m_EventPos);
         // The unscaled copy must be taken before the multiply below. Otherwise m_EventScriptPos
         // would hold scaled values.
         m_EventScriptPos.x = m_EventPos.x;
@@ -175,7 +175,7 @@ public class TutorialDataInfo
             strCymphasisScaleArry = strCymphasisScale.Split('|');
             for (int i = 0; i < strCymphasisScaleArry.GetLength(0); ++i)
             {
-                XMLUtil.ParseVector2(strCymphasisScaleArry[i], ref tempScale);
+                XMLUtil.ParseVector2(strCymphasisScaleArry[i], out tempScale);
                 
                 m_listCymphasisScale.Add(tempScale);
             }
@@ -243,7 +243,7 @@ public class TutorialDataInfo
         string buffer_pos = kElement.GetAttribute("Img_pos");
         if (buffer_pos.ToUpper() != "NONE")
         {      
-            XMLUtil.ParseVector2(buffer_pos, ref m_TextImgPos);
+            XMLUtil.ParseVector2(buffer_pos, out m_TextImgPos);
             m_TextImgPos.x *= fUISize;
             m_TextImgPos.y *= fUISize;
         }
