@@ -1409,6 +1409,48 @@ public static class CPlayerManager
 		}
 	}
 
+	/// <summary>
+	/// The 10-player match: like the 1:1 match it takes the first active PvP division the player
+	/// may join whose suitable tournament is a single game for 10 in random-match mode, and makes a
+	/// room for it (the room waits for the others with the 10P count). With no such tournament the
+	/// player is told so.
+	/// </summary>
+	public static void EnterMultiMatch()
+	{
+		bool SendProtocol = false;
+		int level = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level;
+		int grade = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade;
+
+		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_10P);
+		Singleton<LogManager>.Instance.Log("Enter multi match");
+		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.SYVOVO); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
+		{
+			if (divisionItem.m_bActive && divisionItem.m_bAutoTournamentSelect && (JoinCondition.eConditionError.eConditionError_NONE == divisionItem.m_JoinCondition.IsEnable(level, (NetMessage.eCHAR_GRADE)grade)))
+			{
+				Tournament pkTourament = divisionItem.GetSuitableTournament(level, grade);
+				if (null != pkTourament && pkTourament.m_byJoinMax == 10 && pkTourament.m_eGameType == gs.Tournament.GAME_TYPE.GAMETYPE_SINGLEGAME && pkTourament.m_eGameMode == NetMessage.eGAME_MODE_.GM_RANDOMMATCH)
+				{
+					LobbyActionMgr.Instance.mLastPlayGameMode = 2;
+					LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.SYVOVO;
+					LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
+					LobbyActionMgr.Instance.SelectTournament = pkTourament;
+					LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
+					LobbyActionMgr.Instance.SaveSelectData();
+
+					CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_ROOM;
+					Singleton<CNetwork>.Instance.GAME_REQ_ROOM_CREATE();
+
+					SendProtocol = true;
+					break;
+				}
+			}
+		}
+		if (false == SendProtocol)
+		{
+			CUtil.Instance.CreateMessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_402", false), ConstEHeader.EHTYPE.EHTYPE_GAMEEXIT_CONFIRM, null);
+		}
+	}
+
 	public static void EnterPVPTournamentMatch()
 	{
 		bool SendProtocol = false;

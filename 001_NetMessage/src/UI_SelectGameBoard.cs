@@ -18,8 +18,6 @@ public class UI_SelectGameBoard : GuiControl
     /// </summary>
     private Tournament mTournament = null; // 게임 보드에 표시될 Tournament
 
-    private UI_SelectGameBoardDescScrollY mBoardDesc;
-
     private TexInfo mLockTexInfo;
     private TexInfo mLockBGTexInfo;
 
@@ -185,7 +183,7 @@ public class UI_SelectGameBoard : GuiControl
             , new Vector2(mRect.x + mCourseIndexData.m_nPoint.x * TextureMgr.Instance.SCALE, mRect.y + mCourseIndexData.m_nPoint.y * TextureMgr.Instance.SCALE));
         new UI_SelecGameScoreCardBtn(this, "ios_btn_select_scorecard_normal", "ios_btn_select_scorecard_click", "ios_btn_select_scorecard_non"
             , 1f, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_84", false), "font20", gs.gsColor.TextColor, TextureMgr.AlignOPT.LEFT_TOP
-            , 255f, 2 * 16);
+            , 255f, 2 * 16, true);
 
         if (mTournament != null)
         {
@@ -291,7 +289,7 @@ public class UI_SelectGameBoard : GuiControl
         float scale = TextureMgr.Instance.SCALE;
 
         float topY = mRect.y + 235 * scale;
-        bool bLevelError = mTournament.m_JoinCondition.IsEnable(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, CharGrade.none) == JoinCondition.eConditionError.eConditionError_Level;
+        bool bLevelError = mTournament.m_JoinCondition.IsEnable(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, eCHAR_GRADE.CHAR_ALL) == JoinCondition.eConditionError.eConditionError_Level;
         bool bTournamentError = Singleton<QuestManager>.Instance.EnableQuestCheck(mTournament.m_iPreClearTournamentID, false) == false;
 
         // The plain lock icon is used when the join check fails for some other reason. The
@@ -319,7 +317,7 @@ public class UI_SelectGameBoard : GuiControl
                 msg += " ~ " + mTournament.m_JoinCondition.m_iMaxLevel;
             }
 
-            TextureMgr.Instance.DrawFont("font30", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, DRAWTYPE.JUSTIFIED, 1f, true);
+            TextureMgr.Instance.DrawFont("font30", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, 0, 1f, true);
 
             // Moves the next line down so that the prerequisite-tournament message sits below the
             // level message.
@@ -333,7 +331,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 string msg = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_135")
                                                             , Singleton<LocalizedMgr>.Instance.GetLocalText(tournament.m_strName));
-                TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, DRAWTYPE.JUSTIFIED, 1.2f, true);
+                TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, topY, msg, Color.white, TextureMgr.AlignOPT.CENTER_TOP, 0, 1.2f, true);
             }
         }
     }
@@ -475,7 +473,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 if (!quest._clearQuestConfirm)
                 {
-                    if (quest._clearQuest == (int)Quest.ClearStepType.Clear)
+                    if (quest._clearQuest == 1 /* cleared */)
                     {
                         wasteQuestcount++;
                     }
@@ -534,7 +532,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 if (!quest._clearQuestConfirm)
                 {
-                    if(quest._clearQuest == (int)Quest.ClearStepType.Clear)
+                    if(quest._clearQuest == 1 /* cleared */)
                     {
                         wasteQuestcount++;
                     }
@@ -680,7 +678,7 @@ public class UI_SelectGameBoard : GuiControl
             , new Vector2(mRect.x + mCourseIndexData.m_nPoint.x * TextureMgr.Instance.SCALE, mRect.y + mCourseIndexData.m_nPoint.y * TextureMgr.Instance.SCALE));
         new UI_SelecGameScoreCardBtn(this, "ios_btn_select_scorecard_normal", "ios_btn_select_scorecard_click", "ios_btn_select_scorecard_non"
             , 1f, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_84", false), "font20", gs.gsColor.TextColor, TextureMgr.AlignOPT.LEFT_TOP
-            , 255f, 2 * 16);
+            , 255f, 2 * 16, true);
 
         if (mTournament != null)
         {

@@ -552,13 +552,13 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 			//※ 초보대회를 입장시킨다는 기획자님의 의도.
 			if (aiDivision.m_bActive && 
 				aiDivision.m_bAutoTournamentSelect == false && 
-				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (gs.CHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
+				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (NetMessage.eCHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
 				aiDivision.m_eMainModeType == gs.Tournament.MAINMODE_TYPE.MAINMODE_CAREER)
 			{
 				Tournament tournament = aiDivision.GetSuitableTournament(m_iPlayLevel, m_iPlayGrade);
 				
 				//초보의 경우는 일단 최대 인원이 1이나. 그보다 같거나 작은 조건으로 설정했다.
-				if (tournament != null && tournament.m_byJoinMax <= 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_BASIC && tournament.m_eGameMode == NetMessage.eGAME_MODE_.GAME_MODE_BASIC)
+				if (tournament != null && tournament.m_byJoinMax <= 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_BASIC && tournament.m_eGameMode == NetMessage.eGAME_MODE_.GAME_MODE_STROKE)
 				{
 					bEnterOK = true;
 				}
@@ -574,7 +574,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 			{
 				if (aiDivision.m_bActive && 
 					aiDivision.m_bAutoTournamentSelect == false && 
-					aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (gs.CHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE)
+					aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (NetMessage.eCHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE)
 				{
 					LobbyActionMgr.Instance.DivisionID = aiDivision.ID;
 					bEnterOK = true;
@@ -616,14 +616,14 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 		while (aiDivision != null)
 		{
 			if (aiDivision.m_bActive && 
-				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (gs.CHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
+				aiDivision.m_JoinCondition.IsEnable(m_iPlayLevel, (NetMessage.eCHAR_GRADE)m_iPlayGrade) == JoinCondition.eConditionError.eConditionError_NONE && 
 				aiDivision.m_bAutoTournamentSelect == false)
 			{
 				Tournament tournament = aiDivision.GetSuitableTournament(m_iPlayLevel, m_iPlayGrade);
 				
 				//friend
 				
-				if (tournament != null && tournament.m_byJoinMax == 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_FRIEND && tournament.m_eGameMode == NetMessage.eGAME_MODE_.GAME_MODE_BASIC)
+				if (tournament != null && tournament.m_byJoinMax == 1 && tournament.m_eGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_FRIEND && tournament.m_eGameMode == NetMessage.eGAME_MODE_.GAME_MODE_STROKE)
 				{
 					LobbyActionMgr.Instance.mLastPlayGameMode = (int)m_eGameMode;
 					
