@@ -547,7 +547,7 @@ public class EnchantQuickShop
 			return eITEM_EFFECT_TYPE.EFFECT_ENCHANT_FEE_SALE;
 		else
 		{
-			gs.LogManager.Instance.LogError("Parse Failed in QuickShop where Enchant script : " + strType);
+			LogManager.Instance.LogError("Parse Failed in QuickShop where Enchant script : " + strType);
 			return eITEM_EFFECT_TYPE.EFFECT_ENCHANT_PERMISSION;
 		}
 	}

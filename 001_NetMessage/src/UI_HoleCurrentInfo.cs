@@ -119,7 +119,7 @@ public class UI_HoleCurrentInfo : GuiControl
             fOffsetPosX + mRect.x  + mRect.width * 0.5f + 18 * fScale , mRect.y + 58 * fScale , LocalizedMgr.Instance.GetLocalText( "strkey_BigHOLE" , true ) , new Color( 1 , 0.66f , 0 , 1 ) , TextureMgr.AlignOPT.CENTER_MID , 1 , 1 );
 
         // Par is drawn only under the stroke rule.
-        if ( RoomManager.Instance.m_eCurrentInGameRule == LobbyConstValues.InGameRule.STROKE )
+        if ( RoomManager.Instance.m_eCurrentInGameRule == eGAME_RULE.NORMAL )
         {
             TextureMgr.Instance.DrawFont( "font20" , fOffsetPosX + mRect.x  + mRect.width * 0.5f 
                 , mRect.y + 87 * fScale , LocalizedMgr.Instance.GetLocalText( "strkey_BigPAR" , true ) + " " + CTerrain.Instance().GetParNumber() , Color.white , TextureMgr.AlignOPT.CENTER_MID , 0 , 0.9f );

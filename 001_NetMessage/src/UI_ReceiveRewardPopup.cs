@@ -236,3 +236,23 @@ public class UI_ReceiveRewardPopup : GuiControl
 	int iRewardCount;
 	
 }
+
+/// <summary>
+/// The close button under the reward popup: closes the whole overlay.
+/// </summary>
+public class UI_ReceiveRewardPopupClose : Gui2ImgBtn
+{
+	public UI_ReceiveRewardPopupClose(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
+		: base(parent, "ios_btn_popup_close_normal", "ios_btn_popup_close_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.RESULT_ITEMGET)
+	{
+	}
+
+	public override void ClickAction()
+	{
+		UI_ReceiveRewardPopupBG bg = py as UI_ReceiveRewardPopupBG;
+		if (bg != null)
+		{
+			bg.Destroy(false);
+		}
+	}
+}

@@ -240,6 +240,9 @@ namespace NetMessage
 		// The icon the player shows beside the name; kept by the client, not on the wire.
 		public int		equipIconId;
 
+		// When the grade bonus was last taken: not in the record, set by the grade bonus answer.
+		public DBTIMESTAMP	gradeBonusRecvDate = new DBTIMESTAMP();
+
 		public CHAR_INFO_ ( )
 		{
 			Array.Clear ( ability, 0, 4 );
