@@ -207,7 +207,7 @@ public partial class CNetwork : Singleton<CNetwork>
 				// In the PLAY step the check goes on to continue the single game, using the
 				// restart key kept by the current game type.
 				sGameKey GameSingleKey = Singleton<RoomManager>.Instance.CurGameType.Restart.m_kSingleGameKey;
-				Singleton<CNetwork>.Instance.GAME_REQ_CONTINUE_SINGLE_GAME(GameSingleKey);
+				Singleton<CNetwork>.Instance.GAME_REQ_CONTINUE_SINGLE_GAME(GameSingleKey.singleGameKey);
 			}
 		}
 		else if(0 == answerData.ack)

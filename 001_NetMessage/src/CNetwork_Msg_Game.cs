@@ -180,7 +180,7 @@ public partial class CNetwork : Singleton<CNetwork>
             // PlayMovie null.
             foreach (QuestData data in questlist)
             {
-                if (data._rewardType == eREWARD_TYPE.LEVEL_TEST_SEC)
+                if (data._rewardType == eREWARD_TYPE.REWARD_GRADE)
                 {
                     switch ((eCHAR_GRADE)data._rewardCount)
                     {

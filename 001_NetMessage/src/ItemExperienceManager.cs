@@ -2,6 +2,17 @@ using System.Collections.Generic;
 using System.Xml;
 
 /// <summary>
+/// The step at which the trial check is asked (the request's experienceType): the trial button
+/// of a tournament's info, entering the play shop, and starting the round.
+/// </summary>
+public enum ItemExperienceProgress
+{
+	EXPERIENCE_SELECT_BTN = 0,
+	ENTER_SHOP = 1,
+	PLAY = 2,
+}
+
+/// <summary>
 /// Item trials: the trial gear of each tournament (GAMEDATA/ItemExperienceScript) and whether the
 /// server allowed the player a trial for the round being started.
 /// </summary>
