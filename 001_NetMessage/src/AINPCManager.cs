@@ -6,6 +6,13 @@ using System.Collections.Generic;
 class AINPCManager :  Singleton<AINPCManager>
 {
 	private Dictionary<int, NetAIPlayer> m_dicNPC = new Dictionary<int, NetAIPlayer>();
+
+	// The NPCs are read when the manager is first used.
+	public AINPCManager()
+	{
+		Parse("GAMEDATA/AIPlayerScript");
+	}
+
 	public bool Parse(string strFile)
 	{
 		XMLDoc xmlDoc = new XMLDoc(strFile, false);

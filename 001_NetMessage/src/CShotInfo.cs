@@ -54,7 +54,9 @@ public class CShotInfo
         m_nShotSkillUse = 0;
         m_isDoublePoint = false;
 
-        MakeBezier(ballPosition, m_sShotTargetPos, stop, shot.m_fShotSpeed, shot.m_bShotGreenPutt);
+        // A shot from the green rolls (the data's m_bShotGreenPutt is set for every shot with a
+        // speed, so the lie decides).
+        MakeBezier(ballPosition, m_sShotTargetPos, stop, shot.m_fShotSpeed, m_eShotStartTerrainType == TERRAINTYPE.TT_GREEN);
         return true;
     }
 

@@ -81,13 +81,13 @@ public class CTerrain
 
     /// <summary>
     /// Sets up the hole: its tees, cups and areas from GAMEDATA/HoleInfo/C###_##, the wind
-    /// (m/s) and the tee and cup in play (0-based indices from the server).
+    /// (m/s) and the tee and cup in play (both numbered from 1, as the server sends them).
     /// </summary>
     public void InitHole(int holeNumber, int windPower, int windDirection, int teePosition, int holeCupIndex)
     {
         m_nHoleNumber = holeNumber;
         m_nTeeNumber = Mathf.Clamp(teePosition, 1, CConst.MAX_TEE_COUNT);
-        m_nHoleCupNumber = Mathf.Clamp(holeCupIndex + 1, 1, CConst.MAX_HOLECUP_COUNT);
+        m_nHoleCupNumber = Mathf.Clamp(holeCupIndex, 1, CConst.MAX_HOLECUP_COUNT);
         m_nNextShot = 1;
         m_bTeePinShot = false;
 

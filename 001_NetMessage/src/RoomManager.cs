@@ -661,7 +661,16 @@ public class RoomManager
             HoleLoadInfo.holeArrayIndex = (byte)GetHoleArrayIndex();
             HoleLoadInfo.envWindPower = (short)UnityEngine.Random.Range(0, 9);    // m/s
             HoleLoadInfo.envWindDirection = (short)UnityEngine.Random.Range(0, 360);
-            HoleLoadInfo.envHolecupIndex = (byte)UnityEngine.Random.Range(0, CConst.MAX_HOLECUP_COUNT);
+            // The cup (1-based) is one of the hole's cups in the course data, when it has them.
+            int minCup = 1, maxCup = 1;
+            CCourseDataEntity course = CEngine.Instance.m_CourseData;
+            int hole = CEngine.Instance.m_nHoleNumber;
+            if (course != null && hole >= 1 && hole <= course.m_CHoleData.Length && course.m_CHoleData[hole - 1] != null)
+            {
+                minCup = course.m_CHoleData[hole - 1].m_nMinHolecup;
+                maxCup = Math.Max(minCup, course.m_CHoleData[hole - 1].m_nMaxHolecup);
+            }
+            HoleLoadInfo.envHolecupIndex = (byte)UnityEngine.Random.Range(minCup, maxCup + 1);
         }
 
         if (CurGameType != null)
