@@ -172,10 +172,6 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
-    public void LogCrash(string strLog)
-    {
-    }
-
     // Unity log
     public void TestLog(string strLog)
     {
