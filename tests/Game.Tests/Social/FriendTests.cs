@@ -100,5 +100,17 @@ namespace Game.Tests.Social
             Assert.Equal(2, mine[1].rank);
             friends.ClearLists();
         }
+
+        // Data: the shipped invite table parses: the invite platform is on and the gauge ends at
+        // its largest tier.
+        [Fact]
+        public void ShippedCommunityScriptParses()
+        {
+            SocialCollection.ShippedData();
+            CommunityMgr community = new CommunityMgr();
+            Assert.True(community.HiveActive);
+            community.PlatformType = gs.eFRIEND_PLAFORM_TYPE.GENERAL_FRIEND;
+            Assert.Equal(10, community.GetMaxInviteCnt(CommunityData.eEVENTVIEW_KEY.eSERVERINDEX));
+        }
     }
 }
