@@ -3,7 +3,7 @@ using System.Xml;
 using System.Collections.Generic;
 
 
-class AINPCManager :  Singleton<AINPCManager>
+public class AINPCManager : Singleton<AINPCManager>
 {
 	private Dictionary<int, NetAIPlayer> m_dicNPC = new Dictionary<int, NetAIPlayer>();
 
