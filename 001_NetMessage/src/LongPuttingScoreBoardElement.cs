@@ -105,7 +105,7 @@ public class LongPuttingScoreBoardElement : InfinityCellAutoLink
                 if (CTerrain.Instance().GetHoleNumber() >= aHallNumber)
                 {
                     // A point of zero or less is shown as a number only once the player's state
-                    // has reached CUR_VIEW_GREEN or later; before that it shows "-", so a hole
+                    // has reached the end of its shot (PS_SHOTEND) or later; before that it shows "-", so a hole
                     // still in play does not read as a real zero.
                     if (aHallRankingPoint <= 0)
                     {
@@ -114,7 +114,7 @@ public class LongPuttingScoreBoardElement : InfinityCellAutoLink
                             CPlayer aPlayer = CPlayerManager.GetOtherPlayerByloginId(m_NetPlayer.LoginID);
                             if (aPlayer != null)
                             {
-                                if ((int)eCURSTATE.CUR_VIEW_GREEN > (int)aPlayer.GetState())
+                                if ((int)gs.PLAYERSTATE.PS_SHOTEND > (int)aPlayer.GetState())
                                 {
                                     aText.text = "-";
                                 }

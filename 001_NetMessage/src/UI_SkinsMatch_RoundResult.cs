@@ -410,7 +410,7 @@ public class UI_SkinsMatch_RoundResult : UIBase
             {
                 list.Add(gmrd);
 
-                i += Mathf.FloorToInt(gmrd.gambleCompensation);
+                i += Mathf.FloorToInt(gmrd.holeCompensation);
             }
         }
 
