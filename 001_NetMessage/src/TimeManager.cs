@@ -85,6 +85,13 @@ public class TimeManager : Singleton<TimeManager>
     {
         return time - now;
     }
+    // the time left of the running event bonus a lobby mode button shows
+    public TimeSpan m_NextBuffEventTime;
+    public void SetNextBuffEventTime(TimeSpan span)
+    {
+        m_NextBuffEventTime = span;
+    }
+
     public DateTime StartTime
     {
         get { return _currentTime; }
