@@ -63,9 +63,11 @@ namespace gs
 
 		public static Color LightGreen = new Color(0.6f, 1f, 0.6f, 1f);
 
-		public static Color Gold = new Color(1f, 0.84f, 0f, 1f);
-
 		public static Color PistachioGreen = new Color(0.58f, 0.77f, 0.45f, 1f);
+
+		public static Color Lemon = new Color(1f, 0.97f, 0.45f, 1f);
+
+		public static Color YellowGreen = new Color(0.6f, 0.8f, 0.2f, 1f);
 
 
 		/// <summary>
