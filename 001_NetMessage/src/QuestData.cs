@@ -79,6 +79,7 @@ public class QuestData
         NORMAL
         ,TUTORIAL
         ,MAX
+        ,SKIP = NORMAL      // a quest with no tutorial
     }
 
     public int mIndex;

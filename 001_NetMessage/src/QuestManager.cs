@@ -698,16 +698,16 @@ public class QuestManager : Singleton<QuestManager> {
             else if (data2._questType == QuestData.eQUEST_TYPE.QUEST_TYPE_SHOT_DROPPOINT)
             {
                 int progressCount = data2._questProgress.ProgressCount;
-                progress = data2._questProgress.CheckQuestProgress(new Vector3(((NetMessage.SHOT_INFO2)data.shotInfo).ballresultx,
-                    ((NetMessage.SHOT_INFO2)data.shotInfo).ballresulty, ((NetMessage.SHOT_INFO2)data.shotInfo).ballresultz));
+                progress = data2._questProgress.CheckQuestProgress(new Vector3((float)((NetMessage.SHOT_INFO2)data.shotInfo).ballresultx,
+                    (float)((NetMessage.SHOT_INFO2)data.shotInfo).ballresulty, (float)((NetMessage.SHOT_INFO2)data.shotInfo).ballresultz));
                 clear = data2._questProgress.CheckQuestClear(progress);
 
                 SendQuestClear(data2.mIndex, clear, progress);
             }
             else if (data2._questType == QuestData.eQUEST_TYPE.QUEST_TYPE_APPROACH_SHOT)
             {
-                progress = data2._questProgress.CheckQuestProgress(new Vector3(((NetMessage.SHOT_INFO2)data.shotInfo).ballresultx,
-                    ((NetMessage.SHOT_INFO2)data.shotInfo).ballresulty, ((NetMessage.SHOT_INFO2)data.shotInfo).ballresultz));
+                progress = data2._questProgress.CheckQuestProgress(new Vector3((float)((NetMessage.SHOT_INFO2)data.shotInfo).ballresultx,
+                    (float)((NetMessage.SHOT_INFO2)data.shotInfo).ballresulty, (float)((NetMessage.SHOT_INFO2)data.shotInfo).ballresultz));
                 clear = data2._questProgress.CheckQuestClear(progress);
                 SendQuestClear(data2.mIndex, clear, progress);
             }
@@ -1527,12 +1527,12 @@ public class QuestManager : Singleton<QuestManager> {
                     break;
 
                 case QuestData.eQUEST_TYPE.QUEST_TYPE_SHOT_DROPPOINT:
-                    data2._questProgress.CheckTutorialProgress(new Vector3(((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultx,
-                                                            ((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresulty, ((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultz));
+                    data2._questProgress.CheckTutorialProgress(new Vector3((float)((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultx,
+                                                            (float)((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresulty, (float)((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultz));
                     break;
                 case QuestData.eQUEST_TYPE.QUEST_TYPE_APPROACH_SHOT:
-                    data2._questProgress.CheckTutorialProgress(new Vector3(((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultx,
-                                                           ((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresulty, ((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultz));
+                    data2._questProgress.CheckTutorialProgress(new Vector3((float)((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultx,
+                                                           (float)((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresulty, (float)((NetMessage.SHOT_INFO2)m_ShotData.shotInfo).ballresultz));
                     break;
             }
 

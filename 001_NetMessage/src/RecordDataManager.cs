@@ -626,23 +626,23 @@ public class RecordDataManager : Singleton<RecordDataManager>
 
 		int playHole = CTerrain.Instance().GetParNumber();
 
-		bool isPutting = (pShotInfo.clubType == (int)eGOLF_CLUB.Putter)
-						|| (pShotInfo.clubType == (int)eGOLF_CLUB.Putter_AroundStart)
-						|| (pShotInfo.clubType == (int)eGOLF_CLUB.Putter_Upgrade);
+		bool isPutting = (pShotInfo.clubType == (int)gs.CLUBTYPE.CT_LP)
+						|| (pShotInfo.clubType == (int)gs.CLUBTYPE.CT_MP)
+						|| (pShotInfo.clubType == (int)gs.CLUBTYPE.CT_SP);
 
-		bool isPerfect = (pShotInfo.gaugeCatchzoneType == (int)eCHALLENGE_SHOT_RESULT.Success);
+		bool isPerfect = (pShotInfo.gaugeCatchzoneType == (int)gs.IMPACTZONE.IZ_PERFECT + 1);
 
-		bool isHoleout = (pShotInfo.endAreaType == (byte)eLIE_AREA_TYPE.HOLE);
+		bool isHoleout = (pShotInfo.endAreaType == (byte)gs.TERRAINTYPE.TT_HOLE);
 
 		// Putts are counted only when they start on the green. They never add to shot, perfect
 		// shot or drive distance.
 		if (isPutting)
 		{
-			if (pShotInfo.startAreaType == (byte)eLIE_AREA_TYPE.GREEN)
+			if (pShotInfo.startAreaType == (byte)gs.TERRAINTYPE.TT_GREEN)
 			{
 				mTempMyCourseRecord.putting++;
 
-				if ((pShotInfo.endAreaType == (byte)eLIE_AREA_TYPE.HOLE)
+				if ((pShotInfo.endAreaType == (byte)gs.TERRAINTYPE.TT_HOLE)
 					&& (mTempMyPersonalRecord.maxDistancePutting < pShotInfo.distance))
 				{
 					mTempMyPersonalRecord.maxDistancePutting = pShotInfo.distance;
@@ -669,18 +669,18 @@ public class RecordDataManager : Singleton<RecordDataManager>
 			
 			// A near pin is any shot from off the green that lands on the green. Its remaining
 			// distance is summed so an average can be taken later.
-			if ((pShotInfo.startAreaType != (byte)eLIE_AREA_TYPE.GREEN)
-				&& (pShotInfo.endAreaType == (int)eLIE_AREA_TYPE.GREEN))
+			if ((pShotInfo.startAreaType != (byte)gs.TERRAINTYPE.TT_GREEN)
+				&& (pShotInfo.endAreaType == (int)gs.TERRAINTYPE.TT_GREEN))
 			{	// 그린 밖에서 친 샷이 그린에 떨어지면 니어핀으로 적산
 				mTempMyCourseRecord.nearPin++;
 				mTempMyCourseRecord.nearPinDist += pShotInfo.remainDistance; // 명세서에 명중거리가 남은거리값으로 되어있어, remainDistance로 빼서 처리.
 			}
 
 			// FIR = Fairway Shot 의 # / ( Para Hole #  - Par 3  Hole # ), PAR3 Hole의 드라이브 샷은 제외
-			if (pShotInfo.startAreaType == (byte)eLIE_AREA_TYPE.DRIVE_AREA) // 드라이브샷일 경우.
+			if (pShotInfo.startAreaType == (byte)gs.TERRAINTYPE.TT_TGREEN) // 드라이브샷일 경우.
 			{
-				if ((pShotInfo.endAreaType == (byte)eLIE_AREA_TYPE.FAIRWAY)
-					|| (pShotInfo.endAreaType == (byte)eLIE_AREA_TYPE.GREEN))
+				if ((pShotInfo.endAreaType == (byte)gs.TERRAINTYPE.TT_FAIRWAY)
+					|| (pShotInfo.endAreaType == (byte)gs.TERRAINTYPE.TT_GREEN))
 				{	// 파 4홀, 파 5홀에서 그린이나 페어웨이에 떨어지는 드라이브샷
 					
 					// Drives on par 3 holes are left out, which matches the par 3 holes removed
@@ -696,7 +696,7 @@ public class RecordDataManager : Singleton<RecordDataManager>
 		if (isHoleout)
 		{
 			// 홀아웃을 했으면
-			if (pShotInfo.startAreaType == (byte)eLIE_AREA_TYPE.DRIVE_AREA)
+			if (pShotInfo.startAreaType == (byte)gs.TERRAINTYPE.TT_TGREEN)
 			{	// 드라이버샷이 홀아웃
 				mTempMyPersonalRecord.holeinOneCount++;
 			}

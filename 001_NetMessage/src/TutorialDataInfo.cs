@@ -93,14 +93,14 @@ public class TutorialDataInfo
         if (success == false)
             Singleton<LogManager>.Instance.LogError("fff");
 
-        m_eClubtype = CLUBTYPE.CT_00;
-        string clubtype = kElement.GetAttribute("Shot_Club");   //None CT_00
-        // An empty Shot_Club keeps CT_00.
+        m_eClubtype = CLUBTYPE.CT_COUNT;
+        string clubtype = kElement.GetAttribute("Shot_Club");   //None CT_COUNT
+        // An empty Shot_Club keeps CT_COUNT (no club).
         if(clubtype.Length > 0)
              XMLUtil.StringToEnum("CT_" + clubtype, ref m_eClubtype);
 
         float.TryParse(kElement.GetAttribute("Shot_Power"), out m_fPower);
-        XMLUtil.ParseVector2(kElement.GetAttribute("Shot_Target"), ref m_TargetPos);
+        XMLUtil.ParseVector2(kElement.GetAttribute("Shot_Target"), out m_TargetPos);
         int.TryParse(kElement.GetAttribute("Difficult"), out m_Difficult);
 
         // A missing or non-boolean Complete leaves m_bComplete false. The same attribute is read
@@ -129,7 +129,7 @@ public class TutorialDataInfo
             m_ClickRect.height *= fUISize;
         }
 
-        XMLUtil.ParseVector2(kElement.GetAttribute("EventPos"), ref m_EventPos);
+        XMLUtil.ParseVector2(kElement.GetAttribute("EventPos"), out m_EventPos);
         // The unscaled copy must be taken before the multiply below. Otherwise m_EventScriptPos
         // would hold scaled values.
         m_EventScriptPos.x = m_EventPos.x;
@@ -175,7 +175,7 @@ public class TutorialDataInfo
             strCymphasisScaleArry = strCymphasisScale.Split('|');
             for (int i = 0; i < strCymphasisScaleArry.GetLength(0); ++i)
             {
-                XMLUtil.ParseVector2(strCymphasisScaleArry[i], ref tempScale);
+                XMLUtil.ParseVector2(strCymphasisScaleArry[i], out tempScale);
                 
                 m_listCymphasisScale.Add(tempScale);
             }
@@ -243,7 +243,7 @@ public class TutorialDataInfo
         string buffer_pos = kElement.GetAttribute("Img_pos");
         if (buffer_pos.ToUpper() != "NONE")
         {      
-            XMLUtil.ParseVector2(buffer_pos, ref m_TextImgPos);
+            XMLUtil.ParseVector2(buffer_pos, out m_TextImgPos);
             m_TextImgPos.x *= fUISize;
             m_TextImgPos.y *= fUISize;
         }
@@ -821,7 +821,7 @@ public class TutorialCondition_Rounding : TutorialCondition
 {
     public override bool CheckCondition()
     {
-        if (CPlayerManager.MyPlayerInstance().GetBallTerrainType() == TERRAINTYPE.GREEN)
+        if (CPlayerManager.MyPlayerInstance().GetBallTerrainType() == TERRAINTYPE.TT_GREEN)
         {
             return true;
         }
@@ -843,7 +843,7 @@ public class TutorialCondition_UseSkill : TutorialCondition
             return false;
         }
 
-        for (int i = 0; i < (int)SKILL.MAX; ++i)
+        for (int i = 0; i < (int)SKILL.SKILL_COUNT; ++i)
         {          
             int nLv = myPlayer.GetMySkillLevel((gs.SKILL)i, false);
             if (nLv >= 1)
@@ -860,7 +860,7 @@ public class TutorialCondition_UseSkill2 : TutorialCondition
     {
         var myPlayer = Singleton<RoomManager>.Instance.MyPlayer;
 
-        int nLv = myPlayer.GetMySkillLevel(SKILL.SKILL_0, false);
+        int nLv = myPlayer.GetMySkillLevel(SKILL.SKILL_DRAWSHOT, false);
         if (nLv >= 1)
             return true;
       

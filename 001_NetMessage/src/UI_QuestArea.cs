@@ -87,7 +87,7 @@ public class UI_QuestArea : GuiScrollY_EX1
             {
                 if (mChildren.Count < i)
                 {
-                    TextureMgr.Instance.DrawInfo(_nonQuestBG, new UnityEngine.Vector2(mRect.x, mRect.y + childrenLength));
+                    TextureMgr.Instance.DrawInfo(_nonQuestBG, new UnityEngine.Vector2(mRect.x, mRect.y + childrenLength), TextureMgr.AlignOPT.LEFT_TOP);
                 }
                 childrenLength += ((_nonQuestBG.Height * SCALE) + (mHeightOffset));
             }

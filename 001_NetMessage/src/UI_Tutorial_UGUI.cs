@@ -166,6 +166,23 @@ public class UI_Tutorial_UGUI : UIAutoLinkBase
         Singleton<TutorialManager>.Instance.NextTutorial(m_tutorialData.m_TutorialType);
     }
 
+    // The touch goes on to the button it covers on the screen under the step.
+    protected virtual void OnAction(Vector2 position)
+    {
+        UIBase under = UIManager.Instance.GetLastUIBase();
+        if (under == null)
+            return;
+
+        foreach (Button btn in under.GetComponentsInChildren<Button>())
+        {
+            if (btn.interactable && RectTransformUtility.RectangleContainsScreenPoint(btn.GetComponent<RectTransform>(), position, UIManager.Instance.uicamera))
+            {
+                btn.onClick.Invoke();
+                return;
+            }
+        }
+    }
+
     /// <summary>
     /// Must run after OnEnter, because the Init methods and the IgnoreBG toggle read m_tutorialData
     /// and the cached button rects.
@@ -215,7 +232,7 @@ public class UI_Tutorial_UGUI : UIAutoLinkBase
         if (m_tutorialData.m_ScriptClickRect.width == 0 ||
             m_tutorialData.m_ScriptClickRect.height == 0)
         {
-            m_TouchRect.SetAnchor(AnchorPresets.StretchAll);
+            UIManager.SetAnchor(m_TouchRect, AnchorPresets.StretchAll);
             m_TouchRect.anchoredPosition = Vector2.zero;
             m_TouchRect.sizeDelta = Vector2.zero;
         }

@@ -8,6 +8,12 @@ namespace gs {
     Enchant,      // "골프 백 강화 "
     UseBox,       // "더해진 행운상자 "
     Clear,        // "PVP 방 승리 "
-    MAX
+    DAILY_LOGIN,
+    TYPE_CHANGE_TO_THREE_STAR_RATING,
+    MAX,
+
+    // the mission kind a reward request and its answer name (missionType)
+    TYPE_DAILY = 1,
+    TYPE_REGRESSOR = 2,
   }
 }
