@@ -2,51 +2,52 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The event bonuses running now for one mode and level, and the time left until the first of them
-/// ends; an empty timer has none.
+/// The event bonuses of a game mode and the time left until the first of them ends, counted down
+/// frame by frame. An empty timer has no event.
 /// </summary>
 public class EventBuffTimer
 {
-	public List<EventBuff> m_listEventBuff = new List<EventBuff>();
 	public TimeSpan m_reaminEventBuffTime = TimeSpan.Zero;
+	private List<EventBuff> m_listEventBuff = new List<EventBuff>();
 
 	public EventBuffTimer()
 	{
 	}
 
-	public EventBuffTimer(DateTime now, int level, int main, int sub, int minValue, int buffType)
+	public EventBuffTimer(DateTime now, int level, int mainGameType, int subGameType, int count, int buffType)
 	{
-		RefreshBuffTimer(now, level, main, sub, -1, minValue, buffType);
+		RefreshBuffTimer(now, level, mainGameType, subGameType, count, buffType);
 	}
 
-	public EventBuffTimer(DateTime now, int level, int main, int sub, int third, int minValue, int buffType)
+	public EventBuffTimer(DateTime now, int level, int mainGameType, int subGameType, int thirdGameType, int count, int buffType)
 	{
-		RefreshBuffTimer(now, level, main, sub, third, minValue, buffType);
+		RefreshBuffTimer(now, level, mainGameType, subGameType, thirdGameType, count, buffType);
 	}
 
-	public void RefreshBuffTimer(DateTime now, int level, int main, int sub, int minValue, int buffType)
+	public void RefreshBuffTimer(DateTime now, int level, int mainGameType, int subGameType, int count, int buffType)
 	{
-		RefreshBuffTimer(now, level, main, sub, -1, minValue, buffType);
-	}
+		m_listEventBuff = Singleton<EventManager>.Instance.IsOnEvent(now, level, mainGameType, subGameType, count, buffType)
+			? Singleton<EventManager>.Instance.GetActiveEventBuff(now, buffType) : new List<EventBuff>();
 
-	public void RefreshBuffTimer(DateTime now, int level, int main, int sub, int third, int minValue, int buffType)
-	{
-		m_listEventBuff = Singleton<EventManager>.Instance.GetActiveEventBuff(now, level, main, sub, third, minValue, buffType);
 		m_reaminEventBuffTime = TimeSpan.Zero;
-		for (int i = 0; i < m_listEventBuff.Count; ++i)
+		foreach (EventBuff buff in m_listEventBuff)
 		{
-			TimeSpan remain = m_listEventBuff[i].GetRemainTime(now);
-			if (i == 0 || remain < m_reaminEventBuffTime)
+			TimeSpan remain = buff.m_EndTime - now;
+			if (m_reaminEventBuffTime == TimeSpan.Zero || remain < m_reaminEventBuffTime)
 				m_reaminEventBuffTime = remain;
 		}
 	}
 
-	public bool IsOnEvent()
+	public void RefreshBuffTimer(DateTime now, int level, int mainGameType, int subGameType, int thirdGameType, int count, int buffType)
 	{
-		return m_listEventBuff.Count > 0 && m_reaminEventBuffTime.Ticks > 0;
+		RefreshBuffTimer(now, level, mainGameType, subGameType, count, buffType);
 	}
 
-	// the sum of the running bonuses of the kind
+	public bool IsOnEvent()
+	{
+		return m_listEventBuff.Count > 0 && m_reaminEventBuffTime > TimeSpan.Zero;
+	}
+
 	public int GetBuffValue(int buffType)
 	{
 		int value = 0;
@@ -60,13 +61,8 @@ public class EventBuffTimer
 
 	public void Update(int timeElapsed)
 	{
-		if (m_reaminEventBuffTime.Ticks <= 0)
-			return;
-		m_reaminEventBuffTime = m_reaminEventBuffTime.Subtract(TimeSpan.FromMilliseconds(timeElapsed));
-		if (m_reaminEventBuffTime.Ticks <= 0)
-		{
+		m_reaminEventBuffTime -= TimeSpan.FromMilliseconds(timeElapsed);
+		if (m_reaminEventBuffTime < TimeSpan.Zero)
 			m_reaminEventBuffTime = TimeSpan.Zero;
-			m_listEventBuff.Clear();
-		}
 	}
 }

@@ -1,107 +1,45 @@
 using System;
 using System.Collections.Generic;
-using System.Xml;
 
 /// <summary>
-/// The event bonuses: the day events of GAMEDATA/EventScript and the bonuses the server sends
-/// (EVENT_BUFF_INFO); the controls that show them are refreshed when the server's list changes.
+/// The event bonuses running now (the server's event buff list) and the controls that show them,
+/// refreshed when the list changes. The buff info the server sends names no game mode or level,
+/// so a bonus counts for every mode.
 /// </summary>
 public class EventManager : Singleton<EventManager>
 {
-	private List<EventBuff> m_listDayEventBuff = new List<EventBuff>();
-	private List<EventBuff> m_listServerEventBuff = new List<EventBuff>();
+	private List<EventBuff> m_listEventBuff = new List<EventBuff>();
 	private List<GuiControl> m_listRefreshControl = new List<GuiControl>();
-
-	public EventManager()
-	{
-		Parse("GAMEDATA/EventScript");
-	}
-
-	public bool Parse(string strFile)
-	{
-		XMLDoc xml = new XMLDoc(strFile);
-		if (xml.FileNotFount == true)
-			return false;
-
-		m_listDayEventBuff.Clear();
-		foreach (XmlNode node in xml.SelectNodes("/db/day_eventv_Set/day_event_Info"))
-		{
-			XmlElement e = node as XmlElement;
-			if (e.GetAttribute("BUFF_TYPE") == string.Empty)
-				continue;
-
-			EventBuff buff = new EventBuff();
-			buff.m_strDay = e.GetAttribute("DAY");
-			buff.m_StartTime = EventBuff.ParseTime(e.GetAttribute("PART_S_TIME"));
-			buff.m_EndTime = EventBuff.ParseTime(e.GetAttribute("PART_E_TIME"));
-			buff.m_nBuffType = ToInt(e.GetAttribute("BUFF_TYPE"), 0);
-			buff.m_nBuffValue = ToInt(e.GetAttribute("BUFF_VALUE"), 0);
-			buff.m_strName = e.GetAttribute("ModeEvent_Push_Key");
-			buff.m_nMainType = ToInt(e.GetAttribute("MAIN_TYPE"), -1);
-			buff.m_nSubType = ToInt(e.GetAttribute("SUB_TYPE"), -1);
-			buff.m_nThirdType = ToInt(e.GetAttribute("THIRD_TYPE"), -1);
-			buff.m_nMinLevel = ToInt(e.GetAttribute("MIN_LEVEL"), 0);
-			buff.m_nMaxLevel = ToInt(e.GetAttribute("MAX_LEVEL"), int.MaxValue);
-			m_listDayEventBuff.Add(buff);
-		}
-		return true;
-	}
-
-	private static int ToInt(string str, int defaultValue)
-	{
-		int value;
-		return int.TryParse(str, out value) ? value : defaultValue;
-	}
 
 	public void SetEventBuff(NetMessage.EVENTBUFFINFO[] infos)
 	{
-		m_listServerEventBuff.Clear();
+		m_listEventBuff.Clear();
 		if (infos == null)
 			return;
-
 		foreach (NetMessage.EVENTBUFFINFO info in infos)
 		{
-			EventBuff buff = new EventBuff();
-			buff.m_nBuffType = info.buffType;
-			buff.m_nBuffValue = info.buffValue;
-			buff.m_strName = CUtilPlugin.Instance.MakeString(info.buffName);
-			buff.m_StartTime = EventBuff.ParseTime(System.Text.Encoding.ASCII.GetString(info.startTime));
-			buff.m_EndTime = EventBuff.ParseTime(System.Text.Encoding.ASCII.GetString(info.endTime));
-			m_listServerEventBuff.Add(buff);
+			if (info != null)
+				m_listEventBuff.Add(new EventBuff(info));
 		}
 	}
 
-	public List<EventBuff> GetActiveEventBuff(DateTime now, int level, int main, int sub, int third, int minValue, int buffType)
+	/// <summary>
+	/// The bonuses of the given kind (any kind for -1) running at the given time.
+	/// </summary>
+	public List<EventBuff> GetActiveEventBuff(DateTime now, int buffType)
 	{
-		List<EventBuff> list = new List<EventBuff>();
-		foreach (EventBuff buff in m_listDayEventBuff)
-		{
-			if (buff.IsOn(now, level, main, sub, third, minValue, buffType))
-				list.Add(buff);
-		}
-		foreach (EventBuff buff in m_listServerEventBuff)
-		{
-			if (buff.IsOn(now, level, main, sub, third, minValue, buffType))
-				list.Add(buff);
-		}
-		return list;
+		return m_listEventBuff.FindAll(b => b.IsActive(now) && (buffType < 0 || b.m_nBuffType == buffType));
 	}
 
-	public bool IsOnEvent(DateTime now, int level, int main, int sub, int minValue, int buffType)
+	public bool IsOnEvent(DateTime now, int level, int mainGameType, int subGameType, int count, int buffType)
 	{
-		return GetActiveEventBuff(now, level, main, sub, -1, minValue, buffType).Count > 0;
+		return GetActiveEventBuff(now, buffType).Count >= count;
 	}
 
-	public bool IsOnEvent(DateTime now, int level, int main, int sub, int third, int minValue, int buffType)
+	public void ConvertGameModeAndType(NetMessage.eGAME_MODE_ mode, gs.Tournament.GAME_TYPE type, out int mainGameType, out int subGameType)
 	{
-		return GetActiveEventBuff(now, level, main, sub, third, minValue, buffType).Count > 0;
-	}
-
-	// the server's numbers of a tournament's mode and room kind
-	public void ConvertGameModeAndType(NetMessage.eGAME_MODE_ eMode, gs.Tournament.GAME_TYPE eType, out int main, out int sub)
-	{
-		main = (int)eMode;
-		sub = (int)eType;
+		mainGameType = (int)mode;
+		subGameType = (int)type;
 	}
 
 	public void AddRefreshControl(GuiControl control)
@@ -117,8 +55,7 @@ public class EventManager : Singleton<EventManager>
 
 	public void RefreshControls()
 	{
-		List<GuiControl> list = new List<GuiControl>(m_listRefreshControl);
-		foreach (GuiControl control in list)
+		foreach (GuiControl control in m_listRefreshControl.ToArray())
 			control.Refresh();
 	}
 }

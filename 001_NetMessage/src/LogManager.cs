@@ -139,6 +139,11 @@ public class LogManager : Singleton<LogManager>
     {
     }
 
+    // in the given colour
+    public void Log(string strLog, string strColor)
+    {
+    }
+
     public void LogError(string strLog)
     {
     }
@@ -154,6 +159,12 @@ public class LogManager : Singleton<LogManager>
 
     public void LogWarning(string strLog)
     {
+    }
+
+    // Crash report log: kept in release builds, where the other logs are empty
+    public void LogCrash(string strLog)
+    {
+        UnityEngine.Debug.LogError(strLog);
     }
 
     // Unity log

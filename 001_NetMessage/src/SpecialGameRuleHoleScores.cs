@@ -7,6 +7,6 @@ using gs;
 /// <summary>
 /// The scores of each player on each hole of a special-rule game.
 /// </summary>
-public class SpecialGameRuleHoleScores
+public partial class SpecialGameRuleHoleScores
 {
 }

@@ -93,9 +93,9 @@ public class TutorialDataInfo
         if (success == false)
             Singleton<LogManager>.Instance.LogError("fff");
 
-        m_eClubtype = CLUBTYPE.CT_COUNT;
-        string clubtype = kElement.GetAttribute("Shot_Club");   //None CT_COUNT
-        // An empty Shot_Club keeps CT_COUNT (no club).
+        m_eClubtype = CLUBTYPE.CT_1W;
+        string clubtype = kElement.GetAttribute("Shot_Club");   //None CT_00
+        // An empty Shot_Club keeps CT_00.
         if(clubtype.Length > 0)
              XMLUtil.StringToEnum("CT_" + clubtype, ref m_eClubtype);
 

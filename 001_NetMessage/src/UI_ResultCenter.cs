@@ -75,9 +75,9 @@ public class UI_ResultCenter : UI_RightBorder4
         m_ConpetitionSystemData = CustomConpetitionMgr.Instance.GetSystemGameTypeData(ResultData.Instance.kResultData.tournamentId);
 		m_ConpetitionUserData = CustomConpetitionMgr.Instance.GetUserGameTypeData(ResultData.Instance.kResultData.tournamentId);
 
-        REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_CASH] = TaiManager.Instance.GetInfo("ios_img_main_cashmark");
-		REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_GP]   = TaiManager.Instance.GetInfo("ios_img_main_gpmark");
-		REWARD_ICON[(int)eREWARD_TYPE.eREWARD_TYPE_DRINK]   = TaiManager.Instance.GetInfo("ios_img_main_drink");
+        REWARD_ICON[(int)eREWARD_TYPE.REWARD_SP] = TaiManager.Instance.GetInfo("ios_img_main_cashmark");
+		REWARD_ICON[(int)eREWARD_TYPE.REWARD_GP]   = TaiManager.Instance.GetInfo("ios_img_main_gpmark");
+		REWARD_ICON[(int)eREWARD_TYPE.REWARD_DRINK]   = TaiManager.Instance.GetInfo("ios_img_main_drink");
 		if(ResultData.Instance.mGameType == gs.Tournament.GAME_TYPE.GAME_TYPE_TOURNAMENT)
 		{
 			WorldRankManager.Instance.CheckRoundReward(ResultData.Instance.kResultData);
@@ -376,22 +376,22 @@ public class UI_ResultCenter : UI_RightBorder4
 
                 if (team == NetMessage.eSLOT_TEAM.SLOT_TEAM_A)
                 {
-                    if (result == NetMessage.eHOLE_RESULT.HOLE_WIN)
+                    if (result == NetMessage.eHOLE_RESULT.WINNER)
                     {
                         pTeamInfo = mTeamWinA;
                     }
-                    else if (result == NetMessage.eHOLE_RESULT.HOLE_LOSE)
+                    else if (result == NetMessage.eHOLE_RESULT.LOSE)
                     {
                         pTeamInfo = mTeamLoseA;
                     }
                 }
                 else if (team == NetMessage.eSLOT_TEAM.SLOT_TEAM_B)
                 {
-                    if (result == NetMessage.eHOLE_RESULT.HOLE_WIN)
+                    if (result == NetMessage.eHOLE_RESULT.WINNER)
                     {
                         pTeamInfo = mTeamWinB;
                     }
-                    else if (result == NetMessage.eHOLE_RESULT.HOLE_LOSE)
+                    else if (result == NetMessage.eHOLE_RESULT.LOSE)
                     {
                         pTeamInfo = mTeamLoseB;
                     }
@@ -1200,7 +1200,7 @@ public class UI_ResultCenter : UI_RightBorder4
 																			aScale, 
 																			m_ConpetitionSystemData.GameType, 
 																			m_ConpetitionSystemData.PlayType, 
-																			( NetMessage.eHOLE_RESULT.HOLE_WIN == ResultViewData.Instance.teamresult ), 
+																			( NetMessage.eHOLE_RESULT.WINNER == ResultViewData.Instance.teamresult ), 
 																			ResultViewData.Instance.UserRank );
 			}
 		}
@@ -1227,7 +1227,7 @@ public class UI_ResultCenter : UI_RightBorder4
 																			aScale, 
 																			m_ConpetitionUserData.GameType, 
 																			m_ConpetitionUserData.PlayType, 
-																			( NetMessage.eHOLE_RESULT.HOLE_WIN == ResultViewData.Instance.teamresult ),
+																			( NetMessage.eHOLE_RESULT.WINNER == ResultViewData.Instance.teamresult ),
 				                                                           ResultViewData.Instance.UserRank );
 			}
 		}
@@ -1266,9 +1266,9 @@ public class UI_ResultCenter : UI_RightBorder4
         Vector2 t_ITemScale			= Vector2.one * 0.31f;
 		float	t_Icon_Margin		= 39;
 		
-		if(eType == eREWARD_TYPE.eREWARD_TYPE_GP || 
-			eType == eREWARD_TYPE.eREWARD_TYPE_CASH || 
-			eType == eREWARD_TYPE.eREWARD_TYPE_DRINK)
+		if(eType == eREWARD_TYPE.REWARD_GP || 
+			eType == eREWARD_TYPE.REWARD_SP || 
+			eType == eREWARD_TYPE.REWARD_DRINK)
 				
 		{
 			// Only cash, GP and drink slots are filled in REWARD_ICON, and the enum value is used
@@ -1286,7 +1286,7 @@ public class UI_ResultCenter : UI_RightBorder4
 				Color.white, 
 				TextureMgr.AlignOPT.LEFT_MID, 0, 0.9f).xMax;
 		}
-		else if(eType == eREWARD_TYPE.eREWARD_TYPE_TROPHY)
+		else if(eType == eREWARD_TYPE.REWARD_TROPHY)
 		{
 			TextureMgr.Instance.DrawInfo(TaiManager.Instance.GetInfo( "ios_img_tour_ranking_trophy" ), 
 				fX, 
@@ -1301,7 +1301,7 @@ public class UI_ResultCenter : UI_RightBorder4
 					Color.white, 
 					TextureMgr.AlignOPT.LEFT_MID, 0, 0.9f).xMax;
 		}
-		else if(eType == eREWARD_TYPE.eREWARD_TYPE_NEWRECORD)
+		else if(eType == eREWARD_TYPE.REWARD_NEWRECORD)
         {
         
         }

@@ -782,6 +782,8 @@ namespace gs
 
 		ITEM_TYPE_MAX,
 
+		// the invite reward cell's stackable kind (storage items) and the gift shop's apparel
+		CURRENCY = ITEM_TYPE_ETC, ITEM_APC = ITEM_TYPE_FASHION,
 		// spellings parts of the client use for the same kinds
 		CLUB = ITEM_TYPE_CLUB, Club = ITEM_TYPE_CLUB, ITEM_CLUB = ITEM_TYPE_CLUB, CLUBITEM = ITEM_TYPE_CLUB, GT_CLUB = ITEM_TYPE_CLUB,
 		ET_CLUB = ITEM_TYPE_CLUB, EQUIP_CLUB = ITEM_TYPE_CLUB, DRIVER = ITEM_TYPE_CLUB, WEAPON = ITEM_TYPE_CLUB, eITEM_TYPE_ZZWU_CLUB = ITEM_TYPE_CLUB,
@@ -802,6 +804,10 @@ namespace gs
 		// the locker's names: clubs, bags and covers share the "goods" inventory, use items are "items", storage is ETC
 		GOODS = ITEM_TYPE_CLUB, ITEM = ITEM_TYPE_USE, GOLFWARE = ITEM_TYPE_GOLFBAG, WEAR_UPPER = ITEM_TYPE_GOLFBAG,
 		MATERIAL = ITEM_TYPE_USE, STORAGE = ITEM_TYPE_ETC, SPECIAL = ITEM_TYPE_MAX,
+		// the message boxes' names: gear that shows a grade, the kinds a sell request goes by, and
+		// the chance coin, which is no inventory kind
+		EQUIP = ITEM_TYPE_GOLFBAG, OBJECT = ITEM_TYPE_CLUBCOVER, EQUIP_GLOVE = ITEM_TYPE_GOLFBAG, EQUIP_BALL = ITEM_TYPE_CLUBCOVER,
+		ITEM_TYPE_COIN = ITEM_TYPE_MAX + 1, COIN = ITEM_TYPE_COIN,
 
 	}
 
@@ -885,17 +891,28 @@ namespace gs
 
 		eTPYE_ETERNIUM,
 		eTPYE_ETERNIUM_ITEM,
+		// a competition's trophy and new-record rewards
+		REWARD_TROPHY = 30,
+		REWARD_NEWRECORD = 31,
+		// the friend game's reward table (CMatchingScript): free cash is SP, goods are a package
+		REWARD_TYPE_FCASH = REWARD_SP, REWARD_TYPE_FCOIN = REWARD_COIN, REWARD_TYPE_FDRINK = REWARD_DRINK, REWARD_TYPE_FGP = REWARD_GP,
+		REWARD_TYPE_ITEM = REWARD_ITEM, REWARD_TYPE_GOODS = REWARD_PACKAGE,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
 		eTPYE_DRINK = REWARD_DRINK,
 		eTPYE_EXP = REWARD_EXP,
+
+		// the reward icons' and names' kinds: money by its name (star, coin, heart, gold), medals; NONE for no reward, STAMINA for the drink
+		REWARD_MONEY_CASH = REWARD_SP, REWARD_MONEY_COIN = REWARD_COIN, REWARD_MONEY_HEART = REWARD_DRINK, REWARD_MONEY_GOLD = REWARD_GP,
+		REWARD_MEDAL = eTPYE_ETERNIUM_ITEM + 1,
+		NONE = REWARD_COUNT, STAMINA = REWARD_DRINK,
 		// spellings the achievement screen uses: exp, GP, item, coin, heart and star (SP) rewards
 		PLUS_NONE = REWARD_COUNT, USER_PLUS = REWARD_EXP, USER_GENERALPOINT = REWARD_GP, MON_ITEM = REWARD_ITEM,
 		USER_GAMECOIN = REWARD_COIN, PRODUCE_DRINK = REWARD_DRINK, PRODUCE_STAR = REWARD_SP,
 		// and the daily bonus tables: a coupon item is a kind of its own
 		EXP = REWARD_EXP, ITEM = REWARD_ITEM, GP = REWARD_GP, COIN = REWARD_COIN, CASH = REWARD_SP, FATIGUE_RECHARGE = REWARD_DRINK,
-		ITEM_COUPON = eTPYE_ETERNIUM_ITEM + 1,
+		ITEM_COUPON = REWARD_MEDAL + 1,
 		// the world match rewards: star is SP
 		REWARD_STAR = REWARD_SP,
 		// the quest rewards: as the quest data names them, as the reward popups name them and as the quest list names them
@@ -936,6 +953,10 @@ namespace gs
 		eHUB_JOIN,
 		eGUEST_REGIST,
 		eFRIEND_ADD,
+		// the hub benefit box's kinds: after a Facebook login, for joining the hub, or none given
+		BenefitFaceBookLogin,
+		NONE,
+		BenefitJoinHub = eHUB_JOIN,
 	}
 
 }
