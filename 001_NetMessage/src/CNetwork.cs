@@ -703,7 +703,7 @@ public partial class CNetwork : Singleton<CNetwork>
     {
 	// Always returns true once the request is sent. It does not wait for the answer.
 	sGAME_REQ_SET_CHAR_ABILITY msg = new sGAME_REQ_SET_CHAR_ABILITY(OnError);
-	msg.ability.SetAbilty(ability);
+	System.Array.Copy(ability, msg.ability, msg.ability.Length);
 	msg.MakeByteStream(m_CClient);
 
 	// The log reads indexes 0 to 3, so the ability array must hold at least four values.
@@ -724,7 +724,7 @@ public partial class CNetwork : Singleton<CNetwork>
 	}
 
 	Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.abtPoint = msg.point;
-	Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.ability.SetAbilty(msg.ability.GetAbility());
+	System.Array.Copy(msg.ability, Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.ability, msg.ability.Length);
 	Singleton<LogManager>.Instance.LogUnity("ANS GAME_REQ_SET_CHAR_ABILITY : " + msg.point);
 
 	Singleton<MyInfoActionMgr>.Instance.StatusRightBoarder.ApplyAbility();

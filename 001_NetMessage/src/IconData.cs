@@ -19,6 +19,8 @@ public class IconData
     public string m_strDetail;
 
     public string m_strIconImg;
+    // the icon's texture, once IconManager.ReadyLocalIconImageSprite has loaded it
+    public TexInfo m_IconImg;
     public string m_strIconImgReward;
     
     public string m_strIconImgListMember;

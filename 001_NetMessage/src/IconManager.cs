@@ -89,6 +89,21 @@ public class IconManager : Singleton<IconManager>
         }
     }
 
+    // Loads the textures of the owned icons, one a frame, then calls onReady.
+    public System.Collections.IEnumerator ReadyLocalIconImageSprite(List<IconData> list, System.Action onReady)
+    {
+        foreach (IconData data in list)
+        {
+            if (data == null || !data.m_bHaving || string.IsNullOrEmpty(data.m_strIconImg))
+                continue;
+            data.m_IconImg = TaiManager.Instance.GetInfo(data.m_strIconImg);
+            yield return null;
+        }
+
+        if (onReady != null)
+            onReady();
+    }
+
     public void DeSelectAllIcons()
     {
         // The predicate assigns false to every entry, and the list FindAll returns is discarded,

@@ -44,7 +44,7 @@ public class UI_MenuBottomMyInfos : GuiControl
 
 		// 등급
 		int grade = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade;
-		string strGrade = gs.gsString.UserGrade((gs.CHAR_GRADE)grade);
+		string strGrade = gs.gsString.UserGrade((NetMessage.eCHAR_GRADE)grade);
 		TextureMgr.Instance.DrawFont("font20", mRect.x + 63 * scale, mRect.y + 10 * scale, strGrade, caScreenWhite, TextureMgr.AlignOPT.LEFT_TOP);
 
 		// Level

@@ -10,7 +10,7 @@ public class	UI_MyInfoMenuTop : UI_MenuTop
 	/// <summary>
 	/// Top bar with a back button and the menu buttons for the given entry.
 	/// </summary>
-	public	UI_MyInfoMenuTop( GuiControl parent, UI_MyInfoMenuTopBtnSet.MYINFO_MENU eMenu )	:
+	public	UI_MyInfoMenuTop( GuiControl parent, MyInfoActionMgr.MYINFO_MENU eMenu )	:
 		base( parent )
 	{
 		new UI_MainMenuTopBackBtn( this, "SOURCECODE_234", ConstEHeader.EHTYPE.ESCAPE_WINDOW );

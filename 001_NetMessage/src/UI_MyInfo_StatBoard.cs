@@ -259,7 +259,7 @@ public class UI_MyInfo_StatBoard : UI_RightBorder4
 	public void SendPacket()
     {
         short[] request = new short[(int)eABILITY_TYPE.MAX_ABILITY_COUNT];
-        Array.Copy(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.ability.GetAbility(), request, (int)eABILITY_TYPE.MAX_ABILITY_COUNT);
+        Array.Copy(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.ability, request, (int)eABILITY_TYPE.MAX_ABILITY_COUNT);
         request[(int)eABILITY_TYPE.ABILITY_TYPE_POWER] += (short)mPowerBtn.AddAbility;
         request[(int)eABILITY_TYPE.ABILITY_TYPE_IMPACT] += (short)mImpactBtn.AddAbility;
         request[(int)eABILITY_TYPE.ABILITY_TYPE_CONTROLL] += (short)mControlBtn.AddAbility;
@@ -284,7 +284,7 @@ public class UI_MyInfo_StatBoard : UI_RightBorder4
             mApplyBtn.Enable = true;
         }
 
-        short[] sAbility = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.ability.GetAbility();
+        short[] sAbility = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.ability;
 		if (mStatusResetBtn != null)
 		{
 			if (sAbility[(int)eABILITY_TYPE.ABILITY_TYPE_POWER] == 0 && sAbility[(int)eABILITY_TYPE.ABILITY_TYPE_IMPACT] == 0 && sAbility[(int)eABILITY_TYPE.ABILITY_TYPE_CONTROLL] == 0 && sAbility[(int)eABILITY_TYPE.ABILITY_TYPE_STAMINA] == 0)

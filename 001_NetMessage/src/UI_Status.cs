@@ -17,7 +17,7 @@ public class UI_Status : GuiControl
 
         Init(parent, rtInfo);
 
-        new UI_MyInfoMenuTop(this, UI_MyInfoMenuTopBtnSet.MYINFO_MENU.eMYINFO_MENU_MYINFO);
+        new UI_MyInfoMenuTop(this, MyInfoActionMgr.MYINFO_MENU.eMYINFO_MENU_MYINFO);
         new UI_StatusLeftBorder(this, TextureMgr.AlignOPT.CENTER_TOP, -312.0f, 82, 28);
     }
 }
