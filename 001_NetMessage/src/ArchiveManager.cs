@@ -18,7 +18,6 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	public NetMessage.sGAME_NOT_GAME_HOLE_RESULT._DATA m_HoleResultData = new NetMessage.sGAME_NOT_GAME_HOLE_RESULT._DATA();
 	public NetMessage.sGAME_NOT_GAME_RESULT m_GameResultData = null;
 	// the achievement whose reward was asked for
-	public int m_nReqCompleteIndex = 0;
 
 	private Dictionary<int, ArchiveType> m_dicCountData = new Dictionary<int, ArchiveType>();
 	private Dictionary<int, ArchiveData> m_dicArchiveData = new Dictionary<int, ArchiveData>();

@@ -354,5 +354,11 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_INAPP_DB_INFO,     OnGameAnsInAppDBInfo);                         // sGAME_ANS_INAPP_DB_INFO
         m_dicPacketHandler.Add(22291,                                             OnGameAnsInAppBuyStar);                        // sGAME_ANS_INAPP_BUY_STAR
         m_dicPacketHandler.Add(22292,                                             OnGameAnsInAppBuyCash);                        // sGAME_ANS_INAPP_BUY_CASH
+
+        // CNetwork.Lobby.cs
+        m_dicPacketHandler.Add((int)eSERVER_GAME_ANS.GAME_ANS_ACHIEVE_COMPLETE,   OnGameAnsAchieveComplete);                     // sGAME_ANS_ACHIEVE_COMPLETE
+        m_dicPacketHandler.Add(22579,                                             OnGameAnsGradeBonusRecv);                      // sGAME_ANS_GRADE_BONUS_RECV
+        m_dicPacketHandler.Add(22507,                                             OnGameAnsHoleOfRecordMemberList);              // sGAME_ANS_HOLE_OF_RECORD_MEMBER_LIST
+        m_dicPacketHandler.Add(22508,                                             OnGameAnsHoleOfRecordMemberDetail);            // sGAME_ANS_HOLE_OF_RECORD_MEMBER_DETAIL
     }
 }

@@ -240,6 +240,10 @@ namespace NetMessage
 		// The icon the player shows beside the name; kept by the client, not on the wire.
 		public int		equipIconId;
 
+		// When the grade bonus and the boost ticket were last received; set by their answers, not on the wire.
+		public DBTIMESTAMP	gradeBonusRecvDate = new DBTIMESTAMP();
+		public DBTIMESTAMP	boostTicketRecvDate = new DBTIMESTAMP();
+
 		public CHAR_INFO_ ( )
 		{
 			Array.Clear ( ability, 0, 4 );

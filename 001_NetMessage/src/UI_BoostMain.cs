@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The boost popup of the world match: its tabs (the ticket box, the status of my boost and my
+/// patrons, the booster list) with one page each. Opening it asks for my boost info; the boost and
+/// item answers refresh it.
+/// </summary>
+public class UI_BoostMain : UIBase
+{
+	public Toggle[] m_Tabs = new Toggle[(int)gs.BOOST_TAP.BOOST_TAP_MAX];
+	public GameObject[] m_Pages = new GameObject[(int)gs.BOOST_TAP.BOOST_TAP_MAX];
+	public Button m_CloseBtn;
+
+	private gs.BOOST_TAP m_eTap = gs.BOOST_TAP.BOOST_TAP_STATUS;
+
+	public override bool IsPopup { get { return true; } }
+
+	public override void OnEnter()
+	{
+		base.OnEnter();
+		m_CloseBtn.onClick.RemoveAllListeners();
+		m_CloseBtn.onClick.AddListener(OnClose);
+		for (int i = 0; i < m_Tabs.Length; i++)
+		{
+			gs.BOOST_TAP tap = (gs.BOOST_TAP)i;
+			m_Tabs[i].onValueChanged.RemoveAllListeners();
+			m_Tabs[i].onValueChanged.AddListener(on => { if (on) SetTab(tap); });
+		}
+		Singleton<CNetwork>.Instance.GAME_REQ_BOOST_INFO();
+		SetTab(m_eTap);
+	}
+
+	public void SetTab(gs.BOOST_TAP tap)
+	{
+		m_eTap = tap;
+		for (int i = 0; i < m_Pages.Length; i++)
+		{
+			if (m_Pages[i] != null)
+				m_Pages[i].SetActive(i == (int)tap);
+			if (m_Tabs[i] != null && m_Tabs[i].isOn != (i == (int)tap))
+				m_Tabs[i].isOn = i == (int)tap;
+		}
+
+		if (tap == gs.BOOST_TAP.BOOST_TAP_LIST && Singleton<BoostManager>.Instance.CurrBoostData != null)
+			Singleton<BoostManager>.Instance.RefreshBoosterList();
+	}
+
+	public void OnClose()
+	{
+		UIManager.Instance.Pop(true);
+	}
+}
