@@ -1,0 +1,44 @@
+// Job 39 (attendance, level-up and other rewards): a level package reward's state from the player's level
+// and the server's received records.
+using Xunit;
+
+namespace Game.Tests.Lobby
+{
+    [Collection("Lobby")]
+    public class RewardTests
+    {
+        const string Script =
+            "<db><LevelPackage_Set><LevelPackage_Info Index=\"1\" S_Level=\"1\" E_Level=\"10\" LevelPackage_Title=\"T\" LevelPackage_Name=\"N\"/></LevelPackage_Set>" +
+            "<LevelPackage_InApp_Set><InApp_Info PackageIndex=\"1\" ShopID=\"9001\"/></LevelPackage_InApp_Set>" +
+            "<LevelPackage_Item_Set>" +
+            "<Item_Info PackageIndex=\"1\" GiveType=\"FREE\" ListIndex=\"1\" Level=\"5\" RewardType=\"GP\" RewardValue=\"0\" RewardCount=\"100\"/>" +
+            "<Item_Info PackageIndex=\"1\" GiveType=\"FREE\" ListIndex=\"0\" Level=\"2\" RewardType=\"GP\" RewardValue=\"0\" RewardCount=\"50\"/>" +
+            "<Item_Info PackageIndex=\"1\" GiveType=\"INAPP\" ListIndex=\"0\" Level=\"2\" RewardType=\"CASH\" RewardValue=\"0\" RewardCount=\"10\"/>" +
+            "</LevelPackage_Item_Set></db>";
+
+        [Fact]
+        public void RewardsAreReachedReceivedOrWaitForThePackageToBeBought()
+        {
+            LobbyData.UseScript("LevelPackageScript", Script);
+            LevelPackageMgr mgr = new LevelPackageMgr();
+            Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level = 3;
+
+            var free = mgr.GetLevelPackageItemList(1, LevelPackageItem.eGiveType.FREE);
+            Assert.Equal(2, free.Count);
+            Assert.Equal(2, free[0].Level);
+            Assert.Equal(eRecvRewardState.Complete, mgr.GetRecvRewardState(free[0]));
+            Assert.Equal(eRecvRewardState.Hold, mgr.GetRecvRewardState(free[1]));
+            Assert.True(mgr.IsCompleteReward());
+
+            LevelPackageItem paid = mgr.GetLevelPackageItemList(1, LevelPackageItem.eGiveType.INAPP)[0];
+            Assert.Equal(eRecvRewardState.NotRecvReward, mgr.GetRecvRewardState(paid));
+
+            NetMessage.LEVEL_REWARD_INFO received = new NetMessage.LEVEL_REWARD_INFO();
+            received.rewardType = mgr.GetLevelPackageKey(1, LevelPackageItem.eGiveType.FREE);
+            received.recvReward = 1;
+            mgr.SetLevelReward(received);
+            Assert.Equal(eRecvRewardState.CompleteRecv, mgr.GetRecvRewardState(free[0]));
+            Assert.False(mgr.IsCompleteReward());
+        }
+    }
+}
