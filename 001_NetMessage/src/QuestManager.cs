@@ -210,7 +210,7 @@ public class QuestManager : Singleton<QuestManager> {
         _curQuestDatas = GetQuestList(tournamentId, round + 1);
     }
 
-    public void SetRandomQuestHole(Tournament kTour, byte roundIndex, bool isContinue = false)
+    public void SetRandomQuestHole(Tournament kTour, byte roundIndex = 0, bool isContinue = false)
     {
         // On a continue, the hole saved by the last call is reused so a resumed round keeps the
         // same random quest hole instead of rolling a new one.
