@@ -1,27 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// Record button of the career select board, shown for tournaments that save records. The board
-/// draws it after its lock overlay: greyed while the tournament is locked.
+/// The "my record" button of a tournament board. It is shown only for tournaments that keep a
+/// record; the board tells it each frame whether it may be pressed (not while the board is
+/// locked). A press asks the board for the record screen through the button's event.
 /// </summary>
 public class UI_SelectGameRecordBtn : Gui2ImgBtn
 {
-    private bool m_bEnable = true;
-
-    public UI_SelectGameRecordBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
-        : base(parent, "ios_btn_select_record_normal", "ios_btn_select_record_click", alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_UNKNOWN, 1f)
+    public UI_SelectGameRecordBtn(GuiControl parent, string imgName, string downImage, TextureMgr.AlignOPT alignOpt,
+        float marginx, float marginy, ConstEHeader.EHTYPE eType)
+        : base(parent, imgName, downImage, alignOpt, marginx, marginy, eType)
     {
     }
 
+    // A locked board greys the button out and it takes no press.
     public void DrawRecordBtn(bool bEnable)
     {
-        m_bEnable = bEnable;
-    }
-
-    public override void ClickAction()
-    {
-        if (!m_bEnable)
-            return;
-        base.ClickAction();
+        mEnable = bEnable;
+        mAlpha = bEnable ? 1.0f : 0.5f;
     }
 }
