@@ -324,4 +324,23 @@ public partial class EnchantManager
         }
     }
     #endregion
+    /// <summary>
+    /// The price of a fee item's rank enchant (the material popup): each step from the current
+    /// rank up to the tries left costs the rank's price ratio times the step's rank.
+    /// </summary>
+    public int GetEnchantTryPrice(NetMessage.eITEM_RANK rank, int enchantRank, int remainTry)
+    {
+        EnchantPriceInfo price = m_dicEnchantPriceInfos.ContainsKey(NetMessage.eITEM_TYPE.ITEM_TYPE_FEE)
+            ? GetEnchantPrice(NetMessage.eITEM_TYPE.ITEM_TYPE_FEE, rank) : null;
+        if (price == null)
+        {
+            return 0;
+        }
+        int total = 0;
+        for (int step = 1; step <= remainTry; step++)
+        {
+            total += Mathf.RoundToInt((float)price.PriceRatio * (enchantRank + step));
+        }
+        return total;
+    }
 }

@@ -48,6 +48,13 @@ public class Gui2ImgBtn2 : Gui2ImgBtn
         this.mFont = font;
     }
 
+    /// <summary>An image-only button (or one with a white title) that hands args to its parent.</summary>
+    public Gui2ImgBtn2(GuiControl parent, string imgName, string downImage, TextureMgr.AlignOPT alignOpt, float marginx, float marginy,
+        string args, string btnTitle = "")
+        : this(parent, imgName, downImage, alignOpt, marginx, marginy, args, btnTitle, Color.white, 1.0f)
+    {
+    }
+
     public override void Draw(Material mat)
     {
         base.Draw(mat);

@@ -25,8 +25,8 @@ public class UI_Chacne2ResultRefund2 : GuiControl
 		OriginalInfo info = TextureMgr.AdjRect(new UnityEngine.Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height));
 		Init(parent, info);
 		new UI_Chance2ResultRefundBase(this, type, money, TextureMgr.AlignOPT.CENTER_MID, 0f, 0f);
-		new UI_Chance2ResultLocker2(this, TextureMgr.AlignOPT.CENTER_MID, 270f, 142f, is_store: false, gs.ITEM_TYPE.ITEM_TYPE_COIN);
-		new UI_Chance2ResultResell2(this, TextureMgr.AlignOPT.CENTER_MID, -270f, 142f, is_store: false, gs.ITEM_TYPE.ITEM_TYPE_COIN);
+		new UI_Chance2ResultLocker2(this, TextureMgr.AlignOPT.CENTER_MID, 270f, 142f, enable: false, gs.ITEM_TYPE.ITEM_TYPE_COIN);
+		new UI_Chance2ResultResell2(this, TextureMgr.AlignOPT.CENTER_MID, -270f, 142f, enable: false, gs.ITEM_TYPE.ITEM_TYPE_COIN);
 		closeBtn = new UI_Chance2ResultClose(this, TextureMgr.AlignOPT.CENTER_MID, 150f, -235f);
 		if (Singleton<ChanceShopDataManager>.Instance.m_bFeverActive)
 		{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ChanceShop;
 
 /// <summary>
 /// Draw-again button. It reuses the previous request stored in m_PreDropInfo and shows its cost.

@@ -80,7 +80,7 @@ public class ChanceMgr : Singleton<ChanceMgr>
                 return;
             }
 
-            mCurSeriesType = multidicChanceDropType[value][0].TypeId;
+            mCurSeriesType = multidicChanceDropType[value][0].m_nDropSeriesID;
         }
     }
     

@@ -11,6 +11,9 @@ namespace ChanceShop
 		ITEM,
 		HEART,
 		HOLE,
-		NONE
+		NONE,
+		// the free VIP box and the fever draw (CostToType)
+		VIP,
+		FEVER
 	}
 }

@@ -240,6 +240,10 @@ namespace NetMessage
 		// The icon the player shows beside the name; kept by the client, not on the wire.
 		public int		equipIconId;
 
+		// The chance shop's fever points and fever draws: not in the record, set by the lucky box answers.
+		public int		feverPoint;
+		public byte		feverCount;
+
 		public CHAR_INFO_ ( )
 		{
 			Array.Clear ( ability, 0, 4 );

@@ -802,6 +802,14 @@ namespace gs
 		// the locker's names: clubs, bags and covers share the "goods" inventory, use items are "items", storage is ETC
 		GOODS = ITEM_TYPE_CLUB, ITEM = ITEM_TYPE_USE, GOLFWARE = ITEM_TYPE_GOLFBAG, WEAR_UPPER = ITEM_TYPE_GOLFBAG,
 		MATERIAL = ITEM_TYPE_USE, STORAGE = ITEM_TYPE_ETC, SPECIAL = ITEM_TYPE_MAX,
+		// the shops' and results' names: no kind, golf balls are bags and scratch items covers (the chance
+		// result sells them from those inventories), a set sold as goods is no inventory kind
+		NONE = -1, GOLF_BALL = ITEM_TYPE_GOLFBAG, SCRATCH = ITEM_TYPE_CLUBCOVER, GEM = ITEM_TYPE_GOLFBAG, ITEM_PLACECARD = ITEM_TYPE_GOLFBAG,
+		CHARACTER = ITEM_TYPE_FASHION, NORMAL = ITEM_TYPE_USE, EIT_CLUB5W = ITEM_TYPE_USE, ITEM_TYPE_PC = ITEM_TYPE_ETC,
+		RESOURCE = ITEM_TYPE_CLUB, PET = ITEM_TYPE_GOLFBAG, POWERUP = ITEM_TYPE_CLUBCOVER, FASHIONSET = ITEM_TYPE_MAX + 2,
+		eITEM_BOOST = ITEM_TYPE_CLUB, eITEM_FASHION_SKIN = FASHIONSET, eITEM_PET = ITEM_TYPE_GOLFBAG, eITEM_PET_FOOD = ITEM_TYPE_USE,
+		// the compose restore's full-inventory box: the club inventory, else the use-item one
+		GOLFWARE_BEGIN = ITEM_TYPE_CLUB, GOLFWARE_END = ITEM_TYPE_USE,
 
 	}
 

@@ -5,6 +5,8 @@ namespace gs {
   public enum ITEM_LOCKER_TYPE {
     CLUB = 0, // 클럽
     USE_ITEM,  // 소모 아이템
-    MAX
+    MAX,
+    // the consumables locker (the chance shop's inventory check)
+    USING = USE_ITEM,
   }
 }

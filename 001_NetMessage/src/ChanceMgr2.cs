@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// State of the old-GUI chance shop screen (UI_Chance): its top menu and menu depth, the kind of
+/// box drawn last, the inventory slot of the item it gave, and whether the draw's particle effect
+/// still plays (the result's buttons wait for it).
+/// </summary>
+public class ChanceMgr2 : Singleton<ChanceMgr2>
+{
+    public UI_ChanceMenuTop _menuTop;
+    public ConstEHeader.LongPuttingMenuDepth CurDepth = ConstEHeader.LongPuttingMenuDepth.Root;
+    public ChanceShop.DropType ItemDropType = ChanceShop.DropType.TYPE_CLUB;
+    public short DropItemInvenIndex = -1;
+    public bool CheckOpenResult = false;
+
+    private bool m_bDropProcessing = false;
+
+    /// <summary>True while the draw's particle effect plays over the result.</summary>
+    public bool IsDropProcessing()
+    {
+        return m_bDropProcessing;
+    }
+
+    /// <summary>A draw's particle effect starts: the result's buttons wait until ChanceResult.</summary>
+    public void StartDrop()
+    {
+        m_bDropProcessing = true;
+        CheckOpenResult = false;
+    }
+
+    /// <summary>The particle effect ended: its control goes and the result may be used.</summary>
+    public void ChanceResult()
+    {
+        m_bDropProcessing = false;
+        ChanceShopDataManager data = Singleton<ChanceShopDataManager>.Instance;
+        if (data.m_ParticleBase != null)
+        {
+            data.m_ParticleBase.Destroy(false);
+            data.m_ParticleBase = null;
+        }
+    }
+
+    /// <summary>
+    /// Opens the lucky box shop (uGUI, ChanceShopBase): the draws' results and effects show on the
+    /// old GUI's canvas over it.
+    /// </summary>
+    public ChanceShopBase Open()
+    {
+        CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.CHANCE_MGR;
+        CurDepth = ConstEHeader.LongPuttingMenuDepth.Root;
+        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
+        return UIManager.Instance.Push<ChanceShopBase>("ChanceShop/ChanceShop", false, false);
+    }
+
+    /// <summary>
+    /// The lobby scene hands the chance shop's events here (SceneMainMenu.onUIEvent): the chance
+    /// buttons of the menus and alarms open the shop. True when the event was the chance shop's.
+    /// </summary>
+    public static bool OnUIEvent(ConstEHeader.EHTYPE eventHeader, string args)
+    {
+        switch (eventHeader)
+        {
+            case ConstEHeader.EHTYPE.EH_MOVE_CHANCE:
+            case ConstEHeader.EHTYPE.UI_CHANCESHOP:
+                Instance.Open();
+                return true;
+        }
+        return false;
+    }
+}

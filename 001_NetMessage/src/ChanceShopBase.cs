@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The lucky box shop (uGUI). While it is open ChanceShopDataManager keeps it as
+/// m_CurrentChanceShopBase and refreshes it after a draw (OnRefleshData), on the way back from a
+/// result (OnReflesh) and while the fever gauge moves (InitFever). It lists the boxes the player
+/// may open now (the drop types that meet their conditions, in the data's order); a box opens with
+/// its first or second cost (OnClickDraw), through ChanceShopDataManager.DoChance.
+/// </summary>
+public class ChanceShopBase : UIBase
+{
+    protected List<ChanceDropType> m_DropTypes = new List<ChanceDropType>();
+    protected float m_fFeverRate;
+
+    public List<ChanceDropType> DropTypes
+    {
+        get { return m_DropTypes; }
+    }
+
+    /// <summary>The fever gauge's fill: the points without the gain still shown, over the max.</summary>
+    public float FeverRate
+    {
+        get { return m_fFeverRate; }
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase = this;
+    }
+
+    protected override void OnDisable()
+    {
+        if (Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase == this)
+        {
+            Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase = null;
+        }
+        base.OnDisable();
+    }
+
+    public override void OnEnter()
+    {
+        base.OnEnter();
+        OnReflesh();
+        if (Singleton<VIPManager>.Instance.IsVipMember(false, false))
+        {
+            Singleton<CNetwork>.Instance.GAME_REQ_CHANCESHOP_WHEN_LAST_VIPBOX_US();
+        }
+    }
+
+    public override void OnReflesh()
+    {
+        base.OnReflesh();
+        m_DropTypes.Clear();
+        ChanceShopDataManager data = Singleton<ChanceShopDataManager>.Instance;
+        if (data.m_ListChanceDropType != null)
+        {
+            List<ChanceDropType.eDROP_TYPE> kinds = new List<ChanceDropType.eDROP_TYPE>();
+            foreach (ChanceDropType drop in data.m_ListChanceDropType)
+            {
+                if (!kinds.Contains(drop.m_eDropType))
+                {
+                    kinds.Add(drop.m_eDropType);
+                    m_DropTypes.AddRange(data.GetDropTypeList(drop.m_eDropType));
+                }
+            }
+        }
+        InitFever();
+    }
+
+    public virtual void OnRefleshData()
+    {
+        OnReflesh();
+    }
+
+    public virtual void InitFever()
+    {
+        ChanceShopDataManager data = Singleton<ChanceShopDataManager>.Instance;
+        if (!data.m_bFeverActive || data.m_nFeverMaxPoint <= 0)
+        {
+            m_fFeverRate = 0f;
+            return;
+        }
+        m_fFeverRate = (Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.feverPoint - data.m_nFeverDiffPoint) / data.m_nFeverMaxPoint;
+    }
+
+    /// <summary>Opens the listed box with its second cost when secondCost is set, else its first.</summary>
+    public void OnClickDraw(int index, bool secondCost)
+    {
+        if (index < 0 || index >= m_DropTypes.Count)
+        {
+            return;
+        }
+        ChanceDropType drop = m_DropTypes[index];
+        Singleton<ChanceShopDataManager>.Instance.DoChance(secondCost ? drop.m_eCostType2 : drop.m_eCostType, drop);
+    }
+}
