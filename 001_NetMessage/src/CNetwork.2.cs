@@ -671,7 +671,7 @@ public partial class CNetwork : Singleton<CNetwork>
     }
 
     // 도장 합성
-    public void GAME_REQ_CORVER_COMPOSE(short invenIndex, short materialIndex, int costType, byte composeIdx)
+    public void GAME_REQ_CORVER_COMPOSE(short invenIndex, short materialIndex, int costType, byte composeIdx = 0)
     {
         SetBlockReservation(22386, true);
         NetMessage.sGAME_REQ_CORVER_COMPOSE sSend = new NetMessage.sGAME_REQ_CORVER_COMPOSE(new Interface.AsyncSocketErrorEventHandler(OnError));
@@ -716,7 +716,7 @@ public partial class CNetwork : Singleton<CNetwork>
     }
 
     //클럽 합성
-    public void GAME_REQ_CLUB_COMPOSE(short invenIndex, short materialIndex, int costType, byte composeIdx)
+    public void GAME_REQ_CLUB_COMPOSE(short invenIndex, short materialIndex, int costType, byte composeIdx = 0)
     {
         // Each compose request blocks with its own code, and its answer handler releases the
         // block.
@@ -790,7 +790,7 @@ public partial class CNetwork : Singleton<CNetwork>
     }
 
     // 골프백 합성
-    public void GAME_REQ_GOLFBAG_COMPOSE(short invenIndex, short materialIndex, int costType, byte composeIdx)
+    public void GAME_REQ_GOLFBAG_COMPOSE(short invenIndex, short materialIndex, int costType, byte composeIdx = 0)
     {
         SetBlockReservation(22357, true);
         NetMessage.sGAME_REQ_GOLFBAG_COMPOSE sSend = new NetMessage.sGAME_REQ_GOLFBAG_COMPOSE(new Interface.AsyncSocketErrorEventHandler(OnError));

@@ -39,7 +39,7 @@ public partial class CNetwork
             return;
         }
 
-        CRoomPlayer my = Singleton<RoomManager>.Instance.MyPlayer;
+        NetMyPlayer my = Singleton<RoomManager>.Instance.MyPlayer;
 
         // Money is taken from the answer whatever the upgrade result, because the fee is charged
         // on both success and failure.

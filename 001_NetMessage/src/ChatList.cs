@@ -253,11 +253,14 @@ public class InvenUseItem : InvenItemBase
 public class InvenFashionItem : InvenItemBase
 {
     public ushort m_SetID;
+    // The fashion item of the id (null when the item data has none).
+    public ItemFashion m_ItemBase;
 
     public InvenFashionItem(ushort setId) : base(0, setId)
     {
         m_ItemType = NetMessage.eITEM_TYPE.FASHION;
         m_SetID = setId;
+        m_ItemBase = Singleton<ItemManager>.Instance.GetItem(setId) as ItemFashion;
     }
 }
 

@@ -295,6 +295,15 @@ public class UI_MaterialEnchant : GuiControl
 	NetMessage.eMONEY_TYPE m_MoneyType;
 	
 	#region 생성자.
+	/// <summary>
+	/// The mix panel's material enchant (its warning popup's "enchant" choice): the mix's material
+	/// item, paid with stars or GP as that popup chose.
+	/// </summary>
+	public UI_MaterialEnchant(GuiControl parent, bool useStar)
+		: this(parent, Singleton<MixItemMgr>.Instance.MaterialItem as InvenEquipmentItem, useStar ? NetMessage.eMONEY_TYPE.eMONEY_GOLD_STAR : NetMessage.eMONEY_TYPE.eMONEY_GOLD)
+	{
+	}
+
 	public UI_MaterialEnchant(GuiControl parent, InvenEquipmentItem m_MaterialItem, NetMessage.eMONEY_TYPE moneytype )
 	{
 		// The parameter has the same name as the field, so this assigns the parameter to itself

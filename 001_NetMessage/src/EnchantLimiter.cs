@@ -21,6 +21,11 @@ public class EnchantLimiter : Singleton<EnchantLimiter>
 	// When the remaining growth count is reset.
 	private DateTime m_ResetTime;
 
+	public DateTime ResetTime
+	{
+		get { return m_ResetTime; }
+	}
+
 	/// <summary>
 	/// Growth limits apply to the China store (LeBi).
 	/// </summary>

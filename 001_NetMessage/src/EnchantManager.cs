@@ -2820,7 +2820,10 @@ public partial class EnchantManager : Singleton<EnchantManager> {
         A_RANK,
         S_RANK,
         SS_RANK,
-        MAX
+        MAX,
+        // the compose alarm's spellings
+        eCOMPOSEOPTIONGRADE_C = C_RANK, eCOMPOSEOPTIONGRADE_B = B_RANK, eCOMPOSEOPTIONGRADE_A = A_RANK,
+        eCOMPOSEOPTIONGRADE_S = S_RANK, eCOMPOSEOPTIONGRADE_SS = SS_RANK,
     }
     private Dictionary<NetMessage.eITEM_RANK, CombineMaterialSet> m_CombineMaterialSets = new Dictionary<NetMessage.eITEM_RANK, CombineMaterialSet>();
     private Dictionary<NetMessage.eITEM_RANK, int> m_ResultGroupID = new Dictionary<NetMessage.eITEM_RANK, int>();

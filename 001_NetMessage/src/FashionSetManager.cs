@@ -60,7 +60,7 @@ public class FashionSet
 	}
 
 	// 패션 타입에 해당되는 아이템 리턴 Cap이 0
-	public int GetItemIdByFashionType( int type )
+	public int GetItemIdByFashionType( int type = 0 )
 	{
 		if (m_SetList[type] != null)
 		{

@@ -45,6 +45,12 @@ public class GoodsManager : Singleton<GoodsManager>
 		return kGoods;
 	}
 
+	/// <summary>Every goods of the shop data, in no particular order.</summary>
+	public IEnumerable<GoodsBase> GetAllGoods()
+	{
+		return m_dicGoods.Values;
+	}
+
 	public List<GoodsBase> GetGoodsByItemID(int iItemID)
 	{
 		List<GoodsBase> list = new List<GoodsBase>();

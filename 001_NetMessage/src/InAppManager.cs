@@ -630,7 +630,7 @@ public class InAppManager : Singleton<InAppManager>
         return shopInappData.monthbuyshopid;
     }
 
-    public InAppData GetMonthBuyInAppData(bool inappshop, InAppData.eCategory category = InAppData.eCategory.CATEGORY_COUNT)
+    public InAppData GetMonthBuyInAppData(bool inappshop = false, InAppData.eCategory category = InAppData.eCategory.CATEGORY_COUNT)
     {
         int id = GetMonthBuyShopId(inappshop, category);
         // Throws if no server data has been loaded yet.

@@ -9,6 +9,8 @@ public class InappTrophyShopData
 	public int nInappShopID;
 	public string strMarket = string.Empty;
 	public string strTrophyshop_Popup_Desc = string.Empty;
+	// The text shown when the trophy is bought again (renewed).
+	public string strTrophyshop_Popup_Desc1 = string.Empty;
 
 	public bool Parse(XmlElement xe)
 	{
@@ -18,6 +20,7 @@ public class InappTrophyShopData
 			return false;
 		strMarket = xe.GetAttribute("strMarket");
 		strTrophyshop_Popup_Desc = xe.GetAttribute("strTrophyshop_Popup_Desc");
+		strTrophyshop_Popup_Desc1 = xe.GetAttribute("strTrophyshop_Popup_Desc1");
 		return true;
 	}
 }

@@ -237,6 +237,26 @@ public class ItemModelingViewManager : SingletonMonoBehaviour<ItemModelingViewMa
         EnableCamera(true);
     }
 
+    // The abilities and transcend state of the item shown last (the overflow result's model).
+    public int[] m_ShowAbility;
+    public eCHECK_STATE_TRANSCEND m_eShowTranscend = eCHECK_STATE_TRANSCEND.CHECK_STATE_NONE;
+
+    /// <summary>A club model with the abilities and transcend state it is shown with.</summary>
+    public void ShowClub(int iMeshIndex, Vector3 offset, int iTextureIndex, int[] ability, eCHECK_STATE_TRANSCEND transcend)
+    {
+        ShowClub(iMeshIndex, offset, iTextureIndex);
+        m_ShowAbility = ability;
+        m_eShowTranscend = transcend;
+    }
+
+    /// <summary>A golf bag model with the abilities and transcend state it is shown with.</summary>
+    public void ShowGolfBag(int iMeshIndex, Vector3 offset, int iTextureIndex, int[] ability, eCHECK_STATE_TRANSCEND transcend)
+    {
+        ShowGolfBag(iMeshIndex, offset, iTextureIndex);
+        m_ShowAbility = ability;
+        m_eShowTranscend = transcend;
+    }
+
     public void AddEffect(string aPrefabName ,ref GameObject aGameObject  , Vector3 offset)
     {
         Vector3 StartPos = mStartPos + offset;

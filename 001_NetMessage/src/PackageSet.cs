@@ -69,7 +69,7 @@ public class PackageSet
 		// Without a position the popup character stays at Vector2.zero.
 		if (point.ToUpper() != "NONE")
 		{
-			gs.XMLUtil.ParseVector2(point, ref mPopupChatacterPos);
+			gs.XMLUtil.ParseVector2(point, out mPopupChatacterPos);
 		}
 		
 		mPackageName = node.Attributes["Package_Title_Key"].Value;

@@ -42,7 +42,7 @@ public class ItemComparer : IComparer<PlayShopDataViewItem>
 		}
 		// Branches on a's type only, so the inventory lookups below assume both entries share that
 		// type.
-		switch (item.m_eItemType)
+		switch ((eITEM_TYPE)item.m_eItemType)
 		{
 		case eITEM_TYPE.ITEM_CLUB:
 		{

@@ -123,7 +123,7 @@ public class UIComposeSuccessResultMessageBox : UIBase
 		// instead of indexing out of range; this code runs even when the item data was null above.
 		if(m_iResultIdx >= Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option.Length)
 		{
-			m_ComposeRank.SetEnchantRank(null);
+			m_ComposeRank.SetEnchantRank((ComposeOptionList)null);
             m_txtComposeInfo.text = string.Empty;
 		}
 		else

@@ -38,7 +38,7 @@ public class UIInAppNonCashBuy : UIBuyItem
         {
             BonusObj.SetActive(true);
             BonusMoneyType.sprite = sprite;
-            BonusPrice.color = UIManager.GetPlusTypecolor(m_InAppData.GetPlusItem(2)._plusType);
+            BonusPrice.color = CUtil.Instance.GetPlusTypecolor(m_InAppData.GetPlusItem(2)._plusType);
             BonusPrice.text = m_InAppData.GetPlusItem(2)._nPlusCount.ToString();
         }
         else

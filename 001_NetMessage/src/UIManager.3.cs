@@ -89,6 +89,24 @@ public partial class UIManager
         return GetSprite("Money/" + type.ToString());
     }
 
+    /// <summary>
+    /// The sprite of a price's money: GP to CASH keep the server's money codes (the eMONEY_TYPE
+    /// sprites), coins and mileage have their own; no money has none.
+    /// </summary>
+    public static Sprite GetMoneySprite(gs.eMoneyType type)
+    {
+        switch (type)
+        {
+            case gs.eMoneyType.Coin:
+                return GetMoneySprite(eMONEY_TYPE.COIN);
+            case gs.eMoneyType.Mileage:
+                return GetSprite("Money/MILEAGE");
+            case gs.eMoneyType.NONE:
+                return null;
+        }
+        return GetMoneySprite((eMONEY_TYPE)(int)type);
+    }
+
     public static Sprite GetSkinsMoneySprite(GAMBLE_FEE_TYPE type)
     {
         return GetSprite("Money/" + type.ToString());

@@ -73,4 +73,28 @@ public partial class UIManager
         UILicense license = Push<UILicense>("License/License", false, false);
         license.Initalize(grade, nickName);
     }
+
+    /// <summary>
+    /// The in-app shop on the canvas, on the category given; need is the amount the buyer lacks
+    /// (0 when none was asked for).
+    /// </summary>
+    public void CreateInApp(InAppData.eCategory category, int need)
+    {
+        SetSwitchGUIEnable(eGUIType.OLDGUI, true);
+        Singleton<InAppManager>.Instance.BGControl = new UI_InAppPageBG(GuiManager.Instance.Canvas, category, need);
+    }
+
+    /// <summary>The list of the items a combine may give (the old GUI's view) over the workshop.</summary>
+    public void CreateCombineResultPopup()
+    {
+        SetSwitchGUIEnable(eGUIType.OLDGUI, true);
+        new UI_CombineResultItemView(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_MID, 0f, 0f);
+    }
+
+    /// <summary>The grow limit notice (how many grows are left today and when they reset) over the screens.</summary>
+    public void CreateEnchantLimitPopup()
+    {
+        SetSwitchGUIEnable(eGUIType.OLDGUI, true);
+        new UI_EnchantLimitPopup(GuiManager.Instance.Canvas);
+    }
 }

@@ -95,6 +95,14 @@ public partial class UIManager
             priceText.text = string.Format("{0:n0}", price);
     }
 
+    public static void SetMoneyPriceText(gs.eMoneyType type, int price, Image moneyIcon, Text priceText)
+    {
+        if (moneyIcon != null)
+            moneyIcon.sprite = GetMoneySprite(type);
+        if (priceText != null)
+            priceText.text = string.Format("{0:n0}", price);
+    }
+
     /// <summary>
     /// The text of key in the language lang, which may differ from the current language (a
     /// guide written for another country).

@@ -39,6 +39,27 @@ public partial class UIManager
     }
 
     /// <summary>
+    /// An in-app product bought with game money (stars, GP, hearts): the price must be payable.
+    /// A real-money product has no game-money price to check here.
+    /// </summary>
+    public eErrorType ErrorCheck(InAppData data, bool bShowMsg)
+    {
+        if (data == null)
+            return eErrorType.eErrorType_NotSell;
+
+        switch (data._moneyType)
+        {
+            case gs.eMoneyType.SP:
+                return ErrorCheck(NetMessage.eMONEY_TYPE.MONEY_STAR, (int)data._fPrice, bShowMsg);
+            case gs.eMoneyType.GP:
+                return ErrorCheck(NetMessage.eMONEY_TYPE.MONEY_GOLD, (int)data._fPrice, bShowMsg);
+            case gs.eMoneyType.HEART:
+                return ErrorCheck(NetMessage.eMONEY_TYPE.MONEY_DRINK, (int)data._fPrice, bShowMsg);
+        }
+        return eErrorType.eErrorType_NONE;
+    }
+
+    /// <summary>
     /// Checks that price can be paid in the money type.
     /// </summary>
     public eErrorType ErrorCheck(NetMessage.eMONEY_TYPE type, int price, bool bShowMsg = true)

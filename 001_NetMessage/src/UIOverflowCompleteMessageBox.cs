@@ -147,8 +147,8 @@ public class UIOverflowCompleteMessageBox : UIBase
             TrancsendInfo preItemTrancsendInfo = new TrancsendInfo(Singleton<EnchantManager>.Instance.PreItem.transcendInfo);
             // Both stats are computed with OVERFLOW_STEP_NONE, so they compare the totals without
             // the overflow step.
-            m_txtPreStat.text = string.Format("{0}", Singleton<EnchantManager>.Instance.GetTotalAbilityStatWithOverflow(Singleton<EnchantManager>.Instance.PreItem, preItemTrancsendInfo, eOVERFLOW_STEP.OVERFLOW_STEP_NONE));
-            m_txtCurrStat.text = string.Format("{0}", Singleton<EnchantManager>.Instance.GetTotalAbilityStatWithOverflow(Singleton<EnchantManager>.Instance.MainItem, Singleton<EnchantManager>.Instance.MainItem.m_Trancsend, eOVERFLOW_STEP.OVERFLOW_STEP_NONE));
+            m_txtPreStat.text = string.Format("{0}", Singleton<EnchantManager>.Instance.GetTotalAbilityStatWithOverflow(Singleton<EnchantManager>.Instance.PreItem, preItemTrancsendInfo, eOVERFLOW_GRADE.OVERFLOW_GRADE_STEP_NONE));
+            m_txtCurrStat.text = string.Format("{0}", Singleton<EnchantManager>.Instance.GetTotalAbilityStatWithOverflow(Singleton<EnchantManager>.Instance.MainItem, Singleton<EnchantManager>.Instance.MainItem.m_Trancsend, eOVERFLOW_GRADE.OVERFLOW_GRADE_STEP_NONE));
 
             // For a reset result the stat texts are overwritten with "revision count/limit" for
             // the current step.

@@ -62,9 +62,9 @@ public class UIPackageBox : UIBase
 		Pop (false);
 		
 		// Limited packages first ask the server for their stock instead of buying at once.
-		if( Singleton<PackageExpansionManager>.GetInstance().GetLimitedPackageExpansionData(mGoods.m_iGoodsID) != null )
+		if( Singleton<PackageExpansionManager>.Instance.GetLimitedPackageExpansionData(mGoods.m_iGoodsID) != null )
 		{
-			Singleton<CNetwork>.GetInstance().GAME_REQ_PACKAGE_LIMIT_STOCK(mGoods.m_iGoodsID);
+			Singleton<CNetwork>.Instance.GAME_REQ_PACKAGE_LIMIT_STOCK(mGoods.m_iGoodsID);
 		}
 		else if (mGoods != null)
 		{
@@ -72,11 +72,11 @@ public class UIPackageBox : UIBase
 			    || mGoods.m_bPackage
 			    )
 			{
-				Singleton<CNetwork>.GetInstance().GAME_REQ_PACKAGE_BUY(mGoods.m_iGoodsID);
+				Singleton<CNetwork>.Instance.GAME_REQ_PACKAGE_BUY(mGoods.m_iGoodsID);
 			}
 			else
 			{
-				Singleton<CNetwork>.GetInstance().GAME_REQ_USE_BUY (mGoods.m_iGoodsID, (byte)mGoods.GetInAppData._moneyType);	
+				Singleton<CNetwork>.Instance.GAME_REQ_USE_BUY (mGoods.m_iGoodsID, (byte)mGoods.GetInAppData._moneyType);	
 			}
 		}
 		else
@@ -126,7 +126,7 @@ public class UIPackageBox : UIBase
 		{
 			m_SubTitle.text = LocalizedMgr.Instance.GetLocalText(mGoods.m_Item.m_strName, true);
 			
-			this.m_PackageScrollView.m_IsLuckyPack = Singleton<PackageExpansionManager>.GetInstance ().IsLuckyPack (mGoods.m_iGoodsID);
+			this.m_PackageScrollView.m_IsLuckyPack = Singleton<PackageExpansionManager>.Instance.IsLuckyPack (mGoods.m_iGoodsID);
 			eErrorType errorType = UIManager.Instance.ErrorCheck (mGoods, false, 1);
 			int price = Singleton<GoodsManager>.Instance.GetPrice (mGoods);
 			string bonusAmount = string.Empty;

@@ -213,10 +213,10 @@ public class UI_ComposeMainItem : GuiControl
 		mRecoveryBtn.Hide();
 		if (Singleton<EnchantManager>.Instance.MainItem != null)
 		{
-			ComposeOptionList option = Singleton<EnchantManager>.Instance.GetComposeOption(Singleton<EnchantManager>.Instance.MainItem.m_ItemType, Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option.currentIndex);
+			ComposeOptionList option = Singleton<EnchantManager>.Instance.GetComposeOption(Singleton<EnchantManager>.Instance.MainItem.m_ItemType, Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option[0].currentIndex);
 			if (option != null)
 			{
-				DateTime dTime = Singleton<TimeManager>.Instance.SetTime(Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option.limitedTime);
+				DateTime dTime = Singleton<TimeManager>.Instance.SetTime(Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option[0].limitedTime);
 				// Seconds until the option's limited time; zero or less means it has expired and
 				// the button stays hidden.
 				double dDelta = (dTime - Singleton<TimeManager>.Instance.GetCurrentTime()).TotalSeconds;
@@ -255,7 +255,7 @@ public class UI_ComposeMainItem : GuiControl
 
 			TextureMgr.Instance.DrawAbility(mRect.x + (10 * SCALE), mRect.y + (160 * SCALE), Singleton<EnchantManager>.Instance.MainItem.GetAbility(), Color.black);
 
-			ComposeOptionList option = Singleton<EnchantManager>.Instance.GetComposeOption(Singleton<EnchantManager>.Instance.MainItem.m_ItemType, Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option.currentIndex);
+			ComposeOptionList option = Singleton<EnchantManager>.Instance.GetComposeOption(Singleton<EnchantManager>.Instance.MainItem.m_ItemType, Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.option[0].currentIndex);
 			if (option != null)
 			{
 				string optionText = CUtil.Instance.StringReduece("font20", Singleton<LocalizedMgr>.Instance.GetLocalText(option.mTitleKey, false), 170 * SCALE);

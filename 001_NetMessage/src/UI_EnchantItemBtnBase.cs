@@ -72,6 +72,28 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
     }
 
     /// <summary>
+    /// A button of a fixed price (the GP, cash 1 and cash 2 buttons): the price in stars (bCash) or
+    /// GP and the price before the sale. The subclass picks its id, checks its items and makes its
+    /// banner.
+    /// </summary>
+    public UI_EnchantItemBtnBase(GuiControl parent, TextureMgr.AlignOPT alignOpt, string text,
+        float marginx, float marginy, bool bCash, int price, int prePrice)
+        : base(parent, "ios_btn_enchantstart2_normal", "ios_btn_enchantstart2_click", text,
+        "font30", Color.white,
+        alignOpt, marginx, marginy, ConstEHeader.EHTYPE.GUI_TYPE_ENCHANT, 0.8f, false)
+    {
+        mPrice = price;
+        mPrePrice = prePrice;
+        mPriceType = bCash ? NetMessage.eMONEY_TYPE.MONEY_STAR : NetMessage.eMONEY_TYPE.MONEY_GOLD;
+        mMarkTexInfo = TaiManager.Instance.GetInfo(bCash ? "ios_img_main_cashmark" : "ios_img_main_gpmark");
+        mPriceColor = bCash ? gsColor.Orange : Color.white;
+        mDisableImageName = TaiManager.Instance.GetInfo("ios_btn_enchantstart2_non");
+        mLightTex = TaiManager.Instance.GetInfo("ios_img_enchant_btnlight");
+        mStartImgName = TaiManager.Instance.GetInfo("ios_btn_enchantstart2_start");
+        mSaleBGTex = TaiManager.Instance.GetInfo("ios_img_enchant_salebg");
+    }
+
+    /// <summary>
     /// Setting true also drops the pressed and selected flags, so a disabled button shows neither
     /// the start image nor the light.
     /// </summary>

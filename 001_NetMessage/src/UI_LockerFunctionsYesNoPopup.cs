@@ -156,11 +156,11 @@ public class UI_LockerFunctionsSellingAtOncePopup : UI_LockerFunctionsYesNoPopup
 
         // The names are swapped: the "Y" values step by 104 per column and feed x, while the "X"
         // values step by 107 per row and feed y.
-        float GradePosY = gs.ValueTester.GetValue(1,-246) + (index * 104);
-        float GradePosX = gs.ValueTester.GetValue(0x02,-125) + (index2 * 107);
+        float GradePosY = ValueTester.GetValue(1,-246) + (index * 104);
+        float GradePosX = ValueTester.GetValue(0x02,-125) + (index2 * 107);
 
-        float ItemPosY = gs.ValueTester.GetValue(0x01,-209) + (index * 104);
-        float ItemPosX = gs.ValueTester.GetValue(0x02,-132) + (index2 * 107);
+        float ItemPosY = ValueTester.GetValue(0x01,-209) + (index * 104);
+        float ItemPosX = ValueTester.GetValue(0x02,-132) + (index2 * 107);
 
         // A null item, such as one no longer in the inventory, leaves its slot blank instead of
         // failing.

@@ -225,7 +225,7 @@ public class UI_MixItemBlackPanel : GuiControl
 		
 		// The percentage comes from the gauge animation, not from the server, so it only reflects
 		// visual progress.
-		int percent = mGauge.GetPercent();
+		int percent = (int)mGauge.GetPercent();
 		string strPercent = percent.ToString() + "%";
 		TextureMgr.Instance.DrawFont("font55", mRect.x + mRect.width * 0.5f, mRect.y + 222.0f * TextureMgr.Instance.SCALE,
 										strPercent, new Color(0, 1.0f, 0.96f, 1.0f), TextureMgr.AlignOPT.CENTER_TOP, 0, 1.0f, true, -1, true, false,NetMessage.eLANGUAGE_CODE.LANGUAGE_CODE_KOR  );

@@ -20,7 +20,7 @@ public class UI_MyInfo_InfoMsg2 : GuiControl
     private float mFx;
     private float mFy;
 
-    public UI_MyInfo_InfoMsg2(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginX, float marginY, string strDesc, float offsetY) 
+    public UI_MyInfo_InfoMsg2(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginX, float marginY, string strDesc, float offsetY = 0f) 
     {
         float SCALE = TextureMgr.Instance.SCALE;        
         mStrDesc = strDesc;

@@ -172,6 +172,41 @@ public class UI_PlayShopEquipBase : Gui2ImgBtn
 	}
 
 	/// <summary>
+	/// Shows the entry at index of a play shop list: the item, its count and, for an owned
+	/// equipment item, its enchant level and abilities. A missing or empty entry empties the slot.
+	/// </summary>
+	protected void SetViewItem(eEquipBtnType type, System.Collections.Generic.List<PlayShopDataViewItem> list, int index)
+	{
+		if (list == null || index < 0 || index >= list.Count || list[index]._eShopType == PlayShopDataViewItem.ePLAYSHOPITEMTYPE.ITEM_EMPTY)
+		{
+			SetItemInfoEmpty();
+			_texItem = null;
+			return;
+		}
+		PlayShopDataViewItem view = list[index];
+		SetItemTex(view._nItemId);
+		SetItemCount(view._nCount);
+		SetItemEnchantCount(0);
+		SetItemStat(0, 0, 0, 0);
+		InvenEquipmentItem equip = null;
+		if (view._shInvenIndex >= 0)
+		{
+			switch (type)
+			{
+				case eEquipBtnType.CLUB: equip = Singleton<InvenManager>.Instance.GetClubItem(view._shInvenIndex); break;
+				case eEquipBtnType.CLUBBAG: equip = Singleton<InvenManager>.Instance.GetGolfBagItem(view._shInvenIndex); break;
+				case eEquipBtnType.COVER: equip = Singleton<InvenManager>.Instance.GetCoverItem(view._shInvenIndex); break;
+			}
+		}
+		if (equip != null)
+		{
+			SetItemEnchantCount(equip.m_EquipInven.enchantInfo.enchantLevel);
+			int[] abt = equip.GetAbility();
+			SetItemStat((short)abt[0], (short)abt[2], (short)abt[1], (short)abt[3]);
+		}
+	}
+
+	/// <summary>
 	/// Called by the base constructor, so overrides run before the subclass's own constructor body.
 	/// </summary>
 	public virtual void SetItemInfo()

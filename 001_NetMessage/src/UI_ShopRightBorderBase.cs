@@ -17,6 +17,9 @@ public class UI_ShopRightBorderBase : UI_RightBorder1
 
     protected UI_ShopScroll m_ScrollMenu;
 
+    // The tab whose list shows (a TapIndex value); the item board picks its buttons by it.
+    public int m_nTapNum;
+
     public UI_ShopRightBorderBase(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, int loopCount)
         : base(parent, alignOpt, marginx, marginy, loopCount)
     {
@@ -25,6 +28,7 @@ public class UI_ShopRightBorderBase : UI_RightBorder1
 
     public void AddScrollMenu(int nTapNum)
     {
+        m_nTapNum = nTapNum;
         if (m_ScrollMenu != null)
         {
             m_ScrollMenu.DestroyCtrl(false);

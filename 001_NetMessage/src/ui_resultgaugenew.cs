@@ -12,7 +12,7 @@ public class UI_ResultGaugeNew : GuiControl
 	private	float	mCurGaugePos;
 	private float	mGoalPos;
 	
-	public UI_ResultGaugeNew(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, int sizex, string leftimg, string centerimg, string rightimg)
+	public UI_ResultGaugeNew(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, int sizex, string leftimg, string centerimg, string rightimg = null)
 	{
 		mLeftInfo = TaiManager.Instance.GetInfo(leftimg);
 		mCenterInfo = TaiManager.Instance.GetInfo(centerimg);

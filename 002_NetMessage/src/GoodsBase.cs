@@ -12,6 +12,7 @@ public class GoodsBase
     public int m_iGoodsID = 0;                              //아이템id.
     public int m_iItemID;			                        //상점아이템의 id값.
     public int m_iPrice;			                        //가격
+    public int m_iSetID;                                     // the fashion set sold as this goods (0: an ordinary goods)
 
     public ItemBase m_Item = null;
 
@@ -60,6 +61,7 @@ public class GoodsBase
         }
 
         m_bSell = XMLUtil.ParseBool(kElement.GetAttribute("SELL"));
+        m_iSetID = kElement.HasAttribute("SET_ID") ? System.Convert.ToInt32(kElement.GetAttribute("SET_ID")) : 0;
         m_iGoodsID = System.Convert.ToInt32(kElement.GetAttribute("SHOPID"));
         // A bad ITEMID is logged and 0 is used. Parsing goes on.
         if (!System.Int32.TryParse(kElement.GetAttribute("ITEMID"), out m_iItemID))

@@ -15,6 +15,7 @@ public class ShopInAppData
     public bool monthbuytimelimit;
     public DateTime monthbuystarttime;
     public DateTime monthbuyendtime;
+    public int monthbuygroup;
 
     public ShopInAppData()
     {
@@ -33,6 +34,8 @@ public class ShopInAppData
         monthbuyshopid = int.Parse(element.GetAttribute("ShopID_2"));
         monthbuyshopimage = element.GetAttribute("ShopID_2_Image_1");
         monthbuyinappimage = element.GetAttribute("ShopID_2_Image_2");
+        // The bundle's period group: a bundle may be bought once per group (InAppManager.IsInAppMonthBuy).
+        int.TryParse(element.GetAttribute("ShopID_2_Group"), out monthbuygroup);
 
         string stime = element.GetAttribute("ShopID_2_STime");
         string etime = element.GetAttribute("ShopID_2_ETime");

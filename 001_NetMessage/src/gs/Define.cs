@@ -854,6 +854,8 @@ namespace gs
 		// 판매하지 않는경우. 버튼도 활성화되지않는다
 
 		PRICE_TYPE_NOSALE = PRICE_TYPE_MAX,
+		// the package shop's names: goods priced in GP, link packages priced in gold bars (cash)
+		GM_ITEM = PRICE_TYPE_GAMEMONEY, GOLDBAR = PRICE_TYPE_CASH,
 
 		// spellings parts of the client use: game money is GP, cash is SP (star)
 		GP = PRICE_TYPE_GAMEMONEY, PRICE_GP = PRICE_TYPE_GAMEMONEY, PRICE_TYPE_GP = PRICE_TYPE_GAMEMONEY, TYPE_GP = PRICE_TYPE_GAMEMONEY,
@@ -893,6 +895,8 @@ namespace gs
 
 		eTPYE_ETERNIUM,
 		eTPYE_ETERNIUM_ITEM,
+		// the shops' names: a package of goods, an item, and the notice balloon's free reward (a kind of its own)
+		GOODS_PACKAGE = REWARD_PACKAGE, EREWARD_TYPE_ITEM = REWARD_ITEM, RETURN_BALLON = eTPYE_ETERNIUM_ITEM + 2,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
