@@ -743,12 +743,12 @@ public partial class CNetwork : Singleton<CNetwork>
         msg.MakeByteStream(m_CClient);
     }
 
-    // Engraves the item's next revision slot, with the helper item if one is chosen (-1: none).
+    // Re-engraves the revision of the item's current transcend step, with the helper item if one is chosen (-1: none).
     public void GAME_REQ_TRANSCEND_ITEM_REVISION()
     {
         EnchantManager enchant = Singleton<EnchantManager>.Instance;
         sGAME_REQ_TRANSCEND_ITEM_REVISION msg = new sGAME_REQ_TRANSCEND_ITEM_REVISION(OnError);
-        msg.revisionGrade = enchant.MainItem.m_Trancsend.m_bytTranscendRvsCount;
+        msg.revisionGrade = (byte)((int)enchant.OverflowCurrentStep - 1);
         msg.baseItemType = (byte)enchant.MainItem.m_ItemType;
         msg.baseInvenIndex = (sbyte)enchant.MainItem.m_shInvenIndex;
         msg.useItemInvenIndex = (enchant.AssistItems.Count > 0) ? (sbyte)enchant.AssistItems[0].m_shInvenIndex : (sbyte)-1;

@@ -477,7 +477,7 @@ public partial class CNetwork : Singleton<CNetwork>
 	// 아이템 정보
 	for (int i = 0; i < msg.count; i++)
 	{
-	    int itemIndex = Singleton<InvenManager>.Instance.AddFashion(msg.fashionItem[i]);
+	    int itemIndex = Singleton<InvenManager>.Instance.AddFashion(msg.fashionItem[i].itemId);
 
 	}
 

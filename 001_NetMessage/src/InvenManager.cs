@@ -1216,9 +1216,10 @@ public class InvenManager : Singleton<InvenManager>
     }
 
 
-    public void AddEtc(NetMessage.ETCITEM etcItem)
+    public void AddEtc(NetMessage.ETCITEM etcItem, bool bIsNew = false)
     {
         InvenEtcItem etc = new InvenEtcItem(etcItem);
+        etc.m_bNew = bIsNew;
         AddEtc(etc);
     }
 

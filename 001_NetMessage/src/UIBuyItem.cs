@@ -141,10 +141,11 @@ public class UIBuyItem : UIBase
 
         Pop(true);
 
+        // A package has its own request; other goods go by the kind of item they sell.
         if (m_Goods.m_bPackage)
             Singleton<CNetwork>.Instance.GAME_REQ_PACKAGE_BUY(m_Goods.m_iGoodsID);
         else
-            Singleton<CNetwork>.Instance.GAME_REQ_USE_BUY(m_Goods.m_iGoodsID, (byte)m_Goods.GetInAppData._moneyType);
+            GoodsBuyRequest.Send(m_Goods);
     }
 
     public void OnMileageHelp()

@@ -14,7 +14,7 @@ public class UI_TrophyRoom_List : MonoBehaviour
         get { return m_Trophies; }
     }
 
-    public void FilteringList(TROPHY_LIST_FILTER filter)
+    public void FilteringList(gs.TROPHY_LIST_FILTER filter)
     {
         List<TrophyBase> list = Singleton<TrophyMgr>.Instance.GetTrophyList(filter);
         m_Trophies = list != null ? list : new List<TrophyBase>();
