@@ -104,7 +104,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22336,                                             OnGameAnsEventBarRewardReceive);               // sGAME_ANS_EVENTBAR_REWARD_RECEIVE
         m_dicPacketHandler.Add(22386,                                             OnGameAnsCorverCompose);                       // sGAME_ANS_CORVER_COMPOSE
         m_dicPacketHandler.Add(22355,                                             OnGameAnsClubCompose);                         // sGAME_ANS_CLUB_COMPOSE
-        m_dicPacketHandler.Add(22358,                                             OnGameAnsClubComposeRestore);                  // sGAME_ANS_CLUB_COMPOSE_RESTORE
+        m_dicPacketHandler.Add(22360,                                             OnGameAnsClubComposeRestore);                  // sGAME_ANS_CLUB_COMPOSE_RESTORE
         m_dicPacketHandler.Add(22356,                                             OnGameAnsGolfbagCompose);                      // sGAME_ANS_GOLFBAG_COMPOSE
         m_dicPacketHandler.Add(22387,                                             OnGameAnsCorverComposeRestore);                // sGAME_ANS_CORVER_COMPOSE_RESTORE
 

@@ -31,7 +31,12 @@ public class UI_ScrollDownAniImg : Gui2ImgBtn
 
     public void SubDraw()
     {
-        float t = Mathf.PingPong(m_fTime, 1f);
+        // back and forth between the two offsets, once a second each way
+        float t = m_fTime % 2f;
+        if (t > 1f)
+        {
+            t = 2f - t;
+        }
         float y = Mathf.Lerp(m_fFromY, m_fToY, t);
         TextureMgr.Instance.DrawInfo(GetImgName(), new Vector2(mRect.x, mRect.y + y), new Vector2(1f, 1f), Color.white, TextureMgr.AlignOPT.LEFT_TOP);
     }

@@ -50,7 +50,7 @@ public class UI_QuickShopBuyBtn : Gui2ImgBtn
 			// Icon is right-aligned and the amount left-aligned on the centre line, so the pair
 			// meets in the middle.
 			TextureMgr.Instance.DrawInfo(mIconInfo, new Vector2(mRect.x + mRect.width*0.5f, mRect.y + mRect.height*0.62f), new Vector2(0.6f, 0.6f), Color.white, TextureMgr.AlignOPT.RIGHT_MID);
-			TextureMgr.Instance.DrawFont("font55", mRect.x + mRect.width*0.5f, mRect.y + mRect.height*0.64f, mAmount.ToString(), Color.black, TextureMgr.AlignOPT.LEFT_MID, 0f, 1f, true);
+			TextureMgr.Instance.DrawFont("font55", mRect.x + mRect.width*0.5f, mRect.y + mRect.height*0.64f, mAmount.ToString(), Color.black, TextureMgr.AlignOPT.LEFT_MID, 0, 1f, true);
 		}
 	}
 	

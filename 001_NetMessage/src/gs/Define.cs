@@ -805,11 +805,13 @@ namespace gs
 		// the shops' and results' names: no kind, golf balls are bags and scratch items covers (the chance
 		// result sells them from those inventories), a set sold as goods is no inventory kind
 		NONE = -1, GOLF_BALL = ITEM_TYPE_GOLFBAG, SCRATCH = ITEM_TYPE_CLUBCOVER, GEM = ITEM_TYPE_GOLFBAG, ITEM_PLACECARD = ITEM_TYPE_GOLFBAG,
-		CHARACTER = ITEM_TYPE_FASHION, NORMAL = ITEM_TYPE_USE, EIT_CLUB5W = ITEM_TYPE_USE, ITEM_TYPE_PC = ITEM_TYPE_ETC,
+		CHARACTER = ITEM_TYPE_CLUBCOVER, NORMAL = ITEM_TYPE_USE, EIT_CLUB5W = ITEM_TYPE_USE, ITEM_TYPE_PC = ITEM_TYPE_ETC,
 		RESOURCE = ITEM_TYPE_CLUB, PET = ITEM_TYPE_GOLFBAG, POWERUP = ITEM_TYPE_CLUBCOVER, FASHIONSET = ITEM_TYPE_MAX + 2,
 		eITEM_BOOST = ITEM_TYPE_CLUB, eITEM_FASHION_SKIN = FASHIONSET, eITEM_PET = ITEM_TYPE_GOLFBAG, eITEM_PET_FOOD = ITEM_TYPE_USE,
 		// the compose restore's full-inventory box: the club inventory, else the use-item one
 		GOLFWARE_BEGIN = ITEM_TYPE_CLUB, GOLFWARE_END = ITEM_TYPE_USE,
+		// the item tooltip's gear kinds (they show a grade and abilities): bags, clubs, covers
+		ET_EQUIP = ITEM_TYPE_GOLFBAG, ET_CLUBSET = ITEM_TYPE_CLUB, ET_CHARACTER = ITEM_TYPE_CLUBCOVER,
 
 	}
 
