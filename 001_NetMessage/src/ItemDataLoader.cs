@@ -2,8 +2,11 @@
 /// Reads the data of the items, the locker, the workshop and the shops, in the order the managers
 /// need each other (goods and fashion sets look their items up): GAMEDATA/ItemScript,
 /// SetItemScript, ShopScript, ItemSortScript, EnchantScript (enchant tables, the old enchant
-/// window's use items and recipes) and ItemSkillScript. The trophy and trophy-shop managers read
-/// GAMEDATA/TrophyScript themselves when first used. CEngine's data loading calls LoadAll once.
+/// window's use items and recipes), ItemSkillScript, the package shop's PackageShopScript and the
+/// chance shop's ChanceShopScript. The trophy and trophy-shop managers, the package expansions
+/// (PackageScript), the workshop's compose, transcend and combine tables and the memberships read
+/// their data themselves when first used; the in-app tables are read by InAppScript. CEngine's
+/// data loading calls LoadAll once.
 /// </summary>
 public static class ItemDataLoader
 {
@@ -13,6 +16,8 @@ public static class ItemDataLoader
     public const string ITEM_SORT_SCRIPT = "GAMEDATA/ItemSortScript";
     public const string ENCHANT_SCRIPT = "GAMEDATA/EnchantScript";
     public const string ITEM_SKILL_SCRIPT = "GAMEDATA/ItemSkillScript";
+    public const string PACKAGE_SHOP_SCRIPT = "GAMEDATA/PackageShopScript";
+    public const string CHANCE_SHOP_SCRIPT = "GAMEDATA/ChanceShopScript";
 
     public static bool Loaded { get; private set; }
 
@@ -29,6 +34,8 @@ public static class ItemDataLoader
         Singleton<EnchantInfoManager>.Instance.ParseEnchantUseItem(enchant);
 
         Singleton<ItemSkillLevelMgr>.Instance.Parse(ITEM_SKILL_SCRIPT);
+        Singleton<PackageMananger>.Instance.Parse(PACKAGE_SHOP_SCRIPT);
+        Singleton<ChanceShopDataManager>.Instance.Parse(CHANCE_SHOP_SCRIPT);
         Loaded = true;
     }
 }
