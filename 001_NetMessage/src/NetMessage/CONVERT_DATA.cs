@@ -243,6 +243,9 @@ namespace NetMessage
 		// When the grade bonus and the boost ticket were last received; set by their answers, not on the wire.
 		public DBTIMESTAMP	gradeBonusRecvDate = new DBTIMESTAMP();
 		public DBTIMESTAMP	boostTicketRecvDate = new DBTIMESTAMP();
+		// The chance shop's fever points and fever draws: not in the record, set by the lucky box answers.
+		public int		feverPoint;
+		public byte		feverCount;
 
 		public CHAR_INFO_ ( )
 		{

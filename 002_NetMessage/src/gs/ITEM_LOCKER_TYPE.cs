@@ -10,5 +10,7 @@ namespace gs {
     GENERAL = CLUB, USE = USE_ITEM,
     // the skins match's checks: the selected club set and its ball markers
     SELECTED_CLUB_SET = CLUB, CLUBSET_BALL_MARKER = USE_ITEM,
+    // the consumables locker (the chance shop's inventory check)
+    USING = USE_ITEM,
   }
 }
