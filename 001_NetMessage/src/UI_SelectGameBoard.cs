@@ -289,7 +289,7 @@ public class UI_SelectGameBoard : GuiControl
         float scale = TextureMgr.Instance.SCALE;
 
         float topY = mRect.y + 235 * scale;
-        bool bLevelError = mTournament.m_JoinCondition.IsEnable(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, eCHAR_GRADE.CHAR_ALL) == JoinCondition.eConditionError.eConditionError_Level;
+        bool bLevelError = mTournament.m_JoinCondition.IsEnable(Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level, NetMessage.eCHAR_GRADE.CHAR_ALL) == JoinCondition.eConditionError.eConditionError_Level;
         bool bTournamentError = Singleton<QuestManager>.Instance.EnableQuestCheck(mTournament.m_iPreClearTournamentID, false) == false;
 
         // The plain lock icon is used when the join check fails for some other reason. The
@@ -439,6 +439,17 @@ public class UI_SelectGameBoard : GuiControl
     /// Destroy is called on each child while mChildren is being enumerated. This relies on
     /// Destroy(false) not removing the child from that list during the loop.
     /// </summary>
+    /// <summary>
+    /// After a world career round's clear animation: the next round becomes the current one and
+    /// the board is built again for it.
+    /// </summary>
+    public void GoToNextStage()
+    {
+        Singleton<WorldCareerManager>.Instance.CurrentRound++;
+        DestroyAllChild();
+        MakeChild();
+    }
+
     public void DestroyAllChild()
     {
         foreach (GuiControl obj in mChildren)
@@ -473,7 +484,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 if (!quest._clearQuestConfirm)
                 {
-                    if (quest._clearQuest == 1 /* cleared */)
+                    if (quest._clearQuest == 1)
                     {
                         wasteQuestcount++;
                     }
@@ -532,7 +543,7 @@ public class UI_SelectGameBoard : GuiControl
             {
                 if (!quest._clearQuestConfirm)
                 {
-                    if(quest._clearQuest == 1 /* cleared */)
+                    if(quest._clearQuest == 1)
                     {
                         wasteQuestcount++;
                     }

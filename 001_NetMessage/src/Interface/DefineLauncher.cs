@@ -177,17 +177,17 @@ namespace NetMessage
 	    ABT_IMPACT,
 	    ABT_SPIRIT,
 	    ABT_MAX,
-	    ABILITY_TYPE_CONTROLL = 5,
+	    ABILITY_TYPE_CONTROLL = ABT_CONTROL,
 	    ABILITY_TYPE_IMPACT = ABT_IMPACT,
 	    ABILITY_TYPE_POWER = ABT_POWER,
-	    ABILITY_TYPE_STAMINA = 6,
+	    ABILITY_TYPE_STAMINA = ABT_SPIRIT,
 	    ABT_CHARACTER = 7,
 	    CONTROL = ABT_CONTROL,
 	    COUNT = 8,
 	    Control = ABT_CONTROL,
 	    IMPACT = ABT_IMPACT,
 	    Impact = ABT_IMPACT,
-	    MAX_ABILITY_COUNT = 9,
+	    MAX_ABILITY_COUNT = ABT_MAX,
 	    MAX_COUNT = 10,
 	    SHOT_GUAGE_NICESHOT = 11,
 	    Spin = 12,
@@ -904,6 +904,7 @@ namespace NetMessage
 	    GAME_MODE_SPECIAL_GRANDCHAMPIONSHIP = 59,
 	    GAME_MODE_SPECIAL_NEARPIN = 60,
 	    PVPTOURNAMENT = 61,
+	    GAME_MODE_BASIC = GAME_MODE_STROKE,	// the single stroke round the basic/friend tournaments play
 	}
 
 	public enum eGAME_TYPE

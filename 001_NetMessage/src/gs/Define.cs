@@ -800,6 +800,10 @@ namespace gs
 		COVER = ITEM_TYPE_CLUBCOVER, Cover = ITEM_TYPE_CLUBCOVER, CORVER = ITEM_TYPE_CLUBCOVER, ITEM_COVER = ITEM_TYPE_CLUBCOVER, ITEM_TYPE_COVER = ITEM_TYPE_CLUBCOVER,
 		EQUIP_COVER = ITEM_TYPE_CLUBCOVER, CLUB_C = ITEM_TYPE_CLUBCOVER, ACCESSORY = ITEM_TYPE_CLUBCOVER, GLOBES = ITEM_TYPE_CLUBCOVER,
 		eITEM_TYPE_ZZWU_COVER = ITEM_TYPE_CLUBCOVER,
+		// the mode screens' spellings: a dress is fashion, trophies are storage (etc) items, the skins
+		// match's club set and ball marker lockers are the club and use lockers
+		DRESS = ITEM_TYPE_FASHION, IT_TROPHY = ITEM_TYPE_ETC, IT_CHEMICAL_TROPHY = ITEM_TYPE_ETC,
+		ITEM_TYPE_CLUB_SET = ITEM_TYPE_CLUB, ITEM_TYPE_BALL_MARKER = ITEM_TYPE_USE,
 		MAX = ITEM_TYPE_MAX, ITEM_MAX = ITEM_TYPE_MAX,
 		// the locker's names: clubs, bags and covers share the "goods" inventory, use items are "items", storage is ETC
 		GOODS = ITEM_TYPE_CLUB, ITEM = ITEM_TYPE_USE, GOLFWARE = ITEM_TYPE_GOLFBAG, WEAR_UPPER = ITEM_TYPE_GOLFBAG,
@@ -808,6 +812,16 @@ namespace gs
 		// the chance coin, which is no inventory kind
 		EQUIP = ITEM_TYPE_GOLFBAG, OBJECT = ITEM_TYPE_CLUBCOVER, EQUIP_GLOVE = ITEM_TYPE_GOLFBAG, EQUIP_BALL = ITEM_TYPE_CLUBCOVER,
 		ITEM_TYPE_COIN = ITEM_TYPE_MAX + 1, COIN = ITEM_TYPE_COIN,
+		// the shops' and results' names: no kind, golf balls are bags and scratch items covers (the chance
+		// result sells them from those inventories), a set sold as goods is no inventory kind
+		NONE = -1, GOLF_BALL = ITEM_TYPE_GOLFBAG, SCRATCH = ITEM_TYPE_CLUBCOVER, GEM = ITEM_TYPE_GOLFBAG, ITEM_PLACECARD = ITEM_TYPE_GOLFBAG,
+		CHARACTER = ITEM_TYPE_CLUBCOVER, NORMAL = ITEM_TYPE_USE, EIT_CLUB5W = ITEM_TYPE_USE, ITEM_TYPE_PC = ITEM_TYPE_ETC,
+		RESOURCE = ITEM_TYPE_CLUB, PET = ITEM_TYPE_GOLFBAG, POWERUP = ITEM_TYPE_CLUBCOVER, FASHIONSET = ITEM_TYPE_MAX + 2,
+		eITEM_BOOST = ITEM_TYPE_CLUB, eITEM_FASHION_SKIN = FASHIONSET, eITEM_PET = ITEM_TYPE_GOLFBAG, eITEM_PET_FOOD = ITEM_TYPE_USE,
+		// the compose restore's full-inventory box: the club inventory, else the use-item one
+		GOLFWARE_BEGIN = ITEM_TYPE_CLUB, GOLFWARE_END = ITEM_TYPE_USE,
+		// the item tooltip's gear kinds (they show a grade and abilities): bags, clubs, covers
+		ET_EQUIP = ITEM_TYPE_GOLFBAG, ET_CLUBSET = ITEM_TYPE_CLUB, ET_CHARACTER = ITEM_TYPE_CLUBCOVER,
 
 	}
 
@@ -852,6 +866,8 @@ namespace gs
 		// 판매하지 않는경우. 버튼도 활성화되지않는다
 
 		PRICE_TYPE_NOSALE = PRICE_TYPE_MAX,
+		// the package shop's names: goods priced in GP, link packages priced in gold bars (cash)
+		GM_ITEM = PRICE_TYPE_GAMEMONEY, GOLDBAR = PRICE_TYPE_CASH,
 
 		// spellings parts of the client use: game money is GP, cash is SP (star)
 		GP = PRICE_TYPE_GAMEMONEY, PRICE_GP = PRICE_TYPE_GAMEMONEY, PRICE_TYPE_GP = PRICE_TYPE_GAMEMONEY, TYPE_GP = PRICE_TYPE_GAMEMONEY,
@@ -897,6 +913,8 @@ namespace gs
 		// the friend game's reward table (CMatchingScript): free cash is SP, goods are a package
 		REWARD_TYPE_FCASH = REWARD_SP, REWARD_TYPE_FCOIN = REWARD_COIN, REWARD_TYPE_FDRINK = REWARD_DRINK, REWARD_TYPE_FGP = REWARD_GP,
 		REWARD_TYPE_ITEM = REWARD_ITEM, REWARD_TYPE_GOODS = REWARD_PACKAGE,
+		// the shops' names: a package of goods, an item, and the notice balloon's free reward (a kind of its own)
+		GOODS_PACKAGE = REWARD_PACKAGE, EREWARD_TYPE_ITEM = REWARD_ITEM, RETURN_BALLON = REWARD_ASSASSIN + 1,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
@@ -915,6 +933,27 @@ namespace gs
 		ITEM_COUPON = REWARD_MEDAL + 1,
 		// the world match rewards: star is SP
 		REWARD_STAR = REWARD_SP,
+		// the mode rewards (quests, career, world career, competitions): kinds of their own for the
+		// chance card/coupon, skin, beauty skill, kick bonus, title licence and assassin reward;
+		// NONE is no reward; the other names are the kinds above under the spellings those screens use
+		REWARD_CHANCE = ITEM_COUPON + 1, REWARD_SKIN, REWARD_BEAUTY_SKILL, REWARD_KICK_BONUS, REWARD_LICENSE, REWARD_ASSASSIN,
+		REWARD_CHANCE_COUPON = ITEM_COUPON,
+		REWARD_NONE = REWARD_COUNT, REWARD_CASH = REWARD_SP, REWARD_WEARY = REWARD_DRINK, REWARD_GOOD = REWARD_PACKAGE,
+		REWARD_TYPE_EXP = REWARD_EXP, REWARD_TYPE_GRADE = REWARD_GRADE, REWARD_TYPE_CHIP = REWARD_COIN, REWARD_TYPE_GP = REWARD_GP,
+		REWARD_TYPE_USE_HEART = REWARD_DRINK, REWARD_TYPE_USE_SP = REWARD_SP, REWARD_TYPE_SKILL = REWARD_SKILL,
+		REWARD_TYPE_FASHION = REWARD_FASHION, REWARD_TYPE_PACKAGE = REWARD_PACKAGE,
+		GRADE = REWARD_GRADE, SP = REWARD_SP, SKILL = REWARD_SKILL, SHOP_ITEM = REWARD_FASHION, HEART = REWARD_DRINK,
+		BUNDLE_DATA = REWARD_PACKAGE, SET_ITEM = REWARD_FASHION,
+		GOODS_CHANGECARD = REWARD_CHANCE, GOODS_EXP = REWARD_EXP, GOODS_REFRESHER = REWARD_DRINK, PROPERTY = REWARD_SP,
+		GOODS = REWARD_ITEM, SEGA_SKILL = REWARD_SKILL, SEGA_MIXGOODS = REWARD_PACKAGE,
+		eREWARD_TYPE_EXP = REWARD_EXP, eREWARD_TYPE_GRADE = REWARD_GRADE, eREWARD_TYPE_CHANCE = REWARD_CHANCE,
+		eREWARD_TYPE_GP = REWARD_GP, eREWARD_TYPE_RUM = REWARD_DRINK, eREWARD_TYPE_CASH = REWARD_SP,
+		eREWARD_TYPE_LICENSE = REWARD_LICENSE, eREWARD_TYPE_ASSASSIN = REWARD_ASSASSIN, eREWARD_TYPE_REWARD_ITEM = REWARD_ITEM,
+		reward_grade = REWARD_GRADE, eREWARD_OK_GOODS = REWARD_PACKAGE,
+		// the division's grade promotion quests
+		GRADE_PROMOTION_CLEAR_GOLF = REWARD_GRADE,
+		// the daily mission rewards: money and a fashion set
+		MONEY = REWARD_COIN, SETID = REWARD_FASHION,
 
 	}
 		public enum eDAYOFWEEK
