@@ -68,7 +68,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // 참가비 체크
         int iNeedFee = Singleton<RoomManager>.Instance.GetNeedFeeClient(LobbyActionMgr.Instance.SelectTournament);
         // Any nonzero fee stops the start and opens the matching shop instead. A world career
-        // stage with a fee type other than SP, PLATINUM or DRINK also stops here without opening a
+        // stage with a fee other than GP, star or heart also stops here without opening a
         // shop.
         if (iNeedFee != 0)
         {
@@ -76,17 +76,17 @@ public partial class CNetwork : Singleton<CNetwork>
 
             if (LobbyActionMgr.Instance.SelectTournament.IsWorldCareer())
             {
-                if (Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.SP)
+                if (Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.FEE_GP)
                 {
                     Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_GP, iNeedFee, false);
                     return;
                 }
-                if (Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.PLATINUM)
+                if (Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.FEE_STAR)
                 {
                     Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_SP, iNeedFee, false);
                     return;
                 }
-                if (Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.DRINK)
+                if (Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.FEE_HEART)
                 {
                     Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_DRINK, iNeedFee, false);
                     return;

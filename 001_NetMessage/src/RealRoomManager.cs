@@ -91,6 +91,22 @@ public class RealRoomManager : RoomManager
         return info;
     }
 
+    /// <summary>
+    /// A spectator's own player, made from its observer record (no abilities or looks of its own).
+    /// </summary>
+    public JOIN_INFO MakeJoinInfo(OBSERVERJOIN_INFO observer)
+    {
+        JOIN_INFO info = new JOIN_INFO();
+        if (observer == null)
+            return info;
+        info.hubUniqueId = observer.hubUniqueId;
+        info.uniqueId = observer.uniqueId;
+        System.Array.Copy(observer.loginId, info.loginId, System.Math.Min(observer.loginId.Length, info.loginId.Length));
+        info.grade = observer.grade;
+        info.level = observer.level;
+        return info;
+    }
+
     public override void Reset()
     {
         base.Reset();
