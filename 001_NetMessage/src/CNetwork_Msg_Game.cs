@@ -649,7 +649,7 @@ public partial class CNetwork : Singleton<CNetwork>
         {
             if (ans.recvHeartCount != 0)
             {
-                UIManager.Instance.OnItemYes(string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2322", true), hubdata.strUserNick), eREWARD_TYPE.BOAST_REWARD, 0, string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2337", false), ans.recvHeartCount), Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2336", true), EHTYPE.EH_NULL);
+                UIManager.Instance.OnItemYes(string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2322", true), hubdata.strUserNick), eREWARD_TYPE.REWARD_DRINK, 0, string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2337", false), ans.recvHeartCount), Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2336", true), EHTYPE.EH_NULL);
             }
             else
             {
