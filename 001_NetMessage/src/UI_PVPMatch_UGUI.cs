@@ -379,7 +379,7 @@ public class UI_PVPMatch_UGUI : UIBase
     /// </summary>
     public void OnGameStart()
     {
-        if (Singleton<PlayShopMgr>.Instance.PrePlayShopState == PlayShopMgr.ePLAYSHOP_STATE.SINGLE_PLAY)
+        if (Singleton<PlayShopMgr>.Instance.PrePlayShopState == PlayShopMgr.ePLAYSHOP_STATE.SINGLE)
         {
             Tournament curTournament = Singleton<DivisionManager>.Instance.GetTournament(Singleton<PlayShopMgr>.Instance.PreTournamentIndex);
             Singleton<CNetwork>.Instance.GAME_REQ_SINGLE_GAME_START(Singleton<PlayShopMgr>.Instance.PreTournamentIndex, LobbyActionMgr.Instance.SelectRoundIndex);
