@@ -1,20 +1,13 @@
 /// <summary>
-/// The mode the player last picked on the mode board, kept before the mode's entry runs so the
-/// career and select-game screens can tell which mode they were opened for.
+/// The game mode the player last chose on a mode button; the help shown on the mode's screens
+/// (career help, mode tips) is picked from it.
 /// </summary>
 public static class CareerHelper
 {
-    public static GameModeInfo.eGAME_MODE_INFO CurrentMode = GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_COUNT;
+    public static GameModeInfo.eGAME_MODE_INFO Mode = GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CAREER;
 
-    public static void Set(GameModeInfo.eGAME_MODE_INFO eMode)
+    public static void Set(GameModeInfo.eGAME_MODE_INFO mode)
     {
-        CurrentMode = eMode;
-    }
-
-    public static bool IsWorldCareer()
-    {
-        return CurrentMode == GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CAREER
-            && LobbyActionMgr.Instance.SelectTournament != null
-            && LobbyActionMgr.Instance.SelectTournament.IsWorldCareer();
+        Mode = mode;
     }
 }

@@ -1,17 +1,17 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Compares tournament game types by value (dictionaries keyed by gs.Tournament.GAME_TYPE).
+/// Compares room kinds by value, so a dictionary keyed by them needs no boxing.
 /// </summary>
 public class GAME_TYPEComparer : IEqualityComparer<gs.Tournament.GAME_TYPE>
 {
-	public bool Equals(gs.Tournament.GAME_TYPE a, gs.Tournament.GAME_TYPE b)
+	public bool Equals(gs.Tournament.GAME_TYPE x, gs.Tournament.GAME_TYPE y)
 	{
-		return (int)a == (int)b;
+		return x == y;
 	}
 
-	public int GetHashCode(gs.Tournament.GAME_TYPE a)
+	public int GetHashCode(gs.Tournament.GAME_TYPE obj)
 	{
-		return (int)a;
+		return (int)obj;
 	}
 }

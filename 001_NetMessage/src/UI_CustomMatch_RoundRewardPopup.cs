@@ -1,36 +1,34 @@
 using UnityEngine;
-using gs;
+using UnityEngine.UI;
 
 /// <summary>
-/// Reward popup after a custom competition round: the place (or the team's win) and the reward
-/// of the round's scale, which the server pays.
+/// Reward popup after a round of a custom competition: the player's place and, for a team game,
+/// whether the team won; the rewards are the competition's for that place.
 /// </summary>
-public class UI_CustomMatch_RoundRewardPopup : UIBase
+public class UI_CustomMatch_RoundRewardPopup : UIAutoLinkBase
 {
-    public UIText m_txtRank;
-    public UIText m_txtReward;
+	public Text m_TextTitle;
+	public Text m_TextRank;
+	public Text m_TextResult;
 
-    public int m_iTournamentID;
-    public CUSTOMCONPETITION_SCALE m_eScale;
-    public int m_iRank;
-    public bool m_bWin;
+	private int m_nTournamentId;
+	private gs.CUSTOMCONPETITION_SCALE m_eScale;
 
-    public void Init(int iTournamentID, string strTitle, CUSTOMCONPETITION_SCALE eScale, int iRank, bool bWin)
-    {
-        m_iTournamentID = iTournamentID;
-        m_eScale = eScale;
-        m_iRank = iRank;
-        m_bWin = bWin;
+	public void Init(int tournamentId, string title, gs.CUSTOMCONPETITION_SCALE scale, int rank, bool win)
+	{
+		m_nTournamentId = tournamentId;
+		m_eScale = scale;
 
-        if (m_txtRank != null)
-            m_txtRank.text = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), iRank);
+		if (m_TextTitle != null)
+			m_TextTitle.text = title;
+		if (m_TextRank != null)
+			m_TextRank.text = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), rank);
+		if (m_TextResult != null)
+			m_TextResult.text = Singleton<LocalizedMgr>.Instance.GetLocalText(win ? "strkey_WIN" : "strkey_LOSE");
+	}
 
-        if (m_txtReward != null)
-            m_txtReward.text = Singleton<LocalizedMgr>.Instance.GetLocalText(bWin ? "CustomMatch_Win" : "CustomMatch_Lose");
-    }
-
-    public void OnClose()
-    {
-        UIManager.Instance.Pop(false);
-    }
+	public void OnClose()
+	{
+		UIManager.Instance.Pop(false);
+	}
 }

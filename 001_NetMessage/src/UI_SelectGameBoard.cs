@@ -18,8 +18,6 @@ public class UI_SelectGameBoard : GuiControl
     /// </summary>
     private Tournament mTournament = null; // 게임 보드에 표시될 Tournament
 
-    private UI_SelectGameBoardDescScrollY mBoardDesc;
-
     private TexInfo mLockTexInfo;
     private TexInfo mLockBGTexInfo;
 

@@ -812,6 +812,16 @@ namespace gs
 		// the chance coin, which is no inventory kind
 		EQUIP = ITEM_TYPE_GOLFBAG, OBJECT = ITEM_TYPE_CLUBCOVER, EQUIP_GLOVE = ITEM_TYPE_GOLFBAG, EQUIP_BALL = ITEM_TYPE_CLUBCOVER,
 		ITEM_TYPE_COIN = ITEM_TYPE_MAX + 1, COIN = ITEM_TYPE_COIN,
+		// the shops' and results' names: no kind, golf balls are bags and scratch items covers (the chance
+		// result sells them from those inventories), a set sold as goods is no inventory kind
+		NONE = -1, GOLF_BALL = ITEM_TYPE_GOLFBAG, SCRATCH = ITEM_TYPE_CLUBCOVER, GEM = ITEM_TYPE_GOLFBAG, ITEM_PLACECARD = ITEM_TYPE_GOLFBAG,
+		CHARACTER = ITEM_TYPE_CLUBCOVER, NORMAL = ITEM_TYPE_USE, EIT_CLUB5W = ITEM_TYPE_USE, ITEM_TYPE_PC = ITEM_TYPE_ETC,
+		RESOURCE = ITEM_TYPE_CLUB, PET = ITEM_TYPE_GOLFBAG, POWERUP = ITEM_TYPE_CLUBCOVER, FASHIONSET = ITEM_TYPE_MAX + 2,
+		eITEM_BOOST = ITEM_TYPE_CLUB, eITEM_FASHION_SKIN = FASHIONSET, eITEM_PET = ITEM_TYPE_GOLFBAG, eITEM_PET_FOOD = ITEM_TYPE_USE,
+		// the compose restore's full-inventory box: the club inventory, else the use-item one
+		GOLFWARE_BEGIN = ITEM_TYPE_CLUB, GOLFWARE_END = ITEM_TYPE_USE,
+		// the item tooltip's gear kinds (they show a grade and abilities): bags, clubs, covers
+		ET_EQUIP = ITEM_TYPE_GOLFBAG, ET_CLUBSET = ITEM_TYPE_CLUB, ET_CHARACTER = ITEM_TYPE_CLUBCOVER,
 
 	}
 
@@ -856,6 +866,8 @@ namespace gs
 		// 판매하지 않는경우. 버튼도 활성화되지않는다
 
 		PRICE_TYPE_NOSALE = PRICE_TYPE_MAX,
+		// the package shop's names: goods priced in GP, link packages priced in gold bars (cash)
+		GM_ITEM = PRICE_TYPE_GAMEMONEY, GOLDBAR = PRICE_TYPE_CASH,
 
 		// spellings parts of the client use: game money is GP, cash is SP (star)
 		GP = PRICE_TYPE_GAMEMONEY, PRICE_GP = PRICE_TYPE_GAMEMONEY, PRICE_TYPE_GP = PRICE_TYPE_GAMEMONEY, TYPE_GP = PRICE_TYPE_GAMEMONEY,
@@ -901,6 +913,8 @@ namespace gs
 		// the friend game's reward table (CMatchingScript): free cash is SP, goods are a package
 		REWARD_TYPE_FCASH = REWARD_SP, REWARD_TYPE_FCOIN = REWARD_COIN, REWARD_TYPE_FDRINK = REWARD_DRINK, REWARD_TYPE_FGP = REWARD_GP,
 		REWARD_TYPE_ITEM = REWARD_ITEM, REWARD_TYPE_GOODS = REWARD_PACKAGE,
+		// the shops' names: a package of goods, an item, and the notice balloon's free reward (a kind of its own)
+		GOODS_PACKAGE = REWARD_PACKAGE, EREWARD_TYPE_ITEM = REWARD_ITEM, RETURN_BALLON = REWARD_ASSASSIN + 1,
 		eTPYE_CASH = REWARD_SP,
 		eTPYE_GP = REWARD_GP,
 		eTPYE_ITEM = REWARD_ITEM,
@@ -938,6 +952,8 @@ namespace gs
 		reward_grade = REWARD_GRADE, eREWARD_OK_GOODS = REWARD_PACKAGE,
 		// the division's grade promotion quests
 		GRADE_PROMOTION_CLEAR_GOLF = REWARD_GRADE,
+		// the daily mission rewards: money and a fashion set
+		MONEY = REWARD_COIN, SETID = REWARD_FASHION,
 
 	}
 		public enum eDAYOFWEEK
