@@ -1438,6 +1438,35 @@ public static class CPlayerManager
 		CUtil.Instance.CreateMessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_402", false), ConstEHeader.EHTYPE.EHTYPE_GAMEEXIT_CONFIRM, null);
 	}
 
+	/// <summary>
+	/// The friends-invite match: a room of the friends-invite division's tournament (the course,
+	/// tee and hole count the window chose go to the room's tournament), which the friends then join.
+	/// </summary>
+	public static void EnterFriendInviteMatch(bool bTournament, int nCourseIdx, int nTeeType, int nHoleCount)
+	{
+		int level = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level;
+		int grade = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade;
+		Singleton<GameModeInfoManager>.Instance.ClickMode(GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_FRIENDSINVITE);
+		for (Division divisionItem = Singleton<DivisionManager>.Instance.GetFirstDivision(gs.Tournament.MAINMODE_TYPE.MAINMODE_FRIENDSINVITE); divisionItem != null; divisionItem = Singleton<DivisionManager>.Instance.GetNextDivision())
+		{
+			if (!divisionItem.m_bActive || JoinCondition.eConditionError.eConditionError_NONE != divisionItem.m_JoinCondition.IsEnable(level, (NetMessage.eCHAR_GRADE)grade))
+				continue;
+			Tournament pkTourament = divisionItem.GetSuitableTournament(level, grade);
+			if (null == pkTourament)
+				continue;
+			LobbyActionMgr.Instance.mLastPlayGameMode = 5;
+			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_FRIENDSINVITE;
+			LobbyActionMgr.Instance.SelectGameIndex = pkTourament.ID;
+			LobbyActionMgr.Instance.SelectTournament = pkTourament;
+			LobbyActionMgr.Instance.DivisionID = divisionItem.ID;
+			LobbyActionMgr.Instance.SaveSelectData();
+			CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_ROOM;
+			Singleton<CNetwork>.Instance.GAME_REQ_ROOM_CREATE(pkTourament.ID, bTournament ? 1 : 0, nCourseIdx, nTeeType * 100 + nHoleCount);
+			return;
+		}
+		CUtil.Instance.CreateMessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_402", false), ConstEHeader.EHTYPE.EHTYPE_GAMEEXIT_CONFIRM, null);
+	}
+
 	public static void EnterPVPTournamentMatch()
 	{
 		bool SendProtocol = false;

@@ -53,29 +53,4 @@ public class FriendRewardInfo : Singleton<FriendRewardInfo>
     {
         return m_setTimeTournament.Contains(nTournamentID);
     }
-
-    private System.Collections.Generic.Dictionary<int, FriendRewardGroup> m_dicGroup = new System.Collections.Generic.Dictionary<int, FriendRewardGroup>();
-
-    /// <summary>
-    /// The reward group of a game mode (its room size); a group of FriendRewardGroup's defaults
-    /// when the mode has none.
-    /// </summary>
-    public FriendRewardGroup GetFriendRewardGroup(int iGameMode)
-    {
-        FriendRewardGroup kGroup;
-        if (!m_dicGroup.TryGetValue(iGameMode, out kGroup))
-        {
-            kGroup = new FriendRewardGroup();
-            m_dicGroup.Add(iGameMode, kGroup);
-        }
-        return kGroup;
-    }
-}
-
-/// <summary>
-/// A friend-reward group: how many players its rooms take.
-/// </summary>
-public class FriendRewardGroup
-{
-    public int m_nMaxRoomPlayerCount = 4;
 }

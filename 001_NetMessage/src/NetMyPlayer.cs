@@ -49,12 +49,6 @@ public class NetMyPlayer : NetPlayerBase
         set { m_PvPInfo.beforeRank = value; }
     }
 
-    // The ladder points of a PvP result (the join info carries them into the next room).
-    public void SetLadderPoint(int iLadderPoint)
-    {
-        m_JoinInfo.ladderPoint = iLadderPoint;
-    }
-
     public override void ResetWinningStreakCount()
     {
         m_PvPInfo.currentWinningStreak = 0;

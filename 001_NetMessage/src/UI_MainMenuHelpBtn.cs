@@ -16,20 +16,3 @@ public class UI_MainMenuHelpBtn : Gui2ImgBtn
         new UI_HelpBG();
     }
 }
-
-/// <summary>
-/// Help button of the mode board's event banner: the play rules (the help has no page of its own for the event modes).
-/// </summary>
-public class UI_MainMenuEventHelpBtn : UI_MainMenuHelpBtn
-{
-    public UI_MainMenuEventHelpBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
-        : base(parent, alignOpt, marginx, marginy)
-    {
-    }
-
-    public override void ClickAction()
-    {
-        Singleton<HelpManager>.Instance.CurrHelpBtn = HelpStruct.HELP_BTN_INDEX.eHELP_BTN_INDEX_PLAYRULE;
-        base.ClickAction();
-    }
-}
