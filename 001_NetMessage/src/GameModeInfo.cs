@@ -64,7 +64,7 @@ public class GameModeInfo
             int.TryParse(kElement.GetAttribute("Min_Level"), out m_minLevel);
             string strGrade = kElement.GetAttribute("Min_Grade");
             if (!string.IsNullOrEmpty(strGrade) && strGrade.ToUpper() != "NONE")
-                m_minGrade = Constants.GetStrToGrade(strGrade);
+                XMLUtil.StringToEnum<eCHAR_GRADE>("CHAR_" + strGrade.ToUpper(), ref m_minGrade);
             m_strSubActive = kElement.GetAttribute("Sub_Active_Text_KEY");
             m_bHeartEvent = XMLUtil.ParseBool(kElement.GetAttribute("Heart_Event"));
 
