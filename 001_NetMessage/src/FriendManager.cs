@@ -27,6 +27,8 @@ public class FriendManager : Singleton<FriendManager>
 	protected Dictionary<long, FriendData> _dicPresentFriends = new Dictionary<long, FriendData>();
 
 	protected Dictionary<long, FriendData> _dicRecommendFriends = new Dictionary<long, FriendData>();
+	// a recommended friend arrived that the recommend tab has not shown yet (the lobby's add-friend mark)
+	public bool NewRecommend = false;
 
 	protected Dictionary<long, FriendData> _dicRecvFriends = new Dictionary<long, FriendData>();
 
@@ -567,6 +569,7 @@ public class FriendManager : Singleton<FriendManager>
 			break;
 		case eFriendState.RECOMMEND:
 			this._rightBoader = new UI_FriendRightRecommend(this.uiControl, TextureMgr.AlignOPT.CENTER_TOP, 90f, 87f, 73);
+			NewRecommend = false;
 			break;
 		case eFriendState.RECV:
 			this._rightBoader = new UI_FriendRightRecv(this.uiControl, TextureMgr.AlignOPT.CENTER_TOP, 90f, 87f, 73);
@@ -605,6 +608,7 @@ public class FriendManager : Singleton<FriendManager>
 			if (!this._dicRecommendFriends.ContainsKey(friendData.uid))
 			{
 				this._dicRecommendFriends.Add(friendData.uid, friendData);
+				NewRecommend = true;
 			}
 			else
 			{
