@@ -42,6 +42,14 @@ public class ActionType
     private List<aniActionType> mActionList = new List<aniActionType>();
 
     /// <summary>
+    /// Named easing types: the normal speed is linear.
+    /// </summary>
+    public enum eACTION_TYPE
+    {
+        eTYPE_NORMAL_SPEED_LIST = 0,
+    }
+
+    /// <summary>
     /// The order of these Add calls defines the type numbers: linear is 0, spring is 1, easeInQuad
     /// is 2, and so on up to blink at 30. Inserting or reordering entries changes the meaning of
     /// every stored number.
@@ -112,6 +120,11 @@ public class ActionType
     public aniActionType ActionFunc(int typenumber)
     {
         return mActionList[typenumber];
+    }
+
+    public aniActionType ActionFunc(eACTION_TYPE type)
+    {
+        return ActionFunc((int)type);
     }
 
     private static ActionType instance = null;
