@@ -63,7 +63,7 @@ public class MainShopInfo
 }
 
 
-public class MainShopManager : Singleton<MainShopManager>
+public partial class MainShopManager : Singleton<MainShopManager>
 {
     private List<MainShopInfo> m_listMainShopInfo = new List<MainShopInfo>();
 
@@ -103,11 +103,4 @@ public class MainShopManager : Singleton<MainShopManager>
         return 0;
     }
 
-
-    /// <summary>The item the goods of a main shop id sells (0 when there are no such goods).</summary>
-    public int GetMainShopItemID(int shopID)
-    {
-        GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods(shopID);
-        return goods != null ? goods.m_iItemID : 0;
-    }
 }

@@ -17,7 +17,8 @@ public class PlayShopMgr : Singleton<PlayShopMgr>
 	public enum ePLAYSHOP_STATE
 	{
 		SINGLE = 0,
-		MULTI = 1
+		MULTI = 1,
+		SINGLE_PLAY = SINGLE
 	}
 
 	public enum ePLAYSHOP_ITEM

@@ -822,6 +822,8 @@ namespace gs
 		GOLFWARE_BEGIN = ITEM_TYPE_CLUB, GOLFWARE_END = ITEM_TYPE_USE,
 		// the item tooltip's gear kinds (they show a grade and abilities): bags, clubs, covers
 		ET_EQUIP = ITEM_TYPE_GOLFBAG, ET_CLUBSET = ITEM_TYPE_CLUB, ET_CHARACTER = ITEM_TYPE_CLUBCOVER,
+		// the achievement reward's period item goes to the club inventory; an emblem shows stats like gear
+		PERIODICAL = ITEM_TYPE_CLUB, EMBLEM = ITEM_TYPE_CLUBCOVER,
 
 	}
 
