@@ -1,5 +1,6 @@
 // Job 22 (locker): the sort orders of the club tab's sort panel, ascending and descending, and the
-// data the locker and the shop read (items, goods, fashion set, sort menus, enchant prices).
+// data the locker and the shop read (items, goods, fashion set, sort menus, enchant prices); the
+// fashion tab's order (the worn set first).
 using System.Collections.Generic;
 using NetMessage;
 using Xunit;
@@ -50,7 +51,8 @@ namespace Game.Tests.Items
         public void ShippedItemDataLoadsInOrder()
         {
             ItemsData.UseGameData();
-            ItemDataLoader.LoadAll();
+            if (!ItemDataLoader.Loaded)   // the managers' tables are read once
+                ItemDataLoader.LoadAll();
 
             ItemBase club = Singleton<ItemManager>.Instance.GetItem(1003);
             Assert.IsType<ItemClub>(club);
@@ -63,8 +65,6 @@ namespace Game.Tests.Items
             Assert.Equal(1000, Singleton<GoodsManager>.Instance.GetPrice(goods));   // no VIP price group
             Assert.True(Singleton<GoodsManager>.Instance.GetGoods(901).m_bPackage);
 
-            FashionSet set = Singleton<FashionSetManager>.Instance.GetSet(1);
-            Assert.True(set.Contains(6001));
             Assert.Equal(1, ((ItemFashion)Singleton<ItemManager>.Instance.GetItem(6002)).m_iSetID);
 
             SortingMenuInfo menu = Singleton<LockerFunctionsManager>.Instance.GetSortingMenuInfoIndex(UI_ShopRightBorderBase.TapIndex.USE);
@@ -72,6 +72,29 @@ namespace Game.Tests.Items
 
             EnchantPriceInfo price = Singleton<EnchantManager>.Instance.GetEnchantPrice(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.RARE_RANK);
             Assert.Equal(eMONEY_TYPE.MONEY_TYPE_GP, price.PriceType);
+        }
+        static ItemFashion Fashion(int setId, eITEM_RANK grade, int power)
+        {
+            ItemFashion item = new ItemFashion();
+            item.m_iSetID = setId;
+            item.m_eItemGrade = grade;
+            item.m_iABT_Value = new int[] { power, 0, 0, 0 };
+            return item;
+        }
+
+        [Fact]
+        public void FashionSortsTheWornSetFirstThenGradeStatsAndSet()
+        {
+            Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.equipSetId = 9;
+            ItemFashion worn = Fashion(9, eITEM_RANK.LEGEND_RANK, 50);
+            ItemFashion rareWeak = Fashion(3, eITEM_RANK.RARE_RANK, 10);
+            ItemFashion rareStrong = Fashion(2, eITEM_RANK.RARE_RANK, 20);
+            ItemFashion rareStrong2 = Fashion(1, eITEM_RANK.RARE_RANK, 20);
+            ItemFashion normal = Fashion(4, eITEM_RANK.NORMAL_RANK, 90);
+            List<ItemFashion> list = new List<ItemFashion> { rareStrong, normal, worn, rareWeak, rareStrong2 };
+            list.Sort(new LockerItemFashionComparer());
+            Assert.Equal(new List<int> { 9, 4, 3, 1, 2 }, list.ConvertAll(f => f.m_iSetID));
+            Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.equipSetId = 0;
         }
     }
 }

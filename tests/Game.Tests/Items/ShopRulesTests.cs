@@ -1,6 +1,8 @@
 // Jobs 27 and 28 (main shop, limited and package goods): the main shop's goods by level range, the
-// world-limited goods' stock check and the link package order by sell level.
+// world-limited goods' stock check, the link package order by sell level and the weighted pick of a
+// recommended package.
 using System.Collections.Generic;
+using System.Reflection;
 using Xunit;
 
 namespace Game.Tests.Items
@@ -51,6 +53,32 @@ namespace Game.Tests.Items
             }
             list.Sort(new PackageExpansionLinkDataCompare());
             Assert.Equal(new byte[] { 1, 2, 3 }, list.ConvertAll(d => d.m_btSellLevel).ToArray());
+        }
+        static RecommendSet Recommend(int index, int percent)
+        {
+            return new RecommendSet(ItemsData.Element("<Recommand_Info Active=\"TRUE\" Index=\"" + index + "\" Package_Index=\"1\" Priority=\"1\" Priority_Percent=\""
+                + percent + "\" Level_Min=\"1\" Level_Max=\"99\" Grade_Min=\"0\" Grade_Max=\"99\" Repeat_Time=\"NONE\"/>"));
+        }
+
+        [Fact]
+        public void RecommendationPickIsWeightedAndTheFirstTakesTheZeroRoll()
+        {
+            MethodInfo pick = typeof(PackageMananger).GetMethod("OverlapCheck", BindingFlags.NonPublic | BindingFlags.Instance);
+            PackageMananger mgr = Singleton<PackageMananger>.Instance;
+            List<RecommendSet> tier = new List<RecommendSet> { Recommend(1, 30), Recommend(2, 70) };
+
+            UnityEngine.Random.InitState(7);
+            int first = 0;
+            for (int i = 0; i < 10100; i++)
+                if (((RecommendSet)pick.Invoke(mgr, new object[] { tier, 100 })).mIndex == 1)
+                    first++;
+            // Rolls 0..100: the first takes 0..30 (31 of 101), one more than its weight.
+            Assert.InRange(first, 2900, 3300);
+
+            // All weights zero: the roll is 0 and the first is picked; an empty tier picks nothing.
+            List<RecommendSet> zero = new List<RecommendSet> { Recommend(3, 0), Recommend(4, 0) };
+            Assert.Equal(3, ((RecommendSet)pick.Invoke(mgr, new object[] { zero, 0 })).mIndex);
+            Assert.Null(pick.Invoke(mgr, new object[] { new List<RecommendSet>(), 0 }));
         }
     }
 }

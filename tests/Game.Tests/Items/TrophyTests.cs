@@ -50,5 +50,39 @@ namespace Game.Tests.Items
             Assert.True(shop.IsAble(3));
             Assert.False(shop.IsAble(1));
         }
+        static global::NetMessage.DBTIMESTAMP Stamp(System.DateTime t)
+        {
+            global::NetMessage.DBTIMESTAMP s = new global::NetMessage.DBTIMESTAMP();
+            s.year = (ushort)t.Year; s.month = (ushort)t.Month; s.day = (ushort)t.Day;
+            s.hour = (ushort)t.Hour; s.minute = (ushort)t.Minute; s.second = (ushort)t.Second;
+            return s;
+        }
+
+        [Fact]
+        public void PayoutsAccumulatePerWholeWaitUpToTheCap()
+        {
+            ItemsData.UseScript("test_trophy", "<db><Trophy_Reward_Set>"
+                + "<Trophy_Reward_Info nTrophyID=\"7\" Name_Key=\"T\" Type=\"Repeat\" Waiting_Time=\"60\" Max_Accumulate=\"3\" Reward_Count1=\"5\" Getable=\"TRUE\"/>"
+                + "</Trophy_Reward_Set></db>");
+            Singleton<TimeManager>.Instance.SetStartTime();
+            Assert.True(Singleton<TrophyMgr>.Instance.Parse("GAMEDATA/test_trophy"));
+            System.DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
+
+            global::NetMessage.TROPHY_INFO info = new global::NetMessage.TROPHY_INFO();
+            info.trophyId = 7;
+            info.trophyCount = 1;
+            info.recvRewardTime = Stamp(now.AddMinutes(-150));
+            TrophyBase trophy = new TrophyBase(info);
+            Assert.Equal(2, trophy.CountAccumulate());          // 150 minutes of 60-minute waits
+            Assert.Equal(10, trophy.CountRewardTotal());        // 2 x Reward_Count1
+            Assert.InRange(trophy.GetRemainTime(3).TotalMinutes, 29, 31);
+
+            info.recvRewardTime = Stamp(now.AddMinutes(-600));
+            Assert.Equal(3, trophy.CountAccumulate());          // capped by Max_Accumulate
+            Assert.True(trophy.IsCompleted());
+
+            info.trophyCount = 0;
+            Assert.Equal(0, trophy.CountAccumulate());          // not owned
+        }
     }
 }

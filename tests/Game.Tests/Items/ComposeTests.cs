@@ -1,0 +1,49 @@
+// Job 24 (compose): the success rate of a compose by the material's kind, grade, money and enchant
+// level, its price and option grade rates, and each option's grade, read from the shipped
+// GAMEDATA/ComposeScript; the mix rate of an unknown kind.
+using NetMessage;
+using Xunit;
+
+namespace Game.Tests.Items
+{
+    [Collection("Items")]
+    public class ComposeTests
+    {
+        [Fact]
+        public void RateAndPriceAreLookedUpByKindGradeMoneyAndEnchant()
+        {
+            ItemsData.UseGameData();
+            EnchantManager em = new EnchantManager();
+
+            // STAR rows are paid with cash, GP rows with GP (PERI); the enchant level is part of the key.
+            Assert.Equal(0.65f, em.GetComposeRate(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.MONEY_TYPE_CASH, 1).mRate);
+            Assert.Equal(0.3f, em.GetComposeRate(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.MONEY_TYPE_PERI, 0).mRate);
+            Assert.Null(em.GetComposeRate(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.MONEY_TYPE_PERI, 9));
+
+            ComposePrice price = em.GetComposePrice(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.MONEY_TYPE_PERI);
+            Assert.Equal(1000, price.mCostValue);
+            Assert.Equal(0.5f, price.mGradeRate[(EnchantManager.eComposeOptionGrade)1]);
+            Assert.Equal(0.02f, price.mGradeRate[(EnchantManager.eComposeOptionGrade)5]);
+            Assert.Equal(10, em.GetComposePrice(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.MONEY_TYPE_CASH).mCostValue);
+        }
+
+        [Fact]
+        public void OptionGradeIsTheRowsAndZeroWithoutARow()
+        {
+            ItemsData.UseGameData();
+            EnchantManager em = new EnchantManager();
+            Assert.Equal(2, em.GetComposeGrade(eITEM_TYPE.ITEM_TYPE_CLUB, 2));
+            Assert.Equal(0, em.GetComposeGrade(eITEM_TYPE.ITEM_TYPE_CLUB, 999));
+            Assert.Equal(string.Empty, em.GetComposeTitleKey(eITEM_TYPE.ITEM_TYPE_CLUB, 999));
+        }
+
+        [Fact]
+        public void TheGradedMixRateOfAnUnknownKindIsZero()
+        {
+            ItemsData.UseGameData();
+            MixItemMgr mix = new MixItemMgr();
+            mix.mIsClubMix2 = 3;   // neither club (0), bag (1) nor cover (2)
+            Assert.Equal(0, mix.GetMixRate(0, false));
+        }
+    }
+}
