@@ -518,7 +518,7 @@ public class UI_LobbyWorldRankBtn : UI_LobbyBaseBtn
                 else
                 {
                     playertype = CreateChar2Mgr.Instance.GetCharacterTypeFromArray(mJoinInfo.charType);
-                    basebody = player.MakeBaseBody();
+                    basebody = Array.ConvertAll(player.MakeBaseBody(), x => (int)x);
                     equippedfashionmeshs = player.MakeEquipFashionIndex();
                     equippedfashiontextures = player.MakeEquipFashionTextureIndex();
                     equippedclubtype = player.MakeEquipClubIndex();

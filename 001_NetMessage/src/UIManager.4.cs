@@ -66,6 +66,14 @@ public partial class UIManager
         return dailyBonus;
     }
 
+    public UI_BoostMain CreateBoostPopup(gs.BOOST_TAP tap)
+    {
+        UI_BoostMain p = Push<UI_BoostMain>("Boost/BoostMain", false, false);
+        if (p != null)
+            p.SetTab(tap);
+        return p;
+    }
+
     /// <summary>
     /// The bubble is a child of parent at the world position pos (local with bLocalPos).
     /// </summary>

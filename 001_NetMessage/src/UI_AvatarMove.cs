@@ -80,7 +80,7 @@ public class UI_AvatarMove : UIBase, IBeginDragHandler, IDragHandler, IEndDragHa
         // is the body view and the drag distance values are swapped.
         if (CUtil.Instance.IsIPad())
         {
-            if (Singleton<MainMenuCamMgr>.Instance.CurCamType == MainMenuCamMgr.eCamType.CAM_MAIN)
+            if (Singleton<MainMenuCamMgr>.Instance.CurCamType == MainMenuCamMgr.eCamPos.CAMPOS_MAIN)
             {
                 Singleton<MainMenuCamMgr>.Instance.SetCamPos(MainMenuCamMgr.eCamPos.CAMPOS_HEAD);
                 CameraManager.Instance.m_fDragMoveDist = CameraManager.Instance.maxMoveDist;
@@ -93,7 +93,7 @@ public class UI_AvatarMove : UIBase, IBeginDragHandler, IDragHandler, IEndDragHa
         }
         else
         {
-            if (Singleton<MainMenuCamMgr>.Instance.CurCamType == MainMenuCamMgr.eCamType.CAM_MAIN)
+            if (Singleton<MainMenuCamMgr>.Instance.CurCamType == MainMenuCamMgr.eCamPos.CAMPOS_MAIN)
             {
                 Singleton<MainMenuCamMgr>.Instance.SetCamPos(MainMenuCamMgr.eCamPos.CAMPOS_BODY);
                 CameraManager.Instance.m_fDragMoveDist = 0;

@@ -14,7 +14,7 @@ public class UI_Lobby : GuiControl
       new UI_PVP_PinSlot(this, TextureMgr.AlignOPT.LEFT_TOP, 0.0f, 133f);
       new UI_PVP_BallSlot(this, TextureMgr.AlignOPT.LEFT_TOP, 0.0f, 236f);
     }
-    new UI_LobbyBottomBase(this);
+    new UI_LobbyBottom(this);
     new UI_LobbyRightBorder(this, TextureMgr.AlignOPT.CENTER_TOP, 224f, 87f, 47);
     new UI_LobbyMenuTop(this);
     // The emotion background is created only in multi-game rooms, and only when emotion data

@@ -81,6 +81,8 @@ namespace gs
 
 		public static Color YellowGreen = new Color(0.6f, 0.8f, 0.2f, 1f);
 
+		public static Color Mellon = new Color(0.6f, 0.9f, 0.4f, 1f);
+
 
 		/// <summary>
 		/// nItemRank must be 0 to 4, or the array lookup throws IndexOutOfRangeException.

@@ -8,7 +8,7 @@ namespace NetMessage
     public class NOTICE_INFO
     {
         public int notiIndex;
-        public byte system;
+        public bool system;
         public byte repeat;
         public DBTIMESTAMP s_notiDate;
         public DBTIMESTAMP e_notiDate;
@@ -25,7 +25,7 @@ namespace NetMessage
         public void ParseByteStream(ref byte[] stream, ref int pos)
         {
             CONVERT_DATA.StreamToInt(ref stream, ref pos, ref notiIndex);
-            CONVERT_DATA.StreamToByte(ref stream, ref pos, ref system);
+            CONVERT_DATA.StreamToBool(ref stream, ref pos, ref system);
             CONVERT_DATA.StreamToByte(ref stream, ref pos, ref repeat);
             s_notiDate.ParseByteStream(ref stream, ref pos);
             e_notiDate.ParseByteStream(ref stream, ref pos);
@@ -35,7 +35,7 @@ namespace NetMessage
         public void MakeByteStream(ref byte[] stream, ref int pos)
         {
             CONVERT_DATA.IntToStream(ref stream, ref pos, notiIndex);
-            CONVERT_DATA.ByteToStream(ref stream, ref pos, system);
+            CONVERT_DATA.BoolToStream(ref stream, ref pos, system);
             CONVERT_DATA.ByteToStream(ref stream, ref pos, repeat);
             s_notiDate.MakeByteStream(ref stream, ref pos);
             e_notiDate.MakeByteStream(ref stream, ref pos);

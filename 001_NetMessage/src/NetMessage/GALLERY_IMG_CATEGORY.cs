@@ -1,0 +1,15 @@
+namespace NetMessage
+{
+	/// <summary>
+	/// Kinds of congratulation sent to a friend: the friend benefit ids 1 to 6.
+	/// </summary>
+	public enum GALLERY_IMG_CATEGORY
+	{
+		GALLERY_IMG_CATEGORY_CONGRATULATE1 = 1,
+		GALLERY_IMG_CATEGORY_CONGRATULATE2 = 2,
+		GALLERY_IMG_CATEGORY_CONGRATULATE3 = 3,
+		GALLERY_IMG_CATEGORY_CONGRATULATE4 = 4,
+		GALLERY_IMG_CATEGORY_CONGRATULATE5 = 5,
+		GALLERY_IMG_CATEGORY_CONGRATULATE6 = 6,
+	}
+}
