@@ -115,7 +115,7 @@ public class UI_GameMode_UGUI : UIBase
 
     public override bool OnBackButton()
     {
-        CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_MVOE_MAIN, string.Empty);
+        CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN, string.Empty);
         return base.OnBackButton();
     }
 }
