@@ -30,11 +30,21 @@ public class ArchiveManager : Singleton<ArchiveManager>
 
 	public Dictionary<int, ArchiveData> ClearArchiveInfos { get { return m_dicClearArchive; } }
 
-	public ArchiveManager()
+	private bool m_bLoaded = false;
+
+	// The script is read on first use, not in the constructor: each achievement looks its counter up
+	// through ArchiveManager.Instance while it is read, and the instance exists only once built.
+	private void Load()
 	{
+		if (m_bLoaded)
+			return;
+		m_bLoaded = true;
 		Parse("GAMEDATA/AchieveScript");
 		LoadLocal();
 	}
+
+	private Dictionary<int, ArchiveType> CountDatas { get { Load(); return m_dicCountData; } }
+	private Dictionary<int, ArchiveData> ArchiveDatas { get { Load(); return m_dicArchiveData; } }
 
 	public bool Parse(string strFile)
 	{
@@ -65,14 +75,14 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	public ArchiveType GetCountData(int nCountIndex)
 	{
 		ArchiveType kType;
-		m_dicCountData.TryGetValue(nCountIndex, out kType);
+		CountDatas.TryGetValue(nCountIndex, out kType);
 		return kType;
 	}
 
 	public ArchiveData GetArchiveData(int nDataIndex)
 	{
 		ArchiveData kData;
-		m_dicArchiveData.TryGetValue(nDataIndex, out kData);
+		ArchiveDatas.TryGetValue(nDataIndex, out kData);
 		return kData;
 	}
 
@@ -84,7 +94,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	public void CheckProgressByType(ArchiveStruct.eArchiveType eType, float fValue = 0f, bool bLocalSave = true, bool bDrawMsg = true)
 	{
 		m_bChangData = false;
-		foreach (ArchiveType kType in m_dicCountData.Values)
+		foreach (ArchiveType kType in CountDatas.Values)
 		{
 			if (kType.m_eType == eType)
 				kType.CheckProgress(fValue);
@@ -144,7 +154,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 		CheckProgressByType(ArchiveStruct.eArchiveType.eDivision, 0f, false, false);
 		CheckProgressByType(ArchiveStruct.eArchiveType.eFreeroundStar, 0f, false, false);
 
-		foreach (ArchiveType kType in m_dicCountData.Values)
+		foreach (ArchiveType kType in CountDatas.Values)
 			kType.InitValue();
 		SaveLocal();
 	}
@@ -184,7 +194,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	/// </summary>
 	public void CheckClear(ArchiveStruct.eArchiveType eType)
 	{
-		foreach (ArchiveData kData in m_dicArchiveData.Values)
+		foreach (ArchiveData kData in ArchiveDatas.Values)
 		{
 			if (kData.m_pCountInfo == null || kData.m_pCountInfo.m_eType != eType)
 				continue;
@@ -223,7 +233,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	public void SetNewMark()
 	{
 		m_nNewMark = 0;
-		foreach (ArchiveData kData in m_dicArchiveData.Values)
+		foreach (ArchiveData kData in ArchiveDatas.Values)
 		{
 			if (kData.m_bClear && !kData.IsGainItem())
 				m_nNewMark++;
@@ -250,7 +260,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	public gs.MultiSortedDictionary<int, ArchiveData> GetArchiveList(bool bComplete)
 	{
 		gs.MultiSortedDictionary<int, ArchiveData> kList = new gs.MultiSortedDictionary<int, ArchiveData>();
-		foreach (ArchiveData kData in m_dicArchiveData.Values)
+		foreach (ArchiveData kData in ArchiveDatas.Values)
 		{
 			kData.CheckClear();
 			eRecvRewardState eState = GetArchiveCurrentState(kData);
@@ -294,7 +304,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 		if (completedList == null)
 			return;
 		System.Array.Copy(completedList, m_CompletedList, Mathf.Min(completedList.Length, m_CompletedList.Length));
-		foreach (ArchiveData kData in m_dicArchiveData.Values)
+		foreach (ArchiveData kData in ArchiveDatas.Values)
 		{
 			if (kData.CheckClear())
 				m_dicClearArchive[kData.m_nDataIndex] = kData;
@@ -310,7 +320,7 @@ public class ArchiveManager : Singleton<ArchiveManager>
 	public void SaveLocal()
 	{
 		StringBuilder kBuilder = new StringBuilder();
-		foreach (KeyValuePair<int, ArchiveType> kPair in m_dicCountData)
+		foreach (KeyValuePair<int, ArchiveType> kPair in CountDatas)
 		{
 			if (kBuilder.Length > 0)
 				kBuilder.Append(',');

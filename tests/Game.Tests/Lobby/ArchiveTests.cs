@@ -32,7 +32,7 @@ namespace Game.Tests.Lobby
         public void TheShippedAchievementsFindTheirCounters()
         {
             LobbyData.UseGameData();
-            ArchiveManager mgr = new ArchiveManager();
+            ArchiveManager mgr = Singleton<ArchiveManager>.Instance;
             Assert.NotNull(mgr.GetCountData(1));
             ArchiveData data = mgr.GetArchiveData(2);
             Assert.NotNull(data);

@@ -6,9 +6,9 @@ namespace Game.Tests.Lobby
     [Collection("Lobby")]
     public class DailyMissionTests
     {
-        static NetMessage.MISSION_INFO Info(byte recvReward, int progress)
+        static global::NetMessage.MISSION_INFO Info(byte recvReward, int progress)
         {
-            NetMessage.MISSION_INFO info = new NetMessage.MISSION_INFO();
+            global::NetMessage.MISSION_INFO info = new global::NetMessage.MISSION_INFO();
             info.recvReward = recvReward;
             info.progressVal = progress;
             return info;

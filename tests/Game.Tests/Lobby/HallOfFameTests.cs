@@ -14,8 +14,8 @@ namespace Game.Tests.Lobby
             HallOfFameManager mgr = new HallOfFameManager();
             Assert.True(mgr.IsAcitveHallOfFameMenu());
             Assert.True(mgr.IsAcitveHallOfRecordButton());
-            Assert.NotNull(mgr.GetRecordStringData(NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN));
-            Assert.True(mgr.IsGetRecordStringUnit(NetMessage.eHOLE_OF_RECORD.HOLE_OF_RECORD_MAX_DISTANCE));
+            Assert.NotNull(mgr.GetRecordStringData(global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN));
+            Assert.True(mgr.IsGetRecordStringUnit(global::NetMessage.eHOLE_OF_RECORD.HOLE_OF_RECORD_MAX_DISTANCE));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Game.Tests.Lobby
             OptionManager mgr = new OptionManager();
             mgr.m_kCurOption.m_bBGM = false;
             mgr.m_kCurOption.m_fSEVolume = 0.25f;
-            mgr.m_kCurOption.m_eLocale = NetMessage.eLANGUAGE_CODE.LOCALE_ENG;
+            mgr.m_kCurOption.m_eLocale = global::NetMessage.eLANGUAGE_CODE.LOCALE_ENG;
             mgr.m_kCurOption.m_bShotGuide = false;
             mgr.Save();
 
@@ -22,7 +22,7 @@ namespace Game.Tests.Lobby
             Assert.Equal(0.25f, again.m_kCurOption.m_fSEVolume);
             Assert.False(again.m_kCurOption.m_bShotGuide);
             Assert.True(again.m_kCurOption.m_bEffectSound);
-            Assert.Equal(NetMessage.eLANGUAGE_CODE.LOCALE_ENG, again.GetCurrentLocale());
+            Assert.Equal(global::NetMessage.eLANGUAGE_CODE.LOCALE_ENG, again.GetCurrentLocale());
         }
     }
 }

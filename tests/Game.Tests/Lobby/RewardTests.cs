@@ -33,7 +33,7 @@ namespace Game.Tests.Lobby
             LevelPackageItem paid = mgr.GetLevelPackageItemList(1, LevelPackageItem.eGiveType.INAPP)[0];
             Assert.Equal(eRecvRewardState.NotRecvReward, mgr.GetRecvRewardState(paid));
 
-            NetMessage.LEVEL_REWARD_INFO received = new NetMessage.LEVEL_REWARD_INFO();
+            global::NetMessage.LEVEL_REWARD_INFO received = new global::NetMessage.LEVEL_REWARD_INFO();
             received.rewardType = mgr.GetLevelPackageKey(1, LevelPackageItem.eGiveType.FREE);
             received.recvReward = 1;
             mgr.SetLevelReward(received);

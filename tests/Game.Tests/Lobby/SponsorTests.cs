@@ -21,7 +21,7 @@ namespace Game.Tests.Lobby
             byte[] grades = { 1, 3, 4 };
             for (int i = 0; i < grades.Length; i++)
             {
-                NetMessage.SPONSOR2_LIST entry = new NetMessage.SPONSOR2_LIST();
+                global::NetMessage.SPONSOR2_LIST entry = new global::NetMessage.SPONSOR2_LIST();
                 entry.grade = grades[i];
                 mgr.mSponsorList.Add(i, entry);
             }
