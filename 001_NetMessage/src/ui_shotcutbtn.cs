@@ -27,7 +27,7 @@ public class UI_ShotCutBtn : Gui2ImgBtn
 		
 		// Offsets are in base units multiplied by SCALE so the layout follows the screen scale.
 		TextureMgr.Instance.DrawInfo(mIconInfo, mRect.x + 30*TextureMgr.Instance.SCALE, mRect.y + mRect.height*0.5f, TextureMgr.AlignOPT.LEFT_MID);
-		TextureMgr.Instance.DrawFont("font55", mRect.x + 115*TextureMgr.Instance.SCALE, mRect.y + mRect.height*0.45f, mTitle, Color.black, TextureMgr.AlignOPT.LEFT_MID, 0f, 0.7f);
+		TextureMgr.Instance.DrawFont("font55", mRect.x + 115*TextureMgr.Instance.SCALE, mRect.y + mRect.height*0.45f, mTitle, Color.black, TextureMgr.AlignOPT.LEFT_MID, 0, 0.7f);
 		TextureMgr.Instance.DrawFont("font30", mRect.x + 120*TextureMgr.Instance.SCALE, mRect.y + mRect.height*0.65f, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_203", false), new Color(0,0,0,0.5f), TextureMgr.AlignOPT.LEFT_MID, 0, 0.8f);
 	}
 	
