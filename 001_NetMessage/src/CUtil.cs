@@ -2724,14 +2724,14 @@ public class CUtil
     /// Color fontColor = new Color();
     /// fontColor = CUtil.Instance.Get255Color(46, 45, 43);
     /// </summary>
-    /// <param name="r255"></param>
-    /// <param name="g255"></param>
-    /// <param name="b255"></param>
-    /// <param name="a255"></param>
+    /// <param name="_r"></param>
+    /// <param name="_g"></param>
+    /// <param name="_b"></param>
+    /// <param name="_a"></param>
     /// <returns></returns>
-    public Color Get255Color(float r255, float g255, float b255, float a255 = 255.0f)
+    public Color Get255Color(float _r, float _g, float _b, float _a = 255.0f)
     {
-        Color color = new Color(r255 / 255.0f, g255 / 255.0f, b255 / 255.0f, a255 / 255.0f);
+        Color color = new Color(_r / 255.0f, _g / 255.0f, _b / 255.0f, _a / 255.0f);
         return color;
     }
 
