@@ -10,14 +10,24 @@ namespace Game.Tests.Start
     [Collection("Start")]
     public class StartRulesTests
     {
-        // A data folder holding one GAMEDATA script; Resources.Load reads from it.
+        // A data folder holding one GAMEDATA script; Resources.Load reads from it, then from the
+        // program's shipped data (the notice also reads the event balloon script).
         static string DataFolder(string name, string xml)
         {
             string dir = Path.Combine(Path.GetTempPath(), "start-rules-" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "GAMEDATA"));
             File.WriteAllText(Path.Combine(dir, "GAMEDATA", name + ".xml"), xml);
-            PlayerLoop.Init(new[] { dir }, null, null);
+            PlayerLoop.Init(new[] { dir, ShippedData() }, null, null);
             return dir;
+        }
+
+        // 001_NetMessage/Resources of the checkout the tests run from.
+        static string ShippedData()
+        {
+            string dir = System.AppContext.BaseDirectory;
+            while (dir != null && !Directory.Exists(Path.Combine(dir, "001_NetMessage", "Resources")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            return Path.Combine(dir, "001_NetMessage", "Resources");
         }
 
         [Fact]
@@ -93,7 +103,7 @@ namespace Game.Tests.Start
             Assert.Equal("SceneLoading", mgr.CurrentScene.ToString());
             Assert.False(mgr.IsNextSceneMainGame());
             mgr.LoadSceneNextLoading();
-            Assert.Equal("MainMenu", mgr.CurrentScene.SceneResourceName);
+            Assert.Equal("SceneMainMenu", mgr.CurrentScene.ToString());
             Assert.False(mgr.IsSceneMainGame());
 
             Assert.Equal(new[] {
