@@ -12,8 +12,8 @@ namespace Game.Tests.Social
         public void ChatLineAndEmoticonReachTheirViews()
         {
             ChatManager chat = Singleton<ChatManager>.Instance;
-            chat.AddMessage("user", "hello", ChatManager.eCHAT_MSG_TYPE.MSG_NOTICE, NetMessage.eCHAT_TYPE.CHAT_TYPE_ROOM);
-            Assert.Equal("hello", chat.GetLastMsg(NetMessage.eCHAT_TYPE.CHAT_TYPE_ROOM).msg);
+            chat.AddMessage("user", "hello", ChatManager.eCHAT_MSG_TYPE.MSG_NOTICE, global::NetMessage.eCHAT_TYPE.CHAT_TYPE_ROOM);
+            Assert.Equal("hello", chat.GetLastMsg(global::NetMessage.eCHAT_TYPE.CHAT_TYPE_ROOM).msg);
 
             SocialCollection.DataFolder("EmotionScript", "<db><Emotion_Set><Emotion_Info Index=\"3\" Image=\"emo_3\" Sound=\"snd_3\"/></Emotion_Set>"
                 + "<Emotion_Pos_Set><Emotion_Pos_Info State=\"eMULTI_LOBBY\" PosX=\"0\" PosY=\"0\" Emotions=\"3\"/></Emotion_Pos_Set></db>");
