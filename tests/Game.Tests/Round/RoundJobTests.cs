@@ -45,8 +45,8 @@ namespace Game.Tests.Round
             return d;
         }
 
-        // Job 9: practice on course 0 from tee 1. The hole is built from its data, and holing
-        // out earns the stars of the shots against its par; the practice progress keeps the best.
+        // Job 9: practice on course 0 from tee 1. The hole is built from its data (the cup in
+        // the green), and holing out earns the stars of the shots against its par; the practice progress keeps the best.
         [Fact]
         public void PracticeRoundBuildsTheHoleAndRatesTheHoleOut()
         {
@@ -62,7 +62,9 @@ namespace Game.Tests.Round
             {
                 terrain.InitHole(hole, 0, 0, 1, 1);
                 Assert.Equal(gs.TERRAINTYPE.TT_TGREEN, terrain.GetTerrainType(terrain.GetTShotPos(1)));
-                Assert.Equal(gs.TERRAINTYPE.TT_GREEN, terrain.GetTerrainType(terrain.GetHoleCupPos()));
+                Vector3 cup = terrain.GetHoleCupPos();
+                Assert.Equal(gs.TERRAINTYPE.TT_HOLE, terrain.GetTerrainType(cup));
+                Assert.Equal(gs.TERRAINTYPE.TT_GREEN, terrain.GetTerrainType(cup + new Vector3(1f, 0f, 0f)));
                 practice.SetStarInfo(0, 1, hole - 1, shots[hole - 1], terrain.GetParNumber());
                 Assert.Equal(stars[hole - 1], practice.GetStarInfo(0, 1)[hole - 1]);
             }
