@@ -12,7 +12,7 @@ public class GuiOneShotAni_Enchant : GuiOneShotAni
     /// </summary>
     protected FuncAfterOneShotAni mFuncAfterAniOrg = null;
 
-    public GuiOneShotAni_Enchant(GuiControl parent, string aniName, Vector2 aniPos, FuncAfterOneShotAni funcAfterAni)
+    public GuiOneShotAni_Enchant(GuiControl parent, string aniName, Vector2 aniPos, FuncAfterOneShotAni funcAfterAni = null)
         : base(parent, aniName, aniPos, funcAfterAni, false, 0, true)
     {
         mFuncAfterAniOrg = funcAfterAni;

@@ -202,6 +202,26 @@ public class CUtilPlugin
         return result;
     }
 
+	/// <summary>
+	/// Fills the texture with the colour; without a texture a 2x2 one is made.
+	/// </summary>
+	public void SetTexColor(ref Texture2D aTex, Color aColor)
+	{
+		if (aTex == null)
+		{
+			aTex = MakeTex(2, 2, aColor);
+			return;
+		}
+
+		Color[] pix = new Color[aTex.width * aTex.height];
+		for (int i = 0; i < pix.Length; i++)
+		{
+			pix[i] = aColor;
+		}
+		aTex.SetPixels(pix);
+		aTex.Apply();
+	}
+
 	public void SetGUIStyle(ref GUIStyle aGUIStyle, TextAnchor aTextAnchor, Font aFont, Color aFontColor, Color aBoxColor, int aFontSize, bool aBold, bool aItalic)
 	{
 		if(aGUIStyle != null)
