@@ -14,7 +14,8 @@ namespace Game.Tests.Externals
 
         static GameObject ms_Hub2;
 
-        // A device that never signed in, with the "Hub2" object HUB2 answers on.
+        // A device that never signed in, with the "Hub2" object HUB2 answers on and the cameras of the scene the
+        // sign-in runs in (HUB2 turns them off and on around the hub's screens).
         static void NewDevice()
         {
             PlayerLoop.Init(null, null, null);
@@ -24,6 +25,14 @@ namespace Game.Tests.Externals
             {
                 ms_Hub2 = new GameObject("Hub2");
                 ms_Hub2.AddComponent(ByName.Type("HUB2"));
+            }
+            if (GameObject.Find("UICamera") == null)
+                new GameObject("UICamera").AddComponent<Camera>();
+            if (GameObject.Find("Main Camera") == null)
+            {
+                GameObject mainCamera = new GameObject("Main Camera");
+                mainCamera.tag = "MainCamera";
+                mainCamera.AddComponent<Camera>();
             }
             ByName.Set(ByName.Type("Singleton`1").MakeGenericType(ByName.Type("LoginData")), "mInstance", null);
             Assert.True((bool)ByName.Call(ByName.Type("HUB2"), "Init"));
