@@ -29,6 +29,7 @@ public class SceneMainMenu : SceneBase
 
         Singleton<LoginProcManager>.Instance.Destory();
         ShowLobby();
+        LobbyUIEvent.OnEnterLobby();
 
         int reserveEvent = ReserveEvent;
         ReserveEvent = 0;
@@ -134,6 +135,12 @@ public class SceneMainMenu : SceneBase
         else if (EventHeader == EHTYPE.EH_LOGIN_EXIT_YES || EventHeader == EHTYPE.FORCE_DISCONNECT)
         {
             CEngine.Instance.Logout(true);
+        }
+        else
+        {
+            // The lobby's screens take their own events.
+            return LobbyUIEvent.OnUIEvent(EventHeader, args) || UI_Locker2.OnUIEvent(EventHeader, args)
+                || UI_GolfShopShop.OnUIEvent(EventHeader, args) || ChanceMgr2.OnUIEvent(EventHeader, args);
         }
         return true;
     }
