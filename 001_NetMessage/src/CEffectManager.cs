@@ -88,10 +88,10 @@ public class CEffectManager : Singleton<CEffectManager> {
 
 	GameObject m_sInGameEffectRoot = null;
 	/// <summary>
-	/// One slot per gs.INGAMEEFFECT value; the 25 here and in every loop must match the name table
-	/// length.
+	/// One slot per gs.INGAMEEFFECT value; the loops fill the 25 of the name table, and the effects
+	/// past it stay empty.
 	/// </summary>
-	CInGameEffect[] m_sInGameEffect = new CInGameEffect[25];
+	CInGameEffect[] m_sInGameEffect = new CInGameEffect[(int)gs.INGAMEEFFECT.IGE_COUNT];
 
 	public CEffectManager() {
 	}

@@ -303,10 +303,10 @@ public class CGauge : MonoBehaviour
         // calculation of contol zone
         float refclubdist = player.GetClubDist();
 
-        int str = player.GetPlayerStat(eABILITY_TYPE.Str);
+        int str = player.GetPlayerStat(eABILITY_TYPE.ABT_POWER);
         int cp = player.GetPlayerStat(eABILITY_TYPE.Control);
 
-        int stamina = player.GetPlayerStat(eABILITY_TYPE.St);
+        int stamina = player.GetPlayerStat(eABILITY_TYPE.ABT_SPIRIT);
 
         float niceshot = CShotScript.Instance.m_CShotSetData.m_fNiceGoodShot * 2 * 0.01f;
 
@@ -410,10 +410,10 @@ public class CGauge : MonoBehaviour
 		CPlayer player = CPlayerManager.CurPlayerInstance();
 
 		gs.CLUBTYPE clubtype = player.GetClubType();
-		int str = player.GetPlayerStat(eABILITY_TYPE.Str);
+		int str = player.GetPlayerStat(eABILITY_TYPE.ABT_POWER);
 		int impact = player.GetPlayerStat(eABILITY_TYPE.Impact);
 
-		int stamina = player.GetPlayerStat( NetMessage.eABILITY_TYPE.St );
+		int stamina = player.GetPlayerStat( NetMessage.eABILITY_TYPE.ABT_SPIRIT );
 
 		// percent
 		int deltaimpact = CUtilPlugin.Instance.GetMinMaxRestriction(impact - str, -50, 30);

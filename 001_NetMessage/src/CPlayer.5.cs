@@ -1020,7 +1020,7 @@ public partial class CPlayer : CPlayerBase
 
 	private float GetClubPhysicalDist(gs.CLUBTYPE clubtype)
 	{
-		if (clubtype == gs.CLUBTYPE.CT_1W)
+		if (clubtype == gs.CLUBTYPE.CT_COUNT)
 		{
 			return 0;
 		}
@@ -1050,7 +1050,7 @@ public partial class CPlayer : CPlayerBase
 
 	private float GetMaxClubPhysicalDist(gs.CLUBTYPE clubtype)
 	{
-		if (clubtype == gs.CLUBTYPE.CT_1W)
+		if (clubtype == gs.CLUBTYPE.CT_COUNT)
 		{
 			return 0;
 		}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The in-round screen (old GUI): hole information, the swing gauge and shot button, shot and
+/// The in-round screen (old GUI): hole information, the swing gauge and shot button, the
 /// height information, skill and item buttons, notices and the players' name cards at the top
 /// right. While the gauge runs over a captured background only the gauge is drawn live.
 /// </summary>
@@ -30,7 +30,6 @@ public class UI_InGameMain : GuiControl
 
 	public UI_HoleCurrentInfo m_pHoleCurrentInfo;
 	public UI_BarGauge m_pBarGauge;
-	public UI_ShotInfo m_pShotInfo;
 	public UI_HeightInfo m_pHeightInfo;
 	public UI_ZoomButton m_pZoomButton;
 	public UI_InGameNotice m_pNotice;
@@ -55,7 +54,6 @@ public class UI_InGameMain : GuiControl
 
 		m_pHoleCurrentInfo = new UI_HoleCurrentInfo(this);
 		m_pHeightInfo = new UI_HeightInfo(this);
-		m_pShotInfo = new UI_ShotInfo(this);
 		m_pZoomButton = new UI_ZoomButton(this);
 		m_pInfoBall3D = new UI_InfoBall3D(this);
 		m_pWindInfo = new UI_WindInfo(this);
