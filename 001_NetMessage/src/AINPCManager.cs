@@ -7,10 +7,11 @@ public class AINPCManager : Singleton<AINPCManager>
 {
 	private Dictionary<int, NetAIPlayer> m_dicNPC = new Dictionary<int, NetAIPlayer>();
 
-	// The NPCs are read when the manager is first used.
+	// The NPCs and the time patterns they play by are read when the manager is first used.
 	public AINPCManager()
 	{
 		Parse("GAMEDATA/AIPlayerScript");
+		Singleton<NpcShotPaternManager>.Instance.Parse("GAMEDATA/AIPlayerScript");
 	}
 
 	public bool Parse(string strFile)

@@ -389,13 +389,13 @@ public partial class CPlayer : CPlayerBase
             {
                 // This depends on the declared order of PLAYERSTATE: every state below SWING
                 // counts as "shot not started yet", so the golfer is put back at the ball and the
-                // state restarts at IN. Reordering the enum changes which branch runs.
+                // state restarts at INIT. Reordering the enum changes which branch runs.
                 if (m_ePlayerState < gs.PLAYERSTATE.PS_REPLAYSWING)
                 {
                     Singleton<LogManager>.Instance.Log("1. before receving shot start, set position");
                     SetPosition(m_sBallSourcePosition);
                     Reset();
-                    SetState((state)gs.PLAYERSTATE.PS_AIM);
+                    SetState((state)gs.PLAYERSTATE.PS_INIT);
                 }
                 else
                 {

@@ -436,15 +436,16 @@ public class CTerrain
 
     #region Wind
     /// <summary>
-    /// Wind of the given speed (m/s), blowing toward the given angle (degrees, 0 = +z); a
-    /// mulligan sets back the speed and angle kept from m_fCurWindSpeed/m_fCurWindAngle.
+    /// Wind of the given speed (m/s), blowing toward the given angle (degrees, 0 = +z): the
+    /// physics takes the speed and the unit direction apart; a mulligan sets back the speed and
+    /// angle kept from m_fCurWindSpeed/m_fCurWindAngle.
     /// </summary>
     public void SetWind(int windPower, int windAngle)
     {
         m_fCurWindSpeed = windPower;
         m_fCurWindAngle = windAngle;
         float rad = windAngle * CConst.D2R;
-        m_sCurWindDirection = new Vector3(Mathf.Sin(rad), 0f, Mathf.Cos(rad)) * m_fCurWindSpeed;
+        m_sCurWindDirection = new Vector3(Mathf.Sin(rad), 0f, Mathf.Cos(rad));
     }
     #endregion
 

@@ -659,17 +659,23 @@ public class RoomManager
             HoleLoadInfo.startHoleIndex = (RoomInfo == null) ? (byte)1 : RoomInfo.startHoleIndex;
             HoleLoadInfo.holeArrayIndex = 0;
             HoleLoadInfo.holeArrayIndex = (byte)GetHoleArrayIndex();
-            HoleLoadInfo.envWindPower = (short)UnityEngine.Random.Range(0, 9);    // m/s
-            HoleLoadInfo.envWindDirection = (short)UnityEngine.Random.Range(0, 360);
-            // The cup (1-based) is one of the hole's cups in the course data, when it has them.
-            int minCup = 1, maxCup = 1;
+            // The wind (m/s, degrees) and the cup (1-based) are drawn from the hole's ranges in
+            // the course data, when it has them.
+            int minCup = 1, maxCup = 1, minWind = 0, maxWind = 0, minAngle = 0, maxAngle = 359;
             CCourseDataEntity course = CEngine.Instance.m_CourseData;
             int hole = CEngine.Instance.m_nHoleNumber;
             if (course != null && hole >= 1 && hole <= course.m_CHoleData.Length && course.m_CHoleData[hole - 1] != null)
             {
-                minCup = course.m_CHoleData[hole - 1].m_nMinHolecup;
-                maxCup = Math.Max(minCup, course.m_CHoleData[hole - 1].m_nMaxHolecup);
+                CHoleDataEntity data = course.m_CHoleData[hole - 1];
+                minCup = data.m_nMinHolecup;
+                maxCup = Math.Max(minCup, data.m_nMaxHolecup);
+                minWind = data.m_nMinWindVelocity;
+                maxWind = Math.Max(minWind, data.m_nMaxWindVelocity);
+                minAngle = data.m_nMinWindAngle;
+                maxAngle = Math.Max(minAngle, data.m_nMaxWindAngle);
             }
+            HoleLoadInfo.envWindPower = (short)UnityEngine.Random.Range(minWind, maxWind + 1);
+            HoleLoadInfo.envWindDirection = (short)UnityEngine.Random.Range(minAngle, maxAngle + 1);
             HoleLoadInfo.envHolecupIndex = (byte)UnityEngine.Random.Range(minCup, maxCup + 1);
         }
 
