@@ -167,17 +167,17 @@ namespace Game.Tests.Items
         {
             ToLobby();
 
-            // Job 22: the lobby's locker button.
+            // The lobby's buttons raise their events (UI_TopMenu.OnLocker, OnShop...), which the lobby scene
+            // hands to the screens' OnUIEvent.
+            // Job 22: the locker button's event.
             Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv"));
             Frames(10);
             Assert.NotNull(UI_Locker2.Instance);
-            Console.WriteLine(PlayerLoop.FrameText());
 
             // Job 27: the lobby's shop button, then a use item of the shop bought.
             Assert.True(UI_GolfShopShop.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv"));
             Frames(10);
             Assert.NotNull(UI_GolfShopShop.Instance);
-            Console.WriteLine(PlayerLoop.FrameText());
 
             // The stand-in's answer holds the balance it leaves (0) and no item: the handler takes the money.
             GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods(401);
