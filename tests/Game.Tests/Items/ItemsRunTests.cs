@@ -179,6 +179,11 @@ namespace Game.Tests.Items
             Frames(10);
             Assert.NotNull(UI_GolfShopShop.Instance);
 
+            // The level-up shop's offer of level 5 (its goods from the shop).
+            new UI_LevelUpShopBG(Singleton<LevelUpShopManager>.Instance.GetLevelUpShopData(5));
+            Frames(5);
+            Assert.NotNull(Singleton<LevelUpShopManager>.Instance.mLevelUpShop);
+
             // The stand-in's answer holds the balance it leaves (0) and no item: the handler takes the money.
             GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods(401);
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.gpMoney = 100000;

@@ -1,6 +1,6 @@
 // Jobs 27 and 28 (main shop, limited and package goods): the main shop's goods by level range, the
-// world-limited goods' stock check, the link package order by sell level and the weighted pick of a
-// recommended package.
+// world-limited goods' stock check, the link package order by sell level, the weighted pick of a
+// recommended package and the level-up shop's offer of a level from the shipped LevelUpShopScript.
 using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
@@ -79,6 +79,21 @@ namespace Game.Tests.Items
             List<RecommendSet> zero = new List<RecommendSet> { Recommend(3, 0), Recommend(4, 0) };
             Assert.Equal(3, ((RecommendSet)pick.Invoke(mgr, new object[] { zero, 0 })).mIndex);
             Assert.Null(pick.Invoke(mgr, new object[] { new List<RecommendSet>(), 0 }));
+        }
+        [Fact]
+        public void LevelUpShopOffersTheLevelsRowOfThisStore()
+        {
+            ItemsData.UseGameData();
+            LevelUpShopManager shop = Singleton<LevelUpShopManager>.Instance;   // the pid lookup reads the singleton
+            shop.Parse("GAMEDATA/LevelUpShopScript");
+
+            LevelUpShopData five = shop.GetLevelUpShopData(5);
+            Assert.Equal("levelup_pack_5", five.mProductId);   // the other store's row of level 5 is not read
+            Assert.Equal(401, five.mShopId_1);
+            Assert.False(five.IsImage());
+            Assert.True(shop.GetLevelUpShopData(10).IsImage());
+            Assert.Null(shop.GetLevelUpShopData(6));
+            Assert.Equal(21103, shop.GetShopIdFromPid("levelup_pack_10"));
         }
     }
 }
