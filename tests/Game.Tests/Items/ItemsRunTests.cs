@@ -123,32 +123,6 @@ namespace Game.Tests.Items
         }
     }
 
-    /// <summary>
-    /// Skipped while ArchiveManager reads its data in its constructor: ArchiveData.Parse asks for
-    /// ArchiveManager.Instance, which is not set until the constructor returns, so the first answer
-    /// handler that counts an achievement would recurse without end.
-    /// </summary>
-    public sealed class ItemsRunFactAttribute : FactAttribute
-    {
-        public ItemsRunFactAttribute()
-        {
-            ConstructorInfo ctor = typeof(ArchiveManager).GetConstructor(Type.EmptyTypes);
-            MethodInfo parse = typeof(ArchiveManager).GetMethod("Parse", new[] { typeof(string) });
-            if (ctor == null || parse == null)
-                return;
-            byte[] il = ctor.GetMethodBody().GetILAsByteArray();
-            byte[] token = BitConverter.GetBytes(parse.MetadataToken);
-            for (int i = 0; i + 4 < il.Length; i++)
-            {
-                if ((il[i] == 0x28 || il[i] == 0x6F) && il[i + 1] == token[0] && il[i + 2] == token[1] && il[i + 3] == token[2] && il[i + 4] == token[3])
-                {
-                    Skip = "ArchiveManager's constructor parses its data, and ArchiveData.Parse asks for ArchiveManager.Instance: the handlers' achievement counts would recurse without end";
-                    return;
-                }
-            }
-        }
-    }
-
     [Collection("Start")]
     public class ItemsRunTests : IClassFixture<ItemsLobby>
     {
@@ -162,7 +136,7 @@ namespace Game.Tests.Items
             Assert.True(ItemsLobby.InLobby(), "the lobby was not reached: " + (CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene != null ? CSceneMgr.Instance.CurrentScene.ToString() : "no scene"));
         }
 
-        [ItemsRunFact]
+        [Fact]
         public void LockerAndShopRunFromTheLobby()
         {
             ToLobby();
@@ -219,7 +193,7 @@ namespace Game.Tests.Items
             return inven.GetClubItem(0);
         }
 
-        [ItemsRunFact]
+        [Fact]
         public void WorkshopRunsOnTheLockersItem()
         {
             ToLobby();
@@ -274,7 +248,7 @@ namespace Game.Tests.Items
             WaitFor(() => Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star == 0, "no combine answer");
         }
 
-        [ItemsRunFact]
+        [Fact]
         public void ChanceShopRunsFromTheLobby()
         {
             ToLobby();
@@ -292,7 +266,7 @@ namespace Game.Tests.Items
             WaitFor(() => data.m_ChanceResult != null, "no draw answer");
         }
 
-        [ItemsRunFact]
+        [Fact]
         public void PackageTrophyAndInAppRunFromTheLobby()
         {
             ToLobby();
