@@ -347,9 +347,25 @@ public class ItemSkillLevelMgr : Singleton<ItemSkillLevelMgr>
 		mBonusType = bonusType;
 		mState = STATE.PROGRESS;
 
+		// The answer's record goes into the inventory entry as the entry's own kind (the locker reads
+		// a club's record as a CLUBITEM, a bag's as a GOLFBAGITEM).
 		InvenEquipmentItem target = mItem as InvenEquipmentItem;
 		if (target != null && item != null)
-			target.m_EquipInven = item;
+		{
+			InvenManager inven = Singleton<InvenManager>.Instance;
+			switch (target.m_ItemType)
+			{
+				case eITEM_TYPE.ITEM_TYPE_CLUB:
+					inven.SetClubItem(target.m_shInvenIndex, new CLUBITEM(item));
+					break;
+				case eITEM_TYPE.ITEM_TYPE_GOLFBAG:
+					inven.SetGolfBagItem(target.m_shInvenIndex, new GOLFBAGITEM(item));
+					break;
+				case eITEM_TYPE.ITEM_TYPE_CORVER:
+					inven.SetCoverItem(target.m_shInvenIndex, new CORVERITEM(item));
+					break;
+			}
+		}
 
 		if (mPanelControl != null)
 			mPanelControl.StartSkillUp();

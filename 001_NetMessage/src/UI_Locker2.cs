@@ -41,6 +41,20 @@ public class UI_Locker2 : GuiControl
         return new UI_Locker2(GuiManager.Instance.Canvas);
     }
 
+    /// <summary>
+    /// The lobby's skill button: the enchant screen on its item skill level-up board, with no item
+    /// chosen yet (the locker's item skill button opens it on the selected item).
+    /// </summary>
+    public static UI_EnchantItem OpenItemSkill()
+    {
+        GuiManager.Instance.Canvas.DestroyAll();
+        CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_SKILLSHOP;
+        UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
+        Singleton<EnchantManager>.Instance.CurrentTap = UI_EnchantLeftTabMenu.TapType.ITEMSKILLUP;
+        Singleton<EnchantManager>.Instance.MainItem = null;
+        return new UI_EnchantItem(GuiManager.Instance.Canvas);
+    }
+
     /// <summary>The item border at the left of the locker (also when it is opened again).</summary>
     public static UI_LockerLeftBorder CreateLeftBorder(GuiControl parent)
     {
@@ -122,8 +136,8 @@ public class UI_Locker2 : GuiControl
     }
 
     /// <summary>
-    /// The lobby scene hands the locker's events here (SceneMainMenu.onUIEvent); true when the
-    /// event was the locker's.
+    /// The lobby scene hands the locker's events here (SceneMainMenu.onUIEvent), and the skill
+    /// button's; true when the event was one of them.
     /// </summary>
     public static bool OnUIEvent(ConstEHeader.EHTYPE eventHeader, string args)
     {
@@ -131,6 +145,9 @@ public class UI_Locker2 : GuiControl
         {
             case ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER:
                 Open();
+                return true;
+            case ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL:
+                OpenItemSkill();
                 return true;
             case ConstEHeader.EHTYPE.EH_LOCKSHOP_BOTTOM_SELL_BTN:
                 LockerActions.SellSelected();

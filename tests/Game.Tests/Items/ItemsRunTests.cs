@@ -246,6 +246,18 @@ namespace Game.Tests.Items
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star = 50;
             mgr.SendCombine();
             WaitFor(() => Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star == 0, "no combine answer");
+
+            // Job 26: the lobby's skill button opens the item skill level-up board; a club spent on the
+            // other one's skills (the answer names the material it took: the club in slot 0).
+            OwnClubs();
+            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL, "aaavvv"));
+            Frames(5);
+            Assert.NotNull(UI_EnchantLeftBoarder.GetBorder<UI_ItemSkillBoard>());
+            mgr.MainItem = Singleton<InvenManager>.Instance.GetClubItem(1);
+            mgr.MaterialItems.Clear();
+            mgr.MaterialItems.Add(Singleton<InvenManager>.Instance.GetClubItem(0));
+            mgr.SendItemSkill();
+            WaitFor(() => Singleton<InvenManager>.Instance.GetClubItem(0) == null, "no item skill answer");
         }
 
         [Fact]
