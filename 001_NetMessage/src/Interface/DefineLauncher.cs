@@ -183,7 +183,7 @@ namespace NetMessage
 	    ABILITY_TYPE_STAMINA = ABT_SPIRIT,
 	    ABT_CHARACTER = 7,
 	    CONTROL = ABT_CONTROL,
-	    COUNT = 8,
+	    COUNT = ABT_MAX,
 	    Control = ABT_CONTROL,
 	    IMPACT = ABT_IMPACT,
 	    Impact = ABT_IMPACT,

@@ -256,8 +256,14 @@ namespace Game.Tests.Items
             mgr.MainItem = Singleton<InvenManager>.Instance.GetClubItem(1);
             mgr.MaterialItems.Clear();
             mgr.MaterialItems.Add(Singleton<InvenManager>.Instance.GetClubItem(0));
+            UI_EnchantLeftBoarder.m_CurrentGui.Refresh();   // as the board's inventory click does
+            Frames(5);
             mgr.SendItemSkill();
             WaitFor(() => Singleton<InvenManager>.Instance.GetClubItem(0) == null, "no item skill answer");
+
+            // The screen goes (the stand-in's empty record is no item to show).
+            GuiManager.Instance.Canvas.DestroyAll();
+            Frames(5);
         }
 
         [Fact]
@@ -276,6 +282,7 @@ namespace Game.Tests.Items
             data.m_ChanceResult = null;
             data.DoChance(ChanceShop.eChanceCost.SP, box);
             WaitFor(() => data.m_ChanceResult != null, "no draw answer");
+            GuiManager.Instance.Canvas.DestroyAll();   // the stand-in's drawn item (id 0) is no item to show
         }
 
         [Fact]
