@@ -35,6 +35,10 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22193,                                             OnGameAnsFeeEnchantRank);                      // sGAME_ANS_FEE_ENCHANT_RANK
         m_dicPacketHandler.Add(22384,                                             OnGameAnsCorverEnchantRank);                   // sGAME_ANS_CORVER_ENCHANT_RANK
         m_dicPacketHandler.Add(22194,                                             OnGameAnsClubEnchantRank);                     // sGAME_ANS_CLUB_ENCHANT_RANK
+        // The enchants with a material item (the *_ENCHANT_RANK_MATERIAL requests) are answered in the form of the rank enchants.
+        m_dicPacketHandler.Add(22376,                                             OnGameAnsFeeEnchantRank);                      // FEE_ENCHANT_RANK_MATERIAL
+        m_dicPacketHandler.Add(22389,                                             OnGameAnsCorverEnchantRank);                   // CORVER_ENCHANT_RANK_MATERIAL
+        m_dicPacketHandler.Add(22377,                                             OnGameAnsClubEnchantRank);                     // CLUB_ENCHANT_RANK_MATERIAL
 
         // CNetwork.11.cs
         m_dicPacketHandler.Add(22475,                                             OnGameAnsGmsNotice);                           // sGAME_ANS_GMS_NOTICE
@@ -270,6 +274,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         // CNetwork_GolfBag.cs
         m_dicPacketHandler.Add(22304,                                             OnGameAnsGolfBagEnchantRank);                  // sGAME_ANS_GOLFBAG_ENCHANT_RANK
+        m_dicPacketHandler.Add(22378,                                             OnGameAnsGolfBagEnchantRank);                  // GOLFBAG_ENCHANT_RANK_MATERIAL
         m_dicPacketHandler.Add(22542,                                             OnGameAnsItemGrowLimitCheck);                  // sGAME_ANS_ITEM_GROW_LIMIT_CHECK
         m_dicPacketHandler.Add(22541,                                             OnGameAnsChanceShopLimitCheck);                // sGAME_ANS_CHANCESHOP_LIMIT_CHECK
         m_dicPacketHandler.Add(22276,                                             OnGameAnsChanceShop);                          // sGAME_ANS_CHANCESHOP
@@ -354,6 +359,18 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_INAPP_DB_INFO,     OnGameAnsInAppDBInfo);                         // sGAME_ANS_INAPP_DB_INFO
         m_dicPacketHandler.Add(22291,                                             OnGameAnsInAppBuyStar);                        // sGAME_ANS_INAPP_BUY_STAR
         m_dicPacketHandler.Add(22292,                                             OnGameAnsInAppBuyCash);                        // sGAME_ANS_INAPP_BUY_CASH
+        m_dicPacketHandler.Add(22131,                                             OnGameAnsUseSell);                             // sGAME_ANS_USE_SELL
+        m_dicPacketHandler.Add(22138,                                             OnGameAnsEtcSell);                             // sGAME_ANS_ETC_SELL
+        m_dicPacketHandler.Add(22129,                                             OnGameAnsGolfBagRelease);                      // sGAME_ANS_GOLFBAG_RELEASE
+        m_dicPacketHandler.Add(22370,                                             OnGameAnsTrophyBuy);                           // sGAME_ANS_TROPHY_BUY
+        m_dicPacketHandler.Add(22367,                                             OnGameAnsInAppLimitInfo);                      // sGAME_ANS_INAPPLIMIT_INFO
+        m_dicPacketHandler.Add(22434,                                             OnGameAnsInAppLimitedPurchasedType);           // sGAME_ANS_INAPP_LIMITED_PURCHASED_TYPE
+        m_dicPacketHandler.Add(22323,                                             OnGameAnsInAppBuyCashGoogle);                  // sGAME_ANS_INAPP_BUY_CASH_GOOGLE
+        m_dicPacketHandler.Add(22324,                                             OnGameAnsInAppBuyCashLebi);                    // sGAME_ANS_INAPP_BUY_CASH_LEBI
+        m_dicPacketHandler.Add(22341,                                             OnGameAnsInAppBuyCashTStoreGetTid);            // sGAME_ANS_INAPP_BUY_CASH_TSTORE_GETTID
+        m_dicPacketHandler.Add(22342,                                             OnGameAnsInAppBuyCashTStore);                  // sGAME_ANS_INAPP_BUY_CASH_TSTORE
+        m_dicPacketHandler.Add(22345,                                             OnGameAnsInAppBuyCashSamsungApps);             // sGAME_ANS_INAPP_BUY_CASH_SAMSUNGAPPS
+        m_dicPacketHandler.Add(22311,                                             OnGameAnsInAppPresentByCash);                  // sGAME_ANS_INAPP_PRESENT_BY_CASH
 
         // CNetwork.Lobby.cs
         m_dicPacketHandler.Add((int)eSERVER_GAME_ANS.GAME_ANS_ACHIEVE_COMPLETE,   OnGameAnsAchieveComplete);                     // sGAME_ANS_ACHIEVE_COMPLETE

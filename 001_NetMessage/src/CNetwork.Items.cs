@@ -288,6 +288,93 @@ public partial class CNetwork : Singleton<CNetwork>
     }
     #endregion
 
+    #region 락커: 사용 / 보관 아이템 판매, 골프백 해제
+    // A use or storage item sold: the count left in its slot (none left takes it out) and the GP after the sale.
+    private void OnGameAnsUseSell(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_USE_SELL ans = new sGAME_ANS_USE_SELL(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.TIME_LIMIT_ITEM_NOT_EXIST, null);
+            return;
+        }
+
+        Singleton<InvenManager>.Instance.SetUseCount(ans.inventoryIndex, ans.itemCount);
+        Singleton<InvenManager>.Instance.Save();
+        Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.gpMoney = ans.gMoney;
+        LockerActions.RefreshLocker();
+        UIManager.Instance.OnReflesh();
+    }
+
+    private void OnGameAnsEtcSell(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_ETC_SELL ans = new sGAME_ANS_ETC_SELL(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.TIME_LIMIT_ITEM_NOT_EXIST, null);
+            return;
+        }
+
+        Singleton<InvenManager>.Instance.SetEtcCount(ans.inventoryIndex, ans.itemCount);
+        Singleton<InvenManager>.Instance.Save();
+        Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.gpMoney = ans.gMoney;
+        LockerActions.RefreshLocker();
+        UIManager.Instance.OnReflesh();
+    }
+
+    // As the club and cover releases: the bag comes off, then an equip waiting for the release is sent.
+    private void OnGameAnsGolfBagRelease(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_GOLFBAG_RELEASE ans = new sGAME_ANS_GOLFBAG_RELEASE(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.TIME_LIMIT_ITEM_NOT_EXIST, null);
+            return;
+        }
+
+        Singleton<InvenManager>.Instance.ReleaseGolfBag();
+        Singleton<InvenManager>.Instance.Save();
+        if (Singleton<InvenManager>.Instance.bEquipTry == true)
+        {
+            Singleton<CNetwork>.Instance.GAME_REQ_GOLFBAG_EQUIP(Singleton<InvenManager>.Instance.sbEquipTryInvenIndex);
+            Singleton<InvenManager>.Instance.bEquipTry = false;
+        }
+        Singleton<PlayShopUIManager>.Instance.RefreshShopItemUIs(UI_PlayShopEquipBase.eEquipBtnType.CLUBBAG);
+        UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
+    #region 트로피 구매
+    // The trophy bought (from the shop or the trophy room, TrophyShopMgr.buyTrophyType): the money left and the trophy's record.
+    private void OnGameAnsTrophyBuy(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_TROPHY_BUY ans = new sGAME_ANS_TROPHY_BUY(OnError);
+        ans.ParseByteStream(ref packet.data);
+        Singleton<TrophyShopMgr>.Instance.buyTrophyShopData = null;
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.REFLESH, null);
+            return;
+        }
+
+        Singleton<RoomManager>.Instance.MyPlayer.SetMoney(ans.money, ans.moneyType, ans.remainPaidMoney);
+        Singleton<TrophyMgr>.Instance.SetTrophy(ans.trophyInfo);
+        if (Singleton<TrophyMgr>.Instance.mTrophyRoom != null)
+            Singleton<TrophyMgr>.Instance.mTrophyRoom.Refresh();
+        UI_TrophyRoomMain trophyMain = UIManager.Instance.GetUIBase<UI_TrophyRoomMain>();
+        if (trophyMain != null)
+            trophyMain.OnReflesh();
+        UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
     #region 인앱
     private void OnGameAnsInAppDBInfo(object o, CPacketWrapper packet)
     {
@@ -323,6 +410,106 @@ public partial class CNetwork : Singleton<CNetwork>
 
         // Bought with stars: the goods come with their gain notices.
         Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star = ans.remainStar;
+        Singleton<InAppManager>.Instance.RefreshUI();
+    }
+
+    // The monthly bundle's limit check: the group bought last decides whether the waiting purchase goes on (BuyCheckedItem).
+    private void OnGameAnsInAppLimitInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPPLIMIT_INFO ans = new sGAME_ANS_INAPPLIMIT_INFO(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            Singleton<InAppManager>.Instance.InitCheckFlag();
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.REFLESH, null);
+            return;
+        }
+
+        Singleton<InAppManager>.Instance.m_iInappLastMonthBuy = ans.lastMonthBuy;
+        Singleton<InAppManager>.Instance.BuyCheckedItem();
+    }
+
+    // Asked as the in-app shop opens: the monthly bundle shows as bought or not (IsInAppMonthBuy).
+    private void OnGameAnsInAppLimitedPurchasedType(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_LIMITED_PURCHASED_TYPE ans = new sGAME_ANS_INAPP_LIMITED_PURCHASED_TYPE(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.REFLESH, null);
+            return;
+        }
+
+        Singleton<InAppManager>.Instance.m_iInappLastMonthBuy = ans.lastMonthBuy;
+        Singleton<InAppManager>.Instance.RefreshUI();
+    }
+
+    // The T store's transaction id for the product: the purchase goes on in the store with it.
+    private void OnGameAnsInAppBuyCashTStoreGetTid(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_BUY_CASH_TSTORE_GETTID ans = new sGAME_ANS_INAPP_BUY_CASH_TSTORE_GETTID(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            OnInAppCashAnswer(ans, ans.err);
+            return;
+        }
+
+        InAppScript.Instance.TStoreBuyItem(AlignString(System.Text.Encoding.ASCII.GetString(ans.product_id)), AlignString(System.Text.Encoding.ASCII.GetString(ans.tid)));
+    }
+
+    // The stores' receipts checked by the game server (the goods come with their gain notices).
+    private void OnGameAnsInAppBuyCashGoogle(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_BUY_CASH_GOOGLE ans = new sGAME_ANS_INAPP_BUY_CASH_GOOGLE(OnError);
+        ans.ParseByteStream(ref packet.data);
+        OnInAppCashAnswer(ans, ans.err);
+    }
+
+    private void OnGameAnsInAppBuyCashLebi(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_BUY_CASH_LEBI ans = new sGAME_ANS_INAPP_BUY_CASH_LEBI(OnError);
+        ans.ParseByteStream(ref packet.data);
+        OnInAppCashAnswer(ans, ans.err);
+    }
+
+    private void OnGameAnsInAppBuyCashTStore(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_BUY_CASH_TSTORE ans = new sGAME_ANS_INAPP_BUY_CASH_TSTORE(OnError);
+        ans.ParseByteStream(ref packet.data);
+        OnInAppCashAnswer(ans, ans.err);
+    }
+
+    private void OnGameAnsInAppBuyCashSamsungApps(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_BUY_CASH_SAMSUNGAPPS ans = new sGAME_ANS_INAPP_BUY_CASH_SAMSUNGAPPS(OnError);
+        ans.ParseByteStream(ref packet.data);
+        OnInAppCashAnswer(ans, ans.err);
+    }
+
+    private void OnGameAnsInAppPresentByCash(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_INAPP_PRESENT_BY_CASH ans = new sGAME_ANS_INAPP_PRESENT_BY_CASH(OnError);
+        ans.ParseByteStream(ref packet.data);
+        OnInAppCashAnswer(ans, ans.err);
+    }
+
+    // A store purchase ends: the wait box goes, the billing plugin is told the purchase is done (BuyFinish), and
+    // a refused receipt shows the server's error.
+    private void OnInAppCashAnswer(AsyncSocketClass ans, ushort err)
+    {
+        CUtil.Instance.RemoveWaitState();
+        InAppScript.Instance.BuyFinish(err);
+
+        if (err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, err), ConstEHeader.EHTYPE.REFLESH, null);
+            return;
+        }
+
         Singleton<InAppManager>.Instance.RefreshUI();
     }
 

@@ -153,6 +153,17 @@ namespace Game.Tests.Items
             Frames(10);
             Assert.NotNull(UI_GolfShopShop.Instance);
 
+            // The locker sells a use item (the sell button's confirmation sends it); the answer's count
+            // (none left) takes it out of its slot.
+            global::NetMessage.USEITEM use = new global::NetMessage.USEITEM();
+            use.itemId = 4001;
+            use.inventoryIndex = 0;
+            use.itemCount = 3;
+            Singleton<InvenManager>.Instance.AddUse(use, false);
+            GolfShopActionMgr.Instance.Item = Singleton<InvenManager>.Instance.GetUseItem(0);
+            Assert.True(LockerActions.SendSell(GolfShopActionMgr.Instance.Item));
+            WaitFor(() => Singleton<InvenManager>.Instance.GetUseItem(0) == null, "no use item sell answer");
+
             // The level-up shop's offer of level 5 (its goods from the shop).
             new UI_LevelUpShopBG(Singleton<LevelUpShopManager>.Instance.GetLevelUpShopData(5));
             Frames(5);
@@ -298,10 +309,17 @@ namespace Game.Tests.Items
             Assert.True(GoodsBuyRequest.Send(package));
             WaitFor(() => Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.gpMoney == 0, "no package answer");
 
-            // Job 30: the trophy room asks for the trophies; the answer's list (empty) replaces the held one.
+            // Job 30: the trophy room.
             new UI_TrophyRoom(GuiManager.Instance.Canvas);
             Frames(5);
             Assert.NotNull(Singleton<TrophyMgr>.Instance.mTrophyRoom);
+            // The room's upgrade is bought; the answer's balance is the player's.
+            TrophyShopData upgrade = Singleton<TrophyShopMgr>.Instance.GetDataFromTrophyRoom(1, 1);
+            MyInfo().gpMoney = 9000;
+            Singleton<TrophyShopMgr>.Instance.buyTrophyType = TrophyShopMgr.eTrophyCategory.TROPHYROOM;
+            Singleton<TrophyShopMgr>.Instance.buyTrophyShopData = upgrade;
+            Singleton<CNetwork>.Instance.GAME_REQ_TROPHY_BUY(upgrade.nShopID);
+            WaitFor(() => MyInfo().gpMoney == 0, "no trophy buy answer");
 
             // Job 31: the star page of the lobby's money button; GP bought with stars (the page's price
             // button sends the star purchase once the checks pass). Stars bought with real money go to the
