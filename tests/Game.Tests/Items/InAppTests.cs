@@ -1,6 +1,7 @@
 // Job 31 (real money and VIP): the store price text by currency, the product of a store id from the
 // shipped GAMEDATA/InappScript_new, the in-app list order, and the VIP discount of goods from the
-// shipped GAMEDATA/MembershipScript (100 less the share paid, in whole percent).
+// shipped GAMEDATA/MembershipScript (100 less the share paid, in whole percent), the membership a
+// period VIP gives and the chance shop's free VIP box once a day.
 using System;
 using System.Collections.Generic;
 using Xunit;
@@ -59,7 +60,22 @@ namespace Game.Tests.Items
             goods.m_nVipPriceID = 2;
             Assert.Equal(0, vip.GetVipSaleRatio(goods));   // no discount for the group
             Assert.Equal(0, vip.GetVipSaleRatio(null));
+            Assert.Equal(gs.MEMBERSHIPTYPE.REGULAR, vip.GetMyMembershipType(true, true));
+
+            // Job 29's VIP box: free once a day (the member's TimeValue, 24 hours) after its last use.
+            ChanceShopDataManager chance = Singleton<ChanceShopDataManager>.Instance;
+            DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
+            chance.m_sLastTimeUseFreeVipBox = DateTime.MinValue;
+            Assert.True(chance.IsAbleUseFreeVipBox());
+            chance.m_sLastTimeUseFreeVipBox = now.AddHours(-23);
+            Assert.False(chance.IsAbleUseFreeVipBox());
+            chance.m_sLastTimeUseFreeVipBox = now.AddHours(-25);
+            Assert.True(chance.IsAbleUseFreeVipBox());
+
             vip.SetPeriodVIP(0, DateTime.MinValue);
+            Assert.Equal(gs.MEMBERSHIPTYPE.NONE, vip.GetMyMembershipType(true, true));
+            Assert.False(chance.IsAbleUseFreeVipBox());   // not a member
+            chance.m_sLastTimeUseFreeVipBox = DateTime.MinValue;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Job 30 (trophy shop and trophy room): the payout waiting time by trophy count and the trophy
-// shop's upgrades and in-app trophies read from the shipped GAMEDATA/TrophyScript.
+// shop's upgrades and in-app trophies read from the shipped GAMEDATA/TrophyScript; the payouts
+// that accumulate and what collecting all of one money gives.
 using Xunit;
 
 namespace Game.Tests.Items
@@ -83,6 +84,38 @@ namespace Game.Tests.Items
 
             info.trophyCount = 0;
             Assert.Equal(0, trophy.CountAccumulate());          // not owned
+        }
+        [Fact]
+        public void CollectAllSumsTheReadyPayoutsOfOneMoneyWithItsPaidKind()
+        {
+            ItemsData.UseScript("test_trophy_all", "<db><Trophy_Reward_Set>"
+                + "<Trophy_Reward_Info nTrophyID=\"7\" Type=\"Repeat\" Reward_Type1=\"GP\" Reward_Count1=\"5\" Waiting_Time=\"60\" Max_Accumulate=\"3\" Getable=\"TRUE\"/>"
+                + "<Trophy_Reward_Info nTrophyID=\"8\" Type=\"Repeat\" Reward_Type1=\"PAIDGP\" Reward_Count1=\"10\" Waiting_Time=\"30\" Max_Accumulate=\"10\" Getable=\"TRUE\"/>"
+                + "<Trophy_Reward_Info nTrophyID=\"9\" Type=\"Repeat\" Reward_Type1=\"STAR\" Reward_Count1=\"2\" Waiting_Time=\"60\" Max_Accumulate=\"5\" Getable=\"TRUE\"/>"
+                + "<Trophy_Reward_Info nTrophyID=\"10\" Type=\"Repeat\" Reward_Type1=\"GP\" Reward_Count1=\"99\" Waiting_Time=\"60\" Max_Accumulate=\"5\" Getable=\"TRUE\"/>"
+                + "</Trophy_Reward_Set></db>");
+            Singleton<TimeManager>.Instance.SetStartTime();
+            TrophyMgr mgr = Singleton<TrophyMgr>.Instance;
+            Assert.True(mgr.Parse("GAMEDATA/test_trophy_all"));
+            mgr.ClearTrophyList();   // one empty record per trophy, as the trophy list's answer starts
+            System.DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
+            foreach (int id in new[] { 7, 8, 9 })
+            {
+                global::NetMessage.TROPHY_INFO info = new global::NetMessage.TROPHY_INFO();
+                info.trophyId = id;
+                info.trophyCount = 1;
+                info.recvRewardTime = Stamp(now.AddMinutes(-125));
+                mgr.SetTrophy(info);
+            }
+
+            int count = 0, total = 0;
+            mgr.GetTrophyAllReward(global::NetMessage.ePLUS_TYPE.ePLUS_GP, ref count, ref total);
+            Assert.Equal(2, count);                 // 10 is not owned
+            Assert.Equal(2 * 5 + 4 * 10, total);    // 125 minutes: 2 waits of 60, 4 of 30
+            mgr.GetTrophyAllReward(global::NetMessage.ePLUS_TYPE.ePLUS_STAR, ref count, ref total);
+            Assert.Equal(1, count);
+            Assert.Equal(2 * 2, total);
+            Assert.Equal(3, mgr.GetTrophyList(gs.TROPHY_LIST_FILTER.TROPHY_LIST_FILTER_HAVE).Count);
         }
     }
 }
