@@ -58,7 +58,7 @@ public class RankCellBase : InfinityCell
 	{
 		// The grade initial is lower-cased to form the sprite name; if no sprite matches, the
 		// previous grade sprite stays on the image.
-		string strGradeImage = string.Format("ios_img_main_ranking_lvbg_{0}", gsString.GradeImgInitial((int)m_Grade).ToLower());
+		string strGradeImage = string.Format("ios_img_main_ranking_lvbg_{0}", gs.gsString.GradeImgInitial((int)m_Grade).ToLower());
 		Sprite spriteGrade = UIManager.GetSprite(strGradeImage);
 		
 		if(spriteGrade != null)
