@@ -1,7 +1,9 @@
 // Stand-in for the hub sign-in SDK (DRATADEXHub2Plugin.DRATADEXHub and its `plugin`): a plain service on this
 // device that signs in as a guest. It keeps one device id and at most one guest account in PlayerPrefs and answers
 // each call on a later frame through the GameObject and method name it was given, with the JSON the real service
-// sends. Nothing else is offered: Facebook, hub member sign-in and posting answer that they are not available.
+// sends. A guest made with guest/create is the game's to keep (it signs in again with guest/auth); the device counts
+// as registered only once the hub's own sign-in (Auth) has signed an account in on it. Nothing else is offered:
+// Facebook, hub member sign-in and posting answer that they are not available.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -14,6 +16,7 @@ namespace DRATADEXHub2Plugin
     {
         public const string KEY_DID = "DRATADEXHub.did";
         public const string KEY_GUEST_UID = "DRATADEXHub.guest_uid";
+        public const string KEY_REGISTERED_UID = "DRATADEXHub.uid";
 
         // Guest accounts are numbered from here up; hub members lie below.
         public const long GUEST_UID_MIN = 90000000000;
@@ -59,15 +62,22 @@ namespace DRATADEXHub2Plugin
             return (int)ErrorCode.HUB_SUCCESS;
         }
 
-        // Signs in with the device's guest account, made first if the device has none.
+        // Signs in the account the device is registered with; a device with none gets the device's guest account
+        // (made first if there is none), which registers it.
         public int Auth(GameObject obj, string callback)
         {
             if (obj == null)
                 return (int)ErrorCode.HUB_PARAMETER_ERROR;
 
-            long uid = GuestUID();
+            long uid = RegisteredUID();
             if (uid == 0)
-                uid = CreateGuest();
+            {
+                uid = GuestUID();
+                if (uid == 0)
+                    uid = CreateGuest();
+                PlayerPrefs.SetString(KEY_REGISTERED_UID, uid.ToString());
+                PlayerPrefs.Save();
+            }
             StartSession(uid);
 
             JsonObject ans = Success();
@@ -128,7 +138,7 @@ namespace DRATADEXHub2Plugin
                 case "device/registered":
                     {
                         JsonObject ans = Success();
-                        ans["is_registered"] = GuestUID() != 0;
+                        ans["is_registered"] = RegisteredUID() != 0;
                         return ans;
                     }
                 case "guest/create":
@@ -225,6 +235,12 @@ namespace DRATADEXHub2Plugin
         {
             long uid;
             return long.TryParse(PlayerPrefs.GetString(KEY_GUEST_UID, string.Empty), out uid) ? uid : 0;
+        }
+
+        long RegisteredUID()
+        {
+            long uid;
+            return long.TryParse(PlayerPrefs.GetString(KEY_REGISTERED_UID, string.Empty), out uid) ? uid : 0;
         }
 
         long CreateGuest()
