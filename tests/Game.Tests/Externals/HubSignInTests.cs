@@ -1,7 +1,7 @@
 // HUB2 reads the hub's sign-in answers (here those of the hub SDK stand-in) into LoginData: a new device makes a
-// guest account and signs it in (device/registered, guest/create, guest/auth); once it has one, the device counts
-// as registered and signs in through Auth, whose answer HUB2 hands to LoginData.SetID.
-using System;
+// guest account and signs it in (device/registered, guest/create, guest/auth), the next start signs in the guest id
+// it saved, and a device the hub has registered signs in through Auth, whose answer HUB2 hands to LoginData.SetID.
+using DRATADEXHub2Plugin;
 using UnityEngine;
 using Xunit;
 
@@ -10,81 +10,82 @@ namespace Game.Tests.Externals
     [Collection("Start")]
     public class HubSignInTests
     {
-        const long MinGuestUID = 90000000000;
-
-        static GameObject ms_Hub2;
-
-        // A device that never signed in, with the "Hub2" object HUB2 answers on and the cameras of the scene the
-        // sign-in runs in (HUB2 turns them off and on around the hub's screens).
+        // A device that never signed in, in the login scene: the "Hub2" object HUB2 answers on, the UI and main
+        // cameras HUB2 turns off and on around the hub's screens, and the engine (its own start is not run here).
         static void NewDevice()
         {
             PlayerLoop.Init(null, null, null);
-            foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
+            foreach (string key in new[] { HUB2.KEY_GUESTUID, HUB2.KEY_BINDUID, HUB2.KEY_ACQUID, DRATADEXHub.KEY_GUEST_UID, DRATADEXHub.KEY_REGISTERED_UID, DRATADEXHub.KEY_DID })
                 PlayerPrefs.DeleteKey(key);
-            if (ms_Hub2 == null)
-            {
-                ms_Hub2 = new GameObject("Hub2");
-                ms_Hub2.AddComponent(ByName.Type("HUB2"));
-            }
+            if (GameObject.Find("Hub2") == null)
+                new GameObject("Hub2").AddComponent<HUB2>();
             if (GameObject.Find("UICamera") == null)
                 new GameObject("UICamera").AddComponent<Camera>();
             if (GameObject.Find("Main Camera") == null)
-            {
-                GameObject mainCamera = new GameObject("Main Camera");
-                mainCamera.tag = "MainCamera";
-                mainCamera.AddComponent<Camera>();
-            }
-            ByName.Set(ByName.Type("Singleton`1").MakeGenericType(ByName.Type("LoginData")), "mInstance", null);
-            Assert.True((bool)ByName.Call(ByName.Type("HUB2"), "Init"));
+                new GameObject("Main Camera").AddComponent<Camera>();
+            if (CEngine.Instance == null)
+                new GameObject("Engine").AddComponent<CEngine>().enabled = false;
+            Assert.True(HUB2.Init());
         }
 
-        static void CheckDevice()
+        // What the login scene's device check does (SceneLogin.PopupLogin), then frames until the answer of the
+        // sign-in has reached LoginData (or 20 frames have run).
+        static LoginData SignIn(System.Func<LoginData, bool> done)
         {
-            ByName.Call(ByName.Type("HUB2"), "Request", "device/registered", "DeviceRegisterdCallback", ByName.Enum("ConstEHeader+EHTYPE", "EH_DEVICE_OFF"));
-        }
-
-        // Runs frames until the sign-in has filled LoginData's uid (or gives up).
-        static object SignIn(Func<object, bool> done)
-        {
-            object login = ByName.Singleton("LoginData");
+            LoginData login = Singleton<LoginData>.Instance;
+            login.uid = 0;
+            login.did = 0;
+            login.guestlogin = 0;
+            login.m_strSessionKey = string.Empty;
+            HUB2.Request("device/registered", "DeviceRegisterdCallback", ConstEHeader.EHTYPE.EH_DEVICE_OFF);
             for (int i = 0; i < 20 && !done(login); i++)
                 PlayerLoop.Frame();
             return login;
         }
 
-        [ExternalsFact("HUB2", "LoginData")]
+        [Fact]
         public void NewDeviceMakesAGuestAndSignsItIn()
         {
             NewDevice();
-            CheckDevice();
-            object login = SignIn(l => (long)ByName.Get(l, "uid") != 0);
+            LoginData login = SignIn(l => l.uid != 0);
 
-            long uid = (long)ByName.Get(login, "uid");
-            Assert.True(uid >= MinGuestUID, "a guest uid: " + uid);
-            Assert.True((long)ByName.Get(login, "did") > 0);
-            Assert.True((bool)ByName.Call(login, "IsGuestLogin"));
-            Assert.Equal(uid.ToString(), PlayerPrefs.GetString("guestuid", string.Empty));
+            Assert.True(login.uid >= HUB2.MIN_HUB_GUEST_UID, "a guest uid: " + login.uid);
+            Assert.True(login.did > 0);
+            Assert.True(login.IsGuestLogin());
+            Assert.Equal(login.uid.ToString(), PlayerPrefs.GetString(HUB2.KEY_GUESTUID, string.Empty));
         }
 
-        [ExternalsFact("HUB2", "LoginData")]
+        [Fact]
+        public void NextStartSignsInTheSavedGuest()
+        {
+            NewDevice();
+            LoginData login = SignIn(l => l.uid != 0);
+            long guest = login.uid, device = login.did;
+
+            login = SignIn(l => l.uid != 0);
+            Assert.Equal(guest, login.uid);
+            Assert.Equal(device, login.did);
+            Assert.True(login.IsGuestLogin());
+            Assert.Equal(string.Empty, login.m_strSessionKey);
+        }
+
+        [Fact]
         public void RegisteredDeviceSignsInThroughAuthToSetID()
         {
             NewDevice();
-            CheckDevice();
-            long guest = (long)ByName.Get(SignIn(l => (long)ByName.Get(l, "uid") != 0), "uid");
+            // An earlier sign-in through the hub's own screen registered the device with an account.
+            DRATADEXHub.plugin.Auth(GameObject.Find("Hub2"), string.Empty);
+            LoginData login = SignIn(l => l.m_strSessionKey.Length > 0);
 
-            // The next start: the device has a guest account now, so the hub counts it as registered.
-            ByName.Set(ByName.Type("Singleton`1").MakeGenericType(ByName.Type("LoginData")), "mInstance", null);
-            CheckDevice();
-            object login = SignIn(l => !string.IsNullOrEmpty((string)ByName.Get(l, "m_strSessionKey")));
-
-            Assert.Equal(guest, (long)ByName.Get(login, "uid"));
-            Assert.True((long)ByName.Get(login, "did") > 0);
-            string key = (string)ByName.Get(login, "m_strSessionKey");
-            Assert.Equal(32, key.Length);
-            object[] args = { null };
-            ByName.Type("LoginData").GetMethod("GetSessionKey").Invoke(login, args);
-            Assert.Equal(key, System.Text.Encoding.ASCII.GetString((byte[])args[0], 0, key.Length));
+            Assert.True(login.uid >= HUB2.MIN_HUB_GUEST_UID, "the account: " + login.uid);
+            Assert.True(login.did > 0);
+            Assert.False(login.IsGuestLogin());
+            Assert.Equal(32, login.m_strSessionKey.Length);
+            byte[] key;
+            login.GetSessionKey(out key);
+            Assert.Equal(login.m_strSessionKey, System.Text.Encoding.ASCII.GetString(key, 0, 32));
+            // HUB2 turned the main camera off for the hub's screen and on again with its answer.
+            Assert.True(CameraManager.Instance.MainCam.activeSelf);
         }
     }
 }

@@ -1,62 +1,59 @@
-// A purchase with the program's billing plugin (InAppScript on DRATADEXInAppPlugin) against the billing stand-in:
-// the store never takes a payment, so the plugin script hands its answer to the program's own not-paid branch
-// (InAppCB.BUY_CANCELED), which ends the purchase without asking the game server for the goods.
-using System;
+// A purchase through the program's own path (InAppManager.BuyItem, InAppScript.BuyItem, the billing plugin
+// DRATADEXInAppPlugin) against the billing stand-in: the store lists the product but never takes a payment, so the
+// plugin hands its answer to InAppScript's not-paid branch (InAppCB.BUY_CANCELED), which ends the purchase without
+// sending a receipt to the game server.
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Externals
 {
-    /// <summary>
-    /// Runs once InAppScript and the managers it uses are built and AndroidJavaObject reaches the Java-side
-    /// stand-ins (the billing plugin's store); skipped until then.
-    /// </summary>
-    public sealed class InAppFactAttribute : FactAttribute
-    {
-        public InAppFactAttribute()
-        {
-            foreach (string name in new[] { "InAppScript", "InAppManager", "LevelUpShopManager" })
-            {
-                if (ByName.Type(name) == null)
-                {
-                    Skip = name + " is not in the build yet (NotBuiltYet.props)";
-                    return;
-                }
-            }
-            AndroidJavaObject store = new AndroidJavaObject("com.galrarex.module.inapp.unityplugin.InAppUnityPlugin", null, "InAppFactProbe");
-            if (store.Call<int>("iapInitialize", 0, new string[0], string.Empty, false) != 1)
-                Skip = "AndroidJavaObject does not reach the Java-side stand-ins yet";
-        }
-    }
-
     [Collection("Start")]
     public class InAppPurchaseTests
     {
-        [InAppFact]
+        // 001_NetMessage/Resources of the checkout the tests run from.
+        static string ShippedData()
+        {
+            string dir = System.AppContext.BaseDirectory;
+            while (dir != null && !Directory.Exists(Path.Combine(dir, "001_NetMessage", "Resources")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            return Path.Combine(dir, "001_NetMessage", "Resources");
+        }
+
+        [Fact]
         public void PurchaseEndsInTheNotPaidBranch()
         {
-            PlayerLoop.Init(null, null, null);
-            GameObject obj = new GameObject("InAppPurchaseTest");
-            MonoBehaviour script = (MonoBehaviour)obj.AddComponent(ByName.Type("InAppScript"));
-            // Its Start would load the shop tables and start the store; the test starts the plugin itself.
-            script.enabled = false;
-            ByName.Call(script, "createPlugin");
-            ByName.Call(script, "setCallback", Activator.CreateInstance(ByName.Type("InAppScript+InAppCB"), true));
-
-            object levelUp = ByName.Singleton("LevelUpShopManager");
-            ByName.Set(levelUp, "mIsBuyLevelupGoods", true);
-            object inApp = ByName.Singleton("InAppManager");
-            ByName.Set(inApp, "BuyShopID", 4321);
-
-            ByName.Call(script, "iapBuyItem", "test_product", 1, "90000000001", "order/1");
-            for (int i = 0; i < 5; i++)
+            PlayerLoop.Init(new[] { ShippedData() }, null, null);
+            com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_550", "USD", 4990000, "550 stars");
+            GameObject obj = new GameObject("InAppScript");
+            try
+            {
+                // Its Start reads the shop tables and starts the store with the products of cash sales. The shipped
+                // rows name their store (PUB) where InitStore looks for the kind of sale, so the test marks the row
+                // as a cash sale and starts the store again; the store then lists the product.
+                InAppScript script = obj.AddComponent<InAppScript>();
                 PlayerLoop.Frame();
+                InAppManager inApp = Singleton<InAppManager>.Instance;
+                inApp.InAppProducts[21002]._eServiceType = global::NetMessage.eBILLING_SERVICE_TYPE.BUY_CASH;
+                script.InitStore();
+                for (int i = 0; i < 5 && (inApp.InAppMarketDatas == null || !inApp.InAppMarketDatas.ContainsKey("star_pack_550")); i++)
+                    PlayerLoop.Frame();
+                Assert.True(inApp.InAppMarketDatas.ContainsKey("star_pack_550"));
 
-            // The not-paid branch drops the level-up purchase; a paid one would look up its shop id and send the
-            // receipt to the game server.
-            Assert.False((bool)ByName.Get(levelUp, "mIsBuyLevelupGoods"));
-            Assert.Equal(4321, (int)ByName.Get(inApp, "BuyShopID"));
-            UnityEngine.Object.Destroy(obj);
+                // The level-up shop marks its purchases so; only the not-paid branches clear the mark.
+                Singleton<LevelUpShopManager>.Instance.mIsBuyLevelupGoods = true;
+                inApp.BuyItem(21002);
+                Assert.Equal(21002, inApp.BuyShopID);
+                for (int i = 0; i < 5; i++)
+                    PlayerLoop.Frame();
+
+                Assert.False(Singleton<LevelUpShopManager>.Instance.mIsBuyLevelupGoods);
+            }
+            finally
+            {
+                com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.ClearProducts();
+                Object.Destroy(obj);
+            }
         }
     }
 }
