@@ -442,7 +442,7 @@ namespace Interface
             CSession sess = CreateSession(type);
             if (sess.sock != null)
             {
-                if (sess.sock.Connected || ((System.IntPtr)(-1) != sess.sock.Handle))
+                if (sess.sock.Connected || !sess.sock.SafeHandle.IsClosed)
                 {
                 	AsyncSocketLogEventArgs e_log = new AsyncSocketLogEventArgs(id, "Aleady Connect Session[type:" + type + " IP:" + ip + " PORT:" + port + "]");
                     Log(e_log);

@@ -90,6 +90,24 @@ namespace Game.Tests.Network
             }
         }
 
+        // A closed socket keeps its handle number on this runtime; the session connects again.
+        [Fact]
+        public void ASecondConnectAfterACloseConnects()
+        {
+            using (WireServer first = new WireServer())
+            using (WireServer second = new WireServer())
+            {
+                CClient client = Connect(first);
+                client.DisConnect(GAME);
+                Assert.False(client.IsConnected(GAME));
+
+                Assert.True(client.Connect(GAME, "127.0.0.1", second.Port));
+                second.Accept();
+                CPacketWrapper again = WaitFor(client, p => p.MSGID == (short)eINTERFACE.CONNECT || p.MSGID == (short)eINTERFACE.CONNECT_NOT);
+                Assert.Equal((short)eINTERFACE.CONNECT, again.MSGID);
+            }
+        }
+
         [Fact]
         public void Md5MismatchClosesTheSocket()
         {

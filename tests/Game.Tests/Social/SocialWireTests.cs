@@ -184,7 +184,7 @@ namespace Game.Tests.Social
 
             byte[] body = new byte[64];
             int pos = 0;
-            CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
+            AckHeader(ref body, ref pos);
             CONVERT_DATA.IntToStream(ref body, ref pos, 4);
             server.SendPlain(22319, Take(body, pos));
             PumpUntil(() => !emotion.bEmotionBtnLock);
@@ -200,7 +200,9 @@ namespace Game.Tests.Social
 
             Assert.True(CNetwork.Instance.CHAT_REQ_CHAT_MESSAGE("hi all", "me", eCHAT_TYPE.CHAT_TYPE_ROOM));
             WireServer.ClientFrame frame = server.ReadUntil((int)eSERVER_CHAT_REQ.CHAT_REQ_CHAT_MESSAGE);
-            Assert.Contains("hi all", Encoding.Unicode.GetString(frame.Payload));
+            // the kind byte first, then the receiver and the line in UTF-16
+            Assert.Equal((byte)eCHAT_TYPE.CHAT_TYPE_ROOM, frame.Payload[0]);
+            Assert.Contains("hi all", Encoding.Unicode.GetString(frame.Payload, 1, frame.Payload.Length - 1));
 
             byte[] body = new byte[4096];
             int pos = 0;
