@@ -297,17 +297,14 @@ public partial class CNetwork : Singleton<CNetwork>
         SetBlockReservation(0, bBlock);
     }
 
-    // A reservation names the answer it waits for; one that names its request (game request ids
-    // run from 21000, answers from 22000) is lifted by the next answer.
+    // A reservation names its answer in the numbering of the code that made it: the id its
+    // message class reads, an id one off from it (22278 for the single start's 22277), or its
+    // request's id. The blocked screen sends nothing more, so the next game answer (ids from
+    // 22000) lifts it.
     private bool IsBlockAnswer(int iMessageID)
     {
-        int requestBase = (int)eSERVER_GAME_REQ.GAME_REQ_NONE;
         int answerBase = (int)eSERVER_GAME_ANS.GAME_ANS_NONE;
-        if (m_nBlockMsgID >= requestBase && m_nBlockMsgID < answerBase)
-        {
-            return iMessageID >= answerBase && iMessageID < answerBase + 1000;
-        }
-        return m_nBlockMsgID == iMessageID;
+        return m_nBlockMsgID == iMessageID || (iMessageID >= answerBase && iMessageID < answerBase + 1000);
     }
     #endregion
 
