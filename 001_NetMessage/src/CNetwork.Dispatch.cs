@@ -264,6 +264,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22371,                                             OnGameAnsWorldrankInfo);                       // sGAME_ANS_WORLDRANK_INFO
         m_dicPacketHandler.Add(22373,                                             OnGameAnsWorldRankRankInfo);                   // sGAME_ANS_WORLDRANK_RANK_INFO
         m_dicPacketHandler.Add(22470,                                             OnGameAnsWorldRankBeforeRankInfo);             // sGAME_ANS_WORLDRANK_BEFORE_RANK_INFO
+        m_dicPacketHandler.Add(22469,                                             GAME_ANS_WORLDRANK_BEFORE_MY_INTO);            // sGAME_ANS_WORLDRANK_BEFORE_MY_INTO
         m_dicPacketHandler.Add(22374,                                             OnGameAnsWorldRankRoomRankInfo);               // sGAME_ANS_WORLDRANK_ROOM_RANK_INFO
         m_dicPacketHandler.Add(22372,                                             OnGameAnsWorldRankRoundInfo);                  // sGAME_ANS_WORLDRANK_ROUND_INFO
         m_dicPacketHandler.Add(22375,                                             OnGameAnsWorldRankResult);                     // sGAME_ANS_WORLDRANK_RESULT

@@ -1,5 +1,5 @@
-// Stand-in for the game servers: the answers. The login answers carry the fields the client reads;
-// every other request is answered from answers.txt (answer id and its first bytes).
+// Stand-in for the game servers: the answers. The login and single-round answers carry the fields
+// the client reads; every other request is answered from answers.txt (answer id and its first bytes).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +22,12 @@ namespace GameServer
         public const int GAME_ANS_RECONNECT = 22003;
         public const int GAME_REQ_CHAR_INFO = 21005;
         public const int GAME_ANS_CHAR_INFO = 22005;
+        public const int GAME_REQ_SINGLE_GAME_START = 21261;
+        public const int GAME_ANS_SINGLE_GAME_START = 22277;
+        public const int GAME_REQ_SINGLE_GAME_RESULT = 21262;
+        public const int GAME_ANS_SINGLE_GAME_RESULT = 22278;
+        public const int GAME_REQ_SINGLE_GAME_FINISH = 21263;
+        public const int GAME_ANS_SINGLE_GAME_FINISH = 22279;
         public const int CHAT_REQ_CONNECT = 6001;
         public const int CHAT_REQ_CHAT_MESSAGE = 6002;
         public const int CHAT_REQ_CHATROOM_MOVE = 6003;
@@ -94,6 +100,28 @@ namespace GameServer
             w.U8(0).U8(1).I32(0).U16(0).Zero(4 * 2);                         // grade, level, exp, ability points, ability
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
             return w.Zero(512).ToArray();
+        }
+
+        // The single round asked for (tournament, round as sent), under a key the result request
+        // sends back; not finished.
+        public static byte[] SingleGameStart(byte[] req)
+        {
+            int tournament = BitConverter.ToInt32(req, 0);
+            return new Writer().U8(1).U16(0).I32(tournament).U8(req[4]).Ascii("single-" + tournament, 64).U8(0).ToArray();
+        }
+
+        // The round's tournament (after the 64-byte key); no exp, GP or chips, no items used.
+        public static byte[] SingleGameResult(byte[] req)
+        {
+            return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 64)).I32(0).I32(0).I32(0).ToArray();
+        }
+
+        // Given up or not as asked, the round's tournament, and the new character of CharInfo
+        // (level 1, no money, no drinks).
+        public static byte[] SingleGameFinish(byte[] req, int tournament)
+        {
+            Writer w = new Writer().U8(1).U16(0).U8(req.Length > 0 ? req[0] : 0).I32(tournament);
+            return w.U8(1).I32(0).I32(0).I32(0).I32(0).U16(0).Time(DateTime.Now).ToArray();
         }
 
         // A chat line from this connection's user to everyone in the chat.

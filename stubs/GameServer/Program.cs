@@ -1,8 +1,8 @@
 // Stand-in for the game servers (CDN link, auth, game and chat server) that the client talks to.
 // The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
-// wire format, answers the version check and the login with the fields the client reads (user name
-// and ids from its command line), and every other request with the answer id the client waits for
-// (ack 1, err 0, empty lists). It holds no game rules.
+// wire format, answers the version check, the login and a single round with the fields the client
+// reads (user name and ids from its command line, the round it asked for), and every other request
+// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
 //
 //   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]
 using System;
@@ -88,6 +88,8 @@ namespace GameServer
             readonly NetworkStream stream;
             readonly object sendLock = new object();
             public string ChatLoginId = string.Empty;
+            // the tournament of the single round this connection started, for its finish answer
+            public int SingleTournament;
 
             public Session(Server server, TcpClient client)
             {
@@ -153,6 +155,16 @@ namespace GameServer
                     // the profile notices follow the character: nothing owned yet
                     foreach (int not in Answers.ProfileNotices)
                         Reply(s, id, not, new byte[1]);
+                    return;
+                case Answers.GAME_REQ_SINGLE_GAME_START:
+                    s.SingleTournament = BitConverter.ToInt32(req, 0);
+                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
+                    return;
+                case Answers.GAME_REQ_SINGLE_GAME_RESULT:
+                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_RESULT, Answers.SingleGameResult(req));
+                    return;
+                case Answers.GAME_REQ_SINGLE_GAME_FINISH:
+                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_FINISH, Answers.SingleGameFinish(req, s.SingleTournament));
                     return;
                 case Answers.CHAT_REQ_CONNECT:
                     s.ChatLoginId = Answers.ReadChars(req, 0, 32);
