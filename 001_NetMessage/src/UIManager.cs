@@ -179,6 +179,14 @@ public partial class UIManager : MonoBehaviour
     }
 
     /// <summary>
+    /// KeyClicked speaks of this frame's back key only: the old GUI reads it in this frame's Update.
+    /// </summary>
+    void LateUpdate()
+    {
+        m_bKeyClicked = false;
+    }
+
+    /// <summary>
     /// The top screen gets the back key unless only the old GUI is in use. While events are
     /// disabled the key is swallowed.
     /// </summary>

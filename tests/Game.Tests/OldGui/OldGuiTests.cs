@@ -3,6 +3,7 @@
 #if OLDGUI_TESTS
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using EHTYPE = ConstEHeader.EHTYPE;
@@ -57,6 +58,7 @@ namespace Game.Tests.OldGui
     {
         static EventScene sScene;
         static string sScriptPath;
+        static string[] sDataFolders;
 
         public OldGuiTests()
         {
@@ -64,11 +66,24 @@ namespace Game.Tests.OldGui
             {
                 sScriptPath = Path.Combine(Path.GetTempPath(), "oldgui-input-" + Path.GetRandomFileName());
                 File.WriteAllText(sScriptPath, "");
-                PlayerLoop.Init(null, null, sScriptPath);
+                // GuiManager.Update reads the drink table (DrinkManager) from the shipped data.
+                string root = System.AppContext.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(root, "001_NetMessage", "Resources")))
+                    root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+                sDataFolders = new[] { Path.Combine(root, "001_NetMessage", "Resources") };
+                PlayerLoop.Init(sDataFolders, null, sScriptPath);
 
                 GameObject camera = new GameObject("UICamera");
                 camera.AddComponent<Camera>();
                 camera.AddComponent<UICamera>();
+
+                // The program makes its GUI once the boot scene's UICamera is there. A test before this one may
+                // have reached GuiManager without it (HUB2.ActiveCam): that one has no camera and took no
+                // gestures, so it is made again here, as the program would have made it.
+                BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+                object made = typeof(GuiManager).GetField("instance", any).GetValue(null);
+                if (made != null && typeof(GuiManager).GetField("mUICamera", any).GetValue(made) == null)
+                    typeof(GuiManager).GetField("instance", any).SetValue(null, null);
 
                 // GuiManager.Draw reads the engine's settings; the engine's own start is not run here.
                 CEngine engine = new GameObject("CEngine").AddComponent<CEngine>();
@@ -95,7 +110,7 @@ namespace Game.Tests.OldGui
                 script.Add(frame + line.Substring(space));
             }
             File.WriteAllLines(sScriptPath, script);
-            PlayerLoop.Init(null, null, sScriptPath);
+            PlayerLoop.Init(sDataFolders, null, sScriptPath);
         }
 
         static void Frames(int count)

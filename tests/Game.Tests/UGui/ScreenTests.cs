@@ -50,7 +50,8 @@ namespace Game.Tests.UGui
 
             Assert.Null(UIManager.Instance.GetUIBase<UI_LogViewer_UGUI>());
             Assert.False(viewer.gameObject.activeSelf);
-            Assert.True(UIManager.Instance.KeyClicked);
+            // The old GUI skips the key uGUI took in that frame only; a later back key reaches it.
+            Assert.False(UIManager.Instance.KeyClicked);
         }
     }
 }
