@@ -29,6 +29,18 @@ public class ExFont
             return true;
 
         ExChrInfo chr;
+        if (mImages.Count == 0)
+        {
+            // The font's art is not here: each character is a blank glyph of its own, named by its code
+            // (U+0041), half the line height wide (a wide character the full height).
+            info = new FontTexInfo();
+            info.mTextureName = string.Format("Font/{0}/U+{1:X4}", mName, (int)ch);
+            info.mHeight = fontSize;
+            info.mWidth = ch < 0x1100 ? fontSize / 2 : fontSize;
+            info.xAdvance = info.mWidth + 1;
+            m_Presets.Add(ch, info);
+            return true;
+        }
         if (!mChrInfos.TryGetValue(ch, out chr) || chr.subMesh < 0 || chr.subMesh >= mImages.Count)
         {
             info = null;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Keeps the bitmap fonts by name ("font20", "font30_Main", ...). A font is read once from its
 /// BMFont text description in Resources/Font; its size is the number in its name until the
-/// description gives the line height. A font without a description has no glyphs.
+/// description gives the line height. A font without a description draws blank glyphs (ExFont).
 /// </summary>
 public class FontManager2 : Singleton<FontManager2>
 {

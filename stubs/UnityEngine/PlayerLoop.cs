@@ -138,6 +138,7 @@ namespace UnityEngine
             public Rect Area;     // top-left origin
             public Color Color;
             public int Count;
+            public bool Glyphs;   // a text drawn with blank glyphs (GL quads)
         }
 
         static List<Item> s_Items = new List<Item>();
@@ -156,10 +157,31 @@ namespace UnityEngine
 
         // Quads drawn side by side in one row with the same texture and colour (glyphs of a line of text,
         // pieces of a frame) are kept as one item with a count.
+        // A blank glyph of a font whose art is not here is named by its character's code (U+0041): glyphs side
+        // by side in one row with the same colour are kept as one text item.
         internal static void Quad(string texture, Rect bottomLeft, Color color)
         {
             Rect r = Flip(bottomLeft);
             int n = s_Items.Count;
+            int code;
+            if (texture != null && texture.StartsWith("U+") && int.TryParse(texture.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out code))
+            {
+                string ch = char.ConvertFromUtf32(code);
+                Item glyphs = n > 0 ? s_Items[n - 1] : default(Item);
+                if (n > 0 && glyphs.Glyphs && glyphs.Color == color && Mathf.Abs(glyphs.Area.y - r.y) < 1f && Mathf.Abs(glyphs.Area.height - r.height) < 1f
+                    && r.x >= glyphs.Area.xMax - 1f && r.x <= glyphs.Area.xMax + r.height)
+                {
+                    glyphs.Area = Rect.MinMaxRect(glyphs.Area.xMin, glyphs.Area.yMin, r.xMax, glyphs.Area.yMax);
+                    glyphs.What += ch;
+                    s_Items[n - 1] = glyphs;
+                    return;
+                }
+                Add("text", ch, r, color);
+                glyphs = s_Items[n];
+                glyphs.Glyphs = true;
+                s_Items[n] = glyphs;
+                return;
+            }
             if (n > 0)
             {
                 Item last = s_Items[n - 1];

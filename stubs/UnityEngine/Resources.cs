@@ -64,8 +64,9 @@ namespace UnityEngine
             if (p.Contains("shader")) return typeof(Shader);
             if (p.Contains("material") || p.EndsWith(" mat")) return typeof(Material);
             if (first.Contains("sound") || first.Contains("audio") || first.Contains("bgm")) return typeof(AudioClip);
+            // Font/ holds the pages of the bitmap fonts the old GUI draws its glyphs from.
+            if (first.StartsWith("texture") || first == "font") return typeof(Texture2D);
             if (p.Contains("font")) return typeof(Font);
-            if (first.StartsWith("texture")) return typeof(Texture2D);
             return typeof(GameObject);
         }
 

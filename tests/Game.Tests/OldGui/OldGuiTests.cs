@@ -185,6 +185,10 @@ namespace Game.Tests.OldGui
             Assert.Same(box, GuiManager.Instance.Canvas.GetLastChildControl());
             GuiControl ok = box.GetChildControl(0);
 
+            // Its text is drawn with the box (TextureMgr.DrawFont).
+            Frames(1);
+            Assert.Contains("\"test\"", PlayerLoop.FrameText());
+
             Input(Tap(ok.ControlRt));
             Frames(5);
 

@@ -32,6 +32,10 @@ namespace Game.Tests.UGui
         public GameObject m_objBody;
     }
 
+    // The uGUI tests share UIManager and run frames of the one player loop: they run alone.
+    [CollectionDefinition("UGui", DisableParallelization = true)]
+    public class UGuiCollection { }
+
     [Collection("UGui")]
     public class UIManagerTests
     {
