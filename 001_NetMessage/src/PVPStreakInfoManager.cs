@@ -7,7 +7,7 @@ using NetMessage;
 /// <summary>
 /// Win-streak and block-streak thresholds read once from the versus reward table.
 /// </summary>
-public partial class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
+public class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
 {
 
     public enum WINSTREAK_TYPE
@@ -42,8 +42,11 @@ public partial class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
 
     public bool isEnterMainPage = false;        // the match info answer opens the PvP main page
 
-    // The versus grades and ranking rewards (PVPStreakInfoManager.Versus.cs).
-    partial void ParseVersus(XMLDoc kXML);
+    // The versus grades (point bands) and weekly ranking rewards, and the last match's ladder result.
+    private List<VersusGrade> m_lstGrade = new List<VersusGrade>();
+    private List<VersusRankingReward> m_lstRankingReward = new List<VersusRankingReward>();
+
+    public PVPMatchResultEach EachResult = null;
 
     public PVPStreakInfoManager()
     {
@@ -95,7 +98,19 @@ public partial class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
             TimeSpan.TryParse(xe.GetAttribute("stReset_Time"), out m_ResetHour);
         }
 
-        ParseVersus(kXML);
+        foreach (XmlNode xn in kXML.SelectNodes("/db/VersusGrade_Set/VersusGrade"))
+        {
+            VersusGrade kGrade = new VersusGrade();
+            if (kGrade.ParseData(xn as XmlElement))
+                m_lstGrade.Add(kGrade);
+        }
+
+        foreach (XmlNode xn in kXML.SelectNodes("/db/VersusRankingReward_Set/RankingReward"))
+        {
+            VersusRankingReward kReward = new VersusRankingReward();
+            if (kReward.Parse(xn))
+                m_lstRankingReward.Add(kReward);
+        }
 
         return true;
     }
@@ -214,5 +229,40 @@ public partial class PVPStreakInfoManager : Singleton<PVPStreakInfoManager>
                 return true;
         }
         return false;
+    }
+
+    /// <summary>
+    /// The grade whose point range (both ends inclusive) holds the ladder points; null if none.
+    /// </summary>
+    public VersusGrade GetGradeIndex(int iLadderPoint)
+    {
+        return m_lstGrade.Find(rx => rx.MinPoint <= iLadderPoint && iLadderPoint <= rx.MaxPoint);
+    }
+
+    public VersusGrade GetGradeIndexID(int iGrade)
+    {
+        return m_lstGrade.Find(rx => rx.Grade == iGrade);
+    }
+
+    public int VersusRankingRewardListCnt
+    {
+        get { return m_lstRankingReward.Count; }
+    }
+
+    /// <summary>
+    /// The reward of the rank under the condition; both ends of a row's range inclusive.
+    /// </summary>
+    public VersusRankingReward GetRankingReward(int iRank, VersusRankingReward.eRewardCondition eCondition)
+    {
+        return m_lstRankingReward.Find(rx => rx.Condition == eCondition && rx.Min <= iRank && iRank <= rx.Max);
+    }
+
+
+    /// <summary>
+    /// The match result keeps the grade of the points the player had before it.
+    /// </summary>
+    public void SetEachResult(int iLadderPoint)
+    {
+        EachResult = new PVPMatchResultEach(iLadderPoint);
     }
 }
