@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 7;
+    private const int DATA_SCRIPTS = 9;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -159,6 +159,8 @@ public class CEngine : MonoBehaviour
             case 4: _ = Singleton<LobbyScriptMgr>.Instance; break;
             case 5: _ = Singleton<LoadingTipMgr>.Instance; break;
             case 6: _ = Singleton<ServerAlarmMgr>.Instance; break;
+            case 7: Singleton<GuildManager>.Instance.Parse("GAMEDATA/GuildScript"); break;
+            case 8: Singleton<GuildWarMgr>.Instance.Parse("GAMEDATA/GuildWarScript"); break;
         }
     }
 

@@ -63,7 +63,9 @@ public class PostManager : Singleton<PostManager>
     {
         if (UIManager.Instance.GetUIBase<UI_PostBox_UGUI>() == null)
         {
-            UIManager.Instance.Push<UI_PostBox_UGUI>("PostBox/PostBox", false, false);
+            // The box picks its tab on entry; the opener asks for that tab's first page.
+            UI_PostBox_UGUI box = UIManager.Instance.Push<UI_PostBox_UGUI>("PostBox/PostBox", false, false);
+            box.InitTab(box.CurrentTab);
         }
     }
 

@@ -136,6 +136,21 @@ public class SceneMainMenu : SceneBase
         {
             CEngine.Instance.Logout(true);
         }
+        else if (EventHeader == EHTYPE.EH_POSTBOX_OPEN || EventHeader == EHTYPE.UI_MAIL_OPEN || EventHeader == EHTYPE.OPEN_POPUP_POST)
+        {
+            Singleton<PostManager>.Instance.OpenUI();
+        }
+        else if (EventHeader == EHTYPE.EH_FRIEND_ADD)
+        {
+            UIManager.Instance.Push<UI_Friend_UGUI>("Friend/Friend", false, false);
+        }
+        else if (EventHeader == EHTYPE.EHType_ForeignShow || EventHeader == EHTYPE.EMSG_GLOBAL_CHAT)
+        {
+            // The chat box; the chat server is joined when it first opens.
+            if (Singleton<CNetwork>.Instance.IsConnect(5000) == false)
+                Singleton<CNetwork>.Instance.ConnectServer(Singleton<LoginData>.Instance.chatserverDNS, Singleton<LoginData>.Instance.chatserverPort, 5000);
+            UIManager.Instance.CreateChatBox(null, Vector3.zero);
+        }
         else
         {
             // The lobby's screens take their own events.
@@ -160,6 +175,10 @@ public class SceneMainMenu : SceneBase
             if (iServerType == CNetwork.SERVER_TYPE_GAME)
             {
                 Singleton<CNetwork>.Instance.GAME_REQ_RECONNECT();
+            }
+            else if (iServerType == 5000)
+            {
+                Singleton<CNetwork>.Instance.CHAT_REQ_CONNECT(Singleton<LoginData>.Instance.GetLoginID(), 0, (NetMessage.eLANGUAGE_CODE)Singleton<LocalizedMgr>.Instance.LocalIndex);
             }
         }
         else

@@ -83,7 +83,9 @@ public class UI_GuildMain : GuiControl
 				mGuildBorder = new UI_GuildListBoard(this, TextureMgr.AlignOPT.CENTER_TOP, BORDER_MARGIN_X, BORDER_MARGIN_Y, BORDER_LOOP_COUNT, true);
 				break;
 			case UI_GuildMenuTop.eGuildState.GUILD_STATE_WAR:
-				mGuildBorder = new UI_GuildWar(this, TextureMgr.AlignOPT.CENTER_TOP, BORDER_MARGIN_X, BORDER_MARGIN_Y, BORDER_LOOP_COUNT);
+				// The guild war answers redraw the screen the manager holds.
+				Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance = new UI_GuildWar(this, TextureMgr.AlignOPT.CENTER_TOP, BORDER_MARGIN_X, BORDER_MARGIN_Y, BORDER_LOOP_COUNT);
+				mGuildBorder = Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance;
 				break;
 			case UI_GuildMenuTop.eGuildState.GUILD_STATE_MISSION:
 				Singleton<CNetwork>.Instance.GAME_REQ_GUILD_MISSION_INFO(true);
