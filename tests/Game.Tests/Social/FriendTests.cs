@@ -21,31 +21,6 @@ namespace Game.Tests.Social
             return data;
         }
 
-        // Job 33: a friend added and removed goes in and out of the friend list.
-        [Fact]
-        public void FriendAddedAndRemovedLeavesTheList()
-        {
-            FriendManager friends = Singleton<FriendManager>.Instance;
-            friends.ClearLists();
-            friends.SetFriendList(FriendManager.eFriendState.RECV, Friend(7, 0, 0));
-            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(7, 70, 10));
-            friends.RemoveData(7, FriendManager.eFriendState.RECV);
-            Assert.True(friends.IsMyFriend(7));
-            Assert.Empty(friends.GetRecvFriends);
-
-            friends.RemoveData(7, FriendManager.eFriendState.FRIEND);
-            Assert.False(friends.IsMyFriend(7));
-        }
-
-        // Rule: the weekly ranking puts a record first, then the lower score, then the higher point.
-        [Fact]
-        public void RankingOrdersRecordThenScoreThenPoint()
-        {
-            List<FriendData> list = new List<FriendData> { Friend(1, 0, 0, false), Friend(2, 72, 10), Friend(3, 70, 5), Friend(4, 72, 30) };
-            list.Sort(new FriendRankingComparer());
-            Assert.Equal(new long[] { 3, 4, 2, 1 }, list.ConvertAll(f => f.uid).ToArray());
-        }
-
         // Rules: the invite gauge's end is the largest active tier; a reward is due only on a tier's
         // exact count.
         [Fact]

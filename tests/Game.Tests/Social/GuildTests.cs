@@ -14,9 +14,9 @@ namespace Game.Tests.Social
             return new CPacketWrapper((short)body.Length, 0, (short)body.Length, 0, body);
         }
 
-        // Job 34: the member list answer reaches its handler and fills the guild's member list.
+        // Rule: the members of the member list answer rank by weekly fame.
         [Fact]
-        public void MemberListAnswerFillsTheGuildMembers()
+        public void MembersRankByWeeklyFame()
         {
             byte[] body = new byte[8192];
             int pos = 0;

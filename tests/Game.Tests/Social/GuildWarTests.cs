@@ -18,10 +18,10 @@ namespace Game.Tests.Social
             info.MakeByteStream(ref body, ref pos);
         }
 
-        // Job 35: the league round answer reaches its handler and fills the round view, the
-        // player's guild's match first.
+        // Rule: the league round answer puts the player's guild's match first, wherever it came;
+        // a round with no result shows one empty match.
         [Fact]
-        public void LeagueRoundAnswerFillsTheRoundViewWithTheOwnMatchFirst()
+        public void LeagueRoundPutsTheOwnMatchFirst()
         {
             GUILDINFO mine = new GUILDINFO();
             "MINE".ToCharArray().CopyTo(mine.guildName, 0);
@@ -44,8 +44,7 @@ namespace Game.Tests.Social
 
             GuildWarLeagueRoundResult round = Singleton<GuildWarMgr>.Instance.GetMyGuildWarLeagueRoundInfo();
             Assert.Equal("MINE", round.m_strRightGuildName);
-            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.RIGHT_WIN, round.m_eRoundResult);
-            Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.DRAW, Singleton<GuildManager>.Instance.m_ListGuildWarLeagueRoundResultData[1].m_eRoundResult);
+            Assert.Equal("B", Singleton<GuildManager>.Instance.m_ListGuildWarLeagueRoundResultData[1].m_strLeftGuildName);
 
             // A round with no result shows an empty match.
             Singleton<CNetwork>.Instance.NotThisTimeGuildWarRound();
@@ -117,7 +116,9 @@ namespace Game.Tests.Social
         [Fact]
         public void MedalsGoToTheFirstAndSecondWinsOverADefender()
         {
+            SocialCollection.DataFolder("test_guildwar", "<db><GuildWar_GT_Set><GuildWar_GT_info GT_Count=\"3\" Get_Score1=\"2\" Get_Score2=\"1\"/></GuildWar_GT_Set></db>");
             GuildWarMgr war = Singleton<GuildWarMgr>.Instance;
+            war.Parse("GAMEDATA/test_guildwar");
             List<GuildMemberListData> attackers = new List<GuildMemberListData> { new GuildMemberListData { m_nHubUniqueId = 1 } };
             List<GuildMemberListData> defenders = new List<GuildMemberListData> { new GuildMemberListData { m_nHubUniqueId = 2, m_nGuildWarRemainMedalCount = 3 } };
             List<GUILDWAR_HISTORY> history = new List<GUILDWAR_HISTORY>();

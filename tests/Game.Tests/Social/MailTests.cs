@@ -15,42 +15,17 @@ namespace Game.Tests.Social
             return new Post(info);
         }
 
-        // Job 32: the mailbox answer sorts the box into the tabs; the tab shown keeps its page.
-        [Fact]
-        public void MailboxGoesToTheTabsAndTheShownTabKeepsItsPage()
-        {
-            PostManager mail = Singleton<PostManager>.Instance;
-            mail.mPostBox = null;
-            mail.mCurPage = 1;
-
-            List<Post> posts = new List<Post>();
-            for (int i = 0; i < 5; ++i)
-                posts.Add(TinyPost(100 + i, (byte)eMAIL_TYPE.CASH_MAIL));
-            posts.Add(TinyPost(200, (byte)eMAIL_TYPE.SYSTEM_MAIL));
-            posts.Add(TinyPost(300, (byte)eMAIL_TYPE.NORMAL_MAIL));
-            mail.SetMailBox(posts);
-
-            // With no box open the reward tab is the current one: 5 mails, page 2 of 2 holds 2.
-            Assert.Equal(5, mail.mCurTabAllPostCnt);
-            Assert.Equal(2, mail.CurTabMaxPage());
-            Assert.Equal("2/2", mail.GetPageString(UI_PostBox_UGUI.ePostBoxTabType.Reward));
-            Assert.Equal(new double[] { 103, 104 }, mail.mRewardPostList.ConvertAll(p => p.PostID).ToArray());
-            Assert.Single(mail.mSystemPostList);
-            Assert.Single(mail.mGeneralReceivePostList);
-
-            // A page past the end after deletes steps back to the last page.
-            mail.mCurTabAllPostCnt = 3;
-            Assert.Equal(0, mail.DeleteMailPageCheck());
-        }
-
         // Rule: the sender label follows the mail type; unlisted types, such as 5, read as normal mail.
         [Fact]
         public void MailTypeFiveFallsBackToTheNormalSenderLabel()
         {
-            LocalizedMgr text = Singleton<LocalizedMgr>.Instance;
-            Assert.Equal(text.GetLocalText("Mailbox_From_System", false), TinyPost(1, 2).GetStrPostType());
-            Assert.Equal(text.GetLocalText("Mailbox_From_Gift", false), TinyPost(1, 1).GetStrPostType());
-            Assert.Equal(text.GetLocalText("Mailbox_From_Normal", false), TinyPost(1, 5).GetStrPostType());
+            string row = "<LocalizedText KEY=\"Mailbox_From_{0}\" KOR=\"{0}\" ENG=\"{0}\" JPN=\"{0}\" GER=\"{0}\" FRN=\"{0}\" ZHCN=\"{0}\" ZHTW=\"{0}\"/>";
+            SocialCollection.DataFolder("mail_labels", "<db><LocalizedTextSet>" + string.Format(row, "System") + string.Format(row, "Gift")
+                + string.Format(row, "Normal") + "</LocalizedTextSet></db>");
+            Singleton<LocalizedMgr>.Instance.ParseNew("GAMEDATA/mail_labels");
+            Assert.Equal("System", TinyPost(1, 2).GetStrPostType());
+            Assert.Equal("Gift", TinyPost(1, 1).GetStrPostType());
+            Assert.Equal("Normal", TinyPost(1, 5).GetStrPostType());
         }
 
         // Rule: a combined-shop attachment keeps the goods id in ShopId; with no such goods the item

@@ -70,13 +70,16 @@ namespace Game.Tests.Social
             PlayerLoop.SceneBuilder = BuildScene;
             SocialCollection.ShippedData();
             // A device that never signed in, and a network client with nothing queued (tests before
-            // this one may have left both behind).
+            // this one may have left both behind),
             foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
                 PlayerPrefs.DeleteKey(key);
             typeof(Singleton<LoginData>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             typeof(Singleton<CNetwork>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // and the scenes of an earlier start, which the engine would add a second time
+            typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Singleton<CSceneMgr>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             HUB2.m_bCheckGuest = false;
             for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
                 UnityEngine.Object.DestroyImmediate(hub);
