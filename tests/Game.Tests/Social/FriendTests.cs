@@ -87,5 +87,30 @@ namespace Game.Tests.Social
             community.PlatformType = gs.eFRIEND_PLAFORM_TYPE.GENERAL_FRIEND;
             Assert.Equal(10, community.GetMaxInviteCnt(CommunityData.eEVENTVIEW_KEY.eSERVERINDEX));
         }
+
+        // Rule: a new round that ranks the player above the old record returns the friend just
+        // passed (the one right below the new round); a round that ranks no better returns none.
+        [Fact]
+        public void NewRoundReturnsTheFriendJustPassed()
+        {
+            FriendManager friends = Singleton<FriendManager>.Instance;
+            friends.ClearLists();
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(2, 72, 10));
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(3, 70, 5));
+            Singleton<LoginData>.Instance.uid = 9;
+            friends.m_kMyRankInfo = Friend(9, 74, 0).rankInfo;
+            RANK_INFO round = new RANK_INFO();
+            round.courseIndex = 1;
+            round.score = 71;
+
+            FriendData me;
+            Assert.Equal(2, friends.CheckMyNewRank(round, out me).uid);
+            Assert.Equal(9, me.uid);
+            Assert.Equal(2, me.rank);
+
+            round.score = 75;
+            Assert.Null(friends.CheckMyNewRank(round, out me));
+            friends.ClearLists();
+        }
     }
 }
