@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 7;
+    private const int DATA_SCRIPTS = 8;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -159,6 +159,7 @@ public class CEngine : MonoBehaviour
             case 4: _ = Singleton<LobbyScriptMgr>.Instance; break;
             case 5: _ = Singleton<LoadingTipMgr>.Instance; break;
             case 6: _ = Singleton<ServerAlarmMgr>.Instance; break;
+            case 7: Singleton<TutorialManager>.Instance.Parse(); break;
         }
     }
 

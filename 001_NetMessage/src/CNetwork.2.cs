@@ -305,6 +305,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // that was requested.
         Singleton<LocalizedMgr>.Instance.LocalIndex = recv.languageCode;
         Singleton<OptionManager>.Instance.m_kCurOption.m_eLocale = (NetMessage.eLANGUAGE_CODE)recv.languageCode;
+        Singleton<OptionManager>.Instance.Save();
         // The option window is rebuilt only while it is visible, so its texts reload in the new
         // language. Common textures and music restart with it.
         if (Singleton<OptionManager>.Instance.mOptionMain != null && Singleton<OptionManager>.Instance.mOptionMain.IsShow())
@@ -372,6 +373,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         // ui refresh
         UIManager.Instance.OnReflesh();
+        UIManager.Instance.OnLocalizeRefesh();
     }
 
     //골프황제 기념샷 화면 노출(결과에서 나오는 퍼포먼스)

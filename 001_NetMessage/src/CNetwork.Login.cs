@@ -133,6 +133,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo = msg.charInfo;
         Singleton<QuestManager>.Instance._questInfo = msg.questInfo;
+        Singleton<ArchiveManager>.Instance.SetCompletedList(msg.achieveCompletedList);
 
         CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);
     }

@@ -45,7 +45,8 @@ public static class LobbyUIEvent
 			}
 
 			case EHTYPE.EH_MOVE_OPTION:
-				UIManager.Instance.Push<UI_OptionPopup>("MessageBox/OptionPopup", false, false);
+				if (Singleton<OptionManager>.Instance.mOptionMain == null)
+					Singleton<OptionManager>.Instance.mOptionMain = new UI_OptionBG(GuiManager.Instance.Canvas);
 				return true;
 
 			case EHTYPE.EH_MOVE_HELP:
@@ -80,12 +81,21 @@ public static class LobbyUIEvent
 	}
 
 	/// <summary>
-	/// On entering the lobby: the kept options are put in force, and the event bonuses, the level
-	/// rewards and the attendance bonus are asked for (their answers update the lobby).
+	/// On entering the lobby: the kept options and the player's tutorial progress are put in force,
+	/// the main menu notice opens once a login, and the event bonuses, the level rewards and the
+	/// attendance bonus are asked for (their answers update the lobby).
 	/// </summary>
 	public static void OnEnterLobby()
 	{
 		Singleton<OptionManager>.Instance.Apply();
+		Singleton<TutorialManager>.Instance.Load();
+
+		NoticeManager notice = Singleton<NoticeManager>.Instance;
+		if (!notice.m_bOnceCheck && notice.NoticeOpenable)
+		{
+			notice.m_bOnceCheck = true;
+			notice.OpenNotice(NoticeStruct.NOTICE_CATEGORY.eNOTICE_CATEGORY_MAINMENU);
+		}
 		Singleton<CNetwork>.Instance.GAME_REQ_EVENT_BUFF_INFO();
 		Singleton<CNetwork>.Instance.GAME_REQ_LEVEL_REWARD_INFO();
 		Singleton<CNetwork>.Instance.GAME_REQ_DAILY_BONUS_INFO();

@@ -8,7 +8,8 @@ public class UI_Archive : UIBase
 {
 	public ArchiveScrollViewController m_ProgressScroll;
 	public ArchiveScrollViewController m_ClearScroll;
-	public UnityEngine.UI.Toggle[] m_tglTap = new UnityEngine.UI.Toggle[2];
+	public UnityEngine.UI.Toggle m_tglProgress;
+	public UnityEngine.UI.Toggle m_tglClear;
 	public UIText m_txtNewMark;
 
 	public void Init(ArchiveActionMgr.ARCHIVE_MENU eMenu = ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_PROGRESS)
@@ -25,7 +26,7 @@ public class UI_Archive : UIBase
 		bool bClear = eMenu == ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_CLEAR;
 		m_ProgressScroll.gameObject.SetActive(!bClear);
 		m_ClearScroll.gameObject.SetActive(bClear);
-		m_tglTap[bClear ? 1 : 0].isOn = true;
+		(bClear ? m_tglClear : m_tglProgress).isOn = true;
 		OnReflesh();
 	}
 
@@ -42,13 +43,13 @@ public class UI_Archive : UIBase
 
 	public void OnProgressTap()
 	{
-		if (m_tglTap[0].isOn && Singleton<ArchiveActionMgr>.Instance.mSelectMenu != ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_PROGRESS)
+		if (m_tglProgress.isOn && Singleton<ArchiveActionMgr>.Instance.mSelectMenu != ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_PROGRESS)
 			SetMenu(ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_PROGRESS);
 	}
 
 	public void OnClearTap()
 	{
-		if (m_tglTap[1].isOn && Singleton<ArchiveActionMgr>.Instance.mSelectMenu != ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_CLEAR)
+		if (m_tglClear.isOn && Singleton<ArchiveActionMgr>.Instance.mSelectMenu != ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_CLEAR)
 			SetMenu(ArchiveActionMgr.ARCHIVE_MENU.eARCHIVE_MENU_CLEAR);
 	}
 

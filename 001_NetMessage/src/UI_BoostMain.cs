@@ -8,8 +8,9 @@ using UnityEngine.UI;
 /// </summary>
 public class UI_BoostMain : UIBase
 {
-	public Toggle[] m_Tabs = new Toggle[(int)gs.BOOST_TAP.BOOST_TAP_MAX];
-	public GameObject[] m_Pages = new GameObject[(int)gs.BOOST_TAP.BOOST_TAP_MAX];
+	// one tab and one page a BOOST_TAP, in its order
+	public Toggle[] m_Tabs;
+	public GameObject[] m_Pages;
 	public Button m_CloseBtn;
 
 	private gs.BOOST_TAP m_eTap = gs.BOOST_TAP.BOOST_TAP_STATUS;

@@ -1,8 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The lobby screen: the top menu, the side panel with rankings, mail, hub and settings, and the
-/// bottom bar with hearts and cash. The lobby is built again by making a new one.
+/// The lobby screen: the top menu with the menu board's button, the side panel with rankings, mail,
+/// hub and settings, the bottom bar with hearts and cash, the daily mission, sponsor and support
+/// buttons above it, and the coupon event's badge while it runs. The lobby is built again by making
+/// a new one.
 /// </summary>
 public class UI_MainMenu : GuiControl
 {
@@ -17,5 +19,12 @@ public class UI_MainMenu : GuiControl
         new UI_MainMenuRight(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 90f);
         new UI_MenuBottom(this);
         new UI_ChatAniBtn(this, TextureMgr.AlignOPT.LEFT_BOT, 10f, 42f, 1f);
+
+        new UI_MainMenuTopMainMenu(this, TextureMgr.AlignOPT.LEFT_TOP, 10f, 10f);
+        new UI_MainDailyBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 330f, 70f);
+        new UI_MainSponsorBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 230f, 70f);
+        new UI_MainLobbySupportSystemBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 130f, 70f);
+        if (Singleton<CouponManager>.Instance.CheckEventTime())
+            new UI_CouponEventBase(this, 300f, -60f, 1f);
     }
 }

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests.Lobby
+{
+    /// <summary>
+    /// The program started against the game-server stand-in and brought to the lobby, once for the job
+    /// tests; the stand-in's log says which requests it answered.
+    /// </summary>
+    public class LobbyRun : IDisposable
+    {
+        Process m_Server;
+        readonly List<string> m_Log = new List<string>();
+
+        static string Output(string project, string assembly)
+        {
+            DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            return Path.Combine(LobbyData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
+        }
+
+        static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        // The scenes' objects, as the host builds them.
+        static void BuildScene(string name)
+        {
+            if (name == "Title")
+            {
+                new GameObject("titleobject").AddComponent<titleobject>();
+                GameObject bgCamera = new GameObject("UIBGCamera");
+                bgCamera.AddComponent<Camera>();
+                bgCamera.AddComponent<UICamera_BG>();
+                new GameObject("launch").AddComponent<launch>();
+                new GameObject("Hub2").AddComponent<HUB2>();
+            }
+            else if (name == "GameTitle")
+            {
+                GameObject mainCamera = new GameObject("Main Camera");
+                mainCamera.tag = "MainCamera";
+                mainCamera.AddComponent<Camera>();
+                GameObject uiCamera = new GameObject("UICamera");
+                uiCamera.AddComponent<Camera>();
+                uiCamera.AddComponent<UICamera>();
+                new GameObject("Engine").AddComponent<CEngine>();
+                // the lobby set's camera and look-at markers (MainMenuCamMgr)
+                foreach (string device in new[] { "iphone", "ipad" })
+                {
+                    foreach (string at in new[] { "main", "body", "globe", "head", "shoe" })
+                        new GameObject(device + "_cam_position_" + at);
+                    new GameObject(device + "_look_male_body");
+                    new GameObject(device + "_look_female_body");
+                }
+            }
+        }
+
+        static void Forget<T>() where T : class, new()
+        {
+            typeof(Singleton<T>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        public LobbyRun()
+        {
+            int port = FreePort();
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Output(Path.Combine("stubs", "GameServer"), "GameServer.dll") + "\" " + port);
+            info.RedirectStandardOutput = true;
+            info.UseShellExecute = false;
+            m_Server = Process.Start(info);
+            m_Server.StandardOutput.ReadLine();   // listening
+            StreamReader log = m_Server.StandardOutput;
+            new System.Threading.Thread(() => { for (string l; (l = log.ReadLine()) != null;) lock (m_Log) m_Log.Add(l); }) { IsBackground = true }.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
+
+            PlayerLoop.SceneBuilder = BuildScene;
+            PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
+            // A device that never signed in and a network client with nothing queued, whatever ran before.
+            foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
+                PlayerPrefs.DeleteKey(key);
+            Forget<LoginData>();
+            Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
+            Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
+            Forget<CNetwork>();
+            HUB2.m_bCheckGuest = false;
+            for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
+                UnityEngine.Object.DestroyImmediate(hub);
+            SceneManager.LoadScene("Title");
+            for (int i = 0; i < 900 && !InLobby(); i++)
+                Frames(1);
+            Frames(30);
+        }
+
+        public static void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                PlayerLoop.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        public static T Find<T>() where T : GuiControl
+        {
+            return GuiManager.Instance.Canvas.FindControl<T>();
+        }
+
+        /// <summary>
+        /// The lobby again, as its back buttons bring it (MAINMENU_MAIN), with no screen over it; the
+        /// stand-in's log starts afresh.
+        /// </summary>
+        public void ToLobby()
+        {
+            Assert.True(InLobby(), "the lobby was not reached");
+            UIManager.Instance.Clear(false);
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN, "aaavvv");
+            Frames(5);
+            lock (m_Log)
+                m_Log.Clear();
+        }
+
+        public static bool InLobby()
+        {
+            return CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene is SceneMainMenu;
+        }
+
+        /// <summary>
+        /// Runs frames until the stand-in has answered the request with the answer and the answer's
+        /// handler has done what the test looks for.
+        /// </summary>
+        public void Answered(int request, int answer, Func<bool> handled)
+        {
+            string line = "request " + request + " -> answer " + answer + " ";
+            bool seen = false;
+            for (int i = 0; i < 300 && !(seen && handled()); i++)
+            {
+                lock (m_Log)
+                    seen = seen || m_Log.Exists(l => l.StartsWith(line));
+                Frames(1);
+            }
+            lock (m_Log)
+                Assert.True(seen, "the stand-in did not answer " + request + " with " + answer + ":\n" + string.Join("\n", m_Log));
+            Assert.True(handled(), "the answer " + answer + " did not reach its handler");
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Shutdown();
+            PlayerLoop.SceneBuilder = null;
+            Environment.SetEnvironmentVariable("GAME_SERVER", null);
+            if (m_Server != null && !m_Server.HasExited)
+                m_Server.Kill();
+        }
+    }
+}
