@@ -1,4 +1,5 @@
-// Job 40 (limited-time events): the weekday pushes of the day events and the coupons a round earns.
+// Job 40 (limited-time events): the weekday pushes of the day events, the coupons a round earns and the
+// event bar's steps.
 using System;
 using Xunit;
 
@@ -35,6 +36,28 @@ namespace Game.Tests.Lobby
 
             mgr.CheckCondition(6, GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CAREER);
             Assert.Equal(0, mgr.GetCoupon);
+        }
+
+        [Fact]
+        public void TheEventBarMeasuresAStepOnItsOwnSpanAndTheWholeBarOnItsTotal()
+        {
+            EventBarMgr bar = new EventBarMgr();
+            global::NetMessage.sGAME_ANS_EVENTBAR_INFO msg = new global::NetMessage.sGAME_ANS_EVENTBAR_INFO(null);
+            msg.step1 = 200;
+            msg.step2 = 500;
+            msg.step3 = 800;
+            msg.progressValue = 650;
+            msg.step1RewardComplete = 1;
+            bar.mMsg = msg;
+            bar.CurStep = 3;
+
+            Assert.Equal(100, bar.Percentage(2));
+            Assert.Equal(50, bar.Percentage(3));
+            Assert.Equal(81, bar.Percentage());
+
+            Assert.False(bar.IsRemainRewardStep(1));   // taken
+            Assert.True(bar.IsRemainRewardStep(2));    // reached, not taken
+            Assert.False(bar.IsRemainRewardStep(3));   // not reached
         }
     }
 }

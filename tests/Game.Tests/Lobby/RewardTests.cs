@@ -1,5 +1,5 @@
 // Job 39 (attendance, level-up and other rewards): a level package reward's state from the player's level
-// and the server's received records.
+// and the server's received records; the play-time bonus rate; the start of the grade reward's cycle.
 using Xunit;
 
 namespace Game.Tests.Lobby
@@ -39,6 +39,41 @@ namespace Game.Tests.Lobby
             mgr.SetLevelReward(received);
             Assert.Equal(eRecvRewardState.CompleteRecv, mgr.GetRecvRewardState(free[0]));
             Assert.False(mgr.IsCompleteReward());
+        }
+
+        [Fact]
+        public void ThePlayTimeRateIsAgainstTheGroupsLongestBonusAndNegativeWithNone()
+        {
+            PlayBonusManager bonus = new PlayBonusManager();
+            bonus.m_ListTimeBonusInfo.Clear();
+            foreach (int[] row in new[] { new[] { 1, 30 }, new[] { 1, 90 }, new[] { 2, 600 } })
+            {
+                TimeBonusInfo info = new TimeBonusInfo();
+                info.m_nGroupIndex = row[0];
+                info.m_nTimeCount = row[1];
+                bonus.m_ListTimeBonusInfo.Add(info);
+            }
+            bonus.m_PlayBonusStatusData.m_nTimeBonusGroupIndex = 1;
+            bonus.m_nPlayTimeMin = 45;
+            Assert.Equal(0.5f, bonus.CurrentTimeRate());
+            bonus.m_nPlayTimeMin = 200;
+            Assert.Equal(1f, bonus.CurrentTimeRate());
+
+            bonus.m_PlayBonusStatusData.m_nTimeBonusGroupIndex = 3;
+            Assert.Equal(int.MinValue, bonus.GetMaxTimeCount());
+            Assert.True(bonus.CurrentTimeRate() < 0f);
+        }
+
+        [Fact]
+        public void TheGradeRewardsCycleStartsAtTheLastWholeCycle()
+        {
+            Singleton<TimeManager>.Instance.SetStartTime();
+            System.DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
+            GradeWeeklyRewardManager mgr = new GradeWeeklyRewardManager();
+            mgr.m_GradeBonusTimeData.m_GradeBonusStartTime = now.AddSeconds(-1450);
+            mgr.m_GradeBonusTimeData.m_nOneCycleSec = 600;
+            System.DateTime start = mgr.GetThisCycleStartTime();
+            Assert.InRange((start - now.AddSeconds(-250)).TotalSeconds, -2, 2);
         }
     }
 }
