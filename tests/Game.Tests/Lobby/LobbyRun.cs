@@ -85,14 +85,18 @@ namespace Game.Tests.Lobby
             Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
 
             PlayerLoop.SceneBuilder = BuildScene;
+            Resume();
             PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
-            // A device that never signed in and a network client with nothing queued, whatever ran before.
+            // A device that never signed in and a network client with nothing queued, whatever ran before,
             foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
                 PlayerPrefs.DeleteKey(key);
             Forget<LoginData>();
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             Forget<CNetwork>();
+            // and no scenes of an earlier start, which the engine would add a second time
+            typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Forget<CSceneMgr>();
             HUB2.m_bCheckGuest = false;
             for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
                 UnityEngine.Object.DestroyImmediate(hub);
@@ -122,7 +126,8 @@ namespace Game.Tests.Lobby
         /// </summary>
         public void ToLobby()
         {
-            Assert.True(InLobby(), "the lobby was not reached");
+            lock (m_Log)
+                Assert.True(InLobby(), "the lobby was not reached: " + (CSceneMgr.IsInstance() ? CSceneMgr.Instance.CurrentScene + "" : "no scenes") + "\n" + string.Join("\n", m_Log));
             UIManager.Instance.Clear(false);
             CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN, "aaavvv");
             Frames(5);
@@ -154,9 +159,18 @@ namespace Game.Tests.Lobby
             Assert.True(handled(), "the answer " + answer + " did not reach its handler");
         }
 
+        // The engine stand-in's loop runs no frame once a run has quit (PlayerLoop.Shutdown); each run of
+        // this process's tests starts its own.
+        static void Resume()
+        {
+            foreach (string flag in new[] { "s_HasQuit", "s_QuitRequested" })
+                typeof(PlayerLoop).GetField(flag, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
         public void Dispose()
         {
             PlayerLoop.Shutdown();
+            Resume();
             PlayerLoop.SceneBuilder = null;
             Environment.SetEnvironmentVariable("GAME_SERVER", null);
             if (m_Server != null && !m_Server.HasExited)
