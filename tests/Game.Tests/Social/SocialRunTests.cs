@@ -77,9 +77,11 @@ namespace Game.Tests.Social
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             typeof(Singleton<CNetwork>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            // and the scenes of an earlier start, which the engine would add a second time
+            // the scenes of an earlier start, which the engine would add a second time, and an emoticon
+            // table read from another test's data
             typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(Singleton<CSceneMgr>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Singleton<EmotionMgr>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             HUB2.m_bCheckGuest = false;
             for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
                 UnityEngine.Object.DestroyImmediate(hub);
@@ -155,6 +157,10 @@ namespace Game.Tests.Social
 
         public void Dispose()
         {
+            // The program's sockets close quietly before the stand-in goes, so no close notice of
+            // theirs waits in the network client for the tests after these.
+            foreach (int type in new[] { CNetwork.SERVER_TYPE_AUTH, CNetwork.SERVER_TYPE_GAME, 5000 })
+                Singleton<CNetwork>.Instance.DisconnetServer(type);
             PlayerLoop.Shutdown();
             PlayerLoop.SceneBuilder = null;
             Environment.SetEnvironmentVariable("GAME_SERVER", null);
