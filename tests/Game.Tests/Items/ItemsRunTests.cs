@@ -81,6 +81,9 @@ namespace Game.Tests.Items
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             typeof(Singleton<CNetwork>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             HUB2.m_bCheckGuest = false;
+            // and a scene manager with no scenes of theirs (the engine adds the program's)
+            typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Singleton<CSceneMgr>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
                 UnityEngine.Object.DestroyImmediate(hub);   // the hub answers the first object of that name
             SceneManager.LoadScene("Title");
@@ -113,17 +116,22 @@ namespace Game.Tests.Items
             return CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene is SceneMainMenu;
         }
 
+        // The player loop goes on for the tests after this one (a Shutdown would end it for the whole
+        // process): the connections are closed and the network client left fresh.
         public void Dispose()
         {
-            PlayerLoop.Shutdown();
             PlayerLoop.SceneBuilder = null;
+            Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
+            Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
+            typeof(Singleton<CNetwork>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Environment.SetEnvironmentVariable("GAME_SERVER", null);
             if (m_Server != null && !m_Server.HasExited)
                 m_Server.Kill();
         }
     }
 
-    [Collection("Start")]
+    // With the item tests, which no other collection runs beside: the run drives the one player loop.
+    [Collection("Items")]
     public class ItemsRunTests : IClassFixture<ItemsLobby>
     {
         static void Frames(int n)
@@ -133,7 +141,8 @@ namespace Game.Tests.Items
 
         static void ToLobby()
         {
-            Assert.True(ItemsLobby.InLobby(), "the lobby was not reached: " + (CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene != null ? CSceneMgr.Instance.CurrentScene.ToString() : "no scene"));
+            Assert.True(ItemsLobby.InLobby(), "the lobby was not reached: " + (CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene != null ? CSceneMgr.Instance.CurrentScene.ToString() : "no scene")
+                + (PlayerLoop.HasQuit ? " (the player loop has quit)" : string.Empty));
         }
 
         [Fact]
