@@ -150,15 +150,15 @@ namespace Game.Tests.Items
         {
             ToLobby();
 
-            // The lobby's buttons raise their events (UI_TopMenu.OnLocker, OnShop...), which the lobby scene
-            // hands to the screens' OnUIEvent.
+            // The lobby's buttons raise their events as UI_TopMenu.OnLocker, OnShop... do; the lobby scene
+            // hands them to the screens' OnUIEvent.
             // Job 22: the locker button's event.
-            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv");
             Frames(10);
             Assert.NotNull(UI_Locker2.Instance);
 
             // Job 27: the lobby's shop button, then a use item of the shop bought.
-            Assert.True(UI_GolfShopShop.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv");
             Frames(10);
             Assert.NotNull(UI_GolfShopShop.Instance);
 
@@ -221,7 +221,7 @@ namespace Game.Tests.Items
             EnchantManager mgr = Singleton<EnchantManager>.Instance;
 
             // Jobs 23-26: the locker's item opens the workshop on it.
-            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv");
             Frames(5);
             GolfShopActionMgr.Instance.Item = club;
             LockerActions.OpenMaker(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT);
@@ -270,7 +270,7 @@ namespace Game.Tests.Items
             // Job 26: the lobby's skill button opens the item skill level-up board; a club spent on the
             // other one's skills (the answer names the material it took: the club in slot 0).
             OwnClubs();
-            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL, "aaavvv");
             Frames(5);
             Assert.NotNull(UI_EnchantLeftBoarder.GetBorder<UI_ItemSkillBoard>());
             mgr.MainItem = Singleton<InvenManager>.Instance.GetClubItem(1);
@@ -293,7 +293,7 @@ namespace Game.Tests.Items
             ChanceShopDataManager data = Singleton<ChanceShopDataManager>.Instance;
 
             // Job 29: the lobby's chance event opens the lucky box shop; a box drawn with stars.
-            Assert.True(ChanceMgr2.OnUIEvent(ConstEHeader.EHTYPE.EH_MOVE_CHANCE, string.Empty));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_MOVE_CHANCE, string.Empty);
             Frames(10);
             Assert.NotNull(UIManager.Instance.GetUIBase<ChanceShopBase>());
 
