@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 9;
+    private const int DATA_SCRIPTS = 10;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -161,6 +161,7 @@ public class CEngine : MonoBehaviour
             case 6: _ = Singleton<ServerAlarmMgr>.Instance; break;
             case 7: Singleton<GuildManager>.Instance.Parse("GAMEDATA/GuildScript"); break;
             case 8: Singleton<GuildWarMgr>.Instance.Parse("GAMEDATA/GuildWarScript"); break;
+            case 9: Singleton<TutorialManager>.Instance.Parse(); break;
         }
     }
 
