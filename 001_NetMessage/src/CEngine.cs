@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 7;
+    private const int DATA_SCRIPTS = 17;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -159,6 +159,17 @@ public class CEngine : MonoBehaviour
             case 4: _ = Singleton<LobbyScriptMgr>.Instance; break;
             case 5: _ = Singleton<LoadingTipMgr>.Instance; break;
             case 6: _ = Singleton<ServerAlarmMgr>.Instance; break;
+            // The modes: the tournaments add themselves to their divisions, the tour's sets name tournaments.
+            case 7: Singleton<DivisionManager>.Instance.Parse("GAMEDATA/DivisionScript"); break;
+            case 8: Singleton<DivisionManager>.Instance.m_kTournamentManager.Parse("GAMEDATA/TournamentScript"); break;
+            case 9: _ = Singleton<GameModeInfoManager>.Instance; break;
+            case 10: _ = Singleton<GambleMatchManager>.Instance; break;
+            case 11: _ = Singleton<PVPStreakInfoManager>.Instance; break;
+            case 12: Singleton<TourManager>.Instance.Load("GAMEDATA/TourScript"); break;
+            case 13: Singleton<GrandChampionShipManager>.Instance.Parse("GAMEDATA/GrandChampionShipScript"); break;
+            case 14: Singleton<TeamEventManager>.Instance.Parse("GAMEDATA/TeamEventScript"); break;
+            case 15: Singleton<WorldCareerManager>.Instance.Parse("GAMEDATA/WorldCareerScript"); break;
+            case 16: Singleton<WorldRankManager>.Instance.Parse(); break;
         }
     }
 

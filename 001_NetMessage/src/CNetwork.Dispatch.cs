@@ -337,6 +337,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(Define.dGAME_ANS_GRAND_CHAMPION_REWARD,            OnGameAnsGrandChampionReward);                 // sGAME_ANS_GRAND_CHAMPION_REWARD
         m_dicPacketHandler.Add(22467,                                             OnGameAnsEventMatchInfo);                      // sGAME_ANS_EVENTMATCH_INFO
         m_dicPacketHandler.Add(22466,                                             OnGameAnsEventMatchRank);                      // sGAME_ANS_EVENTMATCH_RANK
+        m_dicPacketHandler.Add(22024,                                             OnGameAnsRoomCreate);                          // sGAME_ANS_ROOM_CREATE
 
         // CNetwork.Items.cs
         m_dicPacketHandler.Add(22546,                                             OnGameAnsEnchantItem);                         // sGAME_ANS_ENCHANT_ITEM

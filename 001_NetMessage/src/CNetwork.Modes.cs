@@ -6,7 +6,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The answers of the game modes whose requests the other parts send: the friendly match lobby and
-/// rooms, the skins match and its clover box, the grand championship and the event match.
+/// rooms, the skins match and its clover box, the grand championship, the event match and the rooms
+/// the modes create.
 /// </summary>
 public partial class CNetwork : Singleton<CNetwork>
 {
@@ -342,6 +343,42 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
         Singleton<EventMatchManager>.Instance.MakeCompetitionRanking(msg);
+    }
+    #endregion
+
+    #region 방 (the rooms the modes create)
+    /// <summary>
+    /// The room the server made for the mode's tournament: the player is its master and the room
+    /// lobby opens. The event match chosen before the request stays the room's.
+    /// </summary>
+    public void OnGameAnsRoomCreate(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_ROOM_CREATE msg = new sGAME_ANS_ROOM_CREATE(OnError);
+        msg.ParseByteStream(ref packet.data);
+
+        if (msg.err != 0)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(msg, msg.err), ConstEHeader.EHTYPE.MESSAGE_INFO, null);
+            return;
+        }
+
+        Tournament tournament = Singleton<DivisionManager>.Instance.GetTournament(msg.roomInfo.tournamentId);
+        if (tournament == null)
+            return;
+
+        RoomManager room = Singleton<RoomManager>.Instance;
+        EventMatchCompetitionInfo eventMatch = room.CurrentEventMatch;
+        room.Reset();
+        room.SetGameType(tournament.m_eGameType);
+        room.CurTournament = tournament;
+        room.CurrentEventMatch = eventMatch;
+        room.SetMyCharInfo(msg.joinInfo);
+        room.RoomInfo = msg.roomInfo;
+        room.AddPlayer(room.MyPlayer);
+
+        UIManager.Instance.Clear(true);
+        GuiManager.Instance.Canvas.DestroyAll();
+        new UI_Lobby(GuiManager.Instance.Canvas);
     }
     #endregion
 }

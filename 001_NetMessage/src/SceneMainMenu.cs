@@ -30,6 +30,8 @@ public class SceneMainMenu : SceneBase
         Singleton<LoginProcManager>.Instance.Destory();
         ShowLobby();
         LobbyUIEvent.OnEnterLobby();
+        // The custom competitions the player entered (their start alarms); the competition list checks them.
+        Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_MY_ENTRY();
 
         int reserveEvent = ReserveEvent;
         ReserveEvent = 0;
@@ -131,6 +133,47 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
             UIManager.Instance.Push<UI_GameMode_UGUI>("Gamemode/Gamemode", false, false);
             UIManager.Instance.CreateBottomMenu(true, true);
+
+            // The board's tour and world rank buttons open by the tour's rounds and the world rank's
+            // schedule: the tour info answer asks for the world rank info.
+            Singleton<TourManager>.Instance.ActSelectGameMode = TOUR_PLAY_STATE.PLAY_STATE_MAINMODE;
+            Singleton<CNetwork>.Instance.GAME_REQ_TOUR_INFO();
+        }
+        else if (EventHeader == EHTYPE.EH_MVOE_SELECTGAME || EventHeader == EHTYPE.PVE_WORLD_CAREER_LOBBY_ENTER)
+        {
+            // The career's stage map; the world career info answer fills it.
+            UIManager.Instance.Push<UI_Career>("Career/Career", false, false);
+        }
+        else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
+        {
+            // The tour's rounds or the world rank's map, in the old GUI.
+            UIManager.Instance.Clear(true);
+            GuiManager.Instance.Canvas.DestroyAll();
+            if (EventHeader == EHTYPE.P_UISetParentForm)
+                new UI_SelectTourRoundBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f);
+            else
+                new UI_WorldRankingMap(GuiManager.Instance.Canvas);
+        }
+        else if (EventHeader == EHTYPE.TOPMENU_TO_CUSTOMLOBBY)
+        {
+            Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER();
+        }
+        else if (EventHeader == EHTYPE.EH_LOBBY_FRIENDLYMATCH_START)
+        {
+            UIManager.Instance.Push<UI_FriendlyMatchLobby>("FriendlyMatch/FriendlyMatchLobby", false, false);
+        }
+        else if (EventHeader == EHTYPE.GAMBLE_CODE01_REQ)
+        {
+            // The skins match asks for its course and the clover box when it opens.
+            UIManager.Instance.Push<UI_SkinsMatch>("SkinsMatch/SkinsMatch", false, false);
+        }
+        else if (EventHeader == EHTYPE.EVENTMATCHLOBY)
+        {
+            // The event competitions open now, each with its entry.
+            UIManager.Instance.Clear(true);
+            GuiManager.Instance.Canvas.DestroyAll();
+            foreach (EventMatchCompetitionInfo competition in Singleton<EventMatchManager>.Instance.CompetitionDic.Values)
+                new UI_EventMatchScheduleInfoBase(GuiManager.Instance.Canvas, competition);
         }
         else if (EventHeader == EHTYPE.EH_LOGIN_EXIT_YES || EventHeader == EHTYPE.FORCE_DISCONNECT)
         {

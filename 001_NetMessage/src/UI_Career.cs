@@ -40,7 +40,7 @@ public class UI_Career : UIBase
     {
         List<Tournament> list = new List<Tournament>();
         WorldCareerManager mgr = Singleton<WorldCareerManager>.Instance;
-        for (int i = 0; i < WorldCareerManager.MAX_WORLD_STAGE_COUNT; i++)
+        for (int i = 1; i <= WorldCareerManager.MAX_WORLD_STAGE_COUNT; i++)
         {
             Tournament t = mgr.GetWorldCareerTournament(i);
             if (t != null)

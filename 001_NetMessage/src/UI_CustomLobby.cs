@@ -20,7 +20,8 @@ public class UI_CustomLobby : UIBase
     {
         if (m_ScrollView == null)
             return;
-        m_ScrollView.Data = Singleton<CustomConpetitionMgr>.Instance.RefreshCustomMathToListFiltered(m_eFilter);
+        // No list loaded yet is an empty list.
+        m_ScrollView.Data = Singleton<CustomConpetitionMgr>.Instance.RefreshCustomMathToListFiltered(m_eFilter) ?? new System.Collections.Generic.List<NetMessage.CUSTOM_MATCH_INFO>();
         m_ScrollView.ReLoadData();
     }
 

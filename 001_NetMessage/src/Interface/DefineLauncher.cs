@@ -905,6 +905,7 @@ namespace NetMessage
 	    GAME_MODE_SPECIAL_NEARPIN = 60,
 	    PVPTOURNAMENT = 61,
 	    GAME_MODE_BASIC = GAME_MODE_STROKE,	// the single stroke round the basic/friend tournaments play
+	    GAME_MODE_EVENT = MODE_EVENT, GAME_MODE_GAMBLEMATCH = MODE_GAMBLEMATCH, GAME_MODE_PVPMATCH = MODE_PVPMATCH, GAME_MODE_WORLDCHAMP = GAME_WORLDCHAMP,	// the data's (Mode) spellings
 	}
 
 	public enum eGAME_TYPE
