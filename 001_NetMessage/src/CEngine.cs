@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 20;
+    private const int DATA_SCRIPTS = 22;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -173,6 +173,8 @@ public class CEngine : MonoBehaviour
             case 17: Singleton<TeamEventManager>.Instance.Parse("GAMEDATA/TeamEventScript"); break;
             case 18: Singleton<WorldCareerManager>.Instance.Parse("GAMEDATA/WorldCareerScript"); break;
             case 19: Singleton<WorldRankManager>.Instance.Parse(); break;
+            case 20: ItemDataLoader.LoadAll(); break;
+            case 21: TextureMgr.Instance.CommonTextureLoad(); break;
         }
     }
 

@@ -6,7 +6,7 @@
 /// chance shop's ChanceShopScript. The trophy and trophy-shop managers, the package expansions
 /// (PackageScript), the workshop's compose, transcend and combine tables and the memberships read
 /// their data themselves when first used; the in-app tables are read by InAppScript. CEngine's
-/// data loading calls LoadAll once.
+/// data loading calls LoadAll; the tables are read once.
 /// </summary>
 public static class ItemDataLoader
 {
@@ -23,6 +23,8 @@ public static class ItemDataLoader
 
     public static void LoadAll()
     {
+        if (Loaded)
+            return;
         Singleton<ItemManager>.Instance.Parse(ITEM_SCRIPT);
         Singleton<FashionSetManager>.Instance.Parse(SET_ITEM_SCRIPT);
         Singleton<GoodsManager>.Instance.Parse(SHOP_SCRIPT);

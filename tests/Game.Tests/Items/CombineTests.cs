@@ -24,8 +24,7 @@ namespace Game.Tests.Items
         public void PriceCountsMaterialsPerGradeAndTakesTheTopGradesMoney()
         {
             ItemsData.UseGameData();
-            if (!ItemDataLoader.Loaded)   // the managers' tables are read once
-                ItemDataLoader.LoadAll();
+            ItemDataLoader.LoadAll();
             EnchantManager em = new EnchantManager();
             eMONEY_TYPE money;
 

@@ -50,8 +50,7 @@ namespace Game.Tests.Items
         public void MaterialExpAddsLevelTranscendAndOptionsThenTheSameKindRate()
         {
             ItemsData.UseGameData();
-            if (!ItemDataLoader.Loaded)   // the managers' tables are read once
-                ItemDataLoader.LoadAll();
+            ItemDataLoader.LoadAll();
             EnchantManager em = new EnchantManager();
             em.MainItem = Club(0, 0, 0, 0);
 

@@ -92,11 +92,6 @@ namespace Game.Tests.Items
             if (!InLobby())
                 return;
             Frames(30);
-            // The engine's loading steps the item screens need (CEngine does not take them yet): the item
-            // tables and the common textures (the item grade badges).
-            if (!ItemDataLoader.Loaded)
-                ItemDataLoader.LoadAll();
-            TextureMgr.Instance.CommonTextureLoad();
             // The inventory room the log-in's character record gives.
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.golfInventoryCount = 30;
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.useInventoryCount = 30;

@@ -51,8 +51,7 @@ namespace Game.Tests.Items
         public void ShippedItemDataLoadsInOrder()
         {
             ItemsData.UseGameData();
-            if (!ItemDataLoader.Loaded)   // the managers' tables are read once
-                ItemDataLoader.LoadAll();
+            ItemDataLoader.LoadAll();
 
             ItemBase club = Singleton<ItemManager>.Instance.GetItem(1003);
             Assert.IsType<ItemClub>(club);
