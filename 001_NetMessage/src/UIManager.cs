@@ -3,14 +3,16 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections;
 using System.Collections.Generic;
+using NetMessage;
+using UnityEngine.Events;
+using gs;
 
 /// <summary>
 /// Stack of the uGUI screens (UIBase) under one root canvas. Screens come from prefabs under
 /// UIPrefab/; popups stay above the screens, alarms above both. A popped screen is kept hidden
-/// and reused by the next Push of its prefab unless it is destroyed. The parts UIManager.2-5 hold
-/// the message boxes, the sprite helpers, the screen factories and the bridge to the old GUI.
+/// and reused by the next Push of its prefab unless it is destroyed.
 /// </summary>
-public partial class UIManager : MonoBehaviour
+public class UIManager : MonoBehaviour
 {
     public enum eGUIType
     {
@@ -678,4 +680,984 @@ public partial class UIManager : MonoBehaviour
         return (Vector2)uicamera.WorldToScreenPoint(world);
     }
     #endregion
+
+    // Message boxes of the uGUI: each call shows the one UIMessageBox popup with the same arguments
+    // as its UIMessageBox method. With bQueue the box waits in the popup queue until Dequeue (or the
+    // closing of the popup above it) shows it.
+    public const string MESSAGEBOX_PATH = "MessageBox/UIMessageBox";
+
+    private void ShowMessageBox(bool bQueue, System.Action<UIMessageBox> setBox)
+    {
+        if (bQueue)
+        {
+            AddPopupQueue(() => setBox(Push<UIMessageBox>(MESSAGEBOX_PATH, false, false)));
+            return;
+        }
+
+        setBox(Push<UIMessageBox>(MESSAGEBOX_PATH, false, false));
+    }
+
+    public void OnYes(string strMain, string strSub = null,
+                      ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                      UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                      UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnYes(strMain, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey));
+    }
+
+    public void OnYesNo(string strMain, string strSub = null,
+                        ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle, ConstEHeader.EHTYPE eTypeNo = ConstEHeader.EHTYPE.Idle,
+                        UnityAction yesAction = null, UnityAction noAction = null,
+                        string strYesBtn = null, string strNoBtn = null, bool bQueue = false,
+                        UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnYesNo(strMain, strSub, eTypeYes, eTypeNo, yesAction, noAction, strYesBtn, strNoBtn, backKeyAction, eTypeBackKey));
+    }
+
+    public void OnYesClose(string strMain, string strSub = null,
+                           ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle, ConstEHeader.EHTYPE eTypeClose = ConstEHeader.EHTYPE.Idle,
+                           UnityAction yesAction = null, string strYesBtn = null, UnityAction closeAction = null, bool bQueue = false,
+                           UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnYesClose(strMain, strSub, eTypeYes, eTypeClose, yesAction, strYesBtn, closeAction, backKeyAction, eTypeBackKey));
+    }
+
+    public void OnItemYes(string strMain, eREWARD_TYPE type, int itemIdx, string itemCount, string strSub = null,
+                          ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                          UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                          UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnItemYes(strMain, type, itemIdx, itemCount, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey));
+    }
+
+    public void OnItemYes(string strMain, eGUILD_REWARD_TYPE type, int itemIdx, string itemCount, string strSub = null,
+                          ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                          UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                          UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnItemYes(strMain, type, itemIdx, itemCount, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey));
+    }
+
+    public void OnItemYes(string strMain, eQUEST_REWARD type, int itemIdx, string itemCount, string strSub = null,
+                          ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                          UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                          UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnItemYes(strMain, type, itemIdx, itemCount, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey));
+    }
+
+    /// <summary>
+    /// OnItemYes with the item count in the colour of the reward type.
+    /// </summary>
+    public void OnItemColorYes(string strMain, eREWARD_TYPE type, int itemIdx, string itemCount, string strSub = null,
+                               ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                               UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                               UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box =>
+        {
+            box.OnItemYes(strMain, type, itemIdx, itemCount, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey);
+            box.m_ItemCount.color = GetItemTextColor(type);
+        });
+    }
+
+    public void OnTitleItemYes(string strTitle, string strMain, eREWARD_TYPE type, int itemIdx, string itemCount, string strSub = null,
+                               ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                               UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                               UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box => box.OnTitleItemYes(strTitle, strMain, type, itemIdx, itemCount, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey));
+    }
+
+    /// <summary>
+    /// OnTitleItemYes with the item count in the colour of the reward type.
+    /// </summary>
+    public void OnTitleItemColorYes(string strTitle, string strMain, eREWARD_TYPE type, int itemIdx, string itemCount, string strSub = null,
+                                    ConstEHeader.EHTYPE eTypeYes = ConstEHeader.EHTYPE.Idle,
+                                    UnityAction yesAction = null, string strYesBtn = null, bool bQueue = false,
+                                    UnityAction backKeyAction = null, ConstEHeader.EHTYPE eTypeBackKey = ConstEHeader.EHTYPE.Idle)
+    {
+        ShowMessageBox(bQueue, box =>
+        {
+            box.OnTitleItemYes(strTitle, strMain, type, itemIdx, itemCount, strSub, eTypeYes, yesAction, strYesBtn, backKeyAction, eTypeBackKey);
+            box.m_ItemCount.color = GetItemTextColor(type);
+        });
+    }
+
+    /// <summary>
+    /// Colour of a reward count: money yellow, experience green, items white.
+    /// </summary>
+    public static Color GetItemTextColor(eREWARD_TYPE type)
+    {
+        switch (type)
+        {
+            case eREWARD_TYPE.REWARD_GP:
+            case eREWARD_TYPE.REWARD_COIN:
+                return new Color(1f, 0.8666667f, 0f, 1f);
+            case eREWARD_TYPE.REWARD_SP:
+                return new Color(0.4823529f, 0.8705882f, 1f, 1f);
+            case eREWARD_TYPE.REWARD_EXP:
+                return new Color(0.5019608f, 1f, 0.2509804f, 1f);
+            default:
+                return Color.white;
+        }
+    }
+
+    // Sprites of items, rewards, money and grades. Item sprites are the item's image file under
+    // Item/; the others are named after their enum value.
+    public static Sprite GetItemSprite(ItemBase item)
+    {
+        if (item == null)
+            return null;
+
+        return GetSprite(GetItemIconPath() + item.m_strImageFile);
+    }
+
+    /// <summary>
+    /// An item reward shows the item; any other reward shows the sprite of its type, or of its
+    /// sub image (the small icon) with bSubImg.
+    /// </summary>
+    public static Sprite GetItemSprite(eREWARD_TYPE type, int value, bool bSubImg = false)
+    {
+        switch (type)
+        {
+            case eREWARD_TYPE.REWARD_ITEM:
+            case eREWARD_TYPE.REWARD_FASHION:
+            case eREWARD_TYPE.REWARD_PACKAGE:
+                return GetItemSprite(Singleton<ItemManager>.Instance.GetItem(value));
+            default:
+                return GetRewardSprite(type.ToString(), bSubImg);
+        }
+    }
+
+    public static Sprite GetItemSprite(eGUILD_REWARD_TYPE type, int value, bool bSubImg = false)
+    {
+        switch (type)
+        {
+            case eGUILD_REWARD_TYPE.REWARD_TYPE_FASHION:
+            case eGUILD_REWARD_TYPE.REWARD_TYPE_USE:
+            case eGUILD_REWARD_TYPE.REWARD_TYPE_ETC:
+            case eGUILD_REWARD_TYPE.REWARD_TYPE_PACKAGE:
+            case eGUILD_REWARD_TYPE.REWARD_TYPE_ITEM:
+                return GetItemSprite(Singleton<ItemManager>.Instance.GetItem(value));
+            default:
+                return GetRewardSprite(type.ToString(), bSubImg);
+        }
+    }
+
+    public static Sprite GetItemSprite(eQUEST_REWARD type, int value, bool bSubImg = false)
+    {
+        switch (type)
+        {
+            case eQUEST_REWARD.QUEST_REWARD_ITEM:
+            case eQUEST_REWARD.QUEST_REWARD_PACKAGE:
+                return GetItemSprite(Singleton<ItemManager>.Instance.GetItem(value));
+            default:
+                return GetRewardSprite(type.ToString(), bSubImg);
+        }
+    }
+
+    /// <summary>
+    /// Cost written by name in the chance-shop data: "ITEM" costs show the item.
+    /// </summary>
+    public static Sprite GetItemSprite(string costType, int value)
+    {
+        if (string.IsNullOrEmpty(costType))
+            return null;
+
+        if (costType.ToUpper() == "ITEM")
+            return GetItemSprite(Singleton<ItemManager>.Instance.GetItem(value));
+
+        return GetRewardSprite(costType.ToUpper(), false);
+    }
+
+    public static Sprite GetFreeItemSprite(eREWARD_TYPE type, int value)
+    {
+        return GetItemSprite(type, value, true);
+    }
+
+    private static Sprite GetRewardSprite(string name, bool bSubImg)
+    {
+        return GetSprite((bSubImg ? "Reward/Sub/" : "Reward/") + name);
+    }
+
+    public static Sprite GetMoneySprite(eMONEY_TYPE type)
+    {
+        return GetSprite("Money/" + type.ToString());
+    }
+
+    /// <summary>
+    /// The sprite of a price's money: GP to CASH keep the server's money codes (the eMONEY_TYPE
+    /// sprites), coins and mileage have their own; no money has none.
+    /// </summary>
+    public static Sprite GetMoneySprite(gs.eMoneyType type)
+    {
+        switch (type)
+        {
+            case gs.eMoneyType.Coin:
+                return GetMoneySprite(eMONEY_TYPE.COIN);
+            case gs.eMoneyType.Mileage:
+                return GetSprite("Money/MILEAGE");
+            case gs.eMoneyType.NONE:
+                return null;
+        }
+        return GetMoneySprite((eMONEY_TYPE)(int)type);
+    }
+
+    public static Sprite GetSkinsMoneySprite(GAMBLE_FEE_TYPE type)
+    {
+        return GetSprite("Money/" + type.ToString());
+    }
+
+    public static Sprite GetSkinsMoneySprite(GAMBLE_REWARD_TYPE type)
+    {
+        return GetSprite("Money/" + type.ToString());
+    }
+
+    public static Sprite GetPriceSprite(PRICE_TYPE type)
+    {
+        return GetSprite("Money/" + type.ToString());
+    }
+
+    public static Sprite GetCustomMatchScale(CUSTOMCONPETITION_SCALE scale)
+    {
+        return GetSprite("CustomMatch/" + scale.ToString());
+    }
+
+    public static Sprite GetCharGradeSprite(eCHAR_GRADE grade)
+    {
+        return GetSprite("Grade/Char/" + grade.ToString());
+    }
+
+    public Sprite GetGradeSprite(eITEM_RANK rank)
+    {
+        return GetSprite("Grade/Item/" + rank.ToString());
+    }
+
+    public Sprite GetUserGradeSprite(eCHAR_GRADE grade)
+    {
+        return GetSprite("Grade/User/" + grade.ToString());
+    }
+
+    public Sprite GetUserGradeBgSprite(eCHAR_GRADE grade)
+    {
+        return GetSprite("Grade/UserBg/" + grade.ToString());
+    }
+
+    public Sprite GetNetworkGrade(int grade)
+    {
+        return GetSprite(string.Format("Network/network_{0}", grade));
+    }
+
+    // Factories of the common screens: top and bottom menus, chat, effects, tool tips and the item
+    // description shown under another screen.
+    /// <summary>
+    /// The top menu stays while screens change; it is created once and its buttons set again.
+    /// </summary>
+    public UI_TopMenu CreateTopMenu(bool initToggle, params UI_TopMenu.eTypeBtn[] btn)
+    {
+        UI_TopMenu topMenu = GetUIBase<UI_TopMenu>();
+        if (topMenu == null)
+            topMenu = Push<UI_TopMenu>("Common/TopMenu", false, false);
+
+        topMenu.InitalizeBtn(initToggle, btn);
+        return topMenu;
+    }
+
+    public UI_BottomMenu CreateBottomMenu(bool noChat, bool noHeart)
+    {
+        UI_BottomMenu bottomMenu = GetUIBase<UI_BottomMenu>();
+        if (bottomMenu == null)
+            bottomMenu = Push<UI_BottomMenu>("Common/BottomMenu", false, false);
+
+        bottomMenu.InitalizeBtn(noChat, noHeart);
+        return bottomMenu;
+    }
+
+    /// <summary>
+    /// The chat window opens at the chat button, offset by pos.
+    /// </summary>
+    public UI_Chat_UGUI CreateChatBox(GameObject chatBtn, Vector3 pos)
+    {
+        UI_Chat_UGUI chat = GetUIBase<UI_Chat_UGUI>();
+        if (chat == null)
+            chat = Push<UI_Chat_UGUI>("Chat/Chat", false, false);
+
+        if (chatBtn != null)
+            chat.transform.position = chatBtn.transform.position + pos;
+        return chat;
+    }
+
+    /// <summary>
+    /// Effect screens are prefabs under Effect/ named after the effect.
+    /// </summary>
+    public T CreateEffect<T>(string effectName) where T : UIBase
+    {
+        return Push<T>("Effect/" + effectName, false, false);
+    }
+
+    public UI_FriendlyMatchCreateGamePopup CreateFriendlyMatch_CreateRoom(bool roomSetting)
+    {
+        UI_FriendlyMatchCreateGamePopup popup = Push<UI_FriendlyMatchCreateGamePopup>("Custom_Match/Friend_create_popup", false, false);
+        popup.Init(roomSetting);
+        return popup;
+    }
+
+    public UI_DailyBonus CreateDailyBonus(UI_DailyBonus.eDailyBonusType type)
+    {
+        UI_DailyBonus dailyBonus = Push<UI_DailyBonus>("LoginBonus/DailyBonus", false, false);
+        dailyBonus.Initalize(type);
+        return dailyBonus;
+    }
+
+    public UI_BoostMain CreateBoostPopup(gs.BOOST_TAP tap)
+    {
+        UI_BoostMain p = Push<UI_BoostMain>("Boost/BoostMain", false, false);
+        if (p != null)
+            p.SetTab(tap);
+        return p;
+    }
+
+    /// <summary>
+    /// The bubble is a child of parent at the world position pos (local with bLocalPos).
+    /// </summary>
+    public UIToolTipBubble CreateToolTipBubble(Transform parent, Vector3 pos, string text, bool autoFade = true, float delay = 5.0f, float duration = 3.0f, int fontSize = 18, bool bLocalPos = false)
+    {
+        GameObject go = CreateChild(parent, "Common/ToolTipBubble");
+        if (bLocalPos)
+            go.transform.localPosition = pos;
+        else
+            go.transform.position = pos;
+
+        UIToolTipBubble bubble = go.GetComponent<UIToolTipBubble>();
+        if (bubble == null)
+            bubble = go.AddComponent<UIToolTipBubble>();
+
+        bubble.OnShowToolTip(text, autoFade, delay, duration, fontSize);
+        return bubble;
+    }
+
+    /// <summary>
+    /// The description is a child of parent; bAlpha draws its background half transparent.
+    /// </summary>
+    public UI_ItemDecription CreateItemDesc(GameObject parent, ItemBase item, Vector3 pos, bool bAlpha = false)
+    {
+        DestroyItemDesc(parent);
+
+        GameObject go = CreateChild(parent.transform, "Common/ItemDescription");
+        UI_ItemDecription desc = go.GetComponent<UI_ItemDecription>();
+        if (desc == null)
+            desc = go.AddComponent<UI_ItemDecription>();
+
+        desc.Init(item, pos);
+
+        Image bg = go.GetComponent<Image>();
+        if (bg != null)
+        {
+            Color color = bg.color;
+            color.a = bAlpha ? 0.5f : 1f;
+            bg.color = color;
+        }
+        return desc;
+    }
+
+    public void DestroyItemDesc(GameObject parent)
+    {
+        UI_ItemDecription[] descs = parent.GetComponentsInChildren<UI_ItemDecription>(true);
+        for (int i = 0; i < descs.Length; ++i)
+            Destroy(descs[i].gameObject);
+    }
+
+    public PackageShopMemberShipExPopup CreateMemberShipDesc(GameObject parent, VIPEffectData data, Vector3 pos)
+    {
+        DestroyMemberShipDesc(parent);
+
+        GameObject go = CreateChild(parent.transform, "PackageShop/PackageShopMemberShipExPopup");
+        PackageShopMemberShipExPopup desc = go.GetComponent<PackageShopMemberShipExPopup>();
+        if (desc == null)
+            desc = go.AddComponent<PackageShopMemberShipExPopup>();
+
+        desc.Init(data, pos);
+        return desc;
+    }
+
+    public void DestroyMemberShipDesc(GameObject parent)
+    {
+        PackageShopMemberShipExPopup[] descs = parent.GetComponentsInChildren<PackageShopMemberShipExPopup>(true);
+        for (int i = 0; i < descs.Length; ++i)
+            Destroy(descs[i].gameObject);
+    }
+
+    /// <summary>
+    /// Instance of UIPrefab/prefabPath under parent, kept off the screen stack.
+    /// </summary>
+    private GameObject CreateChild(Transform parent, string prefabPath)
+    {
+        GameObject go;
+        GameObject prefab = Resources.Load<GameObject>(PREFAB_PATH + prefabPath);
+        if (prefab != null)
+            go = Instantiate(prefab) as GameObject;
+        else
+            go = new GameObject();
+        go.name = prefabPath.Substring(prefabPath.LastIndexOf('/') + 1);
+        go.transform.SetParent(parent != null ? parent : RootCanvas.transform, false);
+        return go;
+    }
+
+    // Result popups of enchanting, composing and overflow.
+    public UIEnchantResultMessageBox CreateEnchantResultPopup()
+    {
+        UIEnchantResultMessageBox popup = Push<UIEnchantResultMessageBox>("MessageBox/UIEnchantResultMessageBox", false, false);
+        popup.InitPopup();
+        return popup;
+    }
+
+    public UIComposeSuccessResultMessageBox CreateComposeSuccessPopup()
+    {
+        UIComposeSuccessResultMessageBox popup = Push<UIComposeSuccessResultMessageBox>("MessageBox/UIComposeSuccessResultMessageBox", false, false);
+        popup.InitPopup();
+        return popup;
+    }
+
+    public UIComposeFailResultMessageBox CreateComposeFailPopup()
+    {
+        UIComposeFailResultMessageBox popup = Push<UIComposeFailResultMessageBox>("MessageBox/UIComposeFailResultMessageBox", false, false);
+        popup.InitPopup();
+        return popup;
+    }
+
+    public UIOverflowSuccessResultMessageBox CreateOverflowSuccessPopup()
+    {
+        UIOverflowSuccessResultMessageBox popup = Push<UIOverflowSuccessResultMessageBox>("MessageBox/UIOverflowSuccessResultMessageBox", false, false);
+        popup.InitPopup();
+        return popup;
+    }
+
+    public UIOverflowFailResultMessageBox CreateOverflowFailPopup()
+    {
+        UIOverflowFailResultMessageBox popup = Push<UIOverflowFailResultMessageBox>("MessageBox/UIOverflowFailResultMessageBox", false, false);
+        popup.InitPopup();
+        return popup;
+    }
+
+    public UIOverflowCompleteMessageBox CreateOverflowCompletePopup()
+    {
+        UIOverflowCompleteMessageBox popup = Push<UIOverflowCompleteMessageBox>("MessageBox/UIOverflowCompleteMessageBox", false, false);
+        popup.InitPopup();
+        return popup;
+    }
+
+    // Factories of the shop popups: purchase result, package contents, inventory extension,
+    // membership and licence.
+    /// <summary>
+    /// Result of a purchase. prevMoney and goods are the money before the purchase and the goods
+    /// bought, when the caller has them.
+    /// </summary>
+    public UI_FashionCompleteMsgBox_UGUI CreateBuyComplete(ItemBase item, gs.ITEM_TYPE itemType, int prevMoney = -1, GoodsBase goods = null, bool bQueue = false)
+    {
+        if (bQueue)
+        {
+            AddPopupQueue(() => CreateBuyComplete(item, itemType, prevMoney, goods, false));
+            return null;
+        }
+
+        UI_FashionCompleteMsgBox_UGUI popup = Push<UI_FashionCompleteMsgBox_UGUI>("MessageBox/UIBuyComplete", false, false);
+        popup.Initalize(item, itemType);
+        return popup;
+    }
+
+    public UIPackageBox CreatePackageUI(GoodsBase goods, bool IsShowOnly = true)
+    {
+        UIPackageBox popup = Push<UIPackageBox>("MessageBox/UIPackageBox", false, false);
+        popup.Initalize(goods, IsShowOnly);
+        return popup;
+    }
+
+    public UIPackageBox CreateItemListUI(List<ChanceDropList> dropList, bool IsShowOnly = true)
+    {
+        UIPackageBox popup = Push<UIPackageBox>("MessageBox/UIPackageBox", false, false);
+        popup.Initalize(dropList, IsShowOnly);
+        return popup;
+    }
+
+    public UIInvenExtension CreateInvenExtensionType(gs.ITEM_TYPE type)
+    {
+        UIInvenExtension popup = Push<UIInvenExtension>("MessageBox/UIInvenExtension", false, false);
+        popup.Initalize(type);
+        return popup;
+    }
+
+    public UI_MembershipBuy CreateMemberShipBuy(int itemId, bool sale = false)
+    {
+        UI_MembershipBuy popup = Push<UI_MembershipBuy>("MessageBox/UIMembershipBuy", false, false);
+        popup.Initalize(itemId, sale);
+        return popup;
+    }
+
+    public UIInAppBuyMessageBox CreateInAppBuyMessageBox(InAppData data, string title)
+    {
+        UIInAppBuyMessageBox popup = Push<UIInAppBuyMessageBox>("MessageBox/UIInAppBuyMessageBox", false, false);
+        popup.Initalize(data, title);
+        return popup;
+    }
+
+    /// <summary>
+    /// Licence of the grade for the player nickName; with bQueue it waits in the popup queue.
+    /// </summary>
+    public void CreateLicensePopup(int grade, string nickName, bool bQueue = false)
+    {
+        if (bQueue)
+        {
+            AddPopupQueue(() => CreateLicensePopup(grade, nickName, false));
+            return;
+        }
+
+        UILicense license = Push<UILicense>("License/License", false, false);
+        license.Initalize(grade, nickName);
+    }
+
+    /// <summary>
+    /// The in-app shop on the canvas, on the category given; need is the amount the buyer lacks
+    /// (0 when none was asked for).
+    /// </summary>
+    public void CreateInApp(InAppData.eCategory category, int need)
+    {
+        SetSwitchGUIEnable(eGUIType.OLDGUI, true);
+        Singleton<InAppManager>.Instance.BGControl = new UI_InAppPageBG(GuiManager.Instance.Canvas, category, need);
+    }
+
+    /// <summary>The list of the items a combine may give (the old GUI's view) over the workshop.</summary>
+    public void CreateCombineResultPopup()
+    {
+        SetSwitchGUIEnable(eGUIType.OLDGUI, true);
+        new UI_CombineResultItemView(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_MID, 0f, 0f);
+    }
+
+    /// <summary>The grow limit notice (how many grows are left today and when they reset) over the screens.</summary>
+    public void CreateEnchantLimitPopup()
+    {
+        SetSwitchGUIEnable(eGUIType.OLDGUI, true);
+        new UI_EnchantLimitPopup(GuiManager.Instance.Canvas);
+    }
+
+    // The bridge to the old GUI: which GUI takes the input, animations placed in old-GUI screen
+    // coordinates, and old-GUI alignments turned into anchors.
+    /// <summary>
+    /// Gives the input to the GUI of type. With bEnable the other GUI stops taking input; without
+    /// it both take input (Switch), as when a uGUI popup opens over the old GUI in a round.
+    /// </summary>
+    public void SetSwitchGUIEnable(eGUIType type, bool bEnable)
+    {
+        if (!bEnable)
+        {
+            m_eCurrentGUI = eGUIType.Switch;
+            GestureMgr.Instance.Enable = true;
+            EventEnable(true);
+            return;
+        }
+
+        m_eCurrentGUI = type;
+        GestureMgr.Instance.Enable = (type != eGUIType.UGUI);
+        EventEnable(type != eGUIType.OLDGUI);
+    }
+
+    /// <summary>
+    /// CreateUIAnimation for an old-GUI control: screenPos is in screen pixels from the top left,
+    /// as the old GUI places its controls.
+    /// </summary>
+    public object CreateUIAni(GuiControl parent, string path, AnchorPresets anchor, Vector2 screenPos, System.Action finishCallback = null, Transform parentTr = null, bool bLoop = false, int nSiblingIndex = 0, bool bKeep = false)
+    {
+        Vector2 size = RootCanvas.GetComponent<CanvasScaler>().referenceResolution;
+        float scale = size.x / Screen.width;
+        Vector2 canvasPos = new Vector2(screenPos.x * scale, (Screen.height - screenPos.y) * scale);
+        Vector2 anchorPos = Vector2.Scale(GetAnchorPoint(anchor), size);
+
+        return CreateUIAnimation(path, anchor, canvasPos - anchorPos, finishCallback, parentTr, bLoop, nSiblingIndex, bKeep);
+    }
+
+    public static AnchorPresets GetTextureAlignToRectAnchor(TextureMgr.AlignOPT align)
+    {
+        switch (align)
+        {
+            case TextureMgr.AlignOPT.LEFT_TOP: return AnchorPresets.TopLeft;
+            case TextureMgr.AlignOPT.CENTER_TOP: return AnchorPresets.TopCenter;
+            case TextureMgr.AlignOPT.RIGHT_TOP: return AnchorPresets.TopRight;
+            case TextureMgr.AlignOPT.LEFT_MID: return AnchorPresets.MiddleLeft;
+            case TextureMgr.AlignOPT.RIGHT_MID: return AnchorPresets.MiddleRight;
+            case TextureMgr.AlignOPT.LEFT_BOT: return AnchorPresets.BottomLeft;
+            case TextureMgr.AlignOPT.CENTER_BOT: return AnchorPresets.BottomCenter;
+            case TextureMgr.AlignOPT.RIGHT_BOT: return AnchorPresets.BottomRight;
+            default: return AnchorPresets.MiddleCenter;
+        }
+    }
+
+    public void SetTextureAlignToRectAnchor(TextureMgr.AlignOPT align, RectTransform rt)
+    {
+        SetAnchor(rt, GetTextureAlignToRectAnchor(align));
+    }
+
+    /// <summary>
+    /// Old-GUI margins (x to the right, y downwards from the aligned edge) as an anchored
+    /// position; left and right margins move in by the safe area.
+    /// </summary>
+    public static Vector2 SetSafeAreaPosition(Vector2 pos, TextureMgr.AlignOPT align)
+    {
+        Rect safeArea = CUtil.Instance.GetSafeAreaRect_UGUI();
+        Vector2 result = new Vector2(pos.x, -pos.y);
+
+        switch (align)
+        {
+            case TextureMgr.AlignOPT.LEFT_TOP:
+            case TextureMgr.AlignOPT.LEFT_MID:
+            case TextureMgr.AlignOPT.LEFT_BOT:
+                result.x += safeArea.x;
+                break;
+            case TextureMgr.AlignOPT.RIGHT_TOP:
+            case TextureMgr.AlignOPT.RIGHT_MID:
+            case TextureMgr.AlignOPT.RIGHT_BOT:
+                result.x -= safeArea.x;
+                break;
+        }
+        return result;
+    }
+
+    public static Vector2 SetSafeAreaPosition(Rect rect, TextureMgr.AlignOPT align)
+    {
+        return SetSafeAreaPosition(rect.position, align);
+    }
+
+    /// <summary>
+    /// Turns the pad and key navigation between the buttons of ui on or off.
+    /// </summary>
+    public void SetNavigation(UIBase ui, bool bEnable)
+    {
+        if (ui == null)
+            return;
+
+        Selectable[] selectables = ui.GetComponentsInChildren<Selectable>(true);
+        for (int i = 0; i < selectables.Length; ++i)
+        {
+            Navigation navigation = selectables[i].navigation;
+            navigation.mode = bEnable ? Navigation.Mode.Automatic : Navigation.Mode.None;
+            selectables[i].navigation = navigation;
+        }
+    }
+
+    /// <summary>
+    /// SetNavigation for every screen on the stack but except.
+    /// </summary>
+    public void SetNavigation(bool bEnable, UIBase except)
+    {
+        for (int i = 0; i < m_UIList.Count; ++i)
+        {
+            if (m_UIList[i] != except)
+                SetNavigation(m_UIList[i], bEnable);
+        }
+    }
+
+    // Sprites and texts of bonus (plus) items, versus grades, enchant ranks, prices and the current
+    // language.
+    /// <summary>
+    /// Localized sprite to the path it was made from, so a screen can be localized again.
+    /// </summary>
+    private static Dictionary<Sprite, string> m_LocalizeSpritePath = new Dictionary<Sprite, string>();
+
+    /// <summary>
+    /// An item or package bonus shows the item of value; any other bonus shows the sprite of its
+    /// type, or its small icon with bSubImg.
+    /// </summary>
+    public static Sprite GetPlusItemIconSprite(ePLUS_TYPE type, int value = 0, bool bSubImg = false)
+    {
+        switch (type)
+        {
+            case ePLUS_TYPE.PLUS_NONE:
+                return null;
+            case ePLUS_TYPE.PLUS_ITEM:
+            case ePLUS_TYPE.PLUS_PACKAGE:
+            case ePLUS_TYPE.PLUS_GOODS:
+                if (value == 0)
+                    return null;
+                return GetItemSprite(Singleton<ItemManager>.Instance.GetItem(value));
+            default:
+                return GetSprite((bSubImg ? "Plus/Sub/" : "Plus/") + type.ToString());
+        }
+    }
+
+    public static Sprite GetPlusItemsSprite(PlusItem plusItem)
+    {
+        if (plusItem == null)
+            return null;
+
+        return GetPlusItemIconSprite(plusItem._plusType, plusItem._nPlusValue);
+    }
+
+    public Sprite GetPVPGradeSprite(VersusGrade grade)
+    {
+        if (grade == null)
+            return null;
+
+        return GetSprite("Grade/Versus/" + grade.m_strImgGradeEmblem);
+    }
+
+    /// <summary>
+    /// Rank of the option in slot slotNum of the item; null for a slot the item has not, or an
+    /// option the data has not.
+    /// </summary>
+    public Sprite GetEnchantRank(InvenEquipmentItem item, int slotNum)
+    {
+        if (item == null || item.m_EquipInven.option.Length <= slotNum)
+            return null;
+
+        ComposeOptionList option = Singleton<EnchantManager>.Instance.GetComposeOption(item.m_ItemType, item.m_EquipInven.option[slotNum].currentIndex);
+        if (option == null)
+            return null;
+
+        return GetEnchantRank(option, false, false);
+    }
+
+    /// <summary>
+    /// Without an option the slot shows locked or empty.
+    /// </summary>
+    public Sprite GetEnchantRank(ComposeOptionList option, bool isLock, bool isEmpty)
+    {
+        if (option == null)
+        {
+            if (isLock)
+                return GetSprite("Enchant/rank_lock");
+            if (isEmpty)
+                return GetSprite("Enchant/rank_empty");
+            return null;
+        }
+
+        return GetSprite(string.Format("Enchant/rank_{0}", option.mOptionGrade));
+    }
+
+    /// <summary>
+    /// The money sprite of the price type and the price with thousands separators.
+    /// </summary>
+    public static void SetMoneyPriceText(gs.PRICE_TYPE type, int price, Image moneyIcon, Text priceText)
+    {
+        if (moneyIcon != null)
+            moneyIcon.sprite = GetPriceSprite(type);
+        if (priceText != null)
+            priceText.text = string.Format("{0:n0}", price);
+    }
+
+    public static void SetMoneyPriceText(gs.eMoneyType type, int price, Image moneyIcon, Text priceText)
+    {
+        if (moneyIcon != null)
+            moneyIcon.sprite = GetMoneySprite(type);
+        if (priceText != null)
+            priceText.text = string.Format("{0:n0}", price);
+    }
+
+    /// <summary>
+    /// The text of key in the language lang, which may differ from the current language (a
+    /// guide written for another country).
+    /// </summary>
+    public void SetSelectLangaugeLocalText(Text text, eLANGUAGE_CODE lang, string key)
+    {
+        if (text == null)
+            return;
+
+        text.text = Singleton<LocalizedMgr>.Instance.GetLocalTextSelectLang(lang, key);
+    }
+
+    /// <summary>
+    /// The sprite of path in the current language: path with the language's suffix, as the CDN
+    /// images are named.
+    /// </summary>
+    public static Sprite GetLocalizeSprite(string path)
+    {
+        Sprite sprite = GetSprite(path + GetLocalizeSuffix());
+        if (sprite != null && !m_LocalizeSpritePath.ContainsKey(sprite))
+            m_LocalizeSpritePath.Add(sprite, path);
+        return sprite;
+    }
+
+    /// <summary>
+    /// Every Image under go that shows a sprite loaded by path gets that sprite in the current
+    /// language.
+    /// </summary>
+    public void InitLocalizeSprite(GameObject go)
+    {
+        if (go == null)
+            return;
+
+        Image[] images = go.GetComponentsInChildren<Image>(true);
+        for (int i = 0; i < images.Length; ++i)
+        {
+            Sprite sprite = images[i].sprite;
+            if (sprite == null)
+                continue;
+
+            string path;
+            if (!m_LocalizeSpritePath.TryGetValue(sprite, out path))
+                path = GetSpritePath(sprite);
+            if (path != null)
+                images[i].sprite = GetLocalizeSprite(path);
+        }
+    }
+
+    private static string GetSpritePath(Sprite sprite)
+    {
+        foreach (KeyValuePair<string, Sprite> kv in m_SpriteCache)
+        {
+            if (kv.Value == sprite)
+                return kv.Key;
+        }
+        return null;
+    }
+
+    private static string GetLocalizeSuffix()
+    {
+        switch (Singleton<LocalizedMgr>.Instance.LocalIndex)
+        {
+            case 0: return "_KOR";
+            case 1: return "_JPN";
+            case 2: return "_ZHCN";
+            case 3: return "_ZHTW";
+            case 4: return "_ENG";
+            case 5: return "_FRN";
+            case 6: return "_GER";
+            default: return string.Empty;
+        }
+    }
+
+    // The checks before a purchase and the buy popups. With bShowMsg a failed check tells the
+    // player: a lack of money opens the shop for the missing amount, too many hearts shows a message.
+    /// <summary>
+    /// Checks, in order, that the goods are on sale, that count of them can be paid for, and
+    /// that they do not take the hearts over the limit.
+    /// </summary>
+    public eErrorType ErrorCheck(GoodsBase goods, bool bShowMsg, int count = 1)
+    {
+        if (goods == null || !goods.m_bSell)
+            return eErrorType.eErrorType_NotSell;
+
+        int price = Singleton<GoodsManager>.Instance.GetPrice(goods) * count;
+        if (!CUtil.Instance.CheckPriceCondition(price, goods.m_ePriceType))
+        {
+            if (bShowMsg)
+            {
+                if (goods.m_ePriceType == gs.PRICE_TYPE.PRICE_TYPE_CASH)
+                    Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_SP, price - GetStar(), true);
+                else
+                    Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_GP, price - GetGP(), true);
+            }
+            return eErrorType.eErrorType_Money;
+        }
+
+        if (!CUtil.Instance.CheckHeartCountCondition(goods))
+        {
+            if (bShowMsg)
+                OnYes(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_590"));
+            return eErrorType.eErrorType_OverHeart;
+        }
+
+        return eErrorType.eErrorType_NONE;
+    }
+
+    /// <summary>
+    /// An in-app product bought with game money (stars, GP, hearts): the price must be payable.
+    /// A real-money product has no game-money price to check here.
+    /// </summary>
+    public eErrorType ErrorCheck(InAppData data, bool bShowMsg)
+    {
+        if (data == null)
+            return eErrorType.eErrorType_NotSell;
+
+        switch (data._moneyType)
+        {
+            case gs.eMoneyType.SP:
+                return ErrorCheck(NetMessage.eMONEY_TYPE.MONEY_STAR, (int)data._fPrice, bShowMsg);
+            case gs.eMoneyType.GP:
+                return ErrorCheck(NetMessage.eMONEY_TYPE.MONEY_GOLD, (int)data._fPrice, bShowMsg);
+            case gs.eMoneyType.HEART:
+                return ErrorCheck(NetMessage.eMONEY_TYPE.MONEY_DRINK, (int)data._fPrice, bShowMsg);
+        }
+        return eErrorType.eErrorType_NONE;
+    }
+
+    /// <summary>
+    /// Checks that price can be paid in the money type.
+    /// </summary>
+    public eErrorType ErrorCheck(NetMessage.eMONEY_TYPE type, int price, bool bShowMsg = true)
+    {
+        if (CUtil.Instance.CheckPriceCondition(price, type))
+            return eErrorType.eErrorType_NONE;
+
+        if (bShowMsg)
+        {
+            switch (type)
+            {
+                case NetMessage.eMONEY_TYPE.MONEY_STAR:
+                    Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_SP, price - GetStar(), true);
+                    break;
+                case NetMessage.eMONEY_TYPE.MONEY_GOLD:
+                    Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_GP, price - GetGP(), true);
+                    break;
+                case NetMessage.eMONEY_TYPE.MONEY_DRINK:
+                    Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_DRINK, price - Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.drink, true);
+                    break;
+            }
+        }
+        return eErrorType.eErrorType_Money;
+    }
+
+    /// <summary>
+    /// Free and paid stars.
+    /// </summary>
+    private static int GetStar()
+    {
+        return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star + Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.paidStar;
+    }
+
+    /// <summary>
+    /// Free and paid GP.
+    /// </summary>
+    private static int GetGP()
+    {
+        return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.gpMoney + Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.paidGpMoney;
+    }
+
+    /// <summary>
+    /// The buy popup T for the goods; IsSale shows them at the sale price.
+    /// </summary>
+    public T CreateBuyItem<T>(GoodsBase goods, bool IsSale = false) where T : UIBuyItem
+    {
+        T popup = Push<T>(UIBuyItem.PREFAB_PATH, false, false);
+        popup.SetUIGoods(goods, IsSale);
+        return popup;
+    }
+
+    public UIHelpPage CreateHelpPage(HelpStruct.HELP_BTN_INDEX index)
+    {
+        UIHelpPage helpPage = Push<UIHelpPage>("Help/HelpPage", false, false);
+        helpPage.Initalize(index);
+        return helpPage;
+    }
+
+    // The popup before a game mode is entered.
+    /// <summary>
+    /// Warns of the account's network state; its OK goes on into the given mode.
+    /// </summary>
+    public UINetworkMessageBox CreateNetworkMessageBox(GameModeInfo gamemode)
+    {
+        UINetworkMessageBox popup = Push<UINetworkMessageBox>("MessageBox/UINetworkMessageBox", false, false);
+        popup.Initalize(gamemode);
+        return popup;
+    }
+
+    // Factories of the mode screens' popups.
+    /// <summary>
+    /// Licence of a world rank title just earned: the licence screen with the player's grade and
+    /// name (the title is the world rank manager's current title).
+    /// </summary>
+    public void CreateWCLicense()
+    {
+        UILicense license = Push<UILicense>("License/License", false, false);
+        if (license != null)
+            license.Initalize((int)Singleton<RoomManager>.Instance.MyPlayer.GetGrade(), Singleton<RoomManager>.Instance.MyPlayer.LoginID);
+    }
 }
