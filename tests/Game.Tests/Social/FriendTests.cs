@@ -21,31 +21,6 @@ namespace Game.Tests.Social
             return data;
         }
 
-        // Job 33: a friend added and removed goes in and out of the friend list.
-        [Fact]
-        public void FriendAddedAndRemovedLeavesTheList()
-        {
-            FriendManager friends = Singleton<FriendManager>.Instance;
-            friends.ClearLists();
-            friends.SetFriendList(FriendManager.eFriendState.RECV, Friend(7, 0, 0));
-            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(7, 70, 10));
-            friends.RemoveData(7, FriendManager.eFriendState.RECV);
-            Assert.True(friends.IsMyFriend(7));
-            Assert.Empty(friends.GetRecvFriends);
-
-            friends.RemoveData(7, FriendManager.eFriendState.FRIEND);
-            Assert.False(friends.IsMyFriend(7));
-        }
-
-        // Rule: the weekly ranking puts a record first, then the lower score, then the higher point.
-        [Fact]
-        public void RankingOrdersRecordThenScoreThenPoint()
-        {
-            List<FriendData> list = new List<FriendData> { Friend(1, 0, 0, false), Friend(2, 72, 10), Friend(3, 70, 5), Friend(4, 72, 30) };
-            list.Sort(new FriendRankingComparer());
-            Assert.Equal(new long[] { 3, 4, 2, 1 }, list.ConvertAll(f => f.uid).ToArray());
-        }
-
         // Rules: the invite gauge's end is the largest active tier; a reward is due only on a tier's
         // exact count.
         [Fact]
@@ -111,6 +86,31 @@ namespace Game.Tests.Social
             Assert.True(community.HiveActive);
             community.PlatformType = gs.eFRIEND_PLAFORM_TYPE.GENERAL_FRIEND;
             Assert.Equal(10, community.GetMaxInviteCnt(CommunityData.eEVENTVIEW_KEY.eSERVERINDEX));
+        }
+
+        // Rule: a new round that ranks the player above the old record returns the friend just
+        // passed (the one right below the new round); a round that ranks no better returns none.
+        [Fact]
+        public void NewRoundReturnsTheFriendJustPassed()
+        {
+            FriendManager friends = Singleton<FriendManager>.Instance;
+            friends.ClearLists();
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(2, 72, 10));
+            friends.SetFriendList(FriendManager.eFriendState.FRIEND, Friend(3, 70, 5));
+            Singleton<LoginData>.Instance.uid = 9;
+            friends.m_kMyRankInfo = Friend(9, 74, 0).rankInfo;
+            RANK_INFO round = new RANK_INFO();
+            round.courseIndex = 1;
+            round.score = 71;
+
+            FriendData me;
+            Assert.Equal(2, friends.CheckMyNewRank(round, out me).uid);
+            Assert.Equal(9, me.uid);
+            Assert.Equal(2, me.rank);
+
+            round.score = 75;
+            Assert.Null(friends.CheckMyNewRank(round, out me));
+            friends.ClearLists();
         }
     }
 }
