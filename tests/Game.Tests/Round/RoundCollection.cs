@@ -61,6 +61,9 @@ namespace Game.Tests.Round
                 new GameObject("holecover1").transform.SetParent(ground.transform, false);
                 new GameObject(hole + "_collision");
             }
+            // the round's effects, parts of one prefab
+            foreach (string effect in (string[])typeof(CEffectManager).GetField("INGAMEEFFECTNAME", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                Resources.Load<GameObject>("prefabs/InGameEffect Prefab").transform.Find(effect);
             // the ball-angle view's grounds and ball
             foreach (string part in new[] { "ball_angle_tee1", "ball_angle_green1", "ball_angle_fairway1", "ball_angle_semirough1", "ball_angle_heavyrough1", "ball_angle_bunker1", "ball_angle_bunker_egg1", "ball_angle_road1", "ball_angle_ball1" })
                 Resources.Load<GameObject>("prefabs/UIBallInfo/UI_InfoBall3DUGI Prefab").transform.Find(part);

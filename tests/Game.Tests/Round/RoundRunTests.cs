@@ -29,11 +29,21 @@ namespace Game.Tests.Round
             ui.mNewBtn.isOn = true;
             ui.OnOK();
             string last = "";
-            for (int i = 0; i < 1500; i++)
+            int aimAt = -1;
+            for (int i = 0; i < 4000; i++)
             {
                 LobbyRun.Frames(1);
                 string s = CSceneMgr.Instance.CurrentScene + "";
                 CPlayer p = CPlayerManager.MyPlayerInstance();
+                if (p != null && p.GetState() == gs.PLAYERSTATE.PS_AIM && aimAt < 0) aimAt = i;
+                if (aimAt >= 0 && i == aimAt + 5) p.ShotButtonAction(true);
+                if (p != null && p.GetState() == gs.PLAYERSTATE.PS_POWER && CGauge.Instance.GetPowerPercent() >= 90f) p.ShotButtonAction(true);
+                if (p != null && p.GetState() == gs.PLAYERSTATE.PS_ACCURACY && RoundCollection.GetField<float>(p, "m_fSwingTime") >= CGauge.Instance.GetBarGaugeImpactTime()) p.ShotButtonAction(true);
+                if (p != null && (p.GetState() == gs.PLAYERSTATE.PS_ACCURACY || p.GetState() == gs.PLAYERSTATE.PS_POWER) && i % 100 == 0)
+                {
+                    float sw = RoundCollection.GetField<float>(p, "m_fSwingTime");
+                    Console.WriteLine("frame " + i + " swing " + sw + " impact " + CGauge.Instance.GetBarGaugeImpactTime() + " power " + CGauge.Instance.GetPowerPercent());
+                }
                 string st = s + " " + (p == null ? "-" : p.GetState() + "");
                 if (st != last) { Console.WriteLine("frame " + i + ": " + st); last = st; }
             }
