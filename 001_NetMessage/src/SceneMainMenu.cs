@@ -139,6 +139,11 @@ public class SceneMainMenu : SceneBase
             Singleton<TourManager>.Instance.ActSelectGameMode = TOUR_PLAY_STATE.PLAY_STATE_MAINMODE;
             Singleton<CNetwork>.Instance.GAME_REQ_TOUR_INFO();
         }
+        else if (EventHeader == EHTYPE.EH_MOVE_FREEROUNDING || EventHeader == EHTYPE.EH_GROBYWIN_FREEROUNDING)
+        {
+            // Practice: the choice of its two versions, as the mode board's practice button opens it.
+            UIManager.Instance.Push<UI_FreeRounding_UGUI>("FreeRounding/NewFreeRounding", false, false);
+        }
         else if (EventHeader == EHTYPE.EH_MVOE_SELECTGAME || EventHeader == EHTYPE.PVE_WORLD_CAREER_LOBBY_ENTER)
         {
             // The career's stage map; the world career info answer fills it.

@@ -1,8 +1,10 @@
+// The round's jobs run from the lobby: the practice and a single round start, the course scene is
+// built as the host builds it, and the shot button plays the shots.
 using System;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 using Game.Tests.Lobby;
+using gs;
 
 namespace Game.Tests.Round
 {
@@ -10,44 +12,65 @@ namespace Game.Tests.Round
     public class RoundRunTests : IClassFixture<LobbyRun>
     {
         readonly LobbyRun m_Run;
-        readonly ITestOutputHelper m_Out;
 
-        public RoundRunTests(LobbyRun run, ITestOutputHelper output)
+        public RoundRunTests(LobbyRun run)
         {
             m_Run = run;
-            m_Out = output;
+            m_Run.ToLobby();
+            if (PlayerLoop.SceneBuilder.Method.Name != "BuildScene")
+                return;
+            Action<string> lobbyScenes = PlayerLoop.SceneBuilder;
+            PlayerLoop.SceneBuilder = name => { lobbyScenes(name); RoundCollection.BuildCourseScene(name); };
         }
 
-        [Fact]
-        public void Experiment()
+        static CPlayer Me()
         {
-            m_Run.ToLobby();
-            System.Action<string> lobbyScenes = PlayerLoop.SceneBuilder;
-            PlayerLoop.SceneBuilder = name => { lobbyScenes(name); RoundCollection.BuildCourseScene(name); };
-            UI_FreeRounding_UGUI ui = UIManager.Instance.Push<UI_FreeRounding_UGUI>("FreeRounding/NewFreeRounding", false, false);
-            LobbyRun.Frames(2);
-            ui.mNewBtn.isOn = true;
-            ui.OnOK();
-            string last = "";
-            int aimAt = -1;
-            for (int i = 0; i < 4000; i++)
-            {
+            return CSceneMgr.Instance.CurrentScene is SceneMainGame ? CPlayerManager.MyPlayerInstance() : null;
+        }
+
+        // Runs frames until the test says so; false when it never did.
+        static bool Until(Func<bool> done, int frames = 6000)
+        {
+            for (int i = 0; i < frames && !done(); i++)
                 LobbyRun.Frames(1);
-                string s = CSceneMgr.Instance.CurrentScene + "";
-                CPlayer p = CPlayerManager.MyPlayerInstance();
-                if (p != null && p.GetState() == gs.PLAYERSTATE.PS_AIM && aimAt < 0) aimAt = i;
-                if (aimAt >= 0 && i == aimAt + 5) p.ShotButtonAction(true);
-                if (p != null && p.GetState() == gs.PLAYERSTATE.PS_POWER && CGauge.Instance.GetPowerPercent() >= 90f) p.ShotButtonAction(true);
-                if (p != null && p.GetState() == gs.PLAYERSTATE.PS_ACCURACY && RoundCollection.GetField<float>(p, "m_fSwingTime") >= CGauge.Instance.GetBarGaugeImpactTime()) p.ShotButtonAction(true);
-                if (p != null && (p.GetState() == gs.PLAYERSTATE.PS_ACCURACY || p.GetState() == gs.PLAYERSTATE.PS_POWER) && i % 100 == 0)
-                {
-                    float sw = RoundCollection.GetField<float>(p, "m_fSwingTime");
-                    Console.WriteLine("frame " + i + " swing " + sw + " impact " + CGauge.Instance.GetBarGaugeImpactTime() + " power " + CGauge.Instance.GetPowerPercent());
-                }
-                string st = s + " " + (p == null ? "-" : p.GetState() + "");
-                if (st != last) { Console.WriteLine("frame " + i + ": " + st); last = st; }
+            return done();
+        }
+
+        // The shot button pressed as a player watches the gauge: once to aim, once when the power
+        // reaches the given percent, and for a full swing once more at the impact.
+        static void Swing(CPlayer me, float power)
+        {
+            Assert.True(Until(() => me.GetState() == PLAYERSTATE.PS_AIM), "no aim: " + me.GetState());
+            me.ShotButtonAction(true);
+            Assert.Equal(PLAYERSTATE.PS_POWER, me.GetState());
+            Assert.True(Until(() => CGauge.Instance.GetPowerPercent() >= power));
+            me.ShotButtonAction(true);
+            if (me.GetState() == PLAYERSTATE.PS_ACCURACY)
+            {
+                Assert.True(Until(() => RoundCollection.GetField<float>(me, "m_fSwingTime") >= CGauge.Instance.GetBarGaugeImpactTime()));
+                me.ShotButtonAction(true);
             }
-            Console.WriteLine(PlayerLoop.FrameText());
+            Assert.True(me.GetState() >= PLAYERSTATE.PS_SHOT, "no shot: " + me.GetState());
+        }
+
+        // Job 9: the lobby's practice event opens the practice's choice; the new practice starts
+        // on the practice course, and the golfer's tee shot flies down the range to the next shot.
+        [Fact]
+        public void PracticeFromTheLobbyPlaysATeeShot()
+        {
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_MOVE_FREEROUNDING, "aaavvv");
+            UI_FreeRounding_UGUI choice = UIManager.Instance.GetLastUIBase() as UI_FreeRounding_UGUI;
+            Assert.NotNull(choice);
+            choice.mNewBtn.isOn = true;
+            choice.OnOK();
+            Assert.True(Singleton<RoomManager>.Instance.IsFreeRounding());
+
+            Assert.True(Until(() => Me() != null && Me().GetState() == PLAYERSTATE.PS_AIM));
+            CPlayer me = Me();
+            Vector3 tee = me.GetBallPos();
+            Swing(me, 90f);
+            Assert.True(Until(() => me.GetState() == PLAYERSTATE.PS_NEXTSHOT || me.GetState() == PLAYERSTATE.PS_AIM && me.GetBallPos() != tee));
+            Assert.True(Vector3.Distance(tee, me.GetBallPos()) > 50f, "the ball stopped " + Vector3.Distance(tee, me.GetBallPos()) + " m out");
         }
     }
 }
