@@ -72,5 +72,30 @@ namespace Game.Tests.Round
             Assert.True(Until(() => me.GetState() == PLAYERSTATE.PS_NEXTSHOT || me.GetState() == PLAYERSTATE.PS_AIM && me.GetBallPos() != tee));
             Assert.True(Vector3.Distance(tee, me.GetBallPos()) > 50f, "the ball stopped " + Vector3.Distance(tee, me.GetBallPos()) + " m out");
         }
+    
+
+        // Job 6: a career tournament started from the lobby asks the server to start the single
+        // game; its answer loads the course, the golfer aims, the gauge's power and accuracy
+        // presses swing, and the ball flies from the tee and stops for the next shot.
+        [Fact]
+        public void SingleRoundFromTheLobbyPlaysATeeShot()
+        {
+            Tournament tour = Singleton<DivisionManager>.Instance.GetTournament(1001);
+            LobbyActionMgr.Instance.SelectTournament = tour;
+            Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.drink = 5;   // the hearts the entry costs
+            Singleton<CNetwork>.Instance.GAME_REQ_SINGLE_GAME_START(tour.ID, 0);
+            m_Run.Answered(21261, 22277, () => Me() != null);
+            Assert.True(Singleton<RoomManager>.Instance.IsSingleGame());
+            Assert.Same(tour, Singleton<RoomManager>.Instance.CurTournament);
+
+            CPlayer me = Me();
+            Assert.True(Until(() => me.GetState() == PLAYERSTATE.PS_AIM));
+            Vector3 tee = me.GetBallPos();
+            Assert.Equal(TERRAINTYPE.TT_TGREEN, CTerrain.Instance().GetTerrainType(tee));
+            Swing(me, 90f);
+            Assert.True(Until(() => me.GetState() == PLAYERSTATE.PS_AIM));
+            Assert.Equal(2, me.GetShotCount());
+            Assert.True(Vector3.Distance(tee, me.GetBallPos()) > 50f, "the ball stopped " + Vector3.Distance(tee, me.GetBallPos()) + " m out");
+        }
     }
 }
