@@ -156,14 +156,21 @@ static class Program
         // the ball-angle view's grounds and ball
         foreach (string part in new[] { "ball_angle_tee1", "ball_angle_green1", "ball_angle_fairway1", "ball_angle_semirough1", "ball_angle_heavyrough1", "ball_angle_bunker1", "ball_angle_bunker_egg1", "ball_angle_road1", "ball_angle_ball1" })
             Resources.Load<GameObject>("prefabs/UIBallInfo/UI_InfoBall3DUGI Prefab").transform.Find(part);
+        // the green's slope meshes and the practice's start places
         foreach (string part in new[] { "green_angle_short", "green_angle_middle", "green_angle_long", "A1", "A2", "A3", "A4" })
-            new GameObject(part).AddComponent<MeshRenderer>();   // the green's slope meshes; the practice's start places
+        {
+            GameObject mesh = new GameObject(part);
+            mesh.AddComponent<MeshFilter>();
+            mesh.AddComponent<MeshRenderer>();
+        }
         // the round's gauge, guide lines, preview ball and swing trail, each with its mesh
         foreach (System.Type kind in new[] { typeof(CGauge), typeof(CPuttingGridLine), typeof(CBasicShotGuide), typeof(CMuligunLine), typeof(CSimBall), typeof(CSimBallGuide), typeof(CSimBallGuideItem), typeof(CSwingTrail) })
         {
             GameObject part = new GameObject(kind.Name);
             part.AddComponent<MeshFilter>();
             part.AddComponent<MeshRenderer>();
+            if (kind == typeof(CPuttingGridLine))
+                part.AddComponent<ParticleSystem>();   // the green's slope dots
             part.AddComponent(kind);
         }
     }

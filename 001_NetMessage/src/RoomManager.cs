@@ -580,10 +580,11 @@ public class RoomManager
         m_eCurrentInGameRule = tournament.IsLongputtingGame() ? eGAME_RULE.LONG_PUTTING : (tournament.IsNearPinGame() ? eGAME_RULE.NEAR_PIN : eGAME_RULE.NORMAL);
 
         SetGameType(tournament.m_eGameType);
-        Singleton<GameHistoryManager>.Instance.SetGameMode(tournament.m_eGameMode);
+        CEngine.Instance.m_nHoleNumber = (startHole <= 0) ? 1 : startHole;
+        // The round's holes: the history knows from them which hole is the last.
+        Singleton<GameHistoryManager>.Instance.Init(tournament.m_eGameMode, CEngine.Instance.m_nHoleNumber, CEngine.Instance.m_nHoleNumber, tournament.m_byHoleCount, CourseHoleCount());
         CurGameType.OnStartGame();
 
-        CEngine.Instance.m_nHoleNumber = (startHole <= 0) ? 1 : startHole;
         CEngine.Instance.OnGameNotRoomStart();
     }
 
@@ -596,11 +597,17 @@ public class RoomManager
         m_bFreeRounding = true;
 
         SetGameType(gs.Tournament.GAME_TYPE.GAME_TYPE_SINGLE);
-        Singleton<GameHistoryManager>.Instance.SetGameMode(eGAME_MODE_.PRACTICE);
+        CEngine.Instance.m_nHoleNumber = (startHole <= 0) ? 1 : startHole;
+        Singleton<GameHistoryManager>.Instance.Init(eGAME_MODE_.PRACTICE, CEngine.Instance.m_nHoleNumber, CEngine.Instance.m_nHoleNumber, holeCount, CourseHoleCount());
         CurGameType.OnStartGame();
 
-        CEngine.Instance.m_nHoleNumber = (startHole <= 0) ? 1 : startHole;
         CEngine.Instance.OnGameNotRoomStart();
+    }
+
+    // The holes of the course being played (its data's count, else a full course).
+    private int CourseHoleCount()
+    {
+        return (CEngine.Instance.m_CourseData == null || CEngine.Instance.m_CourseData.m_nHoleCount <= 0) ? CConst.MAX_HOLE_COUNT : CEngine.Instance.m_CourseData.m_nHoleCount;
     }
 
     /// <summary>

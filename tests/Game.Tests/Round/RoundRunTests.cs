@@ -97,5 +97,40 @@ namespace Game.Tests.Round
             Assert.Equal(2, me.GetShotCount());
             Assert.True(Vector3.Distance(tee, me.GetBallPos()) > 50f, "the ball stopped " + Vector3.Distance(tee, me.GetBallPos()) + " m out");
         }
+    
+
+        [Fact]
+        public void ExperimentHoleOut()
+        {
+            Tournament tour = Singleton<DivisionManager>.Instance.GetTournament(1001);
+            LobbyActionMgr.Instance.SelectTournament = tour;
+            Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.drink = 5;
+            tour.m_byHoleCount = 1;
+            Singleton<CNetwork>.Instance.GAME_REQ_SINGLE_GAME_START(tour.ID, 0);
+            m_Run.Answered(21261, 22277, () => Me() != null);
+            CPlayer me = Me();
+            for (int shot = 0; shot < 8 && !me.IsHoleOut(); shot++)
+            {
+                Assert.True(Until(() => me.GetState() == PLAYERSTATE.PS_AIM || me.IsHoleOut()));
+                if (me.IsHoleOut()) break;
+                Vector3 cup = CTerrain.Instance().GetHoleCupPos();
+                Console.WriteLine("shot " + me.GetShotCount() + " ball " + me.GetBallPos() + " cup " + cup + " dist " + Vector3.Distance(cup, me.GetBallPos()) + " putting " + me.IsPutting() + " target " + Target.Instance.GetFullDistPosition() + " club " + me.GetClubType());
+                Swing(me, Mathf.Clamp(Target.Instance.GetPinRatio() * 100f, 1f, 100f));
+                Until(() => me.GetState() == PLAYERSTATE.PS_AIM || me.IsHoleOut() || me.GetState() >= PLAYERSTATE.PS_NEXTSHOT && me.GetState() != PLAYERSTATE.PS_NEXTSHOT);
+            }
+            Console.WriteLine("holeout " + me.IsHoleOut() + " state " + me.GetState() + " scene " + CSceneMgr.Instance.CurrentScene);
+            Assert.True(Until(() => UI_LeaderBoard.Instance != null));
+            Console.WriteLine(PlayerLoop.FrameText());
+            UI_LeaderBoard.Instance.onTouchUp_1(Vector2.zero);
+            string last = "";
+            for (int i = 0; i < 1500; i++)
+            {
+                LobbyRun.Frames(1);
+                string st = CSceneMgr.Instance.CurrentScene + " " + me.GetState();
+                if (st != last) Console.WriteLine("frame " + i + " " + st);
+                last = st;
+            }
+            Console.WriteLine(PlayerLoop.FrameText());
+        }
     }
 }
