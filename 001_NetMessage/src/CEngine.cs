@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 23;
+    private const int DATA_SCRIPTS = 24;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -177,6 +177,8 @@ public class CEngine : MonoBehaviour
             case 21: TextureMgr.Instance.CommonTextureLoad(); break;
             // Practice: its courses and the levels that open them.
             case 22: Singleton<FreeRounding>.Instance.Parse("GAMEDATA/FreeRoundingScript"); Singleton<FreeRounding>.Instance.ParseOpenScript("GAMEDATA/FreeRoundingOpenScript"); break;
+            // The custom competitions' tables (a round's result screen looks its tournament up there).
+            case 23: Singleton<CustomConpetitionMgr>.Instance.Init(); break;
         }
     }
 
