@@ -207,6 +207,8 @@ public partial class CPlayer : CPlayerBase {
 
 	public void GAME_NOT_GAME_SHOT_RESULT()
 	{
+		// The shot is over: no shot in flight is left to replay when the next hole or round starts.
+		Singleton<GameHistoryManager>.Instance.mTempCurShotInfo = null;
 		if (RoomManager.Instance.IsLongPuttingOrNearPinRule() == true)
 		{
 			// Special rules number rounds by shot count, so the result count follows it and round
