@@ -32,6 +32,12 @@ namespace Game.Tests.Lobby
             return LobbyRun.Find<T>();
         }
 
+        // The printed screen of the last frame.
+        static string Screen()
+        {
+            return PlayerLoop.FrameText();
+        }
+
         static global::NetMessage.CHAR_INFO_ MyInfo()
         {
             return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
@@ -49,6 +55,8 @@ namespace Game.Tests.Lobby
             Assert.NotNull(LobbyRun.Find<UI_MainDailyBtn>());
             Assert.NotNull(LobbyRun.Find<UI_MainSponsorBtn>());
             Assert.NotNull(LobbyRun.Find<UI_MainLobbySupportSystemBtn>());
+            foreach (string drawn in new[] { " ios_icon_menu_normal", " ios_img_main_underbar_iconbg", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off" })
+                Assert.Contains(drawn, Screen());
 
             Singleton<PlayShopMgr>.Instance.WorldRankingLoadingFlag = true;
             Singleton<PvPRankMgr>.Instance.WeekRanking = PvPRankMgr.eWeekRanking.BEFORE_WEEK;
@@ -73,6 +81,7 @@ namespace Game.Tests.Lobby
             LobbyRun.Frames(3);
             Assert.NotNull(notice.UINoticeMsgBox);
             Assert.Equal(NoticeStruct.NOTICE_CATEGORY.eNOTICE_CATEGORY_MAINMENU, notice.UINoticeMsgBox.m_eCategory);
+            Assert.Contains("\"Welcome to the lobby. New events start every week.\"", Screen());
         }
 
         // Job 36: the menu board's hall of fame icon opens the hall of fame, which asks for its members;
@@ -141,6 +150,8 @@ namespace Game.Tests.Lobby
             UI_CouponEventBase badge = LobbyRun.Find<UI_CouponEventBase>();
             badge.onTouchUp_1(badge.ControlRt.center);
             Assert.NotNull(LobbyRun.Find<UI_Coupon>());
+            LobbyRun.Frames(1);
+            Assert.Contains(" img_coupon_bg", Screen());
             m_Run.Answered(21349, 22365, () => coupons.HaveCoupon == 0);
         }
 
@@ -219,6 +230,7 @@ namespace Game.Tests.Lobby
             UIManager.Instance.GetUIBase<UI_TopMenu>().OnGameMode();
             LobbyRun.Frames(5);
             Assert.True(tutorial.IsTutorialPlaying(TutorialStruct.TUTORIAL_TYPE.eTUTORIAL_TYPE_GAMEMODE_SELECT));
+            Assert.Contains("\"Pick the game you want to play here.\"", Screen());
 
             for (int step = 0; step < 2; step++)
             {
@@ -239,6 +251,8 @@ namespace Game.Tests.Lobby
             m_Run.ToLobby();
             CSceneMgr.Instance.UIEvent(EHTYPE.EH_MOVE_HELP, string.Empty);
             Assert.NotNull(LobbyRun.Find<UI_HelpBG>());
+            LobbyRun.Frames(1);
+            Assert.Contains(" help_playrule_01", Screen());
         }
     }
 }
