@@ -136,7 +136,9 @@ namespace Game.Tests.Lobby
             Singleton<LevelPackageMgr>.Instance.newReward = true;
 
             LobbyUIEvent.OnEnterLobby();
+            bonus.m_bForceOpenUI = true;
             m_Run.Answered(21538, 22552, () => !bonus.m_bReservedReward && bonus.m_PlayBonusStatusData.m_nDailyGroupIndex == 0);
+            Assert.NotNull(UIManager.Instance.GetUIBase<MonthlyLoginBonus>());
             m_Run.Answered(21560, 22574, () => !Singleton<LevelPackageMgr>.Instance.newReward);
         }
 
