@@ -192,7 +192,11 @@ public class SceneMainMenu : SceneBase
             // The chat box; the chat server is joined when it first opens.
             if (Singleton<CNetwork>.Instance.IsConnect(5000) == false)
                 Singleton<CNetwork>.Instance.ConnectServer(Singleton<LoginData>.Instance.chatserverDNS, Singleton<LoginData>.Instance.chatserverPort, 5000);
-            UIManager.Instance.CreateChatBox(null, Vector3.zero);
+            // The bottom menu's chat button opens the box at the button.
+            if (EventHeader == EHTYPE.EHType_ForeignShow)
+                UIManager.Instance.GetUIBase<UI_BottomMenu>().OnShowChatBox();
+            else
+                UIManager.Instance.CreateChatBox(null, Vector3.zero);
         }
         else
         {

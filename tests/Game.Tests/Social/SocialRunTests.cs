@@ -130,13 +130,11 @@ namespace Game.Tests.Social
             screen.OnBackButton();
         }
 
-        // Jobs 34 and 35: the top menu's guild button opens the guild menu, which asks for the
-        // player's guild: none, so the join board shows; the guild made on the create box becomes the
-        // player's and the menu shows its member board, which asks for the members. A guild war needs
-        // the guild: the menu's war tab shows the war board (no war now), and the league round asked
-        // for opens the round page.
+        // Job 34: the top menu's guild button opens the guild menu, which asks for the player's guild:
+        // none, so the join board shows; the guild made on the create box becomes the player's and
+        // the menu shows its member board, which asks for the members.
         [Fact]
-        public void GuildIsMadeWithItsMembersAndItsWarShowsARound()
+        public void GuildIsMadeAndItsMembersAreAskedFor()
         {
             Singleton<GuildManager>.Instance.guildInfo = null;
             UIManager.Instance.GetUIBase<UI_TopMenu>().OnGuild();
@@ -148,8 +146,21 @@ namespace Game.Tests.Social
             m_Run.Answered(21385, 22400, () => UI_GuildMain.Instance.mGuildBorder is UI_GuildMemberListBoard);
             Assert.Equal(1, Singleton<GuildManager>.Instance.guildInfo.guildUniqueId);
             m_Run.Answered(21388, 22403, () => true);
+            UI_GuildMain.Instance.Destroy(false);
+        }
 
-            UI_GuildMain.Instance.GuildMenuTop.SetButtonState(UI_GuildMenuTop.eGuildState.GUILD_STATE_WAR);
+        // Job 35: the top menu's guild war button opens the guild menu on its war tab; a player with
+        // no guild sees the join board, and once the guild is made the tab shows the war board (no
+        // war now: the search glass); the league round asked for opens the round page.
+        [Fact]
+        public void GuildWarTabShowsTheWarBoardAndALeagueRound()
+        {
+            Singleton<GuildManager>.Instance.guildInfo = null;
+            UIManager.Instance.GetUIBase<UI_TopMenu>().OnGuildWar();
+            m_Run.Answered(21384, 22399, () => UI_GuildMain.Instance.mGuildBorder is UI_GuildInfoBoard);
+
+            CNetwork.Instance.GAME_REQ_GUILD_CREATE("Eagles", 1, 1);
+            m_Run.Answered(21385, 22400, () => UI_GuildMain.Instance.mGuildBorder is UI_GuildWar);
             Assert.Same(UI_GuildMain.Instance.mGuildBorder, Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance);
             LobbyRun.Frames(30);
             Assert.Contains("ios_guild_search_img", PlayerLoop.FrameText());
@@ -167,7 +178,7 @@ namespace Game.Tests.Social
         [Fact]
         public void ChatLineComesBackIntoTheBoxAndAnEmoticonIsSent()
         {
-            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EMSG_GLOBAL_CHAT, string.Empty);
+            LobbyRun.Find<UI_MainMenu>().FindControl<UI_ChatAniBtn>().ClickAction();
             UI_Chat_UGUI chat = UIManager.Instance.GetUIBase<UI_Chat_UGUI>();
             m_Run.Answered(6001, 7001, () => Singleton<LoginData>.Instance.chatRoomIndex == 1);
 

@@ -9,11 +9,9 @@ using Xunit;
 namespace Game.Tests.Social
 {
     /// <summary>
-    /// One test per social job through the network core: the request goes out on a socket on
-    /// 127.0.0.1 (reached through the GAME_SERVER setting) with the fields the job sets, and the
-    /// answer written back reaches its handler, which updates what the screen shows. They share
-    /// the setting and the network singleton with the network tests, so they run in their
-    /// collection.
+    /// What the stand-in does not look at: the fields a social request puts on the wire, and the
+    /// branches of answers that carry data (mails of each kind, a friend by id, a notice line),
+    /// through a test socket on 127.0.0.1 (reached through the GAME_SERVER setting).
     /// </summary>
     [Collection("Network")]
     public class SocialWireTests : IDisposable
@@ -23,6 +21,10 @@ namespace Game.Tests.Social
 
         public SocialWireTests()
         {
+            // No socket of an earlier run left open, nor its close notice queued: the client would not
+            // connect a type again while its socket is open.
+            foreach (int type in new[] { CNetwork.SERVER_TYPE_AUTH, CNetwork.SERVER_TYPE_GAME, (int)eSERVER_TYPE.CHAT })
+                CNetwork.Instance.DisconnetServer(type);
             Environment.SetEnvironmentVariable(CNetwork.SERVER_SETTING, "127.0.0.1:" + server.Port);
         }
 
@@ -67,7 +69,7 @@ namespace Game.Tests.Social
             CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
         }
 
-        // Job 32: opening the mailbox asks for its first page; the mails of the answer go to the
+        // Mail: opening the mailbox asks for its first page; the mails of the answer go to the
         // tabs by kind.
         [Fact]
         public void MailboxRequestAndItsMailsInTheTabs()
@@ -103,7 +105,7 @@ namespace Game.Tests.Social
             Assert.Equal(502, mail.mGeneralReceivePostList[0].PostID);
         }
 
-        // Job 33: adding a friend by name sends the name; the answer puts the player in the friend
+        // Friends: adding a friend by name sends the name; the answer puts the player in the friend
         // list; deleting sends the id and the list, and the answer takes the player out.
         [Fact]
         public void FriendAddedAndDeletedThroughTheServer()
@@ -141,56 +143,7 @@ namespace Game.Tests.Social
             PumpUntil(() => !friends.IsMyFriend(77));
         }
 
-        // Job 34: creating a guild sends its name and emblem; the answer makes it the player's
-        // guild.
-        [Fact]
-        public void GuildCreatedThroughTheServer()
-        {
-            Connect(CNetwork.SERVER_TYPE_GAME);
-            GuildManager guild = Singleton<GuildManager>.Instance;
-            guild.guildInfo = null;
-
-            CNetwork.Instance.GAME_REQ_GUILD_CREATE("Eagles", 3, 1);
-            byte[] req = server.ReadUntil(21385).Payload;
-            Assert.Equal("Eagles", Encoding.Unicode.GetString(req, 0, 12));
-
-            byte[] body = new byte[4096];
-            int pos = 0;
-            AckHeader(ref body, ref pos);
-            GUILDINFO info = new GUILDINFO();
-            info.guildUniqueId = 9;
-            "Eagles".ToCharArray().CopyTo(info.guildName, 0);
-            info.emblemId = 3;
-            info.MakeByteStream(ref body, ref pos);
-            new MYGUILDMEMBERINFO().MakeByteStream(ref body, ref pos);
-            server.SendPlain(22400, Take(body, pos));
-            PumpUntil(() => guild.guildInfo != null);
-
-            Assert.Equal(9, guild.guildInfo.guildUniqueId);
-            Assert.Equal(3, guild.guildInfo.emblemId);
-        }
-
-        // Job 43: an emoticon sent in a room comes back on the player's own mark (the emoticon
-        // buttons open again).
-        [Fact]
-        public void EmoticonSentAndShownOnThePlayer()
-        {
-            Connect(CNetwork.SERVER_TYPE_GAME);
-            EmotionMgr emotion = Singleton<EmotionMgr>.Instance;
-            emotion.bEmotionBtnLock = true;
-
-            CNetwork.Instance.GAME_REQ_SEND_EMOTICON(4);
-            Assert.Equal(4, BitConverter.ToInt32(server.ReadUntil(21303).Payload, 0));
-
-            byte[] body = new byte[64];
-            int pos = 0;
-            AckHeader(ref body, ref pos);
-            CONVERT_DATA.IntToStream(ref body, ref pos, 4);
-            server.SendPlain(22319, Take(body, pos));
-            PumpUntil(() => !emotion.bEmotionBtnLock);
-        }
-
-        // Job 43: a chat line goes to the chat server with its kind; a notice line from the server
+        // Chat: a chat line goes to the chat server with its kind; a notice line from the server
         // lands in the chat history.
         [Fact]
         public void ChatLineSentAndNoticeLineReceived()
