@@ -34,6 +34,8 @@ namespace UnityEngine
             Application.s_DataPath = dataFolders != null && dataFolders.Length > 0 ? Path.GetFullPath(dataFolders[0]) : Directory.GetCurrentDirectory();
             Input.LoadScript(inputScript);
             Time.Start();
+            s_HasQuit = false;          // a run after one that quit
+            s_QuitRequested = false;
         }
 
         // True once Application.Quit (or Shutdown) has run the quit sequence.

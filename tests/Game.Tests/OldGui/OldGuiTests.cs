@@ -59,10 +59,11 @@ namespace Game.Tests.OldGui
         static EventScene sScene;
         static string sScriptPath;
         static string[] sDataFolders;
+        static OldGuiDriver sDriver;
 
         public OldGuiTests()
         {
-            if (sScene == null)
+            if (sScriptPath == null)
             {
                 sScriptPath = Path.Combine(Path.GetTempPath(), "oldgui-input-" + Path.GetRandomFileName());
                 File.WriteAllText(sScriptPath, "");
@@ -71,6 +72,11 @@ namespace Game.Tests.OldGui
                 while (!Directory.Exists(Path.Combine(root, "001_NetMessage", "Resources")))
                     root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
                 sDataFolders = new[] { Path.Combine(root, "001_NetMessage", "Resources") };
+            }
+
+            // The first test, or the first after a test that ended the player loop (its objects went with it).
+            if (sDriver == null)
+            {
                 PlayerLoop.Init(sDataFolders, null, sScriptPath);
 
                 GameObject camera = new GameObject("UICamera");
@@ -89,11 +95,15 @@ namespace Game.Tests.OldGui
                 CEngine engine = new GameObject("CEngine").AddComponent<CEngine>();
                 engine.enabled = false;
 
-                new GameObject("OldGuiDriver").AddComponent<OldGuiDriver>();
-
-                sScene = new EventScene();
-                CSceneMgr.Instance.ChangeState(sScene);
+                sDriver = new GameObject("OldGuiDriver").AddComponent<OldGuiDriver>();
             }
+
+            // The old GUI takes the input, in the test's scene, whatever ran before.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
+            if (sScene == null)
+                sScene = new EventScene();
+            if (CSceneMgr.Instance.GetState() != sScene)
+                CSceneMgr.Instance.ChangeState(sScene);
 
             GuiManager.Instance.CanvasClear();
             sScene.Events.Clear();

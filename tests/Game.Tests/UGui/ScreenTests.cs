@@ -27,6 +27,8 @@ namespace Game.Tests.UGui
         public void LogViewerListsTheFilterKeywordsAndClosesWithTheBackKey()
         {
             UIManager.Instance.Clear(true);
+            // uGUI takes the input, whatever ran before.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
             Singleton<LogMgrEX>.Instance.AddLog("connected", "UGUI_NET");
             Singleton<LogMgrEX>.Instance.AddLog("signed in", "UGUI_LOGIN");
 
