@@ -81,6 +81,9 @@ namespace Game.Tests.Items
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             typeof(Singleton<CNetwork>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             HUB2.m_bCheckGuest = false;
+            // and a scene manager with no scenes of theirs (the engine adds the program's)
+            typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Singleton<CSceneMgr>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
                 UnityEngine.Object.DestroyImmediate(hub);   // the hub answers the first object of that name
             SceneManager.LoadScene("Title");
@@ -89,11 +92,6 @@ namespace Game.Tests.Items
             if (!InLobby())
                 return;
             Frames(30);
-            // The engine's loading steps the item screens need (CEngine does not take them yet): the item
-            // tables and the common textures (the item grade badges).
-            if (!ItemDataLoader.Loaded)
-                ItemDataLoader.LoadAll();
-            TextureMgr.Instance.CommonTextureLoad();
             // The inventory room the log-in's character record gives.
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.golfInventoryCount = 30;
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.useInventoryCount = 30;
@@ -113,17 +111,22 @@ namespace Game.Tests.Items
             return CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene is SceneMainMenu;
         }
 
+        // The player loop goes on for the tests after this one (a Shutdown would end it for the whole
+        // process): the connections are closed and the network client left fresh.
         public void Dispose()
         {
-            PlayerLoop.Shutdown();
             PlayerLoop.SceneBuilder = null;
+            Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
+            Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
+            typeof(Singleton<CNetwork>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Environment.SetEnvironmentVariable("GAME_SERVER", null);
             if (m_Server != null && !m_Server.HasExited)
                 m_Server.Kill();
         }
     }
 
-    [Collection("Start")]
+    // With the item tests, which no other collection runs beside: the run drives the one player loop.
+    [Collection("Items")]
     public class ItemsRunTests : IClassFixture<ItemsLobby>
     {
         static void Frames(int n)
@@ -133,7 +136,8 @@ namespace Game.Tests.Items
 
         static void ToLobby()
         {
-            Assert.True(ItemsLobby.InLobby(), "the lobby was not reached: " + (CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene != null ? CSceneMgr.Instance.CurrentScene.ToString() : "no scene"));
+            Assert.True(ItemsLobby.InLobby(), "the lobby was not reached: " + (CSceneMgr.IsInstance() && CSceneMgr.Instance.CurrentScene != null ? CSceneMgr.Instance.CurrentScene.ToString() : "no scene")
+                + (PlayerLoop.HasQuit ? " (the player loop has quit)" : string.Empty));
         }
 
         [Fact]
@@ -141,15 +145,15 @@ namespace Game.Tests.Items
         {
             ToLobby();
 
-            // The lobby's buttons raise their events (UI_TopMenu.OnLocker, OnShop...), which the lobby scene
-            // hands to the screens' OnUIEvent.
+            // The lobby's buttons raise their events as UI_TopMenu.OnLocker, OnShop... do; the lobby scene
+            // hands them to the screens' OnUIEvent.
             // Job 22: the locker button's event.
-            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv");
             Frames(10);
             Assert.NotNull(UI_Locker2.Instance);
 
             // Job 27: the lobby's shop button, then a use item of the shop bought.
-            Assert.True(UI_GolfShopShop.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv");
             Frames(10);
             Assert.NotNull(UI_GolfShopShop.Instance);
 
@@ -212,7 +216,7 @@ namespace Game.Tests.Items
             EnchantManager mgr = Singleton<EnchantManager>.Instance;
 
             // Jobs 23-26: the locker's item opens the workshop on it.
-            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv");
             Frames(5);
             GolfShopActionMgr.Instance.Item = club;
             LockerActions.OpenMaker(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT);
@@ -261,7 +265,7 @@ namespace Game.Tests.Items
             // Job 26: the lobby's skill button opens the item skill level-up board; a club spent on the
             // other one's skills (the answer names the material it took: the club in slot 0).
             OwnClubs();
-            Assert.True(UI_Locker2.OnUIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL, "aaavvv"));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL, "aaavvv");
             Frames(5);
             Assert.NotNull(UI_EnchantLeftBoarder.GetBorder<UI_ItemSkillBoard>());
             mgr.MainItem = Singleton<InvenManager>.Instance.GetClubItem(1);
@@ -284,7 +288,7 @@ namespace Game.Tests.Items
             ChanceShopDataManager data = Singleton<ChanceShopDataManager>.Instance;
 
             // Job 29: the lobby's chance event opens the lucky box shop; a box drawn with stars.
-            Assert.True(ChanceMgr2.OnUIEvent(ConstEHeader.EHTYPE.EH_MOVE_CHANCE, string.Empty));
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_MOVE_CHANCE, string.Empty);
             Frames(10);
             Assert.NotNull(UIManager.Instance.GetUIBase<ChanceShopBase>());
 
