@@ -115,6 +115,7 @@ public class UICamera_BG : MonoBehaviour
             return;
         mBGImg = info;
         mBGImgFileNameWithoutPath = Path.GetFileNameWithoutExtension(mBGImg.TextureName);
+        mIsIntroBG = string.Equals(mBGImgFileNameWithoutPath, "ui_main_intro960x640");
 
         // Scales the 960x640 art to cover the screen: the larger axis ratio is used, so one axis
         // may crop. At 1920x1080 and SCALE 1, X is 2.0 and Y is 1.6875, so 2.0 is used.

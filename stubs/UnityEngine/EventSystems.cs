@@ -100,6 +100,12 @@ namespace UnityEngine.EventSystems
         // One frame of the pointer: down, drag, up and click on the topmost graphic.
         internal static void Dispatch()
         {
+            // No events without an enabled event system, as in Unity.
+            if (!Runtime.Behaviours().Exists(b => b is EventSystem && b.isActiveAndEnabled && !b.m_Destroyed))
+            {
+                s_Pointer = null;
+                return;
+            }
             Canvas.FitRootCanvases();
             Vector2 pos = Input.mousePosition;
             if (Input.PointerDown)

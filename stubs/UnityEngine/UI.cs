@@ -173,6 +173,14 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
         public Navigation navigation { get; set; } = new Navigation { mode = Navigation.Mode.Automatic };
 
+        // A placeholder prefab's button or toggle has the blank image a prefab's has, which the pointer hits.
+        internal override void OnAttached()
+        {
+            if (!gameObject.m_Placeholder) return;
+            foreach (Component c in gameObject.m_Components) if (c is Graphic) return;
+            gameObject.AddComponent<Image>();
+        }
+
         // Interactable unless a parent CanvasGroup says otherwise.
         internal bool IsInteractable()
         {

@@ -1,6 +1,4 @@
-// Compiled once the old GUI classes build (GuiControl, GuiManager, TextureMgr and the start path they use are
-// still listed in NotBuiltYet.props): define OLDGUI_TESTS.
-#if OLDGUI_TESTS
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -54,12 +52,11 @@ namespace Game.Tests.OldGui
     public class OldGuiCollection { }
 
     [Collection("OldGui")]
-    public class OldGuiTests
+    public class OldGuiTests : IDisposable
     {
         static EventScene sScene;
         static string sScriptPath;
         static string[] sDataFolders;
-        static OldGuiDriver sDriver;
 
         public OldGuiTests()
         {
@@ -74,29 +71,26 @@ namespace Game.Tests.OldGui
                 sDataFolders = new[] { Path.Combine(root, "001_NetMessage", "Resources") };
             }
 
-            // The first test, or the first after a test that ended the player loop (its objects went with it).
-            if (sDriver == null)
-            {
-                PlayerLoop.Init(sDataFolders, null, sScriptPath);
+            // Each test starts the player loop afresh: Dispose ends it, and its objects go with it.
+            PlayerLoop.Init(sDataFolders, null, sScriptPath);
 
-                GameObject camera = new GameObject("UICamera");
-                camera.AddComponent<Camera>();
-                camera.AddComponent<UICamera>();
+            GameObject camera = new GameObject("UICamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UICamera>();
 
-                // The program makes its GUI once the boot scene's UICamera is there. A test before this one may
-                // have reached GuiManager without it (HUB2.ActiveCam): that one has no camera and took no
-                // gestures, so it is made again here, as the program would have made it.
-                BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
-                object made = typeof(GuiManager).GetField("instance", any).GetValue(null);
-                if (made != null && typeof(GuiManager).GetField("mUICamera", any).GetValue(made) == null)
-                    typeof(GuiManager).GetField("instance", any).SetValue(null, null);
+            // The program makes its GUI once the boot scene's UICamera is there. A test before this one may
+            // have reached GuiManager without it (HUB2.ActiveCam): that one has no camera and took no
+            // gestures, so it is made again here, as the program would have made it.
+            BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+            object made = typeof(GuiManager).GetField("instance", any).GetValue(null);
+            if (made != null && typeof(GuiManager).GetField("mUICamera", any).GetValue(made) == null)
+                typeof(GuiManager).GetField("instance", any).SetValue(null, null);
 
-                // GuiManager.Draw reads the engine's settings; the engine's own start is not run here.
-                CEngine engine = new GameObject("CEngine").AddComponent<CEngine>();
-                engine.enabled = false;
+            // GuiManager.Draw reads the engine's settings; the engine's own start is not run here.
+            CEngine engine = new GameObject("CEngine").AddComponent<CEngine>();
+            engine.enabled = false;
 
-                sDriver = new GameObject("OldGuiDriver").AddComponent<OldGuiDriver>();
-            }
+            new GameObject("OldGuiDriver").AddComponent<OldGuiDriver>();
 
             // The old GUI takes the input, in the test's scene, whatever ran before.
             UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
@@ -107,6 +101,12 @@ namespace Game.Tests.OldGui
 
             GuiManager.Instance.CanvasClear();
             sScene.Events.Clear();
+        }
+
+        // The objects of the test go, so a run of the program after it meets none of them.
+        public void Dispose()
+        {
+            PlayerLoop.Shutdown();
         }
 
         // Replays input lines given relative to the next frame ("0 tap X Y" happens in the next frame).
@@ -240,4 +240,3 @@ namespace Game.Tests.OldGui
         }
     }
 }
-#endif

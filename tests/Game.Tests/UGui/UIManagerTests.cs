@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.UGui
@@ -24,6 +27,11 @@ namespace Game.Tests.UGui
     public class TestPopup : TestScreen
     {
         public override bool IsPopup { get { return true; } }
+    }
+
+    public class TestButtonScreen : UIBase
+    {
+        public Button m_btnOk;
     }
 
     public class TestAutoLinkScreen : UIAutoLinkBase
@@ -108,6 +116,36 @@ namespace Game.Tests.UGui
             Assert.NotNull(screen.m_objBody);
             screen.m_txtTitle.text = "title";
             Assert.Equal("title", screen.transform.Find("m_txtTitle").GetComponent<UIText>().text);
+        }
+
+        [Fact]
+        public void OnlyTheGuiInUseTakesTheInput()
+        {
+            TestButtonScreen screen = UIManager.Instance.Push<TestButtonScreen>("Test/ButtonScreen", false, false);
+            int clicks = 0;
+            screen.m_btnOk.onClick.AddListener(() => clicks++);
+            Vector3 at = screen.m_btnOk.transform.position;
+            string script = Path.GetTempFileName();
+
+            // The old GUI alone: uGUI gets neither the click nor the back key.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
+            File.WriteAllText(script, string.Format(CultureInfo.InvariantCulture, "{0} tap {1:0} {2:0}\n{0} key Escape\n", Time.frameCount + 1, at.x, Screen.height - at.y));
+            PlayerLoop.Init(null, null, script);
+            for (int i = 0; i < 3; ++i)
+                PlayerLoop.Frame();
+            Assert.Equal(0, clicks);
+            Assert.Same(screen, UIManager.Instance.GetLastUIBase());
+            Assert.True(GestureMgr.Instance.Enable);
+
+            // uGUI alone: the click reaches the button, and the old GUI's gestures are off.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
+            File.WriteAllText(script, string.Format(CultureInfo.InvariantCulture, "{0} tap {1:0} {2:0}\n", Time.frameCount + 1, at.x, Screen.height - at.y));
+            PlayerLoop.Init(null, null, script);
+            for (int i = 0; i < 3; ++i)
+                PlayerLoop.Frame();
+            Assert.Equal(1, clicks);
+            Assert.False(GestureMgr.Instance.Enable);
+            File.Delete(script);
         }
     }
 }
