@@ -28,6 +28,8 @@ namespace Game.Tests.OldGui
         public void TapOnTheDailyButtonAsksTheMissionsAndOpensThem()
         {
             m_Run.ToLobby();
+            // The lobby's background took the place of the title's, and its loading bar went with it.
+            Assert.DoesNotContain("ios_img_intro", PlayerLoop.FrameText());
             Rect daily = LobbyRun.Find<UI_MainDailyBtn>().GetRect;
             Tap(daily.center.x, daily.center.y);
 
