@@ -12,14 +12,13 @@ using Xunit;
 namespace Game.Tests.Lobby
 {
     /// <summary>
-    /// The program started against the game-server stand-in and brought to the lobby, once a test process:
-    /// the program loads its data once, so each class of run tests takes the lobby the first one reached
-    /// (the stand-in ends with the process); the stand-in's log says which requests it answered.
+    /// The program started against the game-server stand-in and brought to the lobby, once for a class of
+    /// run tests, with managers of its own; the stand-in's log says which requests it answered.
     /// </summary>
     public class LobbyRun : IDisposable
     {
-        static Process s_Server;
-        static readonly List<string> m_Log = new List<string>();
+        Process m_Server;
+        readonly List<string> m_Log = new List<string>();
 
         static string Output(string project, string assembly)
         {
@@ -73,31 +72,31 @@ namespace Game.Tests.Lobby
             typeof(Singleton<T>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        // Every manager of the program (Singleton<T>) made anew, as in a process of its own: the program
+        // loads its data into them once a start, and a test before may have used them with other data.
+        static void ForgetManagers()
+        {
+            foreach (Type t in typeof(CEngine).Assembly.GetTypes())
+                for (Type b = t.BaseType; b != null; b = b.BaseType)
+                    if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>) && !b.ContainsGenericParameters)
+                        b.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         public LobbyRun()
         {
-            if (s_Server != null && !s_Server.HasExited && !PlayerLoop.HasQuit)
-            {
-                // the data folder again, which a test may have pointed elsewhere
-                PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
-                return;
-            }
             int port = FreePort();
             ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Output(Path.Combine("stubs", "GameServer"), "GameServer.dll") + "\" " + port);
             info.RedirectStandardOutput = true;
             info.UseShellExecute = false;
-            Process server = Process.Start(info);
-            s_Server = server;
-            AppDomain.CurrentDomain.ProcessExit += (o, e) => { if (!server.HasExited) server.Kill(); };
-            server.StandardOutput.ReadLine();   // listening
-            StreamReader log = server.StandardOutput;
+            m_Server = Process.Start(info);
+            m_Server.StandardOutput.ReadLine();   // listening
+            StreamReader log = m_Server.StandardOutput;
             new System.Threading.Thread(() => { for (string l; (l = log.ReadLine()) != null;) lock (m_Log) m_Log.Add(l); }) { IsBackground = true }.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
 
             PlayerLoop.SceneBuilder = BuildScene;
             Resume();
             PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
-            lock (m_Log)
-                m_Log.Clear();
             // A device that never signed in and a network client with nothing queued, whatever ran before,
             foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
                 PlayerPrefs.DeleteKey(key);
@@ -105,6 +104,7 @@ namespace Game.Tests.Lobby
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             Forget<CNetwork>();
+            ForgetManagers();
             // and no scenes of an earlier start, which the engine would add a second time
             typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Forget<CSceneMgr>();
@@ -178,9 +178,14 @@ namespace Game.Tests.Lobby
                 typeof(PlayerLoop).GetField(flag, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
-        // The program stays in the lobby for the next class of run tests.
         public void Dispose()
         {
+            PlayerLoop.Shutdown();
+            Resume();
+            PlayerLoop.SceneBuilder = null;
+            Environment.SetEnvironmentVariable("GAME_SERVER", null);
+            if (m_Server != null && !m_Server.HasExited)
+                m_Server.Kill();
         }
     }
 }
