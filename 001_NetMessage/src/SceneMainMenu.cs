@@ -179,6 +179,11 @@ public class SceneMainMenu : SceneBase
         {
             CEngine.Instance.Logout(true);
         }
+        else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
+        {
+            // A guest's logout button in the options: log out, asking first.
+            CEngine.Instance.TryLogout(true);
+        }
         else if (EventHeader == EHTYPE.EH_POSTBOX_OPEN || EventHeader == EHTYPE.UI_MAIL_OPEN || EventHeader == EHTYPE.OPEN_POPUP_POST)
         {
             Singleton<PostManager>.Instance.OpenUI();
