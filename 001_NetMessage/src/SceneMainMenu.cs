@@ -184,6 +184,12 @@ public class SceneMainMenu : SceneBase
             // A guest's logout button in the options: log out, asking first.
             CEngine.Instance.TryLogout(true);
         }
+        else if (EventHeader == EHTYPE.MSGBOX_ON_SOCKET_CLOSE)
+        {
+            // The lost-connection box: connect that server again (a game server asks GAME_REQ_RECONNECT).
+            CUtil.Instance.RemoveMessageBox();
+            Singleton<CNetwork>.Instance.ReconnectServer(UI_MessageBoxOnCloseSocket.m_iServerType);
+        }
         else if (EventHeader == EHTYPE.EH_POSTBOX_OPEN || EventHeader == EHTYPE.UI_MAIL_OPEN || EventHeader == EHTYPE.OPEN_POPUP_POST)
         {
             Singleton<PostManager>.Instance.OpenUI();

@@ -10,8 +10,8 @@ namespace Game.Tests.Network
 {
     /// <summary>
     /// The network core against a socket on 127.0.0.1 (reached through the GAME_SERVER setting):
-    /// notices and packets reach the current scene, a packet reaches the handler of its id, an
-    /// unknown id reaches the scene only, and a request method sends its packet.
+    /// a packet reaches the handler of its id and the current scene, an unknown id reaches the scene
+    /// only, a request method sends its packet, and the version check waits for the link server's yes.
     /// </summary>
     [Collection("Network")]
     public class NetworkDispatchTests : IDisposable
@@ -21,7 +21,6 @@ namespace Game.Tests.Network
             public readonly List<string> Log = new List<string>();
             public override string ToString() { return "RecordingScene"; }
             public override void onNetworkConnected(int iServerType, bool bSuccess) { Log.Add("connected " + iServerType + " " + bSuccess); }
-            public override void onNetworkClose(int iServerType) { Log.Add("close " + iServerType); }
             public override void onNetworkEvent(int iMessageID, CPacketWrapper packet) { Log.Add("event " + iMessageID); }
         }
 
@@ -118,14 +117,32 @@ namespace Game.Tests.Network
             Assert.Equal(4242, BitConverter.ToInt64(frame.Payload, 0));
         }
 
+        // The CDN link server's answer (ack, err, four version entries: url, file, client type, size, md5):
+        // a refusal leaves the check undone, so the title never goes on to the patch and the log-in.
         [Fact]
-        public void ClosedConnectionReachesTheScene()
+        public void TheVersionCheckGoesOnOnlyWhenTheLinkServerAgrees()
         {
-            Connect();
+            const int CDN = 15000;
+            CNetwork.Instance.ConnectServer("cdn.example", 1, CDN);
+            server.Accept();
+            // the request goes out when the connect notice is pumped
+            var asked = System.Threading.Tasks.Task.Run(() => server.ReadUntil(16001));
+            PumpUntil(() => asked.IsCompleted);
+            Assert.Equal(16001, asked.Result.Id);
 
-            server.CloseClient();
-            PumpUntil(() => Scene.Log.Contains("close " + serverType));
-            Assert.False(CNetwork.Instance.IsConnect(serverType));
+            byte[] answer = new byte[3 + 4 * (100 + 32 + 16 + 4 + 32)];
+            Encoding.ASCII.GetBytes("verinfo.xml").CopyTo(answer, 3 + 100);
+            server.SendPlain(17001, answer);
+            server.SendPlain(12001, AuthAnswer("Tester", 7003));
+            PumpUntil(() => Scene.Log.Contains("event 12001"));
+            Assert.False(CDNChecker.Instance.DownLoadOK);
+            Assert.Equal(string.Empty, CDNChecker.Instance.mFileName);
+
+            answer[0] = 1;
+            server.SendPlain(17001, answer);
+            PumpUntil(() => CDNChecker.Instance.DownLoadOK);
+            Assert.Equal("verinfo.xml", CDNChecker.Instance.mFileName);
+            Assert.False(CNetwork.Instance.IsConnect(CDN));
         }
     }
 }

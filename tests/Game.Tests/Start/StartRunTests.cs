@@ -51,6 +51,8 @@ namespace Game.Tests.Start
             }
         }
 
+        // Job 1: the host starts the program as README says; the first start signs up a guest through the
+        // version check and the log-in, the second signs in with the saved guest id; both reach the lobby.
         [Fact]
         public void TheProgramStartsAndReachesTheLobbyTwice()
         {
@@ -76,8 +78,9 @@ namespace Game.Tests.Start
                         at = i;
                     }
 
+                    string guest = first.Substring(first.IndexOf("guest id saved: ") + 16).Split('\n')[0].Trim();
                     string second = RunHost(port, prefs);
-                    Assert.DoesNotContain("saved guest id: (none)", second);
+                    Assert.Contains("saved guest id: " + guest, second);
                     Assert.DoesNotContain("guest id saved", second);
                     Assert.Contains("entered SceneMainMenu", second);
                 }
