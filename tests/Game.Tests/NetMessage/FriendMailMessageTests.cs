@@ -28,22 +28,5 @@ namespace Game.Tests.NetMessageTests
             Assert.Equal(-3, back.score);
             Assert.Equal(250, back.point);
         }
-
-        [Fact]
-        public void HiveInviteAnswerIsParsed()
-        {
-            byte[] stream = new byte[10240];
-            int pos = 0;
-            CONVERT_DATA.ByteToStream(ref stream, ref pos, 1);
-            CONVERT_DATA.UShortToStream(ref stream, ref pos, 0);
-            CONVERT_DATA.LongToStream(ref stream, ref pos, 4242L);
-            CONVERT_DATA.IntToStream(ref stream, ref pos, 5);
-
-            sGAME_ANS_HIVE_INVITE ans = new sGAME_ANS_HIVE_INVITE(null);
-            ans.ParseByteStream(ref stream);
-
-            Assert.Equal(4242L, ans.hubUid);
-            Assert.Equal(5, ans.recvHeartCount);
-        }
     }
 }

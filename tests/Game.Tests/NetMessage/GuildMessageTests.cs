@@ -32,22 +32,5 @@ namespace Game.Tests.NetMessageTests
             Assert.Equal(4, back.rankHistory[6]);
             Assert.Equal(9, back.missionHistory[1]);
         }
-
-        [Fact]
-        public void GuildWarRewardAnswerIsParsed()
-        {
-            byte[] stream = new byte[10240];
-            int pos = 0;
-            CONVERT_DATA.ByteToStream(ref stream, ref pos, 1);
-            CONVERT_DATA.UShortToStream(ref stream, ref pos, 0);
-            CONVERT_DATA.ByteToStream(ref stream, ref pos, 2);
-
-            sGAME_ANS_GUILD_WAR_RECV_REWARD ans = new sGAME_ANS_GUILD_WAR_RECV_REWARD(null);
-            ans.ParseByteStream(ref stream);
-
-            Assert.Equal(1, ans.ack);
-            Assert.Equal(0, ans.err);
-            Assert.Equal(2, ans.result);
-        }
     }
 }

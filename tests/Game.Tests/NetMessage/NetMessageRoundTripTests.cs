@@ -1,7 +1,11 @@
+using System;
 using System.IO;
+using Game.Tests.Network;
+using Interface;
+using NetMessage;
 using Xunit;
 
-namespace Game.Tests.NetMessage
+namespace Game.Tests.NetMessageTests
 {
     /// <summary>
     /// Round trips of the in-game, item and event messages: requests through CClient to a
@@ -9,46 +13,62 @@ namespace Game.Tests.NetMessage
     /// </summary>
     public class NetMessageRoundTripTests
     {
-        [NetMessageFact]
+        /// <summary>Bytes as the server would put them in an answer, padded like CClient's 10240-byte buffer.</summary>
+        static byte[] Answer(Action<BinaryWriter> write)
+        {
+            MemoryStream ms = new MemoryStream();
+            write(new BinaryWriter(ms));
+            byte[] data = new byte[10240];
+            Buffer.BlockCopy(ms.ToArray(), 0, data, 0, (int)ms.Length);
+            return data;
+        }
+
+        static BinaryReader Reader(WireServer.ClientFrame frame)
+        {
+            Assert.True(frame.Md5Ok);
+            return new BinaryReader(new MemoryStream(frame.Payload));
+        }
+
+        [Fact]
         public void Requests_reach_the_server_with_their_id_and_fields()
         {
-            using (Wire.Server server = new Wire.Server())
+            using (WireServer server = new WireServer())
             {
-                dynamic enchant = Wire.Packet("sGAME_REQ_CORVER_ENCHANT_RANK");
+                CClient client = new CClient();
+                Assert.True(client.Connect(20000, "127.0.0.1", server.Port));
+                server.Accept();
+                sGAME_REQ_CORVER_ENCHANT_RANK enchant = new sGAME_REQ_CORVER_ENCHANT_RANK(null);
                 enchant.enchantMode = (byte)2;
                 enchant.enchantItemInvenIndex = (sbyte)7;
                 enchant.recipeItemInvenIndex = (sbyte)-1;
                 enchant.saleItemInvenIndex = (sbyte)3;
                 enchant.successUpItemInvenIndex = (sbyte)4;
-                enchant.MakeByteStream(server.Client);
+                enchant.MakeByteStream(client);
 
-                Wire.Frame frame = server.Read();
-                Assert.Equal(21368, frame.Id);
+                WireServer.ClientFrame frame = server.ReadUntil(21368);
                 Assert.Equal(new byte[] { 2, 7, 0xFF, 3, 4 }, frame.Payload);
 
-                dynamic start = Wire.Packet("sGAME_REQ_SINGLE_GAME_START");
+                sGAME_REQ_SINGLE_GAME_START start = new sGAME_REQ_SINGLE_GAME_START(null);
                 start.Tournament_Index = 1203;
                 start.RoundIdx = (byte)2;
                 start.questId = 45;
-                start.MakeByteStream(server.Client);
+                start.MakeByteStream(client);
 
-                frame = server.Read();
-                Assert.Equal(21261, frame.Id);
-                BinaryReader r = frame.Reader();
+                frame = server.ReadUntil(21261);
+                BinaryReader r = Reader(frame);
                 Assert.Equal(1203, r.ReadInt32());
                 Assert.Equal(2, r.ReadByte());
                 Assert.Equal(45, r.ReadInt32());
                 Assert.Equal(frame.Payload.Length, (int)r.BaseStream.Position);
 
-                dynamic buy = Wire.Packet("sGAME_REQ_CLUB_BUY");
+                sGAME_REQ_CLUB_BUY buy = new sGAME_REQ_CLUB_BUY(null);
                 buy.moneyType = (byte)1;
                 buy.count = (byte)1;
                 buy.shopId[0] = 90017;
-                buy.MakeByteStream(server.Client);
+                buy.MakeByteStream(client);
 
-                frame = server.Read();
-                Assert.Equal(21109, frame.Id);
-                r = frame.Reader();
+                frame = server.ReadUntil(21109);
+                r = Reader(frame);
                 Assert.Equal(1, r.ReadByte());
                 Assert.Equal(1, r.ReadByte());
                 Assert.Equal(90017, r.ReadInt32());
@@ -57,22 +77,25 @@ namespace Game.Tests.NetMessage
             }
         }
 
-        [NetMessageFact]
+        [Fact]
         public void Answers_read_back_what_the_server_writes()
         {
-            dynamic won = Wire.New("NetMessage.CHANCEITEM");
+            CHANCEITEM won = new CHANCEITEM();
             won.itemId = 52001;
             won.itemRank = (byte)3;
             won.itemCount = (ushort)2;
-            byte[] data = Wire.Answer(w =>
+            byte[] data = Answer(w =>
             {
                 w.Write((byte)1); w.Write((ushort)0);
                 w.Write((byte)0); w.Write((byte)1); w.Write(340);
-                Wire.Struct(w, won);
+                byte[] buf = new byte[10240];
+                int pos = 0;
+                won.MakeByteStream(ref buf, ref pos);
+                w.Write(buf, 0, pos);
                 w.Write((sbyte)5); w.Write((ushort)9);
                 w.Write(77); w.Write((byte)2);
             });
-            dynamic chance = Wire.Packet("sGAME_ANS_CHANCESHOP");
+            sGAME_ANS_CHANCESHOP chance = new sGAME_ANS_CHANCESHOP(null);
             chance.ParseByteStream(ref data);
             Assert.Equal(1, (int)chance.ack);
             Assert.Equal(340, (int)chance.money);
@@ -83,13 +106,13 @@ namespace Game.Tests.NetMessage
             Assert.Equal(77, (int)chance.feverPoint);
             Assert.Equal(2, (int)chance.feverCount);
 
-            data = Wire.Answer(w =>
+            data = Answer(w =>
             {
                 w.Write((ushort)12); w.Write((byte)4); w.Write((byte)8); w.Write((byte)1); w.Write((byte)3);
                 w.Write((short)250); w.Write((short)-90);
                 w.Write(101); w.Write(102); w.Write(103);
             });
-            dynamic loading = Wire.Packet("sGAME_NOT_GAME_HOLE_LOADING_INFO");
+            sGAME_NOT_GAME_HOLE_LOADING_INFO loading = new sGAME_NOT_GAME_HOLE_LOADING_INFO(null);
             loading.ParseByteStream(ref data);
             Assert.Equal(12, (int)loading.uniqueId);
             Assert.Equal(8, (int)loading.startHoleIndex);
@@ -99,10 +122,10 @@ namespace Game.Tests.NetMessage
             Assert.Equal(new[] { 101, 102, 103 }, (int[])loading.positionIdSet);
         }
 
-        [NetMessageFact]
+        [Fact]
         public void Structs_read_back_what_they_write()
         {
-            dynamic cover = Wire.New("NetMessage.CORVERITEM");
+            CORVERITEM cover = new CORVERITEM();
             cover.itemId = (ushort)3101;
             cover.inventoryIndex = (sbyte)12;
             cover.equipPos = (byte)0xFF;
@@ -116,7 +139,7 @@ namespace Game.Tests.NetMessage
             cover.itemLock = (byte)1;
 
             // The copy constructor goes through the same writer and reader.
-            dynamic copy = Wire.New("NetMessage.CORVERITEM", (object)cover);
+            CORVERITEM copy = new CORVERITEM(cover);
             cover.itemRank = (byte)6;
             Assert.Equal(3101, (int)copy.itemId);
             Assert.Equal(12, (int)copy.inventoryIndex);
@@ -130,7 +153,7 @@ namespace Game.Tests.NetMessage
             Assert.Equal(40, (int)copy.skill3Point);
             Assert.Equal(1, (int)copy.itemLock);
 
-            dynamic history = Wire.New("NetMessage.GAMEHISTORY_INFO");
+            GAMEHISTORY_INFO history = new GAMEHISTORY_INFO();
             history.uniqueId = (ushort)7;
             history.shotCount = (byte)2;
             history.posX = 10.5f;
@@ -143,7 +166,7 @@ namespace Game.Tests.NetMessage
             int pos = 0;
             history.MakeByteStream(ref buf, ref pos);
             int written = pos;
-            dynamic back = Wire.New("NetMessage.GAMEHISTORY_INFO");
+            GAMEHISTORY_INFO back = new GAMEHISTORY_INFO();
             pos = 0;
             back.ParseByteStream(ref buf, ref pos);
             Assert.Equal(written, pos);
@@ -157,10 +180,10 @@ namespace Game.Tests.NetMessage
             Assert.True((bool)back.historyInfo[0].currHoleWin);
         }
 
-        [NetMessageFact]
+        [Fact]
         public void A_list_answer_holds_as_many_entries_as_its_count()
         {
-            byte[] data = Wire.Answer(w =>
+            byte[] data = Answer(w =>
             {
                 w.Write((byte)1); w.Write((ushort)0);
                 w.Write((ushort)31); w.Write(5001);
@@ -170,7 +193,7 @@ namespace Game.Tests.NetMessage
                     w.Write((ushort)(100 + i)); w.Write(i * 10); w.Write((byte)(i == 2 ? 2 : 1));
                 }
             });
-            dynamic info = Wire.Packet("sGAME_ANS_DAILY_MISSION_INFO");
+            sGAME_ANS_DAILY_MISSION_INFO info = new sGAME_ANS_DAILY_MISSION_INFO(null);
             info.ParseByteStream(ref data);
             Assert.Equal(31, (int)info.missionId);
             Assert.Equal(5001, (int)info.rewardId);

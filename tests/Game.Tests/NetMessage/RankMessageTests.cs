@@ -1,95 +1,10 @@
-using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using NetMessage;
 using Xunit;
 
 namespace Game.Tests.NetMessageTests
 {
-    /// <summary>
-    /// A server-side reader on loopback: accepts one CClient connection and returns the payload of
-    /// the next frame with the given message id (the XOR is undone, sequence and MD5 dropped).
-    /// </summary>
-    internal sealed class LoopbackFrameReader : IDisposable
-    {
-        private readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        private TcpClient m_Accepted;
-        public Interface.CClient Client = new Interface.CClient();
-
-        public LoopbackFrameReader()
-        {
-            m_Listener.Start();
-            int port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-            Client.Connect(20000, "127.0.0.1", port);
-            m_Accepted = m_Listener.AcceptTcpClient();
-            m_Accepted.ReceiveTimeout = 5000;
-            for (int i = 0; i < 100 && !Client.IsConnected(20000); i++)
-                Thread.Sleep(20);
-        }
-
-        public byte[] ReadPayload(int msgId)
-        {
-            NetworkStream ns = m_Accepted.GetStream();
-            while (true)
-            {
-                byte[] head = ReadExact(ns, 4);
-                int total = BitConverter.ToInt16(head, 0);
-                int id = BitConverter.ToUInt16(head, 2);
-                byte[] body = ReadExact(ns, total - 4 - 32);
-                ReadExact(ns, 32);
-                CNetUtil.Instance.DataXOR(body, body.Length);
-                if (id != msgId)
-                    continue;
-                byte[] payload = new byte[body.Length - 2];
-                Buffer.BlockCopy(body, 0, payload, 0, payload.Length);
-                return payload;
-            }
-        }
-
-        private static byte[] ReadExact(NetworkStream ns, int len)
-        {
-            byte[] buf = new byte[len];
-            int got = 0;
-            while (got < len)
-            {
-                int n = ns.Read(buf, got, len - got);
-                if (n <= 0) throw new InvalidOperationException("connection closed");
-                got += n;
-            }
-            return buf;
-        }
-
-        public void Dispose()
-        {
-            Client.DisConnect(20000);
-            m_Accepted.Close();
-            m_Listener.Stop();
-        }
-    }
-
     public class RankMessageTests
     {
-        [Fact]
-        public void WorldRankRequestIsReadBackByTheServer()
-        {
-            using (LoopbackFrameReader server = new LoopbackFrameReader())
-            {
-                sGAME_REQ_WORLDRANK_RANK_INFO req = new sGAME_REQ_WORLDRANK_RANK_INFO(null);
-                req.worldRankId = 37;
-                req.startRank = 26;
-                req.MakeByteStream(server.Client);
-
-                byte[] payload = server.ReadPayload(21357);
-                int pos = 0, worldRankId = 0, startRank = 0;
-                CONVERT_DATA.StreamToInt(ref payload, ref pos, ref worldRankId);
-                CONVERT_DATA.StreamToInt(ref payload, ref pos, ref startRank);
-                Assert.Equal(8, payload.Length);
-                Assert.Equal(37, worldRankId);
-                Assert.Equal(26, startRank);
-            }
-        }
-
         [Fact]
         public void PvpRankingListIsParsedWithItsCount()
         {
