@@ -1,5 +1,5 @@
-// The rules the start rests on: the login step texts, the notice entry of this client's version, and the
-// scene manager's scene switching.
+// T: the rules the start rests on: the login step texts, the device list, the notice entry of this client's
+// version, and the scene manager's scene switching.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -46,6 +46,25 @@ namespace Game.Tests.Start
             Assert.Equal("GUEST", mgr.GetLoginProcMessage("GUEST_AUTH"));
             Assert.False(mgr.IsLoginStrAni("GUEST_AUTH"));
             Assert.Equal(string.Empty, mgr.GetLoginProcMessage("LOGIN_FAIL"));
+        }
+
+        // The device list picks the login screen's resolution: names match whatever their case.
+        [Fact]
+        public void DeviceListFindsThisDeviceWhateverTheCase()
+        {
+            string device = SystemInfo.deviceModel.ToLower();
+            DataFolder("test_models", "<db><AndroidModel_Set>"
+                + "<Device_Info Name=\"other\" Width=\"800\" Height=\"480\"/>"
+                + "<Device_Info Name=\"" + device + "\" Width=\"1280\" Height=\"720\"/>"
+                + "</AndroidModel_Set></db>");
+            DeviceModelMgr models = new DeviceModelMgr();
+            Assert.Null(models.getModelInfo());
+            Assert.False(models.isLowPower());
+
+            models.Parse("GAMEDATA/test_models");
+            Assert.True(models.isLowPower());
+            Assert.Equal(1280, models.getModelInfo().Width);
+            Assert.Equal(720, models.getModelInfo().Height);
         }
 
         [Fact]
