@@ -103,6 +103,7 @@ static class Program
             bgCamera.AddComponent<UICamera_BG>();
             new GameObject("launch").AddComponent<launch>();
             new GameObject("Hub2").AddComponent<HUB2>();
+            new GameObject("InAppScript").AddComponent<InAppScript>();
         }
         else if (name == "GameTitle")
         {
