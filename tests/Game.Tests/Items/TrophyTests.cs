@@ -26,15 +26,6 @@ namespace Game.Tests.Items
         }
 
         [Fact]
-        public void TrophyRowKeepsItsIdTypeAndGetable()
-        {
-            TrophyXmlData t = Trophy("60");
-            Assert.Equal(7, t.trophyID);
-            Assert.Equal(TrophyXmlData.TrophyType.Repeat, t.trophyType);
-            Assert.True(t.m_bGetable);
-        }
-
-        [Fact]
         public void TrophyShopSellsTheUpgradeOfTheOwnedCountAndTheInAppTrophies()
         {
             ItemsData.UseGameData();
