@@ -31,6 +31,12 @@ namespace Game.Tests.Items
             MyInfo().useInventoryCount = 30;
         }
 
+        // The lobby's top menu, whose buttons call these handlers.
+        static UI_TopMenu TopMenu()
+        {
+            return UIManager.Instance.GetUIBase<UI_TopMenu>();
+        }
+
         static global::NetMessage.CHAR_INFO_ MyInfo()
         {
             return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
@@ -55,7 +61,7 @@ namespace Game.Tests.Items
         static UI_ItemMaker Workshop(EnchantManager.MANUFACT_TYPE type)
         {
             InvenClubItem club = OwnClubs();
-            CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv");
+            TopMenu().OnLocker();
             LobbyRun.Frames(5);
             GolfShopActionMgr.Instance.Item = club;
             LockerActions.OpenMaker(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT);
@@ -73,7 +79,7 @@ namespace Game.Tests.Items
         [Fact]
         public void LockerOpensAndSellsAUseItem()
         {
-            CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN_TO_LOCKER, "aaavvv");
+            TopMenu().OnLocker();
             LobbyRun.Frames(10);
             Assert.NotNull(LobbyRun.Find<UI_Locker2>());
 
@@ -137,7 +143,7 @@ namespace Game.Tests.Items
             m_Run.Answered(21559, 22573, () => MyInfo().star == 0);
 
             OwnClubs();
-            CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN_TO_SKILL, "aaavvv");
+            TopMenu().OnSkill();
             LobbyRun.Frames(5);
             Assert.NotNull(UI_EnchantLeftBoarder.GetBorder<UI_ItemSkillBoard>());
             mgr.MainItem = Singleton<InvenManager>.Instance.GetClubItem(1);
@@ -154,7 +160,7 @@ namespace Game.Tests.Items
         [Fact]
         public void ShopOpensAndBuysGoods()
         {
-            CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv");   // as the top menu's OnShop
+            TopMenu().OnShop();
             LobbyRun.Frames(10);
             Assert.NotNull(LobbyRun.Find<UI_GolfShopShop>());
 
@@ -172,7 +178,7 @@ namespace Game.Tests.Items
         [Fact]
         public void PackageGoodsShowTheirContentsAndBuy()
         {
-            CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN_TO_SHOP, "aaavvv");
+            TopMenu().OnShop();
             LobbyRun.Frames(5);
             GoodsBase package = Singleton<GoodsManager>.Instance.GetGoods(901);
             new UI_BuyUsePakageMsgBox(package);
@@ -222,7 +228,7 @@ namespace Game.Tests.Items
         public void InAppPageBuysWithStarsAndTheStoreTakesNoPayment()
         {
             InAppManager inApp = Singleton<InAppManager>.Instance;
-            inApp.InAppOpen(InAppData.eCategory.CATEGORY_SP, 0, true);   // as the top menu's OnSP
+            TopMenu().OnSP();
             m_Run.Answered(21419, 22434, () => inApp.BGControl != null);
             Assert.Equal(global::NetMessage.eBILLING_SERVICE_TYPE.BILLING_GOOGLE_PLAY, inApp.ServiceType);
 
