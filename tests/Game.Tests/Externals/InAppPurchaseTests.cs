@@ -28,14 +28,10 @@ namespace Game.Tests.Externals
             GameObject obj = new GameObject("InAppScript");
             try
             {
-                // Its Start reads the shop tables and starts the store with the products of cash sales. The shipped
-                // rows name their store (PUB) where InitStore looks for the kind of sale, so the test marks the row
-                // as a cash sale and starts the store again; the store then lists the product.
-                InAppScript script = obj.AddComponent<InAppScript>();
+                // Its Start reads the shop tables and starts the store with the products of its target's store.
+                obj.AddComponent<InAppScript>();
                 PlayerLoop.Frame();
                 InAppManager inApp = Singleton<InAppManager>.Instance;
-                inApp.InAppProducts[21002]._eServiceType = global::NetMessage.eBILLING_SERVICE_TYPE.BUY_CASH;
-                script.InitStore();
                 for (int i = 0; i < 5 && (inApp.InAppMarketDatas == null || !inApp.InAppMarketDatas.ContainsKey("star_pack_550")); i++)
                     PlayerLoop.Frame();
                 Assert.True(inApp.InAppMarketDatas.ContainsKey("star_pack_550"));

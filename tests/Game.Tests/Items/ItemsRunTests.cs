@@ -18,14 +18,6 @@ namespace Game.Tests.Items
         {
             m_Run = run;
             m_Run.ToLobby();
-            // The billing plugin's script, which the host's Title scene holds (and with it the in-app and
-            // level-up shop tables); made in the lobby, its store's wait box goes as the Title would not make it.
-            if (GameObject.Find("InAppScript") == null)
-            {
-                new GameObject("InAppScript").AddComponent<InAppScript>();
-                LobbyRun.Frames(1);
-                CUtil.Instance.RemoveWaitState();
-            }
             // The inventory room the log-in's character record gives.
             MyInfo().golfInventoryCount = 30;
             MyInfo().useInventoryCount = 30;

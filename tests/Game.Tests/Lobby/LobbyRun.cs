@@ -46,6 +46,7 @@ namespace Game.Tests.Lobby
                 bgCamera.AddComponent<UICamera_BG>();
                 new GameObject("launch").AddComponent<launch>();
                 new GameObject("Hub2").AddComponent<HUB2>();
+                new GameObject("InAppScript").AddComponent<InAppScript>();
             }
             else if (name == "GameTitle")
             {
