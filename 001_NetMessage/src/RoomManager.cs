@@ -501,7 +501,7 @@ public class RoomManager
     {
         if (tournament == null)
             return 0;
-        return Singleton<CRewardData>.Instance.GetNeedHeart(tournament.m_byHoleCount, tournament.m_eGameType, tournament.m_eGameMode);
+        return CRewardData.Instance.GetNeedHeart(tournament.m_byHoleCount, tournament.m_eGameType, tournament.m_eGameMode);
     }
 
     /// <summary>

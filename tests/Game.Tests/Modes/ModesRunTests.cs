@@ -20,9 +20,11 @@ namespace Game.Tests.Modes
         {
             m_Lobby = lobby;
             Assert.True(ModesLobby.InLobby(), "the lobby was not reached");
-            // A player who has played a while: the level table's top level and the amateur grade.
+            // A player who has played a while: the level table's top level, the amateur grade, hearts and GP.
             Room.MyPlayer.m_MyInfo.level = (byte)gs.CConst.MAX_LEVEL;
             Room.MyPlayer.m_MyInfo.grade = (byte)eCHAR_GRADE.CHAR_AMATEUR;
+            Room.MyPlayer.m_MyInfo.drink = 5;
+            Room.MyPlayer.m_MyInfo.gpMoney = 10000;
             m_Lobby.ClearRequests();
         }
 
@@ -65,7 +67,14 @@ namespace Game.Tests.Modes
             Asked(21261);
             CNetwork.Instance.OnGameAnsSingleGameStart(null, Answer(22277, tournamentId, (byte)1));
             Assert.Equal(tournamentId, Room.CurTournament.ID);
-            ToLobby();
+            // The round's scene loads; then back to the lobby for the next job.
+            for (int i = 0; i < 300 && ModesLobby.InLobby(); i++)
+                ModesLobby.Frames(1);
+            Assert.False(ModesLobby.InLobby());
+            CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);
+            for (int i = 0; i < 300 && !ModesLobby.InLobby(); i++)
+                ModesLobby.Frames(1);
+            Assert.True(ModesLobby.InLobby());
         }
 
         // The room the server made for the tournament asked: the player is in its room lobby.
@@ -96,16 +105,6 @@ namespace Game.Tests.Modes
             return null;
         }
 
-        static void ToLobby()
-        {
-            if (!ModesLobby.InLobby())
-                CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);
-            for (int i = 0; i < 300 && !ModesLobby.InLobby(); i++)
-                ModesLobby.Frames(1);
-            Assert.True(ModesLobby.InLobby());
-            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN, string.Empty);
-        }
-
         // Job 4: the top menu's mode button opens the board with the normal and the competition modes of the
         // data; opening it asks the tour's rounds, and their answer the world rank's season.
         [Fact]
@@ -123,6 +122,56 @@ namespace Game.Tests.Modes
             Assert.NotEmpty(Singleton<TourManager>.Instance.CurTour.m_lstRound);
             DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
             Assert.InRange(now, Singleton<WorldRankManager>.Instance.m_RealStartTime, Singleton<WorldRankManager>.Instance.m_TitleCloseTime);
+        }
+
+        // The career's start panel on the selected tournament; its join button is the start. (The panel's
+        // equipment slots are plain classes of the prefab, which the engine stand-in does not make, so its
+        // entry stops at them.)
+        static UI_CareerStart CareerStart(Tournament tournament)
+        {
+            LobbyActionMgr.Instance.SelectTournament = tournament;
+            LobbyActionMgr.Instance.SelectGameIndex = tournament.ID;
+            try { UIManager.Instance.Push<UI_CareerStart>("Career/CareerStart", false, false); }
+            catch (NullReferenceException e) { Console.Error.WriteLine("CAREERSTART " + e); }
+            return UIManager.Instance.GetUIBase<UI_CareerStart>();
+        }
+
+        // Job 10: the career button finds the player's career division and asks the waiting rooms; the
+        // career's stage map opens; the start panel's join starts the division's tournament.
+        [Fact]
+        public void Job10_Career()
+        {
+            UI_SelectGameModeBtn career = new UI_SelectGameModeBtn(GuiManager.Instance.Canvas, "gamemode_career", "gamemode_career", string.Empty, Color.white, TextureMgr.AlignOPT.LEFT_TOP,
+                Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(MODE.eGAME_MODE_CAREER));
+            career.ClickAction();
+            Asked(21021);
+            Assert.Equal(ConstEHeader.eGAMESTATE.GAMESTATE_CAREER, CEngine.Instance.GAMESTATE);
+            Assert.NotNull(UIManager.Instance.GetUIBase<UI_Career>());
+            Division division = Singleton<DivisionManager>.Instance.GetDivision(LobbyActionMgr.Instance.DivisionID);
+            Assert.Equal(gs.Tournament.MAINMODE_TYPE.MAINMODE_CAREER, division.m_eMainModeType);
+
+            Tournament first = Singleton<DivisionManager>.Instance.GetTournament(Singleton<DivisionManager>.Instance.m_kTournamentManager.GetTournamentOrder(division.ID)[0]);
+            CareerStart(first).JoinGame();
+            StartsRound(first.ID);
+        }
+
+        // Job 11: in the career's stage map, the world career info (as the event mode's button asks it with
+        // the event matches) fills the map with the world career's stages of the answer's groups; a stage's
+        // join starts it.
+        [Fact]
+        public void Job11_WorldCareer()
+        {
+            new UI_SelectGameModeBtn(GuiManager.Instance.Canvas, "gamemode_career", "gamemode_career", string.Empty, Color.white, TextureMgr.AlignOPT.LEFT_TOP,
+                Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(MODE.eGAME_MODE_CAREER)).ClickAction();
+            CNetwork.Instance.GAME_REQ_WORLD_CAREER_INFO();
+            Asked(21441);
+            CareerWorldMapScrollView map = UIManager.Instance.GetUIBase<UI_Career>().mWorldMapScrollView;
+            Assert.Equal(WorldCareerManager.MAX_WORLD_STAGE_COUNT, map.StageMap.Count);
+
+            Tournament stage = map.StageMap[0].Cell.Tour;
+            Assert.True(stage.IsWorldCareer());
+            CareerStart(stage).JoinGame();
+            StartsRound(stage.ID);
         }
     }
 }
