@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 22;
+    private const int DATA_SCRIPTS = 24;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -175,6 +175,8 @@ public class CEngine : MonoBehaviour
             case 19: Singleton<WorldRankManager>.Instance.Parse(); break;
             case 20: ItemDataLoader.LoadAll(); break;
             case 21: TextureMgr.Instance.CommonTextureLoad(); break;
+            case 22: Singleton<EventMatchManager>.Instance.Parse(); break;
+            case 23: Singleton<FriendlyMatchRemakeMgr>.Instance.Init(); break;
         }
     }
 

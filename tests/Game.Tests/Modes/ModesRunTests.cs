@@ -1,9 +1,8 @@
 // The game modes run from the lobby, one test a job: the lobby's or the mode board's button (or the event it
-// raises), the mode's info request to the game-server stand-in, its answer in the mode's manager and screen,
-// and the start button's request. The stand-in answers a start with fixed bytes that name no tournament, so
-// each test then hands the start's handler the answer a game server gives (the requested tournament), as
-// the network would.
+// raises), the mode's requests to the game-server stand-in, their answers in the mode's manager and screen,
+// and the start's request. The stand-in answers a single round's start with the tournament asked.
 using System;
+using Game.Tests.Lobby;
 using NetMessage;
 using UnityEngine;
 using Xunit;
@@ -12,20 +11,24 @@ using MODE = GameModeInfo.eGAME_MODE_INFO;
 namespace Game.Tests.Modes
 {
     [Collection("Start")]
-    public class ModesRunTests : IClassFixture<ModesLobby>
+    public class ModesRunTests : IClassFixture<LobbyRun>
     {
-        readonly ModesLobby m_Lobby;
+        readonly LobbyRun m_Run;
 
-        public ModesRunTests(ModesLobby lobby)
+        public ModesRunTests(LobbyRun run)
         {
-            m_Lobby = lobby;
-            Assert.True(ModesLobby.InLobby(), "the lobby was not reached");
+            m_Run = run;
+            // A round another test started goes back to the lobby.
+            if (CSceneMgr.IsInstance() && !LobbyRun.InLobby())
+                CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);
+            for (int i = 0; i < 300 && !LobbyRun.InLobby(); i++)
+                LobbyRun.Frames(1);
+            m_Run.ToLobby();
             // A player who has played a while: the level table's top level, the amateur grade, hearts and GP.
             Room.MyPlayer.m_MyInfo.level = (byte)gs.CConst.MAX_LEVEL;
             Room.MyPlayer.m_MyInfo.grade = (byte)eCHAR_GRADE.CHAR_AMATEUR;
             Room.MyPlayer.m_MyInfo.drink = 5;
             Room.MyPlayer.m_MyInfo.gpMoney = 10000;
-            m_Lobby.ClearRequests();
         }
 
         static RoomManager Room { get { return Singleton<RoomManager>.Instance; } }
@@ -40,69 +43,50 @@ namespace Game.Tests.Modes
             return cell;
         }
 
-        void Asked(int requestId)
+        static T Find<T>(Func<T, bool> which) where T : GuiControl
         {
-            Assert.True(m_Lobby.Answered(requestId), "the stand-in did not answer " + requestId + ":\n" + m_Lobby.Requests());
+            return Find(GuiManager.Instance.Canvas, which);
         }
 
-        // What a game server answers: ack, no error, then the fields given (the rest read as zero).
-        static CPacketWrapper Answer(int id, params object[] fields)
+        static T Find<T>(GuiControl c, Func<T, bool> which) where T : GuiControl
         {
-            byte[] data = new byte[4096];
-            int pos = 0;
-            data[pos++] = 1;
-            pos += 2;
-            foreach (object f in fields)
-            {
-                byte[] b = f is byte ? new[] { (byte)f } : f is ushort ? BitConverter.GetBytes((ushort)f) : BitConverter.GetBytes((int)f);
-                b.CopyTo(data, pos);
-                pos += b.Length;
-            }
-            return new CPacketWrapper((short)(data.Length + 4), (short)id, (short)data.Length, CNetwork.SERVER_TYPE_GAME, data);
-        }
-
-        // The single game's answer for the tournament and round asked: the round starts.
-        void StartsRound(int tournamentId)
-        {
-            Asked(21261);
-            CNetwork.Instance.OnGameAnsSingleGameStart(null, Answer(22277, tournamentId, (byte)1));
-            Assert.Equal(tournamentId, Room.CurTournament.ID);
-            // The round's scene loads; then back to the lobby for the next job.
-            for (int i = 0; i < 300 && ModesLobby.InLobby(); i++)
-                ModesLobby.Frames(1);
-            Assert.False(ModesLobby.InLobby());
-            CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);
-            for (int i = 0; i < 300 && !ModesLobby.InLobby(); i++)
-                ModesLobby.Frames(1);
-            Assert.True(ModesLobby.InLobby());
-        }
-
-        // The room the server made for the tournament asked: the player is in its room lobby.
-        void EntersRoom(int tournamentId)
-        {
-            Asked(21022);
-            CNetwork.Instance.OnGameAnsRoomCreate(null, Answer(22024, (ushort)tournamentId));
-            Assert.Equal(tournamentId, Room.CurTournament.ID);
-            Assert.Contains(Room.MyPlayer, Room.m_dicRoomPlayer.Values);
-            Assert.NotNull(FindControl<UI_Lobby>());
-        }
-
-        static T FindControl<T>() where T : GuiControl
-        {
-            return Find<T>(GuiManager.Instance.Canvas);
-        }
-
-        static T Find<T>(GuiControl c) where T : GuiControl
-        {
-            if (c is T)
+            if (c is T && which((T)c))
                 return (T)c;
             foreach (GuiControl child in c.GetAllChildren())
             {
-                T found = Find<T>(child);
+                T found = Find(child, which);
                 if (found != null)
                     return found;
             }
             return null;
+        }
+
+        // The career's start panel on the selected tournament, as the stage map's cell opens it; its join
+        // button is the start. (Its entry stops at the equipment slots, plain [Serializable] classes that
+        // a prefab holds and the engine stand-in's placeholder leaves null; the tournament is taken first.)
+        static UI_CareerStart CareerStart(Tournament tournament)
+        {
+            LobbyActionMgr.Instance.SelectTournament = tournament;
+            LobbyActionMgr.Instance.SelectGameIndex = tournament.ID;
+            try { UIManager.Instance.Push<UI_CareerStart>("Career/CareerStart", false, false); }
+            catch (NullReferenceException) { }
+            UI_CareerStart panel = UIManager.Instance.GetUIBase<UI_CareerStart>();
+            Assert.Null(panel.m_Club);
+            return panel;
+        }
+
+        static void CareerButton()
+        {
+            new UI_SelectGameModeBtn(GuiManager.Instance.Canvas, "gamemode_career", "gamemode_career", string.Empty, Color.white, TextureMgr.AlignOPT.LEFT_TOP,
+                Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(MODE.eGAME_MODE_CAREER)).ClickAction();
+        }
+
+        // The stand-in's answer to the single round's start starts the tournament's round: its scene loads.
+        void StartsRound(Tournament tournament)
+        {
+            m_Run.Answered(21261, 22277, () => CSceneMgr.Instance.IsNextSceneMainGame());
+            Assert.Equal(tournament, Room.CurTournament);
+            Assert.Equal(ConstEHeader.eGAMESTATE.GAMESTATE_INGAME, CEngine.Instance.GAMESTATE);
         }
 
         // Job 4: the top menu's mode button opens the board with the normal and the competition modes of the
@@ -116,62 +100,104 @@ namespace Game.Tests.Modes
                 board.m_TopScroll.Data.ConvertAll(m => m.m_mode));
             Assert.Contains(board.m_BottomScroll.Data, m => m.m_mode == MODE.eGAME_MODE_GRANDCHAMPION);
 
-            Asked(21331);
-            Asked(21355);
+            m_Run.Answered(21331, 22347, () => Singleton<TourManager>.Instance.CurTour != null);
+            m_Run.Answered(21355, 22371, () => Singleton<WorldRankManager>.Instance.m_TitleCloseTime > DateTime.MinValue);
             Assert.Equal(eCHAR_GRADE.CHAR_BEGINNER, Singleton<TourManager>.Instance.m_eCurGrade);
             Assert.NotEmpty(Singleton<TourManager>.Instance.CurTour.m_lstRound);
             DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
             Assert.InRange(now, Singleton<WorldRankManager>.Instance.m_RealStartTime, Singleton<WorldRankManager>.Instance.m_TitleCloseTime);
         }
 
-        // The career's start panel on the selected tournament; its join button is the start. (The panel's
-        // equipment slots are plain classes of the prefab, which the engine stand-in does not make, so its
-        // entry stops at them.)
-        static UI_CareerStart CareerStart(Tournament tournament)
-        {
-            LobbyActionMgr.Instance.SelectTournament = tournament;
-            LobbyActionMgr.Instance.SelectGameIndex = tournament.ID;
-            try { UIManager.Instance.Push<UI_CareerStart>("Career/CareerStart", false, false); }
-            catch (NullReferenceException e) { Console.Error.WriteLine("CAREERSTART " + e); }
-            return UIManager.Instance.GetUIBase<UI_CareerStart>();
-        }
-
-        // Job 10: the career button finds the player's career division and asks the waiting rooms; the
-        // career's stage map opens; the start panel's join starts the division's tournament.
+        // Job 10: the career button takes the player's career division and asks the waiting rooms; the
+        // career's stage map opens; the start panel's join on the division's first tournament starts its round.
         [Fact]
         public void Job10_Career()
         {
-            UI_SelectGameModeBtn career = new UI_SelectGameModeBtn(GuiManager.Instance.Canvas, "gamemode_career", "gamemode_career", string.Empty, Color.white, TextureMgr.AlignOPT.LEFT_TOP,
-                Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(MODE.eGAME_MODE_CAREER));
-            career.ClickAction();
-            Asked(21021);
+            CareerButton();
+            m_Run.Answered(21021, 22023, () => true);
             Assert.Equal(ConstEHeader.eGAMESTATE.GAMESTATE_CAREER, CEngine.Instance.GAMESTATE);
             Assert.NotNull(UIManager.Instance.GetUIBase<UI_Career>());
             Division division = Singleton<DivisionManager>.Instance.GetDivision(LobbyActionMgr.Instance.DivisionID);
-            Assert.Equal(gs.Tournament.MAINMODE_TYPE.MAINMODE_CAREER, division.m_eMainModeType);
+            Assert.Equal(100, division.ID);
 
             Tournament first = Singleton<DivisionManager>.Instance.GetTournament(Singleton<DivisionManager>.Instance.m_kTournamentManager.GetTournamentOrder(division.ID)[0]);
             CareerStart(first).JoinGame();
-            StartsRound(first.ID);
+            StartsRound(first);
         }
 
-        // Job 11: in the career's stage map, the world career info (as the event mode's button asks it with
-        // the event matches) fills the map with the world career's stages of the answer's groups; a stage's
-        // join starts it.
+        // Job 11: in the career's stage map, the world career info (the event mode's button asks it with the
+        // event matches) fills the map with the stages of the player's level; a stage's join starts its round.
         [Fact]
         public void Job11_WorldCareer()
         {
-            new UI_SelectGameModeBtn(GuiManager.Instance.Canvas, "gamemode_career", "gamemode_career", string.Empty, Color.white, TextureMgr.AlignOPT.LEFT_TOP,
-                Singleton<GameModeInfoManager>.Instance.GetGameModeInfo(MODE.eGAME_MODE_CAREER)).ClickAction();
+            CareerButton();
             CNetwork.Instance.GAME_REQ_WORLD_CAREER_INFO();
-            Asked(21441);
             CareerWorldMapScrollView map = UIManager.Instance.GetUIBase<UI_Career>().mWorldMapScrollView;
-            Assert.Equal(WorldCareerManager.MAX_WORLD_STAGE_COUNT, map.StageMap.Count);
+            m_Run.Answered(21441, 22456, () => map.StageMap.Count == WorldCareerManager.MAX_WORLD_STAGE_COUNT);
 
             Tournament stage = map.StageMap[0].Cell.Tour;
             Assert.True(stage.IsWorldCareer());
             CareerStart(stage).JoinGame();
-            StartsRound(stage.ID);
+            StartsRound(stage);
+        }
+
+        // Job 15: the board's friendly button enters the friendly lobby: its answer asks the first page of
+        // rooms and opens the lobby screen, which shows the page and its room; the create popup makes a
+        // stroke room on the friendly tournament, and the room of the list is joined: each answer puts the
+        // player in the room's waiting room.
+        [Fact]
+        public void Job15_FriendlyRooms()
+        {
+            Cell<UI_GameMode_Friendly>(MODE.eGAME_MODE_FRIENDLYMATCH).OnModeEnter();
+            m_Run.Answered(21480, 22494, () => UIManager.Instance.GetUIBase<UI_FriendlyMatchLobby>() != null);
+            UI_FriendlyMatchLobby lobby = UIManager.Instance.GetUIBase<UI_FriendlyMatchLobby>();
+            m_Run.Answered(21483, 22497, () => lobby.m_txtRoomCount.text == "1");
+            Assert.Equal("1", lobby.m_txtPage.text);
+
+            UIManager.Instance.CreateFriendlyMatch_CreateRoom(false).OnCreateRoom();
+            m_Run.Answered(21484, 22498, () => UIManager.Instance.GetUIBase<UI_FriendMatch_WaitingRoom_Single>() != null);
+            Assert.Equal(3001, Singleton<RealRoomManager>.Instance.RoomInfo.tournamentId);
+            Assert.Contains(Room.MyPlayer, Singleton<RealRoomManager>.Instance.m_dicRoomPlayer.Values);
+
+            UIManager.Instance.Clear(false);
+            Singleton<FriendlyMatchRemakeMgr>.Instance.RequestEnterRoom(1, 0);
+            m_Run.Answered(21485, 22499, () => UIManager.Instance.GetUIBase<UI_FriendMatch_WaitingRoom_Single>() != null);
+            Assert.Equal(3001, LobbyActionMgr.Instance.SelectGameIndex);
+        }
+
+        // Job 16: the board's skins button opens the skins match, which asks its course and the clover box;
+        // the course's answer shows the course, the box's shows the boxes to choose; a chosen box fills.
+        [Fact]
+        public void Job16_SkinsMatch()
+        {
+            Singleton<GambleMatchManager>.Instance.mCurBoxId = 0;
+            Cell<UI_GameMode_Gamble>(MODE.eGAME_MODE_GAMBLEMATCH).OnModeEnter();
+            UI_SkinsMatch skins = UIManager.Instance.GetUIBase<UI_SkinsMatch>();
+            Assert.True(skins.mSkinsOpen.activeSelf);
+            skins.mCourseName.text = string.Empty;
+            m_Run.Answered(21478, 22492, () => skins.mCourseName.text != string.Empty);
+            Assert.Equal(9001, Singleton<GambleMatchManager>.Instance.SkinsCourse.m_tournament.ID);
+            m_Run.Answered(21474, 22488, () => skins.mCloverBoxStartObj.activeSelf);
+
+            skins.OnSelectedBoxBtn(1);
+            m_Run.Answered(21476, 22490, () => skins.mProceedingBoxObj.activeSelf);
+            Assert.Equal(GambleMatchManager.CloverBoxState.Proceeding, Singleton<GambleMatchManager>.Instance.mCloverBoxState);
+        }
+
+        // Job 18: the board's event button asks the event matches; their answer opens the event lobby with
+        // a board for each event of the data; an event's ranking button asks its ranking.
+        [Fact]
+        public void Job18_EventMatch()
+        {
+            Cell<UI_GameMode_Event>(MODE.eGAME_MODE_EVENTMATCH).OnModeEnter();
+            m_Run.Answered(21452, 22467, () => Find<UI_EventMatchScheduleInfoBase>(s => true) != null);
+            UI_EventMatchScheduleInfoBase board = Find<UI_EventMatchScheduleInfoBase>(s => s.m_Competition.m_iTournamentIndex == 7001);
+            Assert.NotNull(board);
+
+            Singleton<EventMatchManager>.Instance.CurrentRankTournamentIndex = 0;
+            Find<UI_EventMatchRankingBtn>(b => true).ClickAction();
+            m_Run.Answered(21451, 22466, () => Singleton<EventMatchManager>.Instance.CurrentRankTournamentIndex == 7001);
+            Assert.Same(board.m_Competition, Singleton<EventMatchManager>.Instance.CurrentCompetition);
         }
     }
 }
