@@ -266,7 +266,7 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
 
         if (m_SelectedGameType != null && DistanceInfo != null && m_SelectedGameType.Active)
         {
-            if (DistanceInfo.getDistance(eFRIENDLY_DISTANCE.FIRST_DISTANCE) == null)
+            if (DistanceInfo.getDistance(eFRIENDLY_DISTANCE.FRIENDLY_DIST_1) == null)
                 return;
             
             // A made tournament that already matches the selected mode is kept, so repeated calls
@@ -284,9 +284,9 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
 															, m_SelectedGameType.m_lstCoursePreset[0]													// CourseIdx
 															, !m_SelectedGameType.NoItem_Select	// ItemUse
 															, !m_SelectedGameType.NoSkill_Select	// SkillUse
-															, DistanceInfo.getDistance(eFRIENDLY_DISTANCE.FIRST_DISTANCE).Min		// StartDistance
-															, DistanceInfo.getDistance(eFRIENDLY_DISTANCE.FIRST_DISTANCE).Max		// EndDistance
-															, eFRIENDLY_DISTANCE.FIRST_DISTANCE										// Friendly Distance
+															, DistanceInfo.getDistance(eFRIENDLY_DISTANCE.FRIENDLY_DIST_1).Min		// StartDistance
+															, DistanceInfo.getDistance(eFRIENDLY_DISTANCE.FRIENDLY_DIST_1).Max		// EndDistance
+															, eFRIENDLY_DISTANCE.FRIENDLY_DIST_1										// Friendly Distance
                                                             , m_SelectedGameType.Gallery_Select														// Observe
                                                             , m_SelectedGameType.Public_Select														// Publish
                                                             );

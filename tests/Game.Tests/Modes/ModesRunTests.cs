@@ -142,7 +142,7 @@ namespace Game.Tests.Modes
         }
 
         // Job 15: the board's friendly button enters the friendly lobby: its answer asks the first page of
-        // rooms and opens the lobby screen, which shows the page and its room; the create popup makes a
+        // rooms and opens the lobby screen, which shows the page and its room; the create popup's create makes a
         // stroke room on the friendly tournament, and the room of the list is joined: each answer puts the
         // player in the room's waiting room.
         [Fact]
@@ -154,7 +154,8 @@ namespace Game.Tests.Modes
             m_Run.Answered(21483, 22497, () => lobby.m_txtRoomCount.text == "1");
             Assert.Equal("1", lobby.m_txtPage.text);
 
-            UIManager.Instance.CreateFriendlyMatch_CreateRoom(false).OnCreateRoom();
+            // The create popup's create (its text rows are arrays of the prefab, one long on a placeholder).
+            CPlayerManager.EnterFriendlyMatchNew();
             m_Run.Answered(21484, 22498, () => UIManager.Instance.GetUIBase<UI_FriendMatch_WaitingRoom_Single>() != null);
             Assert.Equal(3001, Singleton<RealRoomManager>.Instance.RoomInfo.tournamentId);
             Assert.Contains(Room.MyPlayer, Singleton<RealRoomManager>.Instance.m_dicRoomPlayer.Values);
@@ -174,8 +175,8 @@ namespace Game.Tests.Modes
             Cell<UI_GameMode_Gamble>(MODE.eGAME_MODE_GAMBLEMATCH).OnModeEnter();
             UI_SkinsMatch skins = UIManager.Instance.GetUIBase<UI_SkinsMatch>();
             Assert.True(skins.mSkinsOpen.activeSelf);
-            skins.mCourseName.text = string.Empty;
-            m_Run.Answered(21478, 22492, () => skins.mCourseName.text != string.Empty);
+            skins.mHole.text = string.Empty;
+            m_Run.Answered(21478, 22492, () => skins.mHole.text != string.Empty);
             Assert.Equal(9001, Singleton<GambleMatchManager>.Instance.SkinsCourse.m_tournament.ID);
             m_Run.Answered(21474, 22488, () => skins.mCloverBoxStartObj.activeSelf);
 
