@@ -24,8 +24,10 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
 
-        // The lobby opens on the first page of the room list.
+        // The lobby opens on the first page of the room list (pages count from 0; the custom lobby
+        // shares the page and counts from 1).
         LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.FRIENDLY_MATCH;
+        Singleton<FriendlyMatchRemakeMgr>.Instance.CurrPage = 0;
         GAME_REQ_FRIENDLY_MATCH_ROOM_LIST();
         CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_LOBBY_FRIENDLYMATCH_START, string.Empty);
     }

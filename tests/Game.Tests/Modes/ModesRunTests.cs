@@ -200,5 +200,59 @@ namespace Game.Tests.Modes
             m_Run.Answered(21451, 22466, () => Singleton<EventMatchManager>.Instance.CurrentRankTournamentIndex == 7001);
             Assert.Same(board.m_Competition, Singleton<EventMatchManager>.Instance.CurrentCompetition);
         }
+
+        // Job 12: the board's tour button asks the tour's info; its answer opens the tour's round board.
+        [Fact]
+        public void Job12_Tour()
+        {
+            Cell<UI_GameMode_Tour>(MODE.eGAME_MODE_TOUR).OnModeEnter();
+            m_Run.Answered(21331, 22347, () => Find<UI_SelectTourRoundBoard>(b => true) != null);
+            Assert.Equal(gs.TOUR_PLAY_STATE.PLAY_STATE_NONE, Singleton<TourManager>.Instance.ActSelectGameMode);
+        }
+
+        // Job 13: the board's world championship button asks the world rank's info; its answer opens the
+        // world rank map.
+        [Fact]
+        public void Job13_WorldRank()
+        {
+            Cell<UI_GameMode_WorldChamp>(MODE.eGAME_MODE_WORLDRANKING).OnModeEnter();
+            m_Run.Answered(21355, 22371, () => Find<GuiControl>(c => c.GetType().Name == "UI_WorldRankingMap") != null);
+        }
+
+        // Job 14: the board's PvP button asks the player's PvP match info; its answer opens the match board.
+        [Fact]
+        public void Job14_PvP()
+        {
+            Cell<UI_GameMode_PVP>(MODE.eGAME_MODE_PVPMATCH).OnModeEnter();
+            m_Run.Answered(21590, 22604, () => UIManager.Instance.GetUIBase<UI_PVPMatch_Main_UGUI>() != null);
+        }
+
+        // Job 17: the top menu's custom competitions button enters their lobby, which opens on the answer.
+        [Fact]
+        public void Job17_CustomCompetitions()
+        {
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.TOPMENU_TO_CUSTOMLOBBY, string.Empty);
+            m_Run.Answered(21552, 22566, () => UIManager.Instance.GetUIBase<UI_CustomLobby>() != null);
+        }
+
+        // Job 19: the board's grand championship button asks the championship's state; its answer opens
+        // the championship's main screen.
+        [Fact]
+        public void Job19_GrandChampionship()
+        {
+            Cell<UI_GameMode_GrandChampionShip>(MODE.eGAME_MODE_GRANDCHAMPION).OnModeEnter();
+            m_Run.Answered(21469, 22483, () => UIManager.Instance.GetUIBase<UI_GrandChampionShip>() != null);
+        }
+
+        // Job 20: the lobby's team event button asks the team event's info; its answer opens the team event.
+        [Fact]
+        public void Job20_TeamEvent()
+        {
+            TeamEventSet teamEvent = Singleton<TeamEventManager>.Instance.CurTeamEvent();
+            Singleton<TeamEventManager>.Instance.mTeamEventPopup = null;
+            new UI_TeamMissionEventBtn(GuiManager.Instance.Canvas, teamEvent, "team_event_btn", "team_event_btn", TextureMgr.AlignOPT.LEFT_TOP, 0f, 0f).ClickAction();
+            m_Run.Answered(21561, 22575, () => UIManager.Instance.GetUIBase<TeamEvent>() != null);
+            Assert.Same(Singleton<TeamEventManager>.Instance.mTeamEventPopup, UIManager.Instance.GetUIBase<TeamEvent>());
+        }
     }
 }
