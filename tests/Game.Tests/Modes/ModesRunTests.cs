@@ -183,6 +183,17 @@ namespace Game.Tests.Modes
             skins.OnSelectedBoxBtn(1);
             m_Run.Answered(21476, 22490, () => skins.mProceedingBoxObj.activeSelf);
             Assert.Equal(GambleMatchManager.CloverBoxState.Proceeding, Singleton<GambleMatchManager>.Instance.mCloverBoxState);
+
+            // A match of the list (its cell, as the list makes it) asks the skins room: the answer (no room
+            // open) has the room made on the course's tournament.
+            GameObject go = new GameObject("SkinsMatchCell");
+            PlayerLoop.MakePlaceholder(go);
+            SkinsMatchCellView cell = go.AddComponent<SkinsMatchCellView>();
+            cell.SetData(Singleton<GambleMatchManager>.Instance.GetCompetitionDatas()[0]);
+            cell.OnBtn();
+            Assert.Equal(ConstEHeader.eGAMESTATE.SKINMATCH, CEngine.Instance.GAMESTATE);
+            m_Run.Answered(21479, 22493, () => LobbyActionMgr.Instance.SelectGameIndex == 9001);
+            m_Run.Answered(21022, 22024, () => true);
         }
 
         // Job 18: the board's event button asks the event matches; their answer opens the event lobby with
@@ -220,11 +231,18 @@ namespace Game.Tests.Modes
         }
 
         // Job 14: the board's PvP button asks the player's PvP match info; its answer opens the match board.
+        // The match's start takes the PvP division's tournament and asks the PvP room: the answer (no room
+        // open) has the room made on that tournament.
         [Fact]
         public void Job14_PvP()
         {
             Cell<UI_GameMode_PVP>(MODE.eGAME_MODE_PVPMATCH).OnModeEnter();
             m_Run.Answered(21590, 22604, () => UIManager.Instance.GetUIBase<UI_PVPMatch_Main_UGUI>() != null);
+            // The match panel's start (the panel's entry stops at its equipment slots, as the career's).
+            CPlayerManager.EnterOneToOneMatch();
+            Assert.Equal(ConstEHeader.eGAMESTATE.GAMESTATE_ROOM, CEngine.Instance.GAMESTATE);
+            m_Run.Answered(21461, 22476, () => LobbyActionMgr.Instance.SelectGameIndex == 2001);
+            m_Run.Answered(21022, 22024, () => true);
         }
 
         // Job 17: the top menu's custom competitions button enters their lobby, which opens on the answer.
