@@ -89,12 +89,13 @@ namespace Game.Tests.Modes
             Assert.Equal(ConstEHeader.eGAMESTATE.GAMESTATE_INGAME, CEngine.Instance.GAMESTATE);
         }
 
-        // Job 4: the top menu's mode button opens the board with the normal and the competition modes of the
-        // data; opening it asks the tour's rounds, and their answer the world rank's season.
+        // Job 4: the lobby top menu's mode button (MAINMENU_MAIN_TO_GAMEMODE) opens the board with the normal
+        // and the competition modes of the data; opening it asks the tour's rounds, and their answer the
+        // world rank's season.
         [Fact]
         public void Job4_ModeBoard()
         {
-            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_GAMEMODE, "aaavvv");
+            UIManager.Instance.GetUIBase<UI_TopMenu>().OnGameMode();
             UI_GameMode_UGUI board = UIManager.Instance.GetUIBase<UI_GameMode_UGUI>();
             Assert.Equal(new[] { MODE.eGAME_MODE_CAREER, MODE.eGAME_MODE_PVPMATCH, MODE.eGAME_MODE_FRIENDLYMATCH, MODE.eGAME_MODE_TOUR, MODE.eGAME_MODE_WORLDRANKING },
                 board.m_TopScroll.Data.ConvertAll(m => m.m_mode));
