@@ -156,6 +156,9 @@ namespace GameServer
                     foreach (int not in Answers.ProfileNotices)
                         Reply(s, id, not, new byte[1]);
                     return;
+                case Answers.GAME_REQ_ROOM_CREATE:
+                    Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
+                    return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
                     s.SingleTournament = BitConverter.ToInt32(req, 0);
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));

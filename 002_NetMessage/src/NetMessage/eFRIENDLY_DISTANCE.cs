@@ -8,7 +8,6 @@ namespace NetMessage {
     FRIENDLY_DIST_2 = 1,
     FRIENDLY_DIST_3 = 2,
     FRIENDLY_DIST_4 = 3,
-    FIRST_DISTANCE = 4,
     eFRIENDLY_DISTANCE_30 = 5,
   };
 };
