@@ -13,7 +13,8 @@ namespace Game.Tests.Lobby
 {
     /// <summary>
     /// The program started against the game-server stand-in and brought to the lobby, once for a class of
-    /// run tests, with managers of its own; the stand-in's log says which requests it answered.
+    /// run tests (a second start in a process with managers of its own); the stand-in's log says which
+    /// requests it answered.
     /// </summary>
     public class LobbyRun : IDisposable
     {
@@ -73,14 +74,17 @@ namespace Game.Tests.Lobby
             typeof(Singleton<T>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
-        // Every manager of the program (Singleton<T>) made anew, as in a process of its own: the program
-        // loads its data into them once a start, and a test before may have used them with other data.
+        static bool s_Started;
+
+        // Every manager of the program (Singleton<T>) made anew, as in a process of its own, and the item
+        // tables to be read again: a start loads the program's data into them once.
         static void ForgetManagers()
         {
             foreach (Type t in typeof(CEngine).Assembly.GetTypes())
                 for (Type b = t.BaseType; b != null; b = b.BaseType)
                     if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>) && !b.ContainsGenericParameters)
                         b.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(ItemDataLoader).GetProperty("Loaded").GetSetMethod(true).Invoke(null, new object[] { false });
         }
 
         public LobbyRun()
@@ -105,7 +109,10 @@ namespace Game.Tests.Lobby
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             Forget<CNetwork>();
-            ForgetManagers();
+            // a second start in this process
+            if (s_Started)
+                ForgetManagers();
+            s_Started = true;
             // and no scenes of an earlier start, which the engine would add a second time
             typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Forget<CSceneMgr>();
