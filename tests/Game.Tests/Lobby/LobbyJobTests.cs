@@ -126,7 +126,8 @@ namespace Game.Tests.Lobby
         }
 
         // Job 39: entering the lobby asks for the attendance bonus and the level rewards; the answers
-        // replace the held bonus state and level rewards.
+        // replace the held bonus state and level rewards, and the bonus answer opens the monthly login
+        // bonus that the monthly check button asked for.
         [Fact]
         public void EnteringTheLobbyAsksForTheAttendanceAndLevelRewards()
         {
