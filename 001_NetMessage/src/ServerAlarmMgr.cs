@@ -77,9 +77,9 @@ public class ServerAlarmMgr : Singleton<ServerAlarmMgr>
                 kData.active = activeye;
 
 
-                // The key is built as "e" plus the upper-cased category, so a row value of
-                // "Success_Category_Combine" gives "eSUCCESS_CATEGORY_COMBINE".
-                if (XMLUtil.StringToEnum(string.Format("e{0}", color.ToUpper()), ref eCategory))
+                // The key is the upper-cased category, so a row value of "Success_Category_Combine"
+                // gives SUCCESS_CATEGORY_COMBINE, the kind OpenWindow shows; the older kinds take an "e".
+                if (XMLUtil.StringToEnum(color.ToUpper(), ref eCategory) || XMLUtil.StringToEnum(string.Format("e{0}", color.ToUpper()), ref eCategory))
                 {
                     // Dictionary.Add throws on a repeated category, so a duplicate row stops the
                     // load at that row.
