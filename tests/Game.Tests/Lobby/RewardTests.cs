@@ -1,5 +1,6 @@
 // Job 39 (attendance, level-up and other rewards): a level package reward's state from the player's level
-// and the server's received records; the play-time bonus rate; the start of the grade reward's cycle.
+// and the server's received records; the play-time bonus rate; the start of the grade reward's cycle; the
+// attendance reward of the day from the grade's table.
 using Xunit;
 
 namespace Game.Tests.Lobby
@@ -62,6 +63,27 @@ namespace Game.Tests.Lobby
             bonus.m_PlayBonusStatusData.m_nTimeBonusGroupIndex = 3;
             Assert.Equal(int.MinValue, bonus.GetMaxTimeCount());
             Assert.True(bonus.CurrentTimeRate() < 0f);
+        }
+
+        [Fact]
+        public void TheAttendanceRewardIsTheUngradedPlayersB0TableAndDaysPastTheLastReadTheLast()
+        {
+            string row = "<TABLE ACTIVE=\"{0}\" GRADE=\"B0\" DAY=\"{1}\" REWARD_TYPE=\"{2}\" REWARD_VALUE=\"{3}\" REWARD_COUNT=\"1\"/>";
+            LobbyData.UseScript("DailyGradeBonusScript", "<DAILY>"
+                + string.Format(row, "TRUE", 1, "GP", 100) + string.Format(row, "TRUE", 5, "EXP", 500) + string.Format(row, "FALSE", 2, "EXP", 200)
+                + "</DAILY>");
+            DailyManager daily = new DailyManager();
+            NetMyPlayer me = Singleton<RoomManager>.Instance.MyPlayer;
+            me.m_MyInfo.grade = (byte)global::NetMessage.eCHAR_GRADE.NonB;
+            me.m_JoinInfo.level = 1;
+
+            daily.EventDailyCount = 7;
+            Assert.Equal(5, daily.GetDailyDay());
+            Assert.Equal(500, daily.GetDailyRewardExp());
+            daily.EventDailyCount = 1;
+            Assert.Equal(0, daily.GetDailyDay());   // not an EXP reward
+            daily.EventDailyCount = 2;
+            Assert.Null(daily.GetDailyRewardData());   // its row is off
         }
 
         [Fact]
