@@ -554,7 +554,7 @@ public partial class CNetwork : Singleton<CNetwork>
                 }
                 else
                 {
-                    if (CEngine.Instance.GAMESTATE == eGAMESTATE.GAMESTATE_MAINMENU)
+                    if (CEngine.Instance.GAMESTATE == eGAMESTATE.GAMESTATE_MAIN)
                         UIManager.Instance.Push<MonthlyLoginBonus>("LoginBonus/MonthlyLoginBonus", false, false);
                 }
             }
