@@ -61,16 +61,23 @@ namespace UnityEngine
         }
 
         // A placeholder's new script gets the references a prefab asset would hold: each empty public or
-        // [SerializeField] GameObject or Component field of the program's classes (an array or List of them: one
-        // element) is set to the placeholder child named after the field, or to that child's component. A type
+        // [SerializeField] GameObject or Component field of the program's classes (an empty array or List of them:
+        // one element) is set to the placeholder child named after the field, or to that child's component; an
+        // empty [Serializable] object of the program's is made and its own fields filled from that child. A type
         // already being filled further up is left empty, so a script that refers to its own kind ends there.
         static readonly List<Type> s_Filling = new List<Type>();
 
         static void FillReferences(Component c)
         {
+            if (c.GetType().Assembly == typeof(Object).Assembly) return;
+            FillFields(c, c);
+        }
+
+        static void FillFields(object target, Component owner)
+        {
             Assembly stubs = typeof(Object).Assembly;
-            Type type = c.GetType();
-            if (type.Assembly == stubs || s_Filling.Contains(type)) return;
+            Type type = target.GetType();
+            if (s_Filling.Contains(type)) return;
             s_Filling.Add(type);
             try
             {
@@ -81,34 +88,49 @@ namespace UnityEngine
                         if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                         if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
                         Type ft = f.FieldType;
-                        object value = f.GetValue(c);
+                        object value = f.GetValue(target);
                         if (ft.IsArray)
                         {
                             if (value != null && ((Array)value).Length > 0) continue;
-                            object e = Reference(c, f.Name, ft.GetElementType());
+                            object e = Make(owner, f.Name, ft.GetElementType());
                             if (e == null) continue;
                             Array a = Array.CreateInstance(ft.GetElementType(), 1);
                             a.SetValue(e, 0);
-                            f.SetValue(c, a);
+                            f.SetValue(target, a);
                         }
                         else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                         {
                             IList list = (IList)value;
                             if (list != null && list.Count > 0) continue;
-                            object e = Reference(c, f.Name, ft.GetGenericArguments()[0]);
+                            object e = Make(owner, f.Name, ft.GetGenericArguments()[0]);
                             if (e == null) continue;
-                            if (list == null) f.SetValue(c, list = (IList)Activator.CreateInstance(ft));
+                            if (list == null) f.SetValue(target, list = (IList)Activator.CreateInstance(ft));
                             list.Add(e);
                         }
-                        else if ((Object)(value as Object) == null)
+                        else if (value == null || (value is Object && (Object)value == null))
                         {
-                            object e = Reference(c, f.Name, ft);
-                            if (e != null) f.SetValue(c, e);
+                            object e = Make(owner, f.Name, ft);
+                            if (e != null) f.SetValue(target, e);
                         }
                     }
                 }
             }
             finally { s_Filling.Remove(type); }
+        }
+
+        // A reference of the child named after the field, or a [Serializable] object of the program's filled from
+        // that child.
+        static object Make(Component owner, string name, Type type)
+        {
+            if (!type.IsClass || !type.IsSerializable || typeof(Object).IsAssignableFrom(type)
+                || type.Assembly == typeof(Object).Assembly || (type.Namespace ?? string.Empty).StartsWith("System")
+                || type.GetConstructor(Type.EmptyTypes) == null)
+                return Reference(owner, name, type);
+            Transform child = owner.transform.Find(name);
+            if (child == null) return null;
+            object inner = Activator.CreateInstance(type);
+            FillFields(inner, child);
+            return inner;
         }
 
         // The child named after the field (made if missing), or its component of that type; null for other types.

@@ -61,18 +61,15 @@ namespace Game.Tests.Modes
             return null;
         }
 
-        // The career's start panel on the selected tournament, as the stage map's cell opens it; its join
-        // button is the start. (Its entry stops at the equipment slots, plain [Serializable] classes that
-        // a prefab holds and the engine stand-in's placeholder leaves null; the tournament is taken first.)
+        // The career's start panel on the selected tournament's first round, as the stage map's cell opens
+        // it; its join button is the start.
         static UI_CareerStart CareerStart(Tournament tournament)
         {
             LobbyActionMgr.Instance.SelectTournament = tournament;
             LobbyActionMgr.Instance.SelectGameIndex = tournament.ID;
-            try { UIManager.Instance.Push<UI_CareerStart>("Career/CareerStart", false, false); }
-            catch (NullReferenceException) { }
-            UI_CareerStart panel = UIManager.Instance.GetUIBase<UI_CareerStart>();
-            Assert.Null(panel.m_Club);
-            return panel;
+            LobbyActionMgr.Instance.SelectRoundIndex = 0;
+            UIManager.Instance.Push<UI_CareerStart>("Career/CareerStart", false, false);
+            return UIManager.Instance.GetUIBase<UI_CareerStart>();
         }
 
         static void CareerButton()
