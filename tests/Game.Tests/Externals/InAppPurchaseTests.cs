@@ -2,7 +2,6 @@
 // DRATADEXInAppPlugin) against the billing stand-in: the store lists the product but never takes a payment, so the
 // plugin hands its answer to InAppScript's not-paid branch (InAppCB.BUY_CANCELED), which ends the purchase without
 // sending a receipt to the game server.
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,19 +10,10 @@ namespace Game.Tests.Externals
     [Collection("Start")]
     public class InAppPurchaseTests
     {
-        // 001_NetMessage/Resources of the checkout the tests run from.
-        static string ShippedData()
-        {
-            string dir = System.AppContext.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "001_NetMessage", "Resources")))
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            return Path.Combine(dir, "001_NetMessage", "Resources");
-        }
-
         [Fact]
         public void PurchaseEndsInTheNotPaidBranch()
         {
-            PlayerLoop.Init(new[] { ShippedData() }, null, null);
+            TestData.UseGameData();
             com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_550", "USD", 4990000, "550 stars");
             GameObject obj = new GameObject("InAppScript");
             try

@@ -12,7 +12,7 @@ namespace Game.Tests.Items
     {
         static ChanceShopDataManager Load(int level)
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             Singleton<TimeManager>.Instance.SetStartTime();
             global::NetMessage.CHAR_INFO_ me = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
             me.level = (byte)level;

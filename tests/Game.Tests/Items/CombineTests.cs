@@ -23,7 +23,7 @@ namespace Game.Tests.Items
         [Fact]
         public void PriceCountsMaterialsPerGradeAndTakesTheTopGradesMoney()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             ItemDataLoader.LoadAll();
             EnchantManager em = new EnchantManager();
             eMONEY_TYPE money;

@@ -12,7 +12,7 @@ namespace Game.Tests.Items
         [Fact]
         public void RateAndPriceAreLookedUpByKindGradeMoneyAndEnchant()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             EnchantManager em = new EnchantManager();
 
             // STAR rows are paid with cash, GP rows with GP (PERI); the enchant level is part of the key.
@@ -30,7 +30,7 @@ namespace Game.Tests.Items
         [Fact]
         public void OptionGradeIsTheRowsAndZeroWithoutARow()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             EnchantManager em = new EnchantManager();
             Assert.Equal(2, em.GetComposeGrade(eITEM_TYPE.ITEM_TYPE_CLUB, 2));
             Assert.Equal(0, em.GetComposeGrade(eITEM_TYPE.ITEM_TYPE_CLUB, 999));
@@ -40,7 +40,7 @@ namespace Game.Tests.Items
         [Fact]
         public void TheGradedMixRateOfAnUnknownKindIsZero()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             MixItemMgr mix = new MixItemMgr();
             mix.mIsClubMix2 = 3;   // neither club (0), bag (1) nor cover (2)
             Assert.Equal(0, mix.GetMixRate(0, false));

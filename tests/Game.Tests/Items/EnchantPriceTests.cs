@@ -11,7 +11,7 @@ namespace Game.Tests.Items
         static bool Parse(string attrs, out EnchantPriceInfo info)
         {
             info = new EnchantPriceInfo();
-            return info.ParseInfo(ItemsData.Element("<Enchant_Price_Info " + attrs + "/>"));
+            return info.ParseInfo(TestData.Element("<Enchant_Price_Info " + attrs + "/>"));
         }
 
         [Fact]
@@ -49,7 +49,7 @@ namespace Game.Tests.Items
         [Fact]
         public void MaterialExpAddsLevelTranscendAndOptionsThenTheSameKindRate()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             ItemDataLoader.LoadAll();
             EnchantManager em = new EnchantManager();
             em.MainItem = Club(0, 0, 0, 0);

@@ -25,7 +25,7 @@ namespace Game.Tests.Items
         [Fact]
         public void StoreProductIdsFindTheirShopId()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             InAppManager inApp = new InAppManager();
             inApp.Parse("GAMEDATA/InappScript_new");
             Assert.Equal(21002, inApp.GetShopIdFromPid("star_pack_550"));
@@ -38,7 +38,7 @@ namespace Game.Tests.Items
         [Fact]
         public void StoreIsOfferedTheRowsOfItsTargetsStore()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_100", "USD", 990000, "100 stars");
             com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_550", "USD", 4990000, "550 stars");
             GameObject obj = new GameObject("InAppScript");
@@ -85,7 +85,7 @@ namespace Game.Tests.Items
         [Fact]
         public void VipDiscountIsTheShareTakenOff()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             Singleton<TimeManager>.Instance.SetStartTime();
             VIPManager vip = Singleton<VIPManager>.Instance;   // the VIP script asks the singleton
             vip.Init();

@@ -50,7 +50,7 @@ namespace Game.Tests.Items
         [Fact]
         public void ShippedItemDataLoadsInOrder()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             ItemDataLoader.LoadAll();
 
             ItemBase club = Singleton<ItemManager>.Instance.GetItem(1003);

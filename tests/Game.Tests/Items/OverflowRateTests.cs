@@ -14,7 +14,7 @@ namespace Game.Tests.Items
                 + "UNIQUE_Rate=\"40\" UNIQUE_Bonus_Rate=\"4\" LEGEND_Rate=\"50\" LEGEND_Bonus_Rate=\"5\" "
                 + (withUltimate ? "ULTIMATE_Rate=\"60\" ULTIMATE_Bonus_Rate=\"6\"" : "");
             OverflowRateInfo info = new OverflowRateInfo();
-            info.ParseData(ItemsData.Element("<Transcend_Rate_Info Item_Grade=\"rare\" " + grades + "/>"));
+            info.ParseData(TestData.Element("<Transcend_Rate_Info Item_Grade=\"rare\" " + grades + "/>"));
             return info;
         }
 
@@ -33,7 +33,7 @@ namespace Game.Tests.Items
         public void ARowWithoutEveryGradeIsRefused()
         {
             OverflowRateInfo info = new OverflowRateInfo();
-            Assert.False(info.ParseData(ItemsData.Element("<Transcend_Rate_Info Item_Grade=\"rare\" NORMAL_Rate=\"10\" NORMAL_Bonus_Rate=\"1\"/>")));
+            Assert.False(info.ParseData(TestData.Element("<Transcend_Rate_Info Item_Grade=\"rare\" NORMAL_Rate=\"10\" NORMAL_Bonus_Rate=\"1\"/>")));
             Assert.Equal(0f, info.GetSuccessRate(eITEM_RANK.ULTIMATE_RANK));
             Assert.Equal(0f, info.GetBonusRate(eITEM_RANK.ULTIMATE_RANK));
         }

@@ -13,7 +13,7 @@ namespace Game.Tests.Items
         [Fact]
         public void MainShopTakesTheFirstLevelRangeAndItsShopIds()
         {
-            ItemsData.UseScript("test_mainshop", "<db><MainShop_Set>"
+            TestData.UseScript("test_mainshop", "<db><MainShop_Set>"
                 + "<MainShop_Info S_Level=\"1\" E_Level=\"10\" ShopID_1=\"101\"/>"
                 + "<MainShop_Info S_Level=\"5\" E_Level=\"20\" ShopID_1=\"201\" ShopID_2=\"0\" ShopID_3=\"202\"/>"
                 + "</MainShop_Set></db>");
@@ -56,7 +56,7 @@ namespace Game.Tests.Items
         }
         static RecommendSet Recommend(int index, int percent)
         {
-            return new RecommendSet(ItemsData.Element("<Recommand_Info Active=\"TRUE\" Index=\"" + index + "\" Package_Index=\"1\" Priority=\"1\" Priority_Percent=\""
+            return new RecommendSet(TestData.Element("<Recommand_Info Active=\"TRUE\" Index=\"" + index + "\" Package_Index=\"1\" Priority=\"1\" Priority_Percent=\""
                 + percent + "\" Level_Min=\"1\" Level_Max=\"99\" Grade_Min=\"0\" Grade_Max=\"99\" Repeat_Time=\"NONE\"/>"));
         }
 
@@ -83,7 +83,7 @@ namespace Game.Tests.Items
         [Fact]
         public void LevelUpShopOffersTheLevelsRowOfThisStore()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             LevelUpShopManager shop = Singleton<LevelUpShopManager>.Instance;   // the pid lookup reads the singleton
             shop.Parse("GAMEDATA/LevelUpShopScript");
 

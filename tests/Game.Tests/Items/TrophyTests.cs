@@ -10,7 +10,7 @@ namespace Game.Tests.Items
     {
         static TrophyXmlData Trophy(string waiting)
         {
-            return new TrophyXmlData(ItemsData.Element(
+            return new TrophyXmlData(TestData.Element(
                 "<Trophy_Reward_Info nTrophyID=\"7\" Name_Key=\"T\" Type=\"Repeat\" Waiting_Time=\"" + waiting + "\" Getable=\"TRUE\"/>"));
         }
 
@@ -28,7 +28,7 @@ namespace Game.Tests.Items
         [Fact]
         public void TrophyShopSellsTheUpgradeOfTheOwnedCountAndTheInAppTrophies()
         {
-            ItemsData.UseGameData();
+            TestData.UseGameData();
             TrophyShopMgr shop = new TrophyShopMgr();
 
             TrophyShopData upgrade = shop.GetDataFromTrophyRoom(1, 1);
@@ -53,7 +53,7 @@ namespace Game.Tests.Items
         [Fact]
         public void PayoutsAccumulatePerWholeWaitUpToTheCap()
         {
-            ItemsData.UseScript("test_trophy", "<db><Trophy_Reward_Set>"
+            TestData.UseScript("test_trophy", "<db><Trophy_Reward_Set>"
                 + "<Trophy_Reward_Info nTrophyID=\"7\" Name_Key=\"T\" Type=\"Repeat\" Waiting_Time=\"60\" Max_Accumulate=\"3\" Reward_Count1=\"5\" Getable=\"TRUE\"/>"
                 + "</Trophy_Reward_Set></db>");
             Singleton<TimeManager>.Instance.SetStartTime();
@@ -79,7 +79,7 @@ namespace Game.Tests.Items
         [Fact]
         public void CollectAllSumsTheReadyPayoutsOfOneMoneyWithItsPaidKind()
         {
-            ItemsData.UseScript("test_trophy_all", "<db><Trophy_Reward_Set>"
+            TestData.UseScript("test_trophy_all", "<db><Trophy_Reward_Set>"
                 + "<Trophy_Reward_Info nTrophyID=\"7\" Type=\"Repeat\" Reward_Type1=\"GP\" Reward_Count1=\"5\" Waiting_Time=\"60\" Max_Accumulate=\"3\" Getable=\"TRUE\"/>"
                 + "<Trophy_Reward_Info nTrophyID=\"8\" Type=\"Repeat\" Reward_Type1=\"PAIDGP\" Reward_Count1=\"10\" Waiting_Time=\"30\" Max_Accumulate=\"10\" Getable=\"TRUE\"/>"
                 + "<Trophy_Reward_Info nTrophyID=\"9\" Type=\"Repeat\" Reward_Type1=\"STAR\" Reward_Count1=\"2\" Waiting_Time=\"60\" Max_Accumulate=\"5\" Getable=\"TRUE\"/>"

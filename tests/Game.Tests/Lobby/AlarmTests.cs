@@ -44,10 +44,10 @@ namespace Game.Tests.Lobby
         [Fact]
         public void AnAnnouncementInTheLobbyOpensTheAlarmOfItsKind()
         {
-            LobbyData.UseScript("SuccessReportScript", Script);
-            LobbyData.Forget<ServerAlarmMgr>();
+            TestData.UseScript("SuccessReportScript", Script);
+            TestData.Forget<ServerAlarmMgr>();
             ServerAlarmMgr alarms = Singleton<ServerAlarmMgr>.Instance;
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             Assert.Equal("ALARM_ALBA", alarms.GetData(global::NetMessage.eSUCCESS_CATEGORY.SUCCESS_CATEGORY_HOLEINONE_ALBA).text1);
             Assert.Equal("ALARM_ENCHANT", alarms.GetData(global::NetMessage.eSUCCESS_CATEGORY.eENCHANT).text1);
 

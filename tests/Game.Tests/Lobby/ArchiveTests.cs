@@ -20,7 +20,7 @@ namespace Game.Tests.Lobby
         public void TheHoleInOneCounterCountsOnlyItsExactScore()
         {
             ArchiveType_HoleInOne counter = new ArchiveType_HoleInOne();
-            counter.Parse(LobbyData.Element("<Count_Info CountIndex=\"9\" Type=\"HoleInOne\" Value1=\"1\"/>"));
+            counter.Parse(TestData.Element("<Count_Info CountIndex=\"9\" Type=\"HoleInOne\" Value1=\"1\"/>"));
             counter.CheckProgress(2f);
             Assert.Equal(0, counter.GetProgressCount());
             counter.CheckProgress(1f);
@@ -31,9 +31,9 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheRankCounterCountsTopFinishesInARowOfMultiplayerMatchesOnly()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             ArchiveType_Rank counter = new ArchiveType_Rank();
-            counter.Parse(LobbyData.Element("<Count_Info CountIndex=\"9\" Type=\"Rank\" Value1=\"3\" Value2=\"All\"/>"));
+            counter.Parse(TestData.Element("<Count_Info CountIndex=\"9\" Type=\"Rank\" Value1=\"3\" Value2=\"All\"/>"));
             Tournament match = new Tournament();
             match.m_eGameType = gs.Tournament.GAME_TYPE.GAME_TYPE_MP;
             match.m_eGameMode = global::NetMessage.eGAME_MODE_.GAME_MATCH;
@@ -65,9 +65,9 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheShippedAchievementsFindTheirCounters()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             // a manager that reads the game's script, whatever data folder an earlier test first used it with
-            LobbyData.Forget<ArchiveManager>();
+            TestData.Forget<ArchiveManager>();
             ArchiveManager mgr = Singleton<ArchiveManager>.Instance;
             Assert.NotNull(mgr.GetCountData(1));
             ArchiveData data = mgr.GetArchiveData(2);

@@ -24,7 +24,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void ARoundEarnsTheCouponsOfItsModeAndHolesWhileTheEventRuns()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             Singleton<TimeManager>.Instance.SetStartTime();
             CouponManager mgr = new CouponManager();
             Assert.True(mgr.CheckEventTime());

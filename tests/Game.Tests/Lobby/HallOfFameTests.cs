@@ -10,7 +10,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheShippedScriptOpensTheMenuAndKnowsTheRecordKinds()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             HallOfFameManager mgr = new HallOfFameManager();
             Assert.True(mgr.IsAcitveHallOfFameMenu());
             Assert.True(mgr.IsAcitveHallOfRecordButton());

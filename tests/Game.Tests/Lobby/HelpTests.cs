@@ -9,7 +9,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheShippedHelpHasItsMenusAndPages()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             HelpManager mgr = new HelpManager();
             Assert.NotNull(mgr.GetHelpMenuData(HelpStruct.HELP_BTN_INDEX.eHELP_BTN_INDEX_PLAYRULE));
             Assert.Equal(2, mgr.GetPageData(HelpStruct.HELP_BTN_INDEX.eHELP_BTN_INDEX_PLAYRULE).Count);

@@ -24,7 +24,7 @@ namespace Game.Tests.Lobby
         static string Output(string project, string assembly)
         {
             DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            return Path.Combine(LobbyData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
+            return Path.Combine(TestData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
         }
 
         static int FreePort()
@@ -101,7 +101,7 @@ namespace Game.Tests.Lobby
 
             PlayerLoop.SceneBuilder = BuildScene;
             Resume();
-            PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
+            PlayerLoop.Init(new[] { Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
             // A device that never signed in and a network client with nothing queued, whatever ran before,
             foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
                 PlayerPrefs.DeleteKey(key);

@@ -28,7 +28,7 @@ namespace Game.Tests.Lobby
             Singleton<TimeManager>.Instance.SetStartTime();
             DateTime now = DateTime.Now;
             LobbyScriptMgr mgr = new LobbyScriptMgr();
-            List<LobbyScriptData> list = LobbyData.Get<List<LobbyScriptData>>(mgr, "m_ListLobbyScriptDatas");
+            List<LobbyScriptData> list = TestData.Get<List<LobbyScriptData>>(mgr, "m_ListLobbyScriptDatas");
             list.Clear();
             list.Add(Theme("0", At(now.AddDays(1)), "skipped"));
             list.Add(Theme(At(now.AddDays(-3)), At(now.AddDays(-1)), "over"));

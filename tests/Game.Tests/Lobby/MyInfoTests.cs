@@ -16,7 +16,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void PowerPastEachPenaltyStepGivesLessAndMissingStaminaWeakensIt()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             // 180 m, 0.5 m a level, 1 m a power point up to 100, less past 100, 150, 200, 250 and 300
             Assert.Equal(185f, Distance(0, 0, 10), 3);
             Assert.Equal(180f + 5f + 90f, Distance(90, 45, 10), 3);

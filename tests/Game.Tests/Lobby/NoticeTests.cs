@@ -11,7 +11,7 @@ namespace Game.Tests.Lobby
         static bool Newest(string noticeVersion)
         {
             NoticeManager notice = new NoticeManager();
-            LobbyData.Set(notice, "m_strVersion", noticeVersion);
+            TestData.Set(notice, "m_strVersion", noticeVersion);
             return notice.IsNewestClientVersion();
         }
 
@@ -61,7 +61,7 @@ namespace Game.Tests.Lobby
                 + Banner(5, "1,10", "0,20", today.AddDays(1), today.AddDays(2), all, all)   // starts tomorrow
                 + Banner(6, "1,10", "0,20", today, today, from, toYesterday)              // every day from today round to yesterday
                 + Banner(7, "1,10", "0,20", today, today, fromTomorrow, toYesterday);     // every day but today
-            LobbyData.UseScript("MainBannerScript", "<db><System_Set><SystemInfo Active=\"TRUE\" Max_Page=\"5\" Time_Active=\"TRUE\"/></System_Set><Banner_Set>" + rows + "</Banner_Set></db>");
+            TestData.UseScript("MainBannerScript", "<db><System_Set><SystemInfo Active=\"TRUE\" Max_Page=\"5\" Time_Active=\"TRUE\"/></System_Set><Banner_Set>" + rows + "</Banner_Set></db>");
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level = 5;
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.grade = 2;
 

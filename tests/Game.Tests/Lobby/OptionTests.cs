@@ -9,7 +9,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TextsFollowTheLanguageAndAMissingKeyIsEmpty()
         {
-            LobbyData.UseScript("Texts", "<db><LocalizedTextSet>"
+            TestData.UseScript("Texts", "<db><LocalizedTextSet>"
                 + "<LocalizedText KEY=\"HELLO\" KOR=\"k\" ENG=\"e\" JPN=\"j\" GER=\"g\" FRN=\"f\" ZHCN=\"c\" ZHTW=\"t\"/>"
                 + "<LocalizedText KEY=\"HELLO\" KOR=\"k2\" ENG=\"e2\" JPN=\"\" GER=\"\" FRN=\"\" ZHCN=\"\" ZHTW=\"\"/>"
                 + "</LocalizedTextSet></db>");

@@ -20,7 +20,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void RewardsAreReachedReceivedOrWaitForThePackageToBeBought()
         {
-            LobbyData.UseScript("LevelPackageScript", Script);
+            TestData.UseScript("LevelPackageScript", Script);
             LevelPackageMgr mgr = new LevelPackageMgr();
             Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level = 3;
 
@@ -69,7 +69,7 @@ namespace Game.Tests.Lobby
         public void TheAttendanceRewardIsTheUngradedPlayersB0TableAndDaysPastTheLastReadTheLast()
         {
             string row = "<TABLE ACTIVE=\"{0}\" GRADE=\"B0\" DAY=\"{1}\" REWARD_TYPE=\"{2}\" REWARD_VALUE=\"{3}\" REWARD_COUNT=\"1\"/>";
-            LobbyData.UseScript("DailyGradeBonusScript", "<DAILY>"
+            TestData.UseScript("DailyGradeBonusScript", "<DAILY>"
                 + string.Format(row, "TRUE", 1, "GP", 100) + string.Format(row, "TRUE", 5, "EXP", 500) + string.Format(row, "FALSE", 2, "EXP", 200)
                 + "</DAILY>");
             DailyManager daily = new DailyManager();

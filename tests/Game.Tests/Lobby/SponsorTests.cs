@@ -31,7 +31,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheShippedBoostScheduleOpensOnItsWeekday()
         {
-            LobbyData.UseGameData();
+            TestData.UseGameData();
             BoostManager mgr = new BoostManager();
             mgr.Init();
             Assert.Equal(1, mgr.GetBoostDatawithWeekDay(DayOfWeek.Saturday).m_iIndex);

@@ -18,7 +18,7 @@ namespace Game.Tests.Lobby
         static TutorialDataInfo Step(int index, int viewCount)
         {
             TutorialDataInfo step = new TutorialDataInfo();
-            step.Parse(LobbyData.Element("<Tutorial_Info Tutorial_Index=\"" + index + "\" Text=\"TUTORIAL_GAMEMODE_" + index + "\" Active=\"True\" Start=\"MAIN_MENU\" Tutorial_Type=\"HOLE_SELECT\""
+            step.Parse(TestData.Element("<Tutorial_Info Tutorial_Index=\"" + index + "\" Text=\"TUTORIAL_GAMEMODE_" + index + "\" Active=\"True\" Start=\"MAIN_MENU\" Tutorial_Type=\"HOLE_SELECT\""
                 + " Difficult=\"0\" Complete=\"NONE\" ClickRect=\"0,0,0,0\" EventPos=\"0,0\" Cymphasis_Rect=\"NONE\" Cymphasis_Type=\"0\" Cymphasis_Scale=\"NONE\" Event_Type=\"CLICK_TEXTBOX\""
                 + " Tutorial_NPC_NAME=\"NONE\" TextBox_Rect=\"420\" Cymphasis_Image=\"NONE\" Img_Name=\"\" Img_pos=\"NONE\" Imgtext_Pos=\"NONE\" Img_Text=\"\" ClickRect_Range=\"NONE\" Face=\"01\""
                 + " Face_Image=\"NONE\" Skip_Button=\"False\" Skip_Range=\"RIGHT\" Priority=\"0\" ViewCount=\"" + viewCount + "\" User_Level=\"1,99\" User_Grade=\"ALL\" Quest=\"NONE\""

@@ -10,7 +10,7 @@ namespace Game.Tests.Lobby
         static TutorialJoinCondition Condition(string level, string grade, string tournament = "NONE")
         {
             TutorialJoinCondition condition = new TutorialJoinCondition();
-            condition.Parse(LobbyData.Element("<Tutorial_Info User_Level=\"" + level + "\" User_Grade=\"" + grade + "\" Quest=\"NONE\" Tournament=\"" + tournament + "\" Hole=\"NONE\"/>"), null);
+            condition.Parse(TestData.Element("<Tutorial_Info User_Level=\"" + level + "\" User_Grade=\"" + grade + "\" Quest=\"NONE\" Tournament=\"" + tournament + "\" Hole=\"NONE\"/>"), null);
             return condition;
         }
 

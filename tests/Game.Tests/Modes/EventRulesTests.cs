@@ -29,8 +29,8 @@ namespace Game.Tests.Modes
         static GrandChampionShipRewardInfo Reward(int s, int e)
         {
             GrandChampionShipRewardInfo r = new GrandChampionShipRewardInfo();
-            ModesData.Set(r, "m_SCount", s);
-            ModesData.Set(r, "m_ECount", e);
+            TestData.Set(r, "m_SCount", s);
+            TestData.Set(r, "m_ECount", e);
             return r;
         }
 
@@ -63,7 +63,7 @@ namespace Game.Tests.Modes
             DateTime now = Singleton<TimeManager>.Instance.GetCurrentTime();
             TeamMissionSet ended = Mission(1, now.AddHours(-2), now.AddMinutes(-40));
             TeamMissionSet grace = Mission(1, now.AddHours(-1), now.AddMinutes(-20));
-            List<TeamMissionSet> list = ModesData.Get<List<TeamMissionSet>>(mgr, "mTeamMissionList");
+            List<TeamMissionSet> list = TestData.Get<List<TeamMissionSet>>(mgr, "mTeamMissionList");
             list.Add(ended);
             list.Add(grace);
             Assert.Same(grace, mgr.GetCurTeamMission(1));

@@ -14,7 +14,7 @@ namespace Game.Tests.Modes
         [Fact]
         public void A_new_room_takes_the_first_entries_and_the_first_distance_group()
         {
-            ModesData.UseGameData();
+            TestData.UseGameData();
             FriendlyMatchRemakeMgr mgr = new FriendlyMatchRemakeMgr();
             mgr.Init();
             mgr.SetGameType(FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM);

@@ -15,7 +15,7 @@ namespace Game.Tests.Modes
         [Fact]
         public void Job4_the_shipped_board_lists_the_modes_once_each()
         {
-            XmlDocument doc = ModesData.ShippedScript("GameModeScript");
+            XmlDocument doc = TestData.ShippedScript("GameModeScript");
             HashSet<GameModeInfo.eGAME_MODE_INFO> seen = new HashSet<GameModeInfo.eGAME_MODE_INFO>();
             foreach (XmlElement row in doc.SelectNodes("/db/GameMode_Set/GameMode_Info"))
             {
@@ -31,7 +31,7 @@ namespace Game.Tests.Modes
         static GameModeInfo Mode(string attrs)
         {
             GameModeInfo info = new GameModeInfo();
-            Assert.True(info.Parse(ModesData.Element("<GameMode_Info Mode='PVPTOURNAMENT' Active='TRUE' " + attrs + " />")));
+            Assert.True(info.Parse(TestData.Element("<GameMode_Info Mode='PVPTOURNAMENT' Active='TRUE' " + attrs + " />")));
             return info;
         }
 

@@ -10,7 +10,7 @@ namespace Game.Tests.Modes
     {
         static CRewardData Data()
         {
-            ModesData.UseScript("RewardData",
+            TestData.UseScript("RewardData",
                 "<db><SingleResultInfos><SingleResult_Info HOLE='3' EXPGP_EXPAND_COUNT='1'/><SingleResult_Info HOLE='9' EXPGP_EXPAND_COUNT='2'/></SingleResultInfos>" +
                 "<MultiResultInfos><MultiResult_Info HOLE='3' EXPGP_EXPAND_COUNT='1'/><MultiResult_Info HOLE='9' EXPGP_EXPAND_COUNT='3'/></MultiResultInfos></db>");
             CRewardData data = new CRewardData();

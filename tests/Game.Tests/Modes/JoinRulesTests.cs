@@ -14,9 +14,9 @@ namespace Game.Tests.Modes
         static T Cond<T>(string attrs) where T : JoinCondition, new()
         {
             // the level table a level NONE reads (CLevelData, made once) is the shipped one
-            ModesData.UseGameData();
+            TestData.UseGameData();
             T c = new T();
-            c.Parse(ModesData.Element("<Row " + attrs + " />"));
+            c.Parse(TestData.Element("<Row " + attrs + " />"));
             return c;
         }
 

@@ -15,7 +15,7 @@ namespace Game.Tests.Modes
         [Fact]
         public void TournamentScript_tournaments_reach_their_division_type_mode_and_course()
         {
-            XmlDocument divisions = ModesData.ShippedScript("DivisionScript");
+            XmlDocument divisions = TestData.ShippedScript("DivisionScript");
             HashSet<string> divisionIds = new HashSet<string>();
             foreach (XmlElement row in divisions.SelectNodes("/db/Division_Set/Division_Info"))
             {
@@ -24,8 +24,8 @@ namespace Game.Tests.Modes
                 divisionIds.Add(row.GetAttribute("Division_Index"));
             }
 
-            XmlDocument courses = ModesData.ShippedScript("CourseDataScript");
-            XmlDocument tours = ModesData.ShippedScript("TournamentScript");
+            XmlDocument courses = TestData.ShippedScript("CourseDataScript");
+            XmlDocument tours = TestData.ShippedScript("TournamentScript");
             XmlNodeList rows = tours.SelectNodes("/db/Tournament_Set/Tournament_Info");
             Assert.True(rows.Count >= divisionIds.Count);
             foreach (XmlElement row in rows)
@@ -49,7 +49,7 @@ namespace Game.Tests.Modes
         [Fact]
         public void GambleMatchScript_has_a_window_a_layer_of_matches_and_their_rewards()
         {
-            XmlDocument doc = ModesData.ShippedScript("GambleMatchScript");
+            XmlDocument doc = TestData.ShippedScript("GambleMatchScript");
             Assert.NotNull(doc.SelectSingleNode("/db/GambleMatch_Control_Set/GambleMatch_Control_Info"));
             XmlNodeList rounds = doc.SelectNodes("/db/GambleMatch_Layer_Set/GambleMatch_Layer_Info/GambleMatch_Round_Info");
             Assert.True(rounds.Count > 0);

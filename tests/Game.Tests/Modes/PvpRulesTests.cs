@@ -12,7 +12,7 @@ namespace Game.Tests.Modes
     {
         static PVPStreakInfoManager Manager()
         {
-            ModesData.UseScript("VersusRewardData",
+            TestData.UseScript("VersusRewardData",
                 "<db><VersusWinReward_Set><WinningStreak nWinningStreak='3'/><WinningStreak nWinningStreak='5'/></VersusWinReward_Set>" +
                 "<VersusBlockReward_Set><WinningBlock nWinningBlock='4'/><WinningBlock nWinningBlock='9'/></VersusBlockReward_Set>" +
                 "<VersusControl_Set><VersusControl nFee_Heart='2' nDailyReward_Limit='5' nRanking_Delay='1' nStart_PVPPoint='1000' nReset_PVPPoint='1000' stReset_Day='Monday' stReset_Time='05:00:00'/></VersusControl_Set></db>");
@@ -66,7 +66,7 @@ namespace Game.Tests.Modes
             mgr.AddWorldRank(Row(3, 2));
             mgr.AddWorldRank(Row(4, 4));
             mgr.SetTieRank();
-            List<PvPRankData> rows = ModesData.Get<List<PvPRankData>>(mgr, "_listRankInfo");
+            List<PvPRankData> rows = TestData.Get<List<PvPRankData>>(mgr, "_listRankInfo");
             Assert.False(rows[0]._bTie);
             Assert.False(rows[1]._bTie);   // the first of the tied pair keeps no mark
             Assert.True(rows[2]._bTie);

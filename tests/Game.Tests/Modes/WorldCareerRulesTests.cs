@@ -13,7 +13,7 @@ namespace Game.Tests.Modes
         [Fact]
         public void A_won_round_over_par_clears_the_win_and_the_holes_out_but_not_the_score()
         {
-            ModesData.UseGameData();
+            TestData.UseGameData();
             WorldCareerManager mgr = Singleton<WorldCareerManager>.Instance;
             mgr.Parse("GAMEDATA/WorldCareerScript");
             mgr.m_nCurrentLevel = 1;

@@ -21,7 +21,7 @@ namespace Game.Tests.OldGui
         {
             string script = Path.GetTempFileName();
             File.WriteAllText(script, string.Format(CultureInfo.InvariantCulture, "{0} tap {1:0} {2:0}\n", Time.frameCount + 1, x, y));
-            PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, script);
+            PlayerLoop.Init(new[] { Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources") }, null, script);
         }
 
         [Fact]

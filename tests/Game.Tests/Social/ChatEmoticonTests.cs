@@ -10,7 +10,7 @@ namespace Game.Tests.Social
         [Fact]
         public void BadWordsAreFoundInAnyCaseButMaskedAsListed()
         {
-            SocialCollection.DataFolder("vilification", "bad\n");
+            TestData.UseScripts("vilification", "bad\n");
             ChatManager chat = new ChatManager();
             chat.InitVilificationList();
             Assert.True(chat.IsInitVilification("so BAD"));
@@ -34,7 +34,7 @@ namespace Game.Tests.Social
         [Fact]
         public void ChatMasksTheLanguageListBeforeTheSharedOne()
         {
-            SocialCollection.DataFolder(new[] { "vilification_chat", "abcd\nxy\n", "vilification_chat_" + Singleton<LocalizedMgr>.Instance.GetLocal, "bc\n" });
+            TestData.UseScripts(new[] { "vilification_chat", "abcd\nxy\n", "vilification_chat_" + Singleton<LocalizedMgr>.Instance.GetLocal, "bc\n" });
             ChatManager chat = new ChatManager();
             Assert.True(chat.InitVilificationListForChat());
             Assert.Equal("a?d ?", chat.GetRenewalTextForChat("abcd xy"));

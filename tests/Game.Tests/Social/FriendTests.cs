@@ -27,7 +27,7 @@ namespace Game.Tests.Social
         public void InviteRewardTiersGiveTheMaxAndExactThresholds()
         {
             string tier = "<Invitation_Info ACTIVE=\"{0}\" Group_Index=\"0\" Invite_Count=\"{1}\" Coordinate_Count=\"0,0\" Size_Count=\"1\" Color_Count=\"255,255,255\" Reward_Type=\"GP\" Reward_Value=\"0\" Reward_Count=\"100\" Coordinate_Reward=\"0,0\" Size_Reward=\"1\" Color_Reward=\"255,255,255\"/>";
-            SocialCollection.DataFolder("test_community", "<db><Invitation_Control_Set><Invitation_Control_Info New_Notice=\"false\" Facebook_Active=\"false\" Hive_Active=\"true\"/></Invitation_Control_Set><Invitation_Set>"
+            TestData.UseScripts("test_community", "<db><Invitation_Control_Set><Invitation_Control_Info New_Notice=\"false\" Facebook_Active=\"false\" Hive_Active=\"true\"/></Invitation_Control_Set><Invitation_Set>"
                 + string.Format(tier, "true", 3) + string.Format(tier, "true", 10) + string.Format(tier, "false", 20) + "</Invitation_Set></db>");
             CommunityMgr community = new CommunityMgr();
             community.Parse("GAMEDATA/test_community");
@@ -81,7 +81,7 @@ namespace Game.Tests.Social
         [Fact]
         public void ShippedCommunityScriptParses()
         {
-            SocialCollection.ShippedData();
+            TestData.UseGameData();
             CommunityMgr community = new CommunityMgr();
             Assert.True(community.HiveActive);
             community.PlatformType = gs.eFRIEND_PLAFORM_TYPE.GENERAL_FRIEND;

@@ -80,7 +80,7 @@ namespace Game.Tests.Social
         [Fact]
         public void ShippedGuildScriptParses()
         {
-            SocialCollection.ShippedData();
+            TestData.UseGameData();
             GuildManager guild = new GuildManager();
             Assert.True(guild.Parse("GAMEDATA/GuildScript"));
             Assert.Equal(2, guild.PickGuildLevel(1500));

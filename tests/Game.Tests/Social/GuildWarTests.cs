@@ -90,7 +90,7 @@ namespace Game.Tests.Social
         [Fact]
         public void ShippedGuildWarScriptParses()
         {
-            SocialCollection.ShippedData();
+            TestData.UseGameData();
             GuildWarMgr war = new GuildWarMgr();
             Assert.True(war.Parse("GAMEDATA/GuildWarScript"));
             Assert.Equal(3, war.mRemainGameTicketMaxCount);
@@ -116,7 +116,7 @@ namespace Game.Tests.Social
         [Fact]
         public void MedalsGoToTheFirstAndSecondWinsOverADefender()
         {
-            SocialCollection.DataFolder("test_guildwar", "<db><GuildWar_GT_Set><GuildWar_GT_info GT_Count=\"3\" Get_Score1=\"2\" Get_Score2=\"1\"/></GuildWar_GT_Set></db>");
+            TestData.UseScripts("test_guildwar", "<db><GuildWar_GT_Set><GuildWar_GT_info GT_Count=\"3\" Get_Score1=\"2\" Get_Score2=\"1\"/></GuildWar_GT_Set></db>");
             GuildWarMgr war = Singleton<GuildWarMgr>.Instance;
             war.Parse("GAMEDATA/test_guildwar");
             List<GuildMemberListData> attackers = new List<GuildMemberListData> { new GuildMemberListData { m_nHubUniqueId = 1 } };

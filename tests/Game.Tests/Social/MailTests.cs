@@ -20,7 +20,7 @@ namespace Game.Tests.Social
         public void MailTypeFiveFallsBackToTheNormalSenderLabel()
         {
             string row = "<LocalizedText KEY=\"Mailbox_From_{0}\" KOR=\"{0}\" ENG=\"{0}\" JPN=\"{0}\" GER=\"{0}\" FRN=\"{0}\" ZHCN=\"{0}\" ZHTW=\"{0}\"/>";
-            SocialCollection.DataFolder("mail_labels", "<db><LocalizedTextSet>" + string.Format(row, "System") + string.Format(row, "Gift")
+            TestData.UseScripts("mail_labels", "<db><LocalizedTextSet>" + string.Format(row, "System") + string.Format(row, "Gift")
                 + string.Format(row, "Normal") + "</LocalizedTextSet></db>");
             Singleton<LocalizedMgr>.Instance.ParseNew("GAMEDATA/mail_labels");
             Assert.Equal("System", TinyPost(1, 2).GetStrPostType());

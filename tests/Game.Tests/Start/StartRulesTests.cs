@@ -17,17 +17,8 @@ namespace Game.Tests.Start
             string dir = Path.Combine(Path.GetTempPath(), "start-rules-" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "GAMEDATA"));
             File.WriteAllText(Path.Combine(dir, "GAMEDATA", name + ".xml"), xml);
-            PlayerLoop.Init(new[] { dir, ShippedData() }, null, null);
+            PlayerLoop.Init(new[] { dir, TestData.GameData() }, null, null);
             return dir;
-        }
-
-        // 001_NetMessage/Resources of the checkout the tests run from.
-        static string ShippedData()
-        {
-            string dir = System.AppContext.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "001_NetMessage", "Resources")))
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            return Path.Combine(dir, "001_NetMessage", "Resources");
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace Game.Tests.UGui
             Vector3 close = UIManager.Instance.GetUIBase<UI_DailyMission>().m_CloseBtn.transform.position;
             string script = Path.GetTempFileName();
             File.WriteAllText(script, string.Format(CultureInfo.InvariantCulture, "{0} tap {1:0} {2:0}\n", Time.frameCount + 1, close.x, Screen.height - close.y));
-            PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, script);
+            PlayerLoop.Init(new[] { Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources") }, null, script);
             LobbyRun.Frames(3);
 
             Assert.Null(UIManager.Instance.GetUIBase<UI_DailyMission>());

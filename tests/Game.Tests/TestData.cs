@@ -3,18 +3,11 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using UnityEngine;
-using Xunit;
 
-namespace Game.Tests.Modes
+namespace Game.Tests
 {
-    // The mode tests read GAMEDATA through the engine stand-in's one setting: they run alone.
-    [CollectionDefinition("Modes", DisableParallelization = true)]
-    public class ModesCollection
-    {
-    }
-
     /// <summary>The game's shipped data (001_NetMessage/Resources), one script of the test's, and private state.</summary>
-    public static class ModesData
+    public static class TestData
     {
         public static string RepoRoot()
         {
@@ -24,28 +17,38 @@ namespace Game.Tests.Modes
             return dir;
         }
 
-        public static string GameDataFile(string name)
-        {
-            return Path.Combine(RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", name + ".xml");
-        }
-
         public static XmlDocument ShippedScript(string name)
         {
             XmlDocument doc = new XmlDocument();
-            doc.Load(GameDataFile(name));
+            doc.Load(Path.Combine(GameData(), "GAMEDATA", name + ".xml"));
             return doc;
         }
 
-        public static void UseGameData()
+        /// <summary>The game's shipped data folder, 001_NetMessage/Resources.</summary>
+        public static string GameData()
         {
-            PlayerLoop.Init(new[] { Path.Combine(RepoRoot(), "001_NetMessage", "Resources") }, null, null);
+            return Path.Combine(RepoRoot(), "001_NetMessage", "Resources");
         }
 
+        /// <summary>Resources.Load reads the game's shipped data.</summary>
+        public static void UseGameData()
+        {
+            PlayerLoop.Init(new[] { GameData() }, null, null);
+        }
+
+        /// <summary>Resources.Load reads GAMEDATA/name from a folder holding only this script.</summary>
         public static void UseScript(string name, string xml)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "modes-" + Path.GetRandomFileName());
+            UseScripts(name, xml);
+        }
+
+        /// <summary>Resources.Load reads from a folder holding only these GAMEDATA scripts (name, text, name, text...).</summary>
+        public static void UseScripts(params string[] namesAndTexts)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "GAMEDATA"));
-            File.WriteAllText(Path.Combine(dir, "GAMEDATA", name + ".xml"), xml);
+            for (int i = 0; i + 1 < namesAndTexts.Length; i += 2)
+                File.WriteAllText(Path.Combine(dir, "GAMEDATA", namesAndTexts[i] + ".xml"), namesAndTexts[i + 1]);
             PlayerLoop.Init(new[] { dir }, null, null);
         }
 
@@ -64,6 +67,12 @@ namespace Game.Tests.Modes
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        // The next Singleton<T>.Instance is a new one.
+        public static void Forget<T>() where T : new()
+        {
+            typeof(Singleton<T>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
     }
 }
