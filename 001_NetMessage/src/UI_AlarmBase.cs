@@ -20,6 +20,8 @@ public class UI_AlarmBase : GuiControl
     protected int mViewTime;
     protected string mNick;
     protected int mLevel;
+    // the subclass's text, right of the nickname
+    protected string mAlarmText = string.Empty;
 
     private float mStartYPos;
     private float mMoveDist;
@@ -95,7 +97,7 @@ public class UI_AlarmBase : GuiControl
     }
 
     /// Background, then the announcer's level and nickname at the left; the text goes right of
-    /// them (x 220 in the subclasses).
+    /// them, and the subclass's text right of those.
     public override void Draw(Material mat)
     {
         if (mBGImg != null)
@@ -111,6 +113,22 @@ public class UI_AlarmBase : GuiControl
             mNick, Color.white, TextureMgr.AlignOPT.LEFT_MID);
 
         base.Draw(mat);
+        if (mAlarmText.Length > 0)
+            TextureMgr.Instance.DrawFont("font20", mRect.x + 220.0f * sc, mRect.y + 40.0f * sc, mAlarmText, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 0.85f);
+    }
+
+    // the category's first or second text
+    protected string AlarmText(int idx)
+    {
+        if (mAlarmData == null)
+            return string.Empty;
+        return LocalizedMgr.Instance.GetLocalText(idx == 1 ? mAlarmData.text1 : mAlarmData.text2);
+    }
+
+    protected string ItemName(int itemId)
+    {
+        ItemBase item = Singleton<ItemManager>.Instance.GetItem(itemId);
+        return item != null ? LocalizedMgr.Instance.GetLocalText(item.m_strName) : string.Empty;
     }
 
     protected override void RunEvent(GuiControl sender, string args)

@@ -3,8 +3,6 @@
 /// </summary>
 public class UI_AlarmCompose : UI_AlarmBase
 {
-	private string mText = string.Empty;
-
 	public UI_AlarmCompose(GuiControl parent, NetMessage.ANNOUNCE_INFO announceinfo, bool myinfo)
 		: base(parent, announceinfo, myinfo, false)
 	{
@@ -12,28 +10,11 @@ public class UI_AlarmCompose : UI_AlarmBase
 
 	protected override void SetData()
 	{
-		mText = string.Format(AlarmText(1), mAnnounceInfo.index2);
+		mAlarmText = string.Format(AlarmText(1), mAnnounceInfo.index2);
 	}
 
 	protected override void OKClicked()
 	{
 		new UI_MoveToEnchant(GuiManager.Instance.Canvas, mAnnounceInfo);
-	}
-
-	// the category's first or second text
-	private string AlarmText(int idx)
-	{
-		AlarmData data = ServerAlarmMgr.Instance.GetData((NetMessage.eSUCCESS_CATEGORY)mAnnounceInfo.type);
-		if (data == null)
-			return string.Empty;
-		return LocalizedMgr.Instance.GetLocalText(idx == 1 ? data.text1 : data.text2);
-	}
-
-
-	public override void Draw(UnityEngine.Material mat)
-	{
-		base.Draw(mat);
-		float sc = TextureMgr.Instance.SCALE;
-		TextureMgr.Instance.DrawFont("font20", mRect.x + 220.0f * sc, mRect.y + 40.0f * sc, mText, UnityEngine.Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 0.85f);
 	}
 }

@@ -3,8 +3,6 @@
 /// </summary>
 public class UI_MoveToEnchant : UI_AlarmBase
 {
-	private string mText = string.Empty;
-
 	public UI_MoveToEnchant(GuiControl parent, NetMessage.ANNOUNCE_INFO announceinfo)
 		: base(parent, announceinfo, false, false)
 	{
@@ -13,7 +11,7 @@ public class UI_MoveToEnchant : UI_AlarmBase
 	// the category's second text asks whether to go
 	protected override void SetData()
 	{
-		mText = AlarmText(2);
+		mAlarmText = AlarmText(2);
 	}
 
 	protected override void OKClicked()
@@ -24,22 +22,5 @@ public class UI_MoveToEnchant : UI_AlarmBase
 		}
 		GolfShopActionMgr.Instance.mSelectLockerTap = UI_ShopRightBorderBase.TapIndex.CLUB;
 		CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_GUI_GO_TO_LOCKERCLUB, "aaavvv");
-	}
-
-	// the category's first or second text
-	private string AlarmText(int idx)
-	{
-		AlarmData data = ServerAlarmMgr.Instance.GetData((NetMessage.eSUCCESS_CATEGORY)mAnnounceInfo.type);
-		if (data == null)
-			return string.Empty;
-		return LocalizedMgr.Instance.GetLocalText(idx == 1 ? data.text1 : data.text2);
-	}
-
-
-	public override void Draw(UnityEngine.Material mat)
-	{
-		base.Draw(mat);
-		float sc = TextureMgr.Instance.SCALE;
-		TextureMgr.Instance.DrawFont("font20", mRect.x + 220.0f * sc, mRect.y + 40.0f * sc, mText, UnityEngine.Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 0.85f);
 	}
 }
