@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 24;
+    private const int DATA_SCRIPTS = 26;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -175,10 +175,12 @@ public class CEngine : MonoBehaviour
             case 19: Singleton<WorldRankManager>.Instance.Parse(); break;
             case 20: ItemDataLoader.LoadAll(); break;
             case 21: TextureMgr.Instance.CommonTextureLoad(); break;
+            case 22: Singleton<EventMatchManager>.Instance.Parse(); break;
+            case 23: Singleton<FriendlyMatchRemakeMgr>.Instance.Init(); break;
             // Practice: its courses and the levels that open them.
-            case 22: Singleton<FreeRounding>.Instance.Parse("GAMEDATA/FreeRoundingScript"); Singleton<FreeRounding>.Instance.ParseOpenScript("GAMEDATA/FreeRoundingOpenScript"); break;
+            case 24: Singleton<FreeRounding>.Instance.Parse("GAMEDATA/FreeRoundingScript"); Singleton<FreeRounding>.Instance.ParseOpenScript("GAMEDATA/FreeRoundingOpenScript"); break;
             // The custom competitions' tables (a round's result screen looks its tournament up there).
-            case 23: Singleton<CustomConpetitionMgr>.Instance.Init(); break;
+            case 25: Singleton<CustomConpetitionMgr>.Instance.Init(); break;
         }
     }
 

@@ -184,6 +184,17 @@ public class SceneMainMenu : SceneBase
         {
             CEngine.Instance.Logout(true);
         }
+        else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
+        {
+            // A guest's logout button in the options: log out, asking first.
+            CEngine.Instance.TryLogout(true);
+        }
+        else if (EventHeader == EHTYPE.MSGBOX_ON_SOCKET_CLOSE)
+        {
+            // The lost-connection box: connect that server again (a game server asks GAME_REQ_RECONNECT).
+            CUtil.Instance.RemoveMessageBox();
+            Singleton<CNetwork>.Instance.ReconnectServer(UI_MessageBoxOnCloseSocket.m_iServerType);
+        }
         else if (EventHeader == EHTYPE.EH_POSTBOX_OPEN || EventHeader == EHTYPE.UI_MAIL_OPEN || EventHeader == EHTYPE.OPEN_POPUP_POST)
         {
             Singleton<PostManager>.Instance.OpenUI();
@@ -197,7 +208,11 @@ public class SceneMainMenu : SceneBase
             // The chat box; the chat server is joined when it first opens.
             if (Singleton<CNetwork>.Instance.IsConnect(5000) == false)
                 Singleton<CNetwork>.Instance.ConnectServer(Singleton<LoginData>.Instance.chatserverDNS, Singleton<LoginData>.Instance.chatserverPort, 5000);
-            UIManager.Instance.CreateChatBox(null, Vector3.zero);
+            // The bottom menu's chat button opens the box at the button.
+            if (EventHeader == EHTYPE.EHType_ForeignShow)
+                UIManager.Instance.GetUIBase<UI_BottomMenu>().OnShowChatBox();
+            else
+                UIManager.Instance.CreateChatBox(null, Vector3.zero);
         }
         else
         {

@@ -12,8 +12,9 @@ using Xunit;
 namespace Game.Tests.Lobby
 {
     /// <summary>
-    /// The program started against the game-server stand-in and brought to the lobby, once for the job
-    /// tests; the stand-in's log says which requests it answered.
+    /// The program started against the game-server stand-in and brought to the lobby, once for a class of
+    /// run tests (a second start in a process with managers of its own); the stand-in's log says which
+    /// requests it answered.
     /// </summary>
     public class LobbyRun : IDisposable
     {
@@ -23,7 +24,7 @@ namespace Game.Tests.Lobby
         static string Output(string project, string assembly)
         {
             DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            return Path.Combine(LobbyData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
+            return Path.Combine(TestData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
         }
 
         static int FreePort()
@@ -46,6 +47,7 @@ namespace Game.Tests.Lobby
                 bgCamera.AddComponent<UICamera_BG>();
                 new GameObject("launch").AddComponent<launch>();
                 new GameObject("Hub2").AddComponent<HUB2>();
+                new GameObject("InAppScript").AddComponent<InAppScript>();
             }
             else if (name == "GameTitle")
             {
@@ -72,6 +74,19 @@ namespace Game.Tests.Lobby
             typeof(Singleton<T>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        static bool s_Started;
+
+        // Every manager of the program (Singleton<T>) made anew, as in a process of its own, and the item
+        // tables to be read again: a start loads the program's data into them once.
+        static void ForgetManagers()
+        {
+            foreach (Type t in typeof(CEngine).Assembly.GetTypes())
+                for (Type b = t.BaseType; b != null; b = b.BaseType)
+                    if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>) && !b.ContainsGenericParameters)
+                        b.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(ItemDataLoader).GetProperty("Loaded").GetSetMethod(true).Invoke(null, new object[] { false });
+        }
+
         public LobbyRun()
         {
             int port = FreePort();
@@ -86,7 +101,7 @@ namespace Game.Tests.Lobby
 
             PlayerLoop.SceneBuilder = BuildScene;
             Resume();
-            PlayerLoop.Init(new[] { Path.Combine(LobbyData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
+            PlayerLoop.Init(new[] { Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
             // A device that never signed in and a network client with nothing queued, whatever ran before,
             foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
                 PlayerPrefs.DeleteKey(key);
@@ -94,6 +109,10 @@ namespace Game.Tests.Lobby
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
             Forget<CNetwork>();
+            // a second start in this process
+            if (s_Started)
+                ForgetManagers();
+            s_Started = true;
             // and no scenes of an earlier start, which the engine would add a second time
             typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Forget<CSceneMgr>();

@@ -1,6 +1,4 @@
-// Compiled once the old GUI classes build (GuiControl, GuiManager, TextureMgr and the start path they use are
-// still listed in NotBuiltYet.props): define OLDGUI_TESTS.
-#if OLDGUI_TESTS
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -54,7 +52,7 @@ namespace Game.Tests.OldGui
     public class OldGuiCollection { }
 
     [Collection("OldGui")]
-    public class OldGuiTests
+    public class OldGuiTests : IDisposable
     {
         static EventScene sScene;
         static string sScriptPath;
@@ -62,7 +60,7 @@ namespace Game.Tests.OldGui
 
         public OldGuiTests()
         {
-            if (sScene == null)
+            if (sScriptPath == null)
             {
                 sScriptPath = Path.Combine(Path.GetTempPath(), "oldgui-input-" + Path.GetRandomFileName());
                 File.WriteAllText(sScriptPath, "");
@@ -71,32 +69,44 @@ namespace Game.Tests.OldGui
                 while (!Directory.Exists(Path.Combine(root, "001_NetMessage", "Resources")))
                     root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
                 sDataFolders = new[] { Path.Combine(root, "001_NetMessage", "Resources") };
-                PlayerLoop.Init(sDataFolders, null, sScriptPath);
-
-                GameObject camera = new GameObject("UICamera");
-                camera.AddComponent<Camera>();
-                camera.AddComponent<UICamera>();
-
-                // The program makes its GUI once the boot scene's UICamera is there. A test before this one may
-                // have reached GuiManager without it (HUB2.ActiveCam): that one has no camera and took no
-                // gestures, so it is made again here, as the program would have made it.
-                BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
-                object made = typeof(GuiManager).GetField("instance", any).GetValue(null);
-                if (made != null && typeof(GuiManager).GetField("mUICamera", any).GetValue(made) == null)
-                    typeof(GuiManager).GetField("instance", any).SetValue(null, null);
-
-                // GuiManager.Draw reads the engine's settings; the engine's own start is not run here.
-                CEngine engine = new GameObject("CEngine").AddComponent<CEngine>();
-                engine.enabled = false;
-
-                new GameObject("OldGuiDriver").AddComponent<OldGuiDriver>();
-
-                sScene = new EventScene();
-                CSceneMgr.Instance.ChangeState(sScene);
             }
+
+            // Each test starts the player loop afresh: Dispose ends it, and its objects go with it.
+            PlayerLoop.Init(sDataFolders, null, sScriptPath);
+
+            GameObject camera = new GameObject("UICamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UICamera>();
+
+            // The program makes its GUI once the boot scene's UICamera is there. A test before this one may
+            // have reached GuiManager without it (HUB2.ActiveCam): that one has no camera and took no
+            // gestures, so it is made again here, as the program would have made it.
+            BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+            object made = typeof(GuiManager).GetField("instance", any).GetValue(null);
+            if (made != null && typeof(GuiManager).GetField("mUICamera", any).GetValue(made) == null)
+                typeof(GuiManager).GetField("instance", any).SetValue(null, null);
+
+            // GuiManager.Draw reads the engine's settings; the engine's own start is not run here.
+            CEngine engine = new GameObject("CEngine").AddComponent<CEngine>();
+            engine.enabled = false;
+
+            new GameObject("OldGuiDriver").AddComponent<OldGuiDriver>();
+
+            // The old GUI takes the input, in the test's scene, whatever ran before.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
+            if (sScene == null)
+                sScene = new EventScene();
+            if (CSceneMgr.Instance.GetState() != sScene)
+                CSceneMgr.Instance.ChangeState(sScene);
 
             GuiManager.Instance.CanvasClear();
             sScene.Events.Clear();
+        }
+
+        // The objects of the test go, so a run of the program after it meets none of them.
+        public void Dispose()
+        {
+            PlayerLoop.Shutdown();
         }
 
         // Replays input lines given relative to the next frame ("0 tap X Y" happens in the next frame).
@@ -230,4 +240,3 @@ namespace Game.Tests.OldGui
         }
     }
 }
-#endif
