@@ -126,5 +126,19 @@ namespace Game.Tests.Round
             Assert.Equal(55f, ball.m_sVelocity.magnitude, 3);
             Assert.Equal(55f * Mathf.Sin(30f * Mathf.Deg2Rad), ball.m_sVelocity.y, 3);
         }
+
+        // Rule: the wind is a speed and a unit direction (0 degrees toward +z, 90 toward +x), which
+        // the flight multiplies together; a direction carrying the speed would count it twice.
+        [Fact]
+        public void TheWindKeepsItsSpeedApartFromItsDirection()
+        {
+            CTerrain terrain = CTerrain.Instance();
+            terrain.SetWind(6, 90);
+            Assert.Equal(6f, terrain.m_fCurWindSpeed);
+            Assert.Equal(1f, terrain.m_sCurWindDirection.magnitude, 4);
+            Assert.Equal(1f, terrain.m_sCurWindDirection.x, 4);
+            terrain.SetWind(3, 180);
+            Assert.Equal(-1f, terrain.m_sCurWindDirection.z, 4);
+        }
     }
 }

@@ -87,6 +87,24 @@ namespace Game.Tests.Round
             Assert.Equal(5, reward.MaxCoinList.Count);
         }
 
+        // A tournament's entry costs the hearts of its hole count in the shipped reward data: the
+        // room asks the data the game parsed, so a 3-hole round costs 1 and a player with none
+        // lacks 1.
+        [Fact]
+        public void ATournamentsEntryCostsTheHeartsOfItsHoles()
+        {
+            RoundCollection.ShippedData();
+            Tournament tour = new Tournament();
+            tour.m_byHoleCount = 3;
+            tour.m_eGameType = gs.Tournament.GAME_TYPE.GAME_TYPE_SINGLE;
+            RoomManager room = new RoomManager();
+            Assert.Equal(1, room.GetNeedHeart(tour));
+            room.MyPlayer.m_MyInfo.drink = 0;
+            Assert.Equal(1, room.GetNeedFeeClient(tour));
+            room.MyPlayer.m_MyInfo.drink = 2;
+            Assert.Equal(0, room.GetNeedFeeClient(tour));
+        }
+
         [Fact]
         public void TerrainWeatherInfoGivesFrictionAndBouncePerLie()
         {
