@@ -365,6 +365,17 @@ public class CEngine : MonoBehaviour
     }
 
     /// <summary>
+    /// The single round's guarded values were tampered with (MemoryEncryption.CheckSingleGameHacking,
+    /// by SendMessage to this object): the server gets the hacking log, and the result page warns
+    /// the player.
+    /// </summary>
+    public void SendHackingLogResultPage()
+    {
+        Singleton<CNetwork>.Instance.GAME_REQ_LOG_HACKING();
+        ResultData.Instance.m_bCheatUser = true;
+    }
+
+    /// <summary>
     /// The server started the room's round: the first hole of the course is loaded.
     /// </summary>
     public void OnGameNotRoomStart()
