@@ -9,6 +9,8 @@ namespace Game.Tests.Round
         static FreeRounding Practice()
         {
             RoundCollection.ShippedData();
+            // the old practice, as before any practice was chosen (the new one rates no holes)
+            RoundCollection.SetField(typeof(Singleton<FreeRoundingMgr>), "mInstance", null);
             FreeRounding practice = new FreeRounding();
             practice.Parse("GAMEDATA/FreeRoundingScript");
             // no saved progress: every hole of each tee of the course at 0 stars
