@@ -61,5 +61,25 @@ namespace Game.Tests.Round
             terrain.InitHole(3, 0, 0, 1, 1);
             Assert.Equal(5, terrain.GetParNumber());
         }
+
+        // Rule: a single round whose guarded values were tampered with is flagged when its result
+        // goes out: the tamper check reaches the engine, and the result page's data marks the
+        // player a cheater; an untouched round is not flagged.
+        [Fact]
+        public void ATamperedRoundIsFlaggedOnTheResultPage()
+        {
+            RoundCollection.ShippedData();
+            if (CEngine.Instance == null)
+                new GameObject("Engine").AddComponent<CEngine>();
+            ResultData.Instance.m_bCheatUser = false;
+            MemoryEncryption.Instance.Reset();
+            MemoryEncryption.Instance.CheckSingleGameHacking();
+            Assert.False(ResultData.Instance.IsCheatUser());
+
+            MemoryEncryption.Instance.SingleGameHackingFlag = true;
+            MemoryEncryption.Instance.CheckSingleGameHacking();
+            Assert.True(ResultData.Instance.IsCheatUser());
+            Assert.False(MemoryEncryption.Instance.SingleGameHackingFlag);
+        }
     }
 }
