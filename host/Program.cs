@@ -20,7 +20,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-static class Program
+public static class Program
 {
     static int Main(string[] args)
     {
@@ -90,8 +90,8 @@ static class Program
         return 0;
     }
 
-    // The objects of each scene, as the scene files hold them.
-    static void BuildScene(string name)
+    // The objects of each scene, as the scene files hold them (the tests build the program's scenes with it too).
+    public static void BuildScene(string name)
     {
         Console.WriteLine("[host] scene " + name + " loaded");
         if (name == "Title")
@@ -114,6 +114,14 @@ static class Program
             uiCamera.AddComponent<Camera>();
             uiCamera.AddComponent<UICamera>();
             new GameObject("Engine").AddComponent<CEngine>();
+            // the lobby set's camera and look-at markers (MainMenuCamMgr)
+            foreach (string device in new[] { "iphone", "ipad" })
+            {
+                foreach (string at in new[] { "main", "body", "globe", "head", "shoe" })
+                    new GameObject(device + "_cam_position_" + at);
+                new GameObject(device + "_look_male_body");
+                new GameObject(device + "_look_female_body");
+            }
         }
         else if (name.Length == 4 && name[0] == 'C' && char.IsDigit(name[1]))
         {

@@ -36,44 +36,6 @@ namespace Game.Tests.Lobby
             return port;
         }
 
-        // The scenes' objects, as the host builds them.
-        static void BuildScene(string name)
-        {
-            if (name == "Title")
-            {
-                new GameObject("titleobject").AddComponent<titleobject>();
-                GameObject bgCamera = new GameObject("UIBGCamera");
-                bgCamera.AddComponent<Camera>();
-                bgCamera.AddComponent<UICamera_BG>();
-                new GameObject("launch").AddComponent<launch>();
-                new GameObject("Hub2").AddComponent<HUB2>();
-                new GameObject("InAppScript").AddComponent<InAppScript>();
-            }
-            else if (name == "GameTitle")
-            {
-                GameObject mainCamera = new GameObject("Main Camera");
-                mainCamera.tag = "MainCamera";
-                mainCamera.AddComponent<Camera>();
-                GameObject uiCamera = new GameObject("UICamera");
-                uiCamera.AddComponent<Camera>();
-                uiCamera.AddComponent<UICamera>();
-                new GameObject("Engine").AddComponent<CEngine>();
-                // the lobby set's camera and look-at markers (MainMenuCamMgr)
-                foreach (string device in new[] { "iphone", "ipad" })
-                {
-                    foreach (string at in new[] { "main", "body", "globe", "head", "shoe" })
-                        new GameObject(device + "_cam_position_" + at);
-                    new GameObject(device + "_look_male_body");
-                    new GameObject(device + "_look_female_body");
-                }
-            }
-        }
-
-        static void Forget<T>() where T : class, new()
-        {
-            typeof(Singleton<T>).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        }
-
         static bool s_Started;
 
         // Every manager of the program (Singleton<T>) made anew, as in a process of its own, and the item
@@ -99,23 +61,23 @@ namespace Game.Tests.Lobby
             new System.Threading.Thread(() => { for (string l; (l = log.ReadLine()) != null;) lock (m_Log) m_Log.Add(l); }) { IsBackground = true }.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
 
-            PlayerLoop.SceneBuilder = BuildScene;
+            PlayerLoop.SceneBuilder = Program.BuildScene;
             Resume();
             PlayerLoop.Init(new[] { Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
             // A device that never signed in and a network client with nothing queued, whatever ran before,
             foreach (string key in new[] { "guestuid", "binduid", "acquid", "DRATADEXHub.guest_uid", "DRATADEXHub.did" })
                 PlayerPrefs.DeleteKey(key);
-            Forget<LoginData>();
+            TestData.Forget<LoginData>();
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_AUTH);
             Singleton<CNetwork>.Instance.DisconnetServer(CNetwork.SERVER_TYPE_GAME);
-            Forget<CNetwork>();
+            TestData.Forget<CNetwork>();
             // a second start in this process
             if (s_Started)
                 ForgetManagers();
             s_Started = true;
             // and no scenes of an earlier start, which the engine would add a second time
             typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Forget<CSceneMgr>();
+            TestData.Forget<CSceneMgr>();
             HUB2.m_bCheckGuest = false;
             for (GameObject hub = GameObject.Find("Hub2"); hub != null; hub = GameObject.Find("Hub2"))
                 UnityEngine.Object.DestroyImmediate(hub);

@@ -15,22 +15,14 @@ namespace Game.Tests.Round
     /// </summary>
     public static class RoundPlay
     {
-        static Action<string> s_Scenes;
-
-        // The lobby, and the course scenes built as the host builds them. After a round the lobby
-        // is the one the round went back to: its set's markers went with the first Unity scene,
-        // so the lobby is not shown afresh.
+        // The lobby (the host's scenes build the courses too). After a round the lobby is the one the
+        // round went back to: its set's markers went with the first Unity scene, so the lobby is not
+        // shown afresh.
         public static void InLobby(LobbyRun run)
         {
             if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GameTitle")
                 run.ToLobby();
             Assert.True(LobbyRun.InLobby());
-            if (PlayerLoop.SceneBuilder != s_Scenes)
-            {
-                Action<string> lobbyScenes = PlayerLoop.SceneBuilder;
-                s_Scenes = name => { lobbyScenes(name); RoundCollection.BuildCourseScene(name); };
-                PlayerLoop.SceneBuilder = s_Scenes;
-            }
         }
 
         // The round left for the lobby: the practice's pause popup goes to the lobby, a career
