@@ -105,22 +105,26 @@ public static class Program
             new GameObject("Hub2").AddComponent<HUB2>();
             new GameObject("InAppScript").AddComponent<InAppScript>();
         }
-        else if (name == "GameTitle")
+        else if (name == "GameTitle" || name == "Lobby")
         {
+            // the lobby's set: its camera and the camera's positions and look-at markers (MainMenuCamMgr);
+            // the game title also holds the UI camera and the engine, which stay for the whole run
             GameObject mainCamera = new GameObject("Main Camera");
             mainCamera.tag = "MainCamera";
             mainCamera.AddComponent<Camera>();
-            GameObject uiCamera = new GameObject("UICamera");
-            uiCamera.AddComponent<Camera>();
-            uiCamera.AddComponent<UICamera>();
-            new GameObject("Engine").AddComponent<CEngine>();
-            // the lobby set's camera and look-at markers (MainMenuCamMgr)
             foreach (string device in new[] { "iphone", "ipad" })
             {
                 foreach (string at in new[] { "main", "body", "globe", "head", "shoe" })
                     new GameObject(device + "_cam_position_" + at);
                 new GameObject(device + "_look_male_body");
                 new GameObject(device + "_look_female_body");
+            }
+            if (name == "GameTitle")
+            {
+                GameObject uiCamera = new GameObject("UICamera");
+                uiCamera.AddComponent<Camera>();
+                uiCamera.AddComponent<UICamera>();
+                new GameObject("Engine").AddComponent<CEngine>();
             }
         }
         else if (name.Length == 4 && name[0] == 'C' && char.IsDigit(name[1]))

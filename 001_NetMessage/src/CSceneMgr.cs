@@ -13,7 +13,11 @@ public class CSceneMgr : StateMgr
 
     // The scene LoadScene goes to after SceneLoading.
     private string m_strNextScene = string.Empty;
-    private AsyncOperation m_AsyncCourse = null;
+    // the Unity scene being loaded: a course, or the lobby's after a course
+    private AsyncOperation m_AsyncScene = null;
+    private const string LOBBY_SCENE = "Lobby";
+    // the course of the last round
+    private string m_strCourseScene = string.Empty;
 
     public static CSceneMgr Instance
     {
@@ -65,23 +69,31 @@ public class CSceneMgr : StateMgr
 
     /// <summary>
     /// Called by SceneLoading each frame once its wait is over. The main game first loads its
-    /// course scene and is entered when that load is done.
+    /// course scene, and a scene after the course the lobby's scene; each is entered when that load is done.
     /// </summary>
     public void LoadSceneNextLoading()
     {
         if (IsNextSceneMainGame())
         {
-            string courseScene = CEngine.Instance.m_tSceneName;
-            if (SceneManager.GetActiveScene().name != courseScene)
+            m_strCourseScene = CEngine.Instance.m_tSceneName;
+            if (SceneManager.GetActiveScene().name != m_strCourseScene)
             {
-                if (m_AsyncCourse == null)
+                if (m_AsyncScene == null)
                 {
-                    m_AsyncCourse = Application.LoadLevelAsync(courseScene);
+                    m_AsyncScene = Application.LoadLevelAsync(m_strCourseScene);
                 }
                 return;
             }
-            m_AsyncCourse = null;
+            m_AsyncScene = null;
         }
+        else if (m_strCourseScene.Length > 0 && SceneManager.GetActiveScene().name == m_strCourseScene)
+        {
+            // Leaving the course: the lobby's set (its camera and markers) comes back with the lobby's scene.
+            if (m_AsyncScene == null)
+                m_AsyncScene = Application.LoadLevelAsync(LOBBY_SCENE);
+            return;
+        }
+        m_AsyncScene = null;
 
         ChangeState(m_strNextScene);
     }

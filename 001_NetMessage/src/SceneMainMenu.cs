@@ -28,6 +28,8 @@ public class SceneMainMenu : SceneBase
         Singleton<LogManager>.Instance.LogUnity("SceneMainMenu : OnEnter");
 
         Singleton<LoginProcManager>.Instance.Destory();
+        // the golfers of a round left behind
+        CPlayerManager.DeleteInGamePlayerAll();
         ShowLobby();
         LobbyUIEvent.OnEnterLobby();
         // The custom competitions the player entered (their start alarms); the competition list checks them.

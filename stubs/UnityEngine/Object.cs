@@ -88,7 +88,10 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c) && !c.m_Destroyed && (!(c is Behaviour) || ((Behaviour)c).enabled)) found.Add(c);
                 }
             }
-            return found.ToArray();
+            // typed as asked, as the engine's is: callers cast it to GameObject[] and the like
+            Array typed = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+            return (Object[])typed;
         }
     }
 

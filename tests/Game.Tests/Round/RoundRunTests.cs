@@ -15,14 +15,10 @@ namespace Game.Tests.Round
     /// </summary>
     public static class RoundPlay
     {
-        // The lobby (the host's scenes build the courses too). After a round the lobby is the one the
-        // round went back to: its set's markers went with the first Unity scene, so the lobby is not
-        // shown afresh.
+        // The lobby (the host's scenes build the courses too, and the lobby's again after a round).
         public static void InLobby(LobbyRun run)
         {
-            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GameTitle")
-                run.ToLobby();
-            Assert.True(LobbyRun.InLobby());
+            run.ToLobby();
         }
 
         // The round left for the lobby: the practice's pause popup goes to the lobby, a career
@@ -44,16 +40,6 @@ namespace Game.Tests.Round
                 LobbyRun.Frames(30);
             }
             Assert.True(Until(LobbyRun.InLobby, 600), "not back in the lobby: " + CSceneMgr.Instance.CurrentScene);
-            // The course scene gives way to the lobby's, and the round's golfers go with it, as
-            // CPlayerManager.DeleteInGamePlayerAll would (nothing calls it yet): the next round
-            // loads its course and makes its golfers afresh.
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
-            foreach (UnityEngine.Object go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
-                if (go.name.StartsWith("Player_"))
-                    UnityEngine.Object.Destroy(go);
-            RoundCollection.GetField<System.Collections.IDictionary>(typeof(CPlayerManager), "m_sRoomPlayerInstance").Clear();
-            RoundCollection.SetField(typeof(CPlayerManager), "m_sCurPlayerInstance", null);
-            RoundCollection.SetField(typeof(CPlayerManager), "m_sMyPlayerInstance", null);
             LobbyRun.Frames(10);
         }
 
