@@ -30,6 +30,8 @@ namespace GameServer
         public const int GAME_ANS_SINGLE_GAME_RESULT = 22278;
         public const int GAME_REQ_SINGLE_GAME_FINISH = 21263;
         public const int GAME_ANS_SINGLE_GAME_FINISH = 22279;
+        public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;
+        public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int CHAT_REQ_CONNECT = 6001;
         public const int CHAT_REQ_CHAT_MESSAGE = 6002;
         public const int CHAT_REQ_CHATROOM_MOVE = 6003;
@@ -116,6 +118,16 @@ namespace GameServer
         public static byte[] RoomCreate(byte[] req)
         {
             return new Writer().U8(1).U16(0).U16(BitConverter.ToUInt16(req, 0)).U8(req[2]).Zero(512).ToArray();
+        }
+
+        // The trial check of a tournament: the select button's and the shop's check go on to the shop
+        // (the client acts on the shop and play steps only), the play step to the play; no trial is
+        // granted.
+        public static byte[] ItemExperienceCheck(byte[] req)
+        {
+            const int PLAY = 2, ENTER_SHOP = 1;
+            int step = BitConverter.ToInt32(req, 4) == PLAY ? PLAY : ENTER_SHOP;
+            return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 0)).I32(step).U8(0).ToArray();
         }
 
         // The round's tournament (after the 64-byte key); no exp, GP or chips, no items used.

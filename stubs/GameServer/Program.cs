@@ -159,6 +159,9 @@ namespace GameServer
                 case Answers.GAME_REQ_ROOM_CREATE:
                     Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
                     return;
+                case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
+                    Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
+                    return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
                     s.SingleTournament = BitConverter.ToInt32(req, 0);
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
