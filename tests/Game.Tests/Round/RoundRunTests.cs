@@ -220,6 +220,49 @@ namespace Game.Tests.Round
             }
         }
 
+        // Job 5: a tour round with trial gear: the lobby's mode button asks the tour (its answer selects
+        // the first round), the round's entry button asks the trial check, and its answer (no
+        // trial granted) opens the play shop on the round's tournament; the shop's start starts it.
+        [Fact]
+        public void TourRoundGoesThroughThePlayShop()
+        {
+            var trials = TestData.Get<System.Collections.Generic.Dictionary<int, ItemExperience>>(Singleton<ItemExperienceManager>.Instance, "m_dicItemExperience");
+            Tournament tour = null;
+            NetMessage.CHAR_INFO_ me = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
+            byte level = me.level, grade = me.grade;
+            me.level = (byte)CConst.MAX_LEVEL;   // a player the tour is open to
+            me.grade = (byte)NetMessage.eCHAR_GRADE.CHAR_AMATEUR;
+            try
+            {
+                UIManager.Instance.GetUIBase<UI_TopMenu>().OnGameMode();
+                m_Run.Answered(21331, 22347, () => Singleton<TourManager>.Instance.SelectRound != null);
+                tour = Singleton<TourManager>.Instance.SelectRound.m_kTournament;
+                trials[tour.ID] = new ItemExperience { mTournamentIndex = tour.ID };
+                me.drink = 5;   // the hearts the entry costs
+
+                new UI_TourInfoBnt(GuiManager.Instance.Canvas, 0f, 0f, null).ClickAction();
+                m_Run.Answered(21348, 22364, () => Singleton<PlayShopMgr>.Instance.PlayShop2Root != null);
+                Assert.False(Singleton<ItemExperienceManager>.Instance.mIsItemExperience);
+                Assert.Equal(tour.ID, Singleton<PlayShopMgr>.Instance.PreTournamentIndex);
+                Assert.Equal(PlayShopMgr.ePLAYSHOP_STATE.SINGLE, Singleton<PlayShopMgr>.Instance.PrePlayShopState);
+                LobbyRun.Frames(2);
+                Assert.Contains("ios_img_quickshop_bg", PlayerLoop.FrameText());
+
+                LobbyRun.Find<UI_PlayShop2Start>().ClickAction();
+                m_Run.Answered(21261, 22277, () => RoundPlay.Me() != null);
+                Assert.Null(Singleton<PlayShopMgr>.Instance.PlayShop2Root);
+                Assert.Same(tour, Singleton<RoomManager>.Instance.CurTournament);
+            }
+            finally
+            {
+                if (tour != null)
+                    trials.Remove(tour.ID);
+                me.level = level;
+                me.grade = grade;
+                RoundPlay.Leave(m_Run);
+            }
+        }
+
         // Job 21: a career round with a computer opponent of the NPC script: it joins the room,
         // takes its shots as the hole's time reaches the times of its pattern, and holes out with
         // its script's score for the hole.
