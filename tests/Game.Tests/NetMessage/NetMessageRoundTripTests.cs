@@ -37,6 +37,8 @@ namespace Game.Tests.NetMessageTests
                 CClient client = new CClient();
                 Assert.True(client.Connect(20000, "127.0.0.1", server.Port));
                 server.Accept();
+                // the client sends once its connect has completed
+                ClientFramingTests.WaitFor(client, p => p.MSGID == (short)eINTERFACE.CONNECT);
                 sGAME_REQ_CORVER_ENCHANT_RANK enchant = new sGAME_REQ_CORVER_ENCHANT_RANK(null);
                 enchant.enchantMode = (byte)2;
                 enchant.enchantItemInvenIndex = (sbyte)7;

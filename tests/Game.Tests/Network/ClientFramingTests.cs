@@ -17,7 +17,7 @@ namespace Game.Tests.Network
         const int GAME = 20000;
 
         // Takes queued entries until one matches, skipping the socket's log lines.
-        static CPacketWrapper WaitFor(CClient client, Func<CPacketWrapper, bool> match)
+        public static CPacketWrapper WaitFor(CClient client, Func<CPacketWrapper, bool> match)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < 5000)
