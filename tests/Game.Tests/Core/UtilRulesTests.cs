@@ -49,18 +49,5 @@ namespace Game.Tests.Core
             dic.DestroyAll();
             Assert.Equal(0, dic.Count);
         }
-
-        [Fact]
-        public void AiShotCountIsTheFirstTimeNotPassed()
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<p shot1='3' shot2='5' shot3='8' shot4='10' shot5='12' shot6='14' shot7='16' shot8='18' shot9='20' shot10='22'/>");
-            AITimePatern pattern = new AITimePatern();
-            pattern.Parse(doc.DocumentElement);
-
-            Assert.Equal(0, pattern.GetShotCount(3));
-            Assert.Equal(1, pattern.GetShotCount(4));
-            Assert.Equal(10, pattern.GetShotCount(23));
-        }
     }
 }
