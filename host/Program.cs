@@ -11,7 +11,15 @@
 //   --frames  how many frames to run at most (30 a second of game time); default: $GAME_FRAMES or 900
 //   --fps     frames a second of real time, as a phone runs them; 0 runs them as fast as it can; default:
 //             $GAME_FPS or 30
-//   --input   an input script to replay (see stubs/UnityEngine/Input.cs); default: $GAME_INPUT or none
+//   --input   an input script to replay (see stubs/UnityEngine/Input.cs); default: $GAME_INPUT or none. Beside the
+//             input verbs the script takes two of the host's own, for a control that the blank placeholder art
+//             puts off screen or that a blank placeholder prefab lacks:
+//               FRAME event EHTYPE [ARGS]   raises the program's UI event EHTYPE (a ConstEHeader.EHTYPE name) with
+//                                           ARGS, as the control would (CSceneMgr.Instance.UIEvent)
+//               FRAME call SCREEN METHOD    calls METHOD of the top uGUI screen, which must be of class SCREEN, as
+//                                           the button its prefab wires to it would
+//             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: the
+//             swing's gauge runs on real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
 //             "end", "none", "every:N" (every N frames) or "frames:A,B,..."; default: $GAME_PRINT or scene
 using System;
@@ -56,6 +64,7 @@ public static class Program
         Console.WriteLine("[host] data " + data + ", prefs " + (prefs ?? "(memory)") + ", server " + (server ?? "(none)"));
 
         PlayerLoop.SceneBuilder = BuildScene;
+        Input.HostVerb = ScriptVerb;
         PlayerLoop.Init(new[] { data }, prefs, input);
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
@@ -186,6 +195,26 @@ public static class Program
                 part.AddComponent<ParticleSystem>();   // the green's slope dots
             part.AddComponent(kind);
         }
+    }
+
+    // The script's own verbs of the host: "event EHTYPE [ARGS]", the program's UI event as its control raises it, and
+    // "call SCREEN METHOD", the top uGUI screen's method as the button its prefab wires to it calls it.
+    static bool ScriptVerb(string verb, string[] args)
+    {
+        if (verb == "call")
+        {
+            UIBase screen = UIManager.Instance.GetLastUIBase();
+            if (screen == null || screen.GetType().Name != args[0]) throw new InvalidOperationException("the top screen is " + (screen != null ? screen.GetType().Name : "none"));
+            Console.WriteLine("[host] frame " + Time.frameCount + ": call " + args[0] + "." + args[1]);
+            screen.GetType().GetMethod(args[1], Type.EmptyTypes).Invoke(screen, null);
+            return true;
+        }
+        if (verb != "event") return false;
+        ConstEHeader.EHTYPE type = (ConstEHeader.EHTYPE)Enum.Parse(typeof(ConstEHeader.EHTYPE), args[0]);
+        string rest = string.Join(" ", args, 1, args.Length - 1);
+        Console.WriteLine("[host] frame " + Time.frameCount + ": event " + type + (rest.Length > 0 ? " " + rest : string.Empty));
+        CSceneMgr.Instance.UIEvent(type, rest);
+        return true;
     }
 
     // Prints a line for each step of the start as the program's state shows it.

@@ -17,6 +17,8 @@
 //   button NAME           virtual button NAME pressed at FRAME, released at FRAME+1 (Input.GetButtonUp)
 //   text WORDS...         typed text: the open TouchScreenKeyboard gets it and is done, or else the focused
 //                         InputField gets it
+// Any other verb goes to Input.HostVerb, which the host may set for verbs of its own (see host/Program.cs); a verb
+// nobody takes is an error at its frame.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -59,6 +61,9 @@ namespace UnityEngine
         static readonly HashSet<string> s_ButtonsUp = new HashSet<string>();
         static readonly SortedDictionary<int, Touch> s_Touches = new SortedDictionary<int, Touch>();
         static List<Event> s_GuiEvents = new List<Event>();
+
+        // The host's own script verbs, called at the event's frame with the verb and its arguments; false: not one.
+        public static Func<string, string[], bool> HostVerb;
 
         internal static void LoadScript(string path)
         {
@@ -160,7 +165,9 @@ namespace UnityEngine
                 case "buttondown": break;
                 case "buttonup": s_ButtonsUp.Add(a[0]); break;
                 case "text": TypeText(e.Rest); break;
-                default: throw new FormatException("unknown verb");
+                default:
+                    if (HostVerb == null || !HostVerb(e.Verb, a)) throw new FormatException("unknown verb");
+                    break;
             }
         }
 
