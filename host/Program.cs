@@ -210,6 +210,7 @@ public static class Program
             return true;
         }
         if (verb != "event") return false;
+        if (!CSceneMgr.IsInstance()) throw new InvalidOperationException("no scene of the program yet");
         ConstEHeader.EHTYPE type = (ConstEHeader.EHTYPE)Enum.Parse(typeof(ConstEHeader.EHTYPE), args[0]);
         string rest = string.Join(" ", args, 1, args.Length - 1);
         Console.WriteLine("[host] frame " + Time.frameCount + ": event " + type + (rest.Length > 0 ? " " + rest : string.Empty));
