@@ -234,6 +234,8 @@ namespace Game.Tests.Modes
         [Fact]
         public void Job14_PvP()
         {
+            // outside the weekly ranking's rest after its reset, whatever the hour the test runs at
+            Singleton<PVPStreakInfoManager>.Instance.RankingDelay = 0;
             Cell<UI_GameMode_PVP>(MODE.eGAME_MODE_PVPMATCH).OnModeEnter();
             m_Run.Answered(21590, 22604, () => UIManager.Instance.GetUIBase<UI_PVPMatch_Main_UGUI>() != null);
             // The match panel's start (the panel's entry stops at its equipment slots, as the career's).
