@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Room member list of a lobby: the room manager adds and removes members through AddUser and
 /// DelUser; subclasses make the member buttons and count them in mUserCount.
@@ -25,6 +27,22 @@ public class UI_LobbyBaseScroll : Gui2ImgBtnScrollY2
                 DelChild(btn);
                 mUserCount--;
             }
+        }
+        AlignChild();
+    }
+
+    /// <summary>Puts the rows in the order of their keys (stable) and lays them out again.</summary>
+    protected void AlignSortChild(System.Func<GuiControl, int> sortKey)
+    {
+        List<KeyValuePair<int, GuiControl>> rows = new List<KeyValuePair<int, GuiControl>>();
+        for (int i = 0; i < mChildren.Count; i++)
+        {
+            rows.Add(new KeyValuePair<int, GuiControl>(sortKey(mChildren[i]) * 10000 + i, mChildren[i]));
+        }
+        rows.Sort((a, b) => a.Key.CompareTo(b.Key));
+        for (int i = 0; i < rows.Count; i++)
+        {
+            mChildren[i] = rows[i].Value;
         }
         AlignChild();
     }

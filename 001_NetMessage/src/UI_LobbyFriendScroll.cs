@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Old GUI: the player list of a friends-invite room. The room manager adds and removes the
 /// room's players; the friends that can be invited are room players too (FriendManager adds them
@@ -71,17 +69,7 @@ public class UI_LobbyFriendScroll : UI_LobbyBaseScroll
 	/// <summary>Puts the rows in SortKey order (stable) and lays them out again.</summary>
 	public void AlignSortChild()
 	{
-		List<KeyValuePair<int, GuiControl>> rows = new List<KeyValuePair<int, GuiControl>>();
-		for (int i = 0; i < mChildren.Count; i++)
-		{
-			rows.Add(new KeyValuePair<int, GuiControl>(SortKey(mChildren[i]) * 10000 + i, mChildren[i]));
-		}
-		rows.Sort((a, b) => a.Key.CompareTo(b.Key));
-		for (int i = 0; i < rows.Count; i++)
-		{
-			mChildren[i] = rows[i].Value;
-		}
-		AlignChild();
+		AlignSortChild(SortKey);
 	}
 
 	public override void onDestroy()
