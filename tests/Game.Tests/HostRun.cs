@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A job's run: the host starts the program against the game-server stand-in and replays an input script
+    /// (the host's own verbs included) from the start through the lobby; what the program printed and the
+    /// requests the stand-in answered are kept.
+    /// </summary>
+    public sealed class HostRun
+    {
+        public string Output { get; private set; }
+        public List<string> Server { get; private set; }
+
+        // bin/<configuration>/<framework>/ of a project of the checkout, named as this test's own output is.
+        static string Built(string project, string assembly)
+        {
+            DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            return Path.Combine(TestData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
+        }
+
+        static Process Start(string dll, string args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args);
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            info.UseShellExecute = false;
+            return Process.Start(info);
+        }
+
+        /// <summary>
+        /// Plays SCRIPT (a path under tests/Game.Tests) for FRAMES frames at FPS frames a second (0: as fast as
+        /// it can), the stand-in started with SERVERARGS; the screen is printed at the frames PRINT names
+        /// ("end" by default), and PlayerPrefs start empty.
+        /// </summary>
+        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 0, string print = "end")
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string dir = Path.Combine(Path.GetTempPath(), "host-run-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string input = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", script);
+
+            HostRun run = new HostRun();
+            run.Server = new List<string>();
+            using (Process server = Start(Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port + " " + serverArgs))
+            {
+                try
+                {
+                    string first = server.StandardOutput.ReadLine();
+                    Assert.True(first != null && first.StartsWith("GameServer listening"), "the stand-in did not start: " + first);
+                    StreamReader log = server.StandardOutput;
+                    new System.Threading.Thread(() => { for (string line; (line = log.ReadLine()) != null;) lock (run.Server) run.Server.Add(line); }) { IsBackground = true }.Start();
+                    using (Process host = Start(Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + Path.Combine(dir, "prefs.txt")
+                        + "\" --input \"" + input + "\" --frames " + frames + " --fps " + fps + " --print " + print))
+                    {
+                        var err = host.StandardError.ReadToEndAsync();
+                        string output = host.StandardOutput.ReadToEnd();
+                        Assert.True(host.WaitForExit(300000), "the host did not end");
+                        run.Output = output + err.Result;
+                    }
+                    System.Threading.Thread.Sleep(100);
+                }
+                finally
+                {
+                    server.Kill();
+                    server.WaitForExit();
+                }
+            }
+            Assert.True(run.Output.Contains("entered SceneMainMenu"), "the lobby was not reached:\n" + run.Output);
+            Assert.False(run.Output.Contains("Error: input script"), "a step of the script failed:\n" + run.Output);
+            return run;
+        }
+
+        /// <summary>How many times the stand-in answered REQUEST with ANSWER.</summary>
+        public int Answered(int request, int answer)
+        {
+            lock (Server)
+                return Server.FindAll(line => line.StartsWith("request " + request + " -> answer " + answer + " ")).Count;
+        }
+
+        /// <summary>Asserts the stand-in answered each request with its answer (request, answer, request, answer...).</summary>
+        public void AssertAnswered(params int[] requestsAndAnswers)
+        {
+            for (int i = 0; i + 1 < requestsAndAnswers.Length; i += 2)
+                Assert.True(Answered(requestsAndAnswers[i], requestsAndAnswers[i + 1]) > 0, "the stand-in did not answer " + requestsAndAnswers[i]
+                    + " with " + requestsAndAnswers[i + 1] + ":\n" + string.Join("\n", Server) + "\n--- the host printed:\n" + Output);
+        }
+
+        /// <summary>The last screen the host printed.</summary>
+        public string Screen
+        {
+            get
+            {
+                int at = Output.LastIndexOf("[host] screen:", StringComparison.Ordinal);
+                return at < 0 ? string.Empty : Output.Substring(at);
+            }
+        }
+    }
+}
