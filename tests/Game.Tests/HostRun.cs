@@ -35,11 +35,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Plays SCRIPT (a path under tests/Game.Tests) for FRAMES frames at FPS frames a second (0: as fast as
-        /// it can), the stand-in started with SERVERARGS; the screen is printed at the frames PRINT names
-        /// ("end" by default), and PlayerPrefs start empty.
+        /// Plays SCRIPT (a path under tests/Game.Tests) for FRAMES frames at FPS frames a second (30, as a phone runs
+        /// them and as the scripts' frames are counted; 0: as fast as it can), the stand-in started with SERVERARGS;
+        /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty.
         /// </summary>
-        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 0, string print = "end")
+        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end")
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
