@@ -237,14 +237,7 @@ public partial class CNetwork : Singleton<CNetwork>
         PacketHandler handler = null;
         if (m_dicPacketHandler.TryGetValue(iMessageID, out handler))
         {
-            try
-            {
-                handler(this, packet);
-            }
-            catch (Exception e)
-            {
-                Singleton<LogManager>.Instance.LogError("Packet Handler Error[ID:" + iMessageID + "] " + e.ToString());
-            }
+            handler(this, packet);
         }
         else
         {
