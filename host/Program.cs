@@ -18,6 +18,17 @@
 //                                           ARGS, as the control would (CSceneMgr.Instance.UIEvent)
 //               FRAME call SCREEN METHOD    calls METHOD of the top uGUI screen, which must be of class SCREEN, as
 //                                           the button its prefab wires to it would
+//               FRAME press CLASS [N]       touches the N-th (default 1st) shown control of class CLASS or a class
+//                                           derived from it, as a tap at its centre would if the hit test found it
+//                                           there: an old-GUI GuiControl (shown and on screen, with its parents, as
+//                                           the drawing counts it) gets onTap_1 as the selected control, and
+//                                           GuiManager.onTouchUp_1 at the next frame; a uGUI Selectable (Button,
+//                                           Toggle, InputField...) of an active canvas, on an object holding a
+//                                           component of that class, gets the pointer's down, and up and click at
+//                                           the next frame (EventSystem.Press). N counts in drawing order: the old
+//                                           GUI's tree depth first, the uGUI canvases in scene order, each depth
+//                                           first (the order the printed screen lists them). It fails when there is
+//                                           no such control, or when that GUI takes no touch now
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: the
 //             swing's gauge runs on real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -80,6 +91,12 @@ public static class Program
             {
                 int wait = (int)((frame - 1) * 1000L / fps - clock.ElapsedMilliseconds);
                 if (wait > 0) System.Threading.Thread.Sleep(wait);
+            }
+            if (s_Release != null)
+            {
+                Action release = s_Release;
+                s_Release = null;
+                Touch(release);
             }
             PlayerLoop.Frame();
             bool sceneEntered = watcher.Check(frame);
@@ -197,10 +214,16 @@ public static class Program
         }
     }
 
-    // The script's own verbs of the host: "event EHTYPE [ARGS]", the program's UI event as its control raises it, and
-    // "call SCREEN METHOD", the top uGUI screen's method as the button its prefab wires to it calls it.
+    // The script's own verbs of the host: "event EHTYPE [ARGS]", the program's UI event as its control raises it,
+    // "call SCREEN METHOD", the top uGUI screen's method as the button its prefab wires to it calls it, and
+    // "press CLASS [N]", a touch on a control that the program created.
     static bool ScriptVerb(string verb, string[] args)
     {
+        if (verb == "press")
+        {
+            Press(args[0], args.Length > 1 ? int.Parse(args[1]) : 1);
+            return true;
+        }
         if (verb == "call")
         {
             UIBase screen = UIManager.Instance.GetLastUIBase();
@@ -216,6 +239,61 @@ public static class Program
         Console.WriteLine("[host] frame " + Time.frameCount + ": event " + type + (rest.Length > 0 ? " " + rest : string.Empty));
         CSceneMgr.Instance.UIEvent(type, rest);
         return true;
+    }
+
+    // The old GUI's touch-up of a press, for the next frame.
+    static Action s_Release;
+
+    static void Press(string name, int n)
+    {
+        Type type = null;
+        foreach (Type t in typeof(GuiControl).Assembly.GetTypes()) if (t.Name == name || t.FullName == name) type = t;
+        if (type != null && typeof(GuiControl).IsAssignableFrom(type))
+        {
+            if (!CSceneMgr.IsInstance() || !(CSceneMgr.Instance.GetState() is SceneBase) || !((SceneBase)CSceneMgr.Instance.GetState()).IsLoadCompleted || !GestureMgr.Instance.Enable)
+                throw new InvalidOperationException("the old GUI takes no touch now");
+            List<GuiControl> shown = new List<GuiControl>();
+            ShownControls(GuiManager.Instance.Canvas, type, shown);
+            if (n < 1 || n > shown.Count) throw new InvalidOperationException("the program shows " + shown.Count + " " + name);
+            GuiControl c = shown[n - 1];
+            Vector2 pos = c.ControlRt.center;
+            Console.WriteLine("[host] frame " + Time.frameCount + ": press " + name + " " + n + " at " + pos.x + "," + pos.y);
+            // what GuiManager's tap does once its hit test has found the control, and its touch-up
+            GuiManager gui = GuiManager.Instance;
+            Touch(() =>
+            {
+                gui.mTimeOutCheck = 0;
+                gui.SelectedControl = c;
+                c.onTap_1(pos);
+                if (gui.mSpeechBubble != null)
+                {
+                    gui.mSpeechBubble.Destroy(false);
+                    gui.mSpeechBubble = null;
+                }
+            });
+            s_Release = () => gui.onTouchUp_1(pos);
+            return;
+        }
+        List<UnityEngine.UI.Selectable> selectables = UnityEngine.UI.Selectable.Shown(name);
+        if (n < 1 || n > selectables.Count) throw new InvalidOperationException("the program shows " + selectables.Count + " " + name + " with a Selectable");
+        Console.WriteLine("[host] frame " + Time.frameCount + ": press " + name + " " + n + " (" + selectables[n - 1].name + ")");
+        UnityEngine.EventSystems.EventSystem.Press(selectables[n - 1].gameObject);
+    }
+
+    // The shown controls of a type, in drawing order: a control shown, with its parents, and not wholly off screen.
+    static void ShownControls(GuiControl c, Type type, List<GuiControl> list)
+    {
+        Rect r = c.ControlRt;
+        if (!c.IsShow() || c.Parent != null && (r.x > Screen.width || r.xMax < 0f || r.y > Screen.height || r.yMax < 0f)) return;
+        if (type.IsInstanceOfType(c)) list.Add(c);
+        foreach (GuiControl child in c.GetAllChildren()) ShownControls(child, type, list);
+    }
+
+    // The program's fault in a touch is logged as the engine logs it from the frame's update.
+    static void Touch(Action touch)
+    {
+        try { touch(); }
+        catch (Exception e) { Debug.LogException(e); }
     }
 
     // Prints a line for each step of the start as the program's state shows it.

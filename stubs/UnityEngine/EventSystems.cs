@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.EventSystems: the pointer of the input script (finger 0 / left mouse button) is
 // cast onto the uGUI graphics of the active canvases each frame, and the handler interfaces up the hierarchy get
-// pointer down, up, click and drag events, as Unity's EventSystem with a standalone input module sends them.
+// pointer down, up, click and drag events, as Unity's EventSystem with a standalone input module sends them (the
+// host's "press" sends a tap's to a given object).
 using System;
 using System.Collections.Generic;
 
@@ -53,6 +54,8 @@ namespace UnityEngine.EventSystems
         static GameObject s_Selected;
         static PointerEventData s_Pointer;
         static Vector2 s_LastPosition;
+        static GameObject s_PressTarget;
+        static int s_PressFrame;
 
         public GameObject currentSelectedGameObject { get { return s_Selected; } }
 
@@ -97,20 +100,41 @@ namespace UnityEngine.EventSystems
             return hits.Count > 0 ? hits[hits.Count - 1].gameObject : null;
         }
 
-        // One frame of the pointer: down, drag, up and click on the topmost graphic.
+        static bool On() { return Runtime.Behaviours().Exists(b => b is EventSystem && b.isActiveAndEnabled && !b.m_Destroyed); }
+
+        // The host's "press": the pointer goes down on target at this frame and up on it at the next, at the centre of
+        // its rectangle, whatever the raycast would hit there; the events then go as for a tap.
+        public static void Press(GameObject target)
+        {
+            if (!On()) throw new InvalidOperationException("no event system is on: uGUI takes no touch now");
+            Canvas.FitRootCanvases();
+            s_PressTarget = target;
+            s_PressFrame = Time.frameCount;
+        }
+
+        static Vector2 Centre(GameObject go)
+        {
+            Vector3[] c = new Vector3[4];
+            ((RectTransform)go.transform).GetWorldCorners(c);
+            return new Vector2((c[0].x + c[2].x) * 0.5f, (c[0].y + c[2].y) * 0.5f);
+        }
+
+        // One frame of the pointer: down, drag, up and click on the topmost graphic (or the host's pressed target).
         internal static void Dispatch()
         {
             // No events without an enabled event system, as in Unity.
-            if (!Runtime.Behaviours().Exists(b => b is EventSystem && b.isActiveAndEnabled && !b.m_Destroyed))
+            GameObject pressed = s_PressTarget;
+            if (!On())
             {
                 s_Pointer = null;
+                s_PressTarget = null;
                 return;
             }
             Canvas.FitRootCanvases();
-            Vector2 pos = Input.mousePosition;
-            if (Input.PointerDown)
+            Vector2 pos = pressed != null ? Centre(pressed) : Input.mousePosition;
+            if (Input.PointerDown || pressed != null && s_PressFrame == Time.frameCount)
             {
-                GameObject hit = Raycast(pos);
+                GameObject hit = pressed ?? Raycast(pos);
                 PointerEventData e = new PointerEventData(null);
                 e.position = pos;
                 e.pressPosition = pos;
@@ -133,9 +157,10 @@ namespace UnityEngine.EventSystems
                 Execute<IBeginDragHandler>(p.m_Drag, h => h.OnBeginDrag(p));
             }
             if (p.m_Dragging && p.delta != Vector2.zero) Execute<IDragHandler>(p.m_Drag, h => h.OnDrag(p));
-            if (!Input.PointerUp) return;
+            if (!Input.PointerUp && (pressed == null || s_PressFrame == Time.frameCount)) return;
+            s_PressTarget = null;
             Execute<IPointerUpHandler>(p.m_Press, h => h.OnPointerUp(p));
-            GameObject click = Handler<IPointerClickHandler>(Raycast(pos));
+            GameObject click = Handler<IPointerClickHandler>(pressed ?? Raycast(pos));
             if (p.m_Press != null && p.m_Press == click && !p.m_Dragging) Execute<IPointerClickHandler>(click, h => h.OnPointerClick(p));
             if (p.m_Dragging) Execute<IEndDragHandler>(p.m_Drag, h => h.OnEndDrag(p));
             s_Pointer = null;

@@ -200,6 +200,32 @@ namespace UnityEngine.UI
         {
             if (IsActive() && IsInteractable()) EventSystem.Select(gameObject, eventData);
         }
+
+        // The enabled selectables of the active root canvases, in drawing order (the canvases in scene order, each
+        // depth first), on objects holding a component of the class named or of one derived from it: what the host's
+        // "press" counts.
+        public static List<Selectable> Shown(string className)
+        {
+            List<Selectable> list = new List<Selectable>();
+            foreach (Canvas c in Canvas.RootCanvases()) CollectShown(c.gameObject, className, list);
+            return list;
+        }
+
+        static void CollectShown(GameObject go, string className, List<Selectable> list)
+        {
+            if (!go.activeInHierarchy) return;
+            Selectable found = null;
+            bool holds = false;
+            foreach (Component c in go.m_Components)
+            {
+                if (c.m_Destroyed) continue;
+                Selectable s = c as Selectable;
+                if (s != null && s.enabled && found == null) found = s;
+                for (Type t = c.GetType(); t != null; t = t.BaseType) holds |= t.Name == className || t.FullName == className;
+            }
+            if (found != null && holds) list.Add(found);
+            foreach (Transform child in go.transform.m_Children) CollectShown(child.gameObject, className, list);
+        }
     }
 
     public class Button : Selectable, IPointerClickHandler
