@@ -16,7 +16,7 @@
 //                         FRAME, released at FRAME+1; "keydown NAME" and "keyup NAME" press or release it alone
 //   button NAME           virtual button NAME pressed at FRAME, released at FRAME+1 (Input.GetButtonUp)
 //   text WORDS...         typed text: the open TouchScreenKeyboard gets it and is done, or else the focused
-//                         InputField gets it
+//                         InputField gets it (the pointer's down on an InputField focuses it and opens the keyboard)
 // Any other verb goes to Input.HostVerb, which the host may set for verbs of its own (see host/Program.cs); a verb
 // nobody takes is an error at its frame.
 using System;

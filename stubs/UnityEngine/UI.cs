@@ -447,10 +447,17 @@ namespace UnityEngine.UI
             }
         }
 
-        // Focus opens the on-screen keyboard, as on a phone.
+        // The pointer's down selects the field and focuses it (its click too, as in Unity); focus opens the on-screen
+        // keyboard, as on a phone.
+        public override void OnPointerDown(PointerEventData eventData)
+        {
+            base.OnPointerDown(eventData);
+            OnPointerClick(eventData);
+        }
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (!IsActive() || !IsInteractable()) return;
+            if (!IsActive() || !IsInteractable() || s_Focused == this && m_Keyboard != null) return;
             s_Focused = this;
             m_Keyboard = TouchScreenKeyboard.Open(m_Text, TouchScreenKeyboardType.Default, true, false, false);
         }
