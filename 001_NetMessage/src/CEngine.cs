@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 26;
+    private const int DATA_SCRIPTS = 27;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -181,6 +181,8 @@ public class CEngine : MonoBehaviour
             case 24: Singleton<FreeRounding>.Instance.Parse("GAMEDATA/FreeRoundingScript"); Singleton<FreeRounding>.Instance.ParseOpenScript("GAMEDATA/FreeRoundingOpenScript"); break;
             // The custom competitions' tables (a round's result screen looks its tournament up there).
             case 25: Singleton<CustomConpetitionMgr>.Instance.Init(); break;
+            // The ping bands a room's player slots show their network grade from.
+            case 26: Singleton<NetworkStatusManager>.Instance.ParseXml("GAMEDATA/NetworkStatusScript"); break;
         }
     }
 
