@@ -62,7 +62,8 @@ namespace UnityEngine
 
         // A placeholder's new script gets the references a prefab asset would hold: each empty public or
         // [SerializeField] GameObject or Component field of the program's classes (an empty array or List of them:
-        // one element) is set to the placeholder child named after the field, or to that child's component; an
+        // one element; each empty slot of a pre-sized array: the child named after the field and its index) is set
+        // to the placeholder child named after the field, or to that child's component; an
         // empty [Serializable] object of the program's is made and its own fields filled from that child. A type
         // already being filled further up is left empty, so a script that refers to its own kind ends there.
         static readonly List<Type> s_Filling = new List<Type>();
@@ -91,7 +92,18 @@ namespace UnityEngine
                         object value = f.GetValue(target);
                         if (ft.IsArray)
                         {
-                            if (value != null && ((Array)value).Length > 0) continue;
+                            Array pre = (Array)value;
+                            if (pre != null && pre.Length > 0)
+                            {
+                                for (int i = 0; pre.Rank == 1 && i < pre.Length; i++)
+                                {
+                                    object v = pre.GetValue(i);
+                                    if (v != null && !(v is Object && (Object)v == null)) continue;
+                                    object pe = Make(owner, f.Name + i, ft.GetElementType());
+                                    if (pe != null) pre.SetValue(pe, i);
+                                }
+                                continue;
+                            }
                             object e = Make(owner, f.Name, ft.GetElementType());
                             if (e == null) continue;
                             Array a = Array.CreateInstance(ft.GetElementType(), 1);

@@ -89,13 +89,6 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheHallOfFameAsksForItsMembers()
         {
-            // The prefab holds the fame and record pages and their tab toggles; the engine stand-in's
-            // placeholder fills no element of a script's own sized arrays, so the asset is given them.
-            GameObject asset = Resources.Load<GameObject>(UIManager.PREFAB_PATH + "Halloffame/Halloffame");
-            UI_HallofFameMain prefab = asset.GetComponent<UI_HallofFameMain>();
-            prefab.m_objMainUI = new[] { prefab.m_UI_HallofFame_FameMain.gameObject, prefab.m_UI_HallofFame_RecordMain.gameObject };
-            prefab.m_tglTap = new[] { asset.transform.Find("FameTab").GetComponent<UnityEngine.UI.Toggle>(), asset.transform.Find("RecordTab").GetComponent<UnityEngine.UI.Toggle>() };
-
             HallOfFameManager fame = Singleton<HallOfFameManager>.Instance;
             fame.m_ListHallOfFameMainMemberListdata.Add(new HallOfFameMainMemberListData());
 

@@ -1,9 +1,7 @@
 // The social jobs as the program joins them: the program logs in against the game-server stand-in and
 // reaches the lobby (the lobby's run, LobbyRun); each job's lobby event or button opens its screen, its
 // requests go to the stand-in and the answers reach their handlers and what the screen shows.
-using System;
 using System.Linq;
-using System.Reflection;
 using Game.Tests.Lobby;
 using UnityEngine;
 using Xunit;
@@ -21,56 +19,6 @@ namespace Game.Tests.Social
             m_Run.ToLobby();
             // A player signed in with an account (the friend and guild screens are not a guest's).
             Singleton<LoginData>.Instance.guestlogin = 0;
-            WirePrefab<UI_PostBox_UGUI>("PostBox/PostBox");
-            WirePrefab<UI_Friend_UGUI>("Friend/Friend");
-            WirePrefab<UI_Chat_UGUI>("Chat/Chat");
-        }
-
-        /// <summary>
-        /// What a screen's prefab holds and the placeholder prefab does not give yet: a child for each
-        /// element of a pre-sized array field (new GameObject[n]) and for the fields of the screen's
-        /// serializable tab classes (the tab objects too).
-        /// </summary>
-        static void WirePrefab<T>(string path) where T : UIBase
-        {
-            GameObject prefab = Resources.Load<GameObject>(UIManager.PREFAB_PATH + path);
-            T ui = prefab.GetComponent<T>();
-            Wire(ui != null ? ui : prefab.AddComponent<T>(), prefab.transform, 0);
-        }
-
-        static object Child(Transform parent, string name, Type type)
-        {
-            Transform t = parent.Find(name);
-            if (type == typeof(GameObject)) return t.gameObject;
-            Component c = t.gameObject.GetComponent(type);
-            return c != null ? c : t.gameObject.AddComponent(type);
-        }
-
-        static void Wire(object o, Transform root, int depth)
-        {
-            for (Type t = o.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly && t != typeof(object); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                {
-                    object v = f.GetValue(o);
-                    Array a = v as Array;
-                    bool unity = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType);
-                    if (a != null && a.Rank == 1)
-                    {
-                        for (int i = 0; i < a.Length; i++)
-                            if ((a.GetValue(i) as UnityEngine.Object) == null)
-                                a.SetValue(Child(root, f.Name + i, f.FieldType.GetElementType()), i);
-                    }
-                    else if (depth == 1 && unity && (v as UnityEngine.Object) == null)
-                        f.SetValue(o, Child(root, f.Name, f.FieldType));
-                    else if (depth == 0 && !unity && f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false))
-                    {
-                        if (v == null)
-                            f.SetValue(o, v = Activator.CreateInstance(f.FieldType));
-                        Wire(v, root.Find(f.Name), 1);
-                    }
-                }
-            }
         }
 
         // Job 32: the lobby's mail event opens the mailbox on its first tab, which the stand-in's
