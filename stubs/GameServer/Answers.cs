@@ -96,12 +96,12 @@ namespace GameServer
             return new Writer().U8(1).U16(0).U16(0).U16(s.UniqueId).ToArray();
         }
 
-        // A new level-1 character with empty bags; quests, achievements and keys all zero.
+        // The character of the options (a new level-1 one by default); quests, achievements and keys all zero.
         public static byte[] CharInfo(Settings s)
         {
             Writer w = new Writer().U8(1).U16(0);
-            w.I64(s.Uid).I32(0).I32(0).I32(0).U16(0).Time(DateTime.Now);     // uId, gp, star, coin, drink, last drink time
-            w.U8(0).U8(1).I32(0).U16(0).Zero(4 * 2);                         // grade, level, exp, ability points, ability
+            w.I64(s.Uid).I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).Time(DateTime.Now); // uId, gp, star, coin, drink, last drink time
+            w.U8(s.Grade).U8(s.Level).I32(0).U16(0).Zero(4 * 2);             // grade, level, exp, ability points, ability
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
             return w.Zero(512).ToArray();
         }
@@ -136,12 +136,12 @@ namespace GameServer
             return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 64)).I32(0).I32(0).I32(0).ToArray();
         }
 
-        // Given up or not as asked, the round's tournament, and the new character of CharInfo
-        // (level 1, no money, no drinks).
-        public static byte[] SingleGameFinish(byte[] req, int tournament)
+        // Given up or not as asked, the round's tournament, and the character of CharInfo unchanged
+        // (level, no exp, GP, no coins, stars, drinks).
+        public static byte[] SingleGameFinish(Settings s, byte[] req, int tournament)
         {
             Writer w = new Writer().U8(1).U16(0).U8(req.Length > 0 ? req[0] : 0).I32(tournament);
-            return w.U8(1).I32(0).I32(0).I32(0).I32(0).U16(0).Time(DateTime.Now).ToArray();
+            return w.U8(s.Level).I32(0).I32(s.Gp).I32(0).I32(s.Cash).U16(s.Drink).Time(DateTime.Now).ToArray();
         }
 
         // A chat line from this connection's user to everyone in the chat.

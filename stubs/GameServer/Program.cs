@@ -3,8 +3,12 @@
 // wire format, answers the version check, the login and a single round with the fields the client
 // reads (user name and ids from its command line, the round it asked for), and every other request
 // with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
+// The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
+// its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
+// items file of what it owns and has equipped (format at the top of items.txt, which is an example;
+// a relative FILE not found from the current folder is looked up beside this program).
 //
-//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]
+//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +25,8 @@ namespace GameServer
         public string LoginId = "Player";
         public long Uid = 1000001;
         public int UniqueId = 1;
+        public int Level = 1, Grade, Gp, Cash, Drink;
+        public List<Item> Items = new List<Item>();
 
         public static Settings Parse(string[] args)
         {
@@ -33,6 +39,15 @@ namespace GameServer
                     case "--login-id": s.LoginId = args[i + 1]; break;
                     case "--uid": s.Uid = long.Parse(args[i + 1]); break;
                     case "--unique-id": s.UniqueId = int.Parse(args[i + 1]); break;
+                    case "--level": s.Level = int.Parse(args[i + 1]); break;
+                    case "--grade": s.Grade = int.Parse(args[i + 1]); break;
+                    case "--gp": s.Gp = int.Parse(args[i + 1]); break;
+                    case "--cash": s.Cash = int.Parse(args[i + 1]); break;
+                    case "--drink": s.Drink = int.Parse(args[i + 1]); break;
+                    case "--items":
+                        string path = File.Exists(args[i + 1]) ? args[i + 1] : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
+                        s.Items = Item.Load(path);
+                        break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
@@ -46,7 +61,7 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]");
+                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);
@@ -152,9 +167,9 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_CHAR_INFO:
                     Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings));
-                    // the profile notices follow the character: nothing owned yet
+                    // the profile notices follow the character: the items of the items file
                     foreach (int not in Answers.ProfileNotices)
-                        Reply(s, id, not, new byte[1]);
+                        Reply(s, id, not, Item.Notice(settings.Items, not));
                     return;
                 case Answers.GAME_REQ_ROOM_CREATE:
                     Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
@@ -170,7 +185,7 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_RESULT, Answers.SingleGameResult(req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_FINISH:
-                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_FINISH, Answers.SingleGameFinish(req, s.SingleTournament));
+                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_FINISH, Answers.SingleGameFinish(settings, req, s.SingleTournament));
                     return;
                 case Answers.CHAT_REQ_CONNECT:
                     s.ChatLoginId = Answers.ReadChars(req, 0, 32);
