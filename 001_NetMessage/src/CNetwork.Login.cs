@@ -132,6 +132,8 @@ public partial class CNetwork : Singleton<CNetwork>
         }
 
         Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo = msg.charInfo;
+        // the counters start at the balances the login tells, with no gain shown
+        Singleton<MoneyActionMgr>.Instance.Init();
         Singleton<QuestManager>.Instance._questInfo = msg.questInfo;
         Singleton<ArchiveManager>.Instance.SetCompletedList(msg.achieveCompletedList);
 

@@ -43,6 +43,14 @@ public class SceneMainMenu : SceneBase
         }
     }
 
+    // The lobby's money and heart counters follow the player's balances, as in a round and its result.
+    protected override void SceneUpdateTime(float deltatime)
+    {
+        base.SceneUpdateTime(deltatime);
+
+        Singleton<MoneyActionMgr>.Instance.Update(deltatime);
+    }
+
     protected override void OnExit(SceneBase newScene)
     {
         base.OnExit(newScene);
