@@ -18,7 +18,8 @@ public class BGUIMgr : Singleton<BGUIMgr>
     }
 
     /// <summary>
-    /// Shows the image on the background camera, which is set to the given depth.
+    /// Shows the image on the background camera, which is set to the given depth and turned on
+    /// (the end of a loading screen turns it off).
     /// </summary>
     public void SetBG(TexInfo info, int depth)
     {
@@ -32,6 +33,7 @@ public class BGUIMgr : Singleton<BGUIMgr>
         if (camera != null)
         {
             camera.depth = depth;
+            camera.enabled = true;
         }
     }
 

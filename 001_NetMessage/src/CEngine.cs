@@ -314,9 +314,11 @@ public class CEngine : MonoBehaviour
         Singleton<BGUIMgr>.Instance.SetBG(TaiManager.Instance.GetInfo("ui_main_intro960x640"), -4);
     }
 
+    // The loading screen's background goes with it; a scene that has a background sets its own.
     public void EndLoadingScreen()
     {
         m_bLoadingScreen = false;
+        Singleton<BGUIMgr>.Instance.ActiveCam(false);
     }
 
     public void StartLoadingTip(bool earlyloadingscreen)
