@@ -715,9 +715,16 @@ public class RoomManager
         while (e.MoveNext())
             players.Add((CPlayer)e.Entry.Value);
 
-        // Fewer strokes rank first; the rank is the hole result.
+        // Fewer strokes rank first; the rank is the hole result. An AI player's strokes are its
+        // script's score on the hole, whether or not its shots have all been played yet.
         int par = CTerrain.Instance().GetParNumber();
-        players.Sort((a, b) => a.GetShotCount().CompareTo(b.GetShotCount()));
+        int holeIndex = GetHoleArrayIndex() - 1;
+        Func<CPlayer, int> shots = p =>
+        {
+            NetAIPlayer ai = p.GetNetPlayer() as NetAIPlayer;
+            return (ai != null && holeIndex >= 0 && holeIndex < ai.m_iHoleScore.Length) ? Math.Max(1, par + ai.m_iHoleScore[holeIndex]) : p.GetShotCount();
+        };
+        players.Sort((a, b) => shots(a).CompareTo(shots(b)));
 
         int count = 0;
         for (int i = 0; i < players.Count && count < msg.data.Length; i++)
@@ -729,11 +736,11 @@ public class RoomManager
 
             sGAME_NOT_GAME_HOLE_RESULT._DATA d = msg.data[count++];
             NetPlayerBase.CopyLoginId(net.LoginID, d.loginId);
-            d.score = (short)(player.GetShotCount() - par);
-            d.shot = (byte)player.GetShotCount();
+            d.score = (short)(shots(player) - par);
+            d.shot = (byte)shots(player);
             d.holeResult = (byte)(i + 1);
             d.totalCompensation = player.GetGamePoint();
-            d.isHoleIn = (byte)(player.IsHoleOut() ? 1 : 0);
+            d.isHoleIn = (byte)(player.IsHoleOut() || net is NetAIPlayer ? 1 : 0);
             d.iAiPlay = net.GetJoinInfo().aiPlayer ? 1 : 0;
             d.currHoleWin = (i == 0);
         }
