@@ -333,8 +333,10 @@ public partial class CPlayer : CPlayerBase {
 							CPhysics.Instance.m_CShotInfo.m_sShotStopPos = CPhysics.Instance.m_sBallPosRecord[nOffset];
 							CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType = CPhysics.Instance.m_eTerrainTypeRecord[nOffset];
                             if( m_bAutoPutt ) {
-                                // An auto putt always reports green as the stop terrain.
-                                CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType = TERRAINTYPE.TT_GREEN;
+                                // An auto putt is a tap-in given to the player: it always reports
+                                // the cup as its stop terrain (reported as the green, the ball was
+                                // tapped again from the cup at the next turn and flew out of it).
+                                CPhysics.Instance.m_CShotInfo.m_eShotStopTerrainType = TERRAINTYPE.TT_HOLE;
                             }
 							GAME_REQ_GAME_SHOT_EX2();
 						}
