@@ -5,6 +5,7 @@ using gs;
 using gs.Tournament;
 using Interface;
 using NetMessage;
+using GAME_TYPE = gs.Tournament.GAME_TYPE;
 
 public partial class CNetwork : Singleton<CNetwork>
 {

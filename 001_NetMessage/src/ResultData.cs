@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NetMessage;
 using gs.Tournament;
+using GAME_TYPE = gs.Tournament.GAME_TYPE;
 
 /// <summary>
 /// The round's result as the server gave it, for the result screens: the result message, the

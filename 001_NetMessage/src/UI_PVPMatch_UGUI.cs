@@ -131,7 +131,7 @@ public class UI_PVPMatch_UGUI : UIBase
         m_CostObj.SetActive(false);
 
         // Streak mode: a zero fee shows the localized text instead of "0".
-        if(LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.PVP_STREAK)
+        if(LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.PVP_STREAK)
         {
             if (Singleton<PVPStreakInfoManager>.Instance.m_FeeCount == 0)
             {
@@ -142,7 +142,7 @@ public class UI_PVPMatch_UGUI : UIBase
                 m_TextUsingHeart.text = Singleton<PVPStreakInfoManager>.Instance.m_FeeCount.ToString();
             }
         }
-        else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.GRAND_CHAMPION)
+        else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.GRAND_CHAMPION)
         {
             m_BaseCostObj.SetActive(false);
             // The fee table and round come from the selected match; trycount picks which fee
@@ -386,7 +386,7 @@ public class UI_PVPMatch_UGUI : UIBase
         }
         else if (Singleton<PlayShopMgr>.Instance.PrePlayShopState == PlayShopMgr.ePLAYSHOP_STATE.MULTI)
         {
-            if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.PVP_STREAK)
+            if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.PVP_STREAK)
             {
                 // Streak entry needs at least m_FeeCount drink; on shortfall the popup stays open
                 // and nothing is sent.
@@ -400,27 +400,27 @@ public class UI_PVPMatch_UGUI : UIBase
                     CPlayerManager.EnterOneToOneMatch();
                 }
             }
-            else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.TOUR)
+            else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.TOUR)
             {
                 // Tour here only logs an error, yet the popup is still closed below.
                 Singleton<LogManager>.Instance.LogError(" 'Tour' is only for Single GameMode.");
             }
-            else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.WORLD_RANK_MATCH)
+            else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.WORLD_RANK_MATCH)
             {
                 CPlayerManager.EnterWorldRankMulti();
             }
-            else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.BUDDY)
+            else if (LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.BUDDY)
             {
                 Singleton<CNetwork>.Instance.GAME_REQ_FRIENDLY_MATCH_LOBBY_ENTER();
             }
-            else if(LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.CUSTOM_MATCH)
+            else if(LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.CUSTOM_MATCH)
             {
                 Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER();
-            }else if( LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.PVP_TOURNAMENT )
+            }else if( LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.PVP_TOURNAMENT )
             {
                 CPlayerManager.EnterPVPTournamentMatch();
             }
-            else if(LobbyActionMgr.Instance.mLastPlayGameMode == (int)gs.Tournament.GAME_TYPE.GRAND_CHAMPION)
+            else if(LobbyActionMgr.Instance.mLastPlayGameMode == (int)NetMessage.GAME_TYPE.GRAND_CHAMPION)
             {
                 CPlayerManager.EnterGrandChampionShip();
             }
