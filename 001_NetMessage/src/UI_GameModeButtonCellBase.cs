@@ -54,8 +54,13 @@ public class UI_GameModeButtonCellBase : InfinityCell
         OnUpdate();
     }
 
+    /// <summary>
+    /// The lock follows the mode's open days and hours while the board is shown.
+    /// </summary>
     protected virtual void OnUpdate()
     {
+        if (m_pGameModeInfo != null)
+            CheckCondition();
     }
 
     /// <summary>
@@ -122,9 +127,29 @@ public class UI_GameModeButtonCellBase : InfinityCell
     }
 
     /// <summary>
-    /// Tap on the button; subclasses enter their mode.
+    /// Tap on the button; subclasses enter their mode. The career and the custom competitions have no
+    /// button class of their own: this one enters them, as the lobby's career button and the network
+    /// warning's OK do, unless the mode is locked.
     /// </summary>
     public virtual void OnModeEnter()
     {
+        if (m_eGameMode != GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CAREER && m_eGameMode != GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CUSTOM)
+            return;
+        if (!ModeCondition || m_Locker.activeSelf)
+            return;
+
+        if (Singleton<NetworkStatusManager>.Instance.IsUsingNetworkStatus(m_eGameMode))
+        {
+            UIManager.Instance.CreateNetworkMessageBox(m_pGameModeInfo);
+        }
+        else if (m_eGameMode == GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CAREER)
+        {
+            UI_SelectGameModeBtn.EnterCareer();
+        }
+        else
+        {
+            LobbyActionMgr.Instance.mLastPlayGameMode = 10;
+            Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER();
+        }
     }
 }

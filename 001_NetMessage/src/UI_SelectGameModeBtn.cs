@@ -533,7 +533,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 		}
 	}
 
-	public void EnterCareer()
+	public static void EnterCareer()
 	{
 		Division aiDivision = null;
 		bool bEnterOK = false;
@@ -587,7 +587,7 @@ public class UI_SelectGameModeBtn : Gui2ImgTextBtn
 		if (bEnterOK)
 		{
 			LobbyActionMgr.Instance.mModeType = gs.Tournament.MAINMODE_TYPE.MAINMODE_CAREER;
-			LobbyActionMgr.Instance.mLastPlayGameMode = (int)m_eGameMode;
+			LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_CAREER;
 			LobbyActionMgr.Instance.SaveSelectData();
 
 			CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_CAREER;
