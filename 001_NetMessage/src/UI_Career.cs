@@ -3,8 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// World career screen: the stage map (one stage per tournament of the current groups) and the
-/// fame point. DoSetWorldCareer rebuilds the map after the world career info answer.
+/// The career's stage map: the tournaments of the career division the career button chose, then the
+/// world career's stages of the player's level, and the world career's fame point. Entering asks the
+/// world career's info; DoSetWorldCareer rebuilds the map with its answer.
 /// </summary>
 public class UI_Career : UIBase
 {
@@ -16,6 +17,7 @@ public class UI_Career : UIBase
     {
         base.OnEnter();
         DoSetWorldCareer();
+        Singleton<CNetwork>.Instance.GAME_REQ_WORLD_CAREER_INFO();
     }
 
     public void DoSetWorldCareer()
@@ -33,12 +35,12 @@ public class UI_Career : UIBase
     }
 
     /// <summary>
-    /// The tournaments of the world career stages, in stage order; stages whose tournament is not
-    /// known are left out.
+    /// The career division's tournaments in their order, then the tournaments of the world career
+    /// stages in stage order; stages whose tournament is not known are left out.
     /// </summary>
     public static List<Tournament> BuildStageList()
     {
-        List<Tournament> list = new List<Tournament>();
+        List<Tournament> list = Singleton<DivisionManager>.Instance.m_kTournamentManager.GetTournamentList(LobbyActionMgr.Instance.DivisionID);
         WorldCareerManager mgr = Singleton<WorldCareerManager>.Instance;
         for (int i = 1; i <= WorldCareerManager.MAX_WORLD_STAGE_COUNT; i++)
         {
@@ -51,34 +53,61 @@ public class UI_Career : UIBase
 }
 
 /// <summary>
-/// Map of the career stages. Each Stage pairs a cell (its tournament) with the rectangle the
-/// tutorial points at.
+/// Map of the career stages: a stage cell (m_StagePrefab) for each tournament under m_Content. Each
+/// Stage pairs its cell with the cell's rectangle, which the tutorial points at.
 /// </summary>
 public class CareerWorldMapScrollView : MonoBehaviour
 {
-    public class CareerStageCell
-    {
-        public Tournament Tour;
-    }
-
     public class Stage
     {
-        public CareerStageCell Cell = new CareerStageCell();
+        public CareerStageCell Cell;
         public RectTransform StageRect;
     }
 
     public RectTransform m_Content;
+    public CareerStageCell m_StagePrefab;
     public List<Stage> StageMap = new List<Stage>();
 
     public void SetStages(List<Tournament> tours)
     {
+        m_StagePrefab.gameObject.SetActive(false);
+        foreach (Stage old in StageMap)
+            Destroy(old.Cell.gameObject);
         StageMap.Clear();
         foreach (Tournament t in tours)
         {
             Stage s = new Stage();
+            s.Cell = Instantiate(m_StagePrefab, m_Content);
             s.Cell.Tour = t;
-            s.StageRect = m_Content;
+            s.Cell.m_txtName.text = Singleton<LocalizedMgr>.Instance.GetLocalText(t.m_strName);
+            s.Cell.gameObject.SetActive(true);
+            s.Cell.GetComponent<Button>().onClick.AddListener(s.Cell.OnSelect);
+            s.StageRect = s.Cell.GetComponent<RectTransform>();
             StageMap.Add(s);
         }
+    }
+}
+
+/// <summary>
+/// A stage of the career map, named after its tournament: its tap selects the tournament (a world
+/// career stage also its stage info) from the first round and opens the start panel.
+/// </summary>
+public class CareerStageCell : MonoBehaviour
+{
+    public Tournament Tour;
+    public UIText m_txtName;
+
+    public void OnSelect()
+    {
+        WorldCareerManager mgr = Singleton<WorldCareerManager>.Instance;
+        for (int i = 1; Tour.IsWorldCareer() && i <= WorldCareerManager.MAX_WORLD_STAGE_COUNT; i++)
+        {
+            if (mgr.GetWorldCareerTournament(i) == Tour)
+                mgr.m_CurrentWorldCareerStageInfo = mgr.GetWorldCareerStageInfo(i);
+        }
+        LobbyActionMgr.Instance.SelectTournament = Tour;
+        LobbyActionMgr.Instance.SelectGameIndex = Tour.ID;
+        LobbyActionMgr.Instance.SelectRoundIndex = 0;
+        UIManager.Instance.Push<UI_CareerStart>("Career/CareerStart", false, false);
     }
 }
