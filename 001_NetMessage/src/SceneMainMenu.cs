@@ -157,7 +157,11 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             if (EventHeader == EHTYPE.P_UISetParentForm)
-                new UI_SelectTourRoundBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f);
+            {
+                // The round board on the round to play now (the first not over), with its course and rewards.
+                Singleton<TourManager>.Instance.SlectRound();
+                new UI_SelectTourRoundBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
+            }
             else
                 new UI_WorldRankingMap(GuiManager.Instance.Canvas);
         }

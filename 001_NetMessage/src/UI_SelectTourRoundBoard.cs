@@ -1015,6 +1015,12 @@ public class UI_SelectTourRoundBoard : GuiControl
                 TourRankingMgr.eRankState.RANKING_TRIAL;
             CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.DLG_UI_TOUR_RANKING, "aaavvv");
         }
+        // Elsewhere a tap opens the entry of the selected round while it is open: its fee buttons start it.
+        else if (Singleton<TourManager>.Instance.SelectRound != null && Singleton<TourManager>.Instance.SelectRound.m_StartTime <= Singleton<TimeManager>.Instance.GetCurrentTime()
+            && Singleton<TimeManager>.Instance.GetCurrentTime() < Singleton<TourManager>.Instance.SelectRound.m_EndTime)
+        {
+            new UI_TourInfoBG(Singleton<TourManager>.Instance.SelectRound);
+        }
         return base.onTouchUp_1(position);
     }
 

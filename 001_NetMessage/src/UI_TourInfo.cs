@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Entry popup of a tour round: the round's name and period, and one fee button per entry fee of
-/// the round at the player's current try count (UI_TourInfoBnt starts the game).
+/// Entry popup of a tour round, opened from the round board: the round's tournament and one fee
+/// button per entry fee of the round by tries (UI_TourInfoBnt starts the game).
 /// </summary>
 public class UI_TourInfo : GuiControl
 {
