@@ -10,7 +10,7 @@ internal class UI_WorldRankingMapBase : GuiControl
     /// The background info is read in a field initializer, which runs before the constructor, so
     /// its Width and Height are ready for AdjRect.
     /// </summary>
-    private TexInfo m_WorldMapBG = TaiManager.Instance.GetInfo(string.Empty);
+    private TexInfo m_WorldMapBG = TaiManager.Instance.GetTexInfo(string.Empty);
     public UI_WorldRankingMapBase(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
     {
         OriginalInfo adjRect = TextureMgr.AdjRect(parent, alignOpt, marginx, marginy, m_WorldMapBG.Width, m_WorldMapBG.Height);
