@@ -654,8 +654,6 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
 		}
         if (UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance != null)
             UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance.RefreshRoomList();
-        UI_FriendlyMatchLobby uilobby = UIManager.Instance.GetUIBase<UI_FriendlyMatchLobby>();
-        if (uilobby != null) uilobby.SetRoomList();
 	}    
 	#endregion
 	#region Public Voice

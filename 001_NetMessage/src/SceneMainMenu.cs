@@ -179,7 +179,10 @@ public class SceneMainMenu : SceneBase
         }
         else if (EventHeader == EHTYPE.EH_LOBBY_FRIENDLYMATCH_START)
         {
-            UIManager.Instance.Push<UI_FriendlyMatchLobby>("FriendlyMatch/FriendlyMatchLobby", false, false);
+            // The waiting rooms' board; the room list's answer fills it.
+            UIManager.Instance.Clear(true);
+            GuiManager.Instance.Canvas.DestroyAll();
+            new UI_FriendlyMatchRemake_WaitingRoomBoarder(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
         }
         else if (EventHeader == EHTYPE.GAMBLE_CODE01_REQ)
         {

@@ -336,6 +336,9 @@ public class UI_FriendlyMatchRemake_WaitingRoom_RoomInfoBase : GuiControl
         }
         else
         {
+            // A tap on an open room the player may enter joins it; a private room has its enter button.
+            if (m_bEnable && !m_bLock)
+                Singleton<FriendlyMatchRemakeMgr>.Instance.RequestEnterRoom(m_RoomInfo.Index, m_RoomInfo.ChennalIndex);
             return base.onTouchUp_1(position);
         }
     }

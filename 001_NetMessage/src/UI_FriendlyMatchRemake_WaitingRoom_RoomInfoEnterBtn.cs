@@ -125,5 +125,7 @@ public class UI_FriendlyMatchRemake_WaitingRoom_RoomInfoEnterBtn : Gui2ImgBtn
     public override void ClickAction()
     {
         base.ClickAction();
+        // The private room is knocked at (or observed, with the gallery switch on).
+        Singleton<FriendlyMatchRemakeMgr>.Instance.RequestEnterRoom(m_RoomIdx, m_ChannelIdx);
     }
 }
