@@ -82,7 +82,13 @@ public class SceneMainMenu : SceneBase
     public void OnGrandChampionShip(UI_GrandChampionShip.eGrandChampionShipUI eUI)
     {
         GuiManager.Instance.Canvas.DestroyAll();
-        UIManager.Instance.Push<UI_GrandChampionShip>("GrandChampionShip/GrandChampionShip_" + eUI, false, false);
+        string path = "GrandChampionShip/GrandChampionShip_" + eUI;
+        if (eUI == UI_GrandChampionShip.eGrandChampionShipUI.MAIN)
+            UIManager.Instance.Push<UI_GrandChampionShip_Main>(path, false, false);
+        else if (eUI == UI_GrandChampionShip.eGrandChampionShipUI.START)
+            UIManager.Instance.Push<UI_GrandChampionShip_Start>(path, false, false);
+        else
+            UIManager.Instance.Push<UI_GrandChampionShip_Rank>(path, false, false);
     }
 
     public void StartUICaptureMode()
@@ -176,6 +182,19 @@ public class SceneMainMenu : SceneBase
         else if (EventHeader == EHTYPE.TOPMENU_TO_CUSTOMLOBBY)
         {
             Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER();
+        }
+        else if (EventHeader == EHTYPE.MAINMENU_CUSTOM_RANKING)
+        {
+            // The finished competitions; their answer opens the ranking lobby.
+            Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_FINISH_LIST();
+        }
+        else if (EventHeader == EHTYPE.MAINMENU_GRANDCHAMPIONSHIP_SCHEDULE)
+        {
+            Singleton<GrandChampionShipManager>.Instance.OnGrandMain();
+        }
+        else if (EventHeader == EHTYPE.MAINMENU_GRANDCHAMPIONSHIP_RANKING)
+        {
+            Singleton<GrandChampionShipManager>.Instance.OnRanking();
         }
         else if (EventHeader == EHTYPE.EH_LOBBY_FRIENDLYMATCH_START)
         {
