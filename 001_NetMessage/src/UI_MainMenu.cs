@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The lobby screen: the top menu with the menu board's button, the side panel with rankings, mail,
 /// hub and settings, the bottom bar with hearts and cash, the daily mission, sponsor and support
-/// buttons above it, and the coupon event's badge while it runs. The lobby is built again by making
+/// buttons above it, the coupon event's badge and the team event's button while they run. The lobby is built again by making
 /// a new one.
 /// </summary>
 public class UI_MainMenu : GuiControl
@@ -26,5 +26,9 @@ public class UI_MainMenu : GuiControl
         new UI_MainLobbySupportSystemBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 130f, 70f);
         if (Singleton<CouponManager>.Instance.CheckEventTime())
             new UI_CouponEventBase(this, 300f, -60f, 1f);
+        // The running team event's button, with the event's lobby icon.
+        TeamEventSet teamEvent = Singleton<TeamEventManager>.Instance.CurTeamEvent();
+        if (teamEvent != null)
+            new UI_TeamMissionEventBtn(this, teamEvent, teamEvent.mLobbyIcon, teamEvent.mLobbyIcon, TextureMgr.AlignOPT.RIGHT_BOT, 430f, 70f);
     }
 }
