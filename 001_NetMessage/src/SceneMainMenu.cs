@@ -208,9 +208,10 @@ public class SceneMainMenu : SceneBase
             // The skins match asks for its course and the clover box when it opens.
             UIManager.Instance.Push<UI_SkinsMatch>("SkinsMatch/SkinsMatch", false, false);
         }
-        else if (EventHeader == EHTYPE.EVENTMATCHLOBY)
+        else if (EventHeader == EHTYPE.EVENTMATCHLOBY && UI_EventMatchEntryPopupBG.Instance == null)
         {
-            // The event competitions open now, each with its entry.
+            // The event competitions open now, each with its entry (the entry button raises this
+            // event too, after opening its popup: the lobby then stays).
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             foreach (EventMatchCompetitionInfo competition in Singleton<EventMatchManager>.Instance.CompetitionDic.Values)
