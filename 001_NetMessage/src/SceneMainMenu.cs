@@ -82,6 +82,8 @@ public class SceneMainMenu : SceneBase
     public void OnGrandChampionShip(UI_GrandChampionShip.eGrandChampionShipUI eUI)
     {
         GuiManager.Instance.Canvas.DestroyAll();
+        // Its top menu's schedule and ranking buttons open the main screen and the ranking.
+        UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK, UI_TopMenu.eTypeBtn.SCHEDULE, UI_TopMenu.eTypeBtn.GRAND_CHAMPIONSHIP_RANKING);
         string path = "GrandChampionShip/GrandChampionShip_" + eUI;
         if (eUI == UI_GrandChampionShip.eGrandChampionShipUI.MAIN)
             UIManager.Instance.Push<UI_GrandChampionShip_Main>(path, false, false);

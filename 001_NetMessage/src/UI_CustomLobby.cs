@@ -29,9 +29,14 @@ public class UI_CustomLobby : UIBase
     public void OnTabSingle() { Init(FRIENDLY_MATCH_REMAKE_FILTER_TYPE.FRIENDLY_MATCH_REMAKE_FILTER_TYPE_SINGLE); }
     public void OnTabTeam() { Init(FRIENDLY_MATCH_REMAKE_FILTER_TYPE.FRIENDLY_MATCH_REMAKE_FILTER_TYPE_TEAM); }
 
+    // The create popup at the scale a player hosts at (the silver one: the data's user scale); its create hosts
+    // the competition.
     public void OnCreate()
     {
-        UIManager.Instance.Push<UI_CustomUserCreateConpetitionPopup>("Custom_Match/Custom_Match_Create", false, false);
+        CustomConpetitionMgr mgr = Singleton<CustomConpetitionMgr>.Instance;
+        mgr.SetUserOpenGrade(CUSTOMCONPETITION_SCALE.CUSTOMCONPETITION_SCALE_SILVER, 0);
+        mgr.m_UI_CustomUserCreateConpetitionPopup = UIManager.Instance.Push<UI_CustomUserCreateConpetitionPopup>("Custom_Match/Custom_Match_Create", false, false);
+        mgr.m_UI_CustomUserCreateConpetitionPopup.Init();
     }
 
     // Leaving this screen leaves the custom lobby on the server.

@@ -96,6 +96,18 @@ namespace Game.Tests.Modes
             Assert.Contains("\" 3 \"", run.Screen);
         }
 
+        // Job 17: the board's custom competitions button (brought in by a drag along the competition list) enters
+        // their lobby, which asks the list; the lobby's create popup at the player's scale (its GP fee) hosts a
+        // competition, and the answer asks the list again.
+        [Fact]
+        public void Job17_CustomCompetitions()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 440, Player, print: "frames:379,439");
+            run.AssertAnswered(21552, 22566, 21541, 22555);
+            Assert.Equal(2, run.Answered(21540, 22554));
+            Assert.Contains("\"Peoples 4\"", run.Output);
+        }
+
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
         // ranking button asks its ranking and its join button opens its entry popup.
         [Fact]
@@ -105,6 +117,18 @@ namespace Game.Tests.Modes
             run.AssertAnswered(21452, 22467, 21451, 22466);
             Assert.Contains("ios_eventmatch_rank_btn", run.Screen);
             Assert.Contains("ios_eventmatch_enter_popup_bg", run.Screen);
+        }
+
+        // Job 19: the board's grand championship button (brought in by a drag along the competition list) asks the
+        // championship's state, whose answer opens its main screen with its match; its top menu's ranking and
+        // schedule buttons open the ranking and the main screen again.
+        [Fact]
+        public void Job19_GrandChampionship()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 420, Player);
+            run.AssertAnswered(21469, 22483);
+            Assert.Contains("event MAINMENU_GRANDCHAMPIONSHIP_RANKING", run.Output);
+            Assert.Contains("ios_grand_list_icon_end", run.Screen);
         }
 
         // Job 20: the lobby's team event button asks the team event's info; its answer opens the team event.
