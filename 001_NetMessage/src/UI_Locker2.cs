@@ -12,6 +12,9 @@ public class UI_Locker2 : GuiControl
 
     public UI_LockerRightBorder2 mRightBorder;
 
+    // The panel of the selected club, bag or cover (its equip, sell, protect and workshop buttons).
+    public UI_LockerSelectedItem mSelectedItem;
+
     public UI_Locker2(GuiControl parent)
     {
         Init(parent, TextureMgr.AdjRect(new Rect(0f, 0f, Screen.width, Screen.height)));
@@ -68,6 +71,29 @@ public class UI_Locker2 : GuiControl
         return left;
     }
 
+    /// <summary>A row was selected: a club, bag or cover gets its panel, other items close it.</summary>
+    public static void ShowSelected()
+    {
+        if (Instance == null)
+        {
+            return;
+        }
+        Instance.CloseSelected();
+        if (GolfShopActionMgr.Instance.Item is InvenEquipmentItem && GolfShopActionMgr.Instance.SelectLockerItemBtn != null)
+        {
+            Instance.mSelectedItem = new UI_LockerSelectedItem(Instance, TextureMgr.AlignOPT.LEFT_TOP, 0f, 80f, 50);
+        }
+    }
+
+    public void CloseSelected()
+    {
+        if (mSelectedItem != null)
+        {
+            mSelectedItem.DestroyCtrl(false);
+            mSelectedItem = null;
+        }
+    }
+
     /// <summary>
     /// An answer changed the inventory (equip, sell, lock, buy, expansion): the shown list, the
     /// slots and the item border are rebuilt. Nothing happens when the locker is not open.
@@ -83,6 +109,7 @@ public class UI_Locker2 : GuiControl
         {
             GolfShopActionMgr.Instance.Item = null;
             GolfShopActionMgr.Instance.SelectLockerItemBtn = null;
+            Instance.CloseSelected();
         }
         LockerActions.RefreshLocker();
         Instance.Refresh();
@@ -154,6 +181,15 @@ public class UI_Locker2 : GuiControl
                 return true;
             case ConstEHeader.EHTYPE.EH_LOCKSHOP_BOTTOM_EQUIP_BTN:
                 LockerActions.EquipSelected();
+                return true;
+            case ConstEHeader.EHTYPE.EH_POPUP_LOCKER_FUNCTIONS_SELLING_AT_ONCE_POPUP:
+                Singleton<CNetwork>.Instance.GAME_REQ_ITEM_SELECTED_SELL();
+                return true;
+            case ConstEHeader.EHTYPE.EH_INVEN:
+                if (Instance != null)
+                {
+                    Instance.CloseSelected();
+                }
                 return true;
         }
         return false;

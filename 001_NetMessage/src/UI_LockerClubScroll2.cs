@@ -548,6 +548,7 @@ public class UI_LockerClubScroll2 : UI_LockerScroll
     /// </summary>
     public void EmptyBarCreate(int aCount)
     {
+        Singleton<LockerFunctionsManager>.Instance.m_nLockerButtonCount = aCount;
         for (int i = aCount; i < Singleton<InvenManager>.Instance.GetClubMaxInventoryCount(); ++i)
         {
             new UI_LockerClubBtn2(this, "ios_btn_shoplist_normal", "ios_btn_shoplist_click",

@@ -170,6 +170,7 @@ public class UI_LockerItemListBtn2 : Gui2ImgBtn
             mgr.LeftBoarder.mInvenItem = mInvenItem;
             mgr.LeftBoarder.ResetUI();
         }
+        UI_Locker2.ShowSelected();
     }
 }
 

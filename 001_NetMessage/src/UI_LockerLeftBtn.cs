@@ -28,7 +28,11 @@ public static class LockerActions
         get { return GolfShopActionMgr.Instance.Item; }
     }
 
-    /// <summary>Equips the selected item, or takes it off when it is the equipped one.</summary>
+    /// <summary>
+    /// Equips the selected item, or takes it off when it is the equipped one. Where another item
+    /// of its kind is on, that one is released first and the release's answer sends the equip
+    /// (InvenManager.bEquipTry), as the play shop does.
+    /// </summary>
     public static bool EquipSelected()
     {
         InvenItemBase item = Selected;
@@ -42,11 +46,11 @@ public static class LockerActions
         switch (item.m_ItemType)
         {
             case eITEM_TYPE.ITEM_TYPE_CLUB:
-                return inven.IsEquipClub(index) ? false : net.GAME_REQ_CLUB_EQUIP(index);
+                return inven.GetEquipClub() == null ? net.GAME_REQ_CLUB_EQUIP(index) : net.GAME_REQ_CLUB_RELEASE(ReleaseFirst(inven.GetEquipClub(), index));
             case eITEM_TYPE.ITEM_TYPE_GOLFBAG:
-                return inven.IsEquipGolfBag(index) ? net.GAME_REQ_GOLFBAG_RELEASE(index) : net.GAME_REQ_GOLFBAG_EQUIP(index);
+                return inven.GetEquipGolfBag() == null ? net.GAME_REQ_GOLFBAG_EQUIP(index) : net.GAME_REQ_GOLFBAG_RELEASE(ReleaseFirst(inven.GetEquipGolfBag(), index));
             case eITEM_TYPE.ITEM_TYPE_CORVER:
-                return inven.IsEquipCover(index) ? net.GAME_REQ_CORVER_RELEASE(index) : net.GAME_REQ_CORVER_EQUIP(index);
+                return inven.GetEquipCover() == null ? net.GAME_REQ_CORVER_EQUIP(index) : net.GAME_REQ_CORVER_RELEASE(ReleaseFirst(inven.GetEquipCover(), index));
             case eITEM_TYPE.ITEM_TYPE_USE:
                 return inven.IsEquipUse(index) ? net.GAME_REQ_USE_RELEASE(index) : net.GAME_REQ_USE_EQUIP(index);
             case eITEM_TYPE.FASHION:
@@ -56,6 +60,14 @@ public static class LockerActions
                 }
         }
         return false;
+    }
+
+    // The slot to release; the item asked for is equipped after it unless it is that one.
+    private static short ReleaseFirst(InvenItemBase equipped, short index)
+    {
+        Singleton<InvenManager>.Instance.bEquipTry = equipped.m_shInvenIndex != index;
+        Singleton<InvenManager>.Instance.sbEquipTryInvenIndex = index;
+        return equipped.m_shInvenIndex;
     }
 
     /// <summary>Whether the selected item can be sold: not equipped, not protected.</summary>
