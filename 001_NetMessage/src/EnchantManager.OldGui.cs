@@ -120,13 +120,9 @@ public partial class EnchantManager
         return need == null || need.IsHaveNeedItem();
     }
 
-    /// <summary>Money of a try: the main item's enchant price money (VIP and VVIP pay cash).</summary>
+    /// <summary>Money of a try: the main item's enchant price money, whatever the tier.</summary>
     public NetMessage.eMONEY_TYPE GetMoneyType(EnchantManager.eEnchantTYPE type)
     {
-        if (type == EnchantManager.eEnchantTYPE.VIP || type == EnchantManager.eEnchantTYPE.VVIP)
-        {
-            return NetMessage.eMONEY_TYPE.MONEY_TYPE_SP;
-        }
         if (MainItem == null)
         {
             return NetMessage.eMONEY_TYPE.MONEY_TYPE_GP;
@@ -134,14 +130,14 @@ public partial class EnchantManager
         return GetMoneyType(MainItem.m_ItemType, MainItem.m_Item.m_eItemGrade);
     }
 
-    /// <summary>Price of a try of the tier: the main item's try price, times the tier (1, 2, 3).</summary>
+    /// <summary>Price of a try of the tier: the main item's try price (the tiers differ in the item they need).</summary>
     public int GetPrice(EnchantManager.eEnchantTYPE type)
     {
         if (MainItem == null || type == EnchantManager.eEnchantTYPE.NONE || type == EnchantManager.eEnchantTYPE.MAX)
         {
             return 0;
         }
-        return GetEnchantTryPrice(MainItem.m_ItemType, MainItem.m_Item.m_eItemGrade) * (int)type;
+        return GetEnchantTryPrice(MainItem.m_ItemType, MainItem.m_Item.m_eItemGrade);
     }
 
     /// <summary>
@@ -177,7 +173,6 @@ public partial class EnchantManager
             case NetMessage.eMONEY_TYPE.MONEY_TYPE_GP:
                 return my.gpMoney + my.paidGpMoney;
             case NetMessage.eMONEY_TYPE.MONEY_TYPE_SP:
-            case NetMessage.eMONEY_TYPE.MONEY_TYPE_CASH:
                 return my.star + my.paidStar;
             default:
                 return 0;

@@ -67,9 +67,22 @@ public class UI_EnchantBaseBoard : GuiControl
         Refresh();
     }
 
+    // The main item the board was last refreshed for: picking one in the inventory refreshes the board.
+    private InvenEquipmentItem m_RefreshedMain;
+
+    public override void Update(int timeElapsed)
+    {
+        base.Update(timeElapsed);
+        if (m_RefreshedMain != Singleton<EnchantManager>.Instance.MainItem)
+        {
+            Refresh();
+        }
+    }
+
     public override void Refresh()
     {
         base.Refresh();
+        m_RefreshedMain = Singleton<EnchantManager>.Instance.MainItem;
         if (mEffectState == eEFFECT_STATE.IDLE && Singleton<EnchantManager>.Instance.MainItem != null)
         {
             mEffectState = eEFFECT_STATE.START_PRE;
