@@ -10,10 +10,11 @@ namespace GameServer
     {
         public const int NOT_FASHION_ITEM = 23097, NOT_CLUB_ITEM = 23100, NOT_USE_ITEM = 23103,
             NOT_GOLFBAG_ITEM = 23108, NOT_ETC_ITEM = 23110;
-        const int NOT_EQUIPPED = 0xFF, OPTION_COUNT = 3;
+        public const int NOT_EQUIPPED = 0xFF;
+        const int OPTION_COUNT = 3;
 
         public string Kind;
-        public int Id, Slot, Count = 1, Equip = NOT_EQUIPPED, Rank, Level, LevelMax, EnchantRank, RankMax, Option;
+        public int Id, Slot, Count = 1, Equip = NOT_EQUIPPED, Rank, Level, LevelMax, EnchantRank, RankMax, Option, Lock, Transcend;
         public int[] Abt = new int[4];
 
         // "KIND ITEMID [NAME=VALUE ...]" lines; # starts a comment. Each kind's items take the slots
@@ -43,6 +44,7 @@ namespace GameServer
                         case "enchant": item.EnchantRank = int.Parse(nv[1]); break;
                         case "rankmax": item.RankMax = int.Parse(nv[1]); break;
                         case "option": item.Option = int.Parse(nv[1]); break;
+                        case "lock": item.Lock = int.Parse(nv[1]); break;
                         case "abt": item.Abt = Array.ConvertAll(nv[1].Split(','), int.Parse); break;
                         default: throw new ArgumentException(path + ": unknown field " + f[i]);
                     }
@@ -73,18 +75,24 @@ namespace GameServer
                     case "etc":         // ETCITEM
                         w.U16(item.Id).U16(item.Count).U8(item.Slot);
                         break;
-                    default:            // EQUIPITEM of a club or golf bag
-                        w.U16(item.Id).U8(item.Slot).U8(item.Equip).U8(item.Rank);
-                        foreach (int abt in item.Abt) w.I16(abt);                        // ENCHANTINFO
-                        w.U8(item.EnchantRank).U8(item.RankMax).U8(0).U8(0).U8(item.Level).U8(item.LevelMax).I32(0);
-                        for (int i = 0; i < OPTION_COUNT; i++)                          // ITEM_OPTION: the first one's index
-                            w.U16(0).U16(0).Zero(8).I32(0).I32(i == 0 ? item.Option : 0).Zero(16);
-                        w.U8(0).Zero(1 + 4 + 4 + 4 + 4);                                // option slots, TRANSCENDINFO
-                        w.U8(0).U16(0).U16(0).U16(0).U8(0);                             // skill level and points, lock
+                    default:
+                        item.Write(w);
                         break;
                 }
             }
             return w.ToArray();
+        }
+
+        // The EQUIPITEM of a club or golf bag.
+        public Writer Write(Writer w)
+        {
+            w.U16(Id).U8(Slot).U8(Equip).U8(Rank);
+            foreach (int abt in Abt) w.I16(abt);                                    // ENCHANTINFO
+            w.U8(EnchantRank).U8(RankMax).U8(0).U8(0).U8(Level).U8(LevelMax).I32(0);
+            for (int i = 0; i < OPTION_COUNT; i++)                                  // ITEM_OPTION: the first one's index
+                w.U16(0).U16(0).Zero(8).I32(0).I32(i == 0 ? Option : 0).Zero(16);
+            w.U8(0).U8(Transcend).Zero(4 + 4 + 4 + 4);                             // option slots, TRANSCENDINFO
+            return w.U8(0).U16(0).U16(0).U16(0).U8(Lock);                          // skill level and points, lock
         }
     }
 }

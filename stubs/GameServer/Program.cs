@@ -6,7 +6,8 @@
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
-// a relative FILE not found from the current folder is looked up beside this program).
+// a relative FILE not found from the current folder is looked up beside this program). The locker's and
+// the workshop's requests are done on those items (Locker.cs).
 //
 //   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]
 using System;
@@ -203,6 +204,14 @@ namespace GameServer
                 case Answers.CHAT_REQ_CHATROOM_MOVE:
                     Reply(s, id, Answers.CHAT_ANS_CHATROOM_MOVE, new Writer().U8(1).U16(0).U8(0).ToArray());
                     return;
+            }
+
+            int answer;
+            byte[] payload;
+            if (Locker.Answer(settings, id, req, out answer, out payload))
+            {
+                Reply(s, id, answer, payload);
+                return;
             }
 
             Answers.Entry entry;
