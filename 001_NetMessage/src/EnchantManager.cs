@@ -1142,6 +1142,10 @@ public partial class EnchantManager : Singleton<EnchantManager> {
         if (this.m_UI_ItemMaker != null) {
             this.m_UI_ItemMaker.OnDoneAction(this.mCombineResultItem);
         }
+        else if (UI_EnchantLeftBoarder.m_CurrentGui != null) {
+            // The enchant screen's compose board plays the outcome, then takes it (EndEffect).
+            UI_EnchantLeftBoarder.m_CurrentGui.StartEffect();
+        }
     }
     public void UpdateComposeItem() {
         if (this.mComposeSuccess) {

@@ -48,7 +48,7 @@ public class UI_ItemMaker : UIBase
         ui.ShowCategory(type);
         if (mainItem != null)
         {
-            ui.SetMainItem(mainItem);
+            ui.OnSelectInvenItem(mainItem);
         }
         return ui;
     }
@@ -154,7 +154,8 @@ public class UI_ItemMaker : UIBase
 
     /// <summary>
     /// An inventory pick: with no main item (or the combine window, whose first pick is its base)
-    /// it becomes the main item, otherwise a material of the shown kind.
+    /// it becomes the main item, otherwise a material of the shown kind. A worn or protected item
+    /// is no material, as the enchant screen's material picks refuse it.
     /// </summary>
     public void OnSelectInvenItem(InvenEquipmentItem item)
     {
@@ -162,6 +163,19 @@ public class UI_ItemMaker : UIBase
         if (item == null)
         {
             return;
+        }
+        if (mgr.MainItem != item && (mgr.MainItem != null || mgr.CombineMaterials.Count > 0))
+        {
+            if (Singleton<InvenManager>.Instance.IsEquipItem(item))
+            {
+                UIManager.Instance.OnYes(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2214"));
+                return;
+            }
+            if (item.m_EquipInven.itemLock == 1)
+            {
+                UIManager.Instance.OnYes(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2176"));
+                return;
+            }
         }
         if (mgr.CurrentType == EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMBINE)
         {
@@ -208,8 +222,9 @@ public class UI_ItemMaker : UIBase
     }
 
     /// <summary>
-    /// The server's answer of a kind that makes a new item (combine, overflow, compose): it is
-    /// the main item from now on and the windows show its new state.
+    /// The server's answer of a kind that makes a new item (combine, overflow, compose): the
+    /// inventory takes the result and gives up the materials (with the kind's result popup), and
+    /// the windows show the new state.
     /// </summary>
     public void OnDoneAction(InvenEquipmentItem result)
     {
@@ -218,6 +233,21 @@ public class UI_ItemMaker : UIBase
         if (w != null)
         {
             w.OnResult(result);
+        }
+        switch (mgr.CurrentType)
+        {
+            case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_OVERFLOW:
+                mgr.UpdateOverflowItem();
+                mgr.UpdateOverflow();
+                break;
+            case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMPOSE:
+                mgr.UpdateComposeItem();
+                mgr.UpdateCompose();
+                break;
+            case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMBINE:
+                mgr.UpdateCombineItem();
+                mgr.UpdateCombine();
+                break;
         }
         RefreshMainItem();
     }
@@ -630,14 +660,15 @@ public class UI_ItemMakerCombineWindow : UI_ItemMakerWindowBase
 }
 
 /// <summary>
-/// The equipment the workshop can use: clubs, golf bags and covers, the main item first. A pick
-/// goes to UI_ItemMaker.OnSelectInvenItem.
+/// The equipment the workshop can use: clubs, golf bags and covers, the main item first, each on
+/// a button whose touch picks it (UI_ItemMaker.OnSelectInvenItem).
 /// </summary>
 public class UI_ItemMakerInvenWindow : MonoBehaviour
 {
     public UIText m_txtCount;
 
     private List<InvenEquipmentItem> m_Items = new List<InvenEquipmentItem>();
+    private List<Button> m_Buttons = new List<Button>();
 
     public List<InvenEquipmentItem> Items
     {
@@ -668,6 +699,19 @@ public class UI_ItemMakerInvenWindow : MonoBehaviour
         if (m_txtCount != null)
         {
             m_txtCount.text = m_Items.Count.ToString();
+        }
+        for (int i = m_Buttons.Count; i < m_Items.Count; ++i)
+        {
+            int index = i;
+            GameObject cell = new GameObject("m_btnItem" + i);
+            cell.transform.SetParent(transform, false);
+            Button button = cell.AddComponent<Button>();
+            button.onClick.AddListener(() => OnSelect(index));
+            m_Buttons.Add(button);
+        }
+        for (int i = 0; i < m_Buttons.Count; ++i)
+        {
+            m_Buttons[i].gameObject.SetActive(i < m_Items.Count);
         }
     }
 

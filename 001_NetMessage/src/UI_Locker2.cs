@@ -164,7 +164,7 @@ public class UI_Locker2 : GuiControl
 
     /// <summary>
     /// The lobby scene hands the locker's events here (SceneMainMenu.onUIEvent), and the skill
-    /// button's; true when the event was one of them.
+    /// button's and the workshop's; true when the event was one of them.
     /// </summary>
     public static bool OnUIEvent(ConstEHeader.EHTYPE eventHeader, string args)
     {
@@ -181,6 +181,10 @@ public class UI_Locker2 : GuiControl
                 return true;
             case ConstEHeader.EHTYPE.EH_LOCKSHOP_BOTTOM_EQUIP_BTN:
                 LockerActions.EquipSelected();
+                return true;
+            case ConstEHeader.EHTYPE.DIREX_YESNO_BOX:
+                // the combine confirmation's yes (EnchantManager.OnCombine)
+                Singleton<EnchantManager>.Instance.SendCombine();
                 return true;
             case ConstEHeader.EHTYPE.EH_POPUP_LOCKER_FUNCTIONS_SELLING_AT_ONCE_POPUP:
                 Singleton<CNetwork>.Instance.GAME_REQ_ITEM_SELECTED_SELL();

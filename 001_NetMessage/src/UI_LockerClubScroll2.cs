@@ -153,6 +153,7 @@ public class UI_LockerClubScroll2 : UI_LockerScroll
             // Pads with empty club buttons up to capacity. For example, with a capacity of 30 and
             // 27 items, 3 empty buttons are added. If the count already meets the capacity, none
             // are added.
+            Singleton<LockerFunctionsManager>.Instance.m_nLockerButtonCount = nCount;
             for (int i = nCount; i < Singleton<InvenManager>.Instance.GetClubMaxInventoryCount(); ++i)
             {
                 new UI_LockerClubBtn2(this, "ios_btn_shoplist_normal", "ios_btn_shoplist_click",
@@ -501,6 +502,7 @@ public class UI_LockerClubScroll2 : UI_LockerScroll
 
         // Padding and the expand button follow, the same as in the default layout, so the list
         // length does not depend on the sort.
+        Singleton<LockerFunctionsManager>.Instance.m_nLockerButtonCount = nCount;
         for (int i = nCount; i < Singleton<InvenManager>.Instance.GetClubMaxInventoryCount(); ++i)
         {
             new UI_LockerClubBtn2(this, "ios_btn_shoplist_normal", "ios_btn_shoplist_click",

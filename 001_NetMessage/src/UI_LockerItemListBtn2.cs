@@ -5,7 +5,8 @@ using NetMessage;
 /// One row of a locker list: the item's icon on its grade background, the equipped mark, and in
 /// the sell-at-once and protect modes the check mark. A tap selects the row (GolfShopActionMgr
 /// SelectLockerItemBtn and Item) and the left border shows the item; in those two modes it checks
-/// or unchecks the item instead. mInvenItem is null for an empty inventory slot.
+/// or unchecks the item instead (a worn or protected item is not checked for sale). mInvenItem is
+/// null for an empty inventory slot.
 /// </summary>
 public class UI_LockerItemListBtn2 : Gui2ImgBtn
 {
@@ -141,7 +142,7 @@ public class UI_LockerItemListBtn2 : Gui2ImgBtn
             case eLOCKER_FUNCTIONS_MODE.SELLING_AT_ONCE:
                 if (functions.IsCheckedInventoryIndex(mInvenItem.m_shInvenIndex, NetItemType))
                     functions.UnCheckInventoryIndex(mInvenItem.m_shInvenIndex, NetItemType);
-                else if (!mIsEquipItem)
+                else if (!mIsEquipItem && !m_bProtected)
                     functions.CheckInventoryIndex(mInvenItem.m_shInvenIndex, NetItemType);
                 return;
             case eLOCKER_FUNCTIONS_MODE.PROTECTING:
