@@ -153,9 +153,9 @@ public class UI_ItemMaker : UIBase
     }
 
     /// <summary>
-    /// An inventory pick: with no main item (or the combine window, whose first pick is its base)
-    /// it becomes the main item, otherwise a material of the shown kind. A worn or protected item
-    /// is no material, as the enchant screen's material picks refuse it.
+    /// An inventory pick: with no main item it becomes the main item, otherwise (and always on the
+    /// combine window, whose first pick is its base) a material of the shown kind. A worn or
+    /// protected item is no material, as the enchant screen's material picks refuse it.
     /// </summary>
     public void OnSelectInvenItem(InvenEquipmentItem item)
     {
@@ -164,7 +164,7 @@ public class UI_ItemMaker : UIBase
         {
             return;
         }
-        if (mgr.MainItem != item && (mgr.MainItem != null || mgr.CombineMaterials.Count > 0))
+        if (mgr.CurrentType == EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMBINE || (mgr.MainItem != null && mgr.MainItem != item))
         {
             if (Singleton<InvenManager>.Instance.IsEquipItem(item))
             {

@@ -105,7 +105,7 @@ public class UI_Locker2 : GuiControl
             return;
         }
         InvenItemBase selected = GolfShopActionMgr.Instance.Item;
-        if (selected != null && !StillOwned(selected))
+        if (selected == null || !StillOwned(selected))
         {
             GolfShopActionMgr.Instance.Item = null;
             GolfShopActionMgr.Instance.SelectLockerItemBtn = null;

@@ -25,6 +25,9 @@ namespace Game.Tests.Items
             Assert.Equal(0.5f, price.mGradeRate[(EnchantManager.eComposeOptionGrade)1]);
             Assert.Equal(0.02f, price.mGradeRate[(EnchantManager.eComposeOptionGrade)5]);
             Assert.Equal(10, em.GetComposePrice(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.MONEY_TYPE_CASH).mCostValue);
+            // The compose board asks under the GOLD and CASH names of the same money.
+            Assert.Same(price, em.GetComposePrice(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.eMONEY_TYPE_GOLD));
+            Assert.Equal(10, em.GetComposePrice(eITEM_TYPE.ITEM_TYPE_CLUB, eITEM_RANK.NORMAL_RANK, eMONEY_TYPE.eMONEY_TYPE_CASH).mCostValue);
         }
 
         [Fact]

@@ -34,117 +34,93 @@ namespace Game.Tests.Items
             return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
         }
 
-        // The items the log-in's inventory sync would have added: two clubs.
-        static InvenClubItem OwnClubs()
+        // Jobs 22-26 run through the host against the stand-in with the character of Items/items.txt.
+        static HostRun Play(int job, string print)
         {
-            InvenManager inven = Singleton<InvenManager>.Instance;
-            foreach (int i in new[] { 0, 1 })
-            {
-                global::NetMessage.CLUBITEM club = new global::NetMessage.CLUBITEM();
-                club.itemId = 1001;
-                club.inventoryIndex = (sbyte)i;
-                if (inven.SetClubItem((short)i, club) == null)
-                    inven.AddCub(club, false);
-            }
-            return inven.GetClubItem(0);
+            string items = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "items.txt");
+            return HostRun.Play("Items/scripts/job" + job + ".txt", 720, "--items \"" + items + "\" --gp 5000 --cash 100", print: print);
         }
 
-        // The locker's first club opens the workshop; its category tab shows the kind of work.
-        static UI_ItemMaker Workshop(EnchantManager.MANUFACT_TYPE type)
+        // The screen the host printed at a frame.
+        static string ScreenAt(HostRun run, int frame)
         {
-            InvenClubItem club = OwnClubs();
-            TopMenu().OnLocker();
-            LobbyRun.Frames(5);
-            GolfShopActionMgr.Instance.Item = club;
-            LockerActions.OpenMaker(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT);
-            LobbyRun.Frames(5);
-            UI_ItemMaker maker = UIManager.Instance.GetUIBase<UI_ItemMaker>();
-            Assert.NotNull(maker);
-            Assert.Same(club, Singleton<EnchantManager>.Instance.MainItem);
-            if (type != EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT)
-                maker.ShowCategory(type);
-            return maker;
+            int at = run.Output.IndexOf("[host] screen: frame " + frame + " ", StringComparison.Ordinal);
+            Assert.True(at >= 0, "no screen at frame " + frame + ":\n" + run.Output);
+            int next = run.Output.IndexOf("[host] screen:", at + 1, StringComparison.Ordinal);
+            return next < 0 ? run.Output.Substring(at) : run.Output.Substring(at, next - at);
         }
 
-        // Job 22: the lobby's locker button opens the locker; a use item sold there (the sell button's
-        // confirmation sends it) leaves its slot with the answer's count (none left).
+        // How many lines of the screen match a pattern (the locker's rows: "quad at 514,Y size 51x51 ITEM").
+        static int Count(string screen, string pattern)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(screen, pattern).Count;
+        }
+
+        // Job 22: from the lobby's locker button, club 1002's panel equips it (the worn club released
+        // first, the release's answer sends the equip) and takes it off; its sale while worn is refused;
+        // it is sold; the sale at once sells two checked clubs and not the protected one.
         [Fact]
-        public void LockerOpensAndSellsAUseItem()
+        public void LockerEquipsReleasesAndSells()
         {
-            TopMenu().OnLocker();
-            LobbyRun.Frames(10);
-            Assert.NotNull(LobbyRun.Find<UI_Locker2>());
-
-            global::NetMessage.USEITEM use = new global::NetMessage.USEITEM();
-            use.itemId = 4001;
-            use.inventoryIndex = 0;
-            use.itemCount = 3;
-            Singleton<InvenManager>.Instance.AddUse(use, false);
-            GolfShopActionMgr.Instance.Item = Singleton<InvenManager>.Instance.GetUseItem(0);
-            Assert.True(LockerActions.SendSell(GolfShopActionMgr.Instance.Item));
-            m_Run.Answered(21124, 22131, () => Singleton<InvenManager>.Instance.GetUseItem(0) == null);
+            HostRun run = Play(22, "frames:419,720");
+            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518);
+            Assert.Equal(2, run.Answered(21114, 22121));
+            Assert.Equal(1, run.Answered(21110, 22117));
+            string worn = ScreenAt(run, 419);
+            Assert.Contains("quad at 514,164 size 51x51 item_1002", worn);
+            Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", worn);
+            Assert.Equal(3, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.DoesNotContain("item_1002", run.Screen);
+            Assert.Contains("quad at 495,168 size 64x64 ios_inven_icon_lock", run.Screen);
+            Assert.Contains("\"0/3\"", run.Screen);
         }
 
-        // Job 23: the locker's club in the workshop, enchanted; the answer's item is the result.
+        // Job 23: the lobby's skill button, the enchant screen's ENCHANT tab: the club at its top level
+        // can't be tried; club 1002's VIP try is answered with the club a level up.
         [Fact]
-        public void WorkshopEnchantsTheLockersClub()
+        public void EnchantScreenEnchantsAClub()
         {
-            Workshop(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT);
-            EnchantManager mgr = Singleton<EnchantManager>.Instance;
-            mgr.mResultEquipmentItem = null;
-            Assert.True(mgr.SendEnchant_Item());
-            m_Run.Answered(21532, 22546, () => mgr.mResultEquipmentItem != null);
+            HostRun run = Play(23, "frames:720");
+            Assert.Equal(1, run.Answered(21532, 22546));
+            Assert.Contains("text at 542,234 size 28x28 \"+2\"", run.Screen);
         }
 
-        // Job 24: compose with the second club as material; the answer's balance (0) is the player's.
+        // Job 24: the COMPOSE tab: the worn club is refused as material (the box); club 1002 composed
+        // with club 1001 for GP, the material is gone.
         [Fact]
-        public void WorkshopComposesWithAMaterial()
+        public void ComposeTakesAMaterialsOption()
         {
-            UI_ItemMaker maker = Workshop(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMPOSE);
-            maker.OnSelectInvenItem(Singleton<InvenManager>.Instance.GetClubItem(1));
-            MyInfo().gpMoney = 5000;
-            Singleton<EnchantManager>.Instance.Send_ComposePacket(global::NetMessage.eMONEY_TYPE.MONEY_TYPE_PERI);
-            m_Run.Answered(21339, 22355, () => MyInfo().gpMoney == 0);
+            HostRun run = Play(24, "frames:379,720");
+            Assert.Contains("ios_img_popup_01", ScreenAt(run, 379));
+            Assert.Equal(1, run.Answered(21339, 22355));
+            Assert.Equal(5, Count(run.Screen, "size 58x58 item_"));
         }
 
-        // Job 25: transcend with the second club as material; the answer's item is the result.
+        // Job 25: the locker's panel of the club at its top level opens the workshop on transcend; the
+        // worn club is refused as material (the box the script closes); with club 1001 the answer
+        // raises its transcend grade and the material is gone.
         [Fact]
-        public void WorkshopTranscendsWithAMaterial()
+        public void WorkshopTranscendsFromTheLocker()
         {
-            UI_ItemMaker maker = Workshop(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_OVERFLOW);
-            EnchantManager mgr = Singleton<EnchantManager>.Instance;
-            maker.OnSelectInvenItem(Singleton<InvenManager>.Instance.GetClubItem(1));
-            mgr.mResultEquipmentItem = null;
-            Assert.True(mgr.SendOverflow_Item());
-            m_Run.Answered(21533, 22547, () => mgr.mResultEquipmentItem != null);
+            HostRun run = Play(25, "frames:720");
+            Assert.Equal(1, run.Answered(21533, 22547));
+            Assert.Contains("\" +30 (1)\"", run.Screen);
+            Assert.Contains("text at 430,270 size 100x100 \"5\"", run.Screen);
         }
 
-        // Job 26: the two clubs combined (the answer's balances are the player's); then the lobby's skill
-        // button opens the item skill board and a club is spent on the other's skills (the answer names
-        // the material it took: the club in slot 0).
+        // Job 26: the lobby's skill button opens the item skill board: the worn club is refused as
+        // material, club 1003 levels up club 1002's skills and is gone; then the locker's panel opens
+        // the workshop on combine, and two clubs make one of the next rank.
         [Fact]
-        public void WorkshopCombinesAndTheSkillBoardLevelsUp()
+        public void ItemSkillAndCombineFromTheLobby()
         {
-            UI_ItemMaker maker = Workshop(EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMBINE);
-            EnchantManager mgr = Singleton<EnchantManager>.Instance;
-            maker.OnSelectInvenItem(Singleton<InvenManager>.Instance.GetClubItem(0));
-            maker.OnSelectInvenItem(Singleton<InvenManager>.Instance.GetClubItem(1));
-            Assert.Equal(2, mgr.CombineMaterials.Count);
-            MyInfo().star = 50;
-            mgr.SendCombine();
-            m_Run.Answered(21559, 22573, () => MyInfo().star == 0);
-
-            OwnClubs();
-            TopMenu().OnSkill();
-            LobbyRun.Frames(5);
-            Assert.NotNull(UI_EnchantLeftBoarder.GetBorder<UI_ItemSkillBoard>());
-            mgr.MainItem = Singleton<InvenManager>.Instance.GetClubItem(1);
-            mgr.MaterialItems.Clear();
-            mgr.MaterialItems.Add(Singleton<InvenManager>.Instance.GetClubItem(0));
-            UI_EnchantLeftBoarder.m_CurrentGui.Refresh();   // as the board's inventory click does
-            LobbyRun.Frames(5);
-            mgr.SendItemSkill();
-            m_Run.Answered(21420, 22435, () => Singleton<InvenManager>.Instance.GetClubItem(0) == null);
+            HostRun run = Play(26, "frames:379,720");
+            Assert.Contains("ios_img_popup_01", ScreenAt(run, 379));
+            Assert.Equal(1, run.Answered(21420, 22435));
+            Assert.Equal(1, run.Answered(21559, 22573));
+            Assert.Equal(4, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.Equal(0, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_1003"));
+            Assert.Contains("ios_img_grade_02", run.Screen);
         }
 
         // Job 27: the lobby's shop button opens the golf shop; a use item's goods bought (the answer's
