@@ -66,7 +66,7 @@ namespace UnityEngine
             if (p == m_Parent) return;
             for (Transform t = p; t != null; t = t.m_Parent)
             {
-                if (t == this) { Debug.LogError("Cannot make a transform a child of itself."); return; }
+                if (t == this) return; // as in Unity, a parent inside this transform is refused without a message
             }
             Vector3 wp = position;
             Quaternion wr = rotation;
