@@ -151,10 +151,10 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_RECONNECT, Answers.Reconnect(settings));
                     return;
                 case Answers.GAME_REQ_CHAR_INFO:
-                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings));
-                    // the profile notices follow the character: nothing owned yet
+                    // the profile notices come before the character, whose answer takes the client to the lobby: nothing owned yet
                     foreach (int not in Answers.ProfileNotices)
                         Reply(s, id, not, new byte[1]);
+                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings));
                     return;
                 case Answers.GAME_REQ_ROOM_CREATE:
                     Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
