@@ -27,6 +27,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using MODE = GameModeInfo.eGAME_MODE_INFO;
 
 public static class Program
 {
@@ -64,6 +65,7 @@ public static class Program
         Console.WriteLine("[host] data " + data + ", prefs " + (prefs ?? "(memory)") + ", server " + (server ?? "(none)"));
 
         PlayerLoop.SceneBuilder = BuildScene;
+        PlayerLoop.PrefabScript = BuildPrefabScript;
         Input.HostVerb = ScriptVerb;
         PlayerLoop.Init(new[] { data }, prefs, input);
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
@@ -140,6 +142,93 @@ public static class Program
         {
             BuildCourse();
         }
+    }
+
+    // What only a prefab asset knows, as the asset holds it (the tests use it too): a list's row prefabs
+    // (InfinityScrollView.m_Prefabs), each with the row script that the program hands the list's data to, casts the
+    // row to or looks it up as. A list whose rows have no script of their own keeps the placeholder's blank cell.
+    static readonly Type[][] s_ListRows =
+    {
+        new[] { typeof(ArchiveScrollViewController), typeof(ArchiveCell) },
+        new[] { typeof(CareerArchiveScrollController), typeof(CareerArchiveCell) },
+        new[] { typeof(ChampionShipRewardScrollViewController), typeof(ChampionShipRewardCell) },
+        new[] { typeof(ChatScrollView), typeof(ChatCellView) },
+        new[] { typeof(DailyScrollViewController), typeof(DailyCell) },
+        new[] { typeof(FriendListScrollView), typeof(FriendListCellView) },
+        new[] { typeof(LongPuttingDataScrollView), typeof(LongPuttingScoreBoardElement) },
+        new[] { typeof(MailListScrollViewController), typeof(MailListCellview) },
+        new[] { typeof(MemberShipScrollView), typeof(MemberShipCellView) },
+        new[] { typeof(PackageComponentScrollView), typeof(PackageComponentCell) },
+        new[] { typeof(PackageScrollViewController), typeof(PackageItemCell) },
+        new[] { typeof(PackageShopAccountPopupScrollView), typeof(PackageShopAccountPopupCell) },
+        new[] { typeof(PackageShopGroupPopupScrollView), typeof(PackageShopGroupPopupCell) },
+        new[] { typeof(PackageShopItemPopupScrollView), typeof(PackageShopItemPopupCell) },
+        new[] { typeof(PackageShopLimitPopupScrollView), typeof(PackageShopLimitPopupCell), typeof(InfinityCell) },
+        new[] { typeof(PackageShopMemberShipPopupScrollView), typeof(PackageShopMemberShipPopupCell) },
+        new[] { typeof(PackageShopScrollView), typeof(PackageShopCell) },
+        new[] { typeof(PackageShopStarPopupScrollView), typeof(PackageShopStarPopupCell) },
+        new[] { typeof(SkinsMatchScrollView), typeof(SkinsMatchCellView) },
+        new[] { typeof(TeamEventRankScrollView), typeof(TeamEventRankCell) },
+        new[] { typeof(UIHelpScrollViewController), typeof(HelpCellView) },
+        new[] { typeof(UI_CustomConpetitionScrollView), typeof(UI_CustomConpetitionBaseCell), typeof(UI_CustomConpetitionBaseCell) },
+        new[] { typeof(UI_CustomUserCreateConpetitionCourseScrollView), typeof(UI_CustomUserCreateConpetitionCourseCEll) },
+        new[] { typeof(UI_EmoticonScrollView), typeof(UI_EmoticonIconCell) },
+        new[] { typeof(UI_FriendlyMatchCreateGameCourseScrollView), typeof(UI_FriendlyMathCreateGameCourseCell) },
+        new[] { typeof(UI_HallofFame_FameScrollView), typeof(UI_HallofFame_FameInfoCell) },
+    };
+
+    // The mode board's buttons, one prefab per mode class with the mode it is set to (its own SetData sets the same);
+    // the first, which a mode without a class of its own gets, is the plain button.
+    static readonly KeyValuePair<Type, MODE>[] s_ModeButtons =
+    {
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_PVP), MODE.eGAME_MODE_PVPMATCH),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_Friendly), MODE.eGAME_MODE_FRIENDLYMATCH),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_Tour), MODE.eGAME_MODE_TOUR),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_WorldChamp), MODE.eGAME_MODE_WORLDRANKING),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_Practice), MODE.eGAME_MODE_FREEROUND),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_Event), MODE.eGAME_MODE_EVENTMATCH),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_Gamble), MODE.eGAME_MODE_GAMBLEMATCH),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_PVPTournament), MODE.eGAME_MODE_PVPTOURNAMENT),
+        new KeyValuePair<Type, MODE>(typeof(UI_GameMode_GrandChampionShip), MODE.eGAME_MODE_GRANDCHAMPION),
+    };
+
+    public static void BuildPrefabScript(Component script)
+    {
+        InfinityScrollViewController list = script as InfinityScrollViewController;
+        if (list == null) return;
+        List<InfinityCell> rows = new List<InfinityCell>();
+        if (list is UI_GameModeTopScroll || list is UI_GameModeBottomScroll)
+        {
+            rows.Add(ModeButton(typeof(UI_GameModeButtonCellBase), MODE.eGAME_MODE_CAREER));
+            foreach (KeyValuePair<Type, MODE> button in s_ModeButtons)
+                rows.Add(ModeButton(button.Key, button.Value));
+        }
+        foreach (Type[] entry in s_ListRows)
+        {
+            if (!entry[0].IsInstanceOfType(list)) continue;
+            for (int i = 1; i < entry.Length; i++) rows.Add(Row(entry[i], entry[0].Name + "Row" + i));
+        }
+        if (rows.Count == 0) return;
+        InfinityScrollView view = list.GetComponent<InfinityScrollView>();
+        view.m_Prefabs = rows.ToArray();
+        view.m_Prefab = rows[0];
+    }
+
+    // A mode board's button: its mode, and its button's click entering the mode.
+    static InfinityCell ModeButton(Type script, MODE mode)
+    {
+        UI_GameModeButtonCellBase row = (UI_GameModeButtonCellBase)Row(script, script.Name);
+        row.m_eGameMode = mode;
+        UnityEngine.UI.Button button = row.GetComponent<UnityEngine.UI.Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(row.OnModeEnter);
+        return row;
+    }
+
+    // A row prefab: a placeholder asset, made once, with its script.
+    static InfinityCell Row(Type script, string name)
+    {
+        return (InfinityCell)Resources.Load<GameObject>(name).GetComponent(script);
     }
 
     // A course scene (C000 ...): its camera, lights and sound box, and the round's objects that the code finds by

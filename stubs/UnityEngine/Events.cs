@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Events: UnityAction delegates and UnityEvents whose Invoke calls the listeners
-// added at run time, in the order they were added.
+// added at run time, in the order they were added (a prefab asset's listeners stand for its persistent calls).
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +16,17 @@ namespace UnityEngine.Events
         internal Delegate[] Calls() { return m_Calls.ToArray(); }
 
         public void RemoveAllListeners() { m_Calls.Clear(); }
+
+        // The calls of a prefab asset's event, each on the copy of its target where the target was copied.
+        internal void CopyCalls(UnityEventBase from, Dictionary<Object, Object> copies)
+        {
+            foreach (Delegate d in from.m_Calls)
+            {
+                Object copy;
+                if (d.Target is Object && copies.TryGetValue((Object)d.Target, out copy)) m_Calls.Add(Delegate.CreateDelegate(d.GetType(), copy, d.Method));
+                else m_Calls.Add(d);
+            }
+        }
     }
 
     public class UnityEvent : UnityEventBase

@@ -23,6 +23,10 @@ namespace UnityEngine
         // are gone: the host creates the new scene's objects here. The first scene is loaded the same way.
         public static Action<string> SceneBuilder;
 
+        // Called when a placeholder has given a new script of the program the references it makes (see
+        // Runtime.FillReferences): the host sets what only the prefab asset knows (a list's row prefabs and their scripts).
+        public static Action<Component> PrefabScript;
+
         // dataFolders: folders that Resources.Load reads TextAssets from ("GAMEDATA/X" finds GAMEDATA/X.xml, .txt,
         // .bytes ...). prefsFile: where PlayerPrefs are kept (null: in memory only). inputScript: the input to replay
         // (see Input.cs; null: no input).

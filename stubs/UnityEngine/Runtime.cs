@@ -72,6 +72,7 @@ namespace UnityEngine
         {
             if (c.GetType().Assembly == typeof(Object).Assembly) return;
             FillFields(c, c);
+            if (PlayerLoop.PrefabScript != null) PlayerLoop.PrefabScript(c);
         }
 
         static void FillFields(object target, Component owner)
@@ -608,10 +609,12 @@ namespace UnityEngine
         }
 
         // Copies what Unity would serialize: every field of the stand-in's own components, and the public or
-        // [SerializeField] fields of the program's; events and delegates stay fresh.
+        // [SerializeField] fields of the program's; events and delegates stay fresh, but for a prefab asset's event
+        // listeners, which are its persistent calls (set by the host), on the copied targets.
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
         {
             Assembly stubs = typeof(Object).Assembly;
+            bool asset = ((Component)src).gameObject.m_IsAsset;
             for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
                 bool own = t.Assembly == stubs;
@@ -619,6 +622,8 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (!own && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && asset && f.GetValue(src) != null && f.GetValue(dst) != null)
+                        ((Events.UnityEventBase)f.GetValue(dst)).CopyCalls((Events.UnityEventBase)f.GetValue(src), map);
                     if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     object value;
                     if (CopyValue(f.GetValue(src), map, 0, out value)) f.SetValue(dst, value);

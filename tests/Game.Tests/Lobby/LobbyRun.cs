@@ -62,6 +62,7 @@ namespace Game.Tests.Lobby
             Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
 
             PlayerLoop.SceneBuilder = Program.BuildScene;
+            PlayerLoop.PrefabScript = Program.BuildPrefabScript;
             Resume();
             PlayerLoop.Init(new[] { Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources") }, null, null);
             // A device that never signed in and a network client with nothing queued, whatever ran before,
@@ -153,6 +154,7 @@ namespace Game.Tests.Lobby
             PlayerLoop.Shutdown();
             Resume();
             PlayerLoop.SceneBuilder = null;
+            PlayerLoop.PrefabScript = null;
             Environment.SetEnvironmentVariable("GAME_SERVER", null);
             if (m_Server != null && !m_Server.HasExited)
                 m_Server.Kill();
