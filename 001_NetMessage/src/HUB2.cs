@@ -762,6 +762,8 @@ public class HUB2 : MonoBehaviour
             Singleton<LoginProcManager>.Instance.AddMessage("LOGIN_COMPETE");
 
             Singleton<LoginData>.Instance.SetID(obj.GetField("uid").str, obj.GetField("did").str, obj.GetField("sessionkey").str);
+            // the hub's own sign-in is a member's, whoever was signed in before
+            Singleton<LoginData>.Instance.guestlogin = 0;
             Singleton<CNetwork>.Instance.ReconnectServer(CNetwork.SERVER_TYPE_AUTH);
             TuneScript.SetUserID(Singleton<LoginData>.Instance.did.ToString());
             SingularScript.SetUserID(Singleton<LoginData>.Instance.uid.ToString());

@@ -194,6 +194,12 @@ public class SceneMainMenu : SceneBase
         {
             CEngine.Instance.Logout(true);
         }
+        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal)
+            && Singleton<LoginData>.Instance.IsGuestLogin())
+        {
+            // A guest's hub buttons, or the OK of a hub join box: the hub's member sign-in, which the next login signs in with.
+            HUB2.GuestAcquire();
+        }
         else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
         {
             // A guest's logout button in the options: log out, asking first.

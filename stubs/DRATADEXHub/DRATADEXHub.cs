@@ -1,9 +1,12 @@
 // Stand-in for the hub sign-in SDK (DRATADEXHub2Plugin.DRATADEXHub and its `plugin`): a plain service on this
-// device that signs in as a guest. It keeps one device id and at most one guest account in PlayerPrefs and answers
-// each call on a later frame through the GameObject and method name it was given, with the JSON the real service
-// sends. A guest made with guest/create is the game's to keep (it signs in again with guest/auth); the device counts
-// as registered only once the hub's own sign-in (Auth) has signed an account in on it. Nothing else is offered:
-// Facebook, hub member sign-in and posting answer that they are not available.
+// device that signs in as a guest, or as a hub member when the game asks for the member sign-in. It keeps one device
+// id, at most one guest account and at most one member account in PlayerPrefs and answers each call on a later frame
+// through the GameObject and method name it was given, with the JSON the real service sends. A guest made with
+// guest/create is the game's to keep (it signs in again with guest/auth); the member sign-in of a guest
+// (GuestAcquireUid) makes the device's member account and signs it in, and the guest can be bound to it (GuestBind).
+// The device counts as registered only once the hub's own sign-in (Auth, or the member sign-in) has signed an account
+// in on it; Auth then signs that account in. Nothing else is offered: Facebook and posting answer that they are not
+// available.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -17,6 +20,7 @@ namespace DRATADEXHub2Plugin
         public const string KEY_DID = "DRATADEXHub.did";
         public const string KEY_GUEST_UID = "DRATADEXHub.guest_uid";
         public const string KEY_REGISTERED_UID = "DRATADEXHub.uid";
+        public const string KEY_MEMBER_UID = "DRATADEXHub.member_uid";
 
         // Guest accounts are numbered from here up; hub members lie below.
         public const long GUEST_UID_MIN = 90000000000;
@@ -106,20 +110,42 @@ namespace DRATADEXHub2Plugin
             return (int)ErrorCode.HUB_SUCCESS;
         }
 
-        // Turning a guest into a hub member needs the member sign-in, which is not available.
+        // The hub's member sign-in for a guest: the device's member account (made first if there is none) signs in
+        // on the device, which registers it, and its uid is the account the guest may be bound to.
         public int GuestAcquireUid(GameObject obj, string callback)
         {
             if (obj == null)
                 return (int)ErrorCode.HUB_PARAMETER_ERROR;
-            Answer(obj, callback, Error(ErrorCode.HUB_NOT_AUTHORIZED, "hub member sign-in is not available"));
+            long uid = MemberUID();
+            if (uid == 0)
+            {
+                uid = GUEST_UID_MIN - 1 - m_Random.NextInt64(0, 1000000000);
+                PlayerPrefs.SetString(KEY_MEMBER_UID, uid.ToString());
+            }
+            PlayerPrefs.SetString(KEY_REGISTERED_UID, uid.ToString());
+            PlayerPrefs.Save();
+            StartSession(uid);
+
+            JsonObject ans = Success();
+            ans["uid"] = uid.ToString();
+            Answer(obj, callback, ans);
             return (int)ErrorCode.HUB_SUCCESS;
         }
 
+        // Binds the device's guest to the device's member account, which the device is then registered with.
         public int GuestBind(string guestUID, string acqUID, GameObject obj, string callback)
         {
             if (obj == null)
                 return (int)ErrorCode.HUB_PARAMETER_ERROR;
-            Answer(obj, callback, Error(ErrorCode.HUB_NOT_AUTHORIZED, "hub member sign-in is not available"));
+            long guest, member;
+            if (!long.TryParse(guestUID, out guest) || guest != GuestUID() || !long.TryParse(acqUID, out member) || member == 0 || member != MemberUID())
+            {
+                Answer(obj, callback, Error(ErrorCode.HUB_PARAMETER_ERROR, "unknown account"));
+                return (int)ErrorCode.HUB_SUCCESS;
+            }
+            PlayerPrefs.SetString(KEY_REGISTERED_UID, member.ToString());
+            PlayerPrefs.Save();
+            Answer(obj, callback, Success());
             return (int)ErrorCode.HUB_SUCCESS;
         }
 
@@ -200,7 +226,7 @@ namespace DRATADEXHub2Plugin
                             foreach (JsonNode node in uids)
                             {
                                 long uid;
-                                if (node != null && long.TryParse(node.ToString(), out uid) && uid != 0 && uid == GuestUID())
+                                if (node != null && long.TryParse(node.ToString(), out uid) && Known(uid))
                                     users.Add(new JsonObject { ["uid"] = uid.ToString() });
                             }
                         }
@@ -216,7 +242,7 @@ namespace DRATADEXHub2Plugin
             if (type.StartsWith("user/"))
             {
                 long uid;
-                if (!long.TryParse(type.Substring("user/".Length), out uid) || uid == 0 || uid != GuestUID())
+                if (!long.TryParse(type.Substring("user/".Length), out uid) || !Known(uid))
                     return Error(ErrorCode.HUB_PARAMETER_ERROR, "unknown user");
                 JsonObject ans = Success();
                 ans["uid"] = uid.ToString();
@@ -235,6 +261,18 @@ namespace DRATADEXHub2Plugin
         {
             long uid;
             return long.TryParse(PlayerPrefs.GetString(KEY_GUEST_UID, string.Empty), out uid) ? uid : 0;
+        }
+
+        long MemberUID()
+        {
+            long uid;
+            return long.TryParse(PlayerPrefs.GetString(KEY_MEMBER_UID, string.Empty), out uid) ? uid : 0;
+        }
+
+        // The accounts of this device.
+        bool Known(long uid)
+        {
+            return uid != 0 && (uid == GuestUID() || uid == MemberUID());
         }
 
         long RegisteredUID()
