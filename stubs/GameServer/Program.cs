@@ -91,6 +91,7 @@ namespace GameServer
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
+                client.NoDelay = true;  // an answer and the notices after it go out at once
                 Session session = new Session(this, client);
                 new Thread(session.Loop) { IsBackground = true }.Start();
             }
