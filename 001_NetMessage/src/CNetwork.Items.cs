@@ -387,14 +387,13 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
 
-        // The server's prices and sale marks of the products the shop knows.
-        for (int i = 0; i < ans.count && i < ans.inAppInfo.Length; i++)
-        {
-            InAppData data = Singleton<InAppManager>.Instance.GetInAppData(ans.inAppInfo[i].shopId);
-            if (data != null)
-                data.Parse(ans.inAppInfo[i]);
-        }
-        Singleton<InAppManager>.Instance.RefreshUI();
+        // The server's rows are merged into the table's products (CopyItemList shares them the first time): the
+        // lists of the in-app page and the gift page are made from them.
+        InAppManager inApp = Singleton<InAppManager>.Instance;
+        if (inApp.InAppDatas == null)
+            inApp.CopyItemList();
+        inApp.Parse(ans.inAppInfo, ans.count);
+        inApp.RefreshUI();
     }
 
     private void OnGameAnsInAppBuyStar(object o, CPacketWrapper packet)

@@ -643,21 +643,22 @@ public class InAppScript : DRATADEXInAppPlugin
         string[] SKUarray;
         List<string> tempSKUlist = new List<string>();
 
-        Singleton<InAppManager>.Instance.SelectTarget = targetnum;
         Dictionary<int, InAppData>.Enumerator it = Singleton<InAppManager>.Instance.InAppProducts.GetEnumerator();
         int i = 0;
 
         while (it.MoveNext())
         {
-            // Rows whose product id is empty or "NULL" in any case, and rows of another store
-            // (PUB) than the target's, never reach the store.
+            // Rows whose product id is empty or "NULL" in any case, and rows that are not
+            // BUY_CASH, PLAY_PASS or GROWTH_UP, never reach the store.
             if (it.Current.Value._strProductId.ToUpper().Equals("NULL") ||
                 it.Current.Value._strProductId.Equals(string.Empty))
             {
                 continue;
             }
 
-            if (it.Current.Value._eServiceType != Singleton<InAppManager>.Instance.ServiceType)
+            if (it.Current.Value._eServiceType != NetMessage.eBILLING_SERVICE_TYPE.BUY_CASH &&
+                it.Current.Value._eServiceType != NetMessage.eBILLING_SERVICE_TYPE.PLAY_PASS &&
+                it.Current.Value._eServiceType != NetMessage.eBILLING_SERVICE_TYPE.GROWTH_UP)
             {
                 continue;
             }
@@ -729,6 +730,7 @@ public class InAppScript : DRATADEXInAppPlugin
         // A return of 0 means failure and 1 success. Other markets only become ready later, when
         // GET_ITEM_LIST runs.
         int iRet = ((DRATADEXInAppPluginInterface)this).iapInitialize(targetnum, SKUarray, appid, false);
+        Singleton<InAppManager>.Instance.SelectTarget = targetnum;
 
         if (iRet == 0)
         {

@@ -11,6 +11,15 @@ public class UI_InAppPageBtnSet : GuiScrollY_EX1
     public UI_InAppPageBtnSet(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float sizex, float sizey, float pageSize)
         : base(parent, alignOpt, marginx, marginy, sizex, sizey, pageSize)
     {
+        // The products come with the answer (as the gift page's list asks, UI_InAppGiftPageBtnSet), which refreshes
+        // the page.
+        Singleton<CNetwork>.Instance.GAME_REQ_INAPP_DB_INFO(null);
+    }
+
+    public override void Refresh()
+    {
+        base.Refresh();
+        CreateInAppGoods();
     }
 
     public void CreateInAppGoods()

@@ -214,6 +214,8 @@ public class DRATADEXInAppPlugin : DRATADEXInAppPluginInterface {
 			int i = 0;
 			int countN = 0;
 			foreach(string stingE in strTokens) {
+				// tokens past the last whole item (the one empty token of an empty list) start none
+				if (i >= DRATADEXInAppPlugin.itemList.Length) break;
 				switch(countN%listNum) {
 				case 0:
 					DRATADEXInAppPlugin.itemList[i] = new ItemList();

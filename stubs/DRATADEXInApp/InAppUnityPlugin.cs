@@ -39,7 +39,8 @@ namespace com.galrarex.module.inapp.unityplugin
             ms_Catalogue.Clear();
         }
 
-        // Answers 1 (started); the products of the catalogue that were asked for follow as GET_ITEM_LIST.
+        // Answers 1 (started); the products of the catalogue that were asked for (none, when the catalogue has none of
+        // them) follow as GET_ITEM_LIST.
         public int iapInitialize(int billingTarget, string[] pids, string appid, bool autoVerify)
         {
             m_nBillingTarget = billingTarget;
@@ -52,8 +53,7 @@ namespace com.galrarex.module.inapp.unityplugin
                 string price = (p.m_lAmountMicros / 1000000.0).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
                 tokens.AddRange(new string[] { p.m_strPid, p.m_strCurrency + " " + price, p.m_strTitle, p.m_strTitle, p.m_strCurrency, p.m_lAmountMicros.ToString() });
             }
-            if (tokens.Count > 0)
-                Answer("GET_ITEM_LIST", string.Empty, 0, string.Empty, string.Empty, string.Join("\t", tokens));
+            Answer("GET_ITEM_LIST", string.Empty, 0, string.Empty, string.Empty, string.Join("\t", tokens));
             return 1;
         }
 

@@ -287,6 +287,8 @@ namespace NetMessage
 		eBILLING_SERVICE_TYPE_SAMSUNG = BILLING_SAMSUNG_APPS,
 		eBILLING_SERVICE_TYPE_TSTORE = BILLING_T_STORE,
 		eCASH_BILLING = 37,
+		// the kinds of product InAppScript.InitStore offers the store; no row of the in-app table is one
+		BUY_CASH, PLAY_PASS, GROWTH_UP,
 	}
 
 	public enum eBIND_CHOICE

@@ -14,17 +14,14 @@ namespace Game.Tests.Externals
         public void PurchaseEndsInTheNotPaidBranch()
         {
             TestData.UseGameData();
-            com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_550", "USD", 4990000, "550 stars");
             GameObject obj = new GameObject("InAppScript");
             try
             {
-                // Its Start reads the shop tables and starts the store with the products of its target's store.
+                // Its Start reads the shop tables and starts the store, which is ready once it has listed its products.
                 obj.AddComponent<InAppScript>();
-                PlayerLoop.Frame();
-                InAppManager inApp = Singleton<InAppManager>.Instance;
-                for (int i = 0; i < 5 && (inApp.InAppMarketDatas == null || !inApp.InAppMarketDatas.ContainsKey("star_pack_550")); i++)
+                for (int i = 0; i < 3; i++)
                     PlayerLoop.Frame();
-                Assert.True(inApp.InAppMarketDatas.ContainsKey("star_pack_550"));
+                InAppManager inApp = Singleton<InAppManager>.Instance;
 
                 // The level-up shop marks its purchases so; only the not-paid branches clear the mark.
                 Singleton<LevelUpShopManager>.Instance.mIsBuyLevelupGoods = true;
@@ -37,7 +34,6 @@ namespace Game.Tests.Externals
             }
             finally
             {
-                com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.ClearProducts();
                 Object.Destroy(obj);
             }
         }

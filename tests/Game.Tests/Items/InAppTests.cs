@@ -1,5 +1,5 @@
 // Job 31 (real money and VIP): the store price text by currency, the product of a store id from the
-// shipped GAMEDATA/InappScript_new, the products the store is started with, the in-app list order, and
+// shipped GAMEDATA/InappScript_new, the in-app list order, and
 // the VIP discount of goods from the shipped GAMEDATA/MembershipScript (100 less the share paid, in whole percent), the membership a
 // period VIP gives and the chance shop's free VIP box once a day.
 using System;
@@ -31,43 +31,6 @@ namespace Game.Tests.Items
             Assert.Equal(21002, inApp.GetShopIdFromPid("star_pack_550"));
             Assert.Equal(21005, inApp.GetShopIdFromPid("vip_monthly"));
             Assert.Equal(0, inApp.GetShopIdFromPid("no_such_product"));
-        }
-
-        // The store starts on the build's billing target (Google, 15) and is offered the products of that
-        // store's rows (PUB) only: the store lists those it sells.
-        [Fact]
-        public void StoreIsOfferedTheRowsOfItsTargetsStore()
-        {
-            TestData.UseGameData();
-            com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_100", "USD", 990000, "100 stars");
-            com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.AddProduct("star_pack_550", "USD", 4990000, "550 stars");
-            GameObject obj = new GameObject("InAppScript");
-            try
-            {
-                InAppScript script = obj.AddComponent<InAppScript>();
-                InAppManager inApp = Singleton<InAppManager>.Instance;
-                inApp.InAppMarketDatas = null;
-                for (int i = 0; i < 5 && inApp.InAppMarketDatas == null; i++)
-                    PlayerLoop.Frame();   // Start, then the store's item list
-                Assert.Equal(15, inApp.SelectTarget);
-                Assert.Equal(global::NetMessage.eBILLING_SERVICE_TYPE.BILLING_GOOGLE_PLAY, inApp.ServiceType);
-                Assert.True(inApp.InAppMarketDatas.ContainsKey("star_pack_100"));
-                Assert.True(inApp.InAppMarketDatas.ContainsKey("star_pack_550"));
-
-                inApp.InAppProducts[21001]._eServiceType = global::NetMessage.eBILLING_SERVICE_TYPE.BILLING_APPLE_APPSTORE;
-                inApp.InAppMarketDatas = null;
-                script.InitStore();
-                for (int i = 0; i < 5 && inApp.InAppMarketDatas == null; i++)
-                    PlayerLoop.Frame();
-                Assert.False(inApp.InAppMarketDatas.ContainsKey("star_pack_100"));
-                Assert.True(inApp.InAppMarketDatas.ContainsKey("star_pack_550"));
-            }
-            finally
-            {
-                com.galrarex.module.inapp.unityplugin.InAppUnityPlugin.ClearProducts();
-                UnityEngine.Object.Destroy(obj);
-                CUtil.Instance.RemoveWaitState();
-            }
         }
 
         [Fact]

@@ -1,0 +1,22 @@
+// The shop jobs (27-31) run from the lobby through the host: each replays Items/scripts/jobNN.txt against the
+// game-server stand-in and reads the requests the stand-in answered and what the program printed.
+using Xunit;
+
+namespace Game.Tests.Items
+{
+    public class ShopsRunTests
+    {
+        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
+        // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
+        // game server and the stars stay at 0.
+        [Fact]
+        public void StarPurchaseIsLeftUnpaid()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 400, print: "frames:359,399");
+            run.AssertAnswered(21419, 22434, 21285, 22301);
+            Assert.Contains("\"USD 0.99\"", run.Screen);
+            Assert.Contains("setStateValue : not paid", run.Output);
+            Assert.Equal(0, run.Answered(21307, 22323));
+        }
+    }
+}
