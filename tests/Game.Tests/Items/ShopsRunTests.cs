@@ -6,6 +6,18 @@ namespace Game.Tests.Items
 {
     public class ShopsRunTests
     {
+        // Job 30: my info's profile asks for the player's trophies and its move button opens the trophy room, which
+        // shows the trophies of the trophy table.
+        [Fact]
+        public void MyInfoOpensTheTrophyRoom()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job30.txt", 400);
+            run.AssertAnswered(21335, 22351);
+            Assert.Contains("ios_img_popup_trophybg", run.Screen);
+            Assert.Contains("trophy_01_b", run.Screen);
+            Assert.Contains("trophy_02_b", run.Screen);
+        }
+
         // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
         // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
         // game server and the stars stay at 0.
