@@ -41,15 +41,16 @@ public class ChanceMgr2 : Singleton<ChanceMgr2>
     }
 
     /// <summary>
-    /// Opens the lucky box shop (uGUI, ChanceShopBase): the draws' results and effects show on the
-    /// old GUI's canvas over it.
+    /// Opens the lucky box shop, the chance screen (UI_Chance: its board lists the boxes, ChanceShopBase)
+    /// on the canvas; the draws' results and effects show over it.
     /// </summary>
-    public ChanceShopBase Open()
+    public UI_Chance Open()
     {
+        GuiManager.Instance.Canvas.DestroyAll();
         CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.CHANCE_MGR;
         CurDepth = ConstEHeader.LongPuttingMenuDepth.Root;
-        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
-        return UIManager.Instance.Push<ChanceShopBase>("ChanceShop/ChanceShop", false, false);
+        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
+        return new UI_Chance(GuiManager.Instance.Canvas);
     }
 
     /// <summary>

@@ -2,16 +2,24 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The lucky box shop (uGUI). While it is open ChanceShopDataManager keeps it as
-/// m_CurrentChanceShopBase and refreshes it after a draw (OnRefleshData), on the way back from a
-/// result (OnReflesh) and while the fever gauge moves (InitFever). It lists the boxes the player
-/// may open now (the drop types that meet their conditions, in the data's order); a box opens with
-/// its first or second cost (OnClickDraw), through ChanceShopDataManager.DoChance.
+/// The lucky box shop's list of boxes (old GUI), the chance board's scroll set (UI_ChanceBtnScrollSet on
+/// UI_Chance's board). While it is shown ChanceShopDataManager keeps it as m_CurrentChanceShopBase and
+/// refreshes it after a draw (OnRefleshData), on the way back from a result (OnReflesh) and while the fever
+/// gauge moves (InitFever). It lists the boxes the player may open now (the drop types that meet their
+/// conditions, in the data's order), one button each; a box opens with its first or second cost
+/// (OnClickDraw), through ChanceShopDataManager.DoChance.
 /// </summary>
-public class ChanceShopBase : UIBase
+public class ChanceShopBase : GuiScrollY_EX1
 {
     protected List<ChanceDropType> m_DropTypes = new List<ChanceDropType>();
     protected float m_fFeverRate;
+
+    public ChanceShopBase(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float sizex, float sizey, float pageSize)
+        : base(parent, alignOpt, marginx, marginy, sizex, sizey, pageSize)
+    {
+        Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase = this;
+        OnReflesh();
+    }
 
     public List<ChanceDropType> DropTypes
     {
@@ -24,34 +32,22 @@ public class ChanceShopBase : UIBase
         get { return m_fFeverRate; }
     }
 
-    protected override void OnEnable()
-    {
-        base.OnEnable();
-        Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase = this;
-    }
-
-    protected override void OnDisable()
+    public override void onDestroy()
     {
         if (Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase == this)
         {
             Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase = null;
         }
-        base.OnDisable();
+        base.onDestroy();
     }
 
-    public override void OnEnter()
+    /// <summary>
+    /// The boxes again, one button each. The list is the old GUI's: back from a result (where the data
+    /// manager hands the input to the uGUI) it takes the input again.
+    /// </summary>
+    public virtual void OnReflesh()
     {
-        base.OnEnter();
-        OnReflesh();
-        if (Singleton<VIPManager>.Instance.IsVipMember(false, false))
-        {
-            Singleton<CNetwork>.Instance.GAME_REQ_CHANCESHOP_WHEN_LAST_VIPBOX_US();
-        }
-    }
-
-    public override void OnReflesh()
-    {
-        base.OnReflesh();
+        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
         m_DropTypes.Clear();
         ChanceShopDataManager data = Singleton<ChanceShopDataManager>.Instance;
         if (data.m_ListChanceDropType != null)
@@ -66,6 +62,12 @@ public class ChanceShopBase : UIBase
                 }
             }
         }
+        DelChild();
+        for (int i = 0; i < m_DropTypes.Count; i++)
+        {
+            new UI_ChanceDropTypeBtn(this, i, m_DropTypes[i]);
+        }
+        SetPos(0f);
         InitFever();
     }
 

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The chance board's list of box buttons, scrolled vertically. A result's repeat button is kept
-/// as its sub button; IsEnd tells the board's down arrow when the list shows its last row.
+/// The chance board's list of box buttons (the lucky box shop's list, ChanceShopBase), scrolled
+/// vertically. A result's repeat button is kept as its sub button; IsEnd tells the board's down arrow when the list shows its last row.
 /// </summary>
-public class UI_ChanceBtnScrollSet : GuiScrollY_EX1
+public class UI_ChanceBtnScrollSet : ChanceShopBase
 {
     private GuiControl m_SubButton;
 

@@ -29,7 +29,7 @@ public class ChanceMgr : Singleton<ChanceMgr>
     protected XmlDocument               xml;
     private Dictionary<int, ChanceShop.ChanceItemType>  dicChanceItemType;  // DROPTYPE Data
     private MultiSortedDictionary<int, ChanceDropType>       multidicChanceDropType; // DROPSERIES DATA
-    private List<ChanceShop.RollingTip> listChanceRollTip;  // ROLLINGTIP Data
+    private List<ChanceShop.RollingTip> listChanceRollTip = new List<ChanceShop.RollingTip>();  // ROLLINGTIP Data (none: ParseRollingTip reads nothing)
     public int  curDepth = 0;       // 현재 하고 있는 뎁스;
     public GuiControl parentControl = new GuiControl();
     private int mCurItemType;
