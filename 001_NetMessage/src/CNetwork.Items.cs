@@ -394,6 +394,9 @@ public partial class CNetwork : Singleton<CNetwork>
             inApp.CopyItemList();
         inApp.Parse(ans.inAppInfo, ans.count);
         inApp.RefreshUI();
+        // A package shop that asked for it (PackageMananger.PackageShopReq) waits for this answer too.
+        if (inApp.InappPackageManager != null)
+            inApp.InappPackageManager.PackageShopAns(PackageSet.ePackageType.ACCOUNT);
     }
 
     private void OnGameAnsInAppBuyStar(object o, CPacketWrapper packet)

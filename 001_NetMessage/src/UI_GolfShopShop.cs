@@ -49,6 +49,14 @@ public class UI_GolfShopShop : GuiControl
             Open();
             return true;
         }
+        if (eventHeader == ConstEHeader.EHTYPE.UI_POPUP_PACKAGESHOP)
+        {
+            // A package target of a lobby banner (UIMoveArea): the package shop, which asks for the packages'
+            // limits and then opens the banner's package (PackageMananger.BannerPackageSet) over its list.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
+            UIManager.Instance.Push<PackageShop>("PackageShop/PackageShop", false, false);
+            return true;
+        }
         return false;
     }
 
