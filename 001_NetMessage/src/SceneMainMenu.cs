@@ -43,6 +43,14 @@ public class SceneMainMenu : SceneBase
         }
     }
 
+    // The lobby's money and heart counters follow the player's balances, as in a round and its result.
+    protected override void SceneUpdateTime(float deltatime)
+    {
+        base.SceneUpdateTime(deltatime);
+
+        Singleton<MoneyActionMgr>.Instance.Update(deltatime);
+    }
+
     protected override void OnExit(SceneBase newScene)
     {
         base.OnExit(newScene);
@@ -185,6 +193,12 @@ public class SceneMainMenu : SceneBase
         else if (EventHeader == EHTYPE.EH_LOGIN_EXIT_YES || EventHeader == EHTYPE.FORCE_DISCONNECT)
         {
             CEngine.Instance.Logout(true);
+        }
+        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal)
+            && Singleton<LoginData>.Instance.IsGuestLogin())
+        {
+            // A guest's hub buttons, or the OK of a hub join box: the hub's member sign-in, which the next login signs in with.
+            HUB2.GuestAcquire();
         }
         else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
         {
