@@ -6,6 +6,19 @@ namespace Game.Tests.Items
 {
     public class ShopsRunTests
     {
+        // Job 29: the lobby's chance event opens the chance screen, whose board lists the boxes with their prices;
+        // the premium box bought with stars goes to the stand-in (CHANCESHOP) and its answer's club shows as the
+        // result.
+        [Fact]
+        public void ChanceShopDrawsABox()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 420, "--cash 100", print: "frames:359,419");
+            Assert.Contains("\"SP 30\"", run.Output);
+            Assert.Contains("\"SP 270\"", run.Output);
+            run.AssertAnswered(21260, 22276);
+            Assert.Contains("item_1002", run.Screen);
+        }
+
         // Job 30: my info's profile asks for the player's trophies and its move button opens the trophy room, which
         // shows the trophies of the trophy table.
         [Fact]
