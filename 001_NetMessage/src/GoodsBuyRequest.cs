@@ -5,7 +5,7 @@ public static class GoodsBuyRequest
 {
     /// <summary>
     /// Sends the buy request of the goods, by the kind of item they sell: a package, a club, a
-    /// cover, a golf bag, a storage item or a use item, paid with the goods' price type. The
+    /// cover, a golf bag, a fashion set, a storage item or a use item, paid with the goods' price type. The
     /// answer's handler takes the money and adds the item. False when nothing was sent.
     /// </summary>
     public static bool Send(GoodsBase kGoods)
@@ -34,6 +34,9 @@ public static class GoodsBuyRequest
             case ITEM_TYPE.ITEM_TYPE_GOLFBAG:
                 net.GAME_REQ_GOLFBAG_BUY(kGoods.m_iGoodsID, moneyType);
                 return true;
+            case ITEM_TYPE.ITEM_TYPE_FASHION:
+                // a fashion set is bought as a package, whose answer gives its fashion
+                return net.GAME_REQ_PACKAGE_BUY(kGoods.m_iGoodsID);
             case ITEM_TYPE.ITEM_TYPE_ETC:
                 return net.GAME_REQ_ETC_BUY(kGoods.m_iGoodsID);
             case ITEM_TYPE.ITEM_TYPE_USE:

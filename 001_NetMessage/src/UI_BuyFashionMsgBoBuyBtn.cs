@@ -2,7 +2,8 @@ using gs;
 using UnityEngine;
 
 /// <summary>
-/// Adds no behaviour beyond the base button.
+/// Sends the fashion set's buy only when there is no error: a set is bought as a package, whose answer gives its
+/// fashion (CNetwork.OnGameAnsPackageBuy).
 /// </summary>
 public class UI_BuyFashionMsgBoBuyBtn : UI_BuyPriceBuyBtn
 {
@@ -13,5 +14,9 @@ public class UI_BuyFashionMsgBoBuyBtn : UI_BuyPriceBuyBtn
 	public override void ClickAction()
 	{
 		base.ClickAction();
+		if (this.mErrorType == eErrorType.eErrorType_NONE)
+		{
+			Singleton<CNetwork>.Instance.GAME_REQ_PACKAGE_BUY(this.mGoods.m_iGoodsID);
+		}
 	}
 }

@@ -155,7 +155,7 @@ public class UI_BuyPriceBuyBtn : Gui2ImgTextBtn
 		{
 			new UI_MessageBoxOK(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_590", false), ConstEHeader.EHTYPE.EH_BUY_PRICE_MSGBOX_BUY_BTN, false, false, 100f);
 		}
-		else if (this.mErrorType == eErrorType.eErrorType_NONE)
+		else if (this.mErrorType == eErrorType.eErrorType_Money)
 		{
 			// CASH2 opens the mileage help page instead of buying. If there is no mileage help
 			// data, nothing happens.
@@ -225,7 +225,7 @@ public class UI_BuyPriceBuyBtn : Gui2ImgTextBtn
 	{
 		this.mErrorType = eType;
 		this.mTextColor = this.m_sTextOriColor;
-		if (this.mErrorType == eErrorType.eErrorType_NONE)
+		if (this.mErrorType == eErrorType.eErrorType_Money)
 		{
 			this.mTextColor = Color.red;
 		}

@@ -200,6 +200,7 @@ public class UI_ShopTapBtnBase : GuiRightTapBtn
         mgr.mSelectSlot = null;
         mgr.SelectLockerItemBtn = null;
         mgr.Item = null;
+        mgr.Goods = null;
         UI_ShopRightBorderBase border = FindBorder();
         if (border != null)
         {

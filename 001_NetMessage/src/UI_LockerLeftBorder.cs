@@ -80,6 +80,8 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
 
     private UI_LockerLeftTip mLockerLeftTip = null;
 
+    private GoodsBase m_pGoods = null;  // the shop's goods the prediction was worked out for
+
 	public UI_LockerLeftBorder(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float sizex, float sizey)
 	: base(parent, alignOpt, marginx, marginy, sizex, sizey)
 	{
@@ -185,7 +187,8 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
             return;
         }
 
-        if (GolfShopActionMgr.Instance.ShopRightBorder != null)
+        // the locker's buttons (the shop's board has its own buy button, below)
+        if (GolfShopActionMgr.Instance.ShopRightBorder is UI_LockerRightBorder2)
         {
 			//23차 개편 : '리뉴얼'위치가 가방상세에서 판매상세로 이동함. 판매(U00-0061)버튼의 x좌표 11f -> 47f
 			//            강화/분해 버튼(분해)의 x좌표 47f - >18f, 디밸럽(백과사전)x좌표 47f - >18f.
@@ -235,6 +238,12 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
 			// DelChild in ResetUI removes them.
 			new UI_LockerSunglassBtn(this, "ios_btn_locker_hide_normal", "ios_btn_locker_hide_click", string.Empty, "font20", Color.white, TextureMgr.AlignOPT.LEFT_TOP, (11.0f), 110f);
 			new UI_LockerHeadBtn (this, "ios_btn_locker_hide_normal", "ios_btn_locker_hide_click", string.Empty, "font20", Color.white, TextureMgr.AlignOPT.RIGHT_TOP, (18.0f), 110f);
+			mBuyBtn = new UI_LockerBuyBtn(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_57"), "font30", Color.black, TextureMgr.AlignOPT.RIGHT_BOT, (18.0f), 1.0f, 180.0f, ConstEHeader.EHTYPE.EH_LOCKSHOP_BOTTOM_HELP_BTN);
+		}
+
+		// In the shop every tab's chosen goods are bought with the buy button.
+		if (mBuyBtn == null && GolfShopActionMgr.Instance.ShopRightBorder is UI_ShopRightBorder)
+		{
 			mBuyBtn = new UI_LockerBuyBtn(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_57"), "font30", Color.black, TextureMgr.AlignOPT.RIGHT_BOT, (18.0f), 1.0f, 180.0f, ConstEHeader.EHTYPE.EH_LOCKSHOP_BOTTOM_HELP_BTN);
 		}
 	}
@@ -388,6 +397,35 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
         }
 	}
 
+    /// <summary>
+    /// The shop's goods item against the worn one of its kind, as the club branch of Draw does for an owned club
+    /// (no goods, or no item worn: all zero); the item table keeps power, control, impact and stamina.
+    /// </summary>
+    void SetGoodsChangeAbility(ItemBase kItem)
+    {
+        InvenEquipmentItem kEquip = null;
+        if (kItem != null && kItem.m_eItemType == ITEM_TYPE.CLUB)
+            kEquip = Singleton<InvenManager>.Instance.GetEquipClub();
+        else if (kItem != null && kItem.m_eItemType == ITEM_TYPE.GOLFWARE)
+            kEquip = Singleton<InvenManager>.Instance.GetEquipGolfBag();
+        else if (kItem != null && kItem.m_eItemType == ITEM_TYPE.COVER)
+            kEquip = Singleton<InvenManager>.Instance.GetEquipCover();
+
+        int[] arrAbilityEquip = (kEquip != null) ? kEquip.GetAbility() : new int[(int)ABILITY_TYPE.MAX];
+        for (int i = 0; i < (int)ABILITY_TYPE.MAX; i++)
+        {
+            m_nChangeAbility[i] = 0;
+        }
+        if (kItem != null && (kItem.m_eItemType == ITEM_TYPE.CLUB || kItem.m_eItemType == ITEM_TYPE.GOLFWARE || kItem.m_eItemType == ITEM_TYPE.COVER))
+        {
+            m_nChangeAbility[(int)ABILITY_TYPE.POWER] = kItem.m_iABT_Value[0] - arrAbilityEquip[(int)ABILITY_TYPE.POWER];
+            m_nChangeAbility[(int)ABILITY_TYPE.CONTROL] = kItem.m_iABT_Value[1] - arrAbilityEquip[(int)ABILITY_TYPE.CONTROL];
+            m_nChangeAbility[(int)ABILITY_TYPE.IMPACT] = kItem.m_iABT_Value[2] - arrAbilityEquip[(int)ABILITY_TYPE.IMPACT];
+            m_nChangeAbility[(int)ABILITY_TYPE.STAMINA] = kItem.m_iABT_Value[3] - arrAbilityEquip[(int)ABILITY_TYPE.STAMINA];
+        }
+        StatCalculate();
+    }
+
     public void DrawLeftMenuItems()
     {
         // The shown limit is capped at 10. For example, 3 items checked with a count of 12 reads
@@ -462,9 +500,23 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
         // StatCalculate last left behind.
         if(GolfShopActionMgr.Instance.SelectLockerItemBtn == null)
         {
+            // In the shop the chosen goods show: the prediction of a club, bag or cover against the one worn,
+            // the description of another item.
+            GoodsBase kGoods = GolfShopActionMgr.Instance.Goods;
+            if (m_pGoods != kGoods)
+            {
+                m_pGoods = kGoods;
+                SetGoodsChangeAbility(kGoods != null ? kGoods.m_Item : null);
+            }
             if (GolfShopActionMgr.Instance.ShopRightBorder.m_nTapNum == 1)
             {
                 DrawGolfEquipmentInfo(fScale, fKorLeftPosX, fKorRightPosX, fTextInterval, fDrawY);
+            }
+            else if (kGoods != null && kGoods.m_Item != null)
+            {
+                TextureMgr.Instance.DrawFont(strFont, fKorLeftPosX, fDrawY + 14.0f * fScale,
+                                             Singleton<LocalizedMgr>.Instance.GetLocalText(kGoods.m_Item.m_strDesc),
+                                             col, TextureMgr.AlignOPT.LEFT_TOP);
             }
             return;
         }

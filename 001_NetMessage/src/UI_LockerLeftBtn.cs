@@ -257,7 +257,10 @@ public class UI_LockerHeadBtn : Gui2ImgTextBtn
     }
 }
 
-/// <summary>Buys the goods of the selected fashion set (the buy popup checks the money).</summary>
+/// <summary>
+/// Buys the goods of the locker's selected fashion set, or the goods chosen in the shop (the buy box of their kind,
+/// whose price button checks the money and sends the buy).
+/// </summary>
 public class UI_LockerBuyBtn : Gui2ImgTextBtn
 {
     public UI_LockerBuyBtn(GuiControl parent, string text, string fontName, Color color, TextureMgr.AlignOPT alignOpt, float marginx, float marginy,
@@ -280,18 +283,50 @@ public class UI_LockerBuyBtn : Gui2ImgTextBtn
 
     public override void ClickAction()
     {
-        GoodsBase goods = GolfShopActionMgr.Instance.Goods;
         UI_LockerFashionBtn2 fashion = GolfShopActionMgr.Instance.SelectLockerItemBtn as UI_LockerFashionBtn2;
         if (fashion != null && fashion.mGoods != null)
         {
-            goods = fashion.mGoods;
+            GolfShopActionMgr.Instance.BuyGoods = fashion.mGoods;
+            UIManager.Instance.CreateBuyItem<UIBuyItem>(fashion.mGoods, false);
+            return;
         }
-        if (goods == null)
+        OpenBuyBox(GolfShopActionMgr.Instance.Goods);
+    }
+
+    /// <summary>The buy box of the goods' kind, as the quick shop's button opens them (UI_QuickShopBtn).</summary>
+    public static void OpenBuyBox(GoodsBase goods)
+    {
+        if (goods == null || goods.m_Item == null)
         {
             return;
         }
-        GolfShopActionMgr.Instance.BuyGoods = goods;
-        UIManager.Instance.CreateBuyItem<UIBuyItem>(goods, false);
+        switch (goods.m_Item.m_eItemType)
+        {
+            case gs.ITEM_TYPE.ITEM_TYPE_CLUB:
+                new UI_BuyClubMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_CLUBCOVER:
+                new UI_BuyCoverMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_FASHION:
+                if (goods.IsPackageItem())
+                    new UI_BuyFashionMsgBox(goods);
+                else
+                    new UI_BuyFashionMsgBox((ItemFashion)goods.m_Item);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_USE:
+                if (goods.IsPackageItem())
+                    new UI_BuyUsePakageMsgBox(goods);
+                else
+                    new UI_BuyUseMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_GOLFBAG:
+                new UI_BuyGolfBagMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_ETC:
+                new UI_BuyEtcMsgBox(goods);
+                break;
+        }
     }
 }
 

@@ -2,7 +2,8 @@
 // The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
 // wire format, answers the version check, the login and a single round with the fields the client
 // reads (user name and ids from its command line, the round it asked for), and every other request
-// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
+// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules: a purchase
+// paid with GP or stars is answered with the character's balance, as nothing is taken.
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
@@ -208,7 +209,7 @@ namespace GameServer
             Answers.Entry entry;
             if (table.TryGetValue(id, out entry))
             {
-                Reply(s, id, entry.AnswerId, entry.Head);
+                Reply(s, id, entry.AnswerId, Array.IndexOf(Answers.MoneyBuys, id) >= 0 ? Answers.Buy(settings, req) : entry.Head);
             }
             else
             {
