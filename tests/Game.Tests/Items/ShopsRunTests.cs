@@ -22,6 +22,16 @@ namespace Game.Tests.Items
             Assert.Contains("color 1,0.92,0.02,1 \"800\"", run.Screen);
         }
 
+        // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the
+        // in-app products.
+        [Fact]
+        public void BannerTargetOpensThePackageShop()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job28.txt", 360);
+            run.AssertAnswered(21463, 22477, 21285, 22301);
+            Assert.Contains("ios_package_main_title_ENG", run.Screen);
+        }
+
         // Job 29: the lobby's chance event opens the chance screen, whose board lists the boxes with their prices;
         // the premium box bought with stars goes to the stand-in (CHANCESHOP) and its answer's club shows as the
         // result.
