@@ -42,8 +42,9 @@ namespace Game.Tests.Social
             box = UIManager.Instance.GetUIBase<UI_PostBox_UGUI>();
             Assert.Equal(UI_PostBox_UGUI.ePostBoxTabType.SendMail, box.CurrentTab);
             Assert.Equal("pal", box.mName.text);
-            // The store offers no gift goods, so the gift buttons stay hidden and a plain mail goes.
-            Assert.False(box.mGiftStarBtn.activeSelf);
+            // The in-app DB info's answer lists the in-app table's products as gifts, so the gift buttons show; a
+            // plain mail goes.
+            Assert.True(box.mGiftStarBtn.activeSelf);
             box.m_InputContent.text = "hello";
             box.OnSendBtn();
             Assert.Equal("pal", PostManager.Instance.Nick);
