@@ -179,7 +179,7 @@ public static class Program
         new[] { typeof(PackageScrollViewController), typeof(PackageItemCell) },
         new[] { typeof(PackageShopAccountPopupScrollView), typeof(PackageShopAccountPopupCell) },
         new[] { typeof(PackageShopGroupPopupScrollView), typeof(PackageShopGroupPopupCell) },
-        new[] { typeof(PackageShopItemPopupScrollView), typeof(PackageShopItemPopupCell) },
+        new[] { typeof(PackageShopItemPopupScrollView), typeof(PackageShopItemPopupCell), typeof(InfinityCell) },
         new[] { typeof(PackageShopLimitPopupScrollView), typeof(PackageShopLimitPopupCell), typeof(InfinityCell) },
         new[] { typeof(PackageShopMemberShipPopupScrollView), typeof(PackageShopMemberShipPopupCell) },
         new[] { typeof(PackageShopScrollView), typeof(PackageShopCell) },

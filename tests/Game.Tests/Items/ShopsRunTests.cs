@@ -23,13 +23,18 @@ namespace Game.Tests.Items
         }
 
         // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the
-        // in-app products.
+        // in-app products and lists its packages; a package's row opens its contents, and its buy asks for the
+        // package's stock, whose answer sends the package buy.
         [Fact]
-        public void BannerTargetOpensThePackageShop()
+        public void PackageShopOpensAPackageAndBuysIt()
         {
-            HostRun run = HostRun.Play("Items/scripts/job28.txt", 360);
+            HostRun run = HostRun.Play("Items/scripts/job28.txt", 420, "--cash 500", print: "frames:389,419");
             run.AssertAnswered(21463, 22477, 21285, 22301);
-            Assert.Contains("ios_package_main_title_ENG", run.Screen);
+            string opened = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 389"));
+            Assert.Contains("package_bg_01", opened);
+            Assert.Contains("item_4001", opened);
+            Assert.Contains("\"x10\"", opened);
+            run.AssertAnswered(21464, 22478, 21204, 22141);
         }
 
         // Job 29: the lobby's chance event opens the chance screen, whose board lists the boxes with their prices;
