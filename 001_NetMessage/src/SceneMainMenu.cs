@@ -82,7 +82,15 @@ public class SceneMainMenu : SceneBase
     public void OnGrandChampionShip(UI_GrandChampionShip.eGrandChampionShipUI eUI)
     {
         GuiManager.Instance.Canvas.DestroyAll();
-        UIManager.Instance.Push<UI_GrandChampionShip>("GrandChampionShip/GrandChampionShip_" + eUI, false, false);
+        // Its top menu's schedule and ranking buttons open the main screen and the ranking.
+        UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK, UI_TopMenu.eTypeBtn.SCHEDULE, UI_TopMenu.eTypeBtn.GRAND_CHAMPIONSHIP_RANKING);
+        string path = "GrandChampionShip/GrandChampionShip_" + eUI;
+        if (eUI == UI_GrandChampionShip.eGrandChampionShipUI.MAIN)
+            UIManager.Instance.Push<UI_GrandChampionShip_Main>(path, false, false);
+        else if (eUI == UI_GrandChampionShip.eGrandChampionShipUI.START)
+            UIManager.Instance.Push<UI_GrandChampionShip_Start>(path, false, false);
+        else
+            UIManager.Instance.Push<UI_GrandChampionShip_Rank>(path, false, false);
     }
 
     public void StartUICaptureMode()
@@ -165,7 +173,11 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             if (EventHeader == EHTYPE.P_UISetParentForm)
-                new UI_SelectTourRoundBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f);
+            {
+                // The round board on the round to play now (the first not over), with its course and rewards.
+                Singleton<TourManager>.Instance.SlectRound();
+                new UI_SelectTourRoundBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
+            }
             else
                 new UI_WorldRankingMap(GuiManager.Instance.Canvas);
         }
@@ -173,18 +185,35 @@ public class SceneMainMenu : SceneBase
         {
             Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER();
         }
+        else if (EventHeader == EHTYPE.MAINMENU_CUSTOM_RANKING)
+        {
+            // The finished competitions; their answer opens the ranking lobby.
+            Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_FINISH_LIST();
+        }
+        else if (EventHeader == EHTYPE.MAINMENU_GRANDCHAMPIONSHIP_SCHEDULE)
+        {
+            Singleton<GrandChampionShipManager>.Instance.OnGrandMain();
+        }
+        else if (EventHeader == EHTYPE.MAINMENU_GRANDCHAMPIONSHIP_RANKING)
+        {
+            Singleton<GrandChampionShipManager>.Instance.OnRanking();
+        }
         else if (EventHeader == EHTYPE.EH_LOBBY_FRIENDLYMATCH_START)
         {
-            UIManager.Instance.Push<UI_FriendlyMatchLobby>("FriendlyMatch/FriendlyMatchLobby", false, false);
+            // The waiting rooms' board; the room list's answer fills it.
+            UIManager.Instance.Clear(true);
+            GuiManager.Instance.Canvas.DestroyAll();
+            new UI_FriendlyMatchRemake_WaitingRoomBoarder(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
         }
         else if (EventHeader == EHTYPE.GAMBLE_CODE01_REQ)
         {
             // The skins match asks for its course and the clover box when it opens.
             UIManager.Instance.Push<UI_SkinsMatch>("SkinsMatch/SkinsMatch", false, false);
         }
-        else if (EventHeader == EHTYPE.EVENTMATCHLOBY)
+        else if (EventHeader == EHTYPE.EVENTMATCHLOBY && UI_EventMatchEntryPopupBG.Instance == null)
         {
-            // The event competitions open now, each with its entry.
+            // The event competitions open now, each with its entry (the entry button raises this
+            // event too, after opening its popup: the lobby then stays).
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             foreach (EventMatchCompetitionInfo competition in Singleton<EventMatchManager>.Instance.CompetitionDic.Values)
@@ -193,6 +222,12 @@ public class SceneMainMenu : SceneBase
         else if (EventHeader == EHTYPE.EH_LOGIN_EXIT_YES || EventHeader == EHTYPE.FORCE_DISCONNECT)
         {
             CEngine.Instance.Logout(true);
+        }
+        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal)
+            && Singleton<LoginData>.Instance.IsGuestLogin())
+        {
+            // A guest's hub buttons, or the OK of a hub join box: the hub's member sign-in, which the next login signs in with.
+            HUB2.GuestAcquire();
         }
         else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
         {

@@ -28,7 +28,11 @@ public static class LockerActions
         get { return GolfShopActionMgr.Instance.Item; }
     }
 
-    /// <summary>Equips the selected item, or takes it off when it is the equipped one.</summary>
+    /// <summary>
+    /// Equips the selected item, or takes it off when it is the equipped one. Where another item
+    /// of its kind is on, that one is released first and the release's answer sends the equip
+    /// (InvenManager.bEquipTry), as the play shop does.
+    /// </summary>
     public static bool EquipSelected()
     {
         InvenItemBase item = Selected;
@@ -42,11 +46,11 @@ public static class LockerActions
         switch (item.m_ItemType)
         {
             case eITEM_TYPE.ITEM_TYPE_CLUB:
-                return inven.IsEquipClub(index) ? false : net.GAME_REQ_CLUB_EQUIP(index);
+                return inven.GetEquipClub() == null ? net.GAME_REQ_CLUB_EQUIP(index) : net.GAME_REQ_CLUB_RELEASE(ReleaseFirst(inven.GetEquipClub(), index));
             case eITEM_TYPE.ITEM_TYPE_GOLFBAG:
-                return inven.IsEquipGolfBag(index) ? net.GAME_REQ_GOLFBAG_RELEASE(index) : net.GAME_REQ_GOLFBAG_EQUIP(index);
+                return inven.GetEquipGolfBag() == null ? net.GAME_REQ_GOLFBAG_EQUIP(index) : net.GAME_REQ_GOLFBAG_RELEASE(ReleaseFirst(inven.GetEquipGolfBag(), index));
             case eITEM_TYPE.ITEM_TYPE_CORVER:
-                return inven.IsEquipCover(index) ? net.GAME_REQ_CORVER_RELEASE(index) : net.GAME_REQ_CORVER_EQUIP(index);
+                return inven.GetEquipCover() == null ? net.GAME_REQ_CORVER_EQUIP(index) : net.GAME_REQ_CORVER_RELEASE(ReleaseFirst(inven.GetEquipCover(), index));
             case eITEM_TYPE.ITEM_TYPE_USE:
                 return inven.IsEquipUse(index) ? net.GAME_REQ_USE_RELEASE(index) : net.GAME_REQ_USE_EQUIP(index);
             case eITEM_TYPE.FASHION:
@@ -56,6 +60,14 @@ public static class LockerActions
                 }
         }
         return false;
+    }
+
+    // The slot to release; the item asked for is equipped after it unless it is that one.
+    private static short ReleaseFirst(InvenItemBase equipped, short index)
+    {
+        Singleton<InvenManager>.Instance.bEquipTry = equipped.m_shInvenIndex != index;
+        Singleton<InvenManager>.Instance.sbEquipTryInvenIndex = index;
+        return equipped.m_shInvenIndex;
     }
 
     /// <summary>Whether the selected item can be sold: not equipped, not protected.</summary>
@@ -257,7 +269,10 @@ public class UI_LockerHeadBtn : Gui2ImgTextBtn
     }
 }
 
-/// <summary>Buys the goods of the selected fashion set (the buy popup checks the money).</summary>
+/// <summary>
+/// Buys the goods of the locker's selected fashion set, or the goods chosen in the shop (the buy box of their kind,
+/// whose price button checks the money and sends the buy).
+/// </summary>
 public class UI_LockerBuyBtn : Gui2ImgTextBtn
 {
     public UI_LockerBuyBtn(GuiControl parent, string text, string fontName, Color color, TextureMgr.AlignOPT alignOpt, float marginx, float marginy,
@@ -280,18 +295,50 @@ public class UI_LockerBuyBtn : Gui2ImgTextBtn
 
     public override void ClickAction()
     {
-        GoodsBase goods = GolfShopActionMgr.Instance.Goods;
         UI_LockerFashionBtn2 fashion = GolfShopActionMgr.Instance.SelectLockerItemBtn as UI_LockerFashionBtn2;
         if (fashion != null && fashion.mGoods != null)
         {
-            goods = fashion.mGoods;
+            GolfShopActionMgr.Instance.BuyGoods = fashion.mGoods;
+            UIManager.Instance.CreateBuyItem<UIBuyItem>(fashion.mGoods, false);
+            return;
         }
-        if (goods == null)
+        OpenBuyBox(GolfShopActionMgr.Instance.Goods);
+    }
+
+    /// <summary>The buy box of the goods' kind, as the quick shop's button opens them (UI_QuickShopBtn).</summary>
+    public static void OpenBuyBox(GoodsBase goods)
+    {
+        if (goods == null || goods.m_Item == null)
         {
             return;
         }
-        GolfShopActionMgr.Instance.BuyGoods = goods;
-        UIManager.Instance.CreateBuyItem<UIBuyItem>(goods, false);
+        switch (goods.m_Item.m_eItemType)
+        {
+            case gs.ITEM_TYPE.ITEM_TYPE_CLUB:
+                new UI_BuyClubMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_CLUBCOVER:
+                new UI_BuyCoverMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_FASHION:
+                if (goods.IsPackageItem())
+                    new UI_BuyFashionMsgBox(goods);
+                else
+                    new UI_BuyFashionMsgBox((ItemFashion)goods.m_Item);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_USE:
+                if (goods.IsPackageItem())
+                    new UI_BuyUsePakageMsgBox(goods);
+                else
+                    new UI_BuyUseMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_GOLFBAG:
+                new UI_BuyGolfBagMsgBox(goods);
+                break;
+            case gs.ITEM_TYPE.ITEM_TYPE_ETC:
+                new UI_BuyEtcMsgBox(goods);
+                break;
+        }
     }
 }
 

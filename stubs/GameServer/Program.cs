@@ -2,11 +2,13 @@
 // The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
 // wire format, answers the version check, the login and a single round with the fields the client
 // reads (user name and ids from its command line, the round it asked for), and every other request
-// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
+// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules: a purchase
+// paid with GP or stars is answered with the character's balance, as nothing is taken.
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
-// a relative FILE not found from the current folder is looked up beside this program).
+// a relative FILE not found from the current folder is looked up beside this program). The locker's and
+// the workshop's requests are done on those items (Locker.cs).
 //
 //   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]
 using System;
@@ -91,6 +93,7 @@ namespace GameServer
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
+                client.NoDelay = true;  // an answer and the notices after it go out at once
                 Session session = new Session(this, client);
                 new Thread(session.Loop) { IsBackground = true }.Start();
             }
@@ -205,10 +208,18 @@ namespace GameServer
                     return;
             }
 
+            int answer;
+            byte[] payload;
+            if (Locker.Answer(settings, id, req, out answer, out payload))
+            {
+                Reply(s, id, answer, payload);
+                return;
+            }
+
             Answers.Entry entry;
             if (table.TryGetValue(id, out entry))
             {
-                Reply(s, id, entry.AnswerId, entry.Head);
+                Reply(s, id, entry.AnswerId, Array.IndexOf(Answers.MoneyBuys, id) >= 0 ? Answers.Buy(settings, req) : entry.Head);
             }
             else
             {

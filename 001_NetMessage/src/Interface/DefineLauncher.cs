@@ -287,6 +287,8 @@ namespace NetMessage
 		eBILLING_SERVICE_TYPE_SAMSUNG = BILLING_SAMSUNG_APPS,
 		eBILLING_SERVICE_TYPE_TSTORE = BILLING_T_STORE,
 		eCASH_BILLING = 37,
+		// the kinds of product InAppScript.InitStore offers the store; no row of the in-app table is one
+		BUY_CASH, PLAY_PASS, GROWTH_UP,
 	}
 
 	public enum eBIND_CHOICE
@@ -1328,7 +1330,7 @@ namespace NetMessage
 		MONEY_TYPE_CASH_CNY,
 		MONEY_TYPE_CASH_TWD,
 		MONEY_TYPE_CASH_LEBI,
-	    CASH = 13,
+	    CASH = MONEY_TYPE_SP,
 	    COIN = 14,
 	    CREDIT = 15,
 	    DRINK = 16,
@@ -1349,9 +1351,9 @@ namespace NetMessage
 	    MONEY_MILEAGE = 29,
 	    MONEY_SP = MONEY_TYPE_SP,
 	    MONEY_STAR = MONEY_TYPE_SP,
-	    MONEY_TYPE_CASH = 32,
+	    MONEY_TYPE_CASH = MONEY_TYPE_SP,
 	    MONEY_TYPE_MAX = 33,
-	    MONEY_TYPE_PERI = 34,
+	    MONEY_TYPE_PERI = MONEY_TYPE_GP,
 	    SMGOLD = 35,
 	    SP = MONEY_TYPE_SP,
 	    STAR = MONEY_TYPE_SP,
@@ -1362,7 +1364,7 @@ namespace NetMessage
 	    eMONEY_HEART = MONEY_TYPE_HEART,
 	    eMONEY_STAR = MONEY_TYPE_SP,
 	    eMONEY_TYPE_BARLEY = 43,
-	    eMONEY_TYPE_CASH = 44,
+	    eMONEY_TYPE_CASH = MONEY_TYPE_SP,
 	    eMONEY_TYPE_GOLD = MONEY_TYPE_GP,
 	    eMONEY_TYPE_GP = MONEY_TYPE_GP,
 	    eMONEY_TYPE_MAX = 46,

@@ -1,0 +1,78 @@
+// The shop jobs (27-31) run from the lobby through the host: each replays Items/scripts/jobNN.txt against the
+// game-server stand-in and reads the requests the stand-in answered and what the program printed.
+using Xunit;
+
+namespace Game.Tests.Items
+{
+    public class ShopsRunTests
+    {
+        // Job 27: in the shop a club's row shows its prediction on the left board, and the board's buy button opens
+        // the goods' buy box, whose price button sends the buy: a club (CLUB_BUY) and a use item (the package buy,
+        // whose answer leaves 0 GP) bought with GP; a golf bag's box then refuses the buy for want of GP: no request,
+        // and the in-app page opens on its GP tab with the 800 GP lacking.
+        [Fact]
+        public void ShopBuysTwoGoodsWithGpAndRefusesTheThird()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 640, "--gp 1100", print: "frames:349,639");
+            string chosen = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 349"));
+            Assert.Contains("\"205.1y\"", chosen);
+            run.AssertAnswered(21109, 22116, 21204, 22141);
+            Assert.Equal(0, run.Answered(21119, 22126));
+            Assert.Contains("ios_btn_inapp_gp_click", run.Screen);
+            Assert.Contains("color 1,0.92,0.02,1 \"800\"", run.Screen);
+        }
+
+        // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the
+        // in-app products and lists its packages; a package's row opens its contents, and its buy asks for the
+        // package's stock, whose answer sends the package buy.
+        [Fact]
+        public void PackageShopOpensAPackageAndBuysIt()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job28.txt", 420, "--cash 500", print: "frames:389,419");
+            run.AssertAnswered(21463, 22477, 21285, 22301);
+            string opened = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 389"));
+            Assert.Contains("package_bg_01", opened);
+            Assert.Contains("item_4001", opened);
+            Assert.Contains("\"x10\"", opened);
+            run.AssertAnswered(21464, 22478, 21204, 22141);
+        }
+
+        // Job 29: the lobby's chance event opens the chance screen, whose board lists the boxes with their prices;
+        // the premium box bought with stars goes to the stand-in (CHANCESHOP) and its answer's club shows as the
+        // result.
+        [Fact]
+        public void ChanceShopDrawsABox()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 420, "--cash 100", print: "frames:359,419");
+            Assert.Contains("\"SP 30\"", run.Output);
+            Assert.Contains("\"SP 270\"", run.Output);
+            run.AssertAnswered(21260, 22276);
+            Assert.Contains("item_1002", run.Screen);
+        }
+
+        // Job 30: my info's profile asks for the player's trophies and its move button opens the trophy room, which
+        // shows the trophies of the trophy table.
+        [Fact]
+        public void MyInfoOpensTheTrophyRoom()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job30.txt", 400);
+            run.AssertAnswered(21335, 22351);
+            Assert.Contains("ios_img_popup_trophybg", run.Screen);
+            Assert.Contains("trophy_01_b", run.Screen);
+            Assert.Contains("trophy_02_b", run.Screen);
+        }
+
+        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
+        // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
+        // game server and the stars stay at 0.
+        [Fact]
+        public void StarPurchaseIsLeftUnpaid()
+        {
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 400, print: "frames:359,399");
+            run.AssertAnswered(21419, 22434, 21285, 22301);
+            Assert.Contains("\"USD 0.99\"", run.Screen);
+            Assert.Contains("setStateValue : not paid", run.Output);
+            Assert.Equal(0, run.Answered(21307, 22323));
+        }
+    }
+}
