@@ -1,7 +1,8 @@
-// The round's jobs run from the lobby: the practice and a single round start, the course scene is
-// built as the host builds it, and the shot button plays the shots; each test leaves the round for
-// the lobby the way the round's own buttons do.
+// The round's jobs run from the lobby: the career round of jobs 5, 6, 7, 8 and 21 replays its script through the
+// host; the practice (job 9) starts in-process, on the course scene the host builds, and its shot button plays the
+// shot, and the test leaves the practice for the lobby the way its pause popup does.
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using Game.Tests.Lobby;
@@ -21,24 +22,11 @@ namespace Game.Tests.Round
             run.ToLobby();
         }
 
-        // The round left for the lobby: the practice's pause popup goes to the lobby, a career
-        // round is given up (its give-up confirm), the result screen's pages are gone through.
+        // The practice left for the lobby, as its pause popup leaves it.
         public static void Leave(LobbyRun run)
         {
             if (CSceneMgr.Instance.CurrentScene is SceneMainGame)
-            {
-                if (Singleton<RoomManager>.Instance.IsFreeRounding())
-                    CEngine.Instance.ExitRoom();
-                else
-                    CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_REAL_GIVEUP_YES, string.Empty);
-            }
-            for (int i = 0; i < 20 && CSceneMgr.Instance.CurrentScene is SceneGameResult; i++)
-            {
-                UI_NextBtn next = LobbyRun.Find<UI_NextBtn>();
-                if (next != null)
-                    next.ClickAction();
-                LobbyRun.Frames(30);
-            }
+                CEngine.Instance.ExitRoom();
             Assert.True(Until(LobbyRun.InLobby, 600), "not back in the lobby: " + CSceneMgr.Instance.CurrentScene);
             LobbyRun.Frames(10);
         }
@@ -63,25 +51,11 @@ namespace Game.Tests.Round
             return done();
         }
 
-        // A career round of the tournament, started as its start button starts it.
-        public static CPlayer StartSingle(LobbyRun run, Tournament tour)
-        {
-            LobbyActionMgr.Instance.SelectTournament = tour;
-            Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.drink = 5;   // the hearts the entry costs
-            Singleton<CNetwork>.Instance.GAME_REQ_SINGLE_GAME_START(tour.ID, 0);
-            run.Answered(21261, 22277, () => Me() != null);
-            Assert.True(Singleton<RoomManager>.Instance.IsSingleGame());
-            Assert.Same(tour, Singleton<RoomManager>.Instance.CurTournament);
-            return Me();
-        }
-
-        // Once to aim, once when the power reaches the pin (or the given percent), and for a full
-        // swing once more at the impact.
-        public static void Swing(CPlayer me, float power = -1f)
+        // Once to aim, once when the power reaches the given percent, and for a full swing once more
+        // at the impact.
+        public static void Swing(CPlayer me, float power)
         {
             Assert.True(Until(() => Aiming(me)), "no aim: " + me.GetState());
-            if (power < 0f)
-                power = Mathf.Clamp(Target.Instance.GetPinRatio() * 100f, 1f, 100f);
             me.ShotButtonAction(true);
             Assert.True(PLAYERSTATE.PS_POWER == me.GetState(), "no swing from " + me.GetState() + ", camera " + CameraManager.Instance.CurrentCam + ", my player " + (me == CPlayerManager.MyPlayerInstance()) + ", current " + (me == CPlayerManager.CurPlayerInstance()));
             Assert.True(Until(() => CGauge.Instance.GetPowerPercent() >= power));
@@ -132,139 +106,120 @@ namespace Game.Tests.Round
                 RoundPlay.Leave(m_Run);
             }
         }
+    }
+    /// <summary>
+    /// The career round of Round/scripts/job08.txt, played once through the host for the run tests of jobs 5, 6, 7, 8
+    /// and 21: the stand-in's character has hearts and the items of its items file; the screen is printed every 30
+    /// frames.
+    /// </summary>
+    public sealed class CareerRound
+    {
+        public readonly HostRun Run = HostRun.Play("Round/scripts/job08.txt", 3640, "--level 10 --grade 3 --gp 10000 --drink 5 --items items.txt", print: "every:30");
 
-        // Job 6 and 7: a career round started from the lobby asks the server to start the single
-        // game; its answer loads the course, the golfer aims at the pin, the gauge's power and
-        // accuracy presses swing, and the ball flies up from the tee down the fairway and stops for
-        // the next shot, aimed from where it lies.
-        [Fact]
-        public void SingleRoundFromTheLobbyPlaysATeeShot()
+        // The screen printed at the frame.
+        public string ScreenAt(int frame)
         {
-            try
-            {
-                CPlayer me = RoundPlay.StartSingle(m_Run, Singleton<DivisionManager>.Instance.GetTournament(1001));
-                Assert.True(RoundPlay.Until(() => RoundPlay.Aiming(me)), "no aim: " + me.GetState());
-                Vector3 tee = me.GetBallPos();
-                Vector3 cup = CTerrain.Instance().GetHoleCupPos();
-                Assert.True(TERRAINTYPE.TT_TGREEN == CTerrain.Instance().GetTerrainType(tee), "ball " + tee + " hole " + CTerrain.Instance().GetHoleNumber() + " tee " + CTerrain.Instance().GetTShotPos(1) + " shots " + me.GetShotCount());
-                RoundPlay.Swing(me, 90f);
-                Assert.True(RoundPlay.Until(() => me.GetBallPos().y > 5f), "the ball never rose");
-                Assert.True(RoundPlay.Until(() => me.GetState() == PLAYERSTATE.PS_AIM));
-                Assert.Equal(2, me.GetShotCount());
-                Vector3 lie = me.GetBallPos();
-                Assert.True(Vector3.Distance(tee, lie) > 100f, "the ball stopped " + Vector3.Distance(tee, lie) + " m out");
-                Assert.True(Vector3.Distance(lie, cup) < Vector3.Distance(tee, cup));
-                Assert.True(Vector3.Distance(Target.Instance.GetFullDistPosition(), cup) < Vector3.Distance(lie, cup));
-            }
-            finally
-            {
-                RoundPlay.Leave(m_Run);
-            }
+            int at = Run.Output.IndexOf("[host] screen: frame " + frame + " ", StringComparison.Ordinal);
+            Assert.True(at >= 0, "no screen at frame " + frame + ":\n" + Run.Output);
+            int end = Run.Output.IndexOf("[host] screen:", at + 1, StringComparison.Ordinal);
+            return end < 0 ? Run.Output.Substring(at) : Run.Output.Substring(at, end - at);
         }
 
-        // Job 8: a one-hole career round played to the cup: the hole's score shows on the leader
-        // board, a touch sends the round's result to the server, and its answer opens the result
-        // screen with the hole's strokes against par; its pages end the round for the lobby.
-        [Fact]
-        public void SingleRoundEndsOnTheResultScreen()
+        // The screens printed in the round's course scene, and the first one holding the text.
+        public string[] CourseScreens()
         {
-            Tournament tour = Singleton<DivisionManager>.Instance.GetTournament(1001);
-            byte holes = tour.m_byHoleCount;
-            tour.m_byHoleCount = 1;
-            try
-            {
-                CPlayer me = RoundPlay.StartSingle(m_Run, tour);
-                Assert.True(RoundPlay.Until(() => RoundPlay.Aiming(me)));
-                while (!me.IsHoleOut())
-                {
-                    Assert.True(RoundPlay.Until(() => me.GetState() == PLAYERSTATE.PS_AIM || me.IsHoleOut()));
-                    if (!me.IsHoleOut())
-                        RoundPlay.Swing(me);
-                    RoundPlay.Until(() => me.GetState() != PLAYERSTATE.PS_SHOT && me.GetState() != PLAYERSTATE.PS_SHOTCALCULATE);
-                }
-                int shots = me.GetShotCount(), par = CTerrain.Instance().GetParNumber();
-                Assert.True(RoundPlay.Until(() => UI_LeaderBoard.Instance != null));
-                Assert.Contains("\"" + (shots - par == 0 ? "E" : (shots - par).ToString("+0;-0")) + "\"", PlayerLoop.FrameText());
-
-                UI_LeaderBoard.Instance.onTouchUp_1(Vector2.zero);
-                m_Run.Answered(21262, 22278, () => CSceneMgr.Instance.CurrentScene is SceneGameResult);
-                Assert.Equal(shots - par, ResultData.Instance.kResultData.data.holeScores[0].score);
-                Assert.True(RoundPlay.Until(() => PlayerLoop.FrameText().Contains("ios_img_result_rank_1")));
-            }
-            finally
-            {
-                tour.m_byHoleCount = holes;
-                RoundPlay.Leave(m_Run);
-            }
+            return Array.FindAll(Run.Output.Split("[host] screen:"), screen => screen.StartsWith(" frame ") && screen.Contains(" scene C000 "));
         }
 
-        // Job 5: a tour round with trial gear: the lobby's mode button asks the tour (its answer selects
-        // the first round), the round's entry button asks the trial check, and its answer (no
-        // trial granted) opens the play shop on the round's tournament; the shop's start starts it.
-        [Fact]
-        public void TourRoundGoesThroughThePlayShop()
+        public string FirstScreenWith(string text)
         {
-            var trials = TestData.Get<System.Collections.Generic.Dictionary<int, ItemExperience>>(Singleton<ItemExperienceManager>.Instance, "m_dicItemExperience");
-            Tournament tour = null;
-            NetMessage.CHAR_INFO_ me = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
-            byte level = me.level, grade = me.grade;
-            me.level = (byte)CConst.MAX_LEVEL;   // a player the tour is open to
-            me.grade = (byte)NetMessage.eCHAR_GRADE.CHAR_AMATEUR;
-            try
-            {
-                UIManager.Instance.GetUIBase<UI_TopMenu>().OnGameMode();
-                m_Run.Answered(21331, 22347, () => Singleton<TourManager>.Instance.SelectRound != null);
-                tour = Singleton<TourManager>.Instance.SelectRound.m_kTournament;
-                trials[tour.ID] = new ItemExperience { mTournamentIndex = tour.ID };
-                me.drink = 5;   // the hearts the entry costs
-
-                new UI_TourInfoBnt(GuiManager.Instance.Canvas, 0f, 0f, null).ClickAction();
-                m_Run.Answered(21348, 22364, () => Singleton<PlayShopMgr>.Instance.PlayShop2Root != null);
-                Assert.False(Singleton<ItemExperienceManager>.Instance.mIsItemExperience);
-                Assert.Equal(tour.ID, Singleton<PlayShopMgr>.Instance.PreTournamentIndex);
-                Assert.Equal(PlayShopMgr.ePLAYSHOP_STATE.SINGLE, Singleton<PlayShopMgr>.Instance.PrePlayShopState);
-                LobbyRun.Frames(2);
-                Assert.Contains("ios_img_quickshop_bg", PlayerLoop.FrameText());
-
-                LobbyRun.Find<UI_PlayShop2Start>().ClickAction();
-                m_Run.Answered(21261, 22277, () => RoundPlay.Me() != null);
-                Assert.Null(Singleton<PlayShopMgr>.Instance.PlayShop2Root);
-                Assert.Same(tour, Singleton<RoomManager>.Instance.CurTournament);
-            }
-            finally
-            {
-                if (tour != null)
-                    trials.Remove(tour.ID);
-                me.level = level;
-                me.grade = grade;
-                RoundPlay.Leave(m_Run);
-            }
+            string screen = Array.Find(Run.Output.Split("[host] screen:"), s => s.Contains(text));
+            Assert.True(screen != null, "no screen shows " + text + ":\n" + Run.Output);
+            return screen;
         }
 
-        // Job 21: a career round with a computer opponent of the NPC script: it joins the room,
-        // takes its shots as the hole's time reaches the times of its pattern, and holes out with
-        // its script's score for the hole.
-        [Fact]
-        public void AIOpponentPlaysTheHole()
+        // The x of the pin's marker on the course (the quad at the screen's top).
+        public int PinMarkerX(int frame)
         {
-            Tournament tour = Singleton<DivisionManager>.Instance.GetTournament(1001);
-            tour.m_lstAIPlayer.Add(2);
-            try
-            {
-                RoundPlay.StartSingle(m_Run, tour);
-                Assert.Equal(2, Singleton<RoomManager>.Instance.PlayerCount);
-                CPlayer smith = CPlayerManager.GetRoomPlayerByloginId("Smith");
-                Assert.NotNull(smith);
-                Assert.True(RoundPlay.Until(() => RoundCollection.GetField<bool>(smith, "m_bInitialized") && smith.IsHoleOut(), 20000), "no AI hole out, hole time " + ((SceneMainGame)CSceneMgr.Instance.CurrentScene).GetHoleCurTime());
-                // without a name card on screen it is not flown, and goes to its result: one under par on hole 1
-                Assert.Equal(CTerrain.Instance().GetParNumber() - 1, smith.GetShotCount());
-                Assert.True(((SceneMainGame)CSceneMgr.Instance.CurrentScene).GetHoleCurTime() >= 15f);
-            }
-            finally
-            {
-                tour.m_lstAIPlayer.Remove(2);
-                RoundPlay.Leave(m_Run);
-            }
+            Match m = Regex.Match(ScreenAt(frame), @"quad at (-?\d+),4 size 64x64 ios_img_ingame_target_2");
+            Assert.True(m.Success, "no pin marker at frame " + frame);
+            return int.Parse(m.Groups[1].Value);
+        }
+    }
+
+    [Collection("Round")]
+    public class CareerRoundRunTests : IClassFixture<CareerRound>
+    {
+        readonly CareerRound m_Round;
+
+        public CareerRoundRunTests(CareerRound round)
+        {
+            m_Round = round;
+        }
+
+        // Job 5: the career stage's start panel lists the player's equipment through the play shop (the stand-in's
+        // worn club, bag and ball) and its club tab the play shop's start distance; its join starts the round.
+        [Fact]
+        public void TheStartPanelShowsThePlayShopsEquipment()
+        {
+            string panel = m_Round.ScreenAt(360);
+            foreach (string item in new[] { "item_1001", "item_2001", "item_4001", "\"x30\"" })
+                Assert.Contains(item, panel);
+            Assert.Matches("\"[0-9.]+y\"", panel);
+            m_Round.Run.AssertAnswered(21261, 22277);
+        }
+
+        // Job 6: on the tee a drag turns the aim (the pin's marker moves) and a drag back turns it back; the swing's
+        // presses (the swing tells the server it is alive) strike the tee shot: its carry shows in flight, and the
+        // ball is played again from where it came to rest (its lie no longer the tee).
+        [Fact]
+        public void TheTeeShotIsAimedAndStruck()
+        {
+            int aim = m_Round.PinMarkerX(630);
+            Assert.NotEqual(aim, m_Round.PinMarkerX(690));
+            Assert.Equal(aim, m_Round.PinMarkerX(810));
+            Assert.Contains("\"TEE\"", m_Round.ScreenAt(810));
+            Assert.Contains(m_Round.CourseScreens(), screen => screen.Contains("ios_ingame_text_back"));
+            Assert.Matches("\"(GREEN|FAIRWAY|SEMIROUGH) 100%\"", m_Round.Run.Output);
+            m_Round.Run.AssertAnswered(21173, 22180);
+        }
+
+        // Job 7: the ball at rest on the green is putted (the lie shows the green, and the putting gauge has no
+        // impact bands), and the hole ends: its leaderboard comes up.
+        [Fact]
+        public void TheBallIsPuttedOnTheGreen()
+        {
+            string putt = m_Round.FirstScreenWith("\"GREEN 100%\"");
+            Assert.DoesNotContain("ios_img_ingame_bargauge_goodshot", putt);
+            Assert.Contains("ios_img_ingame_bargauge_01", putt);
+            m_Round.FirstScreenWith("\"Smith\"");
+        }
+
+        // Job 8: the leaderboard's touch sends the round's result; its answer opens the result board with the scores
+        // and the player's place, the reward pages follow, and the last of them sends the round's finish
+        // and goes back to the lobby. The title's loading picture is gone from every screen of the round.
+        [Fact]
+        public void TheRoundEndsOnTheResultAndTheLobby()
+        {
+            HostRun run = m_Round.Run;
+            run.AssertAnswered(21262, 22278, 21263, 22279);
+            int result = run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal);
+            Assert.True(result > 0 && run.Output.IndexOf("entered SceneMainMenu", result, StringComparison.Ordinal) > result, run.Output);
+            string board = m_Round.FirstScreenWith("ios_img_result_rank_");
+            Assert.Contains("ios_img_result_score_bg", board);
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+            Assert.DoesNotContain(m_Round.CourseScreens(), screen => screen.Contains("ui_main_intro960x640"));
+        }
+
+        // Job 21: the tournament's computer opponent plays the hole with the player; the leaderboard ranks it with
+        // its script's score on the round's hole (one under par: 2 strokes on the par 3).
+        [Fact]
+        public void TheComputerOpponentPlaysTheHole()
+        {
+            string board = m_Round.FirstScreenWith("\"Smith\"");
+            string y = Regex.Match(board, "text at \\d+,(\\d+) size \\S+ \"Smith\"").Groups[1].Value;
+            Assert.Matches("text at \\d+," + y + " size \\S+ \"2\"", board);
+            Assert.Matches("text at \\d+," + y + " size \\S+ \"-1\"", board);
         }
     }
 }
