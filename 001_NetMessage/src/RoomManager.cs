@@ -543,6 +543,8 @@ public class RoomManager
         RoomInfo.holeCount = holeCount;
         RoomInfo.maxJoinerCount = 1;
 
+        // No server joins the player to this room: its join info takes the account's login id itself.
+        MyPlayer.SetNick(Singleton<LoginData>.Instance.GetLoginID());
         JOIN_INFO myJoin = MyPlayer.GetJoinInfo();
         myJoin.uniqueId = 0;
         myJoin.playerIndex = 0;

@@ -149,8 +149,10 @@ public class UI_InGameMain : GuiControl
 	{
 		List<CPlayer> players = new List<CPlayer>();
 		IDictionaryEnumerator kEnum = CPlayerManager.GetRoomPlayerEnumerator();
+		// A golfer gets a card once it is loaded: until then it has no score to sort by.
 		while (kEnum.MoveNext())
-			players.Add((CPlayer)kEnum.Entry.Value);
+			if (((CPlayer)kEnum.Entry.Value).IsLoaded())
+				players.Add((CPlayer)kEnum.Entry.Value);
 
 		players.Sort((a, b) =>
 		{
