@@ -128,7 +128,7 @@ namespace Game.Tests.Round
         // The screens printed in the round's course scene, and the first one holding the text.
         public string[] CourseScreens()
         {
-            return Array.FindAll(Run.Output.Split("[host] screen:"), screen => screen.StartsWith(" frame ") && screen.Contains(" scene C000 "));
+            return Array.FindAll(Run.Output.Split("[host] screen:"), screen => Regex.IsMatch(screen, @"^ frame \d+ scene C000 "));
         }
 
         public string FirstScreenWith(string text)
