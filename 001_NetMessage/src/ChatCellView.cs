@@ -34,10 +34,10 @@ public class ChatCellView : InfinityCell
         // 텍스트가 최대 Width보다 커 질 경우 text에 Space 추가 한다.
         if (m_Msg.preferredWidth > m_Msg.rectTransform.sizeDelta.x)
         {
-            int index = 50;
+            int index = Mathf.Min(50, m_Data.Length - 8);
 
-            // Measures the first 50 characters with a closing tag added, then adds characters one
-            // at a time until the line overflows.
+            // Measures the first 50 characters (a shorter line whole) with a closing tag added, then
+            // adds characters one at a time until the line overflows.
             string tmp = m_Data.Substring(0, index) + "</color>";
             string tmp2 = m_Data.Substring(index, m_Data.Length - index - 8);
             char[] token = tmp2.ToCharArray();

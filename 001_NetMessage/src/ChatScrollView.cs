@@ -80,11 +80,11 @@ public class ChatScrollView : InfinityScrollViewController
                 oldItem.m_Msg.fontSize = 24;
             }
 
-            // Same break-with-space rule as ChatCellView.SetData, with the same length
-            // assumptions.
+            // Same break-with-space rule as ChatCellView.SetData; a line shorter than the first 50
+            // characters is measured whole.
             if (oldItem.m_Msg.preferredWidth > oldItem.m_Msg.rectTransform.sizeDelta.x)
             {
-                int index = 50;
+                int index = Mathf.Min(50, msg.Length - 8);
 
                 string tmp = msg.Substring(0, index) + "</color>";
                 string tmp2 = msg.Substring(index, msg.Length - index - 8);
