@@ -170,6 +170,62 @@ public partial class CNetwork : Singleton<CNetwork>
         }
     }
 
+    //  우편 읽기
+    /// <summary>
+    /// The whole mail read shows in its row in place of its summary.
+    /// </summary>
+    void OnGameAnsReadMail(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        NetMessage.sGAME_ANS_READ_MAIL recv = new NetMessage.sGAME_ANS_READ_MAIL(OnError);
+        recv.ParseByteStream(ref packet.data);
+
+        if (recv.ack == 1)
+        {
+            Singleton<PostManager>.Instance.SetReadPost(new Post(recv.mailInfo));
+            if (Singleton<PostManager>.Instance.mPostBox != null)
+            {
+                Singleton<PostManager>.Instance.mPostBox.SetOpenMailBox();
+            }
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recv, recv.err), ConstEHeader.EHTYPE.DEFAULT, null);
+        }
+    }
+
+    //  우편 삭제, 첨부 받기
+    /// <summary>
+    /// A mail deleted or taken leaves the box: the post box asks for its page again, the page kept
+    /// inside the mails left.
+    /// </summary>
+    void OnGameAnsDeleteMail(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        NetMessage.sGAME_ANS_DELETE_MAIL recv = new NetMessage.sGAME_ANS_DELETE_MAIL(OnError);
+        recv.ParseByteStream(ref packet.data);
+        OnMailLeft(recv, recv.ack, recv.err, recv.mailCount);
+    }
+
+    void OnGameAnsRecvMailItem(System.Object o, NetMessage.CPacketWrapper packet)
+    {
+        NetMessage.sGAME_ANS_RECV_MAILITEM recv = new NetMessage.sGAME_ANS_RECV_MAILITEM(OnError);
+        recv.ParseByteStream(ref packet.data);
+        OnMailLeft(recv, recv.ack, recv.err, recv.mailCount);
+    }
+
+    void OnMailLeft(Interface.AsyncSocketClass recv, byte ack, ushort err, byte mailCount)
+    {
+        if (ack == 1)
+        {
+            Singleton<PostManager>.Instance.mCurTabAllPostCnt = mailCount;
+            Singleton<PostManager>.Instance.mIsDelete = true;
+            UIManager.Instance.OnReflesh();
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recv, err), ConstEHeader.EHTYPE.DEFAULT, null);
+        }
+    }
+
     //  새 우편 알림
     void OnGameNotRecvMail(System.Object o, NetMessage.CPacketWrapper packet)
     {

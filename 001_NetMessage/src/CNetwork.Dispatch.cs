@@ -91,6 +91,9 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22599,                                             OnGameAnsDeleteMailAll);                       // sGAME_ANS_DELETE_MAIL_ALL
         m_dicPacketHandler.Add(22600,                                             OnGameAnsCheckLoginid);                        // sGAME_ANS_CHECK_LOGINID
         m_dicPacketHandler.Add(22206,                                             OnGameAnsOpenMailbox);                         // sGAME_ANS_OPEN_MAILBOX
+        m_dicPacketHandler.Add(22207,                                             OnGameAnsReadMail);                            // sGAME_ANS_READ_MAIL
+        m_dicPacketHandler.Add(22208,                                             OnGameAnsDeleteMail);                          // sGAME_ANS_DELETE_MAIL
+        m_dicPacketHandler.Add(22209,                                             OnGameAnsRecvMailItem);                        // sGAME_ANS_RECV_MAILITEM
         m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_RECV_MAIL,                       OnGameNotRecvMail);                            // sGAME_NOT_RECV_MAIL
         m_dicPacketHandler.Add(22210,                                             OnGameAnsSendMail);                            // sGAME_ANS_SEND_MAIL
         m_dicPacketHandler.Add(22596,                                             OnGameAnsRecvAllMailMoney);                    // sGAME_ANS_RECV_ALL_MAIL_MONEY

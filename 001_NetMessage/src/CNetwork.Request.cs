@@ -482,8 +482,36 @@ public partial class CNetwork : Singleton<CNetwork>
     {
         sGAME_REQ_OPEN_MAILBOX msg = new sGAME_REQ_OPEN_MAILBOX(OnError);
         msg.reload = (byte)((page == 0) ? 1 : 0);
-        // The answer fills the tabs; the page shown is kept here.
+        // The answer fills the box asked for; the page shown is kept here.
         Singleton<PostManager>.Instance.mCurPage = page;
+        Singleton<PostManager>.Instance.mOpenBox = type;
+        msg.MakeByteStream(m_CClient);
+    }
+
+    public void GAME_REQ_READ_MAIL(double mailUniqueId)
+    {
+        sGAME_REQ_READ_MAIL msg = new sGAME_REQ_READ_MAIL(OnError);
+        msg.mailUniqueId = mailUniqueId;
+        msg.MakeByteStream(m_CClient);
+    }
+
+    // The attachment as the mail read shows it; a mail not read yet sends its id alone.
+    public void GAME_REQ_RECV_MAILITEM(Post post)
+    {
+        sGAME_REQ_RECV_MAILITEM msg = new sGAME_REQ_RECV_MAILITEM(OnError);
+        msg.mailUniqueId = post.PostID;
+        if (post.AttachItemInfo != null)
+        {
+            msg.attachType = post.AttachItemInfo.attachType;
+            msg.itemId = post.AttachItemInfo.itemId;
+        }
+        msg.MakeByteStream(m_CClient);
+    }
+
+    public void GAME_REQ_DELETE_MAIL(double mailUniqueId)
+    {
+        sGAME_REQ_DELETE_MAIL msg = new sGAME_REQ_DELETE_MAIL(OnError);
+        msg.mailUniqueId = mailUniqueId;
         msg.MakeByteStream(m_CClient);
     }
 

@@ -37,6 +37,25 @@ public class MailListCellview : InfinityCell
     }
 
     /// <summary>
+    /// The row's buttons: read asks for the whole mail (its sender and text), receive takes its
+    /// attachment, delete throws it away.
+    /// </summary>
+    public void OnReadBtn()
+    {
+        Singleton<CNetwork>.Instance.GAME_REQ_READ_MAIL(m_Post.PostID);
+    }
+
+    public void OnReceiveBtn()
+    {
+        Singleton<CNetwork>.Instance.GAME_REQ_RECV_MAILITEM(m_Post);
+    }
+
+    public void OnDeleteBtn()
+    {
+        Singleton<CNetwork>.Instance.GAME_REQ_DELETE_MAIL(m_Post.PostID);
+    }
+
+    /// <summary>
     /// The profile picture from url and the flag of the country; an empty url hides the picture.
     /// </summary>
     public void SetProfile(string url, string country)

@@ -20,6 +20,8 @@ public class PostManager : Singleton<PostManager>
     public int mCurTabAllPostCnt = 0;
     public int mDBReloadFlag = 0;
     public string mSendMailNick = string.Empty;
+    // The box the last open-mailbox request asked for; its answer fills that box's tab.
+    public eMAILBOX_TYPE mOpenBox = eMAILBOX_TYPE.ANNOUNCEMENT;
 
     public List<Post> mPostList = new List<Post>();
     public List<Post> mRewardPostList = new List<Post>();
@@ -164,47 +166,25 @@ public class PostManager : Singleton<PostManager>
     }
 
     /// <summary>
-    /// Adds a mail to the list of the tab it belongs to: the sent tab while it is shown, else user
-    /// mail to the received tab, system mail to the system tab and the rest to the reward tab.
+    /// Adds a mail the player sent to the sent tab's list.
     /// </summary>
     public void AddPost(Post post)
     {
-        GetPostList(post).Add(post);
-    }
-
-    public List<Post> GetPostList(Post post)
-    {
-        if (mPostBox != null && mPostBox.CurrentTab == UI_PostBox_UGUI.ePostBoxTabType.General_Sent)
-            return mGeneralSentPostList;
-        return GetPostList((eMAIL_TYPE)post.PostType);
-    }
-
-    public List<Post> GetPostList(eMAIL_TYPE type)
-    {
-        switch (type)
-        {
-            case eMAIL_TYPE.NORMAL_MAIL:
-                return mGeneralReceivePostList;
-            case eMAIL_TYPE.SYSTEM_MAIL:
-                return mSystemPostList;
-            default:
-                return mRewardPostList;
-        }
+        mGeneralSentPostList.Add(post);
     }
 
     /// <summary>
-    /// The list of a post box tab.
+    /// The list of a mailbox: the announcements are the reward tab's, the personal box the system
+    /// tab's and the user page the received tab's.
     /// </summary>
-    public List<Post> GetTabPostList(UI_PostBox_UGUI.ePostBoxTabType tab)
+    public List<Post> GetBoxPostList(eMAILBOX_TYPE type)
     {
-        switch (tab)
+        switch (type)
         {
-            case UI_PostBox_UGUI.ePostBoxTabType.System:
+            case eMAILBOX_TYPE.PERSONAL:
                 return mSystemPostList;
-            case UI_PostBox_UGUI.ePostBoxTabType.General_Recv:
+            case eMAILBOX_TYPE.USER_PAGE:
                 return mGeneralReceivePostList;
-            case UI_PostBox_UGUI.ePostBoxTabType.General_Sent:
-                return mGeneralSentPostList;
             default:
                 return mRewardPostList;
         }
@@ -237,21 +217,14 @@ public class PostManager : Singleton<PostManager>
     }
 
     /// <summary>
-    /// The mail of the whole box: each mail goes to its tab, and the current tab keeps the mail of
-    /// its current page; the page stays inside the pages the tab has.
+    /// The mail of the box asked for goes to its tab, which keeps the mail of its current page; the
+    /// page stays inside the pages the tab has.
     /// </summary>
     public void SetMailBox(List<Post> posts)
     {
-        mRewardPostList.Clear();
-        mSystemPostList.Clear();
-        mGeneralReceivePostList.Clear();
-        foreach (Post post in posts)
-        {
-            GetPostList((eMAIL_TYPE)post.PostType).Add(post);
-        }
-
-        UI_PostBox_UGUI.ePostBoxTabType tab = (mPostBox != null) ? mPostBox.CurrentTab : UI_PostBox_UGUI.ePostBoxTabType.Reward;
-        List<Post> list = GetTabPostList(tab);
+        List<Post> list = GetBoxPostList(mOpenBox);
+        list.Clear();
+        list.AddRange(posts);
         mCurTabAllPostCnt = list.Count;
         MailMaxPageCheck();
 
@@ -259,6 +232,19 @@ public class PostManager : Singleton<PostManager>
         List<Post> page = list.GetRange(first, System.Math.Min(PAGE_POST_COUNT, list.Count - first));
         list.Clear();
         list.AddRange(page);
+    }
+
+    /// <summary>
+    /// A mail read: the whole mail (its sender and text) takes the place of its summary.
+    /// </summary>
+    public void SetReadPost(Post post)
+    {
+        foreach (List<Post> list in new List<Post>[] { mRewardPostList, mSystemPostList, mGeneralReceivePostList })
+        {
+            int at = list.FindIndex(p => p.PostID == post.PostID);
+            if (at >= 0)
+                list[at] = post;
+        }
     }
 
     public void AddTinyPost(Post post)

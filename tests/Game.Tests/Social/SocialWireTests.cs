@@ -69,8 +69,8 @@ namespace Game.Tests.Social
             CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
         }
 
-        // Mail: opening the mailbox asks for its first page; the mails of the answer go to the
-        // tabs by kind.
+        // Mail: opening the mailbox asks for its first page; the mails of the answer, whatever their
+        // kind, go to the tab of the box asked for.
         [Fact]
         public void MailboxRequestAndItsMailsInTheTabs()
         {
@@ -96,13 +96,13 @@ namespace Game.Tests.Social
                 }
                 info.MakeByteStream(ref body, ref pos);
             }
-            mail.mRewardPostList.Clear();
+            mail.ListClear(eMAILBOX_TYPE.eTY_ALLMAIL);
             server.SendPlain((int)CONST_PACKITEM.PM_GAME_ANS_OPEN_MAILBOX, Take(body, pos));
-            PumpUntil(() => mail.mRewardPostList.Count == 1);
+            PumpUntil(() => mail.mSystemPostList.Count == 3);
 
-            Assert.Equal(500, mail.mRewardPostList[0].PostID);
-            Assert.Equal(501, mail.mSystemPostList[0].PostID);
-            Assert.Equal(502, mail.mGeneralReceivePostList[0].PostID);
+            Assert.Equal(new double[] { 500, 501, 502 }, mail.mSystemPostList.ConvertAll(p => p.PostID));
+            Assert.Empty(mail.mRewardPostList);
+            Assert.Empty(mail.mGeneralReceivePostList);
         }
 
         // Friends: adding a friend by name sends the name; the answer puts the player in the friend
