@@ -30,6 +30,8 @@ namespace GameServer
         public const int GAME_ANS_SINGLE_GAME_RESULT = 22278;
         public const int GAME_REQ_SINGLE_GAME_FINISH = 21263;
         public const int GAME_ANS_SINGLE_GAME_FINISH = 22279;
+        public const int GAME_REQ_GUILD_CREATE = 21385;
+        public const int GAME_ANS_GUILD_CREATE = 22400;
         public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int CHAT_REQ_CONNECT = 6001;
@@ -118,6 +120,16 @@ namespace GameServer
         public static byte[] RoomCreate(byte[] req)
         {
             return new Writer().U8(1).U16(0).U16(BitConverter.ToUInt16(req, 0)).U8(req[2]).Zero(512).ToArray();
+        }
+
+        // The guild founded as asked (its name, emblem and language), guild 1, with the player as its
+        // master (guild grade 10) and only member.
+        public static byte[] GuildCreate(Settings s, byte[] req)
+        {
+            const int NAME = 13, MASTER = 10;
+            Writer w = new Writer().U8(1).U16(0).I32(1).Chars(ReadChars(req, 0, NAME), 30).Chars(s.LoginId, 32);
+            w.I32(BitConverter.ToInt32(req, NAME * 2)).U8(req[NAME * 2 + 4]).I32(0).I32(0).I32(1);
+            return w.Zero(4 * (3 + 7 + 7)).U8(MASTER).ToArray();
         }
 
         // The trial check of a tournament: the select button's and the shop's check go on to the shop

@@ -3,8 +3,10 @@
 // wire format, answers the version check, the login and a single round with the fields the client
 // reads (user name and ids from its command line, the round it asked for), and every other request
 // with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
+// --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
+// with rows: mails, friends, guild members).
 //
-//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]
+//   GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +23,7 @@ namespace GameServer
         public string LoginId = "Player";
         public long Uid = 1000001;
         public int UniqueId = 1;
+        public string AnswersFile;
 
         public static Settings Parse(string[] args)
         {
@@ -30,6 +33,7 @@ namespace GameServer
             {
                 switch (args[i])
                 {
+                    case "--answers": s.AnswersFile = args[i + 1]; break;
                     case "--login-id": s.LoginId = args[i + 1]; break;
                     case "--uid": s.Uid = long.Parse(args[i + 1]); break;
                     case "--unique-id": s.UniqueId = int.Parse(args[i + 1]); break;
@@ -46,11 +50,15 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]");
+                Console.Error.WriteLine("usage: GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);
-            Server server = new Server(settings, Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt")));
+            Dictionary<int, Answers.Entry> table = Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt"));
+            if (settings.AnswersFile != null)
+                foreach (KeyValuePair<int, Answers.Entry> entry in Answers.Load(settings.AnswersFile))
+                    table[entry.Key] = entry.Value;
+            Server server = new Server(settings, table);
             server.Run();
             return 0;
         }
@@ -158,6 +166,9 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_ROOM_CREATE:
                     Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
+                    return;
+                case Answers.GAME_REQ_GUILD_CREATE:
+                    Reply(s, id, Answers.GAME_ANS_GUILD_CREATE, Answers.GuildCreate(settings, req));
                     return;
                 case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
