@@ -34,6 +34,9 @@ public class SceneMainMenu : SceneBase
         LobbyUIEvent.OnEnterLobby();
         // The custom competitions the player entered (their start alarms); the competition list checks them.
         Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_MY_ENTRY();
+        // A member's friends and their weeks' rounds, for the lobby's friend ranking and the friend screen.
+        if (!Singleton<LoginData>.Instance.IsGuestLogin())
+            Singleton<CNetwork>.Instance.GAME_REQ_FRIENDS_INFO();
 
         int reserveEvent = ReserveEvent;
         ReserveEvent = 0;
