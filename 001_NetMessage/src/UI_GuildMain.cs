@@ -24,6 +24,10 @@ public class UI_GuildMain : GuiControl
 
 		GuildMenuTop = new UI_GuildMenuTop(this);
 		GuildMenuTop.SetButtonState(eState);
+		// The top menu holds the guild menu's tabs (UI_TopMenu's guild buttons) and the way back.
+		UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK, UI_TopMenu.eTypeBtn.GUILD_INFO, UI_TopMenu.eTypeBtn.GUILD_MEMBER,
+			UI_TopMenu.eTypeBtn.GUILD_BOARD, UI_TopMenu.eTypeBtn.GUILD_MISSION, UI_TopMenu.eTypeBtn.GUILD_SHOP, UI_TopMenu.eTypeBtn.GUILD_RANKING,
+			UI_TopMenu.eTypeBtn.GUILD_WAR, UI_TopMenu.eTypeBtn.GUILD_WAR_RANKING);
 
 		// The answer shows the player's own guild on the board again.
 		if (bRequestMyGuild)
