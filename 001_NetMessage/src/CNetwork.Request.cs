@@ -462,6 +462,15 @@ public partial class CNetwork : Singleton<CNetwork>
         msg.MakeByteStream(m_CClient);
     }
 
+    // The friend the day's gift goes to is kept for the answer, which names no one.
+    public void GAME_REQ_FRIENDS_DAILY_GIFT(FriendData friend)
+    {
+        Singleton<FriendManager>.Instance.mSendingGiftFriendData = friend;
+        sGAME_REQ_FRIENDS_DAILY_GIFT msg = new sGAME_REQ_FRIENDS_DAILY_GIFT(OnError);
+        msg.targetHubUniqueId = friend.uid;
+        msg.MakeByteStream(m_CClient);
+    }
+
     public void GAME_REQ_FRIENDS_GIFT_GET(long targetHubUniqueId, bool getAllDailyGift)
     {
         sGAME_REQ_FRIENDS_GIFT_GET msg = new sGAME_REQ_FRIENDS_GIFT_GET(OnError);

@@ -886,6 +886,29 @@ public partial class CNetwork : Singleton<CNetwork>
     }
     #endregion
 
+    #region 친구 선물
+    /// <summary>
+    /// The day's gift went to the friend it was sent to; the friend list shows it sent (and keeps
+    /// its place, FriendListSortChange).
+    /// </summary>
+    void OnGameAnsFriendsDailyGift(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIENDS_DAILY_GIFT ans = new sGAME_ANS_FRIENDS_DAILY_GIFT(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.ack != 1)
+        {
+            Singleton<FriendManager>.Instance.mSendingGiftFriendData = null;
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.EH_NULL);
+            return;
+        }
+
+        if (Singleton<FriendManager>.Instance.mSendingGiftFriendData != null)
+            Singleton<FriendManager>.Instance.mSendingGiftFriendData.sendGiftDate = Singleton<TimeManager>.Instance.GetCurrentTime();
+        UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
     #region 친구 삭제
     /// <summary>
     /// The player leaves the list the request named (friendType is the friend state).
