@@ -30,8 +30,13 @@ namespace GameServer
         public const int GAME_ANS_SINGLE_GAME_RESULT = 22278;
         public const int GAME_REQ_SINGLE_GAME_FINISH = 21263;
         public const int GAME_ANS_SINGLE_GAME_FINISH = 22279;
+        public const int GAME_REQ_MY_GUILD_INFO = 21384;
+        public const int GAME_ANS_MY_GUILD_INFO = 22399;
         public const int GAME_REQ_GUILD_CREATE = 21385;
         public const int GAME_ANS_GUILD_CREATE = 22400;
+        public const int GAME_REQ_GUILD_LEAVE = 21387;
+        public const int GAME_REQ_FRIEND_DEL = 21281;
+        public const int GAME_ANS_FRIEND_DEL = 22297;
         public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int CHAT_REQ_CONNECT = 6001;

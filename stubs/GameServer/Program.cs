@@ -1,8 +1,9 @@
 // Stand-in for the game servers (CDN link, auth, game and chat server) that the client talks to.
 // The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
 // wire format, answers the version check, the login and a single round with the fields the client
-// reads (user name and ids from its command line, the round it asked for), and every other request
-// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
+// reads (user name and ids from its command line, the round it asked for), the guild made (the
+// player's guild until it is left) and the friend deleted as asked, and every other request with the
+// answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
@@ -84,6 +85,8 @@ namespace GameServer
         readonly Settings settings;
         readonly Dictionary<int, Answers.Entry> table;
         readonly List<Session> chatSessions = new List<Session>();
+        // the guild the player made (the create answer), the player's guild until it is left
+        byte[] myGuild;
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -183,7 +186,19 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
                     return;
                 case Answers.GAME_REQ_GUILD_CREATE:
-                    Reply(s, id, Answers.GAME_ANS_GUILD_CREATE, Answers.GuildCreate(settings, req));
+                    myGuild = Answers.GuildCreate(settings, req);
+                    Reply(s, id, Answers.GAME_ANS_GUILD_CREATE, myGuild);
+                    return;
+                case Answers.GAME_REQ_MY_GUILD_INFO:
+                    if (myGuild == null) break;
+                    Reply(s, id, Answers.GAME_ANS_MY_GUILD_INFO, myGuild);
+                    return;
+                case Answers.GAME_REQ_GUILD_LEAVE:
+                    myGuild = null;
+                    break;
+                case Answers.GAME_REQ_FRIEND_DEL:
+                    // the friend removed is the one asked for (the request's list and id go back)
+                    Reply(s, id, Answers.GAME_ANS_FRIEND_DEL, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
