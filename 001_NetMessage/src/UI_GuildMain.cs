@@ -59,9 +59,11 @@ public class UI_GuildMain : GuiControl
 	{
 		mState = eState;
 
+		// The old board goes at once: its onDestroy clears the board statics (UI_GuildListBoard.Instance,
+		// GuildWarMgr.m_GuildWarUiInstance) that the new board sets.
 		if (mGuildBorder != null)
 		{
-			mGuildBorder.Destroy(false);
+			mGuildBorder.DestroyCtrl(false);
 			mGuildBorder = null;
 		}
 
