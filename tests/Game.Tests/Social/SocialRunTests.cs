@@ -24,6 +24,39 @@ namespace Game.Tests.Social
             return next < 0 ? run.Output.Substring(at) : run.Output.Substring(at, next - at);
         }
 
+        // Job 32: the lobby's mail icon opens the mailbox on its reward tab, filled from the stand-in's mailbox (five
+        // mails, page 1/2); the next page shows page 2/2, the system tab asks for its box; on the write tab the send
+        // with no recipient is refused (its box, and no mail sent); the recipient typed is checked and shows (pal,
+        // level 12), and the mail sent is answered: the draft is emptied and the sent box shows.
+        [Fact]
+        public void Job32_MailboxPagesTabsAndAMailSent()
+        {
+            HostRun run = Play(32, 520, "frames:299,329,389,459,519");
+            run.AssertAnswered(21195, 22206, 21586, 22600, 21199, 22210);
+            Assert.Equal(3, run.Answered(21195, 22206));
+            Assert.Equal(1, run.Answered(21199, 22210));
+            string first = ScreenAt(run, 299);
+            Assert.Contains("\"5\"", first);
+            Assert.Contains("\"1/2\"", first);
+            Assert.Contains("\"2/2\"", ScreenAt(run, 329));
+            Assert.Contains("\"OK\"", ScreenAt(run, 389));
+            string checkedName = ScreenAt(run, 459);
+            Assert.Contains("\"pal\"", checkedName);
+            Assert.Contains("\"12\"", checkedName);
+            Assert.DoesNotContain("\"pal\"", run.Screen);
+            Assert.Contains("\"OK\"", run.Screen);
+        }
+
+        // Job 33: a member's lobby asks for the friends; the add-friend icon opens the friend screen; the search with
+        // no name is refused (no request), and the name typed is searched: the stand-in's answer adds pal.
+        [Fact]
+        public void Job33_FriendSearchedAndAdded()
+        {
+            HostRun run = Play(33, 620, "end");
+            run.AssertAnswered(21279, 22295, 21280, 22296);
+            Assert.Equal(1, run.Answered(21280, 22296));
+        }
+
         // Job 34: a member's guild menu shows the recommended guilds; Hawks's info window opens from its row and its
         // join makes the player wait for Hawks, which the board then shows; the wait taken back leaves the guild; the
         // create box's OK with no name sends nothing, and the guild made shows its member board with its members.
@@ -59,6 +92,16 @@ namespace Game.Tests.Social
             Assert.Contains("\"Hawks\"", run.Screen);
             Assert.Contains("\"Owls\"", run.Screen);
             Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_on", run.Screen);
+        }
+
+        // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
+        // sends nothing, and the line typed is sent once.
+        [Fact]
+        public void Job43_ChatLineSent()
+        {
+            HostRun run = Play(43, 380, "end");
+            run.AssertAnswered(6001, 7001, 6002, 7002);
+            Assert.Equal(1, run.Answered(6002, 7002));
         }
     }
 }
