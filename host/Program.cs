@@ -226,6 +226,7 @@ public static class Program
             for (int i = 1; i < entry.Length; i++) rows.Add(Row(entry[i], entry[0].Name + "Row" + i));
         }
         if (rows.Count == 0) return;
+        foreach (InfinityCell row in rows) RowButtons(row);
         InfinityScrollView view = list.GetComponent<InfinityScrollView>();
         view.m_Prefabs = rows.ToArray();
         view.m_Prefab = rows[0];
@@ -240,6 +241,42 @@ public static class Program
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(row.OnModeEnter);
         return row;
+    }
+
+    // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
+    // Delete buttons take its attachment and delete it; a friend's row sends the day's gift (m_btnGift) and deletes the
+    // friend (Delete).
+    static void RowButtons(InfinityCell row)
+    {
+        MailListCellview mail = row as MailListCellview;
+        if (mail != null)
+        {
+            Click(row.gameObject, mail.OnReadBtn);
+            Click(RowChild(row, "Receive"), mail.OnReceiveBtn);
+            Click(RowChild(row, "Delete"), mail.OnDeleteBtn);
+        }
+        FriendListCellView friend = row as FriendListCellView;
+        if (friend != null)
+        {
+            Click(friend.m_btnGift.gameObject, friend.OnGiftBtn);
+            Click(RowChild(row, "Delete"), friend.OnDeleteBtn);
+        }
+    }
+
+    static GameObject RowChild(InfinityCell row, string name)
+    {
+        Transform child = row.transform.Find(name);
+        if (child != null) return child.gameObject;
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(row.transform, false);
+        return go;
+    }
+
+    static void Click(GameObject go, UnityEngine.Events.UnityAction call)
+    {
+        UnityEngine.UI.Button button = go.GetComponent<UnityEngine.UI.Button>() ?? go.AddComponent<UnityEngine.UI.Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(call);
     }
 
     // A row prefab: a placeholder asset, made once, with its script.
