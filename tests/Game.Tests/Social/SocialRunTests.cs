@@ -25,36 +25,54 @@ namespace Game.Tests.Social
         }
 
         // Job 32: the lobby's mail icon opens the mailbox on its reward tab, filled from the stand-in's mailbox (five
-        // mails, page 1/2); the next page shows page 2/2, the system tab asks for its box; on the write tab the send
-        // with no recipient is refused (its box, and no mail sent); the recipient typed is checked and shows (pal,
-        // level 12), and the mail sent is answered: the draft is emptied and the sent box shows.
+        // mails, page 1/2); the first row reads its mail, whose sender and text then show; a row's receive and delete
+        // buttons take its attachment and delete it, each answer asking for the box again; the next page shows page
+        // 2/2 and the system tab asks for its box; on the write tab the send with no recipient is refused (its box,
+        // and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is answered:
+        // the draft is emptied and the sent box shows.
         [Fact]
-        public void Job32_MailboxPagesTabsAndAMailSent()
+        public void Job32_MailboxReadTakeDeletePagesAndAMailSent()
         {
-            HostRun run = Play(32, 520, "frames:299,329,389,459,519");
-            run.AssertAnswered(21195, 22206, 21586, 22600, 21199, 22210);
-            Assert.Equal(3, run.Answered(21195, 22206));
+            HostRun run = Play(32, 550, "frames:289,309,369,419,489,549");
+            run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
+            Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
-            string first = ScreenAt(run, 299);
-            Assert.Contains("\"5\"", first);
+            string first = ScreenAt(run, 289);
+            Assert.Contains("\"05/01/2024\"", first);
             Assert.Contains("\"1/2\"", first);
-            Assert.Contains("\"2/2\"", ScreenAt(run, 329));
-            Assert.Contains("\"OK\"", ScreenAt(run, 389));
-            string checkedName = ScreenAt(run, 459);
+            Assert.DoesNotContain("hello from pal", first);
+            string read = ScreenAt(run, 309);
+            Assert.Contains("\"pal", read);
+            Assert.Contains("\"hello from pal", read);
+            string second = ScreenAt(run, 369);
+            Assert.Contains("\"2/2\"", second);
+            Assert.Contains("\"05/05/2024\"", second);
+            Assert.Contains("\"OK\"", ScreenAt(run, 419));
+            string checkedName = ScreenAt(run, 489);
             Assert.Contains("\"pal\"", checkedName);
             Assert.Contains("\"12\"", checkedName);
             Assert.DoesNotContain("\"pal\"", run.Screen);
             Assert.Contains("\"OK\"", run.Screen);
         }
 
-        // Job 33: a member's lobby asks for the friends; the add-friend icon opens the friend screen; the search with
-        // no name is refused (no request), and the name typed is searched: the stand-in's answer adds pal.
+        // Job 33: a member's lobby asks for the friends, which the friend screen lists (bob, kim); bob's gift button
+        // sends the day's gift once (pressed again after its answer, it sends nothing); kim's delete asks first and
+        // its OK deletes her; the search with no name is refused (no request), and the name typed is searched: the
+        // stand-in's answer adds pal to the list.
         [Fact]
-        public void Job33_FriendSearchedAndAdded()
+        public void Job33_FriendsListGiftDeleteAndSearch()
         {
-            HostRun run = Play(33, 620, "end");
-            run.AssertAnswered(21279, 22295, 21280, 22296);
+            HostRun run = Play(33, 700, "frames:479,569,699");
+            run.AssertAnswered(21279, 22295, 21578, 22592, 21281, 22297, 21280, 22296);
+            Assert.Equal(1, run.Answered(21578, 22592));
             Assert.Equal(1, run.Answered(21280, 22296));
+            string list = ScreenAt(run, 479);
+            Assert.Contains("\"bob\"", list);
+            Assert.Contains("\"kim\"", list);
+            Assert.DoesNotContain("\"kim\"", ScreenAt(run, 569));
+            Assert.Contains("\"bob\"", run.Screen);
+            Assert.Contains("\"pal\"", run.Screen);
+            Assert.DoesNotContain("\"kim\"", run.Screen);
         }
 
         // Job 34: a member's guild menu shows the recommended guilds; Hawks's info window opens from its row and its
@@ -94,14 +112,17 @@ namespace Game.Tests.Social
             Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_on", run.Screen);
         }
 
-        // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
-        // sends nothing, and the line typed is sent once.
+        // Job 43: the lobby's chat button opens the chat box, which joins the chat server (its notice shows); the send
+        // with no line typed sends nothing, and the line typed is sent once and comes back from the chat server into
+        // the box.
         [Fact]
-        public void Job43_ChatLineSent()
+        public void Job43_ChatLineSentAndShown()
         {
-            HostRun run = Play(43, 380, "end");
+            HostRun run = Play(43, 380, "frames:299,379");
             run.AssertAnswered(6001, 7001, 6002, 7002);
             Assert.Equal(1, run.Answered(6002, 7002));
+            Assert.DoesNotContain("hello all", ScreenAt(run, 299));
+            Assert.Contains("\"<color=#7BDEFF>[Player] : hello all</color>\"", run.Screen);
         }
     }
 }
