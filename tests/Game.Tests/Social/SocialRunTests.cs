@@ -112,17 +112,17 @@ namespace Game.Tests.Social
             Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_on", run.Screen);
         }
 
-        // Job 43: the lobby's chat button opens the chat box, which joins the chat server (its notice shows); the send
-        // with no line typed sends nothing, and the line typed is sent once and comes back from the chat server into
-        // the box.
+        // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
+        // sends nothing, and the two lines typed are sent and come back from the chat server into the box.
         [Fact]
-        public void Job43_ChatLineSentAndShown()
+        public void Job43_ChatLinesSentAndShown()
         {
-            HostRun run = Play(43, 380, "frames:299,379");
+            HostRun run = Play(43, 400, "frames:299,399");
             run.AssertAnswered(6001, 7001, 6002, 7002);
-            Assert.Equal(1, run.Answered(6002, 7002));
+            Assert.Equal(2, run.Answered(6002, 7002));
             Assert.DoesNotContain("hello all", ScreenAt(run, 299));
             Assert.Contains("\"<color=#7BDEFF>[Player] : hello all</color>\"", run.Screen);
+            Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", run.Screen);
         }
     }
 }
