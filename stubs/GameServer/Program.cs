@@ -1,16 +1,19 @@
 // Stand-in for the game servers (CDN link, auth, game and chat server) that the client talks to.
 // The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
 // wire format, answers the version check, the login and a single round with the fields the client
-// reads (user name and ids from its command line, the round it asked for), and every other request
-// with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules: a purchase
+// reads (user name and ids from its command line, the round it asked for), the guild made (the
+// player's guild until it is left) and the friend deleted as asked, and every other request with the
+// answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules: a purchase
 // paid with GP or stars is answered with the character's balance, as nothing is taken.
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
 // the workshop's requests are done on those items (Locker.cs).
+// --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
+// with rows: mails, friends, guild members).
 //
-//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]
+//   GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +32,7 @@ namespace GameServer
         public int UniqueId = 1;
         public int Level = 1, Grade, Gp, Cash, Drink;
         public List<Item> Items = new List<Item>();
+        public string AnswersFile;
 
         public static Settings Parse(string[] args)
         {
@@ -38,6 +42,7 @@ namespace GameServer
             {
                 switch (args[i])
                 {
+                    case "--answers": s.AnswersFile = args[i + 1]; break;
                     case "--login-id": s.LoginId = args[i + 1]; break;
                     case "--uid": s.Uid = long.Parse(args[i + 1]); break;
                     case "--unique-id": s.UniqueId = int.Parse(args[i + 1]); break;
@@ -63,11 +68,15 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]");
+                Console.Error.WriteLine("usage: GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);
-            Server server = new Server(settings, Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt")));
+            Dictionary<int, Answers.Entry> table = Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt"));
+            if (settings.AnswersFile != null)
+                foreach (KeyValuePair<int, Answers.Entry> entry in Answers.Load(settings.AnswersFile))
+                    table[entry.Key] = entry.Value;
+            Server server = new Server(settings, table);
             server.Run();
             return 0;
         }
@@ -78,6 +87,8 @@ namespace GameServer
         readonly Settings settings;
         readonly Dictionary<int, Answers.Entry> table;
         readonly List<Session> chatSessions = new List<Session>();
+        // the guild the player made (the create answer), the player's guild until it is left
+        byte[] myGuild;
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -176,6 +187,21 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_ROOM_CREATE:
                     Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
+                    return;
+                case Answers.GAME_REQ_GUILD_CREATE:
+                    myGuild = Answers.GuildCreate(settings, req);
+                    Reply(s, id, Answers.GAME_ANS_GUILD_CREATE, myGuild);
+                    return;
+                case Answers.GAME_REQ_MY_GUILD_INFO:
+                    if (myGuild == null) break;
+                    Reply(s, id, Answers.GAME_ANS_MY_GUILD_INFO, myGuild);
+                    return;
+                case Answers.GAME_REQ_GUILD_LEAVE:
+                    myGuild = null;
+                    break;
+                case Answers.GAME_REQ_FRIEND_DEL:
+                    // the friend removed is the one asked for (the request's list and id go back)
+                    Reply(s, id, Answers.GAME_ANS_FRIEND_DEL, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
