@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 26;
+    private const int DATA_SCRIPTS = 28;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -181,6 +181,9 @@ public class CEngine : MonoBehaviour
             case 24: Singleton<FreeRounding>.Instance.Parse("GAMEDATA/FreeRoundingScript"); Singleton<FreeRounding>.Instance.ParseOpenScript("GAMEDATA/FreeRoundingOpenScript"); break;
             // The custom competitions' tables (a round's result screen looks its tournament up there).
             case 25: Singleton<CustomConpetitionMgr>.Instance.Init(); break;
+            // The lobby's attendance and play-time bonuses, and the sponsors the sponsor answer names.
+            case 26: Singleton<PlayBonusManager>.Instance.Parse("GAMEDATA/PlayBonusScript"); break;
+            case 27: Singleton<SponsorManager>.Instance.Parse("GAMEDATA/SponsorScript"); break;
         }
     }
 

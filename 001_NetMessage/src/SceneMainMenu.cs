@@ -121,8 +121,14 @@ public class SceneMainMenu : SceneBase
     {
         Singleton<LogManager>.Instance.LogUnity("SceneMainMenu " + EventHeader);
 
-        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION)
+        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW)
         {
+            ShowLobby();
+        }
+        else if (EventHeader == EHTYPE.UI_GOTOMAIN)
+        {
+            // A uGUI screen's close (hall of fame, achievements): the lobby in its place.
+            UIManager.Instance.Clear(false);
             ShowLobby();
         }
         else if (EventHeader == EHTYPE.MAINMENU_MAIN_TO_GAMEMODE)

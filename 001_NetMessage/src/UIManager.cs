@@ -200,6 +200,9 @@ public class UIManager : MonoBehaviour
         UIBase top = GetLastUIBase();
         if (top == null)
             return;
+        // The lobby's top menu shows no back button: the lobby (old GUI) takes the key.
+        if (top is UI_TopMenu && !((UI_TopMenu)top).m_List.Exists(b => b.mBtnType == UI_TopMenu.eTypeBtn.BACK && b.m_BtnObj.activeSelf))
+            return;
 
         m_bKeyClicked = true;
 

@@ -4,7 +4,10 @@
 // reads (user name and ids from its command line, the round it asked for), and every other request
 // with the answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules.
 //
-//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]
+//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--answers FILE]
+//
+// --answers names a file of more answers in the format of answers.txt, which take the place of the
+// shipped ones for the same requests (a test's server state: the lists a request is answered with).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +24,7 @@ namespace GameServer
         public string LoginId = "Player";
         public long Uid = 1000001;
         public int UniqueId = 1;
+        public string AnswersFile;
 
         public static Settings Parse(string[] args)
         {
@@ -33,6 +37,7 @@ namespace GameServer
                     case "--login-id": s.LoginId = args[i + 1]; break;
                     case "--uid": s.Uid = long.Parse(args[i + 1]); break;
                     case "--unique-id": s.UniqueId = int.Parse(args[i + 1]); break;
+                    case "--answers": s.AnswersFile = args[i + 1]; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
@@ -46,11 +51,15 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N]");
+                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--answers FILE]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);
-            Server server = new Server(settings, Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt")));
+            Dictionary<int, Answers.Entry> table = Answers.Load(Path.Combine(AppContext.BaseDirectory, "answers.txt"));
+            if (settings.AnswersFile != null)
+                foreach (KeyValuePair<int, Answers.Entry> more in Answers.Load(settings.AnswersFile))
+                    table[more.Key] = more.Value;
+            Server server = new Server(settings, table);
             server.Run();
             return 0;
         }
