@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 28;
+    private const int DATA_SCRIPTS = 29;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -184,6 +184,8 @@ public class CEngine : MonoBehaviour
             // The lobby's attendance and play-time bonuses, and the sponsors the sponsor answer names.
             case 26: Singleton<PlayBonusManager>.Instance.Parse("GAMEDATA/PlayBonusScript"); break;
             case 27: Singleton<SponsorManager>.Instance.Parse("GAMEDATA/SponsorScript"); break;
+            // The lobby's banner strip.
+            case 28: Singleton<LobbyBannerMgr>.Instance.Parse("GAMEDATA/MainBannerScript"); break;
         }
     }
 

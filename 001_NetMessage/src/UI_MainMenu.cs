@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The lobby screen: the top menu with the menu board's button, the side panel with rankings, mail,
-/// hub and settings, the bottom bar with hearts and cash, the daily mission, sponsor and support
-/// buttons above it, and the coupon event's badge while it runs. The lobby is built again by making
+/// hub and settings, the bottom bar with hearts and cash, the monthly bonus, daily mission, sponsor
+/// and support buttons above it, and the coupon event's badge while it runs. The lobby is built again by making
 /// a new one.
 /// </summary>
 public class UI_MainMenu : GuiControl
@@ -24,6 +24,8 @@ public class UI_MainMenu : GuiControl
         new UI_MainDailyBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 330f, 70f);
         new UI_MainSponsorBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 230f, 70f);
         new UI_MainLobbySupportSystemBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 130f, 70f);
+        // the monthly login bonus, asked for again (UI_MonthlyCheckButton)
+        new UI_MonthlyCheckButton(this, "ios_btn_dailybonus_normal", "ios_btn_dailybonus_click", TextureMgr.AlignOPT.RIGHT_BOT, 430f, 70f);
         if (Singleton<CouponManager>.Instance.CheckEventTime())
             new UI_CouponEventBase(this, 300f, -60f, 1f);
     }
