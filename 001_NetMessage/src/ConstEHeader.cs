@@ -506,7 +506,6 @@ public class ConstEHeader
 		GameState_Worldranking,
 		GAME_LOCKER_ROOM,
 		GAME_READY,
-		GAME_SCENE,
 		GAME_SETTING,
 		HALL,
 		INIT,
@@ -529,7 +528,9 @@ public class ConstEHeader
 		UI_GAME,
 		WAIT_NEXT_GAMEMODE,
 		GAMESTATE_COUNT,
-		GAMESTATE_MAIN = GAMESTATE_MAINMENU
+		GAMESTATE_MAIN = GAMESTATE_MAINMENU,
+		// the lobby's scene, where the hall of fame's answers open its lists
+		GAME_SCENE = GAMESTATE_MAINMENU
 	};
 
 	/// <summary>
