@@ -200,16 +200,12 @@ public class SceneMainMenu : SceneBase
         {
             CEngine.Instance.Logout(true);
         }
-        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal)
-            && Singleton<LoginData>.Instance.IsGuestLogin())
+        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal
+            || EventHeader == EHTYPE.BTN_COMMON_CONFIRM) && Singleton<LoginData>.Instance.IsGuestLogin())
         {
-            // A guest's hub buttons, or the OK of a hub join box: the hub's member sign-in, which the next login signs in with.
+            // A guest's hub buttons, the OK of a hub join box, or the guest's account button of the options (in
+            // place of logout): the hub's member sign-in, which the next login signs in with.
             HUB2.GuestAcquire();
-        }
-        else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
-        {
-            // A guest's logout button in the options: log out, asking first.
-            CEngine.Instance.TryLogout(true);
         }
         else if (EventHeader == EHTYPE.MSGBOX_ON_SOCKET_CLOSE)
         {
