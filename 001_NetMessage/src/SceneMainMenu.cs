@@ -108,7 +108,8 @@ public class SceneMainMenu : SceneBase
     }
 
     /// <summary>
-    /// The room-leave answer takes the lobby where SetMultiRoomLeaveType said.
+    /// The room-leave answer takes the lobby where SetMultiRoomLeaveType said; the reconnect answer shows the
+    /// lobby again, or logs out.
     /// </summary>
     public override void onNetworkEvent(int iMessageID, NetMessage.CPacketWrapper packet)
     {
@@ -122,6 +123,17 @@ public class SceneMainMenu : SceneBase
                 m_eMultiRoomLeaveType = EHTYPE.MAINMENU_MAIN;
                 CSceneMgr.Instance.UIEvent(eType, string.Empty);
             }
+        }
+        else if (iMessageID == NetMessage.PACKETID.ID_GAME_ANS_RECONNECT)
+        {
+            // The game server took the player back: the lobby the lost-connection box cleared is shown again; a
+            // session the server no longer holds logs the player out.
+            NetMessage.sGAME_ANS_RECONNECT rev = new NetMessage.sGAME_ANS_RECONNECT(null);
+            rev.ParseByteStream(ref packet.data);
+            if (rev.err == (ushort)NetMessage.eRESULT.eRESULT_SUCC_UGP_GAME_RECONNECT)
+                ShowLobby();
+            else
+                CUtil.Instance.CreateMessageBoxOK(Singleton<CNetwork>.Instance.Make_PacketErrorMessage(rev, rev.err), EHTYPE.FORCE_DISCONNECT, null);
         }
     }
 
@@ -209,9 +221,14 @@ public class SceneMainMenu : SceneBase
         }
         else if (EventHeader == EHTYPE.MSGBOX_ON_SOCKET_CLOSE)
         {
-            // The lost-connection box: connect that server again (a game server asks GAME_REQ_RECONNECT).
+            // The lost-connection boxes (one a server, and the box keeps the last server's type): connect each
+            // server the lobby lost again (the game server then asks GAME_REQ_RECONNECT).
             CUtil.Instance.RemoveMessageBox();
-            Singleton<CNetwork>.Instance.ReconnectServer(UI_MessageBoxOnCloseSocket.m_iServerType);
+            foreach (int serverType in new int[] { CNetwork.SERVER_TYPE_AUTH, CNetwork.SERVER_TYPE_GAME })
+            {
+                if (!Singleton<CNetwork>.Instance.IsConnect(serverType))
+                    Singleton<CNetwork>.Instance.ReconnectServer(serverType);
+            }
         }
         else if (EventHeader == EHTYPE.EH_POSTBOX_OPEN || EventHeader == EHTYPE.UI_MAIL_OPEN || EventHeader == EHTYPE.OPEN_POPUP_POST)
         {
