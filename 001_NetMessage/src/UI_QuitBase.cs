@@ -15,11 +15,13 @@ public class UI_QuitBase : GuiControl
         new UI_QuitOK(this);
     }
 
-    protected override void PostDelChildControl(GuiControl childControl)
+    // The prompt gone, the layer goes at the next frame (a Destroy asked while GuiManager removes the
+    // prompt would be dropped with its list).
+    public override void Update(int timeElapsed)
     {
-        base.PostDelChildControl(childControl);
+        base.Update(timeElapsed);
 
-        if (mChildren.Count <= 1)
+        if (mChildren.Count == 0)
             Destroy(false);
     }
 

@@ -714,10 +714,11 @@ namespace UnityEngine
             {
                 if (go.m_IsAsset && go.transform.parent == null) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
                 if (go.activeInHierarchy) Walk(go, false, true);
-                DestroyTree(go);
+                // detached before it is destroyed: a destroyed transform equals no list entry, itself included
                 Transform p = go.transform.m_Parent;
                 if (p != null) p.m_Children.Remove(go.transform);
                 go.transform.m_Parent = null;
+                DestroyTree(go);
                 return;
             }
             if (obj is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }

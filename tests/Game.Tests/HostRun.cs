@@ -37,9 +37,10 @@ namespace Game.Tests
         /// <summary>
         /// Plays SCRIPT (a path under tests/Game.Tests) for FRAMES frames at FPS frames a second (30, as a phone runs
         /// them and as the scripts' frames are counted; 0: as fast as it can), the stand-in started with SERVERARGS;
-        /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty.
+        /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty (or are
+        /// kept in the file PREFS, from a run before).
         /// </summary>
-        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end")
+        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null)
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -59,7 +60,7 @@ namespace Game.Tests
                     Assert.True(first != null && first.StartsWith("GameServer listening"), "the stand-in did not start: " + first);
                     StreamReader log = server.StandardOutput;
                     new System.Threading.Thread(() => { for (string line; (line = log.ReadLine()) != null;) lock (run.Server) run.Server.Add(line); }) { IsBackground = true }.Start();
-                    using (Process host = Start(Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + Path.Combine(dir, "prefs.txt")
+                    using (Process host = Start(Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + (prefs ?? Path.Combine(dir, "prefs.txt"))
                         + "\" --input \"" + input + "\" --frames " + frames + " --fps " + fps + " --print " + print))
                     {
                         var err = host.StandardError.ReadToEndAsync();
