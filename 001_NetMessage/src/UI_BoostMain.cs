@@ -4,7 +4,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The boost popup of the world match: its tabs (the ticket box, the status of my boost and my
 /// patrons, the booster list) with one page each. Opening it asks for my boost info; the boost and
-/// item answers refresh it.
+/// item answers refresh it, and its status shows what the boost answer told: whether the player
+/// takes part, and the player's boost of each world match with its rank.
 /// </summary>
 public class UI_BoostMain : UIBase
 {
@@ -12,6 +13,7 @@ public class UI_BoostMain : UIBase
 	public Toggle[] m_Tabs;
 	public GameObject[] m_Pages;
 	public Button m_CloseBtn;
+	public UIText m_StatusText;
 
 	private gs.BOOST_TAP m_eTap = gs.BOOST_TAP.BOOST_TAP_STATUS;
 
@@ -30,6 +32,23 @@ public class UI_BoostMain : UIBase
 		}
 		Singleton<CNetwork>.Instance.GAME_REQ_BOOST_INFO();
 		SetTab(m_eTap);
+	}
+
+	public override void OnReflesh()
+	{
+		base.OnReflesh();
+		BoostManager boost = Singleton<BoostManager>.Instance;
+		LocalizedMgr local = Singleton<LocalizedMgr>.Instance;
+		System.Text.StringBuilder sb = new System.Text.StringBuilder(local.GetLocalText(boost.MyAttend ? "Boost_Attend" : "Boost_Not_Attend"));
+		foreach (StatusInfoData info in boost.GetStatusBoostInfoDatas())
+		{
+			BoostInfoData my = info as BoostInfoData;
+			BoostBaseData data = boost.GetBoostDatawithID(info.m_iScheduleID);
+			sb.AppendLine().Append(string.Format(local.GetLocalText("Boost_Info_10"), data != null ? local.GetLocalText(data.GetTitle()) : "-"));
+			if (my != null)
+				sb.Append(' ').Append(string.Format(local.GetLocalText("SOURCECODE_2523"), my.m_iRank));
+		}
+		m_StatusText.text = sb.ToString();
 	}
 
 	public void SetTab(gs.BOOST_TAP tap)

@@ -1,0 +1,165 @@
+// The lobby's jobs as a user reaches them: the host starts the program against the game-server stand-in and
+// replays a script of Lobby/scripts from the start through the lobby (its own answers file, where one is
+// beside it, gives the stand-in the lists it answers with); each test reads the requests the stand-in
+// answered and the screens the host printed.
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests.Lobby
+{
+    public class LobbyRunTests
+    {
+        static HostRun Play(string job, int frames, string print, string prefs = null)
+        {
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", job + "-answers.txt");
+            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, File.Exists(answers) ? "--answers \"" + answers + "\"" : "", print: "frames:" + print, prefs: prefs);
+        }
+
+        // The screen the host printed at FRAME.
+        static string ScreenAt(HostRun run, int frame)
+        {
+            Match m = Regex.Match(run.Output, @"\[host\] screen: frame " + frame + @" [^\n]*\n((?:\[host\]     [^\n]*\n)*)");
+            Assert.True(m.Success, "no screen printed at frame " + frame + ":\n" + run.Output);
+            return m.Groups[1].Value;
+        }
+
+        static int Count(string text, string part)
+        {
+            return Regex.Matches(text, Regex.Escape(part)).Count;
+        }
+
+        // Job 2: the lobby's notice shows the notice script's two pages; swiped past its last page it stays on
+        // the second; the notice icon opens it again on the first. The server's hole-in-one alarm shows the
+        // player, the level and the text with the course and score filled in.
+        [Fact]
+        public void TheNoticePagesAndTheServerAlarmShow()
+        {
+            HostRun run = Play("job02", 340, "180,210,339");
+            run.AssertAnswered(21551, 23197);
+            string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
+            Assert.Contains("Welcome to the lobby. New events start every week.", paged);
+            Assert.Contains("The club sale ends on Sunday.", paged);
+            string secondPage = "ios_img_help_pagemark\n[host]     quad at 462,388 size 64x64 ios_img_help_pagemark";
+            Assert.Contains("color 1,1,1,0.35 " + secondPage, paged);
+            Assert.Contains("color 1,1,1,0.35 " + secondPage, swipedAgain);
+            Assert.Contains("quad at 435,388 size 64x64 ios_img_help_pagemark\n[host]     quad at 462,388 size 64x64 color 1,1,1,0.35", reopened);
+            foreach (string shown in new[] { "\"made a hole in one on Lakeside! Score 1\"", "\"Rival\"", "\"Lv.12\"" })
+                Assert.Contains(shown, paged);
+        }
+
+        // Job 3: the lobby's buttons and the menu board's icons; my info and back; the back key in the lobby
+        // asks to quit, and again closes the box with its dim layer.
+        [Fact]
+        public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
+        {
+            HostRun run = Play("job03", 340, "210,240,270,300,339");
+            string board = ScreenAt(run, 210);
+            foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
+                                             " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
+                Assert.Contains(shown, board);
+            Assert.Contains("\"My info\"", ScreenAt(run, 240));
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 270));
+            Assert.DoesNotContain("\"My info\"", ScreenAt(run, 270));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 300));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 339));
+            Assert.DoesNotContain("img_white_128", ScreenAt(run, 339));
+            Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 36: my records on the record tab and the course records on the course tab; the hall of fame asks
+        // for its members once (its fame tab touched again asks nothing) and its close brings the lobby back.
+        [Fact]
+        public void MyRecordsAndTheHallOfFameShow()
+        {
+            HostRun run = Play("job36", 440, "230,260,290,410,439");
+            Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
+            Assert.Contains("\"Best score\"", ScreenAt(run, 260));
+            Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 290));
+            Assert.Contains(" ui_main_back_halloffame", ScreenAt(run, 410));
+            Assert.Equal(1, run.Answered(21556, 22570));
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 439));
+            Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 37: the achievements open from the top menu; the taken tab's method with its toggle off keeps the
+        // tab; the screen's back brings the lobby back.
+        [Fact]
+        public void TheAchievementsOpenAndGoBackToTheLobby()
+        {
+            HostRun run = Play("job37", 290, "210,240,289");
+            Assert.DoesNotContain(" ios_icon_menu_normal", ScreenAt(run, 210));
+            Assert.DoesNotContain(" ios_icon_menu_normal", ScreenAt(run, 240));
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 289));
+            Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 38: the mission button asks for the missions once (touched under the notice it asks nothing) and
+        // the answer opens them; the screen's close.
+        [Fact]
+        public void TheMissionButtonAsksForTheMissionsAndTheirAnswerOpensThem()
+        {
+            HostRun run = Play("job38", 270, "230,269");
+            Assert.Equal(1, run.Answered(21518, 22532));
+            Assert.DoesNotContain(" ios_icon_menu_normal", ScreenAt(run, 230));
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 269));
+            Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 39: the monthly bonus button asks for the attendance bonus and the answer opens the monthly
+        // login bonus with the days and play-time rewards of the play bonus script; touched again, the one
+        // open is refreshed (one of each row); its close.
+        [Fact]
+        public void TheMonthlyBonusButtonOpensTheAttendanceAndPlayTimeRewards()
+        {
+            HostRun run = Play("job39", 300, "210,260,299");
+            Assert.Equal(3, run.Answered(21538, 22552));
+            foreach (string frame in new[] { "210", "260" })
+            {
+                string shown = ScreenAt(run, int.Parse(frame));
+                foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
+                    Assert.Equal(1, Count(shown, row));
+            }
+            Assert.DoesNotContain("\"x100\"", ScreenAt(run, 299));
+            Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
+        // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
+        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, which
+        // the back key closes, the list staying.
+        [Fact]
+        public void TheBoostAndTheSponsorsShow()
+        {
+            HostRun run = Play("job41", 370, "210,310,369");
+            run.AssertAnswered(21567, 22581, 21438, 22453);
+            Assert.Contains("\"You do not take part in the world match boost.\nSaturday world match rank 3\"", ScreenAt(run, 210));
+            string details = ScreenAt(run, 310), list = ScreenAt(run, 369);
+            foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
+                Assert.Contains(shown, list);
+            Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
+            Assert.Contains("\"500 / 2\"", details);
+            Assert.DoesNotContain("\"500 / 2\"", list);
+            Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 44: music off is in force at once (its on button lit) and a second press changes nothing; the
+        // Korean button's answer puts the options in Korean; the next start keeps both.
+        [Fact]
+        public void OptionsAreSetAndKeptForTheNextStart()
+        {
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
+            HostRun run = Play("job44", 360, "270,300,359", prefs);
+            run.AssertAnswered(21252, 22269);
+            string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
+            Assert.Contains(off, ScreenAt(run, 270));
+            Assert.Contains(off, ScreenAt(run, 300));
+            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 359));
+
+            HostRun next = Play("job44b", 260, "259", prefs);
+            Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
+        }
+    }
+}
