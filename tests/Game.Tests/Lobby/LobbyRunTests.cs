@@ -90,9 +90,10 @@ namespace Game.Tests.Lobby
         public void TheAchievementsOpenAndGoBackToTheLobby()
         {
             HostRun run = Play("job37", 290, "210,240,289");
-            Assert.DoesNotContain(" ios_icon_menu_normal", ScreenAt(run, 210));
-            Assert.DoesNotContain(" ios_icon_menu_normal", ScreenAt(run, 240));
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 289));
+            string newMark = "text at 430,270 size 100x100 \"0\"";
+            Assert.Equal(5, Count(ScreenAt(run, 210), newMark));
+            Assert.Equal(5, Count(ScreenAt(run, 240), newMark));
+            Assert.Equal(4, Count(ScreenAt(run, 289), newMark));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -103,8 +104,9 @@ namespace Game.Tests.Lobby
         {
             HostRun run = Play("job38", 270, "230,269");
             Assert.Equal(1, run.Answered(21518, 22532));
-            Assert.DoesNotContain(" ios_icon_menu_normal", ScreenAt(run, 230));
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 269));
+            string count = "text at 430,270 size 100x100 \"0\"";
+            Assert.Equal(5, Count(ScreenAt(run, 230), count));
+            Assert.Equal(4, Count(ScreenAt(run, 269), count));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -126,6 +128,21 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
+        // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
+        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing, the other's
+        // answer shows its entries.
+        [Fact]
+        public void TheCouponsShowAndAnEntryIsSent()
+        {
+            HostRun run = Play("job40", 300, "250,299");
+            run.AssertAnswered(21349, 22365);
+            Assert.Equal(1, run.Answered(21350, 22366));
+            string before = ScreenAt(run, 250), after = ScreenAt(run, 299);
+            Assert.Contains("text at 512,530 size 16x16 \" 2\"", before);
+            Assert.Contains("text at 692,530 size 16x16 \" 1\"", before);
+            Assert.Contains("text at 512,530 size 16x16 \" 3\"", after);
+        }
+
         // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
         // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
         // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, which
@@ -135,7 +152,7 @@ namespace Game.Tests.Lobby
         {
             HostRun run = Play("job41", 370, "210,310,369");
             run.AssertAnswered(21567, 22581, 21438, 22453);
-            Assert.Contains("\"You do not take part in the world match boost.\nSaturday world match rank 3\"", ScreenAt(run, 210));
+            Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
             string details = ScreenAt(run, 310), list = ScreenAt(run, 369);
             foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
                 Assert.Contains(shown, list);
@@ -143,6 +160,21 @@ namespace Game.Tests.Lobby
             Assert.Contains("\"500 / 2\"", details);
             Assert.DoesNotContain("\"500 / 2\"", list);
             Assert.DoesNotContain("Exception:", run.Output);
+        }
+
+        // Job 42: a level-up's four stat points on the stat board; a fifth point is refused; apply sends the
+        // stats and the answer's stats show.
+        [Fact]
+        public void StatPointsAreSpentAndSent()
+        {
+            HostRun run = Play("job42", 340, "230,290,339");
+            run.AssertAnswered(21551, 23069, 21046, 22049);
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"4\"", ScreenAt(run, 230));
+            string spent = ScreenAt(run, 290);
+            Assert.Contains("text at 445,400 size 27x55 color 1,0,0,1 \"2\"", spent);
+            Assert.Contains("text at 853,400 size 27x55 color 0.55,1,0,1 \"1\"", spent);
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"0\"", spent);
+            Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"2\"", ScreenAt(run, 339));
         }
 
         // Job 44: music off is in force at once (its on button lit) and a second press changes nothing; the
@@ -160,6 +192,19 @@ namespace Game.Tests.Lobby
 
             HostRun next = Play("job44b", 260, "259", prefs);
             Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
+        }
+
+        // Job 45: the game mode tutorial's two steps, each ended by a tap; the game mode again starts no
+        // tutorial; the help's pages swipe to the next.
+        [Fact]
+        public void TheTutorialRunsOnceAndTheHelpPagesSwipe()
+        {
+            HostRun run = Play("job45", 480, "200,240,340,430,479");
+            Assert.Contains("\"Pick the game you want to play here.\"", ScreenAt(run, 200));
+            Assert.Contains("\"Each game takes hearts to enter.\"", ScreenAt(run, 240));
+            Assert.DoesNotContain("\"Pick the game you want to play here.\"", ScreenAt(run, 340));
+            Assert.Contains("quad at 448,288 size 64x64 help_playrule_01", ScreenAt(run, 430));
+            Assert.Contains("quad at 708,288 size 64x64 help_playrule_02", ScreenAt(run, 479));
         }
     }
 }
