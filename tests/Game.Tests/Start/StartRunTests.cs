@@ -52,7 +52,8 @@ namespace Game.Tests.Start
         }
 
         // Job 1: the host starts the program as README says; the first start signs up a guest through the
-        // version check and the log-in, the second signs in with the saved guest id; both reach the lobby.
+        // version check and the log-in, the second signs in with the saved guest id; both reach the lobby. A
+        // third loses the servers in the lobby and connects again.
         [Fact]
         public void TheProgramStartsAndReachesTheLobbyTwice()
         {
@@ -87,6 +88,49 @@ namespace Game.Tests.Start
                 finally
                 {
                     server.Kill();
+                }
+            }
+            Reconnect(port, prefs);
+        }
+
+        // The stand-in stops in the lobby and starts again: each lost server is connected again from the
+        // lost-connection box, the game server's reconnect answer shows the lobby again, and a request goes
+        // over the new connection.
+        static void Reconnect(int port, string prefs)
+        {
+            string script = Path.Combine(Path.GetDirectoryName(Output("host", "Host.dll")), "..", "..", "..", "..", "tests", "Game.Tests", "Start", "scripts", "job01.txt");
+            Process server = Start(Output(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
+            server.StandardOutput.ReadLine();   // listening
+            using (Process host = Start(Output("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --input \"" + Path.GetFullPath(script)
+                + "\" --frames 360 --fps 30 --print frames:230,290,359"))
+            {
+                var err = host.StandardError.ReadToEndAsync();
+                var output = host.StandardOutput.ReadToEndAsync();
+                // the lobby is entered near frame 75, two and a half seconds in
+                System.Threading.Thread.Sleep(5000);
+                server.Kill();
+                server.WaitForExit();
+                server = Start(Output(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
+                try
+                {
+                    server.StandardOutput.ReadLine();   // listening
+                    Assert.True(host.WaitForExit(120000), "the host did not end");
+                    string shown = output.Result + err.Result;
+                    Assert.DoesNotContain("Error: input script", shown);
+                    string boxes = shown.Substring(shown.IndexOf("[host] screen: frame 230"));
+                    Assert.Equal(2, boxes.Substring(0, boxes.IndexOf("[host] screen: frame 290")).Split("\"You were away for a long time and have been disconnected.\"").Length - 1);
+                    string lobby = shown.Substring(shown.IndexOf("[host] screen: frame 290"));
+                    Assert.DoesNotContain("disconnected.", lobby);
+                    Assert.Equal(4, lobby.Substring(0, lobby.IndexOf("[host] screen: frame 359")).Split("text at 430,270 size 100x100 \"0\"").Length - 1);
+                    server.Kill();
+                    string log = server.StandardOutput.ReadToEnd();
+                    Assert.Equal(2, log.Split("connect 127.0.0.1").Length - 1);
+                    Assert.Contains("request 21003 -> answer 22003", log);
+                    Assert.Contains("request 21518 -> answer 22532", log);
+                }
+                finally
+                {
+                    if (!server.HasExited) server.Kill();
                 }
             }
         }
