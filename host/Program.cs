@@ -192,6 +192,7 @@ public static class Program
         new[] { typeof(UI_EmoticonScrollView), typeof(UI_EmoticonIconCell) },
         new[] { typeof(UI_FriendlyMatchCreateGameCourseScrollView), typeof(UI_FriendlyMathCreateGameCourseCell) },
         new[] { typeof(UI_HallofFame_FameScrollView), typeof(UI_HallofFame_FameInfoCell) },
+        new[] { typeof(LevelUpScrollController), typeof(LevelUpCell) },
     };
 
     // The mode board's buttons, one prefab per mode class with the mode it is set to (its own SetData sets the same);
@@ -211,6 +212,11 @@ public static class Program
 
     public static void BuildPrefabScript(Component script)
     {
+        // the lobby's banner strip turns three banner views
+        UI_LobbyBanner banner = script as UI_LobbyBanner;
+        if (banner != null)
+            for (int i = banner.m_CellView.Count; i < 3; i++)
+                banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();

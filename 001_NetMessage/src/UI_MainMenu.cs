@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The lobby screen: the top menu with the menu board's button, the side panel with rankings, mail,
+/// The lobby screen: the banner strip, the top menu with the menu board's button, the side panel with rankings, mail,
 /// hub and settings, the bottom bar with hearts and cash, the monthly bonus, daily mission, sponsor
 /// and support buttons above it, and the coupon event's badge while it runs. The lobby is built again by making
 /// a new one.
@@ -13,6 +13,9 @@ public class UI_MainMenu : GuiControl
         OriginalInfo boardRt = TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height));
         Init(parent, boardRt);
 
+        // the banner strip (uGUI) under the top menu, which keeps the back key
+        if (UIManager.Instance.GetUIBase<UI_LobbyBanner>() == null)
+            UIManager.Instance.Push<UI_LobbyBanner>("LobbyBanner/LobbyBanner", false, false);
         UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.MENU, UI_TopMenu.eTypeBtn.MYINFO, UI_TopMenu.eTypeBtn.SHOP,
             UI_TopMenu.eTypeBtn.LOCKER, UI_TopMenu.eTypeBtn.ACHIEVE, UI_TopMenu.eTypeBtn.SKILL, UI_TopMenu.eTypeBtn.GAME_MODE);
 

@@ -31,8 +31,9 @@ namespace Game.Tests.Lobby
         }
 
         // Job 2: the lobby's notice shows the notice script's two pages; swiped past its last page it stays on
-        // the second; the notice icon opens it again on the first. The server's hole-in-one alarm shows the
-        // player, the level and the text with the course and score filled in.
+        // the second; the notice icon opens it again on the first. The banner strip shows the banners of the
+        // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
+        // course and score filled in.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
@@ -45,7 +46,8 @@ namespace Game.Tests.Lobby
             Assert.Contains("color 1,1,1,0.35 " + secondPage, paged);
             Assert.Contains("color 1,1,1,0.35 " + secondPage, swipedAgain);
             Assert.Contains("quad at 435,388 size 64x64 ios_img_help_pagemark\n[host]     quad at 462,388 size 64x64 color 1,1,1,0.35", reopened);
-            foreach (string shown in new[] { "\"made a hole in one on Lakeside! Score 1\"", "\"Rival\"", "\"Lv.12\"" })
+            foreach (string shown in new[] { "\"made a hole in one on Lakeside! Score 1\"", "\"Rival\"", "\"Lv.12\"",
+                                             "\"Play a round every day for hearts.\"", "\"Green Valley Golf sponsors new players.\"" })
                 Assert.Contains(shown, paged);
         }
 
@@ -69,7 +71,8 @@ namespace Game.Tests.Lobby
         }
 
         // Job 36: my records on the record tab and the course records on the course tab; the hall of fame asks
-        // for its members once (its fame tab touched again asks nothing) and its close brings the lobby back.
+        // for its members once (its fame tab touched again asks nothing) and lists the answer's two, the first
+        // picked (its details asked for); its close brings the lobby back.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
@@ -78,35 +81,45 @@ namespace Game.Tests.Lobby
             Assert.Contains("\"Best score\"", ScreenAt(run, 260));
             Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
             Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 290));
-            Assert.Contains(" ui_main_back_halloffame", ScreenAt(run, 410));
+            string fame = ScreenAt(run, 410);
+            Assert.Contains(" ui_main_back_halloffame", fame);
+            foreach (string shown in new[] { "\"Ace\"", "\"60\"", "\"03/01/2024\"", "\"Birdie\"", "\"55\"", "\"04/01/2024\"" })
+                Assert.Contains(shown, fame);
             Assert.Equal(1, run.Answered(21556, 22570));
+            run.AssertAnswered(21557, 22571);
             Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 439));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 37: the achievements open from the top menu; the taken tab's method with its toggle off keeps the
-        // tab; the screen's back brings the lobby back.
+        // Job 37: the achievements open from the top menu on those in progress, one row each of the achievement
+        // script (none done by a new player); the taken tab's method with its toggle off keeps the tab; the
+        // screen's back brings the lobby back.
         [Fact]
         public void TheAchievementsOpenAndGoBackToTheLobby()
         {
             HostRun run = Play("job37", 290, "210,240,289");
-            string newMark = "text at 430,270 size 100x100 \"0\"";
-            Assert.Equal(5, Count(ScreenAt(run, 210), newMark));
-            Assert.Equal(5, Count(ScreenAt(run, 240), newMark));
-            Assert.Equal(4, Count(ScreenAt(run, 289), newMark));
+            foreach (string frame in new[] { "210", "240" })
+            {
+                string shown = ScreenAt(run, int.Parse(frame));
+                foreach (string row in new[] { "\"Hole in one\"", "\"Hole out\"", "\"Chip in\"", "\"x1000\"", "\"x5\"" })
+                    Assert.Contains(row, shown);
+                Assert.Equal(6, Count(shown, "\"0%\""));
+            }
+            Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 289));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
         // Job 38: the mission button asks for the missions once (touched under the notice it asks nothing) and
-        // the answer opens them; the screen's close.
+        // the answer opens them, a row each of the mission script with its progress; the screen's close.
         [Fact]
         public void TheMissionButtonAsksForTheMissionsAndTheirAnswerOpensThem()
         {
             HostRun run = Play("job38", 270, "230,269");
             Assert.Equal(1, run.Answered(21518, 22532));
-            string count = "text at 430,270 size 100x100 \"0\"";
-            Assert.Equal(5, Count(ScreenAt(run, 230), count));
-            Assert.Equal(4, Count(ScreenAt(run, 269), count));
+            string shown = ScreenAt(run, 230);
+            foreach (string row in new[] { "\"Play 3 rounds\"", "\"x100\"", "\"0/3\"", "\"Enchant a club 1 time\"", "\"x200\"", "\"0/1\"" })
+                Assert.Contains(row, shown);
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 269));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
