@@ -191,20 +191,26 @@ namespace Game.Tests.Lobby
         }
 
         // Job 44: music off is in force at once (its on button lit) and a second press changes nothing; the
-        // Korean button's answer puts the options in Korean; the next start keeps both.
+        // Korean button's answer puts the options in Korean; the guest's account button makes the player a hub
+        // member. The next start signs the member in with both options kept, and the member's logout asks first
+        // and logs out to the login.
         [Fact]
-        public void OptionsAreSetAndKeptForTheNextStart()
+        public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
-            HostRun run = Play("job44", 360, "270,300,359", prefs);
+            HostRun run = Play("job44", 380, "270,300,339", prefs);
             run.AssertAnswered(21252, 22269);
             string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
-            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 359));
+            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 339));
 
-            HostRun next = Play("job44b", 260, "259", prefs);
+            HostRun next = Play("job44b", 400, "259,290", prefs);
             Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
+            Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 290));
+            string loggedOut = next.Output.Substring(next.Output.IndexOf("press UI_MessageBoxSmallBtn"));
+            Assert.Contains("entered SceneLogin", loggedOut);
+            Assert.Contains("entered SceneMainMenu", loggedOut);
         }
 
         // Job 45: the game mode tutorial's two steps, each ended by a tap; the game mode again starts no
