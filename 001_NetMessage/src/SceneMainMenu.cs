@@ -119,7 +119,8 @@ public class SceneMainMenu : SceneBase
     }
 
     /// <summary>
-    /// The room-leave answer takes the lobby where SetMultiRoomLeaveType said.
+    /// The room-leave answer takes the lobby where SetMultiRoomLeaveType said; the reconnect answer shows the
+    /// lobby again, or logs out.
     /// </summary>
     public override void onNetworkEvent(int iMessageID, NetMessage.CPacketWrapper packet)
     {
@@ -134,14 +135,31 @@ public class SceneMainMenu : SceneBase
                 CSceneMgr.Instance.UIEvent(eType, string.Empty);
             }
         }
+        else if (iMessageID == NetMessage.PACKETID.ID_GAME_ANS_RECONNECT)
+        {
+            // The game server took the player back: the lobby the lost-connection box cleared is shown again; a
+            // session the server no longer holds logs the player out.
+            NetMessage.sGAME_ANS_RECONNECT rev = new NetMessage.sGAME_ANS_RECONNECT(null);
+            rev.ParseByteStream(ref packet.data);
+            if (rev.err == (ushort)NetMessage.eRESULT.eRESULT_SUCC_UGP_GAME_RECONNECT)
+                ShowLobby();
+            else
+                CUtil.Instance.CreateMessageBoxOK(Singleton<CNetwork>.Instance.Make_PacketErrorMessage(rev, rev.err), EHTYPE.FORCE_DISCONNECT, null);
+        }
     }
 
     public override bool onUIEvent(EHTYPE EventHeader, string args)
     {
         Singleton<LogManager>.Instance.LogUnity("SceneMainMenu " + EventHeader);
 
-        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION)
+        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW)
         {
+            ShowLobby();
+        }
+        else if (EventHeader == EHTYPE.UI_GOTOMAIN)
+        {
+            // A uGUI screen's close (hall of fame, achievements): the lobby in its place.
+            UIManager.Instance.Clear(false);
             ShowLobby();
         }
         else if (EventHeader == EHTYPE.MAINMENU_MAIN_TO_GAMEMODE)
@@ -226,22 +244,23 @@ public class SceneMainMenu : SceneBase
         {
             CEngine.Instance.Logout(true);
         }
-        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal)
-            && Singleton<LoginData>.Instance.IsGuestLogin())
+        else if ((EventHeader == EHTYPE.EH_HUB_WINDOW_OPEN || EventHeader == EHTYPE.E_PrivateHubAd || EventHeader == EHTYPE.E_UserWithdrawal
+            || EventHeader == EHTYPE.BTN_COMMON_CONFIRM) && Singleton<LoginData>.Instance.IsGuestLogin())
         {
-            // A guest's hub buttons, or the OK of a hub join box: the hub's member sign-in, which the next login signs in with.
+            // A guest's hub buttons, the OK of a hub join box, or the guest's account button of the options (in
+            // place of logout): the hub's member sign-in, which the next login signs in with.
             HUB2.GuestAcquire();
-        }
-        else if (EventHeader == EHTYPE.BTN_COMMON_CONFIRM)
-        {
-            // A guest's logout button in the options: log out, asking first.
-            CEngine.Instance.TryLogout(true);
         }
         else if (EventHeader == EHTYPE.MSGBOX_ON_SOCKET_CLOSE)
         {
-            // The lost-connection box: connect that server again (a game server asks GAME_REQ_RECONNECT).
+            // The lost-connection boxes (one a server, and the box keeps the last server's type): connect each
+            // server the lobby lost again (the game server then asks GAME_REQ_RECONNECT).
             CUtil.Instance.RemoveMessageBox();
-            Singleton<CNetwork>.Instance.ReconnectServer(UI_MessageBoxOnCloseSocket.m_iServerType);
+            foreach (int serverType in new int[] { CNetwork.SERVER_TYPE_AUTH, CNetwork.SERVER_TYPE_GAME })
+            {
+                if (!Singleton<CNetwork>.Instance.IsConnect(serverType))
+                    Singleton<CNetwork>.Instance.ReconnectServer(serverType);
+            }
         }
         else if (EventHeader == EHTYPE.EH_POSTBOX_OPEN || EventHeader == EHTYPE.UI_MAIL_OPEN || EventHeader == EHTYPE.OPEN_POPUP_POST)
         {
