@@ -39,7 +39,7 @@ public class CEngine : MonoBehaviour
     {
         get { return DATA_SCRIPTS; }
     }
-    private const int DATA_SCRIPTS = 27;
+    private const int DATA_SCRIPTS = 30;
     #endregion
 
     public float m_fDeltaTime = 0f;
@@ -183,6 +183,11 @@ public class CEngine : MonoBehaviour
             case 25: Singleton<CustomConpetitionMgr>.Instance.Init(); break;
             // The ping bands a room's player slots show their network grade from.
             case 26: Singleton<NetworkStatusManager>.Instance.ParseXml("GAMEDATA/NetworkStatusScript"); break;
+            // The lobby's attendance and play-time bonuses, and the sponsors the sponsor answer names.
+            case 27: Singleton<PlayBonusManager>.Instance.Parse("GAMEDATA/PlayBonusScript"); break;
+            case 28: Singleton<SponsorManager>.Instance.Parse("GAMEDATA/SponsorScript"); break;
+            // The lobby's banner strip.
+            case 29: Singleton<LobbyBannerMgr>.Instance.Parse("GAMEDATA/MainBannerScript"); break;
         }
     }
 
