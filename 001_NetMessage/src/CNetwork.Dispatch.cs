@@ -194,6 +194,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22556,                                             OnGameAnsCustomMatchJoinEntry);                // sGAME_ANS_CUSTOM_MATCH_JOIN_ENTRY
 
         // CNetwork.7.cs
+        m_dicPacketHandler.Add(22461,                                             OnGameAnsGuildWarState);                       // sGAME_ANS_GUILD_WAR_STATE
         m_dicPacketHandler.Add(22462,                                             OnGameAnsGuildWarPrepareInfo);                 // sGAME_ANS_GUILD_WAR_PREPARE_INFO
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_GUILD_WAR_FIGHT_INFO,            OnGameAnsGuildWarFightInfo);                   // GAME_ANS_GUILD_WAR_FIGHT_INFO
         m_dicPacketHandler.Add((int)GameErrOffset.GUILDWAR_MATCH_LIST_ANS,        OnGameAnsGuildwarMatchingList);                // sGAME_ANS_GUILDWAR_MATCHING_LIST

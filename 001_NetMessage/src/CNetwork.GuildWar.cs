@@ -20,6 +20,30 @@ public partial class CNetwork : Singleton<CNetwork>
         }
     }
 
+    // The war's state (UI_GuildWar.RefreshState asks it): an open war board is built again for it, asking first for
+    // what the state shows (ResetMemberListAndUI); a board still sliding in does so when it is open.
+    public void OnGameAnsGuildWarState(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_GUILD_WAR_STATE recvPacket = new sGAME_ANS_GUILD_WAR_STATE(OnError);
+        recvPacket.ParseByteStream(ref packet.data);
+        Singleton<GuildWarMgr>.Instance.mRefresh = false;
+
+        if (recvPacket.ack == 1)
+        {
+            Singleton<GuildWarMgr>.Instance.m_eGuildWarState = (eGUILDWAR_STATE)recvPacket.guildWarState;
+            Singleton<GuildWarMgr>.Instance.mGuildWarCurrentID = recvPacket.guildWarId;
+            Singleton<GuildWarMgr>.Instance.mGuildWarCurrentRound = recvPacket.guildWarRound;
+            if (Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance != null && !Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance.IsAni())
+            {
+                Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance.ResetMemberListAndUI();
+            }
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recvPacket, recvPacket.err), ConstEHeader.EHTYPE.EH_NULL);
+        }
+    }
+
     // My guild's list shows in the guild war screen.
     public void OpenGuildWarMyMemberList()
     {

@@ -92,6 +92,7 @@ public class UI_GuildMain : GuiControl
 				// The guild war answers redraw the screen the manager holds.
 				Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance = new UI_GuildWar(this, TextureMgr.AlignOPT.CENTER_TOP, BORDER_MARGIN_X, BORDER_MARGIN_Y, BORDER_LOOP_COUNT);
 				mGuildBorder = Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance;
+				Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance.RefreshState();
 				break;
 			case UI_GuildMenuTop.eGuildState.GUILD_STATE_MISSION:
 				Singleton<CNetwork>.Instance.GAME_REQ_GUILD_MISSION_INFO(true);

@@ -122,6 +122,9 @@ public class UI_GuildWar : UI_RightBorderGuildWar
 		case eGUILDWAR_STATE.GUILDWAR_FIGHT:
 			Singleton<CNetwork>.Instance.GAME_REQ_GUILD_WAR_FIGHT();
 			break;
+		case eGUILDWAR_STATE.GUILDWAR_MATCHING_ROUND:
+			Singleton<CNetwork>.Instance.GAME_REQ_GUILDWAR_MATCHING_LIST();
+			break;
 		case eGUILDWAR_STATE.GUILDWAR_LEAGUE_MATCH:
 			// The league round request uses the guild's league grade and the round GuildWarMgr
 			// considers current.
@@ -204,6 +207,9 @@ public class UI_GuildWar : UI_RightBorderGuildWar
 			break;
 		case eGUILDWAR_STATE.GUILDWAR_INFO_NOGUILDWAR:
 			this.mStrErrorMsg = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1987", false);
+			break;
+		case eGUILDWAR_STATE.GUILDWAR_MATCHING_ROUND:
+			this.InitGuildWarSelectEnemyTeam();
 			break;
 		case eGUILDWAR_STATE.GUILDWAR_LEAGUE_MATCH:
 			// In the matching state the emblems and guild names come from the league round result

@@ -6,10 +6,11 @@ namespace NetMessage
     public enum eGUILDWAR_STATE
     {
         GUILDWAR_NONE = 0,
+        // UI_GuildWar.Update skips INFO_ERROR through INFO_MYGUILDWAR_INFOGETTING: the info states stand between them
+        GUILDWAR_INFO_ERROR,
+        GUILDWAR_INFO_NOGUILDWAR,
         GUILDWAR_INFO_GETTING,
         GUILDWAR_INFO_MYGUILDWAR_INFOGETTING,
-        GUILDWAR_INFO_NOGUILDWAR,
-        GUILDWAR_INFO_ERROR,
         GUILDWAR_READY,
         GUILDWAR_READY_OFFFENCE,
         GUILDWAR_READY_DEFFENCE,

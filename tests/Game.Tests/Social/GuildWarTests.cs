@@ -51,6 +51,34 @@ namespace Game.Tests.Social
             Assert.Equal(eGUILD_WAR_LEAGUE_ROUND_RESULT.NOTHING, Singleton<GuildWarMgr>.Instance.GetMyGuildWarLeagueRoundInfo().m_eRoundResult);
         }
 
+        // Rule: the war state's answer sets the war's state and ends the refresh it answers; each state of the info
+        // group (an error, no war, the war's info coming) is one the war board's countdown leaves alone, its
+        // UI_GuildWar.Update skipping INFO_ERROR through INFO_MYGUILDWAR_INFOGETTING.
+        [Fact]
+        public void WarStateAnswerSetsTheStateAndInfoStatesAreLeftAlone()
+        {
+            GuildWarMgr war = Singleton<GuildWarMgr>.Instance;
+            war.m_GuildWarUiInstance = null;
+            foreach (eGUILDWAR_STATE state in new[] { eGUILDWAR_STATE.GUILDWAR_INFO_ERROR, eGUILDWAR_STATE.GUILDWAR_INFO_NOGUILDWAR,
+                eGUILDWAR_STATE.GUILDWAR_INFO_GETTING, eGUILDWAR_STATE.GUILDWAR_INFO_MYGUILDWAR_INFOGETTING })
+            {
+                war.mRefresh = true;
+                byte[] body = new byte[64];
+                int pos = 0;
+                CONVERT_DATA.ByteToStream(ref body, ref pos, 1);
+                CONVERT_DATA.UShortToStream(ref body, ref pos, 0);
+                CONVERT_DATA.ByteToStream(ref body, ref pos, (byte)state);
+                CONVERT_DATA.IntToStream(ref body, ref pos, 3);
+                CONVERT_DATA.IntToStream(ref body, ref pos, 2);
+                Singleton<CNetwork>.Instance.OnGameAnsGuildWarState(null, new CPacketWrapper((short)pos, 0, (short)pos, 0, body));
+
+                Assert.Equal(state, war.m_eGuildWarState);
+                Assert.False(war.mRefresh);
+                Assert.InRange(war.m_eGuildWarState, eGUILDWAR_STATE.GUILDWAR_INFO_ERROR, eGUILDWAR_STATE.GUILDWAR_INFO_MYGUILDWAR_INFOGETTING);
+            }
+            Assert.Equal(2, war.mGuildWarCurrentRound);
+        }
+
         // Rule: more stars win; fewer lose, specially when the enemy has less than twice mine.
         [Fact]
         public void WarResultLosesSpeciallyWhenTheEnemyHasLessThanTwiceMyStars()
