@@ -251,7 +251,7 @@ public static class Program
 
     // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
     // Delete buttons take its attachment and delete it; a friend's row sends the day's gift (m_btnGift) and deletes the
-    // friend (Delete).
+    // friend (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon).
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -267,6 +267,9 @@ public static class Program
             Click(friend.m_btnGift.gameObject, friend.OnGiftBtn);
             Click(RowChild(row, "Delete"), friend.OnDeleteBtn);
         }
+        UI_EmoticonIconCell emoticon = row as UI_EmoticonIconCell;
+        if (emoticon != null)
+            Click(emoticon.m_btnEmoticon.gameObject, emoticon.OnClick);
     }
 
     static GameObject RowChild(InfinityCell row, string name)
