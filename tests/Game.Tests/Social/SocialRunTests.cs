@@ -2,6 +2,7 @@
 // the lists of Social/scripts/answers.txt): each script taps, types and presses what the program made, its requests
 // reach the stand-in and their answers change what the host printed.
 using System;
+using System.IO;
 using Xunit;
 
 namespace Game.Tests.Social
@@ -9,10 +10,28 @@ namespace Game.Tests.Social
     [Collection("Social")]
     public class SocialRunTests
     {
-        static HostRun Play(int job, int frames, string print)
+        static HostRun Play(int job, int frames, string print, string prefs = null, string character = "")
         {
-            string answers = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Social", "scripts", "answers.txt");
-            return HostRun.Play("Social/scripts/job" + job + ".txt", frames, "--answers \"" + answers + "\"", print: print);
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Social", "scripts", "answers.txt");
+            return HostRun.Play("Social/scripts/job" + job + ".txt", frames, "--answers \"" + answers + "\" " + character, print: print, prefs: prefs);
+        }
+
+        static string s_MemberPrefs;
+
+        // The PlayerPrefs of a hub member, for a job's start to sign the member in: a first start's guest asks for
+        // the hub's member sign-in (Social/scripts/member.txt), once; each job gets a copy.
+        static string MemberPrefs()
+        {
+            if (s_MemberPrefs == null)
+            {
+                string prefs = Path.Combine(Path.GetTempPath(), "social-member-" + Path.GetRandomFileName() + ".txt");
+                HostRun.Play("Social/scripts/member.txt", 300, prefs: prefs);
+                Assert.Contains("DRATADEXHub.member_uid", File.ReadAllText(prefs));
+                s_MemberPrefs = prefs;
+            }
+            string copy = Path.Combine(Path.GetTempPath(), "social-member-" + Path.GetRandomFileName() + ".txt");
+            File.Copy(s_MemberPrefs, copy);
+            return copy;
         }
 
         // The screen the host printed at a frame.
@@ -62,7 +81,7 @@ namespace Game.Tests.Social
         [Fact]
         public void Job33_FriendsListGiftDeleteAndSearch()
         {
-            HostRun run = Play(33, 700, "frames:479,569,699");
+            HostRun run = Play(33, 700, "frames:479,569,699", MemberPrefs());
             run.AssertAnswered(21279, 22295, 21578, 22592, 21281, 22297, 21280, 22296);
             Assert.Equal(1, run.Answered(21578, 22592));
             Assert.Equal(1, run.Answered(21280, 22296));
@@ -81,7 +100,7 @@ namespace Game.Tests.Social
         [Fact]
         public void Job34_GuildInfoJoinLeaveAndCreate()
         {
-            HostRun run = Play(34, 760, "frames:530,579,640,759");
+            HostRun run = Play(34, 760, "frames:530,579,640,759", MemberPrefs());
             run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403);
             Assert.Equal(1, run.Answered(21385, 22400));
             Assert.Contains("\"Hawks\\nhawk\\n5/30  1200\"", ScreenAt(run, 530));
@@ -97,32 +116,45 @@ namespace Game.Tests.Social
             Assert.Contains("bar_myinfo", members);
         }
 
-        // Job 35: a member with no guild opens the guild menu's war tab: the guild made there opens the war board (no
-        // war now); the war ranking tab asks for the ranking, its bronze and silver league tabs for their leagues,
+        // Job 35: a member with no guild opens the guild menu's war tab: the guild made there opens the war board, which
+        // asks the war's state: the matching round, whose page asks for the guilds to match with and lists them
+        // (Hawks, Owls); the war ranking tab asks for the ranking, its bronze and silver league tabs for their leagues,
         // whose guilds show; the silver tab pressed again asks for nothing.
         [Fact]
-        public void Job35_GuildWarBoardAndLeagueRankings()
+        public void Job35_GuildWarMatchingPageAndLeagueRankings()
         {
-            HostRun run = Play(35, 720, "frames:560,719");
-            run.AssertAnswered(21385, 22400, 21456, 22471, 21536, 22550);
+            HostRun run = Play(35, 720, "frames:560,719", MemberPrefs());
+            run.AssertAnswered(21385, 22400, 21446, 22461, 21519, 22533, 21456, 22471, 21536, 22550);
             Assert.Equal(2, run.Answered(21536, 22550));
-            Assert.Contains("ios_guild_search_img", ScreenAt(run, 560));
+            string matching = ScreenAt(run, 560);
+            Assert.Contains("ios_guild_vs_list", matching);
+            Assert.Contains("guild_emblem_01", matching);
+            Assert.Contains("\"Hawks\"", matching);
+            Assert.Contains("\"Owls\"", matching);
+            Assert.DoesNotContain("ios_guild_search_img", matching);
             Assert.Contains("\"Hawks\"", run.Screen);
             Assert.Contains("\"Owls\"", run.Screen);
             Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_on", run.Screen);
         }
 
         // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
-        // sends nothing, and the two lines typed are sent and come back from the chat server into the box.
+        // sends nothing, and the two lines typed are sent and come back from the chat server into the box. A friendly
+        // room made from the mode board opens its waiting room with the room's emoticon board, whose second emoticon
+        // is sent and then shows on the player's slot.
         [Fact]
-        public void Job43_ChatLinesSentAndShown()
+        public void Job43_ChatLinesAndAnEmoticonSent()
         {
-            HostRun run = Play(43, 400, "frames:299,399");
-            run.AssertAnswered(6001, 7001, 6002, 7002);
+            HostRun run = Play(43, 710, "frames:299,399,649,709", character: "--level 10 --grade 3 --gp 10000 --drink 5");
+            run.AssertAnswered(6001, 7001, 6002, 7002, 21484, 22498, 21303, 22319);
             Assert.Equal(2, run.Answered(6002, 7002));
             Assert.DoesNotContain("hello all", ScreenAt(run, 299));
-            Assert.Contains("\"<color=#7BDEFF>[Player] : hello all</color>\"", run.Screen);
-            Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", run.Screen);
+            string chat = ScreenAt(run, 399);
+            Assert.Contains("\"<color=#7BDEFF>[Player] : hello all</color>\"", chat);
+            Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", chat);
+            string room = ScreenAt(run, 649);
+            Assert.Contains("image at 480,220 size 100x100 ios_img_emoticon_02_ENG", room);
+            Assert.DoesNotContain("image at 430,270 size 100x100 ios_img_emoticon", room);
+            Assert.Contains("image at 430,270 size 100x100 ios_img_emoticon_02_ENG", run.Screen);
         }
     }
 }
