@@ -1,112 +1,26 @@
-// The round's jobs run from the lobby: the career round of jobs 5, 6, 7, 8 and 21 replays its script through the
-// host; the practice (job 9) starts in-process, on the course scene the host builds, and its shot button plays the
-// shot, and the test leaves the practice for the lobby the way its pause popup does.
+// The round's jobs run from the lobby through the host: the career round of jobs 5, 6, 7, 8 and 21 replays its
+// script, the practice (job 9) the README's host/scripts/practice.txt.
 using System;
 using System.Text.RegularExpressions;
-using UnityEngine;
 using Xunit;
-using Game.Tests.Lobby;
-using gs;
 
 namespace Game.Tests.Round
 {
-    /// <summary>
-    /// The player at the course: the course scene's objects, and the shot button pressed as a
-    /// player watching the gauge presses it.
-    /// </summary>
-    public static class RoundPlay
+    public class PracticeRunTests
     {
-        // The lobby (the host's scenes build the courses too, and the lobby's again after a round).
-        public static void InLobby(LobbyRun run)
-        {
-            run.ToLobby();
-        }
-
-        // The practice left for the lobby, as its pause popup leaves it.
-        public static void Leave(LobbyRun run)
-        {
-            if (CSceneMgr.Instance.CurrentScene is SceneMainGame)
-                CEngine.Instance.ExitRoom();
-            Assert.True(Until(LobbyRun.InLobby, 600), "not back in the lobby: " + CSceneMgr.Instance.CurrentScene);
-            LobbyRun.Frames(10);
-        }
-
-        // The golfer aims at a hole that has started (a golfer of an earlier round is aiming
-        // still until the new hole sets it up).
-        public static bool Aiming(CPlayer me)
-        {
-            return CEngine.Instance.IsHoleStart() && me.GetState() == PLAYERSTATE.PS_AIM;
-        }
-
-        public static CPlayer Me()
-        {
-            return CSceneMgr.Instance.CurrentScene is SceneMainGame ? CPlayerManager.MyPlayerInstance() : null;
-        }
-
-        // Runs frames until the test's condition holds; false when it never did.
-        public static bool Until(Func<bool> done, int frames = 6000)
-        {
-            for (int i = 0; i < frames && !done(); i++)
-                LobbyRun.Frames(1);
-            return done();
-        }
-
-        // Once to aim, once when the power reaches the given percent, and for a full swing once more
-        // at the impact.
-        public static void Swing(CPlayer me, float power)
-        {
-            Assert.True(Until(() => Aiming(me)), "no aim: " + me.GetState());
-            me.ShotButtonAction(true);
-            Assert.True(PLAYERSTATE.PS_POWER == me.GetState(), "no swing from " + me.GetState() + ", camera " + CameraManager.Instance.CurrentCam + ", my player " + (me == CPlayerManager.MyPlayerInstance()) + ", current " + (me == CPlayerManager.CurPlayerInstance()));
-            Assert.True(Until(() => CGauge.Instance.GetPowerPercent() >= power));
-            me.ShotButtonAction(true);
-            if (me.GetState() == PLAYERSTATE.PS_ACCURACY)
-            {
-                Assert.True(Until(() => RoundCollection.GetField<float>(me, "m_fSwingTime") >= CGauge.Instance.GetBarGaugeImpactTime()));
-                me.ShotButtonAction(true);
-            }
-            Assert.True(me.GetState() >= PLAYERSTATE.PS_SHOT, "no shot: " + me.GetState());
-        }
-    }
-
-    [Collection("Round")]
-    public class RoundRunTests : IClassFixture<LobbyRun>
-    {
-        readonly LobbyRun m_Run;
-
-        public RoundRunTests(LobbyRun run)
-        {
-            m_Run = run;
-            RoundPlay.InLobby(run);
-        }
-
-        // Job 9: the lobby's practice event opens the practice's choice; the new practice starts
-        // on the practice course, and the golfer's tee shot flies down the range to the next shot.
+        // Job 9: host/scripts/practice.txt, the README's practice shot: the lobby's practice event opens the
+        // practice's choice, its toggle and OK start the new practice on the practice course, where the golfer aims
+        // from the tee; the shot button's three presses strike the tee shot, and the golfer aims again from where
+        // the ball came to rest on the fairway.
         [Fact]
         public void PracticeFromTheLobbyPlaysATeeShot()
         {
-            try
-            {
-                CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_MOVE_FREEROUNDING, "aaavvv");
-                UI_FreeRounding_UGUI choice = UIManager.Instance.GetLastUIBase() as UI_FreeRounding_UGUI;
-                Assert.NotNull(choice);
-                choice.mNewBtn.isOn = true;
-                choice.OnOK();
-                Assert.True(Singleton<RoomManager>.Instance.IsFreeRounding());
-
-                Assert.True(RoundPlay.Until(() => RoundPlay.Me() != null && RoundPlay.Aiming(RoundPlay.Me())));
-                CPlayer me = RoundPlay.Me();
-                Vector3 tee = me.GetBallPos();
-                RoundPlay.Swing(me, 90f);
-                Assert.True(RoundPlay.Until(() => me.GetState() == PLAYERSTATE.PS_AIM && me.GetBallPos() != tee));
-                Assert.True(Vector3.Distance(tee, me.GetBallPos()) > 50f, "the ball stopped " + Vector3.Distance(tee, me.GetBallPos()) + " m out");
-            }
-            finally
-            {
-                RoundPlay.Leave(m_Run);
-            }
+            HostRun run = HostRun.Play("../../host/scripts/practice.txt", 1400, print: "frames:759,1400");
+            Assert.Contains("\"TEE\"", run.Output.Substring(run.Output.IndexOf("[host] screen: frame 759 ", StringComparison.Ordinal)));
+            Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
         }
     }
+
     /// <summary>
     /// The career round of Round/scripts/job08.txt, played once through the host for the run tests of jobs 5, 6, 7, 8
     /// and 21: the stand-in's character has hearts and the items of its items file; the screen is printed every 30
@@ -147,7 +61,6 @@ namespace Game.Tests.Round
         }
     }
 
-    [Collection("Round")]
     public class CareerRoundRunTests : IClassFixture<CareerRound>
     {
         readonly CareerRound m_Round;
