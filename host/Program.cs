@@ -211,11 +211,17 @@ public static class Program
 
     public static void BuildPrefabScript(Component script)
     {
+        // the match screen's equip popup, which its OnEnter finds by name (a placeholder makes the child looked up)
+        if (script is UI_PVPMatch_UGUI) script.transform.Find("EquipPopup");
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();
         if (list is UI_GameModeTopScroll || list is UI_GameModeBottomScroll)
         {
+            // the board's two lists, screen-wide, the normal modes' above the competitions'
+            RectTransform rt = (RectTransform)list.transform;
+            rt.sizeDelta = new Vector2(Screen.width, 100f);
+            rt.anchoredPosition = new Vector2(0f, list is UI_GameModeTopScroll ? 80f : -80f);
             rows.Add(ModeButton(typeof(UI_GameModeButtonCellBase), MODE.eGAME_MODE_CAREER));
             foreach (KeyValuePair<Type, MODE> button in s_ModeButtons)
                 rows.Add(ModeButton(button.Key, button.Value));
