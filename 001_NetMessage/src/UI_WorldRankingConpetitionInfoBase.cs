@@ -264,6 +264,9 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
         {
             m_bAni = true;
             m_CurrentState = State.POPUP_STATE_DETAIL;
+            // the competition picked on the map: its schedule detail, with its entry button
+            Singleton<WorldRankManager>.Instance.CurrentConpetition = m_Info;
+            new UI_WorldRankScheduleDetailBG();
             // The hit rect grows or shrinks by the full detail size at once, before the animation
             // runs, so taps land on the final area.
             mRect.height += MAX_BOXSIZE_DETAIL * scale;

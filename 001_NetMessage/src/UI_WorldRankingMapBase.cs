@@ -30,6 +30,14 @@ internal class UI_WorldRankingMapBase : GuiControl
             CUtil.Instance.CreateMessageBoxOK("Current Processing Conpetitions is Empty.");
             return;
         }
+
+        // Each open competition at its course's point on the world map, as the world career's map places its courses;
+        // on the board, whose corner the map starts at, so that no map art hides them.
+        foreach (WorldRankConpetitionInfo info in m_lstCurrentOpen)
+        {
+            Vector2 at = CCourseData.Instance.GetCourseIndexDatawithPresetID(info.m_Tournament.m_CoursePreset).m_nWorldPoint;
+            m_lstUI_WorldRankingConpetitionInfoBase.Add(new UI_WorldRankingConpetitionInfoBase(parent, at.x, at.y, info));
+        }
     }
 
     public override void Draw(Material mat)
