@@ -179,7 +179,7 @@ public static class Program
         new[] { typeof(PackageScrollViewController), typeof(PackageItemCell) },
         new[] { typeof(PackageShopAccountPopupScrollView), typeof(PackageShopAccountPopupCell) },
         new[] { typeof(PackageShopGroupPopupScrollView), typeof(PackageShopGroupPopupCell) },
-        new[] { typeof(PackageShopItemPopupScrollView), typeof(PackageShopItemPopupCell) },
+        new[] { typeof(PackageShopItemPopupScrollView), typeof(PackageShopItemPopupCell), typeof(InfinityCell) },
         new[] { typeof(PackageShopLimitPopupScrollView), typeof(PackageShopLimitPopupCell), typeof(InfinityCell) },
         new[] { typeof(PackageShopMemberShipPopupScrollView), typeof(PackageShopMemberShipPopupCell) },
         new[] { typeof(PackageShopScrollView), typeof(PackageShopCell) },
@@ -192,6 +192,7 @@ public static class Program
         new[] { typeof(UI_EmoticonScrollView), typeof(UI_EmoticonIconCell) },
         new[] { typeof(UI_FriendlyMatchCreateGameCourseScrollView), typeof(UI_FriendlyMathCreateGameCourseCell) },
         new[] { typeof(UI_HallofFame_FameScrollView), typeof(UI_HallofFame_FameInfoCell) },
+        new[] { typeof(LevelUpScrollController), typeof(LevelUpCell) },
     };
 
     // The mode board's buttons, one prefab per mode class with the mode it is set to (its own SetData sets the same);
@@ -213,6 +214,11 @@ public static class Program
     {
         // the match screen's equip popup, which its OnEnter finds by name (a placeholder makes the child looked up)
         if (script is UI_PVPMatch_UGUI) script.transform.Find("EquipPopup");
+        // the lobby's banner strip turns three banner views
+        UI_LobbyBanner banner = script as UI_LobbyBanner;
+        if (banner != null)
+            for (int i = banner.m_CellView.Count; i < 3; i++)
+                banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();
@@ -232,6 +238,7 @@ public static class Program
             for (int i = 1; i < entry.Length; i++) rows.Add(Row(entry[i], entry[0].Name + "Row" + i));
         }
         if (rows.Count == 0) return;
+        foreach (InfinityCell row in rows) RowButtons(row);
         InfinityScrollView view = list.GetComponent<InfinityScrollView>();
         view.m_Prefabs = rows.ToArray();
         view.m_Prefab = rows[0];
@@ -246,6 +253,42 @@ public static class Program
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(row.OnModeEnter);
         return row;
+    }
+
+    // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
+    // Delete buttons take its attachment and delete it; a friend's row sends the day's gift (m_btnGift) and deletes the
+    // friend (Delete).
+    static void RowButtons(InfinityCell row)
+    {
+        MailListCellview mail = row as MailListCellview;
+        if (mail != null)
+        {
+            Click(row.gameObject, mail.OnReadBtn);
+            Click(RowChild(row, "Receive"), mail.OnReceiveBtn);
+            Click(RowChild(row, "Delete"), mail.OnDeleteBtn);
+        }
+        FriendListCellView friend = row as FriendListCellView;
+        if (friend != null)
+        {
+            Click(friend.m_btnGift.gameObject, friend.OnGiftBtn);
+            Click(RowChild(row, "Delete"), friend.OnDeleteBtn);
+        }
+    }
+
+    static GameObject RowChild(InfinityCell row, string name)
+    {
+        Transform child = row.transform.Find(name);
+        if (child != null) return child.gameObject;
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(row.transform, false);
+        return go;
+    }
+
+    static void Click(GameObject go, UnityEngine.Events.UnityAction call)
+    {
+        UnityEngine.UI.Button button = go.GetComponent<UnityEngine.UI.Button>() ?? go.AddComponent<UnityEngine.UI.Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(call);
     }
 
     // A row prefab: a placeholder asset, made once, with its script.
