@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Events: UnityAction delegates and UnityEvents whose Invoke calls the listeners
-// added at run time, in the order they were added (a prefab asset's listeners stand for its persistent calls).
+// added at run time, in the order they were added (a prefab asset's listeners stand for its persistent calls, and
+// UnityEditor.Events.UnityEventTools adds those that pass an argument).
 using System;
 using System.Collections.Generic;
 
@@ -23,9 +24,25 @@ namespace UnityEngine.Events
             foreach (Delegate d in from.m_Calls)
             {
                 Object copy;
-                if (d.Target is Object && copies.TryGetValue((Object)d.Target, out copy)) m_Calls.Add(Delegate.CreateDelegate(d.GetType(), copy, d.Method));
+                ArgumentCall a = d.Target as ArgumentCall;
+                if (a != null && a.Call.Target is Object && copies.TryGetValue((Object)a.Call.Target, out copy))
+                    AddArgumentCall(Delegate.CreateDelegate(a.Call.GetType(), copy, a.Call.Method), a.Argument);
+                else if (d.Target is Object && copies.TryGetValue((Object)d.Target, out copy)) m_Calls.Add(Delegate.CreateDelegate(d.GetType(), copy, d.Method));
                 else m_Calls.Add(d);
             }
+        }
+
+        // A persistent call with the argument the asset stores for it (UnityEditor.Events.UnityEventTools adds them).
+        sealed class ArgumentCall
+        {
+            internal Delegate Call;
+            internal object Argument;
+            internal void Invoke() { Call.DynamicInvoke(Argument); }
+        }
+
+        internal void AddArgumentCall(Delegate call, object argument)
+        {
+            m_Calls.Add((UnityAction)new ArgumentCall { Call = call, Argument = argument }.Invoke);
         }
     }
 
@@ -39,5 +56,16 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
         public void Invoke(T0 arg0) { foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0); }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    using UnityEngine.Events;
+
+    // Stand-in for the editor's UnityEventTools: a prefab asset's persistent calls that pass an argument.
+    public static class UnityEventTools
+    {
+        public static void AddIntPersistentListener(UnityEventBase unityEvent, UnityAction<int> call, int argument) { unityEvent.AddArgumentCall(call, argument); }
     }
 }

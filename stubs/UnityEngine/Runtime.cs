@@ -64,7 +64,8 @@ namespace UnityEngine
         // [SerializeField] GameObject or Component field of the program's classes (an empty array or List of them:
         // one element; each empty slot of a pre-sized array: the child named after the field and its index) is set
         // to the placeholder child named after the field, or to that child's component; an
-        // empty [Serializable] object of the program's is made and its own fields filled from that child. A type
+        // empty [Serializable] object (or any [Serializable] struct) of the program's is made and its own fields filled
+        // from that child. A type
         // already being filled further up is left empty, so a script that refers to its own kind ends there.
         static readonly List<Type> s_Filling = new List<Type>();
 
@@ -99,7 +100,7 @@ namespace UnityEngine
                                 for (int i = 0; pre.Rank == 1 && i < pre.Length; i++)
                                 {
                                     object v = pre.GetValue(i);
-                                    if (v != null && !(v is Object && (Object)v == null)) continue;
+                                    if (v != null && !(v is Object && (Object)v == null) && !IsProgramStruct(v.GetType())) continue;
                                     object pe = Make(owner, f.Name + i, ft.GetElementType());
                                     if (pe != null) pre.SetValue(pe, i);
                                 }
@@ -120,7 +121,7 @@ namespace UnityEngine
                             if (list == null) f.SetValue(target, list = (IList)Activator.CreateInstance(ft));
                             list.Add(e);
                         }
-                        else if (value == null || (value is Object && (Object)value == null))
+                        else if (value == null || (value is Object && (Object)value == null) || IsProgramStruct(ft))
                         {
                             object e = Make(owner, f.Name, ft);
                             if (e != null) f.SetValue(target, e);
@@ -135,15 +136,22 @@ namespace UnityEngine
         // that child.
         static object Make(Component owner, string name, Type type)
         {
-            if (!type.IsClass || !type.IsSerializable || typeof(Object).IsAssignableFrom(type)
+            if (!IsProgramStruct(type) && (!type.IsClass || !type.IsSerializable || typeof(Object).IsAssignableFrom(type)
                 || type.Assembly == typeof(Object).Assembly || (type.Namespace ?? string.Empty).StartsWith("System")
-                || type.GetConstructor(Type.EmptyTypes) == null)
+                || type.GetConstructor(Type.EmptyTypes) == null))
                 return Reference(owner, name, type);
             Transform child = owner.transform.Find(name);
             if (child == null) return null;
             object inner = Activator.CreateInstance(type);
             FillFields(inner, child);
             return inner;
+        }
+
+        // A [Serializable] struct of the program's, which Unity serializes (and remaps) as it does such a class.
+        static bool IsProgramStruct(Type type)
+        {
+            return type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable
+                && type.Assembly != typeof(Object).Assembly && !(type.Namespace ?? string.Empty).StartsWith("System");
         }
 
         // The child named after the field (made if missing), or its component of that type; null for other types.
@@ -643,7 +651,7 @@ namespace UnityEngine
                 return true;
             }
             Type vt = v.GetType();
-            if (vt.IsValueType || v is string) return true;
+            if (vt.IsValueType && !IsProgramStruct(vt) || v is string) return true;
             if (depth > 7) return false;
             Array a = v as Array;
             if (a != null)
@@ -669,7 +677,7 @@ namespace UnityEngine
                 result = copy;
                 return true;
             }
-            if (vt.IsClass && vt.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(vt))
+            if ((vt.IsClass || vt.IsValueType) && vt.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(vt))
             {
                 object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
                 for (Type t = vt; t != null && t != typeof(object); t = t.BaseType)
