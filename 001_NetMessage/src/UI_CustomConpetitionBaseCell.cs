@@ -78,6 +78,22 @@ public class UI_CustomConpetitionBaseCell : InfinityCell
             return;
         }
 
+        // The times and fee of its kind (the system's competition or a player's; the list adds no row without
+        // them), then the row's info, which nothing showed.
+        CustomConpetitionSystemOpenControlData dataSystem = CustomConpetitionMgr.Instance.GetSystemGameTypeData(m_CustomConpetitionInfo.tournamentId);
+        if (dataSystem != null)
+        {
+            m_OpenTime = dataSystem.OpenTime;
+            m_MatchingTime = dataSystem.MatchingTime;
+            m_eFeeType = dataSystem.FeeType;
+            m_eFeeAmount = dataSystem.FeeAmount;
+        }
+        else
+        {
+            m_OpenTime = CustomConpetitionMgr.Instance.GetUserGameTypeData(m_CustomConpetitionInfo.tournamentId).OpenTime;
+            m_MatchingTime = CustomConpetitionMgr.Instance.GetUserGameTypeData(m_CustomConpetitionInfo.tournamentId).MatchingMaxTime;
+        }
+        SetInfo();
     }
     #endregion
 
