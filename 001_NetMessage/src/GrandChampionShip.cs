@@ -333,6 +333,8 @@ public class GrandChampionShip : MonoBehaviour
             return;
 
         Singleton<GrandChampionShipManager>.Instance.SelectChampionShipMatch = m_MatchInfo;
+        // a match is played from its tournament's first round, whose holes its info shows
+        LobbyActionMgr.Instance.SelectRoundIndex = 0;
         SceneMainMenu scene = CSceneMgr.Instance.CurrentScene as SceneMainMenu;
         if ( scene != null )
         {
