@@ -219,6 +219,19 @@ public static class Program
         if (banner != null)
             for (int i = banner.m_CellView.Count; i < 3; i++)
                 banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
+        // the grand championship's match slots, each entering its match, and the match info's start button
+        GrandChampionShip grandMatch = script as GrandChampionShip;
+        if (grandMatch != null) Click(grandMatch.gameObject, grandMatch.OnGrandMatchInfo);
+        ChampionShipInfoUIBase grandInfo = script as ChampionShipInfoUIBase;
+        if (grandInfo != null) Click(grandInfo.m_StartBtn.gameObject, grandInfo.OnGrandMatchStart);
+        // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
+        UI_SkinsMatch skins = script as UI_SkinsMatch;
+        if (skins != null)
+        {
+            for (int i = 0; i < skins.mCloverBoxs.Length; i++)
+                UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
+            Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
+        }
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();
@@ -256,8 +269,9 @@ public static class Program
     }
 
     // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
-    // Delete buttons take its attachment and delete it; a friend's row sends the day's gift (m_btnGift) and deletes the
-    // friend (Delete).
+    // Delete buttons take its attachment and delete it; a custom competition's row asks to take part and enters it; a
+    // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
+    // (Delete).
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -267,6 +281,14 @@ public static class Program
             Click(RowChild(row, "Receive"), mail.OnReceiveBtn);
             Click(RowChild(row, "Delete"), mail.OnDeleteBtn);
         }
+        UI_CustomConpetitionBaseCell custom = row as UI_CustomConpetitionBaseCell;
+        if (custom != null)
+        {
+            Click(custom.m_objParticipateBtn, custom.OnParticipatePopup);
+            Click(custom.m_btnEnter.gameObject, custom.OnEnter);
+        }
+        SkinsMatchCellView skins = row as SkinsMatchCellView;
+        if (skins != null) Click(skins.mBtn.gameObject, skins.OnBtn);
         FriendListCellView friend = row as FriendListCellView;
         if (friend != null)
         {
