@@ -10,6 +10,12 @@ namespace Game.Tests.Modes
         // A player who has played a while: the level table's top level, the amateur grade, hearts and GP.
         const string Player = "--level 10 --grade 3 --gp 10000 --drink 5";
 
+        // The stand-in's answers of the modes' lists (Modes/scripts/answers.txt, or another file there) over answers.txt.
+        static string Answers(string file = "answers.txt")
+        {
+            return " --answers \"" + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file) + "\"";
+        }
+
         // Job 4: the top menu's mode button opens the board, which asks the tour's info, whose answer asks the world
         // rank's; a new level-1 player's PvP button (the mode needs level 3) shows its lock and its tap asks nothing.
         [Fact]
@@ -53,24 +59,60 @@ namespace Game.Tests.Modes
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
-        // Job 14: the board's PvP button asks the player's PvP match info; its answer opens the match's main screen
-        // with the player's grade and the grades' rewards. (Outside the ladder's weekly rest, Monday's first hour.)
+        // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
+        // (its rewards), whose tap opens the round's entry with its fee buttons (free, then 500 GP); the free one
+        // passes the fee, trial and play shop checks and starts the round: its course loads.
+        [Fact]
+        public void Job12_Tour()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:320,419");
+            run.AssertAnswered(21331, 22347, 21261, 22277);
+            Assert.Contains("ios_img_tour_step_non", run.Output);
+            Assert.Contains("\"500\"", run.Output);
+            Assert.Contains("entered SceneMainGame", run.Output);
+        }
+
+        // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
+        // map with the open competition on its course's place, whose tap opens its schedule detail with its rewards
+        // and the entry button at its ticket fee; the entry starts the competition's round: its course loads.
+        [Fact]
+        public void Job13_WorldRank()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 450, Player, print: "frames:360,449");
+            run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
+            Assert.Contains("\"WORLDRANK_1\"", run.Output);
+            Assert.Contains("ios_img_popup_ticket", run.Output);
+            Assert.Contains("entered SceneMainGame", run.Output);
+        }
+
+        // Job 14: the board's PvP button asks the player's PvP match info, whose answer opens the match's main page;
+        // its start opens the match screen, whose start enters the one-to-one match: the PvP room's info is asked. In
+        // the ladder's weekly rest (the hour after its Monday reset) the button shows the rest's notice and asks nothing.
         [Fact]
         public void Job14_PvP()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job14.txt", 330, Player);
-            run.AssertAnswered(21590, 22604);
-            Assert.Contains("pvp_grade_1", run.Screen);
+            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player);
+            if (board.Answered(21590, 22604) == 0)
+            {
+                Assert.Contains("The PvP ranking rests for 1 hour(s)", board.Screen);
+                return;
+            }
+            Assert.Contains("pvp_grade_1", board.Screen);
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player);
+            run.AssertAnswered(21590, 22604, 21461, 22476);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
-        // the waiting rooms' board shows the listed room (3 holes, tee 1, 1 of 4 players), and its tile joins it.
+        // the waiting rooms' board shows the two listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
+        // with 2 of 4), and the second's tile joins it: its waiting room opens.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 360, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 360, Player + Answers());
             run.AssertAnswered(21480, 22494, 21483, 22497, 21485, 22499);
-            Assert.Contains("\"3H / 1T\"", run.Output);
+            Assert.Contains("\"3H / 1T\"", run.Screen);
+            Assert.Contains("\"2/4\"", run.Screen);
+            Assert.Contains("\"3H / 2T\"", run.Screen);
             Assert.Contains("network_0", run.Screen);
         }
 
@@ -79,32 +121,54 @@ namespace Game.Tests.Modes
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player + Answers());
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
             Assert.Contains("network_0", run.Screen);
         }
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
-        // course's answer shows the course's map, holes, wind and temperature.
+        // course's answer shows the course's map, holes, wind and temperature; its list shows the GP and star matches
+        // of a player outside the betting countries (their fees and rewards), and the first box's button chooses box
+        // 1: the box fills from 0 of its 10 clovers.
         [Fact]
         public void Job16_SkinsMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 300, Player);
-            run.AssertAnswered(21478, 22492, 21474, 22488);
+            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
+            run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
+            Assert.Contains("press Button 15 (mBoxImg)", run.Output);
             Assert.Contains("map_000", run.Screen);
             Assert.Contains("\" 3 \"", run.Screen);
+            Assert.Contains("\"1000\"", run.Screen);
+            Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.Screen);
+            Assert.Contains("\"/10\"", run.Screen);
+            Assert.Contains("clover_box_1", run.Screen);
         }
 
-        // Job 17: the board's custom competitions button (brought in by a drag along the competition list) enters
-        // their lobby, which asks the list; the lobby's create popup at the player's scale (its GP fee) hosts a
+        // Job 16: with its box full (10 of 10 clovers), the skins match's open button draws the box's series at the
+        // chance shop, and the item won shows.
+        [Fact]
+        public void Job16_SkinsMatchBoxOpens()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 420, Player + Answers("job16-answers.txt"));
+            run.AssertAnswered(21474, 22488, 21260, 22276);
+            Assert.Contains("press Button 12 (mBoxOpenBtn)", run.Output);
+            Assert.Contains("item_1002", run.Screen);
+        }
+
+        // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
+        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part
+        // (the answer asks the list again); the lobby's create popup at the player's scale (its GP fee) hosts a
         // competition, and the answer asks the list again.
         [Fact]
         public void Job17_CustomCompetitions()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 440, Player, print: "frames:379,439");
-            run.AssertAnswered(21552, 22566, 21541, 22555);
-            Assert.Equal(2, run.Answered(21540, 22554));
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 500, Player + Answers(), print: "frames:299,439,499");
+            run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555);
+            Assert.Equal(3, run.Answered(21540, 22554));
+            Assert.Contains("press Button 3 (m_objParticipateBtn)", run.Output);
+            Assert.Contains("press Button 7 (m_YesBtn)", run.Output);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output.Substring(0, run.Output.IndexOf("frame 300:")), "\"3H/T1\"").Count);
             Assert.Contains("\"Peoples 4\"", run.Output);
         }
 
@@ -119,16 +183,19 @@ namespace Game.Tests.Modes
             Assert.Contains("ios_eventmatch_enter_popup_bg", run.Screen);
         }
 
-        // Job 19: the board's grand championship button (brought in by a drag along the competition list) asks the
-        // championship's state, whose answer opens its main screen with its match; its top menu's ranking and
-        // schedule buttons open the ranking and the main screen again.
+        // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
+        // with its matches; its top menu's ranking and schedule buttons open the ranking and the main screen again;
+        // the qualifier's slot opens the match's info (its course, tries), whose start opens the match screen, and its
+        // start asks the championship's room: its waiting room opens.
         [Fact]
         public void Job19_GrandChampionship()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 420, Player);
-            run.AssertAnswered(21469, 22483);
+            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 500, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:449,499");
+            run.AssertAnswered(21469, 22483, 21470, 22484);
             Assert.Contains("event MAINMENU_GRANDCHAMPIONSHIP_RANKING", run.Output);
-            Assert.Contains("ios_grand_list_icon_end", run.Screen);
+            Assert.Contains("press Button 1 (m_StartBtn)", run.Output);
+            Assert.Contains("\"1 / 1\"", run.Output);
+            Assert.Contains("\"1 / 8\"", run.Screen);
         }
 
         // Job 20: the lobby's team event button asks the team event's info; its answer opens the team event.
