@@ -74,11 +74,12 @@ namespace Game.Tests.Modes
 
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
         // map with the open competition on its course's place, whose tap opens its schedule detail with its rewards
-        // and the entry button at its ticket fee; the entry starts the competition's round: its course loads.
+        // and the entry button at its ticket fee; the entry opens the play shop, whose start starts the competition's
+        // round: its course loads.
         [Fact]
         public void Job13_WorldRank()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 450, Player, print: "frames:360,449");
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player, print: "frames:360,519");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
             Assert.Contains("\"WORLDRANK_1\"", run.Output);
             Assert.Contains("ios_img_popup_ticket", run.Output);
