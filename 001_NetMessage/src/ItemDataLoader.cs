@@ -1,7 +1,7 @@
 /// <summary>
 /// Reads the data of the items, the locker, the workshop and the shops, in the order the managers
 /// need each other (goods and fashion sets look their items up): GAMEDATA/ItemScript,
-/// SetItemScript, ShopScript, ItemSortScript, EnchantScript (enchant tables, the old enchant
+/// SetItemScript, ShopScript (with the lobby's quick shop offers), ItemSortScript, EnchantScript (enchant tables, the old enchant
 /// window's use items and recipes), ItemSkillScript, the package shop's PackageShopScript and the
 /// chance shop's ChanceShopScript. The trophy and trophy-shop managers, the package expansions
 /// (PackageScript), the workshop's compose, transcend and combine tables and the memberships read
@@ -28,6 +28,7 @@ public static class ItemDataLoader
         Singleton<ItemManager>.Instance.Parse(ITEM_SCRIPT);
         Singleton<FashionSetManager>.Instance.Parse(SET_ITEM_SCRIPT);
         Singleton<GoodsManager>.Instance.Parse(SHOP_SCRIPT);
+        Singleton<MainShopManager>.Instance.Parse(SHOP_SCRIPT);
         Singleton<LockerFunctionsManager>.Instance.Parse(ITEM_SORT_SCRIPT);
 
         Singleton<EnchantManager>.Instance.ParseEnchant(ENCHANT_SCRIPT);

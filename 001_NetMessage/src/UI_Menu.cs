@@ -367,6 +367,11 @@ public class UI_MainMenuRight :  GuiControl
 		{
 			new UI_QuickGiftBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 23f, 13f);
 		}
+		// The quick shop's offer for the player's level, in the help's place.
+		else if( Singleton<MainShopManager>.Instance.GetMainShopShopID( Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.level ) > 0 )
+		{
+			new UI_QuickShopBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 15f, -1f);
+		}
 		else
 		{
 			new UI_QuickHelpBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 15f, -1f);

@@ -6,17 +6,23 @@ namespace Game.Tests.Items
 {
     public class ShopsRunTests
     {
-        // Job 27: in the shop a club's row shows its prediction on the left board, and the board's buy button opens
-        // the goods' buy box, whose price button sends the buy: a club (CLUB_BUY) and a use item (the package buy,
-        // whose answer leaves 0 GP) bought with GP; a golf bag's box then refuses the buy for want of GP: no request,
-        // and the in-app page opens on its GP tab with the 800 GP lacking.
+        // Job 27: the lobby's quick shop shows the offer for the player's level (club 1001) and opens its buy box,
+        // whose price button sends the buy (CLUB_BUY). In the shop a club's row shows its prediction on the left
+        // board, and the board's buy button opens the goods' buy box, whose price button sends the buy: a club
+        // (CLUB_BUY) and a use item (the package buy, whose answer leaves 0 GP) bought with GP; a golf bag's box
+        // then refuses the buy for want of GP: no request, and the in-app page opens on its GP tab with the 800 GP
+        // lacking.
         [Fact]
         public void ShopBuysTwoGoodsWithGpAndRefusesTheThird()
         {
-            HostRun run = HostRun.Play("Items/scripts/job27.txt", 640, "--gp 1100", print: "frames:349,639");
-            string chosen = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 349"));
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 700, "--gp 1100", print: "frames:269,409,699");
+            string lobby = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 269"));
+            Assert.Contains("ios_img_main_ranking_quickshopbg", lobby);
+            Assert.Contains("img_item_1001", lobby);
+            string chosen = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 409"));
             Assert.Contains("\"205.1y\"", chosen);
-            run.AssertAnswered(21109, 22116, 21204, 22141);
+            Assert.Equal(2, run.Answered(21109, 22116));
+            run.AssertAnswered(21204, 22141);
             Assert.Equal(0, run.Answered(21119, 22126));
             Assert.Contains("ios_btn_inapp_gp_click", run.Screen);
             Assert.Contains("color 1,0.92,0.02,1 \"800\"", run.Screen);
