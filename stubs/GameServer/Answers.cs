@@ -141,10 +141,10 @@ namespace GameServer
             return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 0)).I32(step).U8(0).ToArray();
         }
 
-        // The round's tournament (after the 64-byte key); no exp, GP or chips, no items used.
-        public static byte[] SingleGameResult(byte[] req)
+        // The round's tournament (after the 64-byte key) and the exp of the options; no GP or chips, no items used.
+        public static byte[] SingleGameResult(Settings s, byte[] req)
         {
-            return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 64)).I32(0).I32(0).I32(0).ToArray();
+            return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 64)).I32(s.RoundExp).I32(0).I32(0).ToArray();
         }
 
         // Given up or not as asked, the round's tournament, and the character of CharInfo unchanged

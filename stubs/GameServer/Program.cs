@@ -8,9 +8,10 @@
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
-// the workshop's requests are done on those items (Locker.cs).
+// the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
+// --round-exp (none by default); the finish keeps the character as it was.
 //
-//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]
+//   GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +29,7 @@ namespace GameServer
         public long Uid = 1000001;
         public int UniqueId = 1;
         public int Level = 1, Grade, Gp, Cash, Drink;
+        public int RoundExp;
         public List<Item> Items = new List<Item>();
 
         public static Settings Parse(string[] args)
@@ -46,6 +48,7 @@ namespace GameServer
                     case "--gp": s.Gp = int.Parse(args[i + 1]); break;
                     case "--cash": s.Cash = int.Parse(args[i + 1]); break;
                     case "--drink": s.Drink = int.Parse(args[i + 1]); break;
+                    case "--round-exp": s.RoundExp = int.Parse(args[i + 1]); break;
                     case "--items":
                         string path = File.Exists(args[i + 1]) ? args[i + 1] : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                         s.Items = Item.Load(path);
@@ -63,7 +66,7 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE]");
+                Console.Error.WriteLine("usage: GameServer <port> [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);
@@ -185,7 +188,7 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_RESULT:
-                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_RESULT, Answers.SingleGameResult(req));
+                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_RESULT, Answers.SingleGameResult(settings, req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_FINISH:
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_FINISH, Answers.SingleGameFinish(settings, req, s.SingleTournament));
