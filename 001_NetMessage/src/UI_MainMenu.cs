@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The lobby screen: the top menu with the menu board's button, the side panel with rankings, mail,
-/// hub and settings, the bottom bar with hearts and cash, the daily mission, sponsor and support
+/// The lobby screen: the banner strip, the top menu with the menu board's button, the side panel with rankings, mail,
+/// hub and settings, the bottom bar with hearts and cash, the monthly bonus, daily mission, sponsor and support
 /// buttons above it, the coupon event's badge and the team event's button while they run. The lobby is built again by making
 /// a new one.
 /// </summary>
@@ -13,6 +13,9 @@ public class UI_MainMenu : GuiControl
         OriginalInfo boardRt = TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height));
         Init(parent, boardRt);
 
+        // the banner strip (uGUI) under the top menu, which keeps the back key
+        if (UIManager.Instance.GetUIBase<UI_LobbyBanner>() == null)
+            UIManager.Instance.Push<UI_LobbyBanner>("LobbyBanner/LobbyBanner", false, false);
         UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.MENU, UI_TopMenu.eTypeBtn.MYINFO, UI_TopMenu.eTypeBtn.SHOP,
             UI_TopMenu.eTypeBtn.LOCKER, UI_TopMenu.eTypeBtn.ACHIEVE, UI_TopMenu.eTypeBtn.SKILL, UI_TopMenu.eTypeBtn.GAME_MODE);
 
@@ -24,6 +27,8 @@ public class UI_MainMenu : GuiControl
         new UI_MainDailyBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 330f, 70f);
         new UI_MainSponsorBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 230f, 70f);
         new UI_MainLobbySupportSystemBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 130f, 70f);
+        // the monthly login bonus, asked for again (UI_MonthlyCheckButton)
+        new UI_MonthlyCheckButton(this, "ios_btn_dailybonus_normal", "ios_btn_dailybonus_click", TextureMgr.AlignOPT.RIGHT_BOT, 530f, 70f);
         if (Singleton<CouponManager>.Instance.CheckEventTime())
             new UI_CouponEventBase(this, 300f, -60f, 1f);
         // The running team event's button, with the event's lobby icon.
