@@ -212,16 +212,35 @@ public static class Program
 
     public static void BuildPrefabScript(Component script)
     {
+        // the match screen's equip popup, which its OnEnter finds by name (a placeholder makes the child looked up)
+        if (script is UI_PVPMatch_UGUI) script.transform.Find("EquipPopup");
         // the lobby's banner strip turns three banner views
         UI_LobbyBanner banner = script as UI_LobbyBanner;
         if (banner != null)
             for (int i = banner.m_CellView.Count; i < 3; i++)
                 banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
+        // the grand championship's match slots, each entering its match, and the match info's start button
+        GrandChampionShip grandMatch = script as GrandChampionShip;
+        if (grandMatch != null) Click(grandMatch.gameObject, grandMatch.OnGrandMatchInfo);
+        ChampionShipInfoUIBase grandInfo = script as ChampionShipInfoUIBase;
+        if (grandInfo != null) Click(grandInfo.m_StartBtn.gameObject, grandInfo.OnGrandMatchStart);
+        // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
+        UI_SkinsMatch skins = script as UI_SkinsMatch;
+        if (skins != null)
+        {
+            for (int i = 0; i < skins.mCloverBoxs.Length; i++)
+                UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
+            Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
+        }
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();
         if (list is UI_GameModeTopScroll || list is UI_GameModeBottomScroll)
         {
+            // the board's two lists, screen-wide, the normal modes' above the competitions'
+            RectTransform rt = (RectTransform)list.transform;
+            rt.sizeDelta = new Vector2(Screen.width, 100f);
+            rt.anchoredPosition = new Vector2(0f, list is UI_GameModeTopScroll ? 80f : -80f);
             rows.Add(ModeButton(typeof(UI_GameModeButtonCellBase), MODE.eGAME_MODE_CAREER));
             foreach (KeyValuePair<Type, MODE> button in s_ModeButtons)
                 rows.Add(ModeButton(button.Key, button.Value));
@@ -250,8 +269,9 @@ public static class Program
     }
 
     // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
-    // Delete buttons take its attachment and delete it; a friend's row sends the day's gift (m_btnGift) and deletes the
-    // friend (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon).
+    // Delete buttons take its attachment and delete it; a custom competition's row asks to take part and enters it; a
+    // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
+    // (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon).
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -261,6 +281,14 @@ public static class Program
             Click(RowChild(row, "Receive"), mail.OnReceiveBtn);
             Click(RowChild(row, "Delete"), mail.OnDeleteBtn);
         }
+        UI_CustomConpetitionBaseCell custom = row as UI_CustomConpetitionBaseCell;
+        if (custom != null)
+        {
+            Click(custom.m_objParticipateBtn, custom.OnParticipatePopup);
+            Click(custom.m_btnEnter.gameObject, custom.OnEnter);
+        }
+        SkinsMatchCellView skins = row as SkinsMatchCellView;
+        if (skins != null) Click(skins.mBtn.gameObject, skins.OnBtn);
         FriendListCellView friend = row as FriendListCellView;
         if (friend != null)
         {
