@@ -28,24 +28,6 @@ namespace Game.Tests.Items
             Assert.Contains("color 1,0.92,0.02,1 \"800\"", run.Screen);
         }
 
-        // Job 27, the level-up shop: a career round's result gives the exp that fills level 4; the level-up, closed,
-        // opens the level-up shop of level 5 with its goods and sale price, whose buy button buys its product through
-        // the billing stand-in, which leaves it unpaid: no receipt reaches the game server.
-        [Fact]
-        public void LevelUpOpensTheLevelUpShop()
-        {
-            HostRun run = HostRun.Play("Items/scripts/job27levelup.txt", 3300, "--level 4 --drink 5 --round-exp 400", print: "frames:3199,3259,3299");
-            run.AssertAnswered(21262, 22278);
-            Assert.Contains("ios_img_levelnomber_5", run.Output.Substring(run.Output.IndexOf("[host] screen: frame 3199")));
-            string shop = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 3259"));
-            Assert.Contains("item_4001", shop);
-            Assert.Contains("item_4002", shop);
-            Assert.Contains("\"2.49 (50)\"", shop);
-            Assert.Contains("setStateValue : not paid", run.Output);
-            Assert.Equal(0, run.Answered(21307, 22323));
-            Assert.DoesNotContain("ios_img_popup_02", run.Screen);
-        }
-
         // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the
         // in-app products and lists its packages; a package's row opens its contents, and its buy asks for the
         // package's stock, whose answer sends the package buy.

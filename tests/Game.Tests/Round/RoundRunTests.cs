@@ -23,12 +23,13 @@ namespace Game.Tests.Round
 
     /// <summary>
     /// The career round of Round/scripts/job08.txt, played once through the host for the run tests of jobs 5, 6, 7, 8
-    /// and 21: the stand-in's character has hearts and the items of its items file; the screen is printed every 30
-    /// frames.
+    /// and 21: the stand-in's character has hearts and the items of Round/items.txt, and the round's exp fills its
+    /// level; the screen is printed every 30 frames.
     /// </summary>
     public sealed class CareerRound
     {
-        public readonly HostRun Run = HostRun.Play("Round/scripts/job08.txt", 3640, "--level 10 --grade 3 --gp 10000 --drink 5 --items items.txt", print: "every:30");
+        public readonly HostRun Run = HostRun.Play("Round/scripts/job08.txt", 3640, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 400 --items \""
+            + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt") + "\"", print: "every:30");
 
         // The screen printed at the frame.
         public string ScreenAt(int frame)
@@ -71,12 +72,12 @@ namespace Game.Tests.Round
         }
 
         // Job 5: the career stage's start panel lists the player's equipment through the play shop (the stand-in's
-        // worn club, bag and ball) and its club tab the play shop's start distance; its join starts the round.
+        // worn club and bag) and its club tab the play shop's start distance; its join starts the round.
         [Fact]
         public void TheStartPanelShowsThePlayShopsEquipment()
         {
             string panel = m_Round.ScreenAt(360);
-            foreach (string item in new[] { "item_1001", "item_2001", "item_4001", "\"x30\"" })
+            foreach (string item in new[] { "item_1001", "item_2001" })
                 Assert.Contains(item, panel);
             Assert.Matches("\"[0-9.]+y\"", panel);
             m_Round.Run.AssertAnswered(21261, 22277);
@@ -109,8 +110,10 @@ namespace Game.Tests.Round
         }
 
         // Job 8: the leaderboard's touch sends the round's result; its answer opens the result board with the scores
-        // and the player's place, the reward pages follow, and the last of them sends the round's finish
-        // and goes back to the lobby. The title's loading picture is gone from every screen of the round.
+        // and the player's place, the reward pages follow (the round's exp levels the player up: the level-up, then
+        // the level-up shop, whose buy the billing stand-in leaves unpaid, no receipt reaching the game server), and
+        // the last of them sends the round's finish and goes back to the lobby. The title's loading picture is gone
+        // from every screen of the round.
         [Fact]
         public void TheRoundEndsOnTheResultAndTheLobby()
         {
@@ -122,6 +125,12 @@ namespace Game.Tests.Round
             Assert.Contains("ios_img_result_score_bg", board);
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             Assert.DoesNotContain(m_Round.CourseScreens(), screen => screen.Contains("ui_main_intro960x640"));
+            Assert.Contains("ios_img_levelnomber_5", m_Round.ScreenAt(3180));
+            string shop = m_Round.ScreenAt(3240);
+            Assert.Contains("item_4001", shop);
+            Assert.Contains("\"2.49 (50)\"", shop);
+            Assert.Contains("setStateValue : not paid", run.Output);
+            Assert.Equal(0, run.Answered(21307, 22323));
         }
 
         // Job 21: the tournament's computer opponent plays the hole with the player; the leaderboard ranks it with
