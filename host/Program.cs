@@ -21,7 +21,8 @@
 //               FRAME press CLASS [N]       touches the N-th (default 1st) shown control of class CLASS or a class
 //                                           derived from it, as a tap at its centre would if the hit test found it
 //                                           there: an old-GUI GuiControl (shown and on screen, with its parents, as
-//                                           the drawing counts it) gets onTap_1 as the selected control, and
+//                                           the drawing counts it, or drawn off screen with its touch area reaching
+//                                           the screen, as a slider's) gets onTap_1 as the selected control, and
 //                                           GuiManager.onTouchUp_1 at the next frame; a uGUI Selectable (Button,
 //                                           Toggle, InputField...) of an active canvas, on an object holding a
 //                                           component of that class, gets the pointer's down, and up and click at
@@ -412,13 +413,17 @@ public static class Program
         UnityEngine.EventSystems.EventSystem.Press(selectables[n - 1].gameObject);
     }
 
-    // The shown controls of a type, in drawing order: a control shown, with its parents, and not wholly off screen.
+    // The shown controls of a type, in drawing order: a control shown, with its parents, and not wholly off screen, or
+    // drawn off screen with its touch area reaching the screen (a slider's margin: its hit test at the screen's point
+    // nearest its centre).
     static void ShownControls(GuiControl c, Type type, List<GuiControl> list)
     {
         Rect r = c.ControlRt;
-        if (!c.IsShow() || c.Parent != null && (r.x > Screen.width || r.xMax < 0f || r.y > Screen.height || r.yMax < 0f)) return;
-        if (type.IsInstanceOfType(c)) list.Add(c);
-        foreach (GuiControl child in c.GetAllChildren()) ShownControls(child, type, list);
+        if (!c.IsShow()) return;
+        bool onScreen = c.Parent == null || !(r.x > Screen.width || r.xMax < 0f || r.y > Screen.height || r.yMax < 0f);
+        if (type.IsInstanceOfType(c) && (onScreen || c.IsContains(new Vector2(Mathf.Clamp(r.center.x, 0f, Screen.width), Mathf.Clamp(r.center.y, 0f, Screen.height)))))
+            list.Add(c);
+        if (onScreen) foreach (GuiControl child in c.GetAllChildren()) ShownControls(child, type, list);
     }
 
     // The program's fault in a touch is logged as the engine logs it from the frame's update.

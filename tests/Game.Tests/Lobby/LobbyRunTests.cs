@@ -190,15 +190,19 @@ namespace Game.Tests.Lobby
             Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"2\"", ScreenAt(run, 339));
         }
 
-        // Job 44: music off is in force at once (its on button lit) and a second press changes nothing; the
-        // Korean button's answer puts the options in Korean; the guest's account button makes the player a hub
-        // member. The next start signs the member in with both options kept, and the member's logout asks first
-        // and logs out to the login.
+        // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
+        // force at once (its on button lit) and a second press changes nothing; the Korean button's answer puts
+        // the options in Korean; the guest's account button makes the player a hub member. The next start signs
+        // the member in with the options kept (the music's volume as it read it, saved again with the effects'
+        // slider), and the member's logout asks first and logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
             HostRun run = Play("job44", 380, "270,300,339", prefs);
+            string kept = File.ReadAllText(prefs);
+            Assert.Contains("Option_BGMVolume\t0.5", kept);
+            Assert.Contains("Option_SEVolume\t0.5", kept);
             run.AssertAnswered(21252, 22269);
             string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
@@ -206,6 +210,7 @@ namespace Game.Tests.Lobby
             Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 339));
 
             HostRun next = Play("job44b", 400, "259,290", prefs);
+            Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
             Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 290));
             string loggedOut = next.Output.Substring(next.Output.IndexOf("press UI_MessageBoxSmallBtn"));
