@@ -252,7 +252,7 @@ public static class Program
 
     // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
     // Delete buttons take its attachment and delete it; a friend's row sends the day's gift (m_btnGift) and deletes the
-    // friend (Delete).
+    // friend (Delete); a level package's and an achievement's row asks for its reward.
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -268,6 +268,11 @@ public static class Program
             Click(friend.m_btnGift.gameObject, friend.OnGiftBtn);
             Click(RowChild(row, "Delete"), friend.OnDeleteBtn);
         }
+        // a level package's and an achievement's row asks for its reward when tapped (its call checks the row's state)
+        LevelUpCell level = row as LevelUpCell;
+        if (level != null) Click(row.gameObject, level.OnReward);
+        ArchiveCell archive = row as ArchiveCell;
+        if (archive != null) Click(row.gameObject, archive.OnRecvItem);
     }
 
     static GameObject RowChild(InfinityCell row, string name)

@@ -18,7 +18,7 @@ public class LobbyActionMgr : Singleton<LobbyActionMgr>
     public gs.Tournament.MAINMODE_TYPE mModeType;
     public Tournament SelectTournament = null;
     public int SelectGameIndex = 0;
-    public int SelectRoundIndex = -1;
+    public int SelectRoundIndex = 0;
     public int DivisionID = 0;
     public bool mTournamentExit = false;
     public int mSelectLobbyTap = 0;

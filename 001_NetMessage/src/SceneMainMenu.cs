@@ -188,6 +188,14 @@ public class SceneMainMenu : SceneBase
             // The career's stage map; the world career info answer fills it.
             UIManager.Instance.Push<UI_Career>("Career/Career", false, false);
         }
+        else if (EventHeader == EHTYPE.PVE_LOBBY_ENTER)
+        {
+            // The career button's grand prix division (not the world career's): its game board, the tournament with its
+            // quests, mail and level packages.
+            UIManager.Instance.Clear(true);
+            GuiManager.Instance.Canvas.DestroyAll();
+            new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
+        }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
         {
             // The tour's rounds or the world rank's map, in the old GUI.

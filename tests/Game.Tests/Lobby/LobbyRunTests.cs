@@ -11,10 +11,10 @@ namespace Game.Tests.Lobby
 {
     public class LobbyRunTests
     {
-        static HostRun Play(string job, int frames, string print, string prefs = null)
+        static HostRun Play(string job, int frames, string print, string prefs = null, string serverArgs = "")
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", job + "-answers.txt");
-            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, File.Exists(answers) ? "--answers \"" + answers + "\"" : "", print: "frames:" + print, prefs: prefs);
+            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, serverArgs + (File.Exists(answers) ? " --answers \"" + answers + "\"" : ""), print: "frames:" + print, prefs: prefs);
         }
 
         // The screen the host printed at FRAME.
@@ -125,11 +125,14 @@ namespace Game.Tests.Lobby
 
         // Job 39: the monthly bonus button asks for the attendance bonus and the answer opens the monthly
         // login bonus with the days and play-time rewards of the play bonus script; touched again, the one
-        // open is refreshed (one of each row); its close.
+        // open is refreshed (one of each row); its close. The career's game board shows the level package
+        // button of a level-6 player, which opens the packages' free and paid rewards of the level package
+        // script; the paid one not bought asks nothing, the free one asks for its reward once, and the answer
+        // (that reward taken) moves the free list on to the next reward to take.
         [Fact]
-        public void TheMonthlyBonusButtonOpensTheAttendanceAndPlayTimeRewards()
+        public void TheMonthlyBonusAndTheLevelPackageRewardsShow()
         {
-            HostRun run = Play("job39", 300, "210,260,299");
+            HostRun run = Play("job39", 560, "210,260,299,419,470,519,559", serverArgs: "--level 6");
             Assert.Equal(3, run.Answered(21538, 22552));
             foreach (string frame in new[] { "210", "260" })
             {
@@ -138,6 +141,17 @@ namespace Game.Tests.Lobby
                     Assert.Equal(1, Count(shown, row));
             }
             Assert.DoesNotContain("\"x100\"", ScreenAt(run, 299));
+            Assert.Contains(" ios_btn_levelpackage_normal", ScreenAt(run, 419));
+            string free = "text at 380,220 size 100x100 \"Lv.2\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x1000\"";
+            string paid = "text at 480,220 size 100x100 \"Lv.5\"\n[host]     image at 498,238 size 64x64 REWARD_STAR\n[host]     text at 480,220 size 100x100 \"x100\"";
+            Assert.Contains(free, ScreenAt(run, 470));
+            Assert.Contains(paid, ScreenAt(run, 470));
+            Assert.Equal(1, run.Answered(21588, 22602));
+            string taken = ScreenAt(run, 519);
+            Assert.DoesNotContain("\"x1000\"", taken);
+            Assert.Contains("text at 380,220 size 100x100 \"Lv.5\"\n[host]     image at 398,238 size 64x64 REWARD_STAR\n[host]     text at 380,220 size 100x100 \"x10\"", taken);
+            Assert.Contains(paid, taken);
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 559));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
