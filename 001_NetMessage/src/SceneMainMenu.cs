@@ -72,6 +72,8 @@ public class SceneMainMenu : SceneBase
 
         GuiManager.Instance.Canvas.DestroyAll();
         Singleton<BGUIMgr>.Instance.SetBG(Singleton<LobbyScriptMgr>.Instance.GetBGTexInfo("ui_main_back_b"), -4);
+        // both GUIs take the input again (a screen of the old GUI, such as the shop, gave it to the old GUI alone)
+        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, false);
 
         new UI_MainMenu(GuiManager.Instance.Canvas);
 

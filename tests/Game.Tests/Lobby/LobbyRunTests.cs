@@ -91,21 +91,33 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 37: the achievements open from the top menu on those in progress, one row each of the achievement
-        // script (none done by a new player); the taken tab's method with its toggle off keeps the tab; the
-        // screen's back brings the lobby back.
+        // Job 37: a club bought in the shop finishes the first club's achievement; the achievements open from the
+        // top menu on those in progress, a row each of the achievement script (three in view), the finished one
+        // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
+        // the finished one's claim is answered and the achievement moves to the taken tab; the screen's back
+        // brings the lobby back.
         [Fact]
-        public void TheAchievementsOpenAndGoBackToTheLobby()
+        public void AFinishedAchievementIsClaimedAndTaken()
         {
-            HostRun run = Play("job37", 290, "210,240,289");
-            foreach (string frame in new[] { "210", "240" })
+            HostRun run = Play("job37", 540, "369,389,449,499,539", serverArgs: "--gp 1100");
+            run.AssertAnswered(21109, 22116);
+            foreach (string frame in new[] { "369", "389" })
             {
                 string shown = ScreenAt(run, int.Parse(frame));
-                foreach (string row in new[] { "\"Hole in one\"", "\"Hole out\"", "\"Chip in\"", "\"x1000\"", "\"x5\"" })
+                Assert.Contains("text at 380,220 size 100x100 \"First club\"", shown);
+                foreach (string row in new[] { "\"x500\"", "\"Hole in one\"", "\"x1000\"", "\"Hole out\"", "\"x5\"" })
                     Assert.Contains(row, shown);
-                Assert.Equal(6, Count(shown, "\"0%\""));
+                Assert.Equal(1, Count(shown, "\"100%\""));
+                Assert.Equal(4, Count(shown, "\"0%\""));
             }
-            Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 289));
+            Assert.Equal(1, run.Answered(21274, 22290));
+            string progress = ScreenAt(run, 449), taken = ScreenAt(run, 499);
+            Assert.DoesNotContain("\"First club\"", progress);
+            Assert.Contains("text at 380,220 size 100x100 \"Hole in one\"", progress);
+            Assert.Contains("text at 580,220 size 100x100 \"Chip in\"", progress);
+            Assert.Contains("\"First club\"", taken);
+            Assert.DoesNotContain("\"Hole in one\"", taken);
+            Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 539));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
