@@ -193,9 +193,10 @@ public class SceneMainMenu : SceneBase
         else if (EventHeader == EHTYPE.PVE_LOBBY_ENTER)
         {
             // The career button's grand prix division (not the world career's): its game board, the tournament with its
-            // quests, mail and level packages.
+            // quests, mail and level packages, from the tournament's first round.
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
+            LobbyActionMgr.Instance.SelectRoundIndex = 0;
             new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
         }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
