@@ -72,6 +72,8 @@ public class SceneMainMenu : SceneBase
 
         GuiManager.Instance.Canvas.DestroyAll();
         Singleton<BGUIMgr>.Instance.SetBG(Singleton<LobbyScriptMgr>.Instance.GetBGTexInfo("ui_main_back_b"), -4);
+        // both GUIs take the input again (a screen of the old GUI, such as the shop, gave it to the old GUI alone)
+        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, false);
 
         new UI_MainMenu(GuiManager.Instance.Canvas);
 
@@ -187,6 +189,15 @@ public class SceneMainMenu : SceneBase
         {
             // The career's stage map; the world career info answer fills it.
             UIManager.Instance.Push<UI_Career>("Career/Career", false, false);
+        }
+        else if (EventHeader == EHTYPE.PVE_LOBBY_ENTER)
+        {
+            // The career button's grand prix division (not the world career's): its game board, the tournament with its
+            // quests, mail and level packages, from the tournament's first round.
+            UIManager.Instance.Clear(true);
+            GuiManager.Instance.Canvas.DestroyAll();
+            LobbyActionMgr.Instance.SelectRoundIndex = 0;
+            new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
         }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
         {

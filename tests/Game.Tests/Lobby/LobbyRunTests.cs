@@ -11,10 +11,10 @@ namespace Game.Tests.Lobby
 {
     public class LobbyRunTests
     {
-        static HostRun Play(string job, int frames, string print, string prefs = null)
+        static HostRun Play(string job, int frames, string print, string prefs = null, string serverArgs = "")
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", job + "-answers.txt");
-            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, File.Exists(answers) ? "--answers \"" + answers + "\"" : "", print: "frames:" + print, prefs: prefs);
+            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, serverArgs + (File.Exists(answers) ? " --answers \"" + answers + "\"" : ""), print: "frames:" + print, prefs: prefs);
         }
 
         // The screen the host printed at FRAME.
@@ -91,21 +91,33 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 37: the achievements open from the top menu on those in progress, one row each of the achievement
-        // script (none done by a new player); the taken tab's method with its toggle off keeps the tab; the
-        // screen's back brings the lobby back.
+        // Job 37: a club bought in the shop finishes the first club's achievement; the achievements open from the
+        // top menu on those in progress, a row each of the achievement script (three in view), the finished one
+        // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
+        // the finished one's claim is answered and the achievement moves to the taken tab; the screen's back
+        // brings the lobby back.
         [Fact]
-        public void TheAchievementsOpenAndGoBackToTheLobby()
+        public void AFinishedAchievementIsClaimedAndTaken()
         {
-            HostRun run = Play("job37", 290, "210,240,289");
-            foreach (string frame in new[] { "210", "240" })
+            HostRun run = Play("job37", 540, "369,389,449,499,539", serverArgs: "--gp 1100");
+            run.AssertAnswered(21109, 22116);
+            foreach (string frame in new[] { "369", "389" })
             {
                 string shown = ScreenAt(run, int.Parse(frame));
-                foreach (string row in new[] { "\"Hole in one\"", "\"Hole out\"", "\"Chip in\"", "\"x1000\"", "\"x5\"" })
+                Assert.Contains("text at 380,220 size 100x100 \"First club\"", shown);
+                foreach (string row in new[] { "\"x500\"", "\"Hole in one\"", "\"x1000\"", "\"Hole out\"", "\"x5\"" })
                     Assert.Contains(row, shown);
-                Assert.Equal(6, Count(shown, "\"0%\""));
+                Assert.Equal(1, Count(shown, "\"100%\""));
+                Assert.Equal(4, Count(shown, "\"0%\""));
             }
-            Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 289));
+            Assert.Equal(1, run.Answered(21274, 22290));
+            string progress = ScreenAt(run, 449), taken = ScreenAt(run, 499);
+            Assert.DoesNotContain("\"First club\"", progress);
+            Assert.Contains("text at 380,220 size 100x100 \"Hole in one\"", progress);
+            Assert.Contains("text at 580,220 size 100x100 \"Chip in\"", progress);
+            Assert.Contains("\"First club\"", taken);
+            Assert.DoesNotContain("\"Hole in one\"", taken);
+            Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 539));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -125,11 +137,14 @@ namespace Game.Tests.Lobby
 
         // Job 39: the monthly bonus button asks for the attendance bonus and the answer opens the monthly
         // login bonus with the days and play-time rewards of the play bonus script; touched again, the one
-        // open is refreshed (one of each row); its close.
+        // open is refreshed (one of each row); its close. The career's game board shows the level package
+        // button of a level-6 player, which opens the packages' free and paid rewards of the level package
+        // script; the paid one not bought asks nothing, the free one asks for its reward once, and the answer
+        // (that reward taken) moves the free list on to the next reward to take.
         [Fact]
-        public void TheMonthlyBonusButtonOpensTheAttendanceAndPlayTimeRewards()
+        public void TheMonthlyBonusAndTheLevelPackageRewardsShow()
         {
-            HostRun run = Play("job39", 300, "210,260,299");
+            HostRun run = Play("job39", 560, "210,260,299,419,470,519,559", serverArgs: "--level 6");
             Assert.Equal(3, run.Answered(21538, 22552));
             foreach (string frame in new[] { "210", "260" })
             {
@@ -138,6 +153,17 @@ namespace Game.Tests.Lobby
                     Assert.Equal(1, Count(shown, row));
             }
             Assert.DoesNotContain("\"x100\"", ScreenAt(run, 299));
+            Assert.Contains(" ios_btn_levelpackage_normal", ScreenAt(run, 419));
+            string free = "text at 380,220 size 100x100 \"Lv.2\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x1000\"";
+            string paid = "text at 480,220 size 100x100 \"Lv.5\"\n[host]     image at 498,238 size 64x64 REWARD_STAR\n[host]     text at 480,220 size 100x100 \"x100\"";
+            Assert.Contains(free, ScreenAt(run, 470));
+            Assert.Contains(paid, ScreenAt(run, 470));
+            Assert.Equal(1, run.Answered(21588, 22602));
+            string taken = ScreenAt(run, 519);
+            Assert.DoesNotContain("\"x1000\"", taken);
+            Assert.Contains("text at 380,220 size 100x100 \"Lv.5\"\n[host]     image at 398,238 size 64x64 REWARD_STAR\n[host]     text at 380,220 size 100x100 \"x10\"", taken);
+            Assert.Contains(paid, taken);
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 559));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -190,15 +216,19 @@ namespace Game.Tests.Lobby
             Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"2\"", ScreenAt(run, 339));
         }
 
-        // Job 44: music off is in force at once (its on button lit) and a second press changes nothing; the
-        // Korean button's answer puts the options in Korean; the guest's account button makes the player a hub
-        // member. The next start signs the member in with both options kept, and the member's logout asks first
-        // and logs out to the login.
+        // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
+        // force at once (its on button lit) and a second press changes nothing; the Korean button's answer puts
+        // the options in Korean; the guest's account button makes the player a hub member. The next start signs
+        // the member in with the options kept (the music's volume as it read it, saved again with the effects'
+        // slider), and the member's logout asks first and logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
             HostRun run = Play("job44", 380, "270,300,339", prefs);
+            string kept = File.ReadAllText(prefs);
+            Assert.Contains("Option_BGMVolume\t0.5", kept);
+            Assert.Contains("Option_SEVolume\t0.5", kept);
             run.AssertAnswered(21252, 22269);
             string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
@@ -206,6 +236,7 @@ namespace Game.Tests.Lobby
             Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 339));
 
             HostRun next = Play("job44b", 400, "259,290", prefs);
+            Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
             Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 290));
             string loggedOut = next.Output.Substring(next.Output.IndexOf("press UI_MessageBoxSmallBtn"));
