@@ -96,6 +96,15 @@ namespace Game.Tests
                     + " with " + requestsAndAnswers[i + 1] + ":\n" + string.Join("\n", Server) + "\n--- the host printed:\n" + Output);
         }
 
+        /// <summary>The screen the host printed at FRAME, up to the next screen it printed.</summary>
+        public string ScreenAt(int frame)
+        {
+            int at = Output.IndexOf("[host] screen: frame " + frame + " ", StringComparison.Ordinal);
+            Assert.True(at >= 0, "no screen at frame " + frame + ":\n" + Output);
+            int next = Output.IndexOf("[host] screen:", at + 1, StringComparison.Ordinal);
+            return next < 0 ? Output.Substring(at) : Output.Substring(at, next - at);
+        }
+
         /// <summary>The last screen the host printed.</summary>
         public string Screen
         {

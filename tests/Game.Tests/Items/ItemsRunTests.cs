@@ -41,14 +41,6 @@ namespace Game.Tests.Items
             return HostRun.Play("Items/scripts/job" + job + ".txt", 720, "--items \"" + items + "\" --gp 5000 --cash 100", print: print);
         }
 
-        // The screen the host printed at a frame.
-        static string ScreenAt(HostRun run, int frame)
-        {
-            int at = run.Output.IndexOf("[host] screen: frame " + frame + " ", StringComparison.Ordinal);
-            Assert.True(at >= 0, "no screen at frame " + frame + ":\n" + run.Output);
-            int next = run.Output.IndexOf("[host] screen:", at + 1, StringComparison.Ordinal);
-            return next < 0 ? run.Output.Substring(at) : run.Output.Substring(at, next - at);
-        }
 
         // How many lines of the screen match a pattern (the locker's rows: "quad at 514,Y size 51x51 ITEM").
         static int Count(string screen, string pattern)
@@ -66,7 +58,7 @@ namespace Game.Tests.Items
             run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518);
             Assert.Equal(2, run.Answered(21114, 22121));
             Assert.Equal(1, run.Answered(21110, 22117));
-            string worn = ScreenAt(run, 419);
+            string worn = run.ScreenAt(419);
             Assert.Contains("quad at 514,164 size 51x51 item_1002", worn);
             Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", worn);
             Assert.Equal(3, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
@@ -91,7 +83,7 @@ namespace Game.Tests.Items
         public void ComposeTakesAMaterialsOption()
         {
             HostRun run = Play(24, "frames:379,720");
-            Assert.Contains("ios_img_popup_01", ScreenAt(run, 379));
+            Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
             Assert.Equal(1, run.Answered(21339, 22355));
             Assert.Equal(5, Count(run.Screen, "size 58x58 item_"));
         }
@@ -115,7 +107,7 @@ namespace Game.Tests.Items
         public void ItemSkillAndCombineFromTheLobby()
         {
             HostRun run = Play(26, "frames:379,720");
-            Assert.Contains("ios_img_popup_01", ScreenAt(run, 379));
+            Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
             Assert.Equal(1, run.Answered(21420, 22435));
             Assert.Equal(1, run.Answered(21559, 22573));
             Assert.Equal(4, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));

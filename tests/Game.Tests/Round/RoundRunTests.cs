@@ -16,7 +16,7 @@ namespace Game.Tests.Round
         public void PracticeFromTheLobbyPlaysATeeShot()
         {
             HostRun run = HostRun.Play("../../host/scripts/practice.txt", 1400, print: "frames:759,1400");
-            Assert.Contains("\"TEE\"", run.Output.Substring(run.Output.IndexOf("[host] screen: frame 759 ", StringComparison.Ordinal)));
+            Assert.Contains("\"TEE\"", run.ScreenAt(759));
             Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
         }
     }
@@ -30,15 +30,6 @@ namespace Game.Tests.Round
     {
         public readonly HostRun Run = HostRun.Play("Round/scripts/job08.txt", 3640, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 400 --items \""
             + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt") + "\"", print: "every:30");
-
-        // The screen printed at the frame.
-        public string ScreenAt(int frame)
-        {
-            int at = Run.Output.IndexOf("[host] screen: frame " + frame + " ", StringComparison.Ordinal);
-            Assert.True(at >= 0, "no screen at frame " + frame + ":\n" + Run.Output);
-            int end = Run.Output.IndexOf("[host] screen:", at + 1, StringComparison.Ordinal);
-            return end < 0 ? Run.Output.Substring(at) : Run.Output.Substring(at, end - at);
-        }
 
         // The screens printed in the round's course scene, and the first one holding the text.
         public string[] CourseScreens()
@@ -56,7 +47,7 @@ namespace Game.Tests.Round
         // The x of the pin's marker on the course (the quad at the screen's top).
         public int PinMarkerX(int frame)
         {
-            Match m = Regex.Match(ScreenAt(frame), @"quad at (-?\d+),4 size 64x64 ios_img_ingame_target_2");
+            Match m = Regex.Match(Run.ScreenAt(frame), @"quad at (-?\d+),4 size 64x64 ios_img_ingame_target_2");
             Assert.True(m.Success, "no pin marker at frame " + frame);
             return int.Parse(m.Groups[1].Value);
         }
@@ -76,7 +67,7 @@ namespace Game.Tests.Round
         [Fact]
         public void TheStartPanelShowsThePlayShopsEquipment()
         {
-            string panel = m_Round.ScreenAt(360);
+            string panel = m_Round.Run.ScreenAt(360);
             foreach (string item in new[] { "item_1001", "item_2001" })
                 Assert.Contains(item, panel);
             Assert.Matches("\"[0-9.]+y\"", panel);
@@ -92,7 +83,7 @@ namespace Game.Tests.Round
             int aim = m_Round.PinMarkerX(630);
             Assert.NotEqual(aim, m_Round.PinMarkerX(690));
             Assert.Equal(aim, m_Round.PinMarkerX(810));
-            Assert.Contains("\"TEE\"", m_Round.ScreenAt(810));
+            Assert.Contains("\"TEE\"", m_Round.Run.ScreenAt(810));
             Assert.Contains(m_Round.CourseScreens(), screen => screen.Contains("ios_ingame_text_back"));
             Assert.Matches("\"(GREEN|FAIRWAY|SEMIROUGH) 100%\"", m_Round.Run.Output);
             m_Round.Run.AssertAnswered(21173, 22180);
@@ -125,8 +116,8 @@ namespace Game.Tests.Round
             Assert.Contains("ios_img_result_score_bg", board);
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             Assert.DoesNotContain(m_Round.CourseScreens(), screen => screen.Contains("ui_main_intro960x640"));
-            Assert.Contains("ios_img_levelnomber_5", m_Round.ScreenAt(3180));
-            string shop = m_Round.ScreenAt(3240);
+            Assert.Contains("ios_img_levelnomber_5", m_Round.Run.ScreenAt(3180));
+            string shop = m_Round.Run.ScreenAt(3240);
             Assert.Contains("item_4001", shop);
             Assert.Contains("\"2.49 (50)\"", shop);
             Assert.Contains("setStateValue : not paid", run.Output);

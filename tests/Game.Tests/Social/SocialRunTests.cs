@@ -34,14 +34,6 @@ namespace Game.Tests.Social
             return copy;
         }
 
-        // The screen the host printed at a frame.
-        static string ScreenAt(HostRun run, int frame)
-        {
-            int at = run.Output.IndexOf("[host] screen: frame " + frame + " ", StringComparison.Ordinal);
-            Assert.True(at >= 0, "no screen at frame " + frame + ":\n" + run.Output);
-            int next = run.Output.IndexOf("[host] screen:", at + 1, StringComparison.Ordinal);
-            return next < 0 ? run.Output.Substring(at) : run.Output.Substring(at, next - at);
-        }
 
         // Job 32: the lobby's mail icon opens the mailbox on its reward tab, filled from the stand-in's mailbox (five
         // mails, page 1/2); the first row reads its mail, whose sender and text then show; a row's receive and delete
@@ -56,18 +48,18 @@ namespace Game.Tests.Social
             run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
             Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
-            string first = ScreenAt(run, 289);
+            string first = run.ScreenAt(289);
             Assert.Contains("\"05/01/2024\"", first);
             Assert.Contains("\"1/2\"", first);
             Assert.DoesNotContain("hello from pal", first);
-            string read = ScreenAt(run, 309);
+            string read = run.ScreenAt(309);
             Assert.Contains("\"pal", read);
             Assert.Contains("\"hello from pal", read);
-            string second = ScreenAt(run, 369);
+            string second = run.ScreenAt(369);
             Assert.Contains("\"2/2\"", second);
             Assert.Contains("\"05/05/2024\"", second);
-            Assert.Contains("\"OK\"", ScreenAt(run, 419));
-            string checkedName = ScreenAt(run, 489);
+            Assert.Contains("\"OK\"", run.ScreenAt(419));
+            string checkedName = run.ScreenAt(489);
             Assert.Contains("\"pal\"", checkedName);
             Assert.Contains("\"12\"", checkedName);
             Assert.DoesNotContain("\"pal\"", run.Screen);
@@ -85,10 +77,10 @@ namespace Game.Tests.Social
             run.AssertAnswered(21279, 22295, 21578, 22592, 21281, 22297, 21280, 22296);
             Assert.Equal(1, run.Answered(21578, 22592));
             Assert.Equal(1, run.Answered(21280, 22296));
-            string list = ScreenAt(run, 479);
+            string list = run.ScreenAt(479);
             Assert.Contains("\"bob\"", list);
             Assert.Contains("\"kim\"", list);
-            Assert.DoesNotContain("\"kim\"", ScreenAt(run, 569));
+            Assert.DoesNotContain("\"kim\"", run.ScreenAt(569));
             Assert.Contains("\"bob\"", run.Screen);
             Assert.Contains("\"pal\"", run.Screen);
             Assert.DoesNotContain("\"kim\"", run.Screen);
@@ -103,14 +95,14 @@ namespace Game.Tests.Social
             HostRun run = Play(34, 760, "frames:530,579,640,759", MemberPrefs());
             run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403);
             Assert.Equal(1, run.Answered(21385, 22400));
-            Assert.Contains("\"Hawks\\nhawk\\n5/30  1200\"", ScreenAt(run, 530));
-            string waiting = ScreenAt(run, 579);
+            Assert.Contains("\"Hawks\\nhawk\\n5/30  1200\"", run.ScreenAt(530));
+            string waiting = run.ScreenAt(579);
             Assert.Contains("ios_guild_join_info_bg_01", waiting);
             Assert.Contains("ios_guild_join_rejection_btn", waiting);
-            string left = ScreenAt(run, 640);
+            string left = run.ScreenAt(640);
             Assert.Contains("ios_guild_join_info_bg_02", left);
             Assert.DoesNotContain("ios_guild_join_rejection_btn", left);
-            string members = ScreenAt(run, 759);
+            string members = run.ScreenAt(759);
             Assert.Contains("\"pal\"", members);
             Assert.Contains("\"bob\"", members);
             Assert.Contains("bar_myinfo", members);
@@ -126,7 +118,7 @@ namespace Game.Tests.Social
             HostRun run = Play(35, 720, "frames:560,719", MemberPrefs());
             run.AssertAnswered(21385, 22400, 21446, 22461, 21519, 22533, 21456, 22471, 21536, 22550);
             Assert.Equal(2, run.Answered(21536, 22550));
-            string matching = ScreenAt(run, 560);
+            string matching = run.ScreenAt(560);
             Assert.Contains("ios_guild_vs_list", matching);
             Assert.Contains("guild_emblem_01", matching);
             Assert.Contains("\"Hawks\"", matching);
@@ -147,11 +139,11 @@ namespace Game.Tests.Social
             HostRun run = Play(43, 710, "frames:299,399,649,709", character: "--level 10 --grade 3 --gp 10000 --drink 5");
             run.AssertAnswered(6001, 7001, 6002, 7002, 21484, 22498, 21303, 22319);
             Assert.Equal(2, run.Answered(6002, 7002));
-            Assert.DoesNotContain("hello all", ScreenAt(run, 299));
-            string chat = ScreenAt(run, 399);
+            Assert.DoesNotContain("hello all", run.ScreenAt(299));
+            string chat = run.ScreenAt(399);
             Assert.Contains("\"<color=#7BDEFF>[Player] : hello all</color>\"", chat);
             Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", chat);
-            string room = ScreenAt(run, 649);
+            string room = run.ScreenAt(649);
             Assert.Contains("image at 480,220 size 100x100 ios_img_emoticon_02_ENG", room);
             Assert.DoesNotContain("image at 430,270 size 100x100 ios_img_emoticon", room);
             Assert.Contains("image at 430,270 size 100x100 ios_img_emoticon_02_ENG", run.Screen);
