@@ -19,19 +19,28 @@ namespace Game.Tests
         public List<string> Server { get; private set; }
 
         // bin/<configuration>/<framework>/ of a project of the checkout, named as this test's own output is.
-        static string Built(string project, string assembly)
+        internal static string Built(string project, string assembly)
         {
             DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             return Path.Combine(TestData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
         }
 
-        static Process Start(string dll, string args)
+        internal static Process Start(string dll, string args)
         {
             ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args);
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
             info.UseShellExecute = false;
             return Process.Start(info);
+        }
+
+        internal static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
 
         /// <summary>
@@ -42,10 +51,7 @@ namespace Game.Tests
         /// </summary>
         public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null)
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            int port = FreePort();
             string dir = Path.Combine(Path.GetTempPath(), "host-run-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             string input = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", script);

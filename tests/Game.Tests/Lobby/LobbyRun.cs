@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,21 +19,6 @@ namespace Game.Tests.Lobby
         Process m_Server;
         readonly List<string> m_Log = new List<string>();
 
-        static string Output(string project, string assembly)
-        {
-            DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            return Path.Combine(TestData.RepoRoot(), project, "bin", tfm.Parent.Name, tfm.Name, assembly);
-        }
-
-        static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         static bool s_Started;
 
         // Every manager of the program (Singleton<T>) made anew, as in a process of its own, and the item
@@ -51,8 +34,8 @@ namespace Game.Tests.Lobby
 
         public LobbyRun()
         {
-            int port = FreePort();
-            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Output(Path.Combine("stubs", "GameServer"), "GameServer.dll") + "\" " + port);
+            int port = HostRun.FreePort();
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll") + "\" " + port);
             info.RedirectStandardOutput = true;
             info.UseShellExecute = false;
             m_Server = Process.Start(info);

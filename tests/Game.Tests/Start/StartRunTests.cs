@@ -4,8 +4,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -13,35 +11,9 @@ namespace Game.Tests.Start
     [Collection("Start")]
     public class StartRunTests
     {
-        // bin/<configuration>/<framework>/ of a project beside this one, named as this test's own output is.
-        static string Output(string project, string assembly)
-        {
-            DirectoryInfo tfm = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            string root = Path.GetFullPath(Path.Combine(tfm.FullName, "..", "..", "..", "..", ".."));
-            return Path.Combine(root, project, "bin", tfm.Parent.Name, tfm.Name, assembly);
-        }
-
-        static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static Process Start(string dll, string args)
-        {
-            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args);
-            info.RedirectStandardOutput = true;
-            info.RedirectStandardError = true;
-            info.UseShellExecute = false;
-            return Process.Start(info);
-        }
-
         static string RunHost(int port, string prefs)
         {
-            using (Process host = Start(Output("host", "Host.dll"),
+            using (Process host = HostRun.Start(HostRun.Built("host", "Host.dll"),
                 "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --frames 450 --fps 60 --print end"))
             {
                 var err = host.StandardError.ReadToEndAsync();
@@ -57,11 +29,11 @@ namespace Game.Tests.Start
         [Fact]
         public void TheProgramStartsAndReachesTheLobbyTwice()
         {
-            int port = FreePort();
+            int port = HostRun.FreePort();
             string prefs = Path.Combine(Path.GetTempPath(), "start-run-" + Path.GetRandomFileName(), "player-prefs.txt");
             Directory.CreateDirectory(Path.GetDirectoryName(prefs));
 
-            using (Process server = Start(Output(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString()))
+            using (Process server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString()))
             {
                 try
                 {
@@ -98,10 +70,10 @@ namespace Game.Tests.Start
         // over the new connection.
         static void Reconnect(int port, string prefs)
         {
-            string script = Path.Combine(Path.GetDirectoryName(Output("host", "Host.dll")), "..", "..", "..", "..", "tests", "Game.Tests", "Start", "scripts", "job01.txt");
-            Process server = Start(Output(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
+            string script = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Start", "scripts", "job01.txt");
+            Process server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
             server.StandardOutput.ReadLine();   // listening
-            using (Process host = Start(Output("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --input \"" + Path.GetFullPath(script)
+            using (Process host = HostRun.Start(HostRun.Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --input \"" + Path.GetFullPath(script)
                 + "\" --frames 360 --fps 30 --print frames:230,290,359"))
             {
                 var err = host.StandardError.ReadToEndAsync();
@@ -110,7 +82,7 @@ namespace Game.Tests.Start
                 System.Threading.Thread.Sleep(5000);
                 server.Kill();
                 server.WaitForExit();
-                server = Start(Output(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
+                server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
                 try
                 {
                     server.StandardOutput.ReadLine();   // listening
