@@ -122,6 +122,8 @@ namespace GameServer
             public string ChatLoginId = string.Empty;
             // the tournament of the single round this connection started, for its finish answer
             public int SingleTournament;
+            // the request being answered, whose body the log line shows
+            public byte[] Request = new byte[0];
 
             public Session(Server server, TcpClient client)
             {
@@ -166,6 +168,7 @@ namespace GameServer
 
         void Answer(Session s, int id, byte[] req)
         {
+            s.Request = req;
             switch (id)
             {
                 case Answers.CODE_BASE:
@@ -256,13 +259,13 @@ namespace GameServer
             }
             else
             {
-                Console.WriteLine("request " + id + " (" + req.Length + " bytes): no answer");
+                Console.WriteLine("request " + id + " (" + req.Length + " bytes): no answer, body " + Convert.ToHexString(req));
             }
         }
 
         static void Reply(Session s, int reqId, int ansId, byte[] payload)
         {
-            Console.WriteLine("request " + reqId + " -> answer " + ansId + " (" + payload.Length + " bytes)");
+            Console.WriteLine("request " + reqId + " -> answer " + ansId + " (" + payload.Length + " bytes) body " + Convert.ToHexString(s.Request));
             s.Send(ansId, payload);
         }
     }

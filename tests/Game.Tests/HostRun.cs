@@ -94,6 +94,17 @@ namespace Game.Tests
                 return Server.FindAll(line => line.StartsWith("request " + request + " -> answer " + answer + " ")).Count;
         }
 
+        /// <summary>The bodies of the requests REQUEST the stand-in answered, in the order they came.</summary>
+        public List<byte[]> Requests(int request)
+        {
+            List<byte[]> bodies = new List<byte[]>();
+            lock (Server)
+                foreach (string line in Server)
+                    if (line.StartsWith("request " + request + " -> answer ") && line.Contains(" body "))
+                        bodies.Add(Convert.FromHexString(line.Substring(line.IndexOf(" body ") + 6)));
+            return bodies;
+        }
+
         /// <summary>Asserts the stand-in answered each request with its answer (request, answer, request, answer...).</summary>
         public void AssertAnswered(params int[] requestsAndAnswers)
         {
