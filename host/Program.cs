@@ -25,11 +25,12 @@
 //                                           the screen, as a slider's) gets onTap_1 as the selected control, and
 //                                           GuiManager.onTouchUp_1 at the next frame; a uGUI Selectable (Button,
 //                                           Toggle, InputField...) of an active canvas, on an object holding a
-//                                           component of that class, gets the pointer's down, and up and click at
-//                                           the next frame (EventSystem.Press). N counts in drawing order: the old
-//                                           GUI's tree depth first, the uGUI canvases in scene order, each depth
-//                                           first (the order the printed screen lists them). It fails when there is
-//                                           no such control, or when that GUI takes no touch now
+//                                           component of that class or named CLASS (the top menu's buttons are
+//                                           named after their type: BACK, SHOP...), gets the pointer's down, and
+//                                           up and click at the next frame (EventSystem.Press). N counts in drawing
+//                                           order: the old GUI's tree depth first, the uGUI canvases in scene
+//                                           order, each depth first (the order the printed screen lists them). It
+//                                           fails when there is no such control, or when that GUI takes no touch now
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: the
 //             swing's gauge runs on real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -211,8 +212,34 @@ public static class Program
         new KeyValuePair<Type, MODE>(typeof(UI_GameMode_GrandChampionShip), MODE.eGAME_MODE_GRANDCHAMPION),
     };
 
+    // The top menu's buttons (UI_TopMenu.m_List), one per type the screens show, each named after its type, and the
+    // UI_TopMenu handler its click calls.
+    static readonly string[,] s_TopMenuBtns =
+    {
+        { "MENU", "OnMenu" }, { "MYINFO", "OnMyInfo" }, { "SHOP", "OnShop" }, { "LOCKER", "OnLocker" }, { "ACHIEVE", "OnAchieve" },
+        { "SKILL", "OnSkill" }, { "BACK", "OnBackMainMenu" }, { "BACKMAINGAME", "OnBackMainGame" }, { "GUILD_INFO", "OnGuildInfo" },
+        { "GUILD_SHOP", "OnGuildShop" }, { "GUILD_MEMBER", "OnGuildMember" }, { "GUILD_BOARD", "OnGuildBoard" },
+        { "GUILD_MISSION", "OnGuildMission" }, { "GUILD_RANKING", "OnGuildRank" }, { "GUILD_WAR", "OnGuildWar" },
+        { "GUILD_WAR_RANKING", "OnGuildWarRanking" }, { "GAME_MODE", "OnGameMode" }, { "SCHEDULE", "OnSchedule" },
+        { "GRAND_CHAMPIONSHIP_RANKING", "OnChampionShipRank" }, { "CUSTOM_RANKING", "OnCustomRankingLobby" },
+        { "BACK_TO_CUSTOMLOBBY", "OnCustomLobby" }, { "MODE_HELP", "OnModeHelp" },
+    };
+
     public static void BuildPrefabScript(Component script)
     {
+        UI_TopMenu top = script as UI_TopMenu;
+        if (top != null)
+        {
+            top.m_List.Clear();
+            for (int i = 0; i < s_TopMenuBtns.GetLength(0); i++)
+            {
+                GameObject btn = new GameObject(s_TopMenuBtns[i, 0]);
+                btn.transform.SetParent(top.m_TopButtons.transform, false);
+                btn.AddComponent<UnityEngine.UI.Toggle>();
+                Click(btn, (UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), top, s_TopMenuBtns[i, 1]));
+                top.m_List.Add(new UI_TopMenu.TopMenuBtn { mBtnType = (UI_TopMenu.eTypeBtn)Enum.Parse(typeof(UI_TopMenu.eTypeBtn), s_TopMenuBtns[i, 0]), m_BtnObj = btn });
+            }
+        }
         // the match screen's equip popup, which its OnEnter finds by name (a placeholder makes the child looked up)
         if (script is UI_PVPMatch_UGUI) script.transform.Find("EquipPopup");
         // the lobby's banner strip turns three banner views

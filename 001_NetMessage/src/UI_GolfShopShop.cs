@@ -33,7 +33,8 @@ public class UI_GolfShopShop : GuiControl
         GuiManager.Instance.Canvas.DestroyAll();
         CEngine.Instance.GAMESTATE = ConstEHeader.eGAMESTATE.GAMESTATE_GOLFSHOP;
         Singleton<PackageExpansionManager>.Instance.mOpeneShopPosition = eShopPosition.SHOP;
-        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
+        // both GUIs take the input: the shop's board and its top menu's BACK
+        UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, false);
         UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
         return new UI_GolfShopShop(GuiManager.Instance.Canvas);
     }

@@ -202,8 +202,8 @@ namespace UnityEngine.UI
         }
 
         // The enabled selectables of the active root canvases, in drawing order (the canvases in scene order, each
-        // depth first), on objects holding a component of the class named or of one derived from it: what the host's
-        // "press" counts.
+        // depth first), on objects holding a component of the class named or of one derived from it, or named so (a
+        // prefab's object that only its name tells apart, as a top menu's buttons): what the host's "press" counts.
         public static List<Selectable> Shown(string className)
         {
             List<Selectable> list = new List<Selectable>();
@@ -215,7 +215,7 @@ namespace UnityEngine.UI
         {
             if (!go.activeInHierarchy) return;
             Selectable found = null;
-            bool holds = false;
+            bool holds = go.name == className;
             foreach (Component c in go.m_Components)
             {
                 if (c.m_Destroyed) continue;

@@ -137,7 +137,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 15 (mBoxImg)", run.Output);
+            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
             Assert.Contains("map_000", run.Screen);
             Assert.Contains("\" 3 \"", run.Screen);
             Assert.Contains("\"1000\"", run.Screen);
@@ -153,7 +153,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 420, Player + Answers("job16-answers.txt"));
             run.AssertAnswered(21474, 22488, 21260, 22276);
-            Assert.Contains("press Button 12 (mBoxOpenBtn)", run.Output);
+            Assert.Contains("press Button 13 (mBoxOpenBtn)", run.Output);
             Assert.Contains("item_1002", run.Screen);
         }
 
@@ -167,8 +167,8 @@ namespace Game.Tests.Modes
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 500, Player + Answers(), print: "frames:299,439,499");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555);
             Assert.Equal(3, run.Answered(21540, 22554));
-            Assert.Contains("press Button 3 (m_objParticipateBtn)", run.Output);
-            Assert.Contains("press Button 7 (m_YesBtn)", run.Output);
+            Assert.Contains("press Button 7 (m_objParticipateBtn)", run.Output);
+            Assert.Contains("press Button 11 (m_YesBtn)", run.Output);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output.Substring(0, run.Output.IndexOf("frame 300:")), "\"3H/T1\"").Count);
             Assert.Contains("\"Peoples 4\"", run.Output);
         }
@@ -194,7 +194,7 @@ namespace Game.Tests.Modes
             HostRun run = HostRun.Play("Modes/scripts/job19.txt", 500, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:449,499");
             run.AssertAnswered(21469, 22483, 21470, 22484);
             Assert.Contains("event MAINMENU_GRANDCHAMPIONSHIP_RANKING", run.Output);
-            Assert.Contains("press Button 1 (m_StartBtn)", run.Output);
+            Assert.Contains("press Button 4 (m_StartBtn)", run.Output);
             Assert.Contains("\"1 / 1\"", run.Output);
             Assert.Contains("\"1 / 8\"", run.Screen);
         }
