@@ -247,6 +247,9 @@ public static class Program
         if (banner != null)
             for (int i = banner.m_CellView.Count; i < 3; i++)
                 banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
+        // the server alarm's celebrate button
+        UI_AlarmBase_UGUI alarm = script as UI_AlarmBase_UGUI;
+        if (alarm != null) Click(alarm.m_btnMyBtn.gameObject, alarm.OnClick);
         // the grand championship's match slots, each entering its match, and the match info's start button
         GrandChampionShip grandMatch = script as GrandChampionShip;
         if (grandMatch != null) Click(grandMatch.gameObject, grandMatch.OnGrandMatchInfo);
@@ -300,7 +303,8 @@ public static class Program
     // Delete buttons take its attachment and delete it; a custom competition's row asks to take part and enters it; a
     // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
     // (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon); a level package's and an achievement's row
-    // asks for its reward.
+    // asks for its reward, a mission's row its reward button (its complete state's object); a hall of fame member's
+    // toggle selects the member.
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -332,6 +336,12 @@ public static class Program
         if (level != null) Click(row.gameObject, level.OnReward);
         ArchiveCell archive = row as ArchiveCell;
         if (archive != null) Click(row.gameObject, archive.OnRecvItem);
+        // a mission's reward button, which its row shows while the mission is complete (its call checks no state)
+        DailyCell daily = row as DailyCell;
+        if (daily != null) Click(daily.m_StateObj[(int)eRecvRewardState.Complete], daily.OnReward);
+        // a hall of fame member's toggle: each change calls the row's OnToggle, which reads the toggle
+        UI_HallofFame_FameInfoCell fame = row as UI_HallofFame_FameInfoCell;
+        if (fame != null) UnityEditor.Events.UnityEventTools.AddVoidPersistentListener(fame.m_tglSelf.onValueChanged, fame.OnToggle);
     }
 
     static GameObject RowChild(InfinityCell row, string name)

@@ -55,7 +55,8 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void Invoke(T0 arg0) { foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0); }
+        // a persistent call of a method without the argument (UnityEventTools.AddVoidPersistentListener) takes none
+        public void Invoke(T0 arg0) { foreach (Delegate d in Calls()) if (d is UnityAction) ((UnityAction)d)(); else ((UnityAction<T0>)d)(arg0); }
     }
 }
 
@@ -63,9 +64,10 @@ namespace UnityEditor.Events
 {
     using UnityEngine.Events;
 
-    // Stand-in for the editor's UnityEventTools: a prefab asset's persistent calls that pass an argument.
+    // Stand-in for the editor's UnityEventTools: a prefab asset's persistent calls that pass an argument or none.
     public static class UnityEventTools
     {
         public static void AddIntPersistentListener(UnityEventBase unityEvent, UnityAction<int> call, int argument) { unityEvent.AddArgumentCall(call, argument); }
+        public static void AddVoidPersistentListener(UnityEventBase unityEvent, UnityAction call) { unityEvent.Add(call); }
     }
 }
