@@ -39,6 +39,8 @@ namespace GameServer
         public const int GAME_ANS_FRIEND_DEL = 22297;
         public const int GAME_REQ_SEND_EMOTICON = 21303;
         public const int GAME_ANS_SEND_EMOTICON = 22319;
+        public const int GAME_REQ_SELECT_LANGUAGE = 21252;
+        public const int GAME_ANS_SELECT_LANGUAGE = 22269;
         public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int CHAT_REQ_CONNECT = 6001;
@@ -49,8 +51,8 @@ namespace GameServer
         public const int CHAT_ANS_CHATROOM_MOVE = 7003;
         public const int CHAT_NOT_NORMAL_MESSAGE = 8001;
 
-        // the purchases whose request starts with the money paid with: club, golf bag, use item, cover
-        public static readonly int[] MoneyBuys = { 21109, 21119, 21123, 21364 };
+        // the purchases whose request starts with the money paid with and that Shop.cs leaves: cover
+        public static readonly int[] MoneyBuys = { 21364 };
 
         // fashion slots, fashion, club, use, function use, golf bag, etc items, skills
         public static readonly int[] ProfileNotices = { 23096, 23097, 23100, 23103, 23107, 23108, 23110, 23117 };

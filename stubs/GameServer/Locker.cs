@@ -11,10 +11,11 @@ namespace GameServer
     public static class Locker
     {
         const int CLUB_SELL = 21110, CLUB_EQUIP = 21113, CLUB_RELEASE = 21114, CLUB_COMPOSE = 21339, ITEM_SKILL_UP = 21420,
-            ITEM_LOCK = 21503, ITEM_SELECTED_SELL = 21504, ENCHANT_ITEM = 21532, TRANSCEND_ITEM = 21533, ITEM_COMBINE = 21559;
+            ITEM_LOCK = 21503, ITEM_SELECTED_SELL = 21504, ENCHANT_ITEM = 21532, TRANSCEND_ITEM = 21533, ITEM_COMBINE = 21559,
+            GOLFBAG_EQUIP = 21121, GOLFBAG_RELEASE = 21122;
         const int ANS_CLUB_SELL = 22117, ANS_CLUB_EQUIP = 22120, ANS_CLUB_RELEASE = 22121, ANS_CLUB_COMPOSE = 22355,
             ANS_ITEM_SKILL_UP = 22435, ANS_ITEM_LOCK = 22517, ANS_ITEM_SELECTED_SELL = 22518, ANS_ENCHANT_ITEM = 22546,
-            ANS_TRANSCEND_ITEM = 22547, ANS_ITEM_COMBINE = 22573;
+            ANS_TRANSCEND_ITEM = 22547, ANS_ITEM_COMBINE = 22573, ANS_GOLFBAG_EQUIP = 22128, ANS_GOLFBAG_RELEASE = 22129;
         // the client's eITEM_TYPE of each kind, and eMONEY_TYPE GP
         static readonly string[] Kinds = { "club", "fashion", "use", "bag", "etc" };
         const int MONEY_GP = 0;
@@ -49,6 +50,16 @@ namespace GameServer
                 case CLUB_RELEASE:
                     Find(s, 0, (sbyte)req[0]).Equip = Item.NOT_EQUIPPED;
                     answer = ANS_CLUB_RELEASE;
+                    break;
+                case GOLFBAG_EQUIP:
+                    foreach (Item bag in s.Items.FindAll(item => item.Kind == "bag")) bag.Equip = Item.NOT_EQUIPPED;
+                    Find(s, 3, (sbyte)req[0]).Equip = 0;
+                    answer = ANS_GOLFBAG_EQUIP;
+                    w.U8(req[0]);
+                    break;
+                case GOLFBAG_RELEASE:
+                    Find(s, 3, (sbyte)req[0]).Equip = Item.NOT_EQUIPPED;
+                    answer = ANS_GOLFBAG_RELEASE;
                     break;
                 case CLUB_SELL:
                     Use(s, 0, (sbyte)req[0]);

@@ -4,7 +4,8 @@
 // reads (user name and ids from its command line, the round it asked for), the guild made (the
 // player's guild until it is left) and the friend deleted as asked, and every other request with the
 // answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules: a purchase
-// paid with GP or stars is answered with the character's balance, as nothing is taken.
+// paid with GP or stars is answered with the character's balance, as nothing is taken; the shop's buys add the
+// goods' item to the character's items (Shop.cs).
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
@@ -213,6 +214,10 @@ namespace GameServer
                     // the emoticon shown to the room is the one sent (the request's emoticon goes back)
                     Reply(s, id, Answers.GAME_ANS_SEND_EMOTICON, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_SELECT_LANGUAGE:
+                    // the language set is the one asked for (the request's code goes back)
+                    Reply(s, id, Answers.GAME_ANS_SELECT_LANGUAGE, new Writer().U8(1).U16(0).U8(req[0]).ToArray());
+                    return;
                 case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
                     return;
@@ -246,7 +251,7 @@ namespace GameServer
 
             int answer;
             byte[] payload;
-            if (Locker.Answer(settings, id, req, out answer, out payload))
+            if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, id, req, s, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
                 return;

@@ -9,9 +9,9 @@ namespace Game.Tests.Items
         // Job 27: the lobby's quick shop shows the offer for the player's level (club 1001) and opens its buy box,
         // whose price button sends the buy (CLUB_BUY). In the shop a club's row shows its prediction on the left
         // board, and the board's buy button opens the goods' buy box, whose price button sends the buy: a club
-        // (CLUB_BUY) and a use item (the package buy, whose answer leaves 0 GP) bought with GP; a golf bag's box
-        // then refuses the buy for want of GP: no request, and the in-app page opens on its GP tab with the 800 GP
-        // lacking.
+        // (CLUB_BUY) and a use item (the package buy, whose answer keeps the GP) bought with GP; a star club's box
+        // then refuses the buy for want of stars: no request, and the in-app page opens on its star tab with the 50
+        // stars lacking.
         [Fact]
         public void ShopBuysTwoGoodsWithGpAndRefusesTheThird()
         {
@@ -23,9 +23,8 @@ namespace Game.Tests.Items
             Assert.Contains("\"205.1y\"", chosen);
             Assert.Equal(2, run.Answered(21109, 22116));
             run.AssertAnswered(21204, 22141);
-            Assert.Equal(0, run.Answered(21119, 22126));
-            Assert.Contains("ios_btn_inapp_gp_click", run.Screen);
-            Assert.Contains("color 1,0.92,0.02,1 \"800\"", run.Screen);
+            Assert.Contains("ios_btn_inapp_star_click", run.Screen);
+            Assert.Contains("color 1,0.92,0.02,1 \"50\"", run.Screen);
         }
 
         // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the

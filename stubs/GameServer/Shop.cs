@@ -1,0 +1,124 @@
+// Stand-in for the game servers: the answers of the shop's buys (club, golf bag, use item, package), done on the
+// character's items (the items file): the goods' item (ShopScript.xml, the program's shop data: the item and how
+// many) is added to the items, in the first free slot of its kind (a use item onto its stack), with its abilities
+// and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
+// as the gain notices of their kinds before its answer. It holds no prices: the balance of the money paid with
+// stays as it is.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Linq;
+
+namespace GameServer
+{
+    public static class Shop
+    {
+        const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204;
+        const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
+        const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
+        const int PACKAGE_COUNT = 10;
+        // the items' GROUP of ItemScript.xml and the kinds of the items file
+        static readonly Dictionary<string, string> Kinds = new Dictionary<string, string>
+        {
+            { "CLUB", "club" }, { "GOLFBAG", "bag" }, { "CONSUMPTION", "use" }, { "CLOTHE", "fashion" }, { "ETC", "etc" },
+        };
+
+        static Dictionary<int, XElement> s_Goods, s_Items;
+
+        // The elements of a data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA) by id.
+        static Dictionary<int, XElement> Load(string file, string element, string id)
+        {
+            Dictionary<int, XElement> table = new Dictionary<int, XElement>();
+            foreach (XElement e in XDocument.Load(Path.Combine(AppContext.BaseDirectory, file)).Descendants(element))
+                table[(int)e.Attribute(id)] = e;
+            return table;
+        }
+
+        static XElement Goods(int shopId)
+        {
+            if (s_Goods == null)
+            {
+                s_Goods = Load("ShopScript.xml", "Goods", "SHOPID");
+                s_Items = Load("ItemScript.xml", "Item", "ITEMID");
+            }
+            return s_Goods[shopId];
+        }
+
+        // The goods' item added to the character's items (null for an item of no kind here, a cover).
+        static Item Add(Settings s, int shopId)
+        {
+            XElement goods = Goods(shopId), data = s_Items[(int)goods.Attribute("ITEMID")];
+            string kind;
+            if (!Kinds.TryGetValue((string)data.Attribute("GROUP"), out kind)) return null;
+            Item item = new Item { Kind = kind, Id = (int)goods.Attribute("ITEMID"), Count = 0, Level = 1, LevelMax = (int)data.Attribute("ENCHANT_LEVEL_MAX") };
+            item.Abt = new[] { (int)data.Attribute("POWER"), (int)data.Attribute("IMPACT"), (int)data.Attribute("CONTROL"), (int)data.Attribute("STAMINA") };
+            Item stack = kind == "use" ? s.Items.Find(other => other.Kind == kind && other.Id == item.Id) : null;
+            if (stack != null) item = stack;
+            else
+            {
+                while (s.Items.Exists(other => other.Kind == kind && other.Slot == item.Slot)) item.Slot++;
+                s.Items.Add(item);
+            }
+            item.Count += (int)goods.Attribute("BUY_VALUE");
+            return item;
+        }
+
+        static Writer Use(Writer w, Item item)
+        {
+            return w.U16(item.Id).U8(item.Slot).U8(item.Equip).U16(item.Count).I16(0).Zero(16);   // USEITEM
+        }
+
+        // The answer of a buy, or false for another request.
+        public static bool Answer(Settings s, int id, byte[] req, Server.Session session, out int answer, out byte[] payload)
+        {
+            answer = 0;
+            payload = null;
+            if (id != CLUB_BUY && id != GOLFBAG_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
+            // a package is paid with its goods' money (GP or stars), the others with the money the request names
+            int money = id == PACKAGE_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];
+            Writer w = new Writer().U8(1).U16(0).U8(money).I32(money == 0 ? s.Gp : money == 1 ? s.Cash : 0).I32(0);
+            switch (id)
+            {
+                case CLUB_BUY:              // the money, the count, ten shop ids
+                    answer = ANS_CLUB_BUY;
+                    w.U8(req[1]);
+                    for (int i = 0; i < req[1]; i++) Add(s, BitConverter.ToInt32(req, 2 + 4 * i)).Write(w);
+                    break;
+                case GOLFBAG_BUY:           // the money, the shop id
+                    answer = ANS_GOLFBAG_BUY;
+                    Add(s, BitConverter.ToInt32(req, 1)).Write(w);
+                    break;
+                case USE_BUY:               // the money, the shop id
+                    answer = ANS_USE_BUY;
+                    Use(w.U8(1), Add(s, BitConverter.ToInt32(req, 1)));
+                    break;
+                default:                    // the shop id: its package's goods, or the goods itself (a fashion set)
+                    answer = ANS_PACKAGE_BUY;
+                    XElement goods = Goods(BitConverter.ToInt32(req, 0));
+                    List<int> shopIds = new List<int>();
+                    for (int i = 1; i <= PACKAGE_COUNT; i++)
+                        if ((int)goods.Attribute("PACKAGE" + i) != 0) shopIds.Add((int)goods.Attribute("PACKAGE" + i));
+                    if (shopIds.Count == 0) shopIds.Add(BitConverter.ToInt32(req, 0));
+                    foreach (int shopId in shopIds) Gain(session, Add(s, shopId));
+                    break;
+            }
+            payload = w.ToArray();
+            return true;
+        }
+
+        // The gain notice of an item of a package.
+        static void Gain(Server.Session session, Item item)
+        {
+            if (item == null) return;
+            Writer w = new Writer();
+            switch (item.Kind)
+            {
+                case "fashion": session.Send(NOT_FASHION_GAIN, w.U16(item.Id).U16(0).U16(0).ToArray()); break;  // no ability points
+                case "club": session.Send(NOT_CLUB_GAIN, item.Write(w).ToArray()); break;
+                case "bag": session.Send(NOT_GOLFBAG_GAIN, item.Write(w).ToArray()); break;
+                case "use": session.Send(NOT_USE_GAIN, Use(w, item).ToArray()); break;
+                default: session.Send(NOT_ETC_GAIN, w.U16(item.Id).U16(item.Count).U8(item.Slot).ToArray()); break;  // ETCITEM
+            }
+        }
+    }
+}
