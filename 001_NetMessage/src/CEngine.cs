@@ -162,9 +162,9 @@ public class CEngine : MonoBehaviour
             case 7: Singleton<GuildManager>.Instance.Parse("GAMEDATA/GuildScript"); break;
             case 8: Singleton<GuildWarMgr>.Instance.Parse("GAMEDATA/GuildWarScript"); break;
             case 9: Singleton<TutorialManager>.Instance.Parse(); break;
-            // The modes: the tournaments add themselves to their divisions, the tour's sets name tournaments.
+            // The modes: the tournaments add themselves to their divisions, the quest sheet and the tour's sets name tournaments.
             case 10: Singleton<DivisionManager>.Instance.Parse("GAMEDATA/DivisionScript"); break;
-            case 11: Singleton<DivisionManager>.Instance.m_kTournamentManager.Parse("GAMEDATA/TournamentScript"); break;
+            case 11: Singleton<DivisionManager>.Instance.m_kTournamentManager.Parse("GAMEDATA/TournamentScript"); Singleton<DivisionManager>.Instance.m_kTournamentManager.ParseQuestCsv("GAMEDATA/QuestScript"); break;
             case 12: _ = Singleton<GameModeInfoManager>.Instance; break;
             case 13: _ = Singleton<GambleMatchManager>.Instance; break;
             case 14: _ = Singleton<PVPStreakInfoManager>.Instance; break;

@@ -135,6 +135,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // the counters start at the balances the login tells, with no gain shown
         Singleton<MoneyActionMgr>.Instance.Init();
         Singleton<QuestManager>.Instance._questInfo = msg.questInfo;
+        Singleton<QuestManager>.Instance.LoadClearDataFromServer();
         Singleton<ArchiveManager>.Instance.SetCompletedList(msg.achieveCompletedList);
 
         CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);

@@ -28,14 +28,18 @@ namespace Game.Tests.Modes
             Assert.Contains("\"From level 3\"", run.Screen);
         }
 
-        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map; its first stage
-        // (the career division's first tournament) opens the start panel with its heart fee, whose join starts the
-        // tournament's round: its course loads.
+        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map, each stage named
+        // after its tournament; the first stage (the career division's first tournament) opens the start panel with
+        // its heart fee and the quests QuestScript gives that tournament (the first with its progress of its count),
+        // whose join starts that tournament's round: its course loads.
         [Fact]
         public void Job10_Career()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 420, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 420, Player, print: "frames:329");
             run.AssertAnswered(21021, 22023, 21261, 22277);
+            Assert.Contains("\"Rookie Cup\"", run.ScreenAt(329));
+            Assert.Contains("\"Hole out at par or better(0/2)\"", run.ScreenAt(329));
+            Assert.Equal(1001, System.BitConverter.ToInt32(run.Requests(21261)[0], 0));
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
