@@ -233,6 +233,18 @@ public static class Program
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
             Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
         }
+        // the world career start panel's caption: the stage's three missions and their clear marks
+        WorldCareerCenterCaptionUI caption = script as WorldCareerCenterCaptionUI;
+        if (caption != null)
+        {
+            caption.m_Quests = new UIText[3];
+            caption.m_CheckMark = new UnityEngine.UI.Image[3];
+            for (int i = 0; i < 3; i++)
+            {
+                caption.m_Quests[i] = caption.transform.Find("m_Quests" + i).gameObject.GetComponent<UIText>();
+                caption.m_CheckMark[i] = caption.transform.Find("m_CheckMark" + i).gameObject.GetComponent<UnityEngine.UI.Image>();
+            }
+        }
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();

@@ -485,7 +485,8 @@ public class RoomManager
 
     #region Fees
     /// <summary>
-    /// What the local player still lacks to enter the tournament (0 when the fee can be paid).
+    /// What the local player still lacks to enter the tournament (0 when the fee can be paid); a
+    /// world career stage costs the stage's fee in the stage's money, as its start panel shows.
     /// </summary>
     public int GetNeedFeeClient(Tournament tournament)
     {
@@ -494,6 +495,15 @@ public class RoomManager
 
         int need = GetNeedHeart(tournament);
         int have = MyPlayer.m_MyInfo.drink;
+        if (tournament.IsWorldCareer())
+        {
+            WorldCareerStageInfo stage = Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo;
+            need = stage.m_FeeCount;
+            if (stage.m_FeeType == eFEE_TYPE.FEE_GP)
+                have = MyPlayer.m_MyInfo.gpMoney + MyPlayer.m_MyInfo.paidGpMoney;
+            else if (stage.m_FeeType == eFEE_TYPE.FEE_STAR)
+                have = MyPlayer.m_MyInfo.star + MyPlayer.m_MyInfo.paidStar;
+        }
         return (have >= need) ? 0 : need - have;
     }
 

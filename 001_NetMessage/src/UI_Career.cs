@@ -74,11 +74,14 @@ public class CareerWorldMapScrollView : MonoBehaviour
         foreach (Stage old in StageMap)
             Destroy(old.Cell.gameObject);
         StageMap.Clear();
+        int worldStage = 0;
         foreach (Tournament t in tours)
         {
             Stage s = new Stage();
             s.Cell = Instantiate(m_StagePrefab, m_Content);
             s.Cell.Tour = t;
+            // the world career's stages come in stage order (several may share a tournament)
+            s.Cell.WorldStage = t.IsWorldCareer() ? ++worldStage : 0;
             s.Cell.m_txtName.text = Singleton<LocalizedMgr>.Instance.GetLocalText(t.m_strName);
             s.Cell.gameObject.SetActive(true);
             s.Cell.GetComponent<Button>().onClick.AddListener(s.Cell.OnSelect);
@@ -96,15 +99,14 @@ public class CareerStageCell : MonoBehaviour
 {
     public Tournament Tour;
     public UIText m_txtName;
+    // the world career stage of the cell (from 1), 0 for a career tournament
+    public int WorldStage;
 
     public void OnSelect()
     {
         WorldCareerManager mgr = Singleton<WorldCareerManager>.Instance;
-        for (int i = 1; Tour.IsWorldCareer() && i <= WorldCareerManager.MAX_WORLD_STAGE_COUNT; i++)
-        {
-            if (mgr.GetWorldCareerTournament(i) == Tour)
-                mgr.m_CurrentWorldCareerStageInfo = mgr.GetWorldCareerStageInfo(i);
-        }
+        if (WorldStage > 0)
+            mgr.m_CurrentWorldCareerStageInfo = mgr.GetWorldCareerStageInfo(WorldStage);
         LobbyActionMgr.Instance.SelectTournament = Tour;
         LobbyActionMgr.Instance.SelectGameIndex = Tour.ID;
         LobbyActionMgr.Instance.SelectRoundIndex = 0;

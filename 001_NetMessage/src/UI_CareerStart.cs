@@ -263,9 +263,20 @@ public class UI_CareerStart : UIBase
         // World-career stages take the fee amount and currency from the current stage info. GP and
         // Star balances count free plus paid amounts, and Heart compares against the drink
         // balance.
+        // A world career stage shows its missions in the world career's place, a career stage its quests.
+        bool isWorldCareer = mTour.IsWorldCareer();
+        m_QuestCenter.SetActive(!isWorldCareer);
+        m_QuestReward.SetActive(!isWorldCareer);
+        m_CareerStage.SetActive(!isWorldCareer);
+        m_WorldCareerCenter.SetActive(isWorldCareer);
+        m_WorldCareerReward.SetActive(isWorldCareer);
+        m_WorldCareerStage.SetActive(isWorldCareer);
+
         if (LobbyActionMgr.Instance.SelectTournament != null && LobbyActionMgr.Instance.SelectTournament.IsWorldCareer())
         {
             fee = Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeCount;
+            m_WorldCareerCenterCaptionUI.m_nStageNumber = Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_nStageIndex;
+            m_WorldCareerCenterCaptionUI.SetText();
             
             if(Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeType == eFEE_TYPE.eFEE_TYPE_HEART)
             {

@@ -54,13 +54,24 @@ namespace Game.Tests.Modes
         }
 
         // Job 11: the career's map asks the world career's info; the first world career stage after the division's
-        // two tournaments opens its start panel, whose join starts the stage's round.
+        // two tournaments opens its start panel with the stage's three missions at the counts of the player's level
+        // (a grade-3 player: level 2), whose join starts the stage's round (the request names the stage's info 201 of
+        // WorldCareerScript); a player without the stage's heart gets the heart shop and no round.
         [Fact]
         public void Job11_WorldCareer()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:329");
             run.AssertAnswered(21441, 22456, 21261, 22277);
+            Assert.Contains("\"Finish at -3 or better\"", run.ScreenAt(329));
+            Assert.Contains("\"Finish 2 hole(s) at par or better\"", run.ScreenAt(329));
+            byte[] start = run.Requests(21261)[0];
+            Assert.Equal(9401, System.BitConverter.ToInt32(start, 0));
+            Assert.Equal(201, System.BitConverter.ToInt32(start, 5));
             Assert.Contains("entered SceneMainGame", run.Output);
+
+            HostRun broke = HostRun.Play("Modes/scripts/job11.txt", 380, "--level 10 --grade 3 --gp 10000 --drink 0");
+            Assert.Equal(0, broke.Answered(21261, 22277));
+            Assert.Contains("ios_btn_inapp_drink_click", broke.Screen);
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round

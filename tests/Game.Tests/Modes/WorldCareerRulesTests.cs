@@ -31,5 +31,31 @@ namespace Game.Tests.Modes
             mgr.MissionClearChecker(result);
             Assert.Equal(new[] { 1, 0, 1 }, mgr.m_CurrentWorldCareerInGameClearInfo.m_nClear);
         }
+
+        // Job 11 (the stage's fee): a world career stage costs what its stage info asks in its money (a free
+        // tournament of hearts otherwise), and what the player lacks of it stops the round's start.
+        [Fact]
+        public void A_stage_asks_its_own_fee_in_its_own_money()
+        {
+            TestData.UseGameData();
+            TestData.Forget<DivisionManager>();
+            Singleton<DivisionManager>.Instance.Parse("GAMEDATA/DivisionScript");
+            Singleton<DivisionManager>.Instance.m_kTournamentManager.Parse("GAMEDATA/TournamentScript");
+            Tournament stageTour = Singleton<DivisionManager>.Instance.GetTournament(9401);
+            WorldCareerManager mgr = Singleton<WorldCareerManager>.Instance;
+            mgr.Parse("GAMEDATA/WorldCareerScript");
+            mgr.m_CurrentWorldCareerStageInfo = mgr.GetWorldCareerStageInfoUsingInfoIndex(101);
+            RoomManager room = Singleton<RoomManager>.Instance;
+            room.MyPlayer.m_MyInfo.drink = 0;
+            Assert.Equal(1, room.GetNeedFeeClient(stageTour));
+
+            mgr.m_CurrentWorldCareerStageInfo.m_FeeType = gs.eFEE_TYPE.FEE_GP;
+            mgr.m_CurrentWorldCareerStageInfo.m_FeeCount = 500;
+            room.MyPlayer.m_MyInfo.gpMoney = 300;
+            room.MyPlayer.m_MyInfo.paidGpMoney = 100;
+            Assert.Equal(100, room.GetNeedFeeClient(stageTour));
+            room.MyPlayer.m_MyInfo.paidGpMoney = 200;
+            Assert.Equal(0, room.GetNeedFeeClient(stageTour));
+        }
     }
 }
