@@ -20,8 +20,6 @@ public class NetMyPlayer : NetPlayerBase
     /// </summary>
     public int[]		m_nMySkillLevel = new int[26];
     public PVP_INFO m_PvPInfo = new PVP_INFO();
-    // The one-to-one ladder's points, as the last match result gave them.
-    public int m_nLadderPoint = 0;
     public CClubOptionTypeGroup m_sClubOptionTypeGroup = new CClubOptionTypeGroup();
     /// <summary>
     /// Value held before the last SetMySkillLevel call, so SetMyPreSkillLevel can roll that one
@@ -430,15 +428,16 @@ public class NetMyPlayer : NetPlayerBase
         return totalAbility;
     }
 
+    // The one-to-one ladder's points, as the server last told them: the join info the PvP screens read.
+    public void SetLadderPoint(int point)
+    {
+        m_JoinInfo.ladderPoint = point;
+    }
+
     /// <summary>
     /// Current ability: base stats plus each equipped item's enchanted values, ball, tee pin, buffs
     /// and club options, then the option ratio.
     /// </summary>
-    public void SetLadderPoint(int point)
-    {
-        m_nLadderPoint = point;
-    }
-
     public short[] GetTotalAbility()
     {
         short[] totalAbility = new short[4];

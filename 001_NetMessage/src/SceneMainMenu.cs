@@ -179,6 +179,8 @@ public class SceneMainMenu : SceneBase
             // schedule: the tour info answer asks for the world rank info.
             Singleton<TourManager>.Instance.ActSelectGameMode = TOUR_PLAY_STATE.PLAY_STATE_MAINMODE;
             Singleton<CNetwork>.Instance.GAME_REQ_TOUR_INFO();
+            // The PvP cells open the PvP tournament the server names for the player (its info answer).
+            Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_INFO();
         }
         else if (EventHeader == EHTYPE.EH_MOVE_FREEROUNDING || EventHeader == EHTYPE.EH_GROBYWIN_FREEROUNDING)
         {

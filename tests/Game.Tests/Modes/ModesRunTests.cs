@@ -101,20 +101,27 @@ namespace Game.Tests.Modes
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
-        // Job 14: the board's PvP button asks the player's PvP match info, whose answer opens the match's main page;
-        // its start opens the match screen, whose start enters the one-to-one match: the PvP room's info is asked. In
-        // the ladder's weekly rest (the hour after its Monday reset) the button shows the rest's notice and asks nothing.
+        // Job 14: the board asks the PvP tournament the player is in; its PvP button asks the player's PvP match info,
+        // whose answer (answers.txt: 1300 ladder points) opens the match's main page with those points and their grade
+        // (VersusRewardData's second); its start opens the match screen, whose start enters the one-to-one match: the
+        // PvP room's info is asked. In the ladder's weekly rest (the hour after its Monday reset) the button shows the
+        // rest's notice and asks nothing; in the tournament's hours (Saturday 12:00 to Sunday 23:00) it enters the
+        // tournament the info answer named.
         [Fact]
         public void Job14_PvP()
         {
-            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player);
+            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player + Answers());
+            board.AssertAnswered(21496, 22510);
+            if (board.Answered(21498, 22512) > 0)
+                return;
             if (board.Answered(21590, 22604) == 0)
             {
                 Assert.Contains("The PvP ranking rests for 1 hour(s)", board.Screen);
                 return;
             }
-            Assert.Contains("pvp_grade_1", board.Screen);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player);
+            Assert.Contains("\"1300\"", board.Screen);
+            Assert.Equal("pvp_grade_2", System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player + Answers());
             run.AssertAnswered(21590, 22604, 21461, 22476);
         }
 
