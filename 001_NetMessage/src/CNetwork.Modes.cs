@@ -99,6 +99,43 @@ public partial class CNetwork : Singleton<CNetwork>
         GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN(msg.roomId, msg.channelId, false);
     }
 
+    /// <summary>
+    /// A private room's knock reached its master: the player's enter request waits for the master's answer.
+    /// </summary>
+    public void OnGameAnsRoomKnock(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_ROOM_KNOCK msg = new sGAME_ANS_ROOM_KNOCK(OnError);
+        msg.ParseByteStream(ref packet.data);
+
+        if (msg.err != 0)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(msg, msg.err), ConstEHeader.EHTYPE.MESSAGE_INFO, null);
+            return;
+        }
+        Singleton<FriendlyMatchRemakeMgr>.Instance.EnterRequestLock = true;
+    }
+
+    /// <summary>
+    /// A gallery room the player watches: its waiting room with the room's players, the player in its gallery.
+    /// </summary>
+    public void OnGameAnsRoomObserverJoinV2(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_ROOM_OBSERVER_JOIN_V2 msg = new sGAME_ANS_ROOM_OBSERVER_JOIN_V2(OnError);
+        msg.ParseByteStream(ref packet.data);
+
+        if (msg.err != 0)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(msg, msg.err), ConstEHeader.EHTYPE.MESSAGE_INFO, null);
+            return;
+        }
+        RealRoomManager room = Singleton<RealRoomManager>.Instance;
+        EnterFriendlyMatchRoom(msg.roomInfo, room.MakeJoinInfo(msg.myObserverInfo));
+        room.DelPlayer((int)Singleton<RoomManager>.Instance.MyPlayer.UniqueID);
+        room.AddGalleryPlayer(Singleton<RoomManager>.Instance.MyPlayer);
+        for (int i = 0; i < msg.playerCount; i++)
+            room.AddPlayer(new NetPlayerBase(msg.joinInfo[i], 0));
+    }
+
     public void OnGameAnsFriendlyMatchRoomSetting(object o, CPacketWrapper packet)
     {
         sGAME_ANS_FRIENDLY_MATCH_ROOM_SETTING msg = new sGAME_ANS_FRIENDLY_MATCH_ROOM_SETTING(OnError);

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The board of the friendly match waiting rooms: a tile for each room of the page the server
 /// listed (a tap joins it, a private room's enter button knocks), the create and quick join
-/// buttons, and the refresh and page arrows. One is open at a time.
+/// buttons, the gallery switch (a tap then watches the room), and the refresh and page arrows. One
+/// is open at a time.
 /// </summary>
 public class UI_FriendlyMatchRemake_WaitingRoomBoarder : GuiControl
 {
@@ -25,6 +26,8 @@ public class UI_FriendlyMatchRemake_WaitingRoomBoarder : GuiControl
         new UI_FriendlyMatchRemake_WaitingRoom_RoomRefreshBtn(this, TextureMgr.AlignOPT.LEFT_BOT, 0f, 0f);
         new UI_FriendlyMatchRemake_WaitingRoom_DirectEnterBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, -200f, 0f);
         new UI_FriendlyMatchRemake_WaitingRoom_RoomCreateBtn(this, TextureMgr.AlignOPT.RIGHT_BOT, 0f, 0f);
+        // the gallery switch lists the rooms to watch, whose tap observes the room
+        new UI_FriendlyMatchRemake_WaitingRoomSwitchGalleryBtn(this, TextureMgr.AlignOPT.LEFT_TOP, 0f, 0f);
         RefreshRoomList();
     }
 

@@ -126,28 +126,41 @@ namespace Game.Tests.Modes
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
-        // the waiting rooms' board shows the two listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
-        // with 2 of 4), and the second's tile joins it: its waiting room opens.
+        // the waiting rooms' board shows the four listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
+        // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
+        // enter button knocks at room 3 and the second's tile joins room 2: its waiting room opens. With the gallery
+        // switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
+        // its waiting room shows the room's player of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 360, Player + Answers());
-            run.AssertAnswered(21480, 22494, 21483, 22497, 21485, 22499);
-            Assert.Contains("\"3H / 1T\"", run.Screen);
-            Assert.Contains("\"2/4\"", run.Screen);
-            Assert.Contains("\"3H / 2T\"", run.Screen);
-            Assert.Contains("network_0", run.Screen);
+            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 360, Player + Answers(), print: "frames:289,359");
+            run.AssertAnswered(21480, 22494, 21483, 22497, 21506, 22519, 21485, 22499);
+            string board = run.ScreenAt(289);
+            Assert.Contains("\"3H / 1T\"", board);
+            Assert.Contains("\"3H / 2T\"", board);
+            Assert.Contains("ios_friend_enter_room_title_03", board);
+            Assert.Equal(3, System.BitConverter.ToInt16(run.Requests(21506)[0], 4));
+            Assert.Equal(2, System.BitConverter.ToInt16(run.Requests(21485)[0], 0));
+            Assert.Contains("network_0", run.ScreenAt(359));
+
+            HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
+            Assert.Equal(1, gallery.Requests(21483)[1][2]);
+            Assert.Equal(1, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
+            Assert.Contains("\"pal\"", gallery.Screen);
         }
 
-        // Job 15: the lobby's next page asks the page again; its create button's popup creates a room, whose answer
-        // opens the room's waiting room.
+        // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
+        // again, and its create button's popup creates a room, whose answer opens the room's waiting room.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player + Answers());
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player, print: "frames:299,419");
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
-            Assert.Contains("network_0", run.Screen);
+            Assert.DoesNotContain("Exception", run.Output);
+            Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(299));
+            Assert.Contains("network_0", run.ScreenAt(419));
         }
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
