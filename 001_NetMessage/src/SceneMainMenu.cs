@@ -199,6 +199,9 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             LobbyActionMgr.Instance.SelectRoundIndex = 0;
+            // With none chosen yet, the division's first tournament, which the board shows and its quest area reads.
+            if (LobbyActionMgr.Instance.SelectTournament == null)
+                LobbyActionMgr.Instance.SelectTournament = Singleton<DivisionManager>.Instance.GetDivision(LobbyActionMgr.Instance.DivisionID).GetFirstTournament();
             new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
         }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
