@@ -130,20 +130,22 @@ namespace Game.Tests.Modes
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
         // course's answer shows the course's map, holes, wind and temperature; its list shows the GP and star matches
-        // of a player outside the betting countries (their fees and rewards), and the first box's button chooses box
-        // 1: the box fills from 0 of its 10 clovers.
+        // of a player outside the betting countries (their fees and rewards), and the second box's button chooses box
+        // 2: the box fills from 0 of the clovers the data gives box 2.
         [Fact]
         public void Job16_SkinsMatch()
         {
             HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 15 (mBoxImg)", run.Output);
+            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
+            Assert.Equal(new byte[] { 2 }, run.Requests(21476)[0]);
+            System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
             Assert.Contains("map_000", run.Screen);
             Assert.Contains("\" 3 \"", run.Screen);
             Assert.Contains("\"1000\"", run.Screen);
             Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.Screen);
-            Assert.Contains("\"/10\"", run.Screen);
-            Assert.Contains("clover_box_1", run.Screen);
+            Assert.Contains("\"/" + box.GetAttribute("Max_Count") + "\"", run.Screen);
+            Assert.Contains(box.GetAttribute("Box_Image"), run.Screen);
         }
 
         // Job 16: with its box full (10 of 10 clovers), the skins match's open button draws the box's series at the
