@@ -237,6 +237,15 @@ public class SceneMainMenu : SceneBase
             GuiManager.Instance.Canvas.DestroyAll();
             new UI_FriendlyMatchRemake_WaitingRoomBoarder(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
         }
+        else if (EventHeader == EHTYPE.UI_MATCH_RESULT)
+        {
+            // A custom competition's anteroom (its create answer): its waiting room under the room's top menu.
+            if (Singleton<CustomConpetitionRoomManager>.Instance.IsTeamPlaying())
+                UIManager.Instance.Push<UI_CustomMatch_WaitingRoom_Team>("Custom_Match/Custom_Match_Team", false, false).Init();
+            else
+                UIManager.Instance.Push<UI_CustomMatch_WaitingRoom_Single>("Custom_Match/Custom_Match_Single", false, false).Init();
+            UIManager.Instance.Push<UI_CustomMatch_WaitingRoom_TopMenu>("Custom_Match/Custom_Match_TopMenu", false, false).Init();
+        }
         else if (EventHeader == EHTYPE.GAMBLE_CODE01_REQ)
         {
             // The skins match asks for its course and the clover box when it opens.

@@ -46,6 +46,17 @@ namespace Game.Tests.Modes
             }
         }
 
+        // A hosted competition's course goes on the wire as the byte of a course index (the room's courseId, which the
+        // lobby's and the room's course images look up by index) or the random course (200), not as a course preset.
+        [Fact]
+        public void CustomMatchScript_courses_are_course_indexes()
+        {
+            XmlDocument courses = TestData.ShippedScript("CourseDataScript");
+            foreach (XmlElement row in TestData.ShippedScript("CustomMatchScript").SelectNodes("/db/UserMatch_Control_Set/Control_Info"))
+                foreach (string course in row.GetAttribute("Course").Split(','))
+                    Assert.True(course == "200" || courses.SelectSingleNode("/db//*[@Course_Index='" + course + "']") != null, course);
+        }
+
         [Fact]
         public void GambleMatchScript_has_a_window_a_layer_of_matches_and_their_rewards()
         {

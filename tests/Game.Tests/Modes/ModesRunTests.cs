@@ -1,6 +1,7 @@
 // The game modes run from the lobby, one test a job: the host plays the job's script (Modes/scripts) from the
 // program's start against the game-server stand-in, through the lobby's mode board (or the lobby's button) to the
 // mode's screen; the test reads the requests the stand-in answered and what the host printed.
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests.Modes
@@ -160,19 +161,29 @@ namespace Game.Tests.Modes
         }
 
         // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
-        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part
-        // (the answer asks the list again); the lobby's create popup at the player's scale (its GP fee) hosts a
-        // competition, and the answer asks the list again.
+        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part in
+        // it; the lobby's create popup hosts the data's competition (its tournament, course, holes and tee), and the
+        // answer asks the list again; the first row's enter asks the anteroom of the competition taken part in, whose
+        // answer opens its waiting room: its host's competition, holes and tee.
         [Fact]
         public void Job17_CustomCompetitions()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 500, Player + Answers(), print: "frames:299,439,499");
-            run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555);
-            Assert.Equal(3, run.Answered(21540, 22554));
-            Assert.Contains("press Button 3 (m_objParticipateBtn)", run.Output);
-            Assert.Contains("press Button 7 (m_YesBtn)", run.Output);
-            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output.Substring(0, run.Output.IndexOf("frame 300:")), "\"3H/T1\"").Count);
-            Assert.Contains("\"Peoples 4\"", run.Output);
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 560, Player + Answers(), print: "frames:299,559");
+            run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
+            // the list's first row (answers.txt): its id, and its host's login id
+            byte[] list = System.Convert.FromHexString(System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(),
+                "tests", "Game.Tests", "Modes", "scripts", "answers.txt")).First(line => line.StartsWith("21540 ")).Split(' ')[2]);
+            Assert.Equal(list[7..11], run.Requests(21542)[0]);
+            Assert.Equal(list[7..11], run.Requests(21543)[0]);
+            string host = System.Text.Encoding.Unicode.GetString(list, 18, 46).TrimEnd('\0');
+            System.Xml.XmlElement hosted = (System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info");
+            byte[] hosting = run.Requests(21541)[0];
+            Assert.Equal(int.Parse(hosted.GetAttribute("TID")), System.BitConverter.ToUInt16(hosting, 1));
+            Assert.Equal(new[] { int.Parse(hosted.GetAttribute("Course")), int.Parse(hosted.GetAttribute("Hole")), int.Parse(hosted.GetAttribute("Tee")) },
+                new int[] { hosting[3], hosting[5], hosting[6] });
+            Assert.Contains("\"" + host + "'s competition\"", run.Screen);
+            Assert.Contains("\"3H/T1\"", run.Screen.Substring(run.Screen.IndexOf(host + "'s competition")));
         }
 
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's

@@ -1,0 +1,75 @@
+// Stand-in for the game servers: the custom competitions the player takes part in and enters, answered for the
+// competition the request names as the competition list (the answers' CUSTOM_MATCH_LIST) holds it: the entry takes
+// part in it, the player's entries are those taken part in, and the anteroom is the room of that competition with
+// the player in it. No game rules.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public static class Custom
+    {
+        const int LIST = 21540, JOIN_ENTRY = 21542, ANTEROOM_CREATE = 21543, MY_ENTRY = 21551;
+        const int ANS_JOIN_ENTRY = 22556, ANS_ANTEROOM_CREATE = 22557, ANS_MY_ENTRY = 22565, MAX_ENTRY = 5;
+        // a CUSTOM_MATCH_INFO of the list: its id, scale, host's login id, tournament to skills, matching id, create time
+        const int ROW = 102, SCALE = 5, HOST = 11, TOURNAMENT = 57, MATCHING = 65, CREATED = 70;
+
+        // the competitions taken part in
+        static readonly List<int> s_Entries = new List<int>();
+
+        // The list's row of competition ID, or null.
+        static byte[] Row(Dictionary<int, Answers.Entry> table, int id)
+        {
+            Answers.Entry list;
+            if (!table.TryGetValue(LIST, out list) || list.Head.Length < 7) return null;
+            byte[] rows = new byte[Math.Max(list.Head.Length, 7 + ROW * BitConverter.ToInt32(list.Head, 3))];
+            Buffer.BlockCopy(list.Head, 0, rows, 0, list.Head.Length);
+            for (int at = 7; at + ROW <= rows.Length; at += ROW)
+                if (BitConverter.ToInt32(rows, at) == id) return rows[at..(at + ROW)];
+            return null;
+        }
+
+        // The answer of a custom competition request the answers file leaves to its own answer, or false.
+        public static bool Answer(Settings s, Dictionary<int, Answers.Entry> table, int id, byte[] req, out int answer, out byte[] payload)
+        {
+            answer = 0;
+            payload = null;
+            Answers.Entry entry;
+            if (!table.TryGetValue(id, out entry)) return false;
+            Writer w = new Writer().U8(1).U16(0);
+            if (id == JOIN_ENTRY && entry.AnswerId == ANS_JOIN_ENTRY)
+            {
+                int match = BitConverter.ToInt32(req, 0);
+                lock (s_Entries)
+                    if (!s_Entries.Contains(match) && s_Entries.Count < MAX_ENTRY) s_Entries.Add(match);
+                w.I32(match);
+            }
+            else if (id == MY_ENTRY && entry.AnswerId == ANS_MY_ENTRY)
+            {
+                lock (s_Entries)
+                    foreach (int match in s_Entries)
+                    {
+                        byte[] row = Row(table, match) ?? new byte[ROW];
+                        w.I32(match).Bytes(row[TOURNAMENT..], 2).U8(row[MATCHING]).Bytes(row[CREATED..], 16);
+                    }
+                w.Zero(23 * (MAX_ENTRY - s_Entries.Count) + 1);
+            }
+            else if (id == ANTEROOM_CREATE && entry.AnswerId == ANS_ANTEROOM_CREATE)
+            {
+                byte[] row = Row(table, BitConverter.ToInt32(req, 0));
+                if (row == null) return false;
+                // the room: the competition's id, its tournament, course, mode, holes, tee, item and skill use, made when it was
+                w.Bytes(req, 4).I32(0).Zero(3).Bytes(row[TOURNAMENT..], 6).U8(0).Bytes(row[(TOURNAMENT + 6)..], 2).Zero(2);
+                w.Bytes(row[CREATED..], 16).Zero(2);
+                // the player's join info (ids, login id, grade, level), the create time, matching id, scale and host
+                w.I64(s.Uid).U16(s.UniqueId).U8(0).Chars(s.LoginId, 32).U8(0).U8(s.Grade).U8(s.Level).Zero(233 - 78);
+                w.Bytes(row[CREATED..], 16).U8(row[MATCHING]).U8(row[SCALE]).Bytes(row[HOST..], 46);
+            }
+            else
+                return false;
+            answer = entry.AnswerId;
+            payload = w.ToArray();
+            return true;
+        }
+    }
+}
