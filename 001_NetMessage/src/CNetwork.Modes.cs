@@ -347,6 +347,7 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
         Singleton<EventMatchManager>.Instance.MakeCompetitionRanking(msg);
+        CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.RANKMATCHRANKPOPUPBG, string.Empty);
     }
     #endregion
 

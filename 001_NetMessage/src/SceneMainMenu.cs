@@ -251,10 +251,16 @@ public class SceneMainMenu : SceneBase
             // The skins match asks for its course and the clover box when it opens.
             UIManager.Instance.Push<UI_SkinsMatch>("SkinsMatch/SkinsMatch", false, false);
         }
-        else if (EventHeader == EHTYPE.EVENTMATCHLOBY && UI_EventMatchEntryPopupBG.Instance == null)
+        else if (EventHeader == EHTYPE.RANKMATCHRANKPOPUPBG)
         {
-            // The event competitions open now, each with its entry (the entry button raises this
-            // event too, after opening its popup: the lobby then stays).
+            // An event match's ranking over its lobby: the ranked players and the player's own row.
+            if (UI_EventMatchRankingPage.Instance == null)
+                new UI_EventMatchRankingPage(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
+        }
+        else if (EventHeader == EHTYPE.EVENTMATCHLOBY && UI_EventMatchEntryPopupBG.Instance == null && UI_EventMatchRankingPage.Instance == null)
+        {
+            // The event competitions open now, each with its entry (the entry and ranking buttons raise
+            // this event too, after opening their popup: the lobby then stays).
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             foreach (EventMatchCompetitionInfo competition in Singleton<EventMatchManager>.Instance.CompetitionDic.Values)

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Ranking page of an event match: one row (UI_EventMatchRankingBase) per ranked player of
-/// EventMatchManager's list, 60 apart, and the player's own row below. Refresh rebuilds the rows
-/// (after the players' profiles arrive).
+/// EventMatchManager's list, 60 apart, the player's own row below and the page's close button. Refresh rebuilds
+/// them (after the players' profiles arrive).
 /// </summary>
 public class UI_EventMatchRankingPage : GuiControl
 {
@@ -31,6 +31,7 @@ public class UI_EventMatchRankingPage : GuiControl
             row.SetPosition(mRect.x, mRect.y + 60 * i * SCALE);
         }
         new UI_EventMatchRankingBase(this, Singleton<EventMatchManager>.Instance.CurrentCompetitionMyPlayerRank, true);
+        new UI_EventMatchRankingCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 0f);
     }
 
     public override void onDestroy()

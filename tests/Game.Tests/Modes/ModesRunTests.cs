@@ -187,14 +187,28 @@ namespace Game.Tests.Modes
         }
 
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
-        // ranking button asks its ranking and its join button opens its entry popup.
+        // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, level, score,
+        // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
+        // holes), whose entry asks the room of the event's tournament.
         [Fact]
         public void Job18_EventMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job18.txt", 380, Player);
-            run.AssertAnswered(21452, 22467, 21451, 22466);
-            Assert.Contains("ios_eventmatch_rank_btn", run.Screen);
-            Assert.Contains("ios_eventmatch_enter_popup_bg", run.Screen);
+            HostRun run = HostRun.Play("Modes/scripts/job18.txt", 470, Player + Answers(), print: "frames:325,385,469");
+            run.AssertAnswered(21452, 22467, 21451, 22466, 21022, 22024);
+            string eventId = ((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Tournament_Index");
+            Assert.Equal(int.Parse(eventId), System.BitConverter.ToInt32(run.Requests(21451)[0], 0));
+            Assert.Equal(int.Parse(eventId), System.BitConverter.ToUInt16(run.Requests(21022)[0], 0));
+            // the ranking's rows of answers.txt: each a hub id, login id (23 chars), level, grade, icon, rank, score, points
+            byte[] rank = System.Convert.FromHexString(System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(),
+                "tests", "Game.Tests", "Modes", "scripts", "answers.txt")).First(line => line.StartsWith("21451 ")).Split(' ')[2]);
+            for (int at = 11; at + 72 <= rank.Length; at += 72)
+            {
+                string row = "\"" + System.Text.Encoding.Unicode.GetString(rank, at + 8, 46).TrimEnd('\0') + "\"[^\n]*\n[^\n]*\"" + System.BitConverter.ToInt32(rank, at + 64)
+                    + "\"[^\n]*\n[^\n]*\"" + System.BitConverter.ToInt32(rank, at + 68) + "\"";
+                Assert.Matches(row, run.ScreenAt(325));
+            }
+            System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + eventId + "']");
+            Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
         }
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
