@@ -225,6 +225,24 @@ public static class Program
         if (grandMatch != null) Click(grandMatch.gameObject, grandMatch.OnGrandMatchInfo);
         ChampionShipInfoUIBase grandInfo = script as ChampionShipInfoUIBase;
         if (grandInfo != null) Click(grandInfo.m_StartBtn.gameObject, grandInfo.OnGrandMatchStart);
+        // the grand championship's main screen: a slot for each of its matches (the qualifiers and the final)
+        UI_GrandChampionShip_Main grandMain = script as UI_GrandChampionShip_Main;
+        if (grandMain != null)
+        {
+            List<GrandChampionShip> slots = new List<GrandChampionShip>(grandMain.m_GrandChampion);
+            for (int i = slots.Count; i < Singleton<GrandChampionShipManager>.Instance.GrandMatchList.Count; i++)
+                slots.Add(grandMain.transform.Find("m_GrandChampion" + i).gameObject.GetComponent<GrandChampionShip>());
+            grandMain.m_GrandChampion = slots.ToArray();
+        }
+        // its ranking: the normal and the final list (in eMatchType order), each with its rows and its tab
+        UI_GrandChampionShip_Rank grandRank = script as UI_GrandChampionShip_Rank;
+        if (grandRank != null)
+        {
+            grandRank.m_ChampionShipRank = new ChampionShipRankingUIBase[] { RankList<ChampionShipRankingUI_Normal>(grandRank, typeof(GrandChampionShipRankCell_Normal)),
+                RankList<ChampionShipRankingUI_Final>(grandRank, typeof(GrandChampionShipRankCell_Final)) };
+            grandRank.m_Tab = new[] { grandRank.transform.Find("m_TabNormal").gameObject.GetComponent<UnityEngine.UI.Toggle>(),
+                grandRank.transform.Find("m_TabFinal").gameObject.GetComponent<UnityEngine.UI.Toggle>() };
+        }
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)
@@ -256,6 +274,16 @@ public static class Program
         InfinityScrollView view = list.GetComponent<InfinityScrollView>();
         view.m_Prefabs = rows.ToArray();
         view.m_Prefab = rows[0];
+    }
+
+    // A ranking list of the grand championship's ranking screen, with the row its list shows.
+    static T RankList<T>(Component screen, Type cell) where T : ChampionShipRankingUIBase
+    {
+        T list = screen.transform.Find(typeof(T).Name).gameObject.GetComponent<T>();
+        InfinityScrollView view = list.m_RankingScrollView.GetComponent<InfinityScrollView>();
+        view.m_Prefabs = new[] { Row(cell, cell.Name) };
+        view.m_Prefab = view.m_Prefabs[0];
+        return list;
     }
 
     // A mode board's button: its mode, and its button's click entering the mode.

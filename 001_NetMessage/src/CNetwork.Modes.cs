@@ -275,6 +275,8 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<GrandChampionShipManager>.Instance.ReserveCutOffScore = msg.cutOffScore;
         Singleton<GrandChampionShipManager>.Instance.SetGrandChampionReserveRank(msg.rankInfo);
+        // the ranking screen shows the rows (again when the players' profiles come)
+        UIManager.Instance.OnReflesh();
     }
 
     public void OnGameAnsGrandChampionFinalRankInfo(object o, CPacketWrapper packet)
@@ -288,6 +290,7 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
         Singleton<GrandChampionShipManager>.Instance.SetGrandChampionFinalRank(msg.rankInfo);
+        UIManager.Instance.OnReflesh();
     }
 
     // A reward taken changes the match's state; it is asked for again.

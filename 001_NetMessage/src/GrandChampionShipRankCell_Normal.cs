@@ -34,7 +34,7 @@ public class GrandChampionShipRankCell_Normal : RankCellBase
         SetRank(m_ReserveRank.rank);
         string myName = CUtilPlugin.Instance.MakeString(m_ReserveRank.loginId);
         string country = Singleton<HubProfileTexMgr>.Instance.GetCountry(m_ReserveRank.hubUniqueId);
-        base.SetData(m_ReserveRank.hubUniqueId, m_ReserveRank.level, country, m_ReserveRank.grade, m_ReserveRank.iconId, myName);
+        base.SetData(m_ReserveRank.hubUniqueId, (int)m_ReserveRank.level, country, (NetMessage.eCHAR_GRADE)m_ReserveRank.grade, m_ReserveRank.iconId, myName);
 
         // Loops over the UI slots, so roundScore must hold at least as many entries as
         // m_MatchScore or indexing throws.

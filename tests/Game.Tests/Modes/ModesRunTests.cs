@@ -212,17 +212,33 @@ namespace Game.Tests.Modes
         }
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
-        // with its matches; its top menu's ranking and schedule buttons open the ranking and the main screen again;
-        // the qualifier's slot opens the match's info (its course, tries), whose start opens the match screen, and its
-        // start asks the championship's room: its waiting room opens.
+        // with a slot for each of its matches; its top menu's ranking button opens the ranking, which asks and shows
+        // the qualifying ranking's rows, and its final tab the final's; the schedule button opens the main screen
+        // again, whose final's slot opens the final's info; the qualifier's slot opens the match's info (its course,
+        // tries), whose start opens the match screen, and its start asks the room of the qualifier's tournament: its
+        // waiting room opens.
         [Fact]
         public void Job19_GrandChampionship()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 500, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:449,499");
-            run.AssertAnswered(21469, 22483, 21470, 22484);
-            Assert.Contains("event MAINMENU_GRANDCHAMPIONSHIP_RANKING", run.Output);
-            Assert.Contains("press Button 1 (m_StartBtn)", run.Output);
-            Assert.Contains("\"1 / 1\"", run.Output);
+            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,509,569");
+            run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
+            // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
+            string[] answers = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "answers.txt"));
+            foreach (var list in new[] { System.Tuple.Create("21471 ", 80, 305), System.Tuple.Create("21472 ", 68, 325) })
+            {
+                byte[] rank = System.Convert.FromHexString(answers.First(line => line.StartsWith(list.Item1)).Split(' ')[2]);
+                for (int at = 11; at + list.Item2 <= rank.Length; at += list.Item2)
+                {
+                    int score = System.BitConverter.ToInt32(rank, at + 64);
+                    Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(rank, at + 8, 46).TrimEnd('\0') + "\"", run.ScreenAt(list.Item3));
+                    Assert.Contains("\"" + (score > 0 ? "+" : "") + score + "\"", run.ScreenAt(list.Item3));
+                }
+            }
+            Assert.Contains("press GrandChampionShip 2 (m_GrandChampion1)", run.Output);
+            System.Xml.XmlElement course = (System.Xml.XmlElement)TestData.ShippedScript("GrandChampionShipScript").SelectSingleNode("//GrandChampion_Course_Info[@Match_Index='1']");
+            Assert.Equal(int.Parse(course.GetAttribute("Tournament_Index")), System.BitConverter.ToUInt16(run.Requests(21470)[0], 4));
+            Assert.Equal(int.Parse(course.GetAttribute("Match_Index")), System.BitConverter.ToInt32(run.Requests(21470)[0], 0));
+            Assert.Contains("\"1 / 1\"", run.ScreenAt(509));
             Assert.Contains("\"1 / 8\"", run.Screen);
         }
 
