@@ -17,6 +17,13 @@ namespace Game.Tests.Modes
             return " --answers \"" + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file) + "\"";
         }
 
+        // The answer answers.txt gives REQUEST (its bytes).
+        static byte[] Answer(int request)
+        {
+            string path = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "answers.txt");
+            return System.Convert.FromHexString(System.IO.File.ReadAllLines(path).First(line => line.StartsWith(request + " ")).Split(' ')[2]);
+        }
+
         // Job 4: the top menu's mode button opens the board, which asks the tour's info, whose answer asks the world
         // rank's; a new level-1 player's PvP button (the mode needs level 3) shows its lock and its tap asks nothing.
         [Fact]
@@ -172,8 +179,7 @@ namespace Game.Tests.Modes
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
             // the list's first row (answers.txt): its id, and its host's login id
-            byte[] list = System.Convert.FromHexString(System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(),
-                "tests", "Game.Tests", "Modes", "scripts", "answers.txt")).First(line => line.StartsWith("21540 ")).Split(' ')[2]);
+            byte[] list = Answer(21540);
             Assert.Equal(list[7..11], run.Requests(21542)[0]);
             Assert.Equal(list[7..11], run.Requests(21543)[0]);
             string host = System.Text.Encoding.Unicode.GetString(list, 18, 46).TrimEnd('\0');
@@ -187,7 +193,7 @@ namespace Game.Tests.Modes
         }
 
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
-        // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, level, score,
+        // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, score and
         // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
         // holes), whose entry asks the room of the event's tournament.
         [Fact]
@@ -199,8 +205,7 @@ namespace Game.Tests.Modes
             Assert.Equal(int.Parse(eventId), System.BitConverter.ToInt32(run.Requests(21451)[0], 0));
             Assert.Equal(int.Parse(eventId), System.BitConverter.ToUInt16(run.Requests(21022)[0], 0));
             // the ranking's rows of answers.txt: each a hub id, login id (23 chars), level, grade, icon, rank, score, points
-            byte[] rank = System.Convert.FromHexString(System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(),
-                "tests", "Game.Tests", "Modes", "scripts", "answers.txt")).First(line => line.StartsWith("21451 ")).Split(' ')[2]);
+            byte[] rank = Answer(21451);
             for (int at = 11; at + 72 <= rank.Length; at += 72)
             {
                 string row = "\"" + System.Text.Encoding.Unicode.GetString(rank, at + 8, 46).TrimEnd('\0') + "\"[^\n]*\n[^\n]*\"" + System.BitConverter.ToInt32(rank, at + 64)
@@ -223,10 +228,9 @@ namespace Game.Tests.Modes
             HostRun run = HostRun.Play("Modes/scripts/job19.txt", 570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,509,569");
             run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
             // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
-            string[] answers = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "answers.txt"));
-            foreach (var list in new[] { System.Tuple.Create("21471 ", 80, 305), System.Tuple.Create("21472 ", 68, 325) })
+            foreach (var list in new[] { System.Tuple.Create(21471, 80, 305), System.Tuple.Create(21472, 68, 325) })
             {
-                byte[] rank = System.Convert.FromHexString(answers.First(line => line.StartsWith(list.Item1)).Split(' ')[2]);
+                byte[] rank = Answer(list.Item1);
                 for (int at = 11; at + list.Item2 <= rank.Length; at += list.Item2)
                 {
                     int score = System.BitConverter.ToInt32(rank, at + 64);
@@ -242,13 +246,23 @@ namespace Game.Tests.Modes
             Assert.Contains("\"1 / 8\"", run.Screen);
         }
 
-        // Job 20: the lobby's team event button asks the team event's info; its answer opens the team event.
+        // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt) opens the team
+        // event with the player's team (its bar and points with the player's mission points), the other team's
+        // points, the player's rank and points in all, and the teams' top player.
         [Fact]
         public void Job20_TeamEvent()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job20.txt", 260, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job20.txt", 260, Player + Answers());
             run.AssertAnswered(21561, 22575);
-            Assert.Contains("teamevent_background", run.Screen);
+            // the answer: team, goal, mission points, points in all, rank; mission, team A's and B's points, team A's top
+            byte[] info = Answer(21561);
+            int team = System.BitConverter.ToInt32(info, 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
+            Assert.Contains("teamevent_myteambg_team" + team, run.Screen);
+            Assert.Contains("\"" + mine + " <size=18>(mine : " + System.BitConverter.ToInt32(info, 11) + ")</size>\"", run.Screen);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(info, team == 1 ? 28 : 24) + "\"", run.Screen);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(info, 19) + "\"", run.Screen);
+            Assert.Contains("\"My points : " + System.BitConverter.ToInt32(info, 15) + "\"", run.Screen);
+            Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(info, 40, 64).TrimEnd('\0') + "\"", run.Screen);
         }
     }
 }
