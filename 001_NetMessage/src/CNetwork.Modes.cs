@@ -312,6 +312,8 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<GrandChampionShipManager>.Instance.ReserveCutOffScore = msg.cutOffScore;
         Singleton<GrandChampionShipManager>.Instance.SetGrandChampionReserveRank(msg.rankInfo);
+        // the ranking screen shows the rows (again when the players' profiles come)
+        UIManager.Instance.OnReflesh();
     }
 
     public void OnGameAnsGrandChampionFinalRankInfo(object o, CPacketWrapper packet)
@@ -325,6 +327,7 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
         Singleton<GrandChampionShipManager>.Instance.SetGrandChampionFinalRank(msg.rankInfo);
+        UIManager.Instance.OnReflesh();
     }
 
     // A reward taken changes the match's state; it is asked for again.
@@ -384,6 +387,7 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
         Singleton<EventMatchManager>.Instance.MakeCompetitionRanking(msg);
+        CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.RANKMATCHRANKPOPUPBG, string.Empty);
     }
     #endregion
 
