@@ -127,7 +127,7 @@ namespace Game.Tests.Modes
                 Assert.Contains("The PvP ranking rests for 1 hour(s)", board.Screen);
                 return;
             }
-            Assert.Contains("\"1300\"", board.Screen);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(21590), 11) + "\"", board.Screen);
             Assert.Equal("pvp_grade_2", System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
             HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player + Answers());
             run.AssertAnswered(21590, 22604, 21461, 22476);
@@ -148,14 +148,16 @@ namespace Game.Tests.Modes
             Assert.Contains("\"3H / 1T\"", board);
             Assert.Contains("\"3H / 2T\"", board);
             Assert.Contains("ios_friend_enter_room_title_03", board);
-            Assert.Equal(3, System.BitConverter.ToInt16(run.Requests(21506)[0], 4));
+            // the private room: the list's third (its slots are 48 bytes from byte 7, the room id at 8 of a slot)
+            Assert.Equal(System.BitConverter.ToInt32(Answer(21483), 7 + 2 * 48 + 8), System.BitConverter.ToInt16(run.Requests(21506)[0], 4));
             Assert.Equal(2, System.BitConverter.ToInt16(run.Requests(21485)[0], 0));
             Assert.Contains("network_0", run.ScreenAt(359));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
             Assert.Equal(1, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
-            Assert.Contains("\"pal\"", gallery.Screen);
+            // the room's one player, whose name follows the room, the spectator's own record and the player count
+            Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(Answer(21083), 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0') + "\"", gallery.Screen);
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
