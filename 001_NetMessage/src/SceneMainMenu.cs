@@ -185,6 +185,18 @@ public class SceneMainMenu : SceneBase
             // Practice: the choice of its two versions, as the mode board's practice button opens it.
             UIManager.Instance.Push<UI_FreeRounding_UGUI>("FreeRounding/NewFreeRounding", false, false);
         }
+        else if (EventHeader == EHTYPE.SCENE_FREEROUND_STAGECLEAR_RESULT)
+        {
+            // The old practice: the first practice course from its first tee, all its holes; each hole's stars
+            // are kept (and sent) for the course and tee chosen here.
+            FreeRoundingScriptData course = Singleton<FreeRounding>.Instance.m_FreeRoundingScript.GetFirstData();
+            CEngine.Instance.StartCourse(course.m_nPresetID);
+            Singleton<FreeRoundingActionMgr>.Instance.mSelectCourseEntity = CCourseData.Instance.GetCourseIndexData(course.m_nCourseIndex);
+            Singleton<FreeRoundingActionMgr>.Instance.mSelectTeePos = course.m_nStartTeePos;
+            Singleton<FreeRoundingMgr>.Instance.End();
+            Singleton<RoomManager>.Instance.StartFreeRound(false, (byte)course.m_nCourseIndex, (byte)course.m_nStartTeePos,
+                (byte)CEngine.Instance.m_CourseData.m_nHoleCount, 1, course.m_nPresetID, 1);
+        }
         else if (EventHeader == EHTYPE.EH_MVOE_SELECTGAME || EventHeader == EHTYPE.PVE_WORLD_CAREER_LOBBY_ENTER)
         {
             // The career's stage map; the world career info answer fills it.

@@ -31,7 +31,8 @@ public class UI_PlayShopShopScroll : GuiScrollY_EX1
         AddPage(pages, ref page, UI_PlayShopEquipBase.eEquipBtnType.PIN, mgr._listCurPinItems);
         AddPage(pages, ref page, UI_PlayShopEquipBase.eEquipBtnType.BALL, mgr._listCurBallItems);
         AddPage(pages, ref page, UI_PlayShopEquipBase.eEquipBtnType.COVER, mgr._listCurCoverItems);
-        SetPos(0f);
+        // an answer rebuilds the rows where the list was scrolled to
+        SetPos(mStartY);
     }
 
     private void AddPage(Dictionary<UI_PlayShopEquipBase.eEquipBtnType, int> pages, ref int page, UI_PlayShopEquipBase.eEquipBtnType type, List<PlayShopDataViewItem> list)

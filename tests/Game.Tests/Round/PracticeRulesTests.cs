@@ -24,8 +24,8 @@ namespace Game.Tests.Round
         public void StarsFollowTheShotsAgainstParAndNeverGoDown()
         {
             FreeRounding practice = Practice();
-            Assert.Equal(new[] { 0, 0, 0 }, practice.GetStarInfo(0, 1).ToArray());
-            Assert.Equal(3, practice.GetStarInfo(0, 2).Count);
+            Assert.Equal(new int[18], practice.GetStarInfo(0, 1).ToArray());
+            Assert.Equal(18, practice.GetStarInfo(0, 2).Count);
 
             Assert.True(practice.SetStarInfo(0, 1, 0, 4, 4));
             Assert.Equal(2, practice.GetStarInfo(0, 1)[0]);
@@ -44,12 +44,12 @@ namespace Game.Tests.Round
             Assert.Equal(3, practice.GetStarInfo(0, 2)[1]);
 
             // a hole, tee or course the progress has not
-            Assert.False(practice.SetStarInfo(0, 1, 3, 1, 3));
+            Assert.False(practice.SetStarInfo(0, 1, 18, 1, 3));
             Assert.False(practice.SetStarInfo(0, 5, 0, 1, 3));
             Assert.False(practice.SetStarInfo(4, 1, 0, 1, 3));
 
             Assert.Equal(3 + 2 + 3, practice.GetCurCourseTotalStarCount(0));
-            Assert.Equal(2 * 3 * 3, practice.GetCourseTotalStarCount(0));
+            Assert.Equal(2 * 18 * 3, practice.GetCourseTotalStarCount(0));
         }
 
         // Rule: the live shot's power ratio takes the first range holding it, both ends in; with

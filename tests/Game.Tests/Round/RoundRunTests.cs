@@ -1,6 +1,7 @@
-// The round's jobs run from the lobby through the host: the career round of jobs 5, 6, 7, 8 and 21 replays its
-// script, the practice (job 9) the README's host/scripts/practice.txt.
+// The round's jobs run from the lobby through the host: the play shop (job 5) and the career round of jobs 6, 7, 8 and
+// 21 replay their scripts, the practice (job 9) the README's host/scripts/practice.txt.
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -21,8 +22,30 @@ namespace Game.Tests.Round
         }
     }
 
+    public class PlayShopRunTests
+    {
+        // Job 5: Round/scripts/job05.txt, the world rank's play shop with the character of Round/items05.txt: the entry
+        // asks the trial check of tournament 6001 (its trial gear in GAMEDATA/ItemExperienceScript) at the select
+        // step; the list's second row wears the owned club 1003 (its inventory slot, 1); after the ball slot scrolls the
+        // list, two taps at one place buy the pin goods 402 with stars twice (the first answer leaves the list where
+        // it was); the start starts the round of 6001.
+        [Fact]
+        public void ThePlayShopWearsAndBuysTheChosenRows()
+        {
+            HostRun run = HostRun.Play("Round/scripts/job05.txt", 660, "--level 10 --gp 10000 --cash 20 --drink 5 --items \""
+                + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items05.txt") + "\"");
+            Assert.Equal(new byte[] { 0x71, 0x17, 0, 0, 0, 0, 0, 0 }, run.Requests(21348)[0]);
+            Assert.Equal(1, run.Requests(21113)[0][0]);
+            List<byte[]> buys = run.Requests(21123);
+            Assert.Equal(2, buys.Count);
+            foreach (byte[] buy in buys)
+                Assert.Equal(new byte[] { 1, 0x92, 1, 0, 0 }, buy[..5]);
+            Assert.Equal(6001, BitConverter.ToInt32(run.Requests(21261)[0], 0));
+        }
+    }
+
     /// <summary>
-    /// The career round of Round/scripts/job08.txt, played once through the host for the run tests of jobs 5, 6, 7, 8
+    /// The career round of Round/scripts/job08.txt, played once through the host for the run tests of jobs 6, 7, 8
     /// and 21: the stand-in's character has hearts and the items of Round/items.txt, and the round's exp fills its
     /// level; the screen is printed every 30 frames.
     /// </summary>
@@ -60,18 +83,6 @@ namespace Game.Tests.Round
         public CareerRoundRunTests(CareerRound round)
         {
             m_Round = round;
-        }
-
-        // Job 5: the career stage's start panel lists the player's equipment through the play shop (the stand-in's
-        // worn club and bag) and its club tab the play shop's start distance; its join starts the round.
-        [Fact]
-        public void TheStartPanelShowsThePlayShopsEquipment()
-        {
-            string panel = m_Round.Run.ScreenAt(360);
-            foreach (string item in new[] { "item_1001", "item_2001" })
-                Assert.Contains(item, panel);
-            Assert.Matches("\"[0-9.]+y\"", panel);
-            m_Round.Run.AssertAnswered(21261, 22277);
         }
 
         // Job 6: on the tee a drag turns the aim (the pin's marker moves) and a drag back turns it back; the swing's
@@ -114,6 +125,14 @@ namespace Game.Tests.Round
             Assert.True(result > 0 && run.Output.IndexOf("entered SceneMainMenu", result, StringComparison.Ordinal) > result, run.Output);
             string board = m_Round.FirstScreenWith("ios_img_result_rank_");
             Assert.Contains("ios_img_result_score_bg", board);
+            // the score card: nine holes from the round's hole 2 of the 18-hole course; the par row and the score row
+            // hold the one hole played (par 3) and their totals
+            Func<int, string[]> row = y => Array.ConvertAll(Regex.Matches(board, "text at \\d+," + y + " size \\S+ color \\S+ \"(\\d+)\"").ToArray(), m => m.Groups[1].Value);
+            Assert.Equal(new[] { "2", "3", "4", "5", "6", "7", "8", "9", "10" }, row(252));
+            Assert.Equal(new[] { "3", "3" }, row(290));
+            string[] score = row(338);
+            Assert.Equal(2, score.Length);
+            Assert.Equal(score[0], score[1]);
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             Assert.DoesNotContain(m_Round.CourseScreens(), screen => screen.Contains("ui_main_intro960x640"));
             Assert.Contains("ios_img_levelnomber_5", m_Round.Run.ScreenAt(3180));
