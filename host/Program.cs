@@ -16,8 +16,9 @@
 //             puts off screen or that a blank placeholder prefab lacks:
 //               FRAME event EHTYPE [ARGS]   raises the program's UI event EHTYPE (a ConstEHeader.EHTYPE name) with
 //                                           ARGS, as the control would (CSceneMgr.Instance.UIEvent)
-//               FRAME call SCREEN METHOD    calls METHOD of the top uGUI screen, which must be of class SCREEN, as
-//                                           the button its prefab wires to it would
+//               FRAME call SCREEN METHOD    calls METHOD of the top uGUI screen, which must be of class SCREEN (or of
+//                                           the uppermost shown one of that class: a screen over it that leaves it
+//                                           shown leaves its buttons free), as the button its prefab wires to it would
 //               FRAME press CLASS [N]       touches the N-th (default 1st) shown control of class CLASS or a class
 //                                           derived from it, as a tap at its centre would if the hit test found it
 //                                           there: an old-GUI GuiControl (shown and on screen, with its parents, as
@@ -397,6 +398,12 @@ public static class Program
         if (verb == "call")
         {
             UIBase screen = UIManager.Instance.GetLastUIBase();
+            // a screen over it that leaves it shown (the emoticon board over a friendly waiting room) leaves its buttons free
+            if (screen != null && screen.GetType().Name != args[0])
+            {
+                List<UIBase> stack = (List<UIBase>)typeof(UIManager).GetField("m_UIList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(UIManager.Instance);
+                screen = stack.FindLast(ui => ui != null && ui.GetType().Name == args[0] && ui.gameObject.activeInHierarchy) ?? screen;
+            }
             if (screen == null || screen.GetType().Name != args[0]) throw new InvalidOperationException("the top screen is " + (screen != null ? screen.GetType().Name : "none"));
             Console.WriteLine("[host] frame " + Time.frameCount + ": call " + args[0] + "." + args[1]);
             screen.GetType().GetMethod(args[1], Type.EmptyTypes).Invoke(screen, null);

@@ -45,7 +45,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<RealRoomManager>.Instance.Reset();
         Singleton<RealRoomManager>.Instance.SetGameType(tournament.m_eGameType);
-        Singleton<RealRoomManager>.Instance.SetMyCharInfo(joinInfo);
+        Singleton<RoomManager>.Instance.SetMyCharInfo(joinInfo);
         Singleton<RealRoomManager>.Instance.RoomInfo = roomInfo;
         Singleton<RealRoomManager>.Instance.AddPlayer(Singleton<RoomManager>.Instance.MyPlayer);
 

@@ -174,6 +174,7 @@ public partial class CNetwork : Singleton<CNetwork> {
 
 	public void OnGameNotRoomStart( sGAME_NOT_ROOM_START msg )
 	{
+		Singleton<RoomManager>.Instance.StartRoom();
 		CEngine.Instance.OnGameNotRoomStart();
 	}
 

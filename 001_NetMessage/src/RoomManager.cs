@@ -606,6 +606,37 @@ public class RoomManager
         CEngine.Instance.OnGameNotRoomStart();
     }
 
+    /// <summary>
+    /// The server started the room's round: the room of the waiting room (a friendly lobby's room, kept by
+    /// RealRoomManager, or this one) is played as a room game on its tournament's course, from the room's start hole.
+    /// </summary>
+    public void StartRoom()
+    {
+        RealRoomManager waiting = Singleton<RealRoomManager>.Instance;
+        if (waiting != this && waiting.RoomInfo != null)
+        {
+            ROOM_INFO info = waiting.RoomInfo;
+            List<NetPlayerBase> players = new List<NetPlayerBase>(waiting.m_dicRoomPlayer.Values);
+            Reset();
+            RoomInfo = info;
+            foreach (NetPlayerBase p in players)
+                AddPlayer(p);
+        }
+        CurTournament = (RoomInfo == null) ? null : Singleton<DivisionManager>.Instance.GetTournament(RoomInfo.tournamentId);
+        if (CurTournament == null)
+            return;
+
+        CEngine.Instance.StartCourse(CurTournament.m_CoursePreset);
+        m_eCurrentInGameRule = CurTournament.IsLongputtingGame() ? eGAME_RULE.LONG_PUTTING : (CurTournament.IsNearPinGame() ? eGAME_RULE.NEAR_PIN : eGAME_RULE.NORMAL);
+        // a room game of the tournament's own type
+        CurGameType = new GameTypeMultiBase();
+        CurGameType.m_eGameType = CurTournament.m_eGameType;
+        CEngine.Instance.m_nHoleNumber = Math.Max(1, (int)RoomInfo.startHoleIndex);
+        Singleton<GameHistoryManager>.Instance.Init(CurTournament.m_eGameMode, CEngine.Instance.m_nHoleNumber, CEngine.Instance.m_nHoleNumber,
+            RoomInfo.holeCount, CourseHoleCount());
+        CurGameType.OnStartGame();
+    }
+
     // The holes of the course being played (its data's count, else a full course).
     private int CourseHoleCount()
     {

@@ -22,8 +22,6 @@ namespace GameServer
         public const int GAME_ANS_RECONNECT = 22003;
         public const int GAME_REQ_CHAR_INFO = 21005;
         public const int GAME_ANS_CHAR_INFO = 22005;
-        public const int GAME_REQ_ROOM_CREATE = 21022;
-        public const int GAME_ANS_ROOM_CREATE = 22024;
         public const int GAME_REQ_SINGLE_GAME_START = 21261;
         public const int GAME_ANS_SINGLE_GAME_START = 22277;
         public const int GAME_REQ_SINGLE_GAME_RESULT = 21262;
@@ -132,12 +130,6 @@ namespace GameServer
         {
             int tournament = BitConverter.ToInt32(req, 0);
             return new Writer().U8(1).U16(0).I32(tournament).U8(req[4]).Ascii("single-" + tournament, 64).U8(0).ToArray();
-        }
-
-        // The room made on the tournament and round asked for; no one else in it.
-        public static byte[] RoomCreate(byte[] req)
-        {
-            return new Writer().U8(1).U16(0).U16(BitConverter.ToUInt16(req, 0)).U8(req[2]).Zero(512).ToArray();
         }
 
         // The guild founded as asked (its name, emblem and language), guild 1, with the player as its

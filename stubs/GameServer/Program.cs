@@ -3,7 +3,8 @@
 // wire format, answers the version check, the login and a single round with the fields the client
 // reads (user name and ids from its command line, the round it asked for), the guild made (the
 // player's guild until it is left) and the friend deleted as asked, and every other request with the
-// answer id the client waits for (ack 1, err 0, empty lists). It holds no game rules: a purchase
+// answer id the client waits for (ack 1, err 0, empty lists), and the room the player makes with its round's
+// notices (Room.cs). It holds no game rules: a purchase
 // paid with GP or stars is answered with the character's balance, as nothing is taken.
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
@@ -124,6 +125,8 @@ namespace GameServer
             public int SingleTournament;
             // the request being answered, whose body the log line shows
             public byte[] Request = new byte[0];
+            // the room this connection's player made and its round (Room.cs)
+            public Room Room = new Room();
 
             public Session(Server server, TcpClient client)
             {
@@ -169,6 +172,13 @@ namespace GameServer
         void Answer(Session s, int id, byte[] req)
         {
             s.Request = req;
+            List<KeyValuePair<int, byte[]>> room = s.Room.Answer(settings, id, req);
+            if (room != null)
+            {
+                foreach (KeyValuePair<int, byte[]> notice in room)
+                    Reply(s, id, notice.Key, notice.Value);
+                return;
+            }
             switch (id)
             {
                 case Answers.CODE_BASE:
@@ -190,9 +200,6 @@ namespace GameServer
                     // the profile notices follow the character: the items of the items file
                     foreach (int not in Answers.ProfileNotices)
                         Reply(s, id, not, Item.Notice(settings.Items, not));
-                    return;
-                case Answers.GAME_REQ_ROOM_CREATE:
-                    Reply(s, id, Answers.GAME_ANS_ROOM_CREATE, Answers.RoomCreate(req));
                     return;
                 case Answers.GAME_REQ_GUILD_CREATE:
                     myGuild = Answers.GuildCreate(settings, req);

@@ -2,6 +2,7 @@
 // 21 replay their scripts, the practice (job 9) the README's host/scripts/practice.txt.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 

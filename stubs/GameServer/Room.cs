@@ -1,0 +1,136 @@
+// Stand-in for the game server's rooms: the room a player makes (the friendly lobby's or a mode's), with the player
+// as its master, and the plain part of a room's round that lets the client's own round code run for the players in
+// the room: the room-start notice and the hole to load, the players' loading, the hole's play, each shot sent back as
+// its notice, the next player, and the hole's and the game's result from the strokes the client reported (a shot that
+// ended in the hole ends the hole, and the round). No game rules: no score, reward or turn is worked out here.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Room
+    {
+        public const int GAME_REQ_ROOM_CREATE = 21022, GAME_ANS_ROOM_CREATE = 22024;
+        public const int GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE = 21484, GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE = 22498;
+        public const int GAME_REQ_ROOM_START = 21031, GAME_ANS_ROOM_START = 22034, GAME_NOT_ROOM_START = 23018;
+        public const int GAME_NOT_GAME_HOLE_LOADING_INFO = 23431;
+        public const int GAME_REQ_GAME_LOADING = 21033, GAME_ANS_GAME_LOADING = 22036, GAME_NOT_GAME_LOADING = 23432;
+        public const int GAME_REQ_GAME_HOLE_PLAY = 21034, GAME_ANS_GAME_HOLE_PLAY = 22037, GAME_NOT_GAME_HOLE_PLAY = 23433;
+        public const int GAME_REQ_GAME_SHOT_EX = 21036, GAME_ANS_GAME_SHOT_EX = 22039, GAME_NOT_GAME_SHOT_EX = 23435;
+        public const int GAME_REQ_GAME_SHOT_EX2 = 21037, GAME_ANS_GAME_SHOT_EX2 = 22040, GAME_NOT_GAME_SHOT_EX2 = 23436;
+        public const int GAME_REQ_GAME_SHOT_RESULT = 21038, GAME_ANS_GAME_SHOT_RESULT = 22041, GAME_NOT_GAME_SHOT_RESULT = 23437;
+        public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
+        public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
+
+        // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
+        // distance, remaining distance, shot type and start area), and the hole's area
+        const int UNIQUE_ID = 1, END_AREA = 13, TT_HOLE = 7;
+
+        int tournament, holeCount = 1, startHole;
+        int shots;
+        bool holed;
+        readonly List<int> strokes = new List<int>();
+
+        // The answers and notices of a room request, or null for a request that is not the room's.
+        public List<KeyValuePair<int, byte[]>> Answer(Settings s, int id, byte[] req)
+        {
+            List<KeyValuePair<int, byte[]>> a = new List<KeyValuePair<int, byte[]>>();
+            Writer ok = new Writer().U8(1).U16(0);
+            switch (id)
+            {
+                case GAME_REQ_ROOM_CREATE:
+                    // a mode's room on the tournament and round asked for
+                    tournament = BitConverter.ToUInt16(req, 0);
+                    Add(a, GAME_ANS_ROOM_CREATE, ok.U16(tournament).U8(req[2]).I16(1).Zero(4 + 11).Bytes(Join(s), 512).ToArray());
+                    return a;
+                case GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE:
+                    // room 1 as asked: tournament, course, mode, holes, tee, distance and the four switches
+                    tournament = BitConverter.ToUInt16(req, 0);
+                    holeCount = Math.Max(1, (int)req[4]);
+                    ok.I32(1).I32(0).U8(0).U8(0).U8(4).Bytes(req, 11).Time(DateTime.Now).U8(0).U8(0);
+                    Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE, ok.Bytes(Join(s), 512).ToArray());
+                    return a;
+                case GAME_REQ_ROOM_START:
+                    strokes.Clear();
+                    Add(a, GAME_ANS_ROOM_START, ok.ToArray());
+                    Add(a, GAME_NOT_ROOM_START, new Writer().I32(tournament).ToArray());
+                    Add(a, GAME_NOT_GAME_HOLE_LOADING_INFO, HoleLoading());
+                    return a;
+                case GAME_REQ_GAME_LOADING:
+                    Add(a, GAME_ANS_GAME_LOADING, ok.ToArray());
+                    Add(a, GAME_NOT_GAME_LOADING, new Writer().U16(UNIQUE_ID).U8(req.Length > 0 ? req[0] : 100).ToArray());
+                    return a;
+                case GAME_REQ_GAME_HOLE_PLAY:
+                    shots = 0;
+                    holed = false;
+                    Add(a, GAME_ANS_GAME_HOLE_PLAY, ok.ToArray());
+                    Add(a, GAME_NOT_GAME_HOLE_PLAY, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).I32(0).ToArray());
+                    return a;
+                case GAME_REQ_GAME_SHOT_EX:
+                    shots++;
+                    Add(a, GAME_ANS_GAME_SHOT_EX, ok.ToArray());
+                    Add(a, GAME_NOT_GAME_SHOT_EX, new Writer().U16(UNIQUE_ID).Bytes(req, req.Length).ToArray());
+                    return a;
+                case GAME_REQ_GAME_SHOT_EX2:
+                    holed = req.Length > END_AREA && req[END_AREA] == TT_HOLE;
+                    Add(a, GAME_ANS_GAME_SHOT_EX2, ok.ToArray());
+                    Add(a, GAME_NOT_GAME_SHOT_EX2, new Writer().U16(UNIQUE_ID).U8(0).Bytes(req, req.Length).ToArray());
+                    return a;
+                case GAME_REQ_GAME_SHOT_RESULT:
+                    Add(a, GAME_ANS_GAME_SHOT_RESULT, ok.ToArray());
+                    Add(a, GAME_NOT_GAME_SHOT_RESULT, new Writer().U16(UNIQUE_ID).U8(shots).U32(0).ToArray());
+                    if (!holed)
+                    {
+                        Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
+                        return a;
+                    }
+                    strokes.Add(shots);
+                    Add(a, GAME_NOT_GAME_HOLE_RESULT, HoleResult(s));
+                    Add(a, GAME_NOT_GAME_RESULT, GameResult(s));
+                    return a;
+                case GAME_REQ_MULTI_GAME_FINISH:
+                    // the character of the options unchanged (level, no exp, GP, no coins, stars, hearts)
+                    Add(a, GAME_ANS_MULTI_GAME_FINISH, ok.U8(s.Level).I32(0).I32(s.Gp).I32(0).I32(s.Cash).U16(s.Drink).ToArray());
+                    return a;
+            }
+            return null;
+        }
+
+        static void Add(List<KeyValuePair<int, byte[]>> a, int id, byte[] payload)
+        {
+            a.Add(new KeyValuePair<int, byte[]>(id, payload));
+        }
+
+        // The player in the room: its ids, name, grade and level, the room's master.
+        public static byte[] Join(Settings s)
+        {
+            return new Writer().I64(s.Uid).U16(UNIQUE_ID).U8(0).Chars(s.LoginId, 32).U8(1).U8(s.Grade).U8(s.Level)
+                .Zero(16).Zero(4).U8(0).U8(1).U8(0).ToArray();
+        }
+
+        // The round's first hole for the player: course 0 from its start hole, the first of the round, cup 1, calm.
+        byte[] HoleLoading()
+        {
+            return new Writer().U16(UNIQUE_ID).U8(0).U8(startHole).U8(1).U8(1).I16(0).I16(0).Zero(12).ToArray();
+        }
+
+        // The hole's result: the player first, with the strokes it took.
+        byte[] HoleResult(Settings s)
+        {
+            Writer w = new Writer().U8(1).Chars(s.LoginId, 32).U8(1).I16(0).U8(shots).Zero(4).U8(1).I32(0).U8(1).I32(0);
+            return w.Zero(9 * (64 + 1 + 2 + 1 + 4 + 1 + 4 + 1 + 4)).ToArray();
+        }
+
+        // The game's result: the room's tournament, the player first, and its strokes on each hole played.
+        byte[] GameResult(Settings s)
+        {
+            int total = 0;
+            foreach (int n in strokes) total += n;
+            Writer w = new Writer().I32(tournament).I32(0).U8(1).U8(1).U8(1).I32(0).U8(0);
+            w.Chars(s.LoginId, 32).U8(1).I32(total).Zero(4);
+            for (int hole = 0; hole < 18; hole++)
+                w.I32(0).U8(hole < strokes.Count ? strokes[hole] : 0);
+            return w.Zero(4 + 4 + 3 + 4).ToArray();
+        }
+    }
+}
