@@ -52,8 +52,8 @@ public class ItemInGameUseRecord
     }
 
     /// <summary>
-    /// The item of the slot was used on the shot: it is counted (an item of unlimited use spends
-    /// one of its uses instead) and the slot is emptied.
+    /// The item of the slot is used on the shot: counted when bCount (an item of unlimited use spends
+    /// one of its uses instead); the slot keeps it until the shot is over (CPlayer empties it).
     /// </summary>
     public void UseSelectedItem(bool bCount, ItemUse.INGAME_USE_ITEM_SLOT slot)
     {
@@ -68,11 +68,6 @@ public class ItemInGameUseRecord
             else
                 AddUse(itemId, 1);
         }
-
-        if (slot == ItemUse.INGAME_USE_ITEM_SLOT.INGAME_USE_ITEM_SLOT_FIRST)
-            SelectItem = 0;
-        else
-            SelectItemNew = 0;
     }
 
     public void UseMuligunItem()

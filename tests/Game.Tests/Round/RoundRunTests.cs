@@ -86,12 +86,19 @@ namespace Game.Tests.Round
             m_Round = round;
         }
 
-        // Job 6: on the tee a drag turns the aim (the pin's marker moves) and a drag back turns it back; the swing's
-        // presses (the swing tells the server it is alive) strike the tee shot: its carry shows in flight, and the
-        // ball is played again from where it came to rest (its lie no longer the tee).
+        // Job 6: on the tee the item button lists the round item the character owns (and its count), whose press uses
+        // it; a drag turns the aim (the pin's marker moves) and a drag back turns it back; the swing's presses (the
+        // swing tells the server it is alive) strike the tee shot: its carry shows in flight, and the ball is played
+        // again from where it came to rest (its lie no longer the tee).
         [Fact]
         public void TheTeeShotIsAimedAndStruck()
         {
+            // the item button's list: the character's round item and its count (Round/items.txt); its press uses it
+            string list = m_Round.Run.ScreenAt(630);
+            Assert.Contains("size 64x64 item_4004\n", list);
+            Assert.Contains("\"x2\"", list);
+            Assert.Contains("press UI_InGameUseItemImgBtn 1", m_Round.Run.Output);
+            Assert.DoesNotContain("item_4004", m_Round.Run.ScreenAt(660));
             int aim = m_Round.PinMarkerX(630);
             Assert.NotEqual(aim, m_Round.PinMarkerX(690));
             Assert.Equal(aim, m_Round.PinMarkerX(810));
