@@ -1,8 +1,8 @@
 // Stand-in for the game server's rooms: the room a player makes (the friendly lobby's or a mode's), with the player
 // as its master, and the plain part of a room's round that lets the client's own round code run for the players in
 // the room: the room-start notice and the hole to load, the players' loading, the hole's play, each shot sent back as
-// its notice, the next player, and the hole's and the game's result from the strokes the client reported (a shot that
-// ended in the hole ends the hole, and the round). No game rules: no score, reward or turn is worked out here.
+// its notice, the next player, and the hole's result with the strokes the client reported and the game's result (a
+// shot that ended in the hole ends the hole, and the round). No game rules: no score, reward or turn is worked out here.
 using System;
 using System.Collections.Generic;
 
@@ -29,7 +29,6 @@ namespace GameServer
         int tournament, holeCount = 1, startHole;
         int shots;
         bool holed;
-        readonly List<int> strokes = new List<int>();
 
         // The answers and notices of a room request, or null for a request that is not the room's.
         public List<KeyValuePair<int, byte[]>> Answer(Settings s, int id, byte[] req)
@@ -51,7 +50,6 @@ namespace GameServer
                     Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE, ok.Bytes(Join(s), 512).ToArray());
                     return a;
                 case GAME_REQ_ROOM_START:
-                    strokes.Clear();
                     Add(a, GAME_ANS_ROOM_START, ok.ToArray());
                     Add(a, GAME_NOT_ROOM_START, new Writer().I32(tournament).ToArray());
                     Add(a, GAME_NOT_GAME_HOLE_LOADING_INFO, HoleLoading());
@@ -84,7 +82,6 @@ namespace GameServer
                         Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
                         return a;
                     }
-                    strokes.Add(shots);
                     Add(a, GAME_NOT_GAME_HOLE_RESULT, HoleResult(s));
                     Add(a, GAME_NOT_GAME_RESULT, GameResult(s));
                     return a;
@@ -114,23 +111,19 @@ namespace GameServer
             return new Writer().U16(UNIQUE_ID).U8(0).U8(startHole).U8(1).U8(1).I16(0).I16(0).Zero(12).ToArray();
         }
 
-        // The hole's result: the player first, with the strokes it took.
+        // The hole's result: the player first, with the strokes it took (its score against par is not worked out here).
         byte[] HoleResult(Settings s)
         {
             Writer w = new Writer().U8(1).Chars(s.LoginId, 32).U8(1).I16(0).U8(shots).Zero(4).U8(1).I32(0).U8(1).I32(0);
             return w.Zero(9 * (64 + 1 + 2 + 1 + 4 + 1 + 4 + 1 + 4)).ToArray();
         }
 
-        // The game's result: the room's tournament, the player first, and its strokes on each hole played.
+        // The game's result: the room's tournament and the player first (no score against par is worked out here).
         byte[] GameResult(Settings s)
         {
-            int total = 0;
-            foreach (int n in strokes) total += n;
             Writer w = new Writer().I32(tournament).I32(0).U8(1).U8(1).U8(1).I32(0).U8(0);
-            w.Chars(s.LoginId, 32).U8(1).I32(total).Zero(4);
-            for (int hole = 0; hole < 18; hole++)
-                w.I32(0).U8(hole < strokes.Count ? strokes[hole] : 0);
-            return w.Zero(4 + 4 + 3 + 4).ToArray();
+            w.Chars(s.LoginId, 32).U8(1).I32(0).Zero(4);
+            return w.Zero(18 * 5 + 4 + 4 + 3 + 4).ToArray();
         }
     }
 }
