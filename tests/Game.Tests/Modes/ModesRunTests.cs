@@ -126,14 +126,25 @@ namespace Game.Tests.Modes
         }
 
         // Job 15: the lobby's next page asks the page again; its create button's popup creates a room, whose answer
-        // opens the room's waiting room.
+        // opens the room's waiting room; its master's start starts the room's round (the start notice), whose hole is
+        // played with the room's shot requests, each shot sent back as its notice: the hole-out's leaderboard shows the
+        // strokes the script's shots made, the game's result goes to the result board, and its pages send the room
+        // game's finish and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player + Answers());
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player + Answers(), print: "frames:420,2700,3450");
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
-            Assert.Contains("network_0", run.Screen);
+            Assert.Contains("network_0", run.ScreenAt(420));
+            run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            int shots = run.Answered(21036, 22039);
+            Assert.Equal(shots, run.Answered(21036, 23435));
+            Assert.Equal(shots, run.Answered(21037, 23436));
+            Assert.True(shots >= 2, run.Output);
+            Assert.Matches("text at \\d+,150 size \\S+ color \\S+ \"" + shots + "\"", run.ScreenAt(2700));
+            Assert.Contains("entered SceneGameResult", run.Output);
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
