@@ -13,13 +13,17 @@ namespace Game.Tests.Round
         // Job 9: host/scripts/practice.txt, the README's practice shot: the lobby's practice event opens the
         // practice's choice, its toggle and OK start the new practice on the practice course, where the golfer aims
         // from the tee; the shot button's three presses strike the tee shot, and the golfer aims again from where
-        // the ball came to rest on the fairway.
+        // the ball came to rest on the fairway. Without the toggle (Round/scripts/job09old.txt) OK opens the old
+        // practice: the course's 18 holes from the first, on its tee.
         [Fact]
         public void PracticeFromTheLobbyPlaysATeeShot()
         {
             HostRun run = HostRun.Play("../../host/scripts/practice.txt", 1400, print: "frames:759,1400");
             Assert.Contains("\"TEE\"", run.ScreenAt(759));
             Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
+            HostRun old = HostRun.Play("Round/scripts/job09old.txt", 600, print: "frames:480,600");
+            Assert.Contains("\"1/18\"", old.ScreenAt(480));
+            Assert.Contains("\"TEE\"", old.Screen);
         }
     }
 
