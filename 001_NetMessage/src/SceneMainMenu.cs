@@ -179,6 +179,8 @@ public class SceneMainMenu : SceneBase
             // schedule: the tour info answer asks for the world rank info.
             Singleton<TourManager>.Instance.ActSelectGameMode = TOUR_PLAY_STATE.PLAY_STATE_MAINMODE;
             Singleton<CNetwork>.Instance.GAME_REQ_TOUR_INFO();
+            // The PvP cells open the PvP tournament the server names for the player (its info answer).
+            Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_INFO();
         }
         else if (EventHeader == EHTYPE.EH_MOVE_FREEROUNDING || EventHeader == EHTYPE.EH_GROBYWIN_FREEROUNDING)
         {
@@ -209,6 +211,9 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             LobbyActionMgr.Instance.SelectRoundIndex = 0;
+            // With none chosen yet, the division's first tournament, which the board shows and its quest area reads.
+            if (LobbyActionMgr.Instance.SelectTournament == null)
+                LobbyActionMgr.Instance.SelectTournament = Singleton<DivisionManager>.Instance.GetDivision(LobbyActionMgr.Instance.DivisionID).GetFirstTournament();
             new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
         }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
