@@ -161,16 +161,27 @@ namespace Game.Tests.Modes
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
-        // again, and its create button's popup creates a room, whose answer opens the room's waiting room.
+        // again, and its create button's popup creates a room, whose answer opens the room's waiting room; its master's
+        // start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
+        // shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots made, the
+        // game's result goes to the result board, and its pages send the room game's finish and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player, print: "frames:299,419");
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player, print: "frames:299,419,2700,3450");
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(299));
             Assert.Contains("network_0", run.ScreenAt(419));
+            run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            int shots = run.Answered(21036, 22039);
+            Assert.Equal(shots, run.Answered(21036, 23435));
+            Assert.Equal(shots, run.Answered(21037, 23436));
+            Assert.True(shots >= 2, run.Output);
+            Assert.Matches("text at \\d+,150 size \\S+ color \\S+ \"" + shots + "\"", run.ScreenAt(2700));
+            Assert.Contains("entered SceneGameResult", run.Output);
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
