@@ -52,22 +52,20 @@ public class ItemInGameUseRecord
     }
 
     /// <summary>
-    /// The item of the slot is used on the shot: counted when bCount (an item of unlimited use spends
-    /// one of its uses instead); the slot keeps it until the shot is over (CPlayer empties it).
+    /// The item of the slot is used on the shot: counted as spent, for the round's result (an item of
+    /// unlimited use spends one of its uses instead; a no-limit event's item, bNoLimit, spends none). A
+    /// continued round's record holds its uses already. The slot keeps it until the shot is over.
     /// </summary>
-    public void UseSelectedItem(bool bCount, ItemUse.INGAME_USE_ITEM_SLOT slot)
+    public void UseSelectedItem(bool bNoLimit, ItemUse.INGAME_USE_ITEM_SLOT slot)
     {
         int itemId = (slot == ItemUse.INGAME_USE_ITEM_SLOT.INGAME_USE_ITEM_SLOT_FIRST) ? SelectItem : SelectItemNew;
-        if (itemId == 0)
+        if (itemId == 0 || continued)
             return;
 
-        if (bCount)
-        {
-            if (IsAvailableInfiItem(itemId))
-                m_dicInfiItem[itemId]--;
-            else
-                AddUse(itemId, 1);
-        }
+        if (IsAvailableInfiItem(itemId))
+            m_dicInfiItem[itemId]--;
+        else if (!bNoLimit)
+            AddUse(itemId, 1);
     }
 
     public void UseMuligunItem()

@@ -16,6 +16,9 @@ public class UI_SkillPopupNew : UI_LeftBorder
 	public UI_SkillPopupNew(GuiControl parent)
 		: base(parent, "ios_popup_skill", TextureMgr.AlignOPT.LEFT_BOT, 0, 0)
 	{
+		// as wide as its page of skills (the board's image is stretched over it, as the item slots' is)
+		Init(parent, TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_BOT, 0, 0, SKILL_STARTX * 2 + SKILL_GAPX * (SKILL_PER_PAGE - 1), mRect.height / TextureMgr.Instance.SCALE));
+		Init();
 		mUseGesture = true;
 		mTimeValue *= 4;
 

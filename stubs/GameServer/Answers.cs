@@ -154,10 +154,20 @@ namespace GameServer
             return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 0)).I32(step).U8(0).ToArray();
         }
 
-        // The round's tournament (after the 64-byte key) and the exp of the options; no GP or chips, no items used.
+        // The round's tournament (after the 64-byte key) and the exp of the options; no GP or chips.
         public static byte[] SingleGameResult(Settings s, byte[] req)
         {
-            return new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 64)).I32(s.RoundExp).I32(0).I32(0).ToArray();
+            Writer w = new Writer().U8(1).U16(0).I32(BitConverter.ToInt32(req, 64)).I32(s.RoundExp).I32(0).I32(0);
+            // the use items the round spent (the request's last 12 entries: item, slot, count), taken from the
+            // character's and answered with the count left
+            for (int at = req.Length - 12 * 5; at < req.Length; at += 5)
+            {
+                Item use = s.Items.Find(item => item.Kind == "use" && item.Id == BitConverter.ToUInt16(req, at) && item.Slot == req[at + 2]);
+                if (use == null) { w.Zero(5); continue; }
+                use.Count = Math.Max(0, use.Count - BitConverter.ToUInt16(req, at + 3));
+                w.U16(use.Id).U8(use.Slot).U16(use.Count);
+            }
+            return w.ToArray();
         }
 
         // Given up or not as asked, the round's tournament, and the character of CharInfo unchanged

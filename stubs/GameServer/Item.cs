@@ -9,7 +9,7 @@ namespace GameServer
     public class Item
     {
         public const int NOT_FASHION_ITEM = 23097, NOT_CLUB_ITEM = 23100, NOT_USE_ITEM = 23103,
-            NOT_GOLFBAG_ITEM = 23108, NOT_ETC_ITEM = 23110;
+            NOT_GOLFBAG_ITEM = 23108, NOT_ETC_ITEM = 23110, NOT_SKILL_INFO = 23117;
         public const int NOT_EQUIPPED = 0xFF;
         const int OPTION_COUNT = 3;
 
@@ -28,7 +28,7 @@ namespace GameServer
                 if (line.Length == 0) continue;
                 string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                 Item item = new Item { Kind = f[0], Id = int.Parse(f[1]) };
-                if (Array.IndexOf(new[] { "club", "bag", "use", "fashion", "etc" }, item.Kind) < 0)
+                if (Array.IndexOf(new[] { "club", "bag", "use", "fashion", "etc", "skill" }, item.Kind) < 0)
                     throw new ArgumentException(path + ": unknown kind " + item.Kind);
                 item.Slot = items.FindAll(other => other.Kind == item.Kind).Count;
                 for (int i = 2; i < f.Length; i++)
@@ -55,11 +55,11 @@ namespace GameServer
         }
 
         // A notice of the login: the count and the records of its kind; the client reads the rest of
-        // its fixed array as zero. Notices of no kind here (fashion slots, function items, skills) are empty.
+        // its fixed array as zero. Notices of no kind here (fashion slots, function items) are empty.
         public static byte[] Notice(List<Item> items, int id)
         {
             string kind = id == NOT_FASHION_ITEM ? "fashion" : id == NOT_CLUB_ITEM ? "club" : id == NOT_USE_ITEM ? "use"
-                : id == NOT_GOLFBAG_ITEM ? "bag" : id == NOT_ETC_ITEM ? "etc" : null;
+                : id == NOT_GOLFBAG_ITEM ? "bag" : id == NOT_ETC_ITEM ? "etc" : id == NOT_SKILL_INFO ? "skill" : null;
             List<Item> mine = items.FindAll(item => item.Kind == kind);
             Writer w = new Writer().U8(mine.Count);
             foreach (Item item in mine)
@@ -74,6 +74,9 @@ namespace GameServer
                         break;
                     case "etc":         // ETCITEM
                         w.U16(item.Id).U16(item.Count).U8(item.Slot);
+                        break;
+                    case "skill":       // sGAME_SKILL: the skill and its level
+                        w.U16(item.Id).U8(item.Level);
                         break;
                     default:
                         item.Write(w);

@@ -12,7 +12,7 @@
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
 // the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
-// --round-exp (none by default); the finish keeps the character as it was.
+// --round-exp (none by default) and takes the use items it spent; the finish keeps the character as it was.
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
 // with rows: mails, friends, guild members).
 //

@@ -90,19 +90,28 @@ namespace Game.Tests.Round
             m_Round = round;
         }
 
-        // Job 6: on the tee the item button lists the round item the character owns (and its count), whose press uses
-        // it; a drag turns the aim (the pin's marker moves) and a drag back turns it back; the swing's presses (the
-        // swing tells the server it is alive) strike the tee shot: its carry shows in flight, and the ball is played
-        // again from where it came to rest (its lie no longer the tee).
+        // Job 6: on the tee the skill button lists the skill the character has learned, usable (full colour), and its
+        // touch sets it (the button shows it); the item button lists the round item the character owns (and its
+        // count), whose press uses it: the list opened again counts one less, and the round's result reports the item
+        // spent from its slot; a drag turns the aim (the pin's marker moves) and a drag back turns it back; the
+        // swing's presses (the swing tells the server it is alive) strike the tee shot: its carry shows in flight, and
+        // the ball is played again from where it came to rest (its lie no longer the tee).
         [Fact]
         public void TheTeeShotIsAimedAndStruck()
         {
+            // the skill list and the chosen skill: the character's draw shot (Round/items.txt)
+            Assert.Contains("quad at 91,589 size 38x38 ios_skillI_big_Drawshot_normal\n", m_Round.Run.ScreenAt(600));
+            Assert.Contains("quad at 29,560 size 38x38 ios_skillI_big_Drawshot_normal", m_Round.Run.ScreenAt(630));
             // the item button's list: the character's round item and its count (Round/items.txt); its press uses it
             string list = m_Round.Run.ScreenAt(630);
             Assert.Contains("size 64x64 item_4004\n", list);
             Assert.Contains("\"x2\"", list);
             Assert.Contains("press UI_InGameUseItemImgBtn 1", m_Round.Run.Output);
             Assert.DoesNotContain("item_4004", m_Round.Run.ScreenAt(660));
+            Assert.Contains("\"x1\"", m_Round.Run.ScreenAt(720));
+            // the result's spent items (its last 12 entries: item, inventory slot, count): 4004 of slot 1, once
+            byte[] result = m_Round.Run.Requests(21262)[0];
+            Assert.Equal(new byte[] { 0xA4, 0x0F, 1, 1, 0, 0, 0 }, result[^60..^53]);
             int aim = m_Round.PinMarkerX(630);
             Assert.NotEqual(aim, m_Round.PinMarkerX(690));
             Assert.Equal(aim, m_Round.PinMarkerX(810));
