@@ -316,6 +316,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // CNetwork_v11_9.cs
         m_dicPacketHandler.Add(22286,                                             OnGameAnsMultiGameFinish);                     // sGAME_ANS_MULTI_GAME_FINISH
         m_dicPacketHandler.Add(23018,                                             OnGameNotRoomStart);                           // sGAME_NOT_ROOM_START
+        m_dicPacketHandler.Add(23010,                                             OnGameNotRoomJoin);                            // sGAME_NOT_ROOM_JOIN
         m_dicPacketHandler.Add(23120,                                             OnGameNotRoomUpdate);                          // sGAME_NOT_ROOM_UPDATE
         m_dicPacketHandler.Add(23430,                                             OnGameNotPlayerclose);                         // sGAME_NOT_PLAYERCLOSE
         m_dicPacketHandler.Add(23431,                                             OnGameNotGameHoleLoadingInfo);                 // sGAME_NOT_GAME_HOLE_LOADING_INFO

@@ -414,7 +414,9 @@ public partial class CNetwork : Singleton<CNetwork>
         RoomManager room = Singleton<RoomManager>.Instance;
         EventMatchCompetitionInfo eventMatch = room.CurrentEventMatch;
         room.Reset();
-        room.SetGameType(tournament.m_eGameType);
+        // a room game of the tournament's own type, as the room's round plays it (RoomManager.StartRoom)
+        room.CurGameType = new GameTypeMultiBase();
+        room.CurGameType.m_eGameType = tournament.m_eGameType;
         room.CurTournament = tournament;
         room.CurrentEventMatch = eventMatch;
         room.SetMyCharInfo(msg.joinInfo);

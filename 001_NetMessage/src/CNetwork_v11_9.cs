@@ -178,6 +178,17 @@ public partial class CNetwork : Singleton<CNetwork> {
 		CEngine.Instance.OnGameNotRoomStart();
 	}
 
+	// A player joins the room (the PvP match's opponent), with the winning streak the PvP round's result reads.
+	public void OnGameNotRoomJoin( object o, CPacketWrapper packet )
+	{
+		sGAME_NOT_ROOM_JOIN not = new sGAME_NOT_ROOM_JOIN(OnError);
+		not.ParseByteStream(ref packet.data);
+
+		NetPlayerBase player = new NetPlayerBase(not.joinInfo);
+		player.SetWinningStreakCount(not.currentWinningStreak);
+		Singleton<RoomManager>.Instance.AddPlayer(player);
+	}
+
 	public void OnGameNotRoomUpdate( object o, CPacketWrapper packet )
 	{
 		sGAME_NOT_ROOM_UPDATE not = new sGAME_NOT_ROOM_UPDATE(OnError);

@@ -97,6 +97,11 @@ public class NetPlayerBase : PLAYER_INFO
         m_iWinningStreakCount++;
     }
 
+    public void SetWinningStreakCount(int count)
+    {
+        m_iWinningStreakCount = count;
+    }
+
     /// <summary>
     /// Reads the player from a saved or scripted element: nick, nation and join values.
     /// </summary>

@@ -173,7 +173,7 @@ namespace GameServer
         void Answer(Session s, int id, byte[] req)
         {
             s.Request = req;
-            List<KeyValuePair<int, byte[]>> room = s.Room.Answer(settings, id, req);
+            List<KeyValuePair<int, byte[]>> room = s.Room.Answer(settings, table, id, req);
             if (room != null)
             {
                 foreach (KeyValuePair<int, byte[]> notice in room)

@@ -1,8 +1,9 @@
 // Stand-in for the game server's rooms: the room a player makes (the friendly lobby's or a mode's), with the player
-// as its master, and the plain part of a room's round that lets the client's own round code run for the players in
-// the room: the room-start notice and the hole to load, the players' loading, the hole's play, each shot sent back as
-// its notice, the next player, and the hole's result with the strokes the client reported and the game's result (a
-// shot that ended in the hole ends the hole, and the round). No game rules: no score, reward or turn is worked out here.
+// as its master (the PvP match's joined by the opponent an answers file's join notice row gives), and the plain part
+// of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
+// the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
+// hole's result with the strokes the client reported and the game's result (a shot that ended in the hole ends the
+// hole, and the round). No game rules: no score, reward or turn is worked out here.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +22,7 @@ namespace GameServer
         public const int GAME_REQ_GAME_SHOT_RESULT = 21038, GAME_ANS_GAME_SHOT_RESULT = 22041, GAME_NOT_GAME_SHOT_RESULT = 23437;
         public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
         public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
+        public const int GAME_REQ_PVP_ROOM_INFO = 21461, GAME_NOT_ROOM_JOIN = 23010;
 
         // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
         // distance, remaining distance, shot type and start area), and the hole's area
@@ -28,10 +30,10 @@ namespace GameServer
 
         int tournament, holeCount = 1, startHole;
         int shots;
-        bool holed;
+        bool holed, pvp;
 
         // The answers and notices of a room request, or null for a request that is not the room's.
-        public List<KeyValuePair<int, byte[]>> Answer(Settings s, int id, byte[] req)
+        public List<KeyValuePair<int, byte[]>> Answer(Settings s, Dictionary<int, Answers.Entry> table, int id, byte[] req)
         {
             List<KeyValuePair<int, byte[]>> a = new List<KeyValuePair<int, byte[]>>();
             Writer ok = new Writer().U8(1).U16(0);
@@ -40,8 +42,17 @@ namespace GameServer
                 case GAME_REQ_ROOM_CREATE:
                     // a mode's room on the tournament and round asked for
                     tournament = BitConverter.ToUInt16(req, 0);
-                    Add(a, GAME_ANS_ROOM_CREATE, ok.U16(tournament).U8(req[2]).I16(1).Zero(4 + 11).Bytes(Join(s), 512).ToArray());
+                    Add(a, GAME_ANS_ROOM_CREATE, ok.U16(tournament).U8(req[2]).I16(1).Zero(4 + 10).Bytes(Join(s), 512).ToArray());
+                    // the PvP match's room: the opponent an answers file gives joins it (its join notice's row)
+                    Answers.Entry opponent;
+                    if (pvp && table.TryGetValue(GAME_NOT_ROOM_JOIN, out opponent))
+                        Add(a, opponent.AnswerId, opponent.Head);
+                    pvp = false;
                     return a;
+                case GAME_REQ_PVP_ROOM_INFO:
+                    // answered from the answers; the room it makes next is the PvP match's
+                    pvp = true;
+                    return null;
                 case GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE:
                     // room 1 as asked: tournament, course, mode, holes, tee, distance and the four switches
                     tournament = BitConverter.ToUInt16(req, 0);

@@ -112,9 +112,11 @@ namespace Game.Tests.Modes
         // Job 14: the board asks the PvP tournament the player is in; its PvP button asks the player's PvP match info,
         // whose answer (answers.txt: 1300 ladder points) opens the match's main page with those points and their grade
         // (VersusRewardData's second); its start opens the match screen, whose start enters the one-to-one match: the
-        // PvP room's info is asked. In the ladder's weekly rest (the hour after its Monday reset) the button shows the
-        // rest's notice and asks nothing; in the tournament's hours (Saturday 12:00 to Sunday 23:00) it enters the
-        // tournament the info answer named.
+        // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
+        // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
+        // as their notices, the hole's and the game's result) to the result and the round's finish. In the ladder's
+        // weekly rest (the hour after its Monday reset) the button shows the rest's notice and asks nothing; in the
+        // tournament's hours (Saturday 12:00 to Sunday 23:00) it enters the tournament the info answer named.
         [Fact]
         public void Job14_PvP()
         {
@@ -129,8 +131,15 @@ namespace Game.Tests.Modes
             }
             Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(21590), 11) + "\"", board.Screen);
             Assert.Equal("pvp_grade_2", System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player + Answers());
-            run.AssertAnswered(21590, 22604, 21461, 22476);
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Answers(), print: "frames:420,470,3450");
+            run.AssertAnswered(21590, 22604, 21461, 22476, 21022, 23010);
+            Assert.Contains("\"2 / 2\"", run.ScreenAt(420));
+            string opponent = System.Text.Encoding.Unicode.GetString(Answer(23010), 11, 64).TrimEnd('\0');
+            Assert.Contains("\"" + opponent + "\"", run.ScreenAt(470));
+            run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
+            Assert.Contains("entered SceneGameResult", run.Output);
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
