@@ -198,7 +198,9 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
             }
 
 			//23차 개편 : 가방상세의 '분해'(U00-0059)버튼 -> 판매상세의 '강화'(U01-0071)버튼으로 이동. 'disassemble'이벤트 종속.
-            if(GolfShopActionMgr.Instance.ShopRightBorder.m_nTapNum == 0 || GolfShopActionMgr.Instance.ShopRightBorder.m_nTapNum == 3)
+            // an owned fashion set is worn whole (FASHION_ALL_EQUIP)
+            if(GolfShopActionMgr.Instance.ShopRightBorder.m_nTapNum == 0 || GolfShopActionMgr.Instance.ShopRightBorder.m_nTapNum == 3
+                || (GolfShopActionMgr.Instance.ShopRightBorder.m_nTapNum == (int)UI_ShopRightBorderBase.TapIndex.FASHION && mInvenItem != null))
             {
                 mEquipBtn = new UI_LockerEquipBtn(this, "ios_img_inven_bottom_btn", "ios_img_inven_bottom_btn_on", Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_58"), "font30", buttonTextColor, TextureMgr.AlignOPT.RIGHT_BOT, (18.0f), 1.0f, 180.0f, ConstEHeader.EHTYPE.EH_LOCKSHOP_BOTTOM_EQUIP_BTN);
             }

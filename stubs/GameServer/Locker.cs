@@ -2,7 +2,8 @@
 // items (the items file) and answered with the slots the request names, field by field as the client reads
 // them. It holds no prices or rates: the balances stay as they are and every try succeeds; an enchant
 // raises the main item's level by one, a transcend its transcend grade by one, a compose gives it the
-// material's first option, a combine gives the first material the next rank, and the materials are used up.
+// material's first option, a combine gives the first material the next rank, and the materials are used up;
+// a fashion set is worn as asked and an inventory takes the size asked for.
 using System;
 using System.Collections.Generic;
 
@@ -11,10 +12,12 @@ namespace GameServer
     public static class Locker
     {
         const int CLUB_SELL = 21110, CLUB_EQUIP = 21113, CLUB_RELEASE = 21114, CLUB_COMPOSE = 21339, ITEM_SKILL_UP = 21420,
-            ITEM_LOCK = 21503, ITEM_SELECTED_SELL = 21504, ENCHANT_ITEM = 21532, TRANSCEND_ITEM = 21533, ITEM_COMBINE = 21559;
+            ITEM_LOCK = 21503, ITEM_SELECTED_SELL = 21504, ENCHANT_ITEM = 21532, TRANSCEND_ITEM = 21533, ITEM_COMBINE = 21559,
+            FASHION_ALL_EQUIP = 21103, GOLFINVENTORY_EXPANSION = 21291, USEINVENTORY_EXPANSION = 21292;
         const int ANS_CLUB_SELL = 22117, ANS_CLUB_EQUIP = 22120, ANS_CLUB_RELEASE = 22121, ANS_CLUB_COMPOSE = 22355,
             ANS_ITEM_SKILL_UP = 22435, ANS_ITEM_LOCK = 22517, ANS_ITEM_SELECTED_SELL = 22518, ANS_ENCHANT_ITEM = 22546,
-            ANS_TRANSCEND_ITEM = 22547, ANS_ITEM_COMBINE = 22573;
+            ANS_TRANSCEND_ITEM = 22547, ANS_ITEM_COMBINE = 22573, ANS_FASHION_ALL_EQUIP = 22110, ANS_GOLFINVENTORY_EXPANSION = 22307,
+            ANS_USEINVENTORY_EXPANSION = 22308;
         // the client's eITEM_TYPE of each kind, and eMONEY_TYPE GP
         static readonly string[] Kinds = { "club", "fashion", "use", "bag", "etc" };
         const int MONEY_GP = 0;
@@ -49,6 +52,15 @@ namespace GameServer
                 case CLUB_RELEASE:
                     Find(s, 0, (sbyte)req[0]).Equip = Item.NOT_EQUIPPED;
                     answer = ANS_CLUB_RELEASE;
+                    break;
+                case FASHION_ALL_EQUIP:     // the set asked for is worn
+                    answer = ANS_FASHION_ALL_EQUIP;
+                    w.U8(req[0]).U8(req[1]);
+                    break;
+                case GOLFINVENTORY_EXPANSION:
+                case USEINVENTORY_EXPANSION: // the size asked for
+                    answer = id == GOLFINVENTORY_EXPANSION ? ANS_GOLFINVENTORY_EXPANSION : ANS_USEINVENTORY_EXPANSION;
+                    w.U8(req[0]).U8(MONEY_GP).I32(s.Gp);
                     break;
                 case CLUB_SELL:
                     Use(s, 0, (sbyte)req[0]);

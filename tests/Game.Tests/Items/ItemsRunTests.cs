@@ -35,10 +35,10 @@ namespace Game.Tests.Items
         }
 
         // Jobs 22-26 run through the host against the stand-in with the character of Items/items.txt.
-        static HostRun Play(int job, string print)
+        static HostRun Play(int job, string print, int frames = 720, string gp = "5000")
         {
             string items = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "items.txt");
-            return HostRun.Play("Items/scripts/job" + job + ".txt", 720, "--items \"" + items + "\" --gp 5000 --cash 100", print: print);
+            return HostRun.Play("Items/scripts/job" + job + ".txt", frames, "--items \"" + items + "\" --gp " + gp + " --cash 100", print: print);
         }
 
 
@@ -50,21 +50,32 @@ namespace Game.Tests.Items
 
         // Job 22: from the lobby's locker button, club 1002's panel equips it (the worn club released
         // first, the release's answer sends the equip) and takes it off; its sale while worn is refused;
-        // it is sold; the sale at once sells two checked clubs and not the protected one.
+        // it is sold; the sale at once sells two checked clubs and not the protected one. The sort panel
+        // (its ten sorts drawn once, with their names) puts the club of the highest enchant level first;
+        // fashion set 1 of items.txt is worn; the expansion row's larger buy asks for the locker's
+        // largest size of InventoryScript (30 + 10 slots) and the list counts up to it.
         [Fact]
         public void LockerEquipsReleasesAndSells()
         {
-            HostRun run = Play(22, "frames:419,720");
-            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518);
+            HostRun run = Play(22, "frames:419,700,740,760,829,1029", 1030);
+            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518, 21103, 22110, 21291, 22307);
             Assert.Equal(2, run.Answered(21114, 22121));
             Assert.Equal(1, run.Answered(21110, 22117));
             string worn = run.ScreenAt(419);
             Assert.Contains("quad at 514,164 size 51x51 item_1002", worn);
             Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", worn);
-            Assert.Equal(3, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
-            Assert.DoesNotContain("item_1002", run.Screen);
-            Assert.Contains("quad at 495,168 size 64x64 ios_inven_icon_lock", run.Screen);
-            Assert.Contains("\"0/3\"", run.Screen);
+            string sold = run.ScreenAt(700);
+            Assert.Equal(3, Count(sold, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.DoesNotContain("item_1002", sold);
+            Assert.Contains("quad at 495,168 size 64x64 ios_inven_icon_lock", sold);
+            Assert.Contains("\"0/3\"", sold);
+            Assert.Equal(10, Count(run.ScreenAt(740), "ios_inven_top_line_on_bg"));
+            Assert.Contains("\"Enchant level ▼\"", run.ScreenAt(740));
+            Assert.Contains("quad at 514,164 size 51x51 item_1003", run.ScreenAt(760));
+            Assert.Equal(new byte[] { 1, 0 }, run.Requests(21103)[0]);
+            Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", run.ScreenAt(829));
+            Assert.Equal(40, run.Requests(21291)[0][0]);
+            Assert.Contains("\"/ 40\"", run.Screen);
         }
 
         // Job 23: the lobby's skill button, the enchant screen's ENCHANT tab: the club at its top level
