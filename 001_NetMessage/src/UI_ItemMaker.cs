@@ -255,11 +255,11 @@ public class UI_ItemMaker : UIBase
     /// <summary>The enchant answer arrived: the enchant window shows the new level.</summary>
     public void OnResultAni()
     {
+        Singleton<EnchantManager>.Instance.UpdateSetItem();
         if (mEnchantWindow != null)
         {
             mEnchantWindow.OnResult(Singleton<EnchantManager>.Instance.MainItem);
         }
-        Singleton<EnchantManager>.Instance.UpdateSetItem();
         Singleton<EnchantManager>.Instance.UpdateEnchant();
         RefreshMainItem();
     }
@@ -469,7 +469,8 @@ public class UI_ItemMakerEnchantWindow : UI_ItemMakerWindowBase
     {
         if (CanStart())
         {
-            Mgr.SendEnchant_Item();
+            // the balance is checked against the shown price, as the old window's try does
+            Mgr.SendEnchant_Item(EnchantManager.eEnchantTYPE.NORMAL, Mgr.GetEnchantTryPrice(Mgr.MainItem.m_ItemType, Mgr.MainItem.m_Item.m_eItemGrade));
         }
     }
 }

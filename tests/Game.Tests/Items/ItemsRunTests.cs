@@ -78,14 +78,26 @@ namespace Game.Tests.Items
             Assert.Contains("\"/ 40\"", run.Screen);
         }
 
-        // Job 23: the lobby's skill button, the enchant screen's ENCHANT tab: the club at its top level
-        // can't be tried; club 1002's VIP try is answered with the club a level up.
+        // Job 23: the locker's panel of club 1001 (slot 5) opens the workshop on enchant. Three materials
+        // of items.txt show their exp and price (1002 rare 255, 1001 90, 1003 legend +30 825): 1170 GP,
+        // more than the 1000 GP held, so the start opens the GP shop on the 170 missing and sends nothing.
+        // Again with 1002 and 1001 (345 GP): the try names the main club and the two, and the result line
+        // shows the level after it.
         [Fact]
         public void EnchantScreenEnchantsAClub()
         {
-            HostRun run = Play(23, "frames:720");
+            HostRun run = Play(23, "frames:490,520,710,779", 780, "1000");
+            Assert.Contains("\"EXP 1170 / 300  (3)\"", run.ScreenAt(490));
+            Assert.Contains("\"1170 GP\"", run.ScreenAt(490));
+            Assert.Contains("\"170\"", run.ScreenAt(520));
+            Assert.Contains("\"EXP 345 / 300  (2)\"", run.ScreenAt(710));
+            Assert.Contains("\"345 GP\"", run.ScreenAt(710));
             Assert.Equal(1, run.Answered(21532, 22546));
-            Assert.Contains("text at 542,234 size 28x28 \"+2\"", run.Screen);
+            byte[] sent = run.Requests(21532)[0];
+            Assert.Equal(new byte[] { 0, 5 }, sent[0..2]);
+            Assert.Equal(new byte[] { 1, 2, 0 }, sent[12..15]);
+            Assert.Equal(2, Count(run.Screen, "\" \\+2 \\(0\\)\""));
+            Assert.DoesNotContain("\" +1 (0)\"", run.Screen);
         }
 
         // Job 24: the COMPOSE tab: the worn club is refused as material (the box); club 1002 composed
