@@ -578,15 +578,38 @@ public class UI_ItemMakerComposeWindow : UI_ItemMakerWindowBase
         Refresh();
     }
 
+    // The compose the start sends: the one chosen, GP's by default.
+    private EnchantManager.eComposeType ComposeType
+    {
+        get { return Mgr.CurrComposeType == EnchantManager.eComposeType.NONE ? EnchantManager.eComposeType.NORMAL : Mgr.CurrComposeType; }
+    }
+
+    /// <summary>The prices and rates of the GP and the star compose, filled as UI_ComposeBorder.Refresh fills them.</summary>
+    public override void Refresh()
+    {
+        Mgr.CurrentComposePrice.Clear();
+        Mgr.CurrentComposeRate.Clear();
+        if (Mgr.MainItem != null && Mgr.MaterialItems.Count > 0)
+        {
+            NetMessage.EQUIPITEM mat = Mgr.MaterialItems[0].m_EquipInven;
+            Mgr.CurrentComposePrice.Add(EnchantManager.eComposeType.NORMAL, Mgr.GetComposePrice(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_GOLD));
+            Mgr.CurrentComposePrice.Add(EnchantManager.eComposeType.VIP, Mgr.GetComposePrice(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_CASH));
+            Mgr.CurrentComposeRate.Add(EnchantManager.eComposeType.NORMAL, Mgr.GetComposeRate(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_GOLD, mat.enchantInfo.enchantRank));
+            Mgr.CurrentComposeRate.Add(EnchantManager.eComposeType.VIP, Mgr.GetComposeRate(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_CASH, mat.enchantInfo.enchantRank));
+        }
+        base.Refresh();
+    }
+
     public override string GetInfoText()
     {
-        if (Mgr.MainItem == null || Mgr.MaterialItems.Count == 0)
-        {
-            return string.Empty;
-        }
-        InvenEquipmentItem mat = Mgr.MaterialItems[0];
-        ComposeRate rate = Mgr.GetComposeRate(Mgr.MainItem.m_ItemType, mat.m_Item.m_eItemGrade, (NetMessage.eMONEY_TYPE)mat.m_Item.m_moneyType, mat.m_EquipInven.enchantInfo.enchantLevel);
-        return rate != null ? rate.ToString() : string.Empty;
+        ComposeRate rate;
+        return Mgr.CurrentComposeRate.TryGetValue(ComposeType, out rate) && rate != null ? string.Format("{0}%", (int)(rate.mRate * 100f)) : string.Empty;
+    }
+
+    public override string GetPriceText()
+    {
+        ComposePrice price;
+        return Mgr.CurrentComposePrice.TryGetValue(ComposeType, out price) && price != null ? PriceText(price.mCostType, price.mCostValue) : string.Empty;
     }
 
     public override bool CanStart()
@@ -598,7 +621,7 @@ public class UI_ItemMakerComposeWindow : UI_ItemMakerWindowBase
     {
         if (CanStart())
         {
-            Mgr.OnCompose(Mgr.CurrComposeType == EnchantManager.eComposeType.NONE ? EnchantManager.eComposeType.NORMAL : Mgr.CurrComposeType);
+            Mgr.OnCompose(ComposeType);
         }
     }
 }

@@ -100,15 +100,21 @@ namespace Game.Tests.Items
             Assert.DoesNotContain("\" +1 (0)\"", run.Screen);
         }
 
-        // Job 24: the COMPOSE tab: the worn club is refused as material (the box); club 1002 composed
-        // with club 1001 for GP, the material is gone.
+        // Job 24: the locker's panel of club 1001 (slot 5) opens the workshop on compose; the protected
+        // club is refused as material; club 1002 (slot 1, rare) shows the GP compose's rate and price of
+        // ComposeScript's rare rows, the start sends the two slots with GP, and the main club takes the
+        // material's option (items.txt's option=1) while the material is gone.
         [Fact]
         public void ComposeTakesAMaterialsOption()
         {
-            HostRun run = Play(24, "frames:379,720");
-            Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
+            HostRun run = Play(24, "frames:460,539", 540);
+            Assert.Contains("\"40%\"", run.ScreenAt(460));
+            Assert.Contains("\"3000 GP\"", run.ScreenAt(460));
             Assert.Equal(1, run.Answered(21339, 22355));
-            Assert.Equal(5, Count(run.Screen, "size 58x58 item_"));
+            Assert.Equal(new byte[] { 5, 1, 0, 0, 0, 0 }, run.Requests(21339)[0][0..6]);
+            Assert.Equal(5, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.DoesNotContain("item_1002", run.Screen);
+            Assert.Equal(1, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_c"));
         }
 
         // Job 25: the locker's panel of the club at its top level opens the workshop on transcend; the
