@@ -508,7 +508,7 @@ public class UI_ItemMakerOverflowWindow : UI_ItemMakerWindowBase
         {
             return string.Empty;
         }
-        return string.Format("{0}  {1} ~ {2}", Mgr.OverflowCurrentStep, Mgr.GetMinAddedAbility(), Mgr.GetMaxAddedAbility());
+        return string.Format("{0}  {1} ~ {2}", (int)Mgr.OverflowCurrentStep, Mgr.GetMinAddedAbility(), Mgr.GetMaxAddedAbility());
     }
 
     public override string GetPriceText()
@@ -522,13 +522,21 @@ public class UI_ItemMakerOverflowWindow : UI_ItemMakerWindowBase
 
     public override bool CanStart()
     {
-        return Mgr.MainItem != null && Mgr.IsEnableMain() && Mgr.GetMainBaseInfo() != null;
+        return Mgr.MainItem != null && Mgr.IsEnableMain() && Mgr.GetMainBaseInfo() != null
+            && (Mgr.OverflowType != eOVERFLOW_TYPE.eOVERFLOW_TYPE_NORMAL || Mgr.MaterialItems.Count > 0);
     }
 
     public override void OnStart()
     {
         if (CanStart())
         {
+            // the balance is checked against the shown price: short, the shop opens for the rest
+            int have = EnchantManager.GetMoney(Mgr.GetBaseCostType());
+            if (have < Mgr.GetBaseCostPrice())
+            {
+                Singleton<InAppManager>.Instance.InAppOpen(Mgr.GetBaseCostType() == NetMessage.eMONEY_TYPE.MONEY_TYPE_GP ? InAppData.eCategory.CATEGORY_GP : InAppData.eCategory.CATEGORY_SP, Mgr.GetBaseCostPrice() - have, false);
+                return;
+            }
             Mgr.SendOverflow_Item();
         }
     }

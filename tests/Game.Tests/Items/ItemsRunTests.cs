@@ -117,16 +117,25 @@ namespace Game.Tests.Items
             Assert.Equal(1, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_c"));
         }
 
-        // Job 25: the locker's panel of the club at its top level opens the workshop on transcend; the
-        // worn club is refused as material (the box the script closes); with club 1001 the answer
-        // raises its transcend grade and the material is gone.
+        // Job 25: the locker's panel of the club at its top level (1003, legend) opens the workshop on
+        // transcend; the worn club is refused as material; with club 1001 (slot 2) the window shows the
+        // first step's range (items.txt's legend FIRSTABT 40 x TranscendScript's growth 0.05 ~ 0.25) and
+        // price; the start sends the two slots and the answer raises the transcend grade. With 1000 GP
+        // the same start opens the GP shop on the 4000 missing and sends nothing.
         [Fact]
         public void WorkshopTranscendsFromTheLocker()
         {
-            HostRun run = Play(25, "frames:720");
+            HostRun run = Play(25, "frames:450,519", 520);
+            Assert.Contains("\"1  2 ~ 10\"", run.ScreenAt(450));
+            Assert.Contains("\"5000 GP\"", run.ScreenAt(450));
             Assert.Equal(1, run.Answered(21533, 22547));
+            Assert.Equal(new byte[] { 0, 4, 0, 2 }, run.Requests(21533)[0]);
             Assert.Contains("\" +30 (1)\"", run.Screen);
             Assert.Contains("text at 430,270 size 100x100 \"5\"", run.Screen);
+
+            HostRun poor = Play(25, "frames:519", 520, "1000");
+            Assert.Equal(0, poor.Answered(21533, 22547));
+            Assert.Contains("\"4,000\"", poor.Screen);
         }
 
         // Job 26: the lobby's skill button opens the item skill board: the worn club is refused as
