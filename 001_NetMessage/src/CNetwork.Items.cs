@@ -146,6 +146,9 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<ItemSkillLevelMgr>.Instance.RecvResult(ans.bonusType, ans.equipItem);
         Singleton<InvenManager>.Instance.Save();
+        // the grid of the enchant screen's items drops it, as after a compose or combine
+        if (UI_EnchantRightBoarder.Instance != null)
+            UI_EnchantRightBoarder.Instance.Refresh();
     }
     #endregion
 

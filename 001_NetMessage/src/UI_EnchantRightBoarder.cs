@@ -16,8 +16,12 @@ public class UI_EnchantRightBoarder : UI_RightBorder2
 
     UI_EnchantRightTapMenu.TapType m_CurrentTab = UI_EnchantRightTapMenu.TapType.MAX;
 
+    // UI_EnchantItem lays the boards side by side: this one, at 380 right of the centre, starts where
+    // the left one (520 wide at 160 left of it) ends, 100 right of the centre.
+    public const float WIDTH = 560f;
+
     public UI_EnchantRightBoarder(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, int loopcount)
-        : base(parent, alignOpt, marginx, marginy, loopcount)
+        : base(parent, alignOpt, marginx, marginy, WIDTH, parent.ControlRt.height / SCALE - marginy)
     {
         mInfo1 = TaiManager.Instance.GetInfo("ios_enchant_r_bg");
 

@@ -138,15 +138,19 @@ namespace Game.Tests.Items
             Assert.Contains("\"4,000\"", poor.Screen);
         }
 
-        // Job 26: the lobby's skill button opens the item skill board: the worn club is refused as
-        // material, club 1003 levels up club 1002's skills and is gone; then the locker's panel opens
-        // the workshop on combine, and two clubs make one of the next rank.
+        // Job 26: the lobby's skill button opens the item skill board beside the grid of items; the worn
+        // club is refused as material; the tap on the start button sends club 1002 (slot 1) with club 1003
+        // (slot 4), and the grid no longer shows 1003; then the locker's panel opens the workshop on combine,
+        // and two clubs make one of the next rank.
         [Fact]
         public void ItemSkillAndCombineFromTheLobby()
         {
-            HostRun run = Play(26, "frames:379,720");
+            HostRun run = Play(26, "frames:379,490,719");
             Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
             Assert.Equal(1, run.Answered(21420, 22435));
+            Assert.Equal(new byte[] { 0, 1, 0, 4 }, run.Requests(21420)[0]);
+            Assert.Contains("size 58x58 item_1003", run.ScreenAt(379));
+            Assert.DoesNotContain("size 58x58 item_1003", run.ScreenAt(490));
             Assert.Equal(1, run.Answered(21559, 22573));
             Assert.Equal(4, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
             Assert.Equal(0, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_1003"));
