@@ -18,7 +18,9 @@ public class UI_TrophyRoomImpl : GuiControl
     {
         mBGImg = TaiManager.Instance.GetTexInfo("ios_img_popup_quickshop_bg");
         mBG2 = TaiManager.Instance.GetTexInfo("ios_img_popup_trophybg");
-        OriginalInfo info = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_MID, 0f, 0f, (float) mBGImg.Width, (float) mBGImg.Height);
+        // The room holds the showcase (796 wide, its cards down to 522 from the top) and the OK button under
+        // it: a smaller background (a blank placeholder) does not shrink it below the screen the room covers.
+        OriginalInfo info = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_MID, 0f, 0f, Mathf.Max(mBGImg.Width, 796f), Mathf.Max(mBGImg.Height, parent.ControlRt.height / TextureMgr.Instance.SCALE));
         base.Init(parent, info);
         mShowCase = new UI_TrophyShowCase(this, TextureMgr.AlignOPT.CENTER_TOP, 0f, 112f, 796f, 400f);
         new UI_TextBtnMiddle(this, "ios_btn_popup_02_normal", "ios_btn_popup_02_click", Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_72", false), "OK", TextureMgr.AlignOPT.CENTER_BOT, 0f, 26f, 1f);

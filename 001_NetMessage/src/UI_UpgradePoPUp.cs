@@ -196,11 +196,12 @@ public class UI_TrophyUpgradePriceBtn : Gui2ImgTextBtn
     {
         base.ClickAction();
 
-        if (eErrorType.eErrorType_NONE == mErrorType)
+        NetMessage.CHAR_INFO_ my = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
+        if (price > (moneyType == gs.eMoneyType.eMoneyType_STAR ? my.star + my.paidStar : my.gpMoney + my.paidGpMoney))
         {
-            // With no error set, a click never buys: it opens the in-app store for the shortfall,
+            // Short of the price (the money error), a click opens the in-app store for the shortfall,
             // price minus free plus paid balance. Price 100 with 30 free and 20 paid stars asks
-            // for 50. mErrorType stays NONE unless set elsewhere.
+            // for 50.
             if (moneyType == gs.eMoneyType.eMoneyType_STAR)
                 Singleton<InAppManager>.Instance.InAppOpen(InAppData.eCategory.CATEGORY_SP, price - (Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star + Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.paidStar), true);
             else if (moneyType == gs.eMoneyType.eMoneyType_GP)

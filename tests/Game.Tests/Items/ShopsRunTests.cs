@@ -56,16 +56,24 @@ namespace Game.Tests.Items
             Assert.Contains("item_1002", run.Screen);
         }
 
-        // Job 30: my info's profile asks for the player's trophies and its move button opens the trophy room, which
-        // shows the trophies of the trophy table.
+        // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophy 1 owned with its
+        // payouts piled up) and its move button opens the trophy room, its cards on the screen; trophy 1's card
+        // takes its reward (the pile, 100 GP x its cap of 10, is gone), its upgrade buys the shop's trophy of
+        // the next count (shop 1001 of TrophyScript), and the unowned trophy 2 shows one payout (5) and its
+        // first wait (120 minutes).
         [Fact]
         public void MyInfoOpensTheTrophyRoom()
         {
-            HostRun run = HostRun.Play("Items/scripts/job30.txt", 400);
-            run.AssertAnswered(21335, 22351);
-            Assert.Contains("ios_img_popup_trophybg", run.Screen);
-            Assert.Contains("trophy_01_b", run.Screen);
-            Assert.Contains("trophy_02_b", run.Screen);
+            string answers = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job30-answers.txt");
+            HostRun run = HostRun.Play("Items/scripts/job30.txt", 560, "--gp 5000 --answers \"" + answers + "\"", print: "frames:399,430,559");
+            run.AssertAnswered(21335, 22351, 21336, 22352, 21354, 22370);
+            Assert.Contains("quad at 183,359 size 64x64 trophy_01", run.ScreenAt(399));
+            Assert.Contains("\"x1000\"", run.ScreenAt(399));
+            Assert.Equal(1, System.BitConverter.ToInt32(run.Requests(21336)[0], 0));
+            Assert.DoesNotContain("\"x1000\"", run.ScreenAt(430));
+            Assert.Equal(1001, System.BitConverter.ToInt32(run.Requests(21354)[0], 0));
+            Assert.Contains("\"x5\"", run.Screen);
+            Assert.Contains("\"02:00:00\"", run.Screen);
         }
 
         // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
