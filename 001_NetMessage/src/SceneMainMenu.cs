@@ -179,11 +179,25 @@ public class SceneMainMenu : SceneBase
             // schedule: the tour info answer asks for the world rank info.
             Singleton<TourManager>.Instance.ActSelectGameMode = TOUR_PLAY_STATE.PLAY_STATE_MAINMODE;
             Singleton<CNetwork>.Instance.GAME_REQ_TOUR_INFO();
+            // The PvP cells open the PvP tournament the server names for the player (its info answer).
+            Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_INFO();
         }
         else if (EventHeader == EHTYPE.EH_MOVE_FREEROUNDING || EventHeader == EHTYPE.EH_GROBYWIN_FREEROUNDING)
         {
             // Practice: the choice of its two versions, as the mode board's practice button opens it.
             UIManager.Instance.Push<UI_FreeRounding_UGUI>("FreeRounding/NewFreeRounding", false, false);
+        }
+        else if (EventHeader == EHTYPE.SCENE_FREEROUND_STAGECLEAR_RESULT)
+        {
+            // The old practice: the first practice course from its first tee, all its holes; each hole's stars
+            // are kept (and sent) for the course and tee chosen here.
+            FreeRoundingScriptData course = Singleton<FreeRounding>.Instance.m_FreeRoundingScript.GetFirstData();
+            CEngine.Instance.StartCourse(course.m_nPresetID);
+            Singleton<FreeRoundingActionMgr>.Instance.mSelectCourseEntity = CCourseData.Instance.GetCourseIndexData(course.m_nCourseIndex);
+            Singleton<FreeRoundingActionMgr>.Instance.mSelectTeePos = course.m_nStartTeePos;
+            Singleton<FreeRoundingMgr>.Instance.End();
+            Singleton<RoomManager>.Instance.StartFreeRound(false, (byte)course.m_nCourseIndex, (byte)course.m_nStartTeePos,
+                (byte)CEngine.Instance.m_CourseData.m_nHoleCount, 1, course.m_nPresetID, 1);
         }
         else if (EventHeader == EHTYPE.EH_MVOE_SELECTGAME || EventHeader == EHTYPE.PVE_WORLD_CAREER_LOBBY_ENTER)
         {
@@ -197,6 +211,9 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             LobbyActionMgr.Instance.SelectRoundIndex = 0;
+            // With none chosen yet, the division's first tournament, which the board shows and its quest area reads.
+            if (LobbyActionMgr.Instance.SelectTournament == null)
+                LobbyActionMgr.Instance.SelectTournament = Singleton<DivisionManager>.Instance.GetDivision(LobbyActionMgr.Instance.DivisionID).GetFirstTournament();
             new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
         }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)

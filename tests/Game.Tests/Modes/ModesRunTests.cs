@@ -36,14 +36,18 @@ namespace Game.Tests.Modes
             Assert.Contains("\"From level 3\"", run.Screen);
         }
 
-        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map; its first stage
-        // (the career division's first tournament) opens the start panel with its heart fee, whose join starts the
-        // tournament's round: its course loads.
+        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map, each stage named
+        // after its tournament; the first stage (the career division's first tournament) opens the start panel with
+        // its heart fee and the quests QuestScript gives that tournament (the first with its progress of its count),
+        // whose join starts that tournament's round: its course loads.
         [Fact]
         public void Job10_Career()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 420, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 420, Player, print: "frames:329");
             run.AssertAnswered(21021, 22023, 21261, 22277);
+            Assert.Contains("\"Rookie Cup\"", run.ScreenAt(329));
+            Assert.Contains("\"Hole out at par or better(0/2)\"", run.ScreenAt(329));
+            Assert.Equal(1001, System.BitConverter.ToInt32(run.Requests(21261)[0], 0));
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
@@ -58,13 +62,24 @@ namespace Game.Tests.Modes
         }
 
         // Job 11: the career's map asks the world career's info; the first world career stage after the division's
-        // two tournaments opens its start panel, whose join starts the stage's round.
+        // two tournaments opens its start panel with the stage's three missions at the counts of the player's level
+        // (a grade-3 player: level 2), whose join starts the stage's round (the request names the stage's info 201 of
+        // WorldCareerScript); a player without the stage's heart gets the heart shop and no round.
         [Fact]
         public void Job11_WorldCareer()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:329");
             run.AssertAnswered(21441, 22456, 21261, 22277);
+            Assert.Contains("\"Finish at -3 or better\"", run.ScreenAt(329));
+            Assert.Contains("\"Finish 2 hole(s) at par or better\"", run.ScreenAt(329));
+            byte[] start = run.Requests(21261)[0];
+            Assert.Equal(9401, System.BitConverter.ToInt32(start, 0));
+            Assert.Equal(201, System.BitConverter.ToInt32(start, 5));
             Assert.Contains("entered SceneMainGame", run.Output);
+
+            HostRun broke = HostRun.Play("Modes/scripts/job11.txt", 380, "--level 10 --grade 3 --gp 10000 --drink 0");
+            Assert.Equal(0, broke.Answered(21261, 22277));
+            Assert.Contains("ios_btn_inapp_drink_click", broke.Screen);
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
@@ -94,46 +109,79 @@ namespace Game.Tests.Modes
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
-        // Job 14: the board's PvP button asks the player's PvP match info, whose answer opens the match's main page;
-        // its start opens the match screen, whose start enters the one-to-one match: the PvP room's info is asked. In
-        // the ladder's weekly rest (the hour after its Monday reset) the button shows the rest's notice and asks nothing.
+        // Job 14: the board asks the PvP tournament the player is in; its PvP button asks the player's PvP match info,
+        // whose answer (answers.txt: 1300 ladder points) opens the match's main page with those points and their grade
+        // (VersusRewardData's second); its start opens the match screen, whose start enters the one-to-one match: the
+        // PvP room's info is asked. In the ladder's weekly rest (the hour after its Monday reset) the button shows the
+        // rest's notice and asks nothing; in the tournament's hours (Saturday 12:00 to Sunday 23:00) it enters the
+        // tournament the info answer named.
         [Fact]
         public void Job14_PvP()
         {
-            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player);
+            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player + Answers());
+            board.AssertAnswered(21496, 22510);
+            if (board.Answered(21498, 22512) > 0)
+                return;
             if (board.Answered(21590, 22604) == 0)
             {
                 Assert.Contains("The PvP ranking rests for 1 hour(s)", board.Screen);
                 return;
             }
-            Assert.Contains("pvp_grade_1", board.Screen);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(21590), 11) + "\"", board.Screen);
+            Assert.Equal("pvp_grade_2", System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 420, Player + Answers());
             run.AssertAnswered(21590, 22604, 21461, 22476);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
-        // the waiting rooms' board shows the two listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
-        // with 2 of 4), and the second's tile joins it: its waiting room opens.
+        // the waiting rooms' board shows the four listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
+        // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
+        // enter button knocks at room 3 and the second's tile joins room 2: its waiting room opens. With the gallery
+        // switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
+        // its waiting room shows the room's player of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 360, Player + Answers());
-            run.AssertAnswered(21480, 22494, 21483, 22497, 21485, 22499);
-            Assert.Contains("\"3H / 1T\"", run.Screen);
-            Assert.Contains("\"2/4\"", run.Screen);
-            Assert.Contains("\"3H / 2T\"", run.Screen);
-            Assert.Contains("network_0", run.Screen);
+            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 360, Player + Answers(), print: "frames:289,359");
+            run.AssertAnswered(21480, 22494, 21483, 22497, 21506, 22519, 21485, 22499);
+            string board = run.ScreenAt(289);
+            Assert.Contains("\"3H / 1T\"", board);
+            Assert.Contains("\"3H / 2T\"", board);
+            Assert.Contains("ios_friend_enter_room_title_03", board);
+            // the private room: the list's third (its slots are 48 bytes from byte 7, the room id at 8 of a slot)
+            Assert.Equal(System.BitConverter.ToInt32(Answer(21483), 7 + 2 * 48 + 8), System.BitConverter.ToInt16(run.Requests(21506)[0], 4));
+            Assert.Equal(2, System.BitConverter.ToInt16(run.Requests(21485)[0], 0));
+            Assert.Contains("network_0", run.ScreenAt(359));
+
+            HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
+            Assert.Equal(1, gallery.Requests(21483)[1][2]);
+            Assert.Equal(1, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
+            // the room's one player, whose name follows the room, the spectator's own record and the player count
+            Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(Answer(21083), 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0') + "\"", gallery.Screen);
         }
 
-        // Job 15: the lobby's next page asks the page again; its create button's popup creates a room, whose answer
-        // opens the room's waiting room.
+        // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
+        // again, and its create button's popup creates a room, whose answer opens the room's waiting room; its master's
+        // start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
+        // shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots made, the
+        // game's result goes to the result board, and its pages send the room game's finish and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 420, Player + Answers());
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player, print: "frames:299,419,2700,3450");
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
-            Assert.Contains("network_0", run.Screen);
+            Assert.DoesNotContain("Exception", run.Output);
+            Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(299));
+            Assert.Contains("network_0", run.ScreenAt(419));
+            run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            int shots = run.Answered(21036, 22039);
+            Assert.Equal(shots, run.Answered(21036, 23435));
+            Assert.Equal(shots, run.Answered(21037, 23436));
+            Assert.True(shots >= 2, run.Output);
+            Assert.Matches("text at \\d+,150 size \\S+ color \\S+ \"" + shots + "\"", run.ScreenAt(2700));
+            Assert.Contains("entered SceneGameResult", run.Output);
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
@@ -145,7 +193,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
+            Assert.Contains("press Button 17 (mBoxImg)", run.Output);
             Assert.Equal(new byte[] { 2 }, run.Requests(21476)[0]);
             System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
             Assert.Contains("map_000", run.Screen);
@@ -163,7 +211,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 420, Player + Answers("job16-answers.txt"));
             run.AssertAnswered(21474, 22488, 21260, 22276);
-            Assert.Contains("press Button 12 (mBoxOpenBtn)", run.Output);
+            Assert.Contains("press Button 13 (mBoxOpenBtn)", run.Output);
             Assert.Contains("item_1002", run.Screen);
         }
 
