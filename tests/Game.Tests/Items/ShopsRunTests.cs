@@ -6,25 +6,26 @@ namespace Game.Tests.Items
 {
     public class ShopsRunTests
     {
-        // Job 27: the lobby's quick shop shows the offer for the player's level (club 1001) and opens its buy box,
-        // whose price button sends the buy (CLUB_BUY). In the shop a club's row shows its prediction on the left
-        // board, and the board's buy button opens the goods' buy box, whose price button sends the buy: a club
-        // (CLUB_BUY) and a use item (the package buy, whose answer keeps the GP) bought with GP; a star club's box
-        // then refuses the buy for want of stars: no request, and the in-app page opens on its star tab with the 50
-        // stars lacking.
+        // Job 27: the lobby's quick shop shows the offer for the player's level (club 1001, 1000 GP), whose buy box
+        // refuses it against the 900 GP held: no CLUB_BUY, and the in-app page opens on its GP tab with the 100 GP
+        // lacking. In the shop a club's row shows its prediction on the left board; the rows chosen, golf bag 2001
+        // (shop id 201) and use item 4003 (403), are bought with GP, the locker then holds both and the GP stays as
+        // the answers give it.
         [Fact]
         public void ShopBuysTwoGoodsWithGpAndRefusesTheThird()
         {
-            HostRun run = HostRun.Play("Items/scripts/job27.txt", 700, "--gp 1100", print: "frames:269,409,699");
-            string lobby = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 269"));
-            Assert.Contains("ios_img_main_ranking_quickshopbg", lobby);
-            Assert.Contains("img_item_1001", lobby);
-            string chosen = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 409"));
-            Assert.Contains("\"205.1y\"", chosen);
-            Assert.Equal(2, run.Answered(21109, 22116));
-            run.AssertAnswered(21204, 22141);
-            Assert.Contains("ios_btn_inapp_star_click", run.Screen);
-            Assert.Contains("color 1,0.92,0.02,1 \"50\"", run.Screen);
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 720, "--gp 900", print: "frames:269,300,409,679,719");
+            Assert.Contains("ios_img_main_ranking_quickshopbg", run.ScreenAt(269));
+            Assert.Contains("img_item_1001", run.ScreenAt(269));
+            Assert.Contains("ios_btn_inapp_gp_click", run.ScreenAt(300));
+            Assert.Contains("color 1,0.92,0.02,1 \"100\"", run.ScreenAt(300));
+            Assert.Equal(0, run.Answered(21109, 22116));
+            Assert.Contains("\"205.1y\"", run.ScreenAt(409));
+            Assert.Equal(new byte[] { 0, 201, 0, 0, 0 }, run.Requests(21119)[0]);
+            Assert.Equal(403, System.BitConverter.ToInt32(run.Requests(21204)[0], 0));
+            Assert.Contains("size 51x51 item_4003", run.ScreenAt(679));
+            Assert.Contains("size 51x51 item_2001", run.Screen);
+            Assert.Contains("text at 430,270 size 100x100 \"900\"", run.Screen);
         }
 
         // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the
