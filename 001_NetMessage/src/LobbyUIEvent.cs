@@ -76,6 +76,11 @@ public static class LobbyUIEvent
 			case EHTYPE.UI_EVENT_SPONSOR4:
 				new UI_SponsorResultBG(Singleton<SponsorManager>.Instance.mCurContractInfo);
 				return true;
+
+			// the guild war's pick box's OK: the guild its button stored
+			case EHTYPE.UI_GUILD_WAR_ENEMY_MATCHING_OK:
+				Singleton<CNetwork>.Instance.GAME_REQ_GUILDWAR_MATCHING_SELECT();
+				return true;
 		}
 		return false;
 	}

@@ -209,7 +209,11 @@ public class UI_GuildWar : UI_RightBorderGuildWar
 			this.mStrErrorMsg = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1987", false);
 			break;
 		case eGUILDWAR_STATE.GUILDWAR_MATCHING_ROUND:
-			this.InitGuildWarSelectEnemyTeam();
+			// the rows to pick from until a guild is picked
+			if (Singleton<GuildWarMgr>.Instance.m_bNowEnemySelectPhase)
+			{
+				this.InitGuildWarSelectEnemyTeam();
+			}
 			break;
 		case eGUILDWAR_STATE.GUILDWAR_LEAGUE_MATCH:
 			// In the matching state the emblems and guild names come from the league round result
@@ -316,6 +320,13 @@ public class UI_GuildWar : UI_RightBorderGuildWar
 			break;
 		case eGUILDWAR_STATE.GUILDWAR_LEAGUE_MATCH:
 			this.DrawSearchEnemyGuild();
+			break;
+		case eGUILDWAR_STATE.GUILDWAR_MATCHING_ROUND:
+			// the guild picked: ours against it
+			if (!Singleton<GuildWarMgr>.Instance.m_bNowEnemySelectPhase)
+			{
+				this.DrawPreparedGuildWar();
+			}
 			break;
 		case eGUILDWAR_STATE.GUILDWAR_INFO_ERROR:
 		case eGUILDWAR_STATE.GUILDWAR_INFO_NOGUILDWAR:

@@ -38,6 +38,10 @@ public class UI_GuildWarEnemyTeamSelecter : GuiControl
         // layout.
         OriginalInfo oinfo = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_TOP, fX, fY, m_texBody.Width, m_texBody.Height);
         Init(parent, oinfo);
+
+        // The row's pick button (the master's choice of this guild), at the row's right; its rate is a win's reward rate.
+        new UI_GuildWarEnemySelectButton(this, aEnemyGuild, aUniqueId, Singleton<GuildWarMgr>.Instance.GetRewardDescData(NetMessage.eGUILDWAR_RESULT.WIN).m_fWinRate,
+            "guild_match_main_top_bt", "guild_match_main_top_bt_on", string.Empty, "font20", Color.black, TextureMgr.AlignOPT.RIGHT_MID, 20f, 0f);
     }
 
     public override void Draw(Material mat)

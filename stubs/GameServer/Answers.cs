@@ -39,6 +39,8 @@ namespace GameServer
         public const int GAME_ANS_FRIEND_DEL = 22297;
         public const int GAME_REQ_SEND_EMOTICON = 21303;
         public const int GAME_ANS_SEND_EMOTICON = 22319;
+        public const int GAME_REQ_GUILDWAR_MATCHING_SELECT = 21520;
+        public const int GAME_ANS_GUILDWAR_MATCHING_SELECT = 22534;
         public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int CHAT_REQ_CONNECT = 6001;

@@ -213,6 +213,10 @@ namespace GameServer
                     // the emoticon shown to the room is the one sent (the request's emoticon goes back)
                     Reply(s, id, Answers.GAME_ANS_SEND_EMOTICON, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_GUILDWAR_MATCHING_SELECT:
+                    // the guild picked is the one asked for (the request's guild id goes back)
+                    Reply(s, id, Answers.GAME_ANS_GUILDWAR_MATCHING_SELECT, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
                 case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
                     return;

@@ -37,11 +37,12 @@ namespace NetMessage {
     GUILDWAR_LEAGUE_3RD = 3,
 
     GUILDWAR_LEAGUE_PUBLIC = 4,
-    BRONZE = GUILDWAR_LEAGUE_3RD,
-    GOLD = GUILDWAR_LEAGUE_1ST,
+    // the war ranking's tabs: the tab index is the grade (UI_GuildListBoard)
+    BRONZE = GUILDWAR_LEAGUE_1ST,
+    GOLD = GUILDWAR_LEAGUE_3RD,
     MY_GUILD = 7,
     NONE = GUILDWAR_LEAGUE_NONE,
-    RANKING = 8,
+    RANKING = GUILDWAR_LEAGUE_PUBLIC,
     SILVER = GUILDWAR_LEAGUE_2ND,
   };
   /// <summary>
