@@ -300,6 +300,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22296,                                             OnGameAnsFriendAdd);                           // sGAME_ANS_FRIEND_ADD
         m_dicPacketHandler.Add(22592,                                             OnGameAnsFriendsDailyGift);                    // sGAME_ANS_FRIENDS_DAILY_GIFT
         m_dicPacketHandler.Add(22297,                                             OnGameAnsFriendDel);                           // sGAME_ANS_FRIEND_DEL
+        m_dicPacketHandler.Add(22312,                                             OnGameAnsFriendRankInfo);                      // sGAME_ANS_FRIEND_RANK_INFO
         m_dicPacketHandler.Add(22314,                                             OnGameAnsFriendDetailInfo);                    // sGAME_ANS_FRIEND_DETAIL_INFO
         m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_FRIEND_REQUEST,                  OnGameNotFriendRequest);                       // sGAME_NOT_FRIEND_REQUEST
         m_dicPacketHandler.Add(22277,                                             OnGameAnsSingleGameStart);                     // sGAME_ANS_SINGLE_GAME_START

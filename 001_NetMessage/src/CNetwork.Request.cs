@@ -444,6 +444,12 @@ public partial class CNetwork : Singleton<CNetwork>
         msg.MakeByteStream(m_CClient);
     }
 
+    public void GAME_REQ_FRIEND_RANK_INFO()
+    {
+        sGAME_REQ_FRIEND_RANK_INFO msg = new sGAME_REQ_FRIEND_RANK_INFO(OnError);
+        msg.MakeByteStream(m_CClient);
+    }
+
     public void GAME_REQ_FRIEND_RANK_LAST_WEEK_INFO()
     {
         sGAME_REQ_FRIEND_RANK_LAST_WEEK_INFO msg = new sGAME_REQ_FRIEND_RANK_LAST_WEEK_INFO(OnError);

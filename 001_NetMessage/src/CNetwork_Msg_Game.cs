@@ -852,6 +852,8 @@ public partial class CNetwork : Singleton<CNetwork>
         manager.SetMyRank(ans.myRankInfo);
         manager.RefreshData();
         UIManager.Instance.OnReflesh();
+        // the friends' ranks of the week, for the friends just listed
+        GAME_REQ_FRIEND_RANK_INFO();
     }
     #endregion
 
@@ -928,6 +930,29 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<FriendManager>.Instance.RefreshData();
         Singleton<DeletedFriendMgr>.Instance.RefreshUI();
         UIManager.Instance.OnReflesh();
+    }
+    #endregion
+
+    #region friends' ranks of the week
+    /// <summary>
+    /// The friends' ranks of the week go to the friends held, after the player's own entry (SetMyRank clears
+    /// the list SetRank adds to); the lobby's ranking and the ranking screen's friends' board are built again.
+    /// </summary>
+    void OnGameAnsFriendRankInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIEND_RANK_INFO ans = new sGAME_ANS_FRIEND_RANK_INFO(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.ack != 1)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.EH_NULL);
+            return;
+        }
+
+        FriendManager manager = Singleton<FriendManager>.Instance;
+        manager.SetMyRank(manager.m_kMyRankInfo);
+        manager.SetRank(ans.friendRankInfos);
+        Singleton<DeletedFriendMgr>.Instance.RefreshUI();
     }
     #endregion
 

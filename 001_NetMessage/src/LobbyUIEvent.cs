@@ -2,9 +2,9 @@ using static ConstEHeader;
 
 /// <summary>
 /// The lobby's events of the lobby screens (my info and its records, achievements, options, help,
-/// the sponsor contract and its answers): the screen each opens. SceneMainMenu.onUIEvent hands the
-/// events it does not handle itself to OnUIEvent, which says whether it took the event; its OnEnter
-/// calls OnEnterLobby.
+/// the sponsor contract and its answers, the friends' ranking, the guild war's pick): the screen each
+/// opens. SceneMainMenu.onUIEvent hands the events it does not handle itself to OnUIEvent, which says
+/// whether it took the event; its OnEnter calls OnEnterLobby.
 /// </summary>
 public static class LobbyUIEvent
 {
@@ -75,6 +75,13 @@ public static class LobbyUIEvent
 
 			case EHTYPE.UI_EVENT_SPONSOR4:
 				new UI_SponsorResultBG(Singleton<SponsorManager>.Instance.mCurContractInfo);
+				return true;
+
+			// the top menu's ranking button: the ranking screen's friends' board, and the friends' ranks of the week
+			case EHTYPE.MAINMENU_MAIN_TO_ACTION_RANK_F:
+				ShowOldGui();
+				new UI_MainRank(GuiManager.Instance.Canvas, MainRankActionMgr.eState.MAIN_RANKING_FRIEND);
+				Singleton<CNetwork>.Instance.GAME_REQ_FRIEND_RANK_INFO();
 				return true;
 
 			// the guild war's pick box's OK: the guild its button stored

@@ -12,6 +12,8 @@ public class MainRankActionMgr : Singleton<MainRankActionMgr>
         MAIN_RANKING_WR,
         MAIN_RANKING_GUILD_WAR,
         MAIN_RANKING_GUILD,
+        // the friends' board, which the top menu's ranking button opens (no tab of its own)
+        MAIN_RANKING_FRIEND,
         MAIN_RANKING_MAX,
     }
 

@@ -99,6 +99,9 @@ public class UI_MainRank : GuiControl
         case MainRankActionMgr.eState.MAIN_RANKING_GUILD_WAR:
             Singleton<MainRankActionMgr>.Instance.m_UI_RightBorder = new UI_GuildListBoard(this, TextureMgr.AlignOPT.CENTER_TOP, 60f, 87f, 120, true);
             break;
+        case MainRankActionMgr.eState.MAIN_RANKING_FRIEND:
+            Singleton<MainRankActionMgr>.Instance.m_UI_RightBorder = new UI_MainRankLadderBoard_Friend(this, TextureMgr.AlignOPT.CENTER_TOP, 60f, (float)(87 + ValueTester.GetValue(2, 0)), 130);
+            break;
         }
         // The avatar is hidden and the club removed so they do not show behind the ranking screen.
         Singleton<OutGameEntityManager>.Instance.HideAvatar();
