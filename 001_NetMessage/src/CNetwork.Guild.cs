@@ -284,6 +284,79 @@ public partial class CNetwork : Singleton<CNetwork>
     }
     #endregion
 
+    #region 길드 상점
+    /// <summary>
+    /// What the guild bought of each good (its shop index and count): the buys left of each; the shop
+    /// opens with them when it was asked to open (GAME_REQ_GUILD_SHOP_INFO's flag), else the open shop shows them.
+    /// </summary>
+    public void OnGameAnsGuildShopInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_GUILD_SHOP_INFO kPacket = new sGAME_ANS_GUILD_SHOP_INFO(OnError);
+        kPacket.ParseByteStream(ref packet.data);
+
+        if (kPacket.ack == 1)
+        {
+            GuildManager manager = Singleton<GuildManager>.Instance;
+            manager.ResetGuildShopRemainCount();
+            for (int i = 0; i < kPacket.guildShopInfoCount; i++)
+            {
+                SetGuildShopBought(kPacket.guildShopInfo[i]);
+            }
+            if (m_bOpenGuildShop && manager.m_CurrentGuildShopBaseUI == null)
+            {
+                manager.m_CurrentGuildShopBaseUI = UIManager.Instance.Push<GuildShopBase>("Guild/GuildShop", false, false);
+            }
+            else if (manager.m_CurrentGuildShopBaseUI != null)
+            {
+                manager.m_CurrentGuildShopBaseUI.OnReflesh();
+            }
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(kPacket, kPacket.err), ConstEHeader.EHTYPE.Acceptable, null);
+        }
+    }
+
+    public void GAME_REQ_GUILD_SHOP_BUY(int shopIndex)
+    {
+        sGAME_REQ_GUILD_SHOP_BUY kPacket = new sGAME_REQ_GUILD_SHOP_BUY(OnError);
+        kPacket.shopIndex = shopIndex;
+        kPacket.MakeByteStream(m_CClient);
+    }
+
+    /// <summary>
+    /// The good bought and how many of it the guild has bought: its buys left, which the open shop shows.
+    /// </summary>
+    public void OnGameAnsGuildShopBuy(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_GUILD_SHOP_BUY kPacket = new sGAME_ANS_GUILD_SHOP_BUY(OnError);
+        kPacket.ParseByteStream(ref packet.data);
+
+        if (kPacket.ack == 1)
+        {
+            SetGuildShopBought(kPacket.guildShopBoughtInfo);
+            if (Singleton<GuildManager>.Instance.m_CurrentGuildShopBaseUI != null)
+            {
+                Singleton<GuildManager>.Instance.m_CurrentGuildShopBaseUI.OnReflesh();
+            }
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(kPacket, kPacket.err), ConstEHeader.EHTYPE.Acceptable, null);
+        }
+    }
+
+    // A bought info's item is the good's shop index (the index GAME_REQ_GUILD_SHOP_BUY asks for).
+    private void SetGuildShopBought(GUILD_SHOP_BOUGHT_INFO info)
+    {
+        GuildShopData data = Singleton<GuildManager>.Instance.m_ListGuildShopData.Find(rx => rx.m_nShopIndex == info.itemId);
+        if (data != null)
+        {
+            data.m_nRemainBuyCount = data.m_nMaxBuyCount - info.boughtCount;
+        }
+    }
+    #endregion
+
     /// <summary>
     /// The player's own guild; a guild id of 0 means the player has none.
     /// </summary>

@@ -620,9 +620,11 @@ public partial class CNetwork : Singleton<CNetwork>
         msg.MakeByteStream(m_CClient);
     }
 
-    // The flag is the caller's (open the screen on the answer); no answer handler reads it.
+    // The flag is the caller's (open the screen on the answer), kept for the answer.
+    private bool m_bOpenGuildShop;
     public void GAME_REQ_GUILD_SHOP_INFO(bool bOpen)
     {
+        m_bOpenGuildShop = bOpen;
         sGAME_REQ_GUILD_SHOP_INFO msg = new sGAME_REQ_GUILD_SHOP_INFO(OnError);
         msg.MakeByteStream(m_CClient);
     }

@@ -250,7 +250,7 @@ namespace GameServer
 
             int answer;
             byte[] payload;
-            if (Locker.Answer(settings, id, req, out answer, out payload))
+            if (Locker.Answer(settings, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
                 return;
