@@ -154,7 +154,8 @@ public class SceneMainMenu : SceneBase
     {
         Singleton<LogManager>.Instance.LogUnity("SceneMainMenu " + EventHeader);
 
-        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW)
+        // eUI_MAIM: the ranking screen's back (UI_MainRank)
+        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW || EventHeader == EHTYPE.eUI_MAIM)
         {
             ShowLobby();
         }

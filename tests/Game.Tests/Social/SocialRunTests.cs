@@ -18,6 +18,12 @@ namespace Game.Tests.Social
 
         static string s_MemberPrefs;
 
+        // The UTF-16 text of a request's fixed char fields (a name or a line the script typed).
+        static string Text(byte[] body)
+        {
+            return System.Text.Encoding.Unicode.GetString(body, 0, body.Length & ~1);
+        }
+
         // The PlayerPrefs of a hub member, for a job's start to sign the member in: a first start's guest asks for
         // the hub's member sign-in (Social/scripts/member.txt), once; each job gets a copy.
         static string MemberPrefs()
@@ -40,7 +46,7 @@ namespace Game.Tests.Social
         // buttons take its attachment and delete it, each answer asking for the box again; the next page shows page
         // 2/2 and the system tab asks for its box; on the write tab the send with no recipient is refused (its box,
         // and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is answered:
-        // the draft is emptied and the sent box shows.
+        // the draft is emptied and the sent box shows. The rows chosen and the lines typed are what the requests ask.
         [Fact]
         public void Job32_MailboxReadTakeDeletePagesAndAMailSent()
         {
@@ -48,6 +54,14 @@ namespace Game.Tests.Social
             run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
             Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
+            // the first row read (mail 101), the second row's attachment taken (102), the first row deleted (101)
+            Assert.Equal(BitConverter.GetBytes(101.0), run.Requests(21196)[0]);
+            Assert.Equal(BitConverter.GetBytes(102.0), run.Requests(21198)[0][..8]);
+            Assert.Equal(BitConverter.GetBytes(101.0), run.Requests(21197)[0]);
+            Assert.StartsWith("pal\0", Text(run.Requests(21586)[0]));
+            string sent = Text(run.Requests(21199)[0]);
+            Assert.StartsWith("pal\0", sent);
+            Assert.Contains("hi there\0", sent);
             string first = run.ScreenAt(289);
             Assert.Contains("\"05/01/2024\"", first);
             Assert.Contains("\"1/2\"", first);
@@ -66,35 +80,53 @@ namespace Game.Tests.Social
             Assert.Contains("\"OK\"", run.Screen);
         }
 
-        // Job 33: a member's lobby asks for the friends, which the friend screen lists (bob, kim); bob's gift button
-        // sends the day's gift once (pressed again after its answer, it sends nothing); kim's delete asks first and
-        // its OK deletes her; the search with no name is refused (no request), and the name typed is searched: the
-        // stand-in's answer adds pal to the list.
+        // Job 33: a member's lobby asks for the friends and their ranks of the week, which the lobby's ranking shows in
+        // the ranks' order (kim -3 before bob +2, though the friend list names bob first); the top menu's ranking button
+        // opens the ranking screen's friends' board in that order and asks the ranks again; its back returns to the
+        // lobby. The friend screen lists them (bob, kim); bob's gift button sends the day's gift to bob once (pressed
+        // again after its answer, it sends nothing); kim's delete asks first and its OK deletes kim; the search with no
+        // name is refused (no request), and the name typed is searched: its answer adds pal to the list.
         [Fact]
-        public void Job33_FriendsListGiftDeleteAndSearch()
+        public void Job33_FriendsRankingsListGiftDeleteAndSearch()
         {
-            HostRun run = Play(33, 700, "frames:479,569,699", MemberPrefs());
-            run.AssertAnswered(21279, 22295, 21578, 22592, 21281, 22297, 21280, 22296);
-            Assert.Equal(1, run.Answered(21578, 22592));
-            Assert.Equal(1, run.Answered(21280, 22296));
-            string list = run.ScreenAt(479);
-            Assert.Contains("\"bob\"", list);
-            Assert.Contains("\"kim\"", list);
-            Assert.DoesNotContain("\"kim\"", run.ScreenAt(569));
+            HostRun run = Play(33, 760, "frames:399,430,539,629,759", MemberPrefs());
+            run.AssertAnswered(21279, 22295, 21296, 22312, 21578, 22592, 21281, 22297, 21280, 22296);
+            Assert.Equal(2, run.Answered(21296, 22312));
+            string lobby = run.ScreenAt(399);
+            Assert.Contains("\"-3\"", lobby);
+            Assert.Contains("\"250\"", lobby);
+            Assert.True(lobby.IndexOf("\"kim\"") < lobby.IndexOf("\"bob\""), lobby);
+            string board = run.ScreenAt(430);
+            Assert.Contains("bar_normal", board);
+            Assert.True(board.IndexOf("\"kim\"") >= 0 && board.IndexOf("\"kim\"") < board.IndexOf("\"bob\""), board);
+            string list = run.ScreenAt(539);
+            Assert.True(list.LastIndexOf("\"bob\"") < list.LastIndexOf("\"kim\""), list);
+            // the gift went to bob (5006) once, kim (5007) was deleted, and the name typed was searched
+            Assert.Equal(new[] { BitConverter.GetBytes(5006L) }, run.Requests(21578));
+            Assert.Equal(BitConverter.GetBytes(5007L), run.Requests(21281)[0][4..]);
+            Assert.Single(run.Requests(21280));
+            Assert.StartsWith("pal\0", Text(run.Requests(21280)[0]));
+            Assert.DoesNotContain("\"kim\"", run.ScreenAt(629));
             Assert.Contains("\"bob\"", run.Screen);
             Assert.Contains("\"pal\"", run.Screen);
             Assert.DoesNotContain("\"kim\"", run.Screen);
         }
 
-        // Job 34: a member's guild menu shows the recommended guilds; Hawks's info window opens from its row and its
-        // join makes the player wait for Hawks, which the board then shows; the wait taken back leaves the guild; the
-        // create box's OK with no name sends nothing, and the guild made shows its member board with its members.
+        // Job 34: a member's guild menu shows the recommended guilds; the first row's info asks for Hawks and its window
+        // opens, whose join asks to join Hawks (guild 7), and the board shows the wait for Hawks; the wait taken back
+        // leaves it; the create box's OK with no name sends nothing, and the name typed makes the guild, whose member
+        // board opens; the guild ranking tab shows the guild made by its typed name on the player's own row. The guild
+        // shop opens with the guild shop data's goods and their buys left; the second good's button buys it (its shop
+        // index asked for) and its buys left go down with the counts the answers give (3, 2, 1).
         [Fact]
-        public void Job34_GuildInfoJoinLeaveAndCreate()
+        public void Job34_GuildInfoJoinLeaveCreateAndShop()
         {
-            HostRun run = Play(34, 760, "frames:530,579,640,759", MemberPrefs());
-            run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403);
+            HostRun run = Play(34, 900, "frames:530,579,640,759,800,839,869,899", MemberPrefs());
+            run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403, 21530, 22544, 21531, 22545);
             Assert.Equal(1, run.Answered(21385, 22400));
+            Assert.StartsWith("Hawks\0", Text(run.Requests(21390)[0]));
+            Assert.Equal(BitConverter.GetBytes(7), run.Requests(21386)[0]);
+            Assert.StartsWith("Eagles\0", Text(run.Requests(21385)[0]));
             Assert.Contains("\"Hawks\\nhawk\\n5/30  1200\"", run.ScreenAt(530));
             string waiting = run.ScreenAt(579);
             Assert.Contains("ios_guild_join_info_bg_01", waiting);
@@ -102,31 +134,48 @@ namespace Game.Tests.Social
             string left = run.ScreenAt(640);
             Assert.Contains("ios_guild_join_info_bg_02", left);
             Assert.DoesNotContain("ios_guild_join_rejection_btn", left);
-            string members = run.ScreenAt(759);
-            Assert.Contains("\"pal\"", members);
-            Assert.Contains("\"bob\"", members);
-            Assert.Contains("bar_myinfo", members);
+            Assert.Contains("bar_myinfo", run.ScreenAt(759));
+            string rank = run.ScreenAt(800);
+            Assert.Contains("bar_myinfo", rank);
+            Assert.Contains("\"Eagles\"", rank);
+            string shop = run.ScreenAt(839);
+            Assert.Contains("\"GP x1000\"", shop);
+            Assert.Contains("\"5/5\"", shop);
+            Assert.Contains("\"HEART x5\"", shop);
+            Assert.Contains("\"3/3\"", shop);
+            Assert.Equal(new[] { BitConverter.GetBytes(2), BitConverter.GetBytes(2) }, run.Requests(21531));
+            Assert.Contains("\"2/3\"", run.ScreenAt(869));
+            Assert.Contains("\"1/3\"", run.Screen);
+            Assert.Contains("\"5/5\"", run.Screen);
         }
 
-        // Job 35: a member with no guild opens the guild menu's war tab: the guild made there opens the war board, which
-        // asks the war's state: the matching round, whose page asks for the guilds to match with and lists them
-        // (Hawks, Owls); the war ranking tab asks for the ranking, its bronze and silver league tabs for their leagues,
-        // whose guilds show; the silver tab pressed again asks for nothing.
+        // Job 35: a member with no guild opens the guild menu's war tab: the guild made there by its typed name opens the
+        // war board, which asks the war's state: the matching round, whose page asks for the guilds to match with and
+        // lists them by their points (Hawks, Owls); the second row's pick button and its box's OK ask for Owls (guild 8),
+        // and the board shows the guild made against Owls. The war ranking tab asks for the overall ranking; its first
+        // tab asks for league 1 and lights, its second asks for league 2 and lights; the second pressed again asks
+        // nothing.
         [Fact]
-        public void Job35_GuildWarMatchingPageAndLeagueRankings()
+        public void Job35_GuildWarPickAndLeagueRankings()
         {
-            HostRun run = Play(35, 720, "frames:560,719", MemberPrefs());
-            run.AssertAnswered(21385, 22400, 21446, 22461, 21519, 22533, 21456, 22471, 21536, 22550);
-            Assert.Equal(2, run.Answered(21536, 22550));
-            string matching = run.ScreenAt(560);
+            HostRun run = Play(35, 770, "frames:570,630,700,769", MemberPrefs());
+            run.AssertAnswered(21385, 22400, 21446, 22461, 21519, 22533, 21520, 22534, 21456, 22471, 21536, 22550);
+            string matching = run.ScreenAt(570);
             Assert.Contains("ios_guild_vs_list", matching);
             Assert.Contains("guild_emblem_01", matching);
-            Assert.Contains("\"Hawks\"", matching);
-            Assert.Contains("\"Owls\"", matching);
+            Assert.True(matching.IndexOf("\"Hawks\"") >= 0 && matching.IndexOf("\"Hawks\"") < matching.IndexOf("\"Owls\""), matching);
             Assert.DoesNotContain("ios_guild_search_img", matching);
-            Assert.Contains("\"Hawks\"", run.Screen);
-            Assert.Contains("\"Owls\"", run.Screen);
+            Assert.Equal(new[] { BitConverter.GetBytes(8) }, run.Requests(21520));
+            string picked = run.ScreenAt(630);
+            Assert.Contains("\"Ravens\"", picked);
+            Assert.Contains("\"Owls\"", picked);
+            Assert.DoesNotContain("\"Hawks\"", picked);
+            Assert.Equal(new[] { BitConverter.GetBytes(1), BitConverter.GetBytes(2) }, run.Requests(21536));
+            Assert.Contains("quad at 290,96 size 58x58 tour_ranking_title_bt_on", run.ScreenAt(700));
+            Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_off", run.ScreenAt(700));
             Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_on", run.Screen);
+            Assert.Contains("quad at 290,96 size 58x58 tour_ranking_title_bt_off", run.Screen);
+            Assert.Contains("\"Owls\"", run.Screen);
         }
 
         // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
