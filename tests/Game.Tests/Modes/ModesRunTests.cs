@@ -1,6 +1,7 @@
 // The game modes run from the lobby, one test a job: the host plays the job's script (Modes/scripts) from the
 // program's start against the game-server stand-in, through the lobby's mode board (or the lobby's button) to the
 // mode's screen; the test reads the requests the stand-in answered and what the host printed.
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests.Modes
@@ -14,6 +15,13 @@ namespace Game.Tests.Modes
         static string Answers(string file = "answers.txt")
         {
             return " --answers \"" + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file) + "\"";
+        }
+
+        // The answer answers.txt gives REQUEST (its bytes).
+        static byte[] Answer(int request)
+        {
+            string path = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "answers.txt");
+            return System.Convert.FromHexString(System.IO.File.ReadAllLines(path).First(line => line.StartsWith(request + " ")).Split(' ')[2]);
         }
 
         // Job 4: the top menu's mode button opens the board, which asks the tour's info, whose answer asks the world
@@ -130,20 +138,22 @@ namespace Game.Tests.Modes
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
         // course's answer shows the course's map, holes, wind and temperature; its list shows the GP and star matches
-        // of a player outside the betting countries (their fees and rewards), and the first box's button chooses box
-        // 1: the box fills from 0 of its 10 clovers.
+        // of a player outside the betting countries (their fees and rewards), and the second box's button chooses box
+        // 2: the box fills from 0 of the clovers the data gives box 2.
         [Fact]
         public void Job16_SkinsMatch()
         {
             HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 15 (mBoxImg)", run.Output);
+            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
+            Assert.Equal(new byte[] { 2 }, run.Requests(21476)[0]);
+            System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
             Assert.Contains("map_000", run.Screen);
             Assert.Contains("\" 3 \"", run.Screen);
             Assert.Contains("\"1000\"", run.Screen);
             Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.Screen);
-            Assert.Contains("\"/10\"", run.Screen);
-            Assert.Contains("clover_box_1", run.Screen);
+            Assert.Contains("\"/" + box.GetAttribute("Max_Count") + "\"", run.Screen);
+            Assert.Contains(box.GetAttribute("Box_Image"), run.Screen);
         }
 
         // Job 16: with its box full (10 of 10 clovers), the skins match's open button draws the box's series at the
@@ -158,54 +168,101 @@ namespace Game.Tests.Modes
         }
 
         // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
-        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part
-        // (the answer asks the list again); the lobby's create popup at the player's scale (its GP fee) hosts a
-        // competition, and the answer asks the list again.
+        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part in
+        // it; the lobby's create popup hosts the data's competition (its tournament, course, holes and tee), and the
+        // answer asks the list again; the first row's enter asks the anteroom of the competition taken part in, whose
+        // answer opens its waiting room: its host's competition, holes and tee.
         [Fact]
         public void Job17_CustomCompetitions()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 500, Player + Answers(), print: "frames:299,439,499");
-            run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555);
-            Assert.Equal(3, run.Answered(21540, 22554));
-            Assert.Contains("press Button 3 (m_objParticipateBtn)", run.Output);
-            Assert.Contains("press Button 7 (m_YesBtn)", run.Output);
-            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output.Substring(0, run.Output.IndexOf("frame 300:")), "\"3H/T1\"").Count);
-            Assert.Contains("\"Peoples 4\"", run.Output);
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 560, Player + Answers(), print: "frames:299,559");
+            run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
+            // the list's first row (answers.txt): its id, and its host's login id
+            byte[] list = Answer(21540);
+            Assert.Equal(list[7..11], run.Requests(21542)[0]);
+            Assert.Equal(list[7..11], run.Requests(21543)[0]);
+            string host = System.Text.Encoding.Unicode.GetString(list, 18, 46).TrimEnd('\0');
+            System.Xml.XmlElement hosted = (System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info");
+            byte[] hosting = run.Requests(21541)[0];
+            Assert.Equal(int.Parse(hosted.GetAttribute("TID")), System.BitConverter.ToUInt16(hosting, 1));
+            Assert.Equal(new[] { int.Parse(hosted.GetAttribute("Course")), int.Parse(hosted.GetAttribute("Hole")), int.Parse(hosted.GetAttribute("Tee")) },
+                new int[] { hosting[3], hosting[5], hosting[6] });
+            Assert.Contains("\"" + host + "'s competition\"", run.Screen);
+            Assert.Contains("\"3H/T1\"", run.Screen.Substring(run.Screen.IndexOf(host + "'s competition")));
         }
 
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
-        // ranking button asks its ranking and its join button opens its entry popup.
+        // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, score and
+        // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
+        // holes), whose entry asks the room of the event's tournament.
         [Fact]
         public void Job18_EventMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job18.txt", 380, Player);
-            run.AssertAnswered(21452, 22467, 21451, 22466);
-            Assert.Contains("ios_eventmatch_rank_btn", run.Screen);
-            Assert.Contains("ios_eventmatch_enter_popup_bg", run.Screen);
+            HostRun run = HostRun.Play("Modes/scripts/job18.txt", 470, Player + Answers(), print: "frames:325,385,469");
+            run.AssertAnswered(21452, 22467, 21451, 22466, 21022, 22024);
+            string eventId = ((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Tournament_Index");
+            Assert.Equal(int.Parse(eventId), System.BitConverter.ToInt32(run.Requests(21451)[0], 0));
+            Assert.Equal(int.Parse(eventId), System.BitConverter.ToUInt16(run.Requests(21022)[0], 0));
+            // the ranking's rows of answers.txt: each a hub id, login id (23 chars), level, grade, icon, rank, score, points
+            byte[] rank = Answer(21451);
+            for (int at = 11; at + 72 <= rank.Length; at += 72)
+            {
+                string row = "\"" + System.Text.Encoding.Unicode.GetString(rank, at + 8, 46).TrimEnd('\0') + "\"[^\n]*\n[^\n]*\"" + System.BitConverter.ToInt32(rank, at + 64)
+                    + "\"[^\n]*\n[^\n]*\"" + System.BitConverter.ToInt32(rank, at + 68) + "\"";
+                Assert.Matches(row, run.ScreenAt(325));
+            }
+            System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + eventId + "']");
+            Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
         }
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
-        // with its matches; its top menu's ranking and schedule buttons open the ranking and the main screen again;
-        // the qualifier's slot opens the match's info (its course, tries), whose start opens the match screen, and its
-        // start asks the championship's room: its waiting room opens.
+        // with a slot for each of its matches; its top menu's ranking button opens the ranking, which asks and shows
+        // the qualifying ranking's rows, and its final tab the final's; the schedule button opens the main screen
+        // again, whose final's slot opens the final's info; the qualifier's slot opens the match's info (its course,
+        // tries), whose start opens the match screen, and its start asks the room of the qualifier's tournament: its
+        // waiting room opens.
         [Fact]
         public void Job19_GrandChampionship()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 500, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:449,499");
-            run.AssertAnswered(21469, 22483, 21470, 22484);
-            Assert.Contains("event MAINMENU_GRANDCHAMPIONSHIP_RANKING", run.Output);
-            Assert.Contains("press Button 1 (m_StartBtn)", run.Output);
-            Assert.Contains("\"1 / 1\"", run.Output);
+            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,509,569");
+            run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
+            // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
+            foreach (var list in new[] { System.Tuple.Create(21471, 80, 305), System.Tuple.Create(21472, 68, 325) })
+            {
+                byte[] rank = Answer(list.Item1);
+                for (int at = 11; at + list.Item2 <= rank.Length; at += list.Item2)
+                {
+                    int score = System.BitConverter.ToInt32(rank, at + 64);
+                    Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(rank, at + 8, 46).TrimEnd('\0') + "\"", run.ScreenAt(list.Item3));
+                    Assert.Contains("\"" + (score > 0 ? "+" : "") + score + "\"", run.ScreenAt(list.Item3));
+                }
+            }
+            Assert.Contains("press GrandChampionShip 2 (m_GrandChampion1)", run.Output);
+            System.Xml.XmlElement course = (System.Xml.XmlElement)TestData.ShippedScript("GrandChampionShipScript").SelectSingleNode("//GrandChampion_Course_Info[@Match_Index='1']");
+            Assert.Equal(int.Parse(course.GetAttribute("Tournament_Index")), System.BitConverter.ToUInt16(run.Requests(21470)[0], 4));
+            Assert.Equal(int.Parse(course.GetAttribute("Match_Index")), System.BitConverter.ToInt32(run.Requests(21470)[0], 0));
+            Assert.Contains("\"1 / 1\"", run.ScreenAt(509));
             Assert.Contains("\"1 / 8\"", run.Screen);
         }
 
-        // Job 20: the lobby's team event button asks the team event's info; its answer opens the team event.
+        // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt) opens the team
+        // event with the player's team (its bar and points with the player's mission points), the other team's
+        // points, the player's rank and points in all, and the teams' top player.
         [Fact]
         public void Job20_TeamEvent()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job20.txt", 260, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job20.txt", 260, Player + Answers());
             run.AssertAnswered(21561, 22575);
-            Assert.Contains("teamevent_background", run.Screen);
+            // the answer: team, goal, mission points, points in all, rank; mission, team A's and B's points, team A's top
+            byte[] info = Answer(21561);
+            int team = System.BitConverter.ToInt32(info, 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
+            Assert.Contains("teamevent_myteambg_team" + team, run.Screen);
+            Assert.Contains("\"" + mine + " <size=18>(mine : " + System.BitConverter.ToInt32(info, 11) + ")</size>\"", run.Screen);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(info, team == 1 ? 28 : 24) + "\"", run.Screen);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(info, 19) + "\"", run.Screen);
+            Assert.Contains("\"My points : " + System.BitConverter.ToInt32(info, 15) + "\"", run.Screen);
+            Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(info, 40, 64).TrimEnd('\0') + "\"", run.Screen);
         }
     }
 }
