@@ -22,8 +22,6 @@ namespace GameServer
         public const int GAME_ANS_RECONNECT = 22003;
         public const int GAME_REQ_CHAR_INFO = 21005;
         public const int GAME_ANS_CHAR_INFO = 22005;
-        public const int GAME_REQ_ROOM_CREATE = 21022;
-        public const int GAME_ANS_ROOM_CREATE = 22024;
         public const int GAME_REQ_SINGLE_GAME_START = 21261;
         public const int GAME_ANS_SINGLE_GAME_START = 22277;
         public const int GAME_REQ_SINGLE_GAME_RESULT = 21262;
@@ -41,6 +39,8 @@ namespace GameServer
         public const int GAME_ANS_SEND_EMOTICON = 22319;
         public const int GAME_REQ_GUILDWAR_MATCHING_SELECT = 21520;
         public const int GAME_ANS_GUILDWAR_MATCHING_SELECT = 22534;
+        public const int GAME_REQ_SELECT_LANGUAGE = 21252;
+        public const int GAME_ANS_SELECT_LANGUAGE = 22269;
         public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int CHAT_REQ_CONNECT = 6001;
@@ -51,8 +51,8 @@ namespace GameServer
         public const int CHAT_ANS_CHATROOM_MOVE = 7003;
         public const int CHAT_NOT_NORMAL_MESSAGE = 8001;
 
-        // the purchases whose request starts with the money paid with: club, golf bag, use item, cover
-        public static readonly int[] MoneyBuys = { 21109, 21119, 21123, 21364 };
+        // the purchases whose request starts with the money paid with and that Shop.cs leaves: cover
+        public static readonly int[] MoneyBuys = { 21364 };
 
         // fashion slots, fashion, club, use, function use, golf bag, etc items, skills
         public static readonly int[] ProfileNotices = { 23096, 23097, 23100, 23103, 23107, 23108, 23110, 23117 };
@@ -134,12 +134,6 @@ namespace GameServer
         {
             int tournament = BitConverter.ToInt32(req, 0);
             return new Writer().U8(1).U16(0).I32(tournament).U8(req[4]).Ascii("single-" + tournament, 64).U8(0).ToArray();
-        }
-
-        // The room made on the tournament and round asked for; no one else in it.
-        public static byte[] RoomCreate(byte[] req)
-        {
-            return new Writer().U8(1).U16(0).U16(BitConverter.ToUInt16(req, 0)).U8(req[2]).Zero(512).ToArray();
         }
 
         // The guild founded as asked (its name, emblem and language), guild 1, with the player as its
