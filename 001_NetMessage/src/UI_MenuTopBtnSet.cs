@@ -34,12 +34,16 @@ public class UI_MenuTopBtnSet : GuiControl
                     x = UnityEngine.Mathf.Max(x, sibling.ControlRt.xMax);
             }
         }
+        float left = x;
         for (int i = 0; i < mChildren.Count; ++i)
         {
             GuiControl child = mChildren[i];
             child.ResetPosition(new UnityEngine.Vector2(x, child.ControlRt.y));
             x += child.ControlRt.width;
         }
+        // The row covers its tabs alone, so a touch beside them (the back button) reaches what is there.
+        mRect.x = left;
+        mRect.width = x - left;
     }
 
     public void ChildClick(Gui2ImgBtn childCtr)
