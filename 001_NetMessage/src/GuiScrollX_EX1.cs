@@ -178,6 +178,8 @@ public class GuiScrollX_EX1 : GuiControl
             mIsOnePageMove = false;
             mDragStartX = mStartX;
             mPreStartX = mStartX;
+            // The drag's touch-up comes here to settle, not to the page it began on (a page keeps it).
+            GuiManager.Instance.SelectedControl = this;
         }
 
         mStartX = mDragStartX + (h.Pos.x - h.DragStartpos.x);

@@ -245,16 +245,24 @@ namespace Game.Tests.Lobby
         }
 
         // Job 45: the game mode tutorial's two steps, each ended by a tap; the game mode again starts no
-        // tutorial; the help's pages swipe to the next.
+        // tutorial; the help's first page swiped the wrong way settles back; swiped to the next, the second page
+        // settles in its place with its page mark lit; swiped past the last page, the second stays.
         [Fact]
         public void TheTutorialRunsOnceAndTheHelpPagesSwipe()
         {
-            HostRun run = Play("job45", 480, "200,240,340,430,479");
+            HostRun run = Play("job45", 540, "200,240,340,430,465,499,539");
             Assert.Contains("\"Pick the game you want to play here.\"", ScreenAt(run, 200));
             Assert.Contains("\"Each game takes hearts to enter.\"", ScreenAt(run, 240));
             Assert.DoesNotContain("\"Pick the game you want to play here.\"", ScreenAt(run, 340));
-            Assert.Contains("quad at 448,288 size 64x64 help_playrule_01", ScreenAt(run, 430));
-            Assert.Contains("quad at 708,288 size 64x64 help_playrule_02", ScreenAt(run, 479));
+            string first = "quad at 448,288 size 64x64 help_playrule_01", second = "quad at 448,288 size 64x64 help_playrule_02";
+            string secondLit = "quad at 469,646 size 8x8 color 1,1,1,0.35 img_white_128\n[host]     quad at 483,646 size 8x8 img_white_128";
+            Assert.Contains(first, ScreenAt(run, 430));
+            Assert.Contains(first, ScreenAt(run, 465));
+            foreach (int frame in new[] { 499, 539 })
+            {
+                Assert.Contains(second, ScreenAt(run, frame));
+                Assert.Contains(secondLit, ScreenAt(run, frame));
+            }
         }
     }
 }
