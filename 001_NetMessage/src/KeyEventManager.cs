@@ -10,7 +10,8 @@ public class KeyEventManager : Singleton<KeyEventManager>
 
     public void CheckKeyInput()
     {
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // A back key a uGUI screen took (KeyClicked) goes no further, even to a canvas with no control to hold it.
+        if (Input.GetKeyUp(KeyCode.Escape) && !UIManager.Instance.KeyClicked)
             SendKeyEvent(new KeyEvent(KeyEventType.BackKey_Up));
 
         if (Input.GetKeyUp(KeyCode.JoystickButton0))

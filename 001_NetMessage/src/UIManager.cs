@@ -11,7 +11,9 @@ using gs;
 /// Stack of the uGUI screens (UIBase) under one root canvas. Screens come from prefabs under
 /// UIPrefab/; popups stay above the screens, alarms above both. A popped screen is kept hidden
 /// and reused by the next Push of its prefab unless it is destroyed.
+/// Runs before the engine, so a back key a screen takes sets KeyClicked before the old GUI reads it.
 /// </summary>
+[DefaultExecutionOrder(-100)]
 public class UIManager : MonoBehaviour
 {
     public enum eGUIType

@@ -1,5 +1,6 @@
-// Stand-in for Unity's script attributes (SerializeField, Header, RequireComponent, AddComponentMenu).
-// SerializeField marks what Instantiate copies; RequireComponent adds the required component in AddComponent.
+// Stand-in for Unity's script attributes (SerializeField, Header, RequireComponent, AddComponentMenu, DefaultExecutionOrder).
+// SerializeField marks what Instantiate copies; RequireComponent adds the required component in AddComponent;
+// DefaultExecutionOrder runs a script's Update (and the other messages) before those of a higher order.
 using System;
 
 namespace UnityEngine
@@ -24,5 +25,12 @@ namespace UnityEngine
     public sealed class AddComponentMenu : Attribute
     {
         public AddComponentMenu(string menuName) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DefaultExecutionOrder : Attribute
+    {
+        public readonly int order;
+        public DefaultExecutionOrder(int order) { this.order = order; }
     }
 }

@@ -176,8 +176,19 @@ namespace UnityEngine
             c.m_GameObject = go;
             go.m_Components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null && !go.m_IsAsset) s_Behaviours.Add(mb);
+            if (mb != null && !go.m_IsAsset)
+            {
+                int at = s_Behaviours.Count;   // after the behaviours of its execution order and lower
+                while (at > 0 && Order(s_Behaviours[at - 1]) > Order(mb)) at--;
+                s_Behaviours.Insert(at, mb);
+            }
             c.OnAttached();
+        }
+
+        static int Order(MonoBehaviour mb)
+        {
+            DefaultExecutionOrder a = (DefaultExecutionOrder)Attribute.GetCustomAttribute(mb.GetType(), typeof(DefaultExecutionOrder));
+            return a != null ? a.order : 0;
         }
 
         static bool CanMake(Type t)

@@ -51,32 +51,42 @@ namespace Game.Tests.Lobby
                 Assert.Contains(shown, paged);
         }
 
-        // Job 3: the lobby's buttons and the menu board's icons; my info and back; the back key in the lobby
-        // asks to quit, and again closes the box with its dim layer.
+        // Job 3: the lobby's buttons and the menu board's icons; my info (the stand-in's level 7) and its back
+        // icon; the lobby's hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the
+        // box with its dim layer; one back key on the missions closes them alone, and the next asks to quit.
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 340, "210,240,270,300,339");
+            HostRun run = Play("job03", 470, "210,240,270,300,339,370,395,430,469", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
                 Assert.Contains(shown, board);
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
+            Assert.Contains("text at 140,109 size 54x55 \".7\"", ScreenAt(run, 240));
             Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 270));
             Assert.DoesNotContain("\"My info\"", ScreenAt(run, 270));
+            Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
             Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 300));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 339));
             Assert.DoesNotContain("img_white_128", ScreenAt(run, 339));
+            Assert.Contains("\"Play 3 rounds\"", ScreenAt(run, 370));
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 395));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 395));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 430));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 469));
+            Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 36: my records on the record tab and the course records on the course tab; the hall of fame asks
-        // for its members once (its fame tab touched again asks nothing) and lists the answer's two, the first
-        // picked (its details asked for); its close brings the lobby back.
+        // Job 36: my records on the record tab and the course records on the course tab, left by the bar's back
+        // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
+        // answer's two, the first picked (its details asked for); its record tab asks for the first record kind
+        // and shows its title and detail; one back key closes the week's reward over it, the next the hall of fame.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
-            HostRun run = Play("job36", 440, "230,260,290,410,439");
+            HostRun run = Play("job36", 490, "230,260,290,410,435,455,489");
             Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
             Assert.Contains("\"Best score\"", ScreenAt(run, 260));
             Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
@@ -87,7 +97,16 @@ namespace Game.Tests.Lobby
                 Assert.Contains(shown, fame);
             Assert.Equal(1, run.Answered(21556, 22570));
             run.AssertAnswered(21557, 22571);
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 439));
+            byte[] asked = run.Requests(21574)[0];
+            Assert.Equal((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN, BitConverter.ToInt32(asked, 4));
+            foreach (int frame in new[] { 435, 455 })
+            {
+                Assert.Contains("\"Longest chip-in\"", ScreenAt(run, frame));
+                Assert.Contains("\"The longest chip-in of the week\"", ScreenAt(run, frame));
+                Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
+            }
+            Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 489));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 489));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
