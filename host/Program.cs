@@ -220,6 +220,10 @@ public static class Program
         if (banner != null)
             for (int i = banner.m_CellView.Count; i < 3; i++)
                 banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
+        // an alarm kind that fills its own text (m_txtInfo) has one text line, where the base's raw format text goes first
+        UI_AlarmBase_UGUI alarm = script as UI_AlarmBase_UGUI;
+        System.Reflection.FieldInfo alarmText = alarm != null ? alarm.GetType().GetField("m_txtInfo") : null;
+        if (alarmText != null) alarm.m_txtTextInfo = (UIText)alarmText.GetValue(alarm);
         // the grand championship's match slots, each entering its match, and the match info's start button
         GrandChampionShip grandMatch = script as GrandChampionShip;
         if (grandMatch != null) Click(grandMatch.gameObject, grandMatch.OnGrandMatchInfo);

@@ -33,12 +33,13 @@ namespace Game.Tests.Lobby
         // Job 2: the lobby's notice shows the notice script's two pages; swiped past its last page it stays on
         // the second; the notice icon opens it again on the first. The banner strip shows the banners of the
         // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
-        // course and score filled in.
+        // course and score filled in; the enchant alarm the mission button's answer brings shows its player,
+        // level and the enchant's level; neither shows its raw format text.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
-            HostRun run = Play("job02", 340, "180,210,339");
-            run.AssertAnswered(21551, 23197);
+            HostRun run = Play("job02", 340, "180,210,265,339");
+            run.AssertAnswered(21551, 23197, 21518, 23197);
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
             Assert.Contains("Welcome to the lobby. New events start every week.", paged);
             Assert.Contains("The club sale ends on Sunday.", paged);
@@ -49,6 +50,10 @@ namespace Game.Tests.Lobby
             foreach (string shown in new[] { "\"made a hole in one on Lakeside! Score 1\"", "\"Rival\"", "\"Lv.12\"",
                                              "\"Play a round every day for hearts.\"", "\"Green Valley Golf sponsors new players.\"" })
                 Assert.Contains(shown, paged);
+            string enchant = ScreenAt(run, 265);
+            foreach (string shown in new[] { " to +10!\"", "\"Kim\"", "\"Lv.40\"" })
+                Assert.Contains(shown, enchant);
+            Assert.DoesNotContain("{0}", enchant);
         }
 
         // Job 3: the lobby's buttons and the menu board's icons; my info (the stand-in's level 7) and its back
