@@ -45,7 +45,10 @@ public static class LobbyUIEvent
 			}
 
 			case EHTYPE.EH_MOVE_OPTION:
-				if (Singleton<OptionManager>.Instance.mOptionMain == null)
+				// The account and logout buttons only hide the screen: a hidden one gives way to a new one.
+				if (Singleton<OptionManager>.Instance.mOptionMain != null && !Singleton<OptionManager>.Instance.mOptionMain.IsShow())
+					Singleton<OptionManager>.Instance.mOptionMain.Destroy(false);
+				if (Singleton<OptionManager>.Instance.mOptionMain == null || !Singleton<OptionManager>.Instance.mOptionMain.IsShow())
 					Singleton<OptionManager>.Instance.mOptionMain = new UI_OptionBG(GuiManager.Instance.Canvas);
 				return true;
 

@@ -242,14 +242,15 @@ namespace Game.Tests.Lobby
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
         // force at once (its on button lit) and a second press changes nothing; the Korean button's answer puts
-        // the options in Korean; the guest's account button makes the player a hub member. The next start signs
-        // the member in with the options kept (the music's volume as it read it, saved again with the effects'
-        // slider), and the member's logout asks first and logs out to the login.
+        // the options in Korean; the guest's account button makes the player a hub member, and the options open
+        // again. The next start signs the member in with the options kept (the music's volume as it read it,
+        // saved again with the effects' slider); the member's logout asks first, its cancel keeps the member
+        // in and the options open again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
-            HostRun run = Play("job44", 380, "270,300,339", prefs);
+            HostRun run = Play("job44", 420, "270,300,339,370,419", prefs);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
@@ -258,14 +259,19 @@ namespace Game.Tests.Lobby
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
             Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 339));
+            Assert.DoesNotContain(" ios_img_setting_bg_KOR", ScreenAt(run, 370));
+            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 419));
 
-            HostRun next = Play("job44b", 400, "259,290", prefs);
+            HostRun next = Play("job44b", 500, "259,280,300,335", prefs);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
-            Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 290));
-            string loggedOut = next.Output.Substring(next.Output.IndexOf("press UI_MessageBoxSmallBtn"));
-            Assert.Contains("entered SceneLogin", loggedOut);
-            Assert.Contains("entered SceneMainMenu", loggedOut);
+            Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 280));
+            Assert.DoesNotContain(" ios_img_setting_bg_KOR", ScreenAt(next, 300));
+            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(next, 335));
+            int lobby = next.Output.IndexOf("entered SceneMainMenu"), ok = next.Output.IndexOf("frame 370: press UI_MessageBoxSmallBtn");
+            Assert.DoesNotContain("entered SceneLogin", next.Output.Substring(lobby, ok - lobby));
+            Assert.Contains("entered SceneLogin", next.Output.Substring(ok));
+            Assert.Contains("entered SceneMainMenu", next.Output.Substring(ok));
         }
 
         // Job 45: the game mode tutorial's two steps, each ended by a tap; the game mode again starts no
