@@ -33,13 +33,15 @@ namespace Game.Tests.Lobby
         // Job 2: the lobby's notice shows the notice script's two pages; swiped past its last page it stays on
         // the second; the notice icon opens it again on the first. The banner strip shows the banners of the
         // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
-        // course and score filled in; the enchant alarm the mission button's answer brings shows its player,
-        // level and the enchant's level; neither shows its raw format text.
+        // course and score filled in; its celebrate button sends the celebration of that alarm (its kind and
+        // key) and takes it away; the enchant alarm the mission button's answer brings shows its player, level
+        // and the enchant's level; neither shows its raw format text.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
             HostRun run = Play("job02", 340, "180,210,265,339");
             run.AssertAnswered(21551, 23197, 21518, 23197);
+            Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
             Assert.Contains("Welcome to the lobby. New events start every week.", paged);
             Assert.Contains("The club sale ends on Sunday.", paged);
@@ -53,6 +55,7 @@ namespace Game.Tests.Lobby
             string enchant = ScreenAt(run, 265);
             foreach (string shown in new[] { " to +10!\"", "\"Kim\"", "\"Lv.40\"" })
                 Assert.Contains(shown, enchant);
+            Assert.DoesNotContain("\"Rival\"", enchant);
             Assert.DoesNotContain("{0}", enchant);
         }
 
@@ -86,12 +89,13 @@ namespace Game.Tests.Lobby
 
         // Job 36: my records on the record tab and the course records on the course tab, left by the bar's back
         // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
-        // answer's two, the first picked (its details asked for); its record tab asks for the first record kind
-        // and shows its title and detail; one back key closes the week's reward over it, the next the hall of fame.
+        // answer's two, the first picked (its details asked for), then the second member's row picked (its details
+        // asked for and shown); its record tab asks for the first record kind and shows its title and detail; one
+        // back key closes the week's reward over it, the next the hall of fame.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
-            HostRun run = Play("job36", 490, "230,260,290,410,435,455,489");
+            HostRun run = Play("job36", 490, "230,260,290,365,410,435,455,489");
             Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
             Assert.Contains("\"Best score\"", ScreenAt(run, 260));
             Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
@@ -101,7 +105,9 @@ namespace Game.Tests.Lobby
             foreach (string shown in new[] { "\"Ace\"", "\"60\"", "\"03/01/2024\"", "\"Birdie\"", "\"55\"", "\"04/01/2024\"" })
                 Assert.Contains(shown, fame);
             Assert.Equal(1, run.Answered(21556, 22570));
-            run.AssertAnswered(21557, 22571);
+            Assert.Equal(new long[] { 501, 502 }, run.Requests(21557).ConvertAll(body => BitConverter.ToInt64(body, 0)));
+            Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 365));
+            Assert.Contains("text at 430,270 size 100x100 \"Birdie\"", fame);
             byte[] asked = run.Requests(21574)[0];
             Assert.Equal((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN, BitConverter.ToInt32(asked, 4));
             foreach (int frame in new[] { 435, 455 })
@@ -241,11 +247,12 @@ namespace Game.Tests.Lobby
         }
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
-        // force at once (its on button lit) and a second press changes nothing; the Korean button's answer puts
-        // the options in Korean; the guest's account button makes the player a hub member, and the options open
-        // again. The next start signs the member in with the options kept (the music's volume as it read it,
-        // saved again with the effects' slider); the member's logout asks first, its cancel keeps the member
-        // in and the options open again, and the logout's OK logs out to the login.
+        // force at once (its on button lit) and a second press changes nothing; the Japanese button asks for
+        // Japanese, whose answer puts the options in Japanese (its button lit, kept on the device); the guest's
+        // account button makes the player a hub member, and the options open again. The next start signs the
+        // member in with the options kept (Japanese, the music's volume as it read it, saved again with the
+        // effects' slider); the member's logout asks first, its cancel keeps the member in and the options open
+        // again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
@@ -254,20 +261,24 @@ namespace Game.Tests.Lobby
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
-            run.AssertAnswered(21252, 22269);
+            Assert.Contains("Option_Locale\t1", kept);
+            Assert.Equal(new byte[] { (byte)global::NetMessage.eLANGUAGE_CODE.LOCALE_JPN }, Assert.Single(run.Requests(21252)));
             string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
+            string japanese = "quad at 647,460 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 782,460 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
-            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 339));
-            Assert.DoesNotContain(" ios_img_setting_bg_KOR", ScreenAt(run, 370));
-            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 419));
+            Assert.DoesNotContain(japanese, ScreenAt(run, 300));
+            Assert.Contains(japanese, ScreenAt(run, 339));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 370));
+            Assert.Contains(japanese, ScreenAt(run, 419));
 
             HostRun next = Play("job44b", 500, "259,280,300,335", prefs);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
-            Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
-            Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 280));
-            Assert.DoesNotContain(" ios_img_setting_bg_KOR", ScreenAt(next, 300));
-            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(next, 335));
+            Assert.Contains(off, ScreenAt(next, 259));
+            Assert.Contains(japanese, ScreenAt(next, 259));
+            Assert.Contains(" ios_img_popup_01", ScreenAt(next, 280));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(next, 300));
+            Assert.Contains(japanese, ScreenAt(next, 335));
             int lobby = next.Output.IndexOf("entered SceneMainMenu"), ok = next.Output.IndexOf("frame 370: press UI_MessageBoxSmallBtn");
             Assert.DoesNotContain("entered SceneLogin", next.Output.Substring(lobby, ok - lobby));
             Assert.Contains("entered SceneLogin", next.Output.Substring(ok));
