@@ -84,6 +84,8 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22405,                                             OnGameAnsGuildInfo);                           // sGAME_ANS_GUILD_INFO
         m_dicPacketHandler.Add(22412,                                             OnGameAnsGuildMasterChange);                   // sGAME_ANS_GUILD_MASTER_CHANGE
         m_dicPacketHandler.Add(22505,                                             OnGameAnsRecommendGuildList);                  // sGAME_ANS_RECOMMEND_GUILD_LIST
+        m_dicPacketHandler.Add(22544,                                             OnGameAnsGuildShopInfo);                       // sGAME_ANS_GUILD_SHOP_INFO
+        m_dicPacketHandler.Add(22545,                                             OnGameAnsGuildShopBuy);                        // sGAME_ANS_GUILD_SHOP_BUY
 
         // CNetwork.2.cs
         m_dicPacketHandler.Add(22597,                                             OnGameAnsSendMailInfo);                        // sGAME_ANS_SEND_MAIL_INFO
@@ -300,6 +302,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22296,                                             OnGameAnsFriendAdd);                           // sGAME_ANS_FRIEND_ADD
         m_dicPacketHandler.Add(22592,                                             OnGameAnsFriendsDailyGift);                    // sGAME_ANS_FRIENDS_DAILY_GIFT
         m_dicPacketHandler.Add(22297,                                             OnGameAnsFriendDel);                           // sGAME_ANS_FRIEND_DEL
+        m_dicPacketHandler.Add(22312,                                             OnGameAnsFriendRankInfo);                      // sGAME_ANS_FRIEND_RANK_INFO
         m_dicPacketHandler.Add(22314,                                             OnGameAnsFriendDetailInfo);                    // sGAME_ANS_FRIEND_DETAIL_INFO
         m_dicPacketHandler.Add(PROTOCOL.GAME_NOT_FRIEND_REQUEST,                  OnGameNotFriendRequest);                       // sGAME_NOT_FRIEND_REQUEST
         m_dicPacketHandler.Add(22277,                                             OnGameAnsSingleGameStart);                     // sGAME_ANS_SINGLE_GAME_START

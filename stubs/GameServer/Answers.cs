@@ -37,6 +37,8 @@ namespace GameServer
         public const int GAME_ANS_FRIEND_DEL = 22297;
         public const int GAME_REQ_SEND_EMOTICON = 21303;
         public const int GAME_ANS_SEND_EMOTICON = 22319;
+        public const int GAME_REQ_GUILDWAR_MATCHING_SELECT = 21520;
+        public const int GAME_ANS_GUILDWAR_MATCHING_SELECT = 22534;
         public const int GAME_REQ_SELECT_LANGUAGE = 21252;
         public const int GAME_ANS_SELECT_LANGUAGE = 22269;
         public const int GAME_REQ_ITEM_EXPERIENCE_CHECK = 21348;

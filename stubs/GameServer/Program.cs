@@ -221,6 +221,10 @@ namespace GameServer
                     // the emoticon shown to the room is the one sent (the request's emoticon goes back)
                     Reply(s, id, Answers.GAME_ANS_SEND_EMOTICON, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_GUILDWAR_MATCHING_SELECT:
+                    // the guild picked is the one asked for (the request's guild id goes back)
+                    Reply(s, id, Answers.GAME_ANS_GUILDWAR_MATCHING_SELECT, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
                 case Answers.GAME_REQ_SELECT_LANGUAGE:
                     // the language set is the one asked for (the request's code goes back)
                     Reply(s, id, Answers.GAME_ANS_SELECT_LANGUAGE, new Writer().U8(1).U16(0).U8(req[0]).ToArray());
@@ -259,7 +263,8 @@ namespace GameServer
             int answer;
             byte[] payload;
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, id, req, s, out answer, out payload)
-                || Custom.Answer(settings, table, id, req, out answer, out payload) || Trophies.Answer(settings, id, req, out answer, out payload))
+                || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
+                || Trophies.Answer(settings, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
                 return;
