@@ -59,7 +59,8 @@ public static class LobbyUIEvent
 				return true;
 
 			case EHTYPE.UI_SPONSOR_LIST:
-				Singleton<CNetwork>.Instance.GAME_REQ_SPONSOR2_INFO();
+				// the sponsor list's back key (and a contract result closed) leaves the list for the lobby
+				CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN, args);
 				return true;
 
 			case EHTYPE.UI_EVENT_SPONSOR2:

@@ -184,20 +184,24 @@ namespace Game.Tests.Lobby
 
         // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
         // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
-        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, which
-        // the back key closes, the list staying.
+        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, its
+        // gauge the answer's confidence (500) over its grade's need (1000); the back key closes them, the list
+        // staying, and again leaves the list for the lobby, the sponsors not asked for again.
         [Fact]
         public void TheBoostAndTheSponsorsShow()
         {
-            HostRun run = Play("job41", 370, "210,310,369");
-            run.AssertAnswered(21567, 22581, 21438, 22453);
+            HostRun run = Play("job41", 400, "210,310,345,399");
+            run.AssertAnswered(21567, 22581);
+            Assert.Equal(1, run.Answered(21438, 22453));
             Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
-            string details = ScreenAt(run, 310), list = ScreenAt(run, 369);
+            string details = ScreenAt(run, 310), list = ScreenAt(run, 345), lobby = ScreenAt(run, 399);
             foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
                 Assert.Contains(shown, list);
             Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
-            Assert.Contains("\"500 / 2\"", details);
-            Assert.DoesNotContain("\"500 / 2\"", list);
+            Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
+            Assert.DoesNotContain("\"500 / 1000\"", list);
+            Assert.DoesNotContain("sponsor_menu_bar", lobby);
+            Assert.Contains(" ios_icon_menu_normal", lobby);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
