@@ -213,6 +213,14 @@ namespace GameServer
                     // the emoticon shown to the room is the one sent (the request's emoticon goes back)
                     Reply(s, id, Answers.GAME_ANS_SEND_EMOTICON, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_DAILY_TIME_BONUS_REWARD:
+                    // the play-time reward taken is the one asked for (the request's index goes back)
+                    Reply(s, id, Answers.GAME_ANS_DAILY_TIME_BONUS_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
+                case Answers.GAME_REQ_GRADE_BONUS_RECV:
+                    // the grade bonus is taken now
+                    Reply(s, id, Answers.GAME_ANS_GRADE_BONUS_RECV, new Writer().U8(1).U16(0).Time(DateTime.Now).ToArray());
+                    return;
                 case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
                     return;

@@ -240,8 +240,9 @@ namespace NetMessage
 		// The icon the player shows beside the name; kept by the client, not on the wire.
 		public int		equipIconId;
 
-		// When the grade bonus and the boost ticket were last received; set by their answers, not on the wire.
-		public DBTIMESTAMP	gradeBonusRecvDate = new DBTIMESTAMP();
+		// When the grade bonus and the boost ticket were last received; set by their answers, not on the wire
+		// (the grade bonus: 0001-01-01, never, until its answer).
+		public DBTIMESTAMP	gradeBonusRecvDate = new DBTIMESTAMP { year = 1, month = 1, day = 1 };
 		public DBTIMESTAMP	boostTicketRecvDate = new DBTIMESTAMP();
 		// The chance shop's fever points and fever draws: not in the record, set by the lucky box answers.
 		public int		feverPoint;

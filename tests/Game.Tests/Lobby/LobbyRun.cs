@@ -57,7 +57,11 @@ namespace Game.Tests.Lobby
             TestData.Forget<CNetwork>();
             // a second start in this process
             if (s_Started)
+            {
                 ForgetManagers();
+                // and no old GUI screens of the earlier start (its lobby), which the new start's answers would refresh
+                GuiManager.Instance.Canvas.DestroyAll();
+            }
             s_Started = true;
             // and no scenes of an earlier start, which the engine would add a second time
             typeof(CSceneMgr).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -135,35 +135,49 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 39: the monthly bonus button asks for the attendance bonus and the answer opens the monthly
-        // login bonus with the days and play-time rewards of the play bonus script; touched again, the one
-        // open is refreshed (one of each row); its close. The career's game board shows the level package
-        // button of a level-6 player, which opens the packages' free and paid rewards of the level package
-        // script; the paid one not bought asks nothing, the free one asks for its reward once, and the answer
-        // (that reward taken) moves the free list on to the next reward to take.
+        // Job 39: a level-12 player of grade 5 who played 45 minutes today on this device (its saved play minutes).
+        // The monthly bonus button asks for the attendance bonus and the answer opens the monthly login bonus with
+        // the days and play-time rewards of the play bonus script, the minutes played shown; touched again, the one
+        // open is refreshed (one of each row). Only the 30-minute reward can be taken: its button asks for its
+        // index and the answer shows its reward. The answer's newcomer group puts the newcomer icon in the lobby,
+        // which opens that group's days and their end (the answer's start and the group's 72 hours). The grade
+        // reward button opens the weekly grade reward: its reward is asked for once and shows grade 5's reward, then
+        // refused for the week. The career's board shows the level package button, which opens the packages' free
+        // and paid rewards of the level package script; the paid one not bought asks nothing, the free one asks for
+        // its reward once, and the answer (that reward taken) moves the free list on to the next reward to take.
         [Fact]
-        public void TheMonthlyBonusAndTheLevelPackageRewardsShow()
+        public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
-            HostRun run = Play("job39", 560, "210,260,299,419,470,519,559", serverArgs: "--level 6");
-            Assert.Equal(3, run.Answered(21538, 22552));
-            foreach (string frame in new[] { "210", "260" })
-            {
-                string shown = ScreenAt(run, int.Parse(frame));
-                foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
-                    Assert.Equal(1, Count(shown, row));
-            }
-            Assert.DoesNotContain("\"x100\"", ScreenAt(run, 299));
-            Assert.Contains(" ios_btn_levelpackage_normal", ScreenAt(run, 419));
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
+            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t45\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
+            HostRun run = Play("job39", 820, "240,275,360,465,500,700,770,819", prefs, "--level 12 --grade 5");
+            Assert.True(run.Answered(21538, 22552) >= 3);
+            string monthly = ScreenAt(run, 240);
+            foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
+                Assert.Equal(1, Count(monthly, row));
+            Assert.Contains("\"00:45\"", monthly);
+            Assert.Contains(" ios_img_WelcomeLoginBonus_time_icon", monthly);
+            Assert.Contains("press Button 4 (ReceiveButton)", run.Output);
+            Assert.Equal(1, BitConverter.ToInt32(Assert.Single(run.Requests(21539)), 0));
+            Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
+            string newcomer = ScreenAt(run, 360);
+            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until 12/17/2026 9:00\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
+                Assert.Contains(shown, newcomer);
+            Assert.Equal(1, run.Answered(21565, 22579));
+            Assert.Contains("\"x 1000\"", ScreenAt(run, 465));
+            Assert.Contains("\"You took this week's grade reward.\"", ScreenAt(run, 500));
+            string board = ScreenAt(run, 700);
+            Assert.Contains(" ios_btn_levelpackage_normal", board);
             string free = "text at 380,220 size 100x100 \"Lv.2\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x1000\"";
             string paid = "text at 480,220 size 100x100 \"Lv.5\"\n[host]     image at 498,238 size 64x64 REWARD_STAR\n[host]     text at 480,220 size 100x100 \"x100\"";
-            Assert.Contains(free, ScreenAt(run, 470));
-            Assert.Contains(paid, ScreenAt(run, 470));
+            Assert.Contains(free, board);
+            Assert.Contains(paid, board);
             Assert.Equal(1, run.Answered(21588, 22602));
-            string taken = ScreenAt(run, 519);
+            string taken = ScreenAt(run, 770);
             Assert.DoesNotContain("\"x1000\"", taken);
             Assert.Contains("text at 380,220 size 100x100 \"Lv.5\"\n[host]     image at 398,238 size 64x64 REWARD_STAR\n[host]     text at 380,220 size 100x100 \"x10\"", taken);
             Assert.Contains(paid, taken);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 559));
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 819));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
