@@ -233,6 +233,9 @@ public static class Program
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
             Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
         }
+        // a lobby banner's button runs its touch action
+        LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
+        if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
         // a play-time bonus's receive button asks for its reward
         PlayTimeBonusNode playTime = script as PlayTimeBonusNode;
         if (playTime != null) Click(playTime.transform.Find("ReceiveButton").gameObject, playTime.OnRewardReceive);

@@ -55,7 +55,8 @@ public class ChanceMgr2 : Singleton<ChanceMgr2>
 
     /// <summary>
     /// The lobby scene hands the chance shop's events here (SceneMainMenu.onUIEvent): the chance
-    /// buttons of the menus and alarms open the shop. True when the event was the chance shop's.
+    /// buttons of the menus and alarms open the shop (a chance shop alarm's go button raises
+    /// EH_GUI_BACKTO_SCENE_CHANCESHOP). True when the event was the chance shop's.
     /// </summary>
     public static bool OnUIEvent(ConstEHeader.EHTYPE eventHeader, string args)
     {
@@ -63,6 +64,7 @@ public class ChanceMgr2 : Singleton<ChanceMgr2>
         {
             case ConstEHeader.EHTYPE.EH_MOVE_CHANCE:
             case ConstEHeader.EHTYPE.UI_CHANCESHOP:
+            case ConstEHeader.EHTYPE.EH_GUI_BACKTO_SCENE_CHANCESHOP:
                 Instance.Open();
                 return true;
         }

@@ -28,19 +28,21 @@ namespace Game.Tests.Items
             Assert.Contains("color 1,0.92,0.02,1 \"800\"", run.Screen);
         }
 
-        // Job 28: a banner's package target opens the package shop, which asks for the packages' limits and the
-        // in-app products and lists its packages; a package's row opens its contents, and its buy asks for the
-        // package's stock, whose answer sends the package buy.
+        // Job 28: the lobby's package banner (the one at the strip's centre) opens the package shop, which asks for
+        // the packages' limits and the in-app products and lists its packages; a package's row opens its contents,
+        // and its buy asks for that package's stock (its shop id, 901), whose answer sends the package buy of it.
         [Fact]
         public void PackageShopOpensAPackageAndBuysIt()
         {
-            HostRun run = HostRun.Play("Items/scripts/job28.txt", 420, "--cash 500", print: "frames:389,419");
+            HostRun run = HostRun.Play("Items/scripts/job28.txt", 560, "--cash 500", print: "frames:439,529");
+            Assert.Contains("text at 430,270 size 100x100 \"New packages in the package shop.\"", run.ScreenAt(439));
             run.AssertAnswered(21463, 22477, 21285, 22301);
-            string opened = run.Output.Substring(run.Output.IndexOf("[host] screen: frame 389"));
+            string opened = run.ScreenAt(529);
             Assert.Contains("package_bg_01", opened);
             Assert.Contains("item_4001", opened);
             Assert.Contains("\"x10\"", opened);
-            run.AssertAnswered(21464, 22478, 21204, 22141);
+            Assert.Equal(901, System.BitConverter.ToInt32(Assert.Single(run.Requests(21464)), 0));
+            Assert.Equal(901, System.BitConverter.ToInt32(Assert.Single(run.Requests(21204)), 0));
         }
 
         // Job 29: the lobby's chance event opens the chance screen, whose board lists the boxes with their prices;
