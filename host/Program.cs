@@ -236,6 +236,9 @@ public static class Program
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
+        // an alarm's button: its go (a chance shop alarm's second banner) or the end of the alarm
+        UI_AlarmBase_UGUI alarmBase = script as UI_AlarmBase_UGUI;
+        if (alarmBase != null) Click(alarmBase.m_btnMyBtn.gameObject, alarmBase.OnClick);
         // a play-time bonus's receive button asks for its reward
         PlayTimeBonusNode playTime = script as PlayTimeBonusNode;
         if (playTime != null) Click(playTime.transform.Find("ReceiveButton").gameObject, playTime.OnRewardReceive);
