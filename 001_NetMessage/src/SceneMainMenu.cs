@@ -179,6 +179,8 @@ public class SceneMainMenu : SceneBase
             // schedule: the tour info answer asks for the world rank info.
             Singleton<TourManager>.Instance.ActSelectGameMode = TOUR_PLAY_STATE.PLAY_STATE_MAINMODE;
             Singleton<CNetwork>.Instance.GAME_REQ_TOUR_INFO();
+            // The PvP cells open the PvP tournament the server names for the player (its info answer).
+            Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_INFO();
         }
         else if (EventHeader == EHTYPE.EH_MOVE_FREEROUNDING || EventHeader == EHTYPE.EH_GROBYWIN_FREEROUNDING)
         {
@@ -197,6 +199,9 @@ public class SceneMainMenu : SceneBase
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             LobbyActionMgr.Instance.SelectRoundIndex = 0;
+            // With none chosen yet, the division's first tournament, which the board shows and its quest area reads.
+            if (LobbyActionMgr.Instance.SelectTournament == null)
+                LobbyActionMgr.Instance.SelectTournament = Singleton<DivisionManager>.Instance.GetDivision(LobbyActionMgr.Instance.DivisionID).GetFirstTournament();
             new UI_SelectGameBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 540f).MakeChild();
         }
         else if (EventHeader == EHTYPE.P_UISetParentForm || EventHeader == EHTYPE.EH_TYPE_WORLDRANKING)
@@ -237,15 +242,30 @@ public class SceneMainMenu : SceneBase
             GuiManager.Instance.Canvas.DestroyAll();
             new UI_FriendlyMatchRemake_WaitingRoomBoarder(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
         }
+        else if (EventHeader == EHTYPE.UI_MATCH_RESULT)
+        {
+            // A custom competition's anteroom (its create answer): its waiting room under the room's top menu.
+            if (Singleton<CustomConpetitionRoomManager>.Instance.IsTeamPlaying())
+                UIManager.Instance.Push<UI_CustomMatch_WaitingRoom_Team>("Custom_Match/Custom_Match_Team", false, false).Init();
+            else
+                UIManager.Instance.Push<UI_CustomMatch_WaitingRoom_Single>("Custom_Match/Custom_Match_Single", false, false).Init();
+            UIManager.Instance.Push<UI_CustomMatch_WaitingRoom_TopMenu>("Custom_Match/Custom_Match_TopMenu", false, false).Init();
+        }
         else if (EventHeader == EHTYPE.GAMBLE_CODE01_REQ)
         {
             // The skins match asks for its course and the clover box when it opens.
             UIManager.Instance.Push<UI_SkinsMatch>("SkinsMatch/SkinsMatch", false, false);
         }
-        else if (EventHeader == EHTYPE.EVENTMATCHLOBY && UI_EventMatchEntryPopupBG.Instance == null)
+        else if (EventHeader == EHTYPE.RANKMATCHRANKPOPUPBG)
         {
-            // The event competitions open now, each with its entry (the entry button raises this
-            // event too, after opening its popup: the lobby then stays).
+            // An event match's ranking over its lobby: the ranked players and the player's own row.
+            if (UI_EventMatchRankingPage.Instance == null)
+                new UI_EventMatchRankingPage(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
+        }
+        else if (EventHeader == EHTYPE.EVENTMATCHLOBY && UI_EventMatchEntryPopupBG.Instance == null && UI_EventMatchRankingPage.Instance == null)
+        {
+            // The event competitions open now, each with its entry (the entry and ranking buttons raise
+            // this event too, after opening their popup: the lobby then stays).
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
             foreach (EventMatchCompetitionInfo competition in Singleton<EventMatchManager>.Instance.CompetitionDic.Values)
