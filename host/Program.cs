@@ -25,11 +25,12 @@
 //                                           the screen, as a slider's) gets onTap_1 as the selected control, and
 //                                           GuiManager.onTouchUp_1 at the next frame; a uGUI Selectable (Button,
 //                                           Toggle, InputField...) of an active canvas, on an object holding a
-//                                           component of that class, gets the pointer's down, and up and click at
-//                                           the next frame (EventSystem.Press). N counts in drawing order: the old
-//                                           GUI's tree depth first, the uGUI canvases in scene order, each depth
-//                                           first (the order the printed screen lists them). It fails when there is
-//                                           no such control, or when that GUI takes no touch now
+//                                           component of that class or named CLASS (the top menu's buttons are
+//                                           named after their type: BACK, SHOP...), gets the pointer's down, and
+//                                           up and click at the next frame (EventSystem.Press). N counts in drawing
+//                                           order: the old GUI's tree depth first, the uGUI canvases in scene
+//                                           order, each depth first (the order the printed screen lists them). It
+//                                           fails when there is no such control, or when that GUI takes no touch now
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: the
 //             swing's gauge runs on real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -211,8 +212,34 @@ public static class Program
         new KeyValuePair<Type, MODE>(typeof(UI_GameMode_GrandChampionShip), MODE.eGAME_MODE_GRANDCHAMPION),
     };
 
+    // The top menu's buttons (UI_TopMenu.m_List), one per type the screens show, each named after its type, and the
+    // UI_TopMenu handler its click calls.
+    static readonly string[,] s_TopMenuBtns =
+    {
+        { "MENU", "OnMenu" }, { "MYINFO", "OnMyInfo" }, { "SHOP", "OnShop" }, { "LOCKER", "OnLocker" }, { "ACHIEVE", "OnAchieve" },
+        { "SKILL", "OnSkill" }, { "BACK", "OnBackMainMenu" }, { "BACKMAINGAME", "OnBackMainGame" }, { "GUILD_INFO", "OnGuildInfo" },
+        { "GUILD_SHOP", "OnGuildShop" }, { "GUILD_MEMBER", "OnGuildMember" }, { "GUILD_BOARD", "OnGuildBoard" },
+        { "GUILD_MISSION", "OnGuildMission" }, { "GUILD_RANKING", "OnGuildRank" }, { "GUILD_WAR", "OnGuildWar" },
+        { "GUILD_WAR_RANKING", "OnGuildWarRanking" }, { "GAME_MODE", "OnGameMode" }, { "SCHEDULE", "OnSchedule" },
+        { "GRAND_CHAMPIONSHIP_RANKING", "OnChampionShipRank" }, { "CUSTOM_RANKING", "OnCustomRankingLobby" },
+        { "BACK_TO_CUSTOMLOBBY", "OnCustomLobby" }, { "MODE_HELP", "OnModeHelp" },
+    };
+
     public static void BuildPrefabScript(Component script)
     {
+        UI_TopMenu top = script as UI_TopMenu;
+        if (top != null)
+        {
+            top.m_List.Clear();
+            for (int i = 0; i < s_TopMenuBtns.GetLength(0); i++)
+            {
+                GameObject btn = new GameObject(s_TopMenuBtns[i, 0]);
+                btn.transform.SetParent(top.m_TopButtons.transform, false);
+                btn.AddComponent<UnityEngine.UI.Toggle>();
+                Click(btn, (UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), top, s_TopMenuBtns[i, 1]));
+                top.m_List.Add(new UI_TopMenu.TopMenuBtn { mBtnType = (UI_TopMenu.eTypeBtn)Enum.Parse(typeof(UI_TopMenu.eTypeBtn), s_TopMenuBtns[i, 0]), m_BtnObj = btn });
+            }
+        }
         // the match screen's equip popup, which its OnEnter finds by name (a placeholder makes the child looked up)
         if (script is UI_PVPMatch_UGUI) script.transform.Find("EquipPopup");
         // the lobby's banner strip turns three banner views
@@ -220,6 +247,9 @@ public static class Program
         if (banner != null)
             for (int i = banner.m_CellView.Count; i < 3; i++)
                 banner.m_CellView.Add(banner.transform.Find("m_CellView" + i).gameObject.GetComponent<LobbyBannerCellView>());
+        // the server alarm's celebrate button
+        UI_AlarmBase_UGUI alarm = script as UI_AlarmBase_UGUI;
+        if (alarm != null) Click(alarm.m_btnMyBtn.gameObject, alarm.OnClick);
         // the grand championship's match slots, each entering its match, and the match info's start button
         GrandChampionShip grandMatch = script as GrandChampionShip;
         if (grandMatch != null) Click(grandMatch.gameObject, grandMatch.OnGrandMatchInfo);
@@ -254,9 +284,6 @@ public static class Program
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
-        // an alarm's button: its go (a chance shop alarm's second banner) or the end of the alarm
-        UI_AlarmBase_UGUI alarmBase = script as UI_AlarmBase_UGUI;
-        if (alarmBase != null) Click(alarmBase.m_btnMyBtn.gameObject, alarmBase.OnClick);
         // a play-time bonus's receive button asks for its reward
         PlayTimeBonusNode playTime = script as PlayTimeBonusNode;
         if (playTime != null) Click(playTime.transform.Find("ReceiveButton").gameObject, playTime.OnRewardReceive);
@@ -322,7 +349,8 @@ public static class Program
     // Delete buttons take its attachment and delete it; a custom competition's row asks to take part and enters it; a
     // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
     // (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon); a level package's and an achievement's row
-    // asks for its reward.
+    // asks for its reward, a mission's row its reward button (its complete state's object); a hall of fame member's
+    // toggle selects the member.
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -354,6 +382,12 @@ public static class Program
         if (level != null) Click(row.gameObject, level.OnReward);
         ArchiveCell archive = row as ArchiveCell;
         if (archive != null) Click(row.gameObject, archive.OnRecvItem);
+        // a mission's reward button, which its row shows while the mission is complete (its call checks no state)
+        DailyCell daily = row as DailyCell;
+        if (daily != null) Click(daily.m_StateObj[(int)eRecvRewardState.Complete], daily.OnReward);
+        // a hall of fame member's toggle: each change calls the row's OnToggle, which reads the toggle
+        UI_HallofFame_FameInfoCell fame = row as UI_HallofFame_FameInfoCell;
+        if (fame != null) UnityEditor.Events.UnityEventTools.AddVoidPersistentListener(fame.m_tglSelf.onValueChanged, fame.OnToggle);
     }
 
     static GameObject RowChild(InfinityCell row, string name)

@@ -157,7 +157,7 @@ namespace Game.Tests.Lobby
                 Assert.Equal(1, Count(monthly, row));
             Assert.Contains("\"00:45\"", monthly);
             Assert.Contains(" ios_img_WelcomeLoginBonus_time_icon", monthly);
-            Assert.Contains("press Button 4 (ReceiveButton)", run.Output);
+            Assert.Contains("press ReceiveButton 1 (ReceiveButton)", run.Output);
             Assert.Equal(1, BitConverter.ToInt32(Assert.Single(run.Requests(21539)), 0));
             Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
             string newcomer = ScreenAt(run, 360);

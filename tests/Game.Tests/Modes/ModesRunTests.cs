@@ -182,7 +182,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
+            Assert.Contains("press Button 17 (mBoxImg)", run.Output);
             Assert.Equal(new byte[] { 2 }, run.Requests(21476)[0]);
             System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
             Assert.Contains("map_000", run.Screen);
@@ -200,7 +200,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 420, Player + Answers("job16-answers.txt"));
             run.AssertAnswered(21474, 22488, 21260, 22276);
-            Assert.Contains("press Button 12 (mBoxOpenBtn)", run.Output);
+            Assert.Contains("press Button 13 (mBoxOpenBtn)", run.Output);
             Assert.Contains("item_1002", run.Screen);
         }
 
