@@ -45,6 +45,8 @@ namespace GameServer
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int GAME_REQ_DAILY_TIME_BONUS_REWARD = 21539;
         public const int GAME_ANS_DAILY_TIME_BONUS_REWARD = 22553;
+        public const int GAME_REQ_MISSION_REWARD = 21525;
+        public const int GAME_ANS_MISSION_REWARD = 22539;
         public const int GAME_REQ_GRADE_BONUS_RECV = 21565;
         public const int GAME_ANS_GRADE_BONUS_RECV = 22579;
         public const int CHAT_REQ_CONNECT = 6001;

@@ -218,6 +218,10 @@ namespace GameServer
                     // the play-time reward taken is the one asked for (the request's index goes back)
                     Reply(s, id, Answers.GAME_ANS_DAILY_TIME_BONUS_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_MISSION_REWARD:
+                    // the mission's reward taken is the one asked for (the request's kind, mission and date go back)
+                    Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now
                     Reply(s, id, Answers.GAME_ANS_GRADE_BONUS_RECV, new Writer().U8(1).U16(0).Time(DateTime.Now).ToArray());

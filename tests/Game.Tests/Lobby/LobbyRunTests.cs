@@ -122,16 +122,27 @@ namespace Game.Tests.Lobby
         }
 
         // Job 38: the mission button asks for the missions once (touched under the notice it asks nothing) and
-        // the answer opens them, a row each of the mission script with its progress; the screen's close.
+        // the answer opens them, a row each of the mission script with the answer's progress (mission 1 at 2 of
+        // 3; mission 2 finished, first). Only the finished row shows its reward button (an unfinished row has
+        // none, so nothing is asked for it), which asks for that mission's reward with the answer's date; the
+        // answer marks it taken and the taken row moves after the unfinished one; the screen's close.
         [Fact]
-        public void TheMissionButtonAsksForTheMissionsAndTheirAnswerOpensThem()
+        public void TheMissionsShowTheirProgressAndTheFinishedOnesRewardIsAsked()
         {
-            HostRun run = Play("job38", 270, "230,269");
+            HostRun run = Play("job38", 310, "230,270,309");
             Assert.Equal(1, run.Answered(21518, 22532));
             string shown = ScreenAt(run, 230);
-            foreach (string row in new[] { "\"Play 3 rounds\"", "\"x100\"", "\"0/3\"", "\"Enchant a club 1 time\"", "\"x200\"", "\"0/1\"" })
+            foreach (string row in new[] { "text at 380,220 size 100x100 \"Enchant a club 1 time\"", "text at 380,220 size 100x100 \"x200\"",
+                                           "text at 480,220 size 100x100 \"Play 3 rounds\"", "text at 480,220 size 100x100 \"x100\"", "text at 480,220 size 100x100 \"2/3\"" })
                 Assert.Contains(row, shown);
-            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 269));
+            byte[] reward = Assert.Single(run.Requests(21525));
+            Assert.Equal(1, reward[0]);
+            Assert.Equal(2, BitConverter.ToInt16(reward, 1));
+            Assert.Equal(20261214, BitConverter.ToInt32(reward, 3));
+            string taken = ScreenAt(run, 270);
+            Assert.Contains("text at 380,220 size 100x100 \"Play 3 rounds\"", taken);
+            Assert.Contains("text at 480,220 size 100x100 \"Enchant a club 1 time\"", taken);
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 309));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
