@@ -1,5 +1,7 @@
 // The shop jobs (27-31) run from the lobby through the host: each replays Items/scripts/jobNN.txt against the
 // game-server stand-in and reads the requests the stand-in answered and what the program printed.
+using System;
+using System.IO;
 using Xunit;
 
 namespace Game.Tests.Items
@@ -40,21 +42,30 @@ namespace Game.Tests.Items
             Assert.Contains("package_bg_01", opened);
             Assert.Contains("item_4001", opened);
             Assert.Contains("\"x10\"", opened);
-            Assert.Equal(901, System.BitConverter.ToInt32(Assert.Single(run.Requests(21464)), 0));
-            Assert.Equal(901, System.BitConverter.ToInt32(Assert.Single(run.Requests(21204)), 0));
+            Assert.Equal(901, BitConverter.ToInt32(Assert.Single(run.Requests(21464)), 0));
+            Assert.Equal(901, BitConverter.ToInt32(Assert.Single(run.Requests(21204)), 0));
         }
 
-        // Job 29: the lobby's chance event opens the chance screen, whose board lists the boxes with their prices;
-        // the premium box bought with stars goes to the stand-in (CHANCESHOP) and its answer's club shows as the
-        // result.
+        // Job 29: a chance shop alarm in the lobby (job29-answers.txt: Kim, level 30, won club 1001) ends with its
+        // button, and its second banner's button leads to the chance shop, whose board lists the boxes with their
+        // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars goes to the
+        // stand-in (CHANCESHOP) and its answer's club shows as the result.
         [Fact]
         public void ChanceShopDrawsABox()
         {
-            HostRun run = HostRun.Play("Items/scripts/job29.txt", 420, "--cash 100", print: "frames:359,419");
-            Assert.Contains("\"SP 30\"", run.Output);
-            Assert.Contains("\"SP 270\"", run.Output);
-            run.AssertAnswered(21260, 22276);
-            Assert.Contains("item_1002", run.Screen);
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 440, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439");
+            string alarm = run.ScreenAt(260);
+            Assert.Contains("\"Kim\"", alarm);
+            Assert.Contains("\"Lv.30\"", alarm);
+            Assert.Contains("size 100x100 item_1001", alarm);
+            Assert.Contains("\"Try your luck in the chance shop.\"", run.ScreenAt(300));
+            string shop = run.ScreenAt(340);
+            foreach (string shown in new[] { "\"SP 30\"", "\"SP 270\"", "\"Locker\"", "\"Chance\"" })
+                Assert.Contains(shown, shop);
+            Assert.DoesNotContain("SOURCECODE_", shop);
+            Assert.Equal(2001, BitConverter.ToInt32(Assert.Single(run.Requests(21260)), 0));
+            Assert.Contains("item_1002", run.ScreenAt(439));
         }
 
         // Job 30: my info's profile asks for the player's trophies and its move button opens the trophy room, which
