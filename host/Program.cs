@@ -285,6 +285,12 @@ public static class Program
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
             Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
         }
+        // a lobby banner's button runs its touch action
+        LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
+        if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
+        // a play-time bonus's receive button asks for its reward
+        PlayTimeBonusNode playTime = script as PlayTimeBonusNode;
+        if (playTime != null) Click(playTime.transform.Find("ReceiveButton").gameObject, playTime.OnRewardReceive);
         // the world career start panel's caption: the stage's three missions and their clear marks
         WorldCareerCenterCaptionUI caption = script as WorldCareerCenterCaptionUI;
         if (caption != null)

@@ -152,48 +152,73 @@ namespace Game.Tests.Lobby
         }
 
         // Job 38: the mission button asks for the missions once (touched under the notice it asks nothing) and
-        // the answer opens them, a row each of the mission script with its progress; the screen's close.
+        // the answer opens them, a row each of the mission script with the answer's progress (mission 1 at 2 of
+        // 3; mission 2 finished, first). Only the finished row shows its reward button (an unfinished row has
+        // none, so nothing is asked for it), which asks for that mission's reward with the answer's date; the
+        // answer marks it taken and the taken row moves after the unfinished one; the screen's close.
         [Fact]
-        public void TheMissionButtonAsksForTheMissionsAndTheirAnswerOpensThem()
+        public void TheMissionsShowTheirProgressAndTheFinishedOnesRewardIsAsked()
         {
-            HostRun run = Play("job38", 270, "230,269");
+            HostRun run = Play("job38", 310, "230,270,309");
             Assert.Equal(1, run.Answered(21518, 22532));
             string shown = ScreenAt(run, 230);
-            foreach (string row in new[] { "\"Play 3 rounds\"", "\"x100\"", "\"0/3\"", "\"Enchant a club 1 time\"", "\"x200\"", "\"0/1\"" })
+            foreach (string row in new[] { "text at 380,220 size 100x100 \"Enchant a club 1 time\"", "text at 380,220 size 100x100 \"x200\"",
+                                           "text at 480,220 size 100x100 \"Play 3 rounds\"", "text at 480,220 size 100x100 \"x100\"", "text at 480,220 size 100x100 \"2/3\"" })
                 Assert.Contains(row, shown);
-            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 269));
+            byte[] reward = Assert.Single(run.Requests(21525));
+            Assert.Equal(1, reward[0]);
+            Assert.Equal(2, BitConverter.ToInt16(reward, 1));
+            Assert.Equal(20261214, BitConverter.ToInt32(reward, 3));
+            string taken = ScreenAt(run, 270);
+            Assert.Contains("text at 380,220 size 100x100 \"Play 3 rounds\"", taken);
+            Assert.Contains("text at 480,220 size 100x100 \"Enchant a club 1 time\"", taken);
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 309));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 39: the monthly bonus button asks for the attendance bonus and the answer opens the monthly
-        // login bonus with the days and play-time rewards of the play bonus script; touched again, the one
-        // open is refreshed (one of each row); its close. The career's game board shows the level package
-        // button of a level-6 player, which opens the packages' free and paid rewards of the level package
-        // script; the paid one not bought asks nothing, the free one asks for its reward once, and the answer
-        // (that reward taken) moves the free list on to the next reward to take.
+        // Job 39: a level-12 player of grade 5 who played 45 minutes today on this device (its saved play minutes).
+        // The monthly bonus button asks for the attendance bonus and the answer opens the monthly login bonus with
+        // the days and play-time rewards of the play bonus script, the minutes played shown; touched again, the one
+        // open is refreshed (one of each row). Only the 30-minute reward can be taken: its button asks for its
+        // index and the answer shows its reward. The answer's newcomer group puts the newcomer icon in the lobby,
+        // which opens that group's days and their end (the answer's start and the group's 72 hours). The grade
+        // reward button opens the weekly grade reward: its reward is asked for once and shows grade 5's reward, then
+        // refused for the week. The career's board shows the level package button, which opens the packages' free
+        // and paid rewards of the level package script; the paid one not bought asks nothing, the free one asks for
+        // its reward once, and the answer (that reward taken) moves the free list on to the next reward to take.
         [Fact]
-        public void TheMonthlyBonusAndTheLevelPackageRewardsShow()
+        public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
-            HostRun run = Play("job39", 560, "210,260,299,419,470,519,559", serverArgs: "--level 6");
-            Assert.Equal(3, run.Answered(21538, 22552));
-            foreach (string frame in new[] { "210", "260" })
-            {
-                string shown = ScreenAt(run, int.Parse(frame));
-                foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
-                    Assert.Equal(1, Count(shown, row));
-            }
-            Assert.DoesNotContain("\"x100\"", ScreenAt(run, 299));
-            Assert.Contains(" ios_btn_levelpackage_normal", ScreenAt(run, 419));
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
+            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t45\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
+            HostRun run = Play("job39", 820, "240,275,360,465,500,700,770,819", prefs, "--level 12 --grade 5");
+            Assert.True(run.Answered(21538, 22552) >= 3);
+            string monthly = ScreenAt(run, 240);
+            foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
+                Assert.Equal(1, Count(monthly, row));
+            Assert.Contains("\"00:45\"", monthly);
+            Assert.Contains(" ios_img_WelcomeLoginBonus_time_icon", monthly);
+            Assert.Contains("press ReceiveButton 1 (ReceiveButton)", run.Output);
+            Assert.Equal(1, BitConverter.ToInt32(Assert.Single(run.Requests(21539)), 0));
+            Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
+            string newcomer = ScreenAt(run, 360);
+            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until 12/17/2026 9:00\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
+                Assert.Contains(shown, newcomer);
+            Assert.Equal(1, run.Answered(21565, 22579));
+            Assert.Contains("\"x 1000\"", ScreenAt(run, 465));
+            Assert.Contains("\"You took this week's grade reward.\"", ScreenAt(run, 500));
+            string board = ScreenAt(run, 700);
+            Assert.Contains(" ios_btn_levelpackage_normal", board);
             string free = "text at 380,220 size 100x100 \"Lv.2\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x1000\"";
             string paid = "text at 480,220 size 100x100 \"Lv.5\"\n[host]     image at 498,238 size 64x64 REWARD_STAR\n[host]     text at 480,220 size 100x100 \"x100\"";
-            Assert.Contains(free, ScreenAt(run, 470));
-            Assert.Contains(paid, ScreenAt(run, 470));
+            Assert.Contains(free, board);
+            Assert.Contains(paid, board);
             Assert.Equal(1, run.Answered(21588, 22602));
-            string taken = ScreenAt(run, 519);
+            string taken = ScreenAt(run, 770);
             Assert.DoesNotContain("\"x1000\"", taken);
             Assert.Contains("text at 380,220 size 100x100 \"Lv.5\"\n[host]     image at 398,238 size 64x64 REWARD_STAR\n[host]     text at 380,220 size 100x100 \"x10\"", taken);
             Assert.Contains(paid, taken);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 559));
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 819));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -214,20 +239,24 @@ namespace Game.Tests.Lobby
 
         // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
         // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
-        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, which
-        // the back key closes, the list staying.
+        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, its
+        // gauge the answer's confidence (500) over its grade's need (1000); the back key closes them, the list
+        // staying, and again leaves the list for the lobby, the sponsors not asked for again.
         [Fact]
         public void TheBoostAndTheSponsorsShow()
         {
-            HostRun run = Play("job41", 370, "210,310,369");
-            run.AssertAnswered(21567, 22581, 21438, 22453);
+            HostRun run = Play("job41", 400, "210,310,345,399");
+            run.AssertAnswered(21567, 22581);
+            Assert.Equal(1, run.Answered(21438, 22453));
             Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
-            string details = ScreenAt(run, 310), list = ScreenAt(run, 369);
+            string details = ScreenAt(run, 310), list = ScreenAt(run, 345), lobby = ScreenAt(run, 399);
             foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
                 Assert.Contains(shown, list);
             Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
-            Assert.Contains("\"500 / 2\"", details);
-            Assert.DoesNotContain("\"500 / 2\"", list);
+            Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
+            Assert.DoesNotContain("\"500 / 1000\"", list);
+            Assert.DoesNotContain("sponsor_menu_bar", lobby);
+            Assert.Contains(" ios_icon_menu_normal", lobby);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
