@@ -2,9 +2,9 @@ using static ConstEHeader;
 
 /// <summary>
 /// The lobby's events of the lobby screens (my info and its records, achievements, options, help,
-/// the sponsor contract and its answers): the screen each opens. SceneMainMenu.onUIEvent hands the
-/// events it does not handle itself to OnUIEvent, which says whether it took the event; its OnEnter
-/// calls OnEnterLobby.
+/// the sponsor contract and its answers, the friends' ranking, the guild war's pick): the screen each
+/// opens. SceneMainMenu.onUIEvent hands the events it does not handle itself to OnUIEvent, which says
+/// whether it took the event; its OnEnter calls OnEnterLobby.
 /// </summary>
 public static class LobbyUIEvent
 {
@@ -45,7 +45,10 @@ public static class LobbyUIEvent
 			}
 
 			case EHTYPE.EH_MOVE_OPTION:
-				if (Singleton<OptionManager>.Instance.mOptionMain == null)
+				// The account and logout buttons only hide the screen: a hidden one gives way to a new one.
+				if (Singleton<OptionManager>.Instance.mOptionMain != null && !Singleton<OptionManager>.Instance.mOptionMain.IsShow())
+					Singleton<OptionManager>.Instance.mOptionMain.Destroy(false);
+				if (Singleton<OptionManager>.Instance.mOptionMain == null || !Singleton<OptionManager>.Instance.mOptionMain.IsShow())
 					Singleton<OptionManager>.Instance.mOptionMain = new UI_OptionBG(GuiManager.Instance.Canvas);
 				return true;
 
@@ -59,7 +62,8 @@ public static class LobbyUIEvent
 				return true;
 
 			case EHTYPE.UI_SPONSOR_LIST:
-				Singleton<CNetwork>.Instance.GAME_REQ_SPONSOR2_INFO();
+				// the sponsor list's back key (and a contract result closed) leaves the list for the lobby
+				CSceneMgr.Instance.UIEvent(EHTYPE.MAINMENU_MAIN, args);
 				return true;
 
 			case EHTYPE.UI_EVENT_SPONSOR2:
@@ -75,6 +79,18 @@ public static class LobbyUIEvent
 
 			case EHTYPE.UI_EVENT_SPONSOR4:
 				new UI_SponsorResultBG(Singleton<SponsorManager>.Instance.mCurContractInfo);
+				return true;
+
+			// the top menu's ranking button: the ranking screen's friends' board, and the friends' ranks of the week
+			case EHTYPE.MAINMENU_MAIN_TO_ACTION_RANK_F:
+				ShowOldGui();
+				new UI_MainRank(GuiManager.Instance.Canvas, MainRankActionMgr.eState.MAIN_RANKING_FRIEND);
+				Singleton<CNetwork>.Instance.GAME_REQ_FRIEND_RANK_INFO();
+				return true;
+
+			// the guild war's pick box's OK: the guild its button stored
+			case EHTYPE.UI_GUILD_WAR_ENEMY_MATCHING_OK:
+				Singleton<CNetwork>.Instance.GAME_REQ_GUILDWAR_MATCHING_SELECT();
 				return true;
 		}
 		return false;

@@ -255,11 +255,11 @@ public class UI_ItemMaker : UIBase
     /// <summary>The enchant answer arrived: the enchant window shows the new level.</summary>
     public void OnResultAni()
     {
+        Singleton<EnchantManager>.Instance.UpdateSetItem();
         if (mEnchantWindow != null)
         {
             mEnchantWindow.OnResult(Singleton<EnchantManager>.Instance.MainItem);
         }
-        Singleton<EnchantManager>.Instance.UpdateSetItem();
         Singleton<EnchantManager>.Instance.UpdateEnchant();
         RefreshMainItem();
     }
@@ -469,7 +469,8 @@ public class UI_ItemMakerEnchantWindow : UI_ItemMakerWindowBase
     {
         if (CanStart())
         {
-            Mgr.SendEnchant_Item();
+            // the balance is checked against the shown price, as the old window's try does
+            Mgr.SendEnchant_Item(EnchantManager.eEnchantTYPE.NORMAL, Mgr.GetEnchantTryPrice(Mgr.MainItem.m_ItemType, Mgr.MainItem.m_Item.m_eItemGrade));
         }
     }
 }
@@ -507,7 +508,7 @@ public class UI_ItemMakerOverflowWindow : UI_ItemMakerWindowBase
         {
             return string.Empty;
         }
-        return string.Format("{0}  {1} ~ {2}", Mgr.OverflowCurrentStep, Mgr.GetMinAddedAbility(), Mgr.GetMaxAddedAbility());
+        return string.Format("{0}  {1} ~ {2}", (int)Mgr.OverflowCurrentStep, Mgr.GetMinAddedAbility(), Mgr.GetMaxAddedAbility());
     }
 
     public override string GetPriceText()
@@ -521,13 +522,21 @@ public class UI_ItemMakerOverflowWindow : UI_ItemMakerWindowBase
 
     public override bool CanStart()
     {
-        return Mgr.MainItem != null && Mgr.IsEnableMain() && Mgr.GetMainBaseInfo() != null;
+        return Mgr.MainItem != null && Mgr.IsEnableMain() && Mgr.GetMainBaseInfo() != null
+            && (Mgr.OverflowType != eOVERFLOW_TYPE.eOVERFLOW_TYPE_NORMAL || Mgr.MaterialItems.Count > 0);
     }
 
     public override void OnStart()
     {
         if (CanStart())
         {
+            // the balance is checked against the shown price: short, the shop opens for the rest
+            int have = EnchantManager.GetMoney(Mgr.GetBaseCostType());
+            if (have < Mgr.GetBaseCostPrice())
+            {
+                Singleton<InAppManager>.Instance.InAppOpen(Mgr.GetBaseCostType() == NetMessage.eMONEY_TYPE.MONEY_TYPE_GP ? InAppData.eCategory.CATEGORY_GP : InAppData.eCategory.CATEGORY_SP, Mgr.GetBaseCostPrice() - have, false);
+                return;
+            }
             Mgr.SendOverflow_Item();
         }
     }
@@ -577,15 +586,38 @@ public class UI_ItemMakerComposeWindow : UI_ItemMakerWindowBase
         Refresh();
     }
 
+    // The compose the start sends: the one chosen, GP's by default.
+    private EnchantManager.eComposeType ComposeType
+    {
+        get { return Mgr.CurrComposeType == EnchantManager.eComposeType.NONE ? EnchantManager.eComposeType.NORMAL : Mgr.CurrComposeType; }
+    }
+
+    /// <summary>The prices and rates of the GP and the star compose, filled as UI_ComposeBorder.Refresh fills them.</summary>
+    public override void Refresh()
+    {
+        Mgr.CurrentComposePrice.Clear();
+        Mgr.CurrentComposeRate.Clear();
+        if (Mgr.MainItem != null && Mgr.MaterialItems.Count > 0)
+        {
+            NetMessage.EQUIPITEM mat = Mgr.MaterialItems[0].m_EquipInven;
+            Mgr.CurrentComposePrice.Add(EnchantManager.eComposeType.NORMAL, Mgr.GetComposePrice(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_GOLD));
+            Mgr.CurrentComposePrice.Add(EnchantManager.eComposeType.VIP, Mgr.GetComposePrice(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_CASH));
+            Mgr.CurrentComposeRate.Add(EnchantManager.eComposeType.NORMAL, Mgr.GetComposeRate(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_GOLD, mat.enchantInfo.enchantRank));
+            Mgr.CurrentComposeRate.Add(EnchantManager.eComposeType.VIP, Mgr.GetComposeRate(Mgr.MainItem.m_ItemType, (NetMessage.eITEM_RANK)mat.itemRank, NetMessage.eMONEY_TYPE.eMONEY_TYPE_CASH, mat.enchantInfo.enchantRank));
+        }
+        base.Refresh();
+    }
+
     public override string GetInfoText()
     {
-        if (Mgr.MainItem == null || Mgr.MaterialItems.Count == 0)
-        {
-            return string.Empty;
-        }
-        InvenEquipmentItem mat = Mgr.MaterialItems[0];
-        ComposeRate rate = Mgr.GetComposeRate(Mgr.MainItem.m_ItemType, mat.m_Item.m_eItemGrade, (NetMessage.eMONEY_TYPE)mat.m_Item.m_moneyType, mat.m_EquipInven.enchantInfo.enchantLevel);
-        return rate != null ? rate.ToString() : string.Empty;
+        ComposeRate rate;
+        return Mgr.CurrentComposeRate.TryGetValue(ComposeType, out rate) && rate != null ? string.Format("{0}%", (int)(rate.mRate * 100f)) : string.Empty;
+    }
+
+    public override string GetPriceText()
+    {
+        ComposePrice price;
+        return Mgr.CurrentComposePrice.TryGetValue(ComposeType, out price) && price != null ? PriceText(price.mCostType, price.mCostValue) : string.Empty;
     }
 
     public override bool CanStart()
@@ -597,7 +629,7 @@ public class UI_ItemMakerComposeWindow : UI_ItemMakerWindowBase
     {
         if (CanStart())
         {
-            Mgr.OnCompose(Mgr.CurrComposeType == EnchantManager.eComposeType.NONE ? EnchantManager.eComposeType.NORMAL : Mgr.CurrComposeType);
+            Mgr.OnCompose(ComposeType);
         }
     }
 }

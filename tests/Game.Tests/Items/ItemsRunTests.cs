@@ -35,10 +35,10 @@ namespace Game.Tests.Items
         }
 
         // Jobs 22-26 run through the host against the stand-in with the character of Items/items.txt.
-        static HostRun Play(int job, string print)
+        static HostRun Play(int job, string print, int frames = 720, string gp = "5000")
         {
             string items = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "items.txt");
-            return HostRun.Play("Items/scripts/job" + job + ".txt", 720, "--items \"" + items + "\" --gp 5000 --cash 100", print: print);
+            return HostRun.Play("Items/scripts/job" + job + ".txt", frames, "--items \"" + items + "\" --gp " + gp + " --cash 100", print: print);
         }
 
 
@@ -50,65 +50,107 @@ namespace Game.Tests.Items
 
         // Job 22: from the lobby's locker button, club 1002's panel equips it (the worn club released
         // first, the release's answer sends the equip) and takes it off; its sale while worn is refused;
-        // it is sold; the sale at once sells two checked clubs and not the protected one.
+        // it is sold; the sale at once sells two checked clubs and not the protected one. The sort panel
+        // (its ten sorts drawn once, with their names) puts the club of the highest enchant level first;
+        // fashion set 1 of items.txt is worn; the expansion row's larger buy asks for the locker's
+        // largest size of InventoryScript (30 + 10 slots) and the list counts up to it.
         [Fact]
         public void LockerEquipsReleasesAndSells()
         {
-            HostRun run = Play(22, "frames:419,720");
-            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518);
+            HostRun run = Play(22, "frames:419,700,740,760,829,1029", 1030);
+            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518, 21103, 22110, 21291, 22307);
             Assert.Equal(2, run.Answered(21114, 22121));
             Assert.Equal(1, run.Answered(21110, 22117));
             string worn = run.ScreenAt(419);
             Assert.Contains("quad at 514,164 size 51x51 item_1002", worn);
             Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", worn);
-            Assert.Equal(3, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
-            Assert.DoesNotContain("item_1002", run.Screen);
-            Assert.Contains("quad at 495,168 size 64x64 ios_inven_icon_lock", run.Screen);
-            Assert.Contains("\"0/3\"", run.Screen);
+            string sold = run.ScreenAt(700);
+            Assert.Equal(3, Count(sold, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.DoesNotContain("item_1002", sold);
+            Assert.Contains("quad at 495,168 size 64x64 ios_inven_icon_lock", sold);
+            Assert.Contains("\"0/3\"", sold);
+            Assert.Equal(10, Count(run.ScreenAt(740), "ios_inven_top_line_on_bg"));
+            Assert.Contains("\"Enchant level ▼\"", run.ScreenAt(740));
+            Assert.Contains("quad at 514,164 size 51x51 item_1003", run.ScreenAt(760));
+            Assert.Equal(new byte[] { 1, 0 }, run.Requests(21103)[0]);
+            Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", run.ScreenAt(829));
+            Assert.Equal(40, run.Requests(21291)[0][0]);
+            Assert.Contains("\"/ 40\"", run.Screen);
         }
 
-        // Job 23: the lobby's skill button, the enchant screen's ENCHANT tab: the club at its top level
-        // can't be tried; club 1002's VIP try is answered with the club a level up.
+        // Job 23: the locker's panel of club 1001 (slot 5) opens the workshop on enchant. Three materials
+        // of items.txt show their exp and price (1002 rare 255, 1001 90, 1003 legend +30 825): 1170 GP,
+        // more than the 1000 GP held, so the start opens the GP shop on the 170 missing and sends nothing.
+        // Again with 1002 and 1001 (345 GP): the try names the main club and the two, and the result line
+        // shows the level after it.
         [Fact]
         public void EnchantScreenEnchantsAClub()
         {
-            HostRun run = Play(23, "frames:720");
+            HostRun run = Play(23, "frames:490,520,710,779", 780, "1000");
+            Assert.Contains("\"EXP 1170 / 300  (3)\"", run.ScreenAt(490));
+            Assert.Contains("\"1170 GP\"", run.ScreenAt(490));
+            Assert.Contains("\"170\"", run.ScreenAt(520));
+            Assert.Contains("\"EXP 345 / 300  (2)\"", run.ScreenAt(710));
+            Assert.Contains("\"345 GP\"", run.ScreenAt(710));
             Assert.Equal(1, run.Answered(21532, 22546));
-            Assert.Contains("text at 542,234 size 28x28 \"+2\"", run.Screen);
+            byte[] sent = run.Requests(21532)[0];
+            Assert.Equal(new byte[] { 0, 5 }, sent[0..2]);
+            Assert.Equal(new byte[] { 1, 2, 0 }, sent[12..15]);
+            Assert.Equal(2, Count(run.Screen, "\" \\+2 \\(0\\)\""));
+            Assert.DoesNotContain("\" +1 (0)\"", run.Screen);
         }
 
-        // Job 24: the COMPOSE tab: the worn club is refused as material (the box); club 1002 composed
-        // with club 1001 for GP, the material is gone.
+        // Job 24: the locker's panel of club 1001 (slot 5) opens the workshop on compose; the protected
+        // club is refused as material; club 1002 (slot 1, rare) shows the GP compose's rate and price of
+        // ComposeScript's rare rows, the start sends the two slots with GP, and the main club takes the
+        // material's option (items.txt's option=1) while the material is gone.
         [Fact]
         public void ComposeTakesAMaterialsOption()
         {
-            HostRun run = Play(24, "frames:379,720");
-            Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
+            HostRun run = Play(24, "frames:460,539", 540);
+            Assert.Contains("\"40%\"", run.ScreenAt(460));
+            Assert.Contains("\"3000 GP\"", run.ScreenAt(460));
             Assert.Equal(1, run.Answered(21339, 22355));
-            Assert.Equal(5, Count(run.Screen, "size 58x58 item_"));
+            Assert.Equal(new byte[] { 5, 1, 0, 0, 0, 0 }, run.Requests(21339)[0][0..6]);
+            Assert.Equal(5, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.DoesNotContain("item_1002", run.Screen);
+            Assert.Equal(1, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_c"));
         }
 
-        // Job 25: the locker's panel of the club at its top level opens the workshop on transcend; the
-        // worn club is refused as material (the box the script closes); with club 1001 the answer
-        // raises its transcend grade and the material is gone.
+        // Job 25: the locker's panel of the club at its top level (1003, legend) opens the workshop on
+        // transcend; the worn club is refused as material; with club 1001 (slot 2) the window shows the
+        // first step's range (items.txt's legend FIRSTABT 40 x TranscendScript's growth 0.05 ~ 0.25) and
+        // price; the start sends the two slots and the answer raises the transcend grade. With 1000 GP
+        // the same start opens the GP shop on the 4000 missing and sends nothing.
         [Fact]
         public void WorkshopTranscendsFromTheLocker()
         {
-            HostRun run = Play(25, "frames:720");
+            HostRun run = Play(25, "frames:450,519", 520);
+            Assert.Contains("\"1  2 ~ 10\"", run.ScreenAt(450));
+            Assert.Contains("\"5000 GP\"", run.ScreenAt(450));
             Assert.Equal(1, run.Answered(21533, 22547));
+            Assert.Equal(new byte[] { 0, 4, 0, 2 }, run.Requests(21533)[0]);
             Assert.Contains("\" +30 (1)\"", run.Screen);
             Assert.Contains("text at 430,270 size 100x100 \"5\"", run.Screen);
+
+            HostRun poor = Play(25, "frames:519", 520, "1000");
+            Assert.Equal(0, poor.Answered(21533, 22547));
+            Assert.Contains("\"4,000\"", poor.Screen);
         }
 
-        // Job 26: the lobby's skill button opens the item skill board: the worn club is refused as
-        // material, club 1003 levels up club 1002's skills and is gone; then the locker's panel opens
-        // the workshop on combine, and two clubs make one of the next rank.
+        // Job 26: the lobby's skill button opens the item skill board beside the grid of items; the worn
+        // club is refused as material; the tap on the start button sends club 1002 (slot 1) with club 1003
+        // (slot 4), and the grid no longer shows 1003; then the locker's panel opens the workshop on combine,
+        // and two clubs make one of the next rank.
         [Fact]
         public void ItemSkillAndCombineFromTheLobby()
         {
-            HostRun run = Play(26, "frames:379,720");
+            HostRun run = Play(26, "frames:379,490,719");
             Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
             Assert.Equal(1, run.Answered(21420, 22435));
+            Assert.Equal(new byte[] { 0, 1, 0, 4 }, run.Requests(21420)[0]);
+            Assert.Contains("size 58x58 item_1003", run.ScreenAt(379));
+            Assert.DoesNotContain("size 58x58 item_1003", run.ScreenAt(490));
             Assert.Equal(1, run.Answered(21559, 22573));
             Assert.Equal(4, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
             Assert.Equal(0, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_1003"));

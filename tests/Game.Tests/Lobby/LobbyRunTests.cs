@@ -33,12 +33,15 @@ namespace Game.Tests.Lobby
         // Job 2: the lobby's notice shows the notice script's two pages; swiped past its last page it stays on
         // the second; the notice icon opens it again on the first. The banner strip shows the banners of the
         // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
-        // course and score filled in.
+        // course and score filled in; its celebrate button sends the celebration of that alarm (its kind and
+        // key) and takes it away; the enchant alarm the mission button's answer brings shows its player, level
+        // and the enchant's level; neither shows its raw format text.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
-            HostRun run = Play("job02", 340, "180,210,339");
-            run.AssertAnswered(21551, 23197);
+            HostRun run = Play("job02", 340, "180,210,265,339");
+            run.AssertAnswered(21551, 23197, 21518, 23197);
+            Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
             Assert.Contains("Welcome to the lobby. New events start every week.", paged);
             Assert.Contains("The club sale ends on Sunday.", paged);
@@ -49,34 +52,50 @@ namespace Game.Tests.Lobby
             foreach (string shown in new[] { "\"made a hole in one on Lakeside! Score 1\"", "\"Rival\"", "\"Lv.12\"",
                                              "\"Play a round every day for hearts.\"", "\"Green Valley Golf sponsors new players.\"" })
                 Assert.Contains(shown, paged);
+            string enchant = ScreenAt(run, 265);
+            foreach (string shown in new[] { " to +10!\"", "\"Kim\"", "\"Lv.40\"" })
+                Assert.Contains(shown, enchant);
+            Assert.DoesNotContain("\"Rival\"", enchant);
+            Assert.DoesNotContain("{0}", enchant);
         }
 
-        // Job 3: the lobby's buttons and the menu board's icons; my info and back; the back key in the lobby
-        // asks to quit, and again closes the box with its dim layer.
+        // Job 3: the lobby's buttons and the menu board's icons; my info (the stand-in's level 7) and its back
+        // icon; the lobby's hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the
+        // box with its dim layer; one back key on the missions closes them alone, and the next asks to quit.
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 340, "210,240,270,300,339");
+            HostRun run = Play("job03", 470, "210,240,270,300,339,370,395,430,469", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
                 Assert.Contains(shown, board);
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
+            Assert.Contains("text at 140,109 size 54x55 \".7\"", ScreenAt(run, 240));
             Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 270));
             Assert.DoesNotContain("\"My info\"", ScreenAt(run, 270));
+            Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
             Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 300));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 339));
             Assert.DoesNotContain("img_white_128", ScreenAt(run, 339));
+            Assert.Contains("\"Play 3 rounds\"", ScreenAt(run, 370));
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 395));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 395));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 430));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 469));
+            Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 36: my records on the record tab and the course records on the course tab; the hall of fame asks
-        // for its members once (its fame tab touched again asks nothing) and lists the answer's two, the first
-        // picked (its details asked for); its close brings the lobby back.
+        // Job 36: my records on the record tab and the course records on the course tab, left by the bar's back
+        // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
+        // answer's two, the first picked (its details asked for), then the second member's row picked (its details
+        // asked for and shown); its record tab asks for the first record kind and shows its title and detail; one
+        // back key closes the week's reward over it, the next the hall of fame.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
-            HostRun run = Play("job36", 440, "230,260,290,410,439");
+            HostRun run = Play("job36", 490, "230,260,290,365,410,435,455,489");
             Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
             Assert.Contains("\"Best score\"", ScreenAt(run, 260));
             Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
@@ -86,8 +105,19 @@ namespace Game.Tests.Lobby
             foreach (string shown in new[] { "\"Ace\"", "\"60\"", "\"03/01/2024\"", "\"Birdie\"", "\"55\"", "\"04/01/2024\"" })
                 Assert.Contains(shown, fame);
             Assert.Equal(1, run.Answered(21556, 22570));
-            run.AssertAnswered(21557, 22571);
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 439));
+            Assert.Equal(new long[] { 501, 502 }, run.Requests(21557).ConvertAll(body => BitConverter.ToInt64(body, 0)));
+            Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 365));
+            Assert.Contains("text at 430,270 size 100x100 \"Birdie\"", fame);
+            byte[] asked = run.Requests(21574)[0];
+            Assert.Equal((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN, BitConverter.ToInt32(asked, 4));
+            foreach (int frame in new[] { 435, 455 })
+            {
+                Assert.Contains("\"Longest chip-in\"", ScreenAt(run, frame));
+                Assert.Contains("\"The longest chip-in of the week\"", ScreenAt(run, frame));
+                Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
+            }
+            Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 489));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 489));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -122,48 +152,73 @@ namespace Game.Tests.Lobby
         }
 
         // Job 38: the mission button asks for the missions once (touched under the notice it asks nothing) and
-        // the answer opens them, a row each of the mission script with its progress; the screen's close.
+        // the answer opens them, a row each of the mission script with the answer's progress (mission 1 at 2 of
+        // 3; mission 2 finished, first). Only the finished row shows its reward button (an unfinished row has
+        // none, so nothing is asked for it), which asks for that mission's reward with the answer's date; the
+        // answer marks it taken and the taken row moves after the unfinished one; the screen's close.
         [Fact]
-        public void TheMissionButtonAsksForTheMissionsAndTheirAnswerOpensThem()
+        public void TheMissionsShowTheirProgressAndTheFinishedOnesRewardIsAsked()
         {
-            HostRun run = Play("job38", 270, "230,269");
+            HostRun run = Play("job38", 310, "230,270,309");
             Assert.Equal(1, run.Answered(21518, 22532));
             string shown = ScreenAt(run, 230);
-            foreach (string row in new[] { "\"Play 3 rounds\"", "\"x100\"", "\"0/3\"", "\"Enchant a club 1 time\"", "\"x200\"", "\"0/1\"" })
+            foreach (string row in new[] { "text at 380,220 size 100x100 \"Enchant a club 1 time\"", "text at 380,220 size 100x100 \"x200\"",
+                                           "text at 480,220 size 100x100 \"Play 3 rounds\"", "text at 480,220 size 100x100 \"x100\"", "text at 480,220 size 100x100 \"2/3\"" })
                 Assert.Contains(row, shown);
-            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 269));
+            byte[] reward = Assert.Single(run.Requests(21525));
+            Assert.Equal(1, reward[0]);
+            Assert.Equal(2, BitConverter.ToInt16(reward, 1));
+            Assert.Equal(20261214, BitConverter.ToInt32(reward, 3));
+            string taken = ScreenAt(run, 270);
+            Assert.Contains("text at 380,220 size 100x100 \"Play 3 rounds\"", taken);
+            Assert.Contains("text at 480,220 size 100x100 \"Enchant a club 1 time\"", taken);
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 309));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 39: the monthly bonus button asks for the attendance bonus and the answer opens the monthly
-        // login bonus with the days and play-time rewards of the play bonus script; touched again, the one
-        // open is refreshed (one of each row); its close. The career's game board shows the level package
-        // button of a level-6 player, which opens the packages' free and paid rewards of the level package
-        // script; the paid one not bought asks nothing, the free one asks for its reward once, and the answer
-        // (that reward taken) moves the free list on to the next reward to take.
+        // Job 39: a level-12 player of grade 5 who played 45 minutes today on this device (its saved play minutes).
+        // The monthly bonus button asks for the attendance bonus and the answer opens the monthly login bonus with
+        // the days and play-time rewards of the play bonus script, the minutes played shown; touched again, the one
+        // open is refreshed (one of each row). Only the 30-minute reward can be taken: its button asks for its
+        // index and the answer shows its reward. The answer's newcomer group puts the newcomer icon in the lobby,
+        // which opens that group's days and their end (the answer's start and the group's 72 hours). The grade
+        // reward button opens the weekly grade reward: its reward is asked for once and shows grade 5's reward, then
+        // refused for the week. The career's board shows the level package button, which opens the packages' free
+        // and paid rewards of the level package script; the paid one not bought asks nothing, the free one asks for
+        // its reward once, and the answer (that reward taken) moves the free list on to the next reward to take.
         [Fact]
-        public void TheMonthlyBonusAndTheLevelPackageRewardsShow()
+        public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
-            HostRun run = Play("job39", 560, "210,260,299,419,470,519,559", serverArgs: "--level 6");
-            Assert.Equal(3, run.Answered(21538, 22552));
-            foreach (string frame in new[] { "210", "260" })
-            {
-                string shown = ScreenAt(run, int.Parse(frame));
-                foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
-                    Assert.Equal(1, Count(shown, row));
-            }
-            Assert.DoesNotContain("\"x100\"", ScreenAt(run, 299));
-            Assert.Contains(" ios_btn_levelpackage_normal", ScreenAt(run, 419));
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
+            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t45\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
+            HostRun run = Play("job39", 820, "240,275,360,465,500,700,770,819", prefs, "--level 12 --grade 5");
+            Assert.True(run.Answered(21538, 22552) >= 3);
+            string monthly = ScreenAt(run, 240);
+            foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
+                Assert.Equal(1, Count(monthly, row));
+            Assert.Contains("\"00:45\"", monthly);
+            Assert.Contains(" ios_img_WelcomeLoginBonus_time_icon", monthly);
+            Assert.Contains("press ReceiveButton 1 (ReceiveButton)", run.Output);
+            Assert.Equal(1, BitConverter.ToInt32(Assert.Single(run.Requests(21539)), 0));
+            Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
+            string newcomer = ScreenAt(run, 360);
+            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until 12/17/2026 9:00\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
+                Assert.Contains(shown, newcomer);
+            Assert.Equal(1, run.Answered(21565, 22579));
+            Assert.Contains("\"x 1000\"", ScreenAt(run, 465));
+            Assert.Contains("\"You took this week's grade reward.\"", ScreenAt(run, 500));
+            string board = ScreenAt(run, 700);
+            Assert.Contains(" ios_btn_levelpackage_normal", board);
             string free = "text at 380,220 size 100x100 \"Lv.2\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x1000\"";
             string paid = "text at 480,220 size 100x100 \"Lv.5\"\n[host]     image at 498,238 size 64x64 REWARD_STAR\n[host]     text at 480,220 size 100x100 \"x100\"";
-            Assert.Contains(free, ScreenAt(run, 470));
-            Assert.Contains(paid, ScreenAt(run, 470));
+            Assert.Contains(free, board);
+            Assert.Contains(paid, board);
             Assert.Equal(1, run.Answered(21588, 22602));
-            string taken = ScreenAt(run, 519);
+            string taken = ScreenAt(run, 770);
             Assert.DoesNotContain("\"x1000\"", taken);
             Assert.Contains("text at 380,220 size 100x100 \"Lv.5\"\n[host]     image at 398,238 size 64x64 REWARD_STAR\n[host]     text at 380,220 size 100x100 \"x10\"", taken);
             Assert.Contains(paid, taken);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 559));
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 819));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -184,20 +239,24 @@ namespace Game.Tests.Lobby
 
         // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
         // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
-        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, which
-        // the back key closes, the list staying.
+        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, its
+        // gauge the answer's confidence (500) over its grade's need (1000); the back key closes them, the list
+        // staying, and again leaves the list for the lobby, the sponsors not asked for again.
         [Fact]
         public void TheBoostAndTheSponsorsShow()
         {
-            HostRun run = Play("job41", 370, "210,310,369");
-            run.AssertAnswered(21567, 22581, 21438, 22453);
+            HostRun run = Play("job41", 400, "210,310,345,399");
+            run.AssertAnswered(21567, 22581);
+            Assert.Equal(1, run.Answered(21438, 22453));
             Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
-            string details = ScreenAt(run, 310), list = ScreenAt(run, 369);
+            string details = ScreenAt(run, 310), list = ScreenAt(run, 345), lobby = ScreenAt(run, 399);
             foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
                 Assert.Contains(shown, list);
             Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
-            Assert.Contains("\"500 / 2\"", details);
-            Assert.DoesNotContain("\"500 / 2\"", list);
+            Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
+            Assert.DoesNotContain("\"500 / 1000\"", list);
+            Assert.DoesNotContain("sponsor_menu_bar", lobby);
+            Assert.Contains(" ios_icon_menu_normal", lobby);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -217,44 +276,63 @@ namespace Game.Tests.Lobby
         }
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
-        // force at once (its on button lit) and a second press changes nothing; the Korean button's answer puts
-        // the options in Korean; the guest's account button makes the player a hub member. The next start signs
-        // the member in with the options kept (the music's volume as it read it, saved again with the effects'
-        // slider), and the member's logout asks first and logs out to the login.
+        // force at once (its on button lit) and a second press changes nothing; the Japanese button asks for
+        // Japanese, whose answer puts the options in Japanese (its button lit, kept on the device); the guest's
+        // account button makes the player a hub member, and the options open again. The next start signs the
+        // member in with the options kept (Japanese, the music's volume as it read it, saved again with the
+        // effects' slider); the member's logout asks first, its cancel keeps the member in and the options open
+        // again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
-            HostRun run = Play("job44", 380, "270,300,339", prefs);
+            HostRun run = Play("job44", 420, "270,300,339,370,419", prefs);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
-            run.AssertAnswered(21252, 22269);
+            Assert.Contains("Option_Locale\t1", kept);
+            Assert.Equal(new byte[] { (byte)global::NetMessage.eLANGUAGE_CODE.LOCALE_JPN }, Assert.Single(run.Requests(21252)));
             string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
+            string japanese = "quad at 647,460 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 782,460 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
-            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(run, 339));
+            Assert.DoesNotContain(japanese, ScreenAt(run, 300));
+            Assert.Contains(japanese, ScreenAt(run, 339));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 370));
+            Assert.Contains(japanese, ScreenAt(run, 419));
 
-            HostRun next = Play("job44b", 400, "259,290", prefs);
+            HostRun next = Play("job44b", 500, "259,280,300,335", prefs);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
-            Assert.Contains(off.Replace("toggle_off", "toggle_off_KOR").Replace("toggle_on", "toggle_on_KOR"), ScreenAt(next, 259));
-            Assert.Contains(" ios_img_popup_01_KOR", ScreenAt(next, 290));
-            string loggedOut = next.Output.Substring(next.Output.IndexOf("press UI_MessageBoxSmallBtn"));
-            Assert.Contains("entered SceneLogin", loggedOut);
-            Assert.Contains("entered SceneMainMenu", loggedOut);
+            Assert.Contains(off, ScreenAt(next, 259));
+            Assert.Contains(japanese, ScreenAt(next, 259));
+            Assert.Contains(" ios_img_popup_01", ScreenAt(next, 280));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(next, 300));
+            Assert.Contains(japanese, ScreenAt(next, 335));
+            int lobby = next.Output.IndexOf("entered SceneMainMenu"), ok = next.Output.IndexOf("frame 370: press UI_MessageBoxSmallBtn");
+            Assert.DoesNotContain("entered SceneLogin", next.Output.Substring(lobby, ok - lobby));
+            Assert.Contains("entered SceneLogin", next.Output.Substring(ok));
+            Assert.Contains("entered SceneMainMenu", next.Output.Substring(ok));
         }
 
         // Job 45: the game mode tutorial's two steps, each ended by a tap; the game mode again starts no
-        // tutorial; the help's pages swipe to the next.
+        // tutorial; the help's first page swiped the wrong way settles back; swiped to the next, the second page
+        // settles in its place with its page mark lit; swiped past the last page, the second stays.
         [Fact]
         public void TheTutorialRunsOnceAndTheHelpPagesSwipe()
         {
-            HostRun run = Play("job45", 480, "200,240,340,430,479");
+            HostRun run = Play("job45", 540, "200,240,340,430,465,499,539");
             Assert.Contains("\"Pick the game you want to play here.\"", ScreenAt(run, 200));
             Assert.Contains("\"Each game takes hearts to enter.\"", ScreenAt(run, 240));
             Assert.DoesNotContain("\"Pick the game you want to play here.\"", ScreenAt(run, 340));
-            Assert.Contains("quad at 448,288 size 64x64 help_playrule_01", ScreenAt(run, 430));
-            Assert.Contains("quad at 708,288 size 64x64 help_playrule_02", ScreenAt(run, 479));
+            string first = "quad at 448,288 size 64x64 help_playrule_01", second = "quad at 448,288 size 64x64 help_playrule_02";
+            string secondLit = "quad at 469,646 size 8x8 color 1,1,1,0.35 img_white_128\n[host]     quad at 483,646 size 8x8 img_white_128";
+            Assert.Contains(first, ScreenAt(run, 430));
+            Assert.Contains(first, ScreenAt(run, 465));
+            foreach (int frame in new[] { 499, 539 })
+            {
+                Assert.Contains(second, ScreenAt(run, frame));
+                Assert.Contains(secondLit, ScreenAt(run, frame));
+            }
         }
     }
 }
