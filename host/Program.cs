@@ -187,6 +187,7 @@ public static class Program
         new[] { typeof(PackageShopMemberShipPopupScrollView), typeof(PackageShopMemberShipPopupCell) },
         new[] { typeof(PackageShopScrollView), typeof(PackageShopCell) },
         new[] { typeof(PackageShopStarPopupScrollView), typeof(PackageShopStarPopupCell) },
+        new[] { typeof(PVPMatchItemScrollViewController), typeof(PVPMatchItemCell) },
         new[] { typeof(SkinsMatchScrollView), typeof(SkinsMatchCellView) },
         new[] { typeof(TeamEventRankScrollView), typeof(TeamEventRankCell) },
         new[] { typeof(UIHelpScrollViewController), typeof(HelpCellView) },
@@ -345,7 +346,7 @@ public static class Program
     // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
     // (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon); a level package's and an achievement's row
     // asks for its reward, a mission's row its reward button (its complete state's object); a hall of fame member's
-    // toggle selects the member.
+    // toggle selects the member; a play shop item's row equips or buys its item.
     static void RowButtons(InfinityCell row)
     {
         MailListCellview mail = row as MailListCellview;
@@ -377,6 +378,8 @@ public static class Program
         if (level != null) Click(row.gameObject, level.OnReward);
         ArchiveCell archive = row as ArchiveCell;
         if (archive != null) Click(row.gameObject, archive.OnRecvItem);
+        PVPMatchItemCell item = row as PVPMatchItemCell;
+        if (item != null) Click(row.gameObject, item.OnClick);
         // a mission's reward button, which its row shows while the mission is complete (its call checks no state)
         DailyCell daily = row as DailyCell;
         if (daily != null) Click(daily.m_StateObj[(int)eRecvRewardState.Complete], daily.OnReward);

@@ -29,18 +29,27 @@ namespace Game.Tests.Round
 
     public class PlayShopRunTests
     {
-        // Job 5: Round/scripts/job05.txt, the world rank's play shop with the character of Round/items05.txt: the entry
-        // asks the trial check of tournament 6001 (its trial gear in GAMEDATA/ItemExperienceScript) at the select
-        // step; the list's second row wears the owned club 1003 (its inventory slot, 1); after the ball slot scrolls the
-        // list, two taps at one place buy the pin goods 402 with stars twice (the first answer leaves the list where
-        // it was); the start starts the round of 6001.
+        // Job 5: Round/scripts/job05.txt, the play shop with the character of Round/items05.txt. The career start panel's
+        // club list shows the owned clubs and, in its third row, the goods 102 (club 1002) at its price; that row's tap
+        // buys it with stars, and the answer's club (the stand-in's next slot, 2) is worn, so the refreshed list starts
+        // with it; the third row then, the plain 1001 (slot 0), is worn again. The world rank's entry asks the trial
+        // check of tournament 6001 (its trial gear in GAMEDATA/ItemExperienceScript) at the select step; its list's
+        // second row wears the owned club 1003 (slot 1); after the ball slot scrolls the list, two taps at one place
+        // buy the pin goods 402 with stars twice (the first answer leaves the list where it was); the start starts the
+        // round of 6001.
         [Fact]
         public void ThePlayShopWearsAndBuysTheChosenRows()
         {
-            HostRun run = HostRun.Play("Round/scripts/job05.txt", 660, "--level 10 --gp 10000 --cash 20 --drink 5 --items \""
-                + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items05.txt") + "\"");
+            HostRun run = HostRun.Play("Round/scripts/job05.txt", 1120, "--level 10 --gp 10000 --cash 60 --drink 5 --items \""
+                + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items05.txt") + "\"", print: "frames:360,450,480");
+            Match goods = Regex.Match(run.ScreenAt(360), @"image at (\d+,\d+) size 100x100 item_1002\n");
+            Assert.True(goods.Success, run.ScreenAt(360));
+            Assert.Contains("text at " + goods.Groups[1].Value + " size 100x100 \"50\"", run.ScreenAt(360));
+            Assert.Equal(new byte[] { 1, 1, 0x66, 0, 0, 0 }, run.Requests(21109)[0][..6]);
+            Assert.Contains("image at 380,220 size 100x100 item_1002\n", run.ScreenAt(450));
+            Assert.Contains("image at 380,220 size 100x100 item_1001\n", run.ScreenAt(480));
+            Assert.Equal(new byte[] { 2, 0, 1 }, run.Requests(21113).Select(body => body[0]).ToArray());
             Assert.Equal(new byte[] { 0x71, 0x17, 0, 0, 0, 0, 0, 0 }, run.Requests(21348)[0]);
-            Assert.Equal(1, run.Requests(21113)[0][0]);
             List<byte[]> buys = run.Requests(21123);
             Assert.Equal(2, buys.Count);
             foreach (byte[] buy in buys)
