@@ -80,7 +80,7 @@ namespace NetMessage {
         PIN = USE_PIN,
         PLAYER = 18,
         USEITEM_TYPE_BALL = USE_BALL,
-        USEITEM_TYPE_BOOST = 19,
+        USEITEM_TYPE_BOOST = USE_PIN,
         USEITEM_TYPE_DRIVER = 20,
         USEITEM_TYPE_DRIVER1 = 21,
         USEITEM_TYPE_EXCHANGE_BALL = 22,
