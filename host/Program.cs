@@ -32,8 +32,8 @@
 //                                           order: the old GUI's tree depth first, the uGUI canvases in scene
 //                                           order, each depth first (the order the printed screen lists them). It
 //                                           fails when there is no such control, or when that GUI takes no touch now
-//             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: the
-//             swing's gauge runs on real time).
+//             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: its
+//             frames wait for the game server's answers, which come in real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
 //             "end", "none", "every:N" (every N frames) or "frames:A,B,..."; default: $GAME_PRINT or scene
 using System;

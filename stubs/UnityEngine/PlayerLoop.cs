@@ -4,7 +4,6 @@
 // FrameText() tells what that frame drew.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -37,7 +36,6 @@ namespace UnityEngine
             Application.s_PersistentDataPath = prefsFile != null ? Path.GetDirectoryName(Path.GetFullPath(prefsFile)) : Directory.GetCurrentDirectory();
             Application.s_DataPath = dataFolders != null && dataFolders.Length > 0 ? Path.GetFullPath(dataFolders[0]) : Directory.GetCurrentDirectory();
             Input.LoadScript(inputScript);
-            Time.Start();
             s_HasQuit = false;          // a run after one that quit
             s_QuitRequested = false;
         }
@@ -108,19 +106,17 @@ namespace UnityEngine
         public static string FrameText() { return FrameDraw.Text(); }
     }
 
+    // Game time and real time both advance by the frame, as on a phone that keeps its frame rate: a swing's gauge
+    // (which runs on realtimeSinceStartup) then stops at the script's frames, whatever the load of the machine.
     public static class Time
     {
-        static readonly Stopwatch s_Clock = new Stopwatch();
         static float s_Time;
         static float s_DeltaTime;
         static float s_SmoothDeltaTime;
         static int s_FrameCount;
 
-        internal static void Start() { s_Clock.Restart(); }
-
         internal static void Advance(float seconds)
         {
-            if (!s_Clock.IsRunning) s_Clock.Start();
             s_FrameCount++;
             s_DeltaTime = seconds;
             s_Time += seconds;
@@ -131,7 +127,7 @@ namespace UnityEngine
         public static float deltaTime { get { return s_DeltaTime; } }
         public static float smoothDeltaTime { get { return s_SmoothDeltaTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
+        public static float realtimeSinceStartup { get { return s_Time; } }
     }
 
     // The record of what one frame drew.
