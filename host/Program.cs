@@ -89,13 +89,17 @@ public static class Program
 
         Watcher watcher = new Watcher();
         System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        double due = 0;
         int frame;
         for (frame = 1; frame <= frames && !PlayerLoop.HasQuit; frame++)
         {
             if (fps > 0)
             {
-                int wait = (int)((frame - 1) * 1000L / fps - clock.ElapsedMilliseconds);
-                if (wait > 0) System.Threading.Thread.Sleep(wait);
+                // a frame starts 1/fps after the one before at the soonest, as a phone's screen refresh starts them:
+                // frames that fell behind (a slow frame, a loaded machine) are not hurried to catch up
+                double now = clock.Elapsed.TotalMilliseconds;
+                if (due > now) System.Threading.Thread.Sleep((int)(due - now));
+                due = Math.Max(due, now) + 1000.0 / fps;
             }
             if (s_Release != null)
             {
