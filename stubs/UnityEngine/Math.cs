@@ -403,7 +403,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random s_Random = new System.Random();
+        // Unity's player seeds it at random; the stand-in starts from one seed, so that a replayed input script draws
+        // the same (a single round's wind and cup, RoomManager.OnPreInitHole).
+        static System.Random s_Random = new System.Random(0);
 
         public static void InitState(int seed) { s_Random = new System.Random(seed); }
 
