@@ -32,8 +32,8 @@
 //                                           order: the old GUI's tree depth first, the uGUI canvases in scene
 //                                           order, each depth first (the order the printed screen lists them). It
 //                                           fails when there is no such control, or when that GUI takes no touch now
-//             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: the
-//             swing's gauge runs on real time).
+//             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: its
+//             frames wait for the game server's answers, which come in real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
 //             "end", "none", "every:N" (every N frames) or "frames:A,B,..."; default: $GAME_PRINT or scene
 using System;
@@ -89,13 +89,17 @@ public static class Program
 
         Watcher watcher = new Watcher();
         System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        double due = 0;
         int frame;
         for (frame = 1; frame <= frames && !PlayerLoop.HasQuit; frame++)
         {
             if (fps > 0)
             {
-                int wait = (int)((frame - 1) * 1000L / fps - clock.ElapsedMilliseconds);
-                if (wait > 0) System.Threading.Thread.Sleep(wait);
+                // a frame starts 1/fps after the one before at the soonest, as a phone's screen refresh starts them:
+                // frames that fell behind (a slow frame, a loaded machine) are not hurried to catch up
+                double now = clock.Elapsed.TotalMilliseconds;
+                if (due > now) System.Threading.Thread.Sleep((int)(due - now));
+                due = Math.Max(due, now) + 1000.0 / fps;
             }
             if (s_Release != null)
             {
