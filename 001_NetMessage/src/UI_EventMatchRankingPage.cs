@@ -31,7 +31,7 @@ public class UI_EventMatchRankingPage : GuiControl
             row.SetPosition(mRect.x, mRect.y + 60 * i * SCALE);
         }
         new UI_EventMatchRankingBase(this, Singleton<EventMatchManager>.Instance.CurrentCompetitionMyPlayerRank, true);
-        new UI_EventMatchRankingCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 0f);
+        new UI_EventMatchRewardTableCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 0f);
     }
 
     public override void onDestroy()
