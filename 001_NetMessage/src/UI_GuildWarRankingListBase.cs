@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Old GUI: one guild of the guild war league ranking: rank, emblem, name, ladder point and stars;
+/// Old GUI: one guild of the guild war ranking: rank, emblem, name, and its ladder point and stars (the overall
+/// ranking) or its league points, won, drawn and lost (a league);
 /// a tap asks for the guild's info.
 /// </summary>
 public class UI_GuildWarRankingListBase : GuiControl
@@ -36,8 +37,19 @@ public class UI_GuildWarRankingListBase : GuiControl
 
 		TextureMgr.Instance.DrawFont("font30_Main", mRect.x + 28f * SCALE, mRect.center.y, (mRankData.m_nRanking > 0) ? mRankData.m_nRanking.ToString() : "-", Color.white, TextureMgr.AlignOPT.LEFT_MID);
 		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 175f * SCALE, mRect.center.y, mRankData.m_strGuildName, Color.white, TextureMgr.AlignOPT.LEFT_MID);
-		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 430f * SCALE, mRect.center.y, mRankData.m_nLadderPoint.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
-		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 557f * SCALE, mRect.center.y, mRankData.m_nGainStar.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+		if (Singleton<GuildWarMgr>.Instance.mCurrentGuildWarRankingUIType == NetMessage.eGUILDWAR_LEAGUE_GRADE.RANKING)
+		{
+			TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 430f * SCALE, mRect.center.y, mRankData.m_nLadderPoint.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+			TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 557f * SCALE, mRect.center.y, mRankData.m_nGainStar.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+		}
+		else
+		{
+			// a league's row: its points, won, drawn and lost, under the board's league headers (UI_GuildListBoard.Draw)
+			TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 430f * SCALE, mRect.center.y, mRankData.m_nScore.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+			TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 513f * SCALE, mRect.center.y, mRankData.m_nWins.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+			TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 590f * SCALE, mRect.center.y, mRankData.m_nDraw.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+			TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 670f * SCALE, mRect.center.y, mRankData.m_nLose.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+		}
 
 		base.Draw(mat);
 	}

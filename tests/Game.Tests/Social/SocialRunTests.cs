@@ -154,7 +154,8 @@ namespace Game.Tests.Social
         // lists them by their points (Hawks, Owls); the second row's pick button and its box's OK ask for Owls (guild 8),
         // and the board shows the guild made against Owls. The war ranking tab asks for the overall ranking; its first
         // tab asks for league 1 and lights, its second asks for league 2 and lights; the second pressed again asks
-        // nothing.
+        // nothing. A league's rows show the points, won, drawn and lost of its answer (answers.txt: Hawks 9, 3-0-0;
+        // Owls 7, 2-1-3).
         [Fact]
         public void Job35_GuildWarPickAndLeagueRankings()
         {
@@ -176,6 +177,12 @@ namespace Game.Tests.Social
             Assert.Contains("quad at 460,96 size 58x58 tour_ranking_title_bt_on", run.Screen);
             Assert.Contains("quad at 290,96 size 58x58 tour_ranking_title_bt_off", run.Screen);
             Assert.Contains("\"Owls\"", run.Screen);
+            Assert.Contains("text at 464,209 size 10x20 \"9\"", run.Screen);
+            Assert.Contains("text at 547,209 size 10x20 \"3\"", run.Screen);
+            Assert.Contains("text at 464,273 size 10x20 \"7\"", run.Screen);
+            Assert.Contains("text at 547,273 size 10x20 \"2\"", run.Screen);
+            Assert.Contains("text at 624,273 size 10x20 \"1\"", run.Screen);
+            Assert.Contains("text at 704,273 size 10x20 \"3\"", run.Screen);
         }
 
         // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
