@@ -308,6 +308,11 @@ public static class Program
                 caption.m_CheckMark[i] = caption.transform.Find("m_CheckMark" + i).gameObject.GetComponent<UnityEngine.UI.Image>();
             }
         }
+        // the chat box's list runs down, the newest line at its bottom (the box scrolls there), and a chat row sizes its
+        // own rect to its text, which the list reads as the row's size
+        if (script is ChatScrollView) script.GetComponent<InfinityScrollView>().m_ScrollDirection = InfinityScrollView.ScrollDirection.Vertical;
+        ChatCellView chatRow = script as ChatCellView;
+        if (chatRow != null) chatRow.m_Rect = (RectTransform)chatRow.transform;
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();

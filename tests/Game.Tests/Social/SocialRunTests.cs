@@ -186,19 +186,24 @@ namespace Game.Tests.Social
         }
 
         // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
-        // sends nothing, and the two lines typed are sent and come back from the chat server into the box. A friendly
-        // room made from the mode board opens its waiting room with the room's emoticon board, whose second emoticon
-        // is sent and then shows on the player's slot.
+        // sends nothing, and the three lines typed (more than the box holds) are sent and come back from the chat server
+        // into the box, which shows the newest; a fourth within the flood window is refused with the box's notice and
+        // not sent. A friendly room made from the mode board opens its waiting room with the room's emoticon board,
+        // whose second emoticon is sent and then shows on the player's slot.
         [Fact]
         public void Job43_ChatLinesAndAnEmoticonSent()
         {
-            HostRun run = Play(43, 710, "frames:299,399,649,709", character: "--level 10 --grade 3 --gp 10000 --drink 5");
+            HostRun run = Play(43, 710, "frames:299,379,399,649,709", character: "--level 10 --grade 3 --gp 10000 --drink 5");
             run.AssertAnswered(6001, 7001, 6002, 7002, 21484, 22498, 21303, 22319);
-            Assert.Equal(2, run.Answered(6002, 7002));
+            Assert.Equal(3, run.Answered(6002, 7002));
+            string[] typed = { "hello all", "this line is long enough to need a second row in the chat box", "see you" };
+            for (int i = 0; i < 3; i++)
+                Assert.Contains(typed[i] + "\0", Text(run.Requests(6002)[i][1..]));
             Assert.DoesNotContain("hello all", run.ScreenAt(299));
-            string chat = run.ScreenAt(399);
-            Assert.Contains("\"<color=#7BDEFF>[Player] : hello all</color>\"", chat);
+            string chat = run.ScreenAt(379);
             Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", chat);
+            Assert.DoesNotContain("hello all", chat);
+            Assert.Contains("\"<color=#FFB200>Notice : Too many lines at once.", run.ScreenAt(399));
             string room = run.ScreenAt(649);
             Assert.Contains("image at 480,220 size 100x100 ios_img_emoticon_02_ENG", room);
             Assert.DoesNotContain("image at 430,270 size 100x100 ios_img_emoticon", room);
