@@ -58,7 +58,8 @@ public static class LobbyUIEvent
 
 			case EHTYPE.UI_EVENT_SPONSOR1:
 				ShowOldGui();
-				new UI_SponsorListBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0, 87, 74);
+				// laid out as the ranking ladder boards (UI_MainRank), whose list and scroll bar it shares
+				new UI_SponsorListBoard(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 60, 87, 130);
 				return true;
 
 			case EHTYPE.UI_SPONSOR_LIST:
