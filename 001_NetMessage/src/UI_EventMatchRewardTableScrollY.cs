@@ -26,7 +26,7 @@ public class UI_EventMatchRewardTableScrollY : GuiControl
         foreach (EventMatchRewardInfo kReward in lstReward)
         {
             string rank = string.Format("{0} - {1}", kReward.m_iStartRank, kReward.m_iEndRank);
-            string reward = string.Format("{0} x{1}", kReward.m_eRewardType1, kReward.m_iRewardCount1);
+            string reward = string.Format("{0} x{1}", Singleton<LocalizedMgr>.Instance.GetLocalText(kReward.m_eRewardType1.ToString()), kReward.m_iRewardCount1);
             TextureMgr.Instance.DrawFont("font20", mRect.x, y, rank, Color.white, TextureMgr.AlignOPT.LEFT_TOP);
             TextureMgr.Instance.DrawFont("font20", mRect.xMax, y, reward, Color.white, TextureMgr.AlignOPT.RIGHT_TOP);
             y += LINE_HEIGHT * SCALE;

@@ -104,7 +104,7 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player, print: "frames:360,519");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
-            Assert.Contains("\"WORLDRANK_1\"", run.Output);
+            Assert.Contains("\"World Ranking\"", run.Output);
             Assert.Contains("ios_img_popup_ticket", run.Output);
             Assert.Contains("entered SceneMainGame", run.Output);
         }
