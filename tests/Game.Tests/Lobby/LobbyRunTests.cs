@@ -3,6 +3,7 @@
 // beside it, gives the stand-in the lists it answers with); each test reads the requests the stand-in
 // answered and the screens the host printed.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -89,13 +90,36 @@ namespace Game.Tests.Lobby
 
         // Job 36: my records on the record tab and the course records on the course tab, left by the bar's back
         // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
-        // answer's two, the first picked (its details asked for), then the second member's row picked (its details
-        // asked for and shown); its record tab asks for the first record kind and shows its title and detail; one
+        // answer's two, the first picked (its details asked for), then the second member's row picked: its details
+        // (the answer's guild and fame counts) show; its record tab asks for the week's first record kind and shows
+        // its title, detail and holders (the hall of records the test answers for the week the client asks); one
         // back key closes the week's reward over it, the next the hall of fame.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
-            HostRun run = Play("job36", 490, "230,260,290,365,410,435,455,489");
+            DateTime now = DateTime.Now;
+            int week = now.Year * 100 + CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(now, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            MemoryStream records = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(records);
+            w.Write(new byte[] { 1, 0, 0 });
+            w.Write(week);
+            w.Write((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN);
+            w.Write(3f);
+            // the holders: a hub id, login id (23 chars), level, grade, icon, then the record's kind, value and rank
+            foreach ((long uid, string name, float value, int rank) in new[] { (801L, "Chipper", 7f, 1), (802L, "Sandy", 5f, 2), (0L, "", 0f, 0) })
+            {
+                w.Write(uid);
+                w.Write(System.Text.Encoding.Unicode.GetBytes(name.PadRight(23, '\0')));
+                w.Write(new byte[] { 40, 5 });
+                w.Write(1);
+                w.Write(1);
+                w.Write(value);
+                w.Write(rank);
+            }
+            string answers = Path.Combine(Path.GetTempPath(), "lobby-36-" + Path.GetRandomFileName() + ".txt");
+            File.WriteAllText(answers, File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job36-answers.txt"))
+                + "21574 22588 " + Convert.ToHexString(records.ToArray()) + " HALL_OF_RECORD_INFO\n");
+            HostRun run = HostRun.Play("Lobby/scripts/job36.txt", 490, "--answers \"" + answers + "\"", print: "frames:230,260,290,365,410,435,455,489");
             Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
             Assert.Contains("\"Best score\"", ScreenAt(run, 260));
             Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
@@ -108,12 +132,17 @@ namespace Game.Tests.Lobby
             Assert.Equal(new long[] { 501, 502 }, run.Requests(21557).ConvertAll(body => BitConverter.ToInt64(body, 0)));
             Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 365));
             Assert.Contains("text at 430,270 size 100x100 \"Birdie\"", fame);
+            // the detail of job36-answers.txt: guild Fairway, fame counts 5, 2, 7 and 3 under their titles
+            foreach (string shown in new[] { "\"Fairway\"", "\"World ranking wins\"", "\"Event match wins\"", "\"5 times\"\n[host]     text at 430,270 size 100x100 \"2 times\"\n[host]     text at 430,270 size 100x100 \"7 times\"\n[host]     text at 430,270 size 100x100 \"3 times\"" })
+                Assert.Contains(shown, fame);
             byte[] asked = run.Requests(21574)[0];
+            Assert.Equal(week, BitConverter.ToInt32(asked, 0));
             Assert.Equal((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN, BitConverter.ToInt32(asked, 4));
             foreach (int frame in new[] { 435, 455 })
             {
                 Assert.Contains("\"Longest chip-in\"", ScreenAt(run, frame));
                 Assert.Contains("\"The longest chip-in of the week\"", ScreenAt(run, frame));
+                Assert.Contains("\"1. Chipper ", ScreenAt(run, frame));
                 Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
             }
             Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 489));
