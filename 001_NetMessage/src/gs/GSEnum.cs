@@ -66,11 +66,13 @@ namespace gs {
         BUY_CATEGORY_ETC,
         BUY_CATEGORY_CHIP,
         BUY_CATEGORY_MAX,
+        // life goods (a category of its own: the buy boxes send them as packages)
+        TYPE_LIFE,
 
         // spellings parts of the client use for the same categories
         BUY_PERMANENT = BUY_CATEGORY_CLUB,
         FASHION_SET = BUY_CATEGORY_FASHION,
-        NORMAL = BUY_CATEGORY_USE, TYPE_LIFE = BUY_CATEGORY_USE,
+        NORMAL = BUY_CATEGORY_USE,
         PACKAGE = BUY_CATEGORY_HOT, BUY_CATEGORY_PACKAGE_EXPANTION_ELEMENTS = BUY_CATEGORY_HOT,
         INAPP = BUY_CATEGORY_ETC,
         BUY_IMMEDIATE = BUY_CATEGORY_CHIP, EBCT_CASH = BUY_CATEGORY_CHIP,
