@@ -5,8 +5,8 @@
 // player's guild until it is left) and the friend deleted as asked, and every other request with the
 // answer id the client waits for (ack 1, err 0, empty lists), and the room the player makes with its round's
 // notices (Room.cs). It holds no game rules: a purchase
-// paid with GP or stars is answered with the character's balance, as nothing is taken; the shop's buys add the
-// goods' item to the character's items (Shop.cs).
+// paid with GP or stars is answered with the character's balance, as nothing is taken, but the shop's buys add the
+// goods' item to the character's items and take its price (Shop.cs), as a trophy bought does (Trophies.cs).
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
@@ -274,9 +274,9 @@ namespace GameServer
 
             int answer;
             byte[] payload;
-            if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, id, req, s, out answer, out payload)
+            if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, table, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
-                || Trophies.Answer(settings, id, req, out answer, out payload))
+                || Trophies.Answer(settings, table, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
                 return;

@@ -2,8 +2,9 @@
 // character's items (the items file): the goods' item (ShopScript.xml, the program's shop data: the item and how
 // many) is added to the items, in the first free slot of its kind (a use item onto its stack), with its abilities
 // and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
-// as the gain notices of their kinds before its answer. It holds no prices: the balance of the money paid with
-// stays as it is.
+// as the gain notices of their kinds before its answer. The goods' price (ShopScript.xml) is taken from the balance
+// of the money paid with, which the answer carries; a limited package bought counts down its stock in the answers of
+// PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,7 @@ namespace GameServer
     public static class Shop
     {
         const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204;
+        const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464;
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
@@ -69,13 +71,23 @@ namespace GameServer
         }
 
         // The answer of a buy, or false for another request.
-        public static bool Answer(Settings s, int id, byte[] req, Server.Session session, out int answer, out byte[] payload)
+        public static bool Answer(Settings s, Dictionary<int, Answers.Entry> table, int id, byte[] req, Server.Session session, out int answer, out byte[] payload)
         {
             answer = 0;
             payload = null;
             if (id != CLUB_BUY && id != GOLFBAG_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
             // a package is paid with its goods' money (GP or stars), the others with the money the request names
             int money = id == PACKAGE_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];
+            // the goods bought (a club buy names up to ten) and their price
+            List<int> bought = new List<int>();
+            if (id == CLUB_BUY) for (int i = 0; i < req[1]; i++) bought.Add(BitConverter.ToInt32(req, 2 + 4 * i));
+            else bought.Add(BitConverter.ToInt32(req, id == PACKAGE_BUY ? 0 : 1));
+            foreach (int shopId in bought)
+            {
+                if (money == 0) s.Gp -= (int)Goods(shopId).Attribute("PRICE");
+                else if (money == 1) s.Cash -= (int)Goods(shopId).Attribute("PRICE");
+                CountDown(table, shopId);
+            }
             Writer w = new Writer().U8(1).U16(0).U8(money).I32(money == 0 ? s.Gp : money == 1 ? s.Cash : 0).I32(0);
             switch (id)
             {
@@ -104,6 +116,24 @@ namespace GameServer
             }
             payload = w.ToArray();
             return true;
+        }
+
+        // The stock left of a limited package (its row in the limits' list, and the stock's row) less the one bought;
+        // -1 (no limit) and 0 stay.
+        static void CountDown(Dictionary<int, Answers.Entry> table, int shopId)
+        {
+            Answers.Entry e;
+            foreach (int at in new[] { PACKAGE_LIMIT_INFO, PACKAGE_LIMIT_STOCK })
+            {
+                if (!table.TryGetValue(at, out e)) continue;
+                int first = at == PACKAGE_LIMIT_INFO ? 4 : 3, count = at == PACKAGE_LIMIT_STOCK ? 1 : e.Head.Length > 3 ? e.Head[3] : 0;
+                if (e.Head.Length < first + 8 * count) Array.Resize(ref e.Head, first + 8 * count);
+                for (int pos = first; pos < first + 8 * count; pos += 8)
+                {
+                    int left = BitConverter.ToInt32(e.Head, pos + 4);
+                    if (BitConverter.ToInt32(e.Head, pos) == shopId && left > 0) BitConverter.TryWriteBytes(new Span<byte>(e.Head, pos + 4, 4), left - 1);
+                }
+            }
         }
 
         // The gain notice of an item of a package.

@@ -40,7 +40,7 @@ namespace Game.Tests.Round
         [Fact]
         public void ThePlayShopWearsAndBuysTheChosenRows()
         {
-            HostRun run = HostRun.Play("Round/scripts/job05.txt", 1120, "--level 10 --gp 10000 --cash 60 --drink 5 --items \""
+            HostRun run = HostRun.Play("Round/scripts/job05.txt", 1120, "--level 10 --gp 10000 --cash 70 --drink 5 --items \""
                 + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items05.txt") + "\"", print: "frames:360,450,480");
             Match goods = Regex.Match(run.ScreenAt(360), @"image at (\d+,\d+) size 100x100 item_1002\n");
             Assert.True(goods.Success, run.ScreenAt(360));
