@@ -53,8 +53,9 @@ public class UI_GolfShopShop : GuiControl
         if (eventHeader == ConstEHeader.EHTYPE.UI_POPUP_PACKAGESHOP)
         {
             // A package target of a lobby banner (UIMoveArea): the package shop, which asks for the packages'
-            // limits and then opens the banner's package (PackageMananger.BannerPackageSet) over its list.
-            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
+            // limits and then opens the banner's package (PackageMananger.BannerPackageSet) over its list. Both GUIs
+            // take the input, as in the lobby (SceneMainMenu.ShowLobby): the lobby takes touches again once it closes.
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, false);
             UIManager.Instance.Push<PackageShop>("PackageShop/PackageShop", false, false);
             return true;
         }
