@@ -10,13 +10,13 @@ namespace Game.Tests.Items
     {
         // Job 27: the lobby's quick shop shows the offer for the player's level (club 1001, 1000 GP), whose buy box
         // refuses it against the 900 GP held: no CLUB_BUY, and the in-app page opens on its GP tab with the 100 GP
-        // lacking. In the shop a club's row shows its prediction on the left board; the rows chosen, golf bag 2001
-        // (shop id 201) and use item 4003 (403), are bought with GP, the locker then holds both and the GP stays as
-        // the answers give it.
+        // lacking. In the shop (the top menu's SHOP) a club's row shows its prediction on the left board; golf bag 2001
+        // (shop id 201, 800 GP) is bought with GP and use item 4002 x5 (402, 10 stars) with stars (USE_BUY: the money,
+        // the shop id); the balances shown are what is left of the 900 GP and 100 stars, and the locker holds both.
         [Fact]
-        public void ShopBuysTwoGoodsWithGpAndRefusesTheThird()
+        public void ShopBuysTwoGoodsWithGpAndStarsAndRefusesTheThird()
         {
-            HostRun run = HostRun.Play("Items/scripts/job27.txt", 720, "--gp 900", print: "frames:269,300,409,679,719");
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 780, "--gp 900 --cash 100", print: "frames:269,300,409,739,779");
             Assert.Contains("ios_img_main_ranking_quickshopbg", run.ScreenAt(269));
             Assert.Contains("img_item_1001", run.ScreenAt(269));
             Assert.Contains("ios_btn_inapp_gp_click", run.ScreenAt(300));
@@ -24,19 +24,24 @@ namespace Game.Tests.Items
             Assert.Equal(0, run.Answered(21109, 22116));
             Assert.Contains("\"205.1y\"", run.ScreenAt(409));
             Assert.Equal(new byte[] { 0, 201, 0, 0, 0 }, run.Requests(21119)[0]);
-            Assert.Equal(403, System.BitConverter.ToInt32(run.Requests(21204)[0], 0));
-            Assert.Contains("size 51x51 item_4003", run.ScreenAt(679));
-            Assert.Contains("size 51x51 item_2001", run.Screen);
-            Assert.Contains("text at 430,270 size 100x100 \"900\"", run.Screen);
+            Assert.Equal(new byte[] { 1, 402 % 256, 402 / 256, 0, 0 }, Assert.Single(run.Requests(21123)));
+            Assert.Equal(0, run.Answered(21204, 22141));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (900 - 800) + "\"", run.ScreenAt(739));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (100 - 10) + "\"", run.ScreenAt(739));
+            Assert.Contains("size 51x51 item_2001", run.ScreenAt(739));
+            Assert.Contains("size 51x51 item_4002", run.Screen);
+            Assert.Contains("\"x5\"", run.Screen);
         }
 
         // Job 28: the lobby's package banner (the one at the strip's centre) opens the package shop, which asks for
         // the packages' limits and the in-app products and lists its packages; a package's row opens its contents,
         // and its buy asks for that package's stock (its shop id, 901), whose answer sends the package buy of it.
+        // The limited tab's package then shows one less than the 3 of the stand-in's answers.txt, and once the
+        // shop is closed the lobby's quick shop takes a touch (its buy box opens).
         [Fact]
         public void PackageShopOpensAPackageAndBuysIt()
         {
-            HostRun run = HostRun.Play("Items/scripts/job28.txt", 560, "--cash 500", print: "frames:439,529");
+            HostRun run = HostRun.Play("Items/scripts/job28.txt", 800, "--cash 500", print: "frames:439,529,670,740,799");
             Assert.Contains("text at 430,270 size 100x100 \"New packages in the package shop.\"", run.ScreenAt(439));
             run.AssertAnswered(21463, 22477, 21285, 22301);
             string opened = run.ScreenAt(529);
@@ -45,6 +50,10 @@ namespace Game.Tests.Items
             Assert.Contains("\"x10\"", opened);
             Assert.Equal(901, BitConverter.ToInt32(Assert.Single(run.Requests(21464)), 0));
             Assert.Equal(901, BitConverter.ToInt32(Assert.Single(run.Requests(21204)), 0));
+            Assert.Contains("\"" + (3 - 1) + "/<color=#00baff>3</color>\"", run.ScreenAt(670));
+            Assert.DoesNotContain("Error: input script", run.Output);
+            Assert.DoesNotContain("ios_img_popup_buyitem", run.ScreenAt(740));
+            Assert.Contains("ios_img_popup_buyitem", run.ScreenAt(799));
         }
 
         // Job 29: a chance shop alarm in the lobby (job29-answers.txt: Kim, level 30, won club 1001) ends with its
@@ -69,37 +78,47 @@ namespace Game.Tests.Items
             Assert.Contains("item_1002", run.ScreenAt(439));
         }
 
-        // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophy 1 owned with its
-        // payouts piled up) and its move button opens the trophy room, its cards on the screen; trophy 1's card
-        // takes its reward (the pile, 100 GP x its cap of 10, is gone), its upgrade buys the shop's trophy of
-        // the next count (shop 1001 of TrophyScript), and the unowned trophy 2 shows one payout (5) and its
-        // first wait (120 minutes).
+        // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophies 1 and 2 owned once,
+        // trophy 1's payouts piled up) and its move button opens the trophy room, its cards on the screen; trophy 1's
+        // card takes its reward (the pile, 100 GP x its cap of 10, is gone); trophy 2's upgrade (shop 1002 of
+        // TrophyScript, 50 stars) is refused against the 30 stars held (the star tab opens with the 20 lacking, no
+        // TROPHY_BUY of it); trophy 1's upgrade buys shop 1001 (5000 GP), and its card counts 2; trophy 2's info shows
+        // its payout (5).
         [Fact]
         public void MyInfoOpensTheTrophyRoom()
         {
             string answers = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job30-answers.txt");
-            HostRun run = HostRun.Play("Items/scripts/job30.txt", 560, "--gp 5000 --answers \"" + answers + "\"", print: "frames:399,430,559");
+            HostRun run = HostRun.Play("Items/scripts/job30.txt", 740, "--gp 5000 --cash 30 --answers \"" + answers + "\"", print: "frames:399,430,490,690,739");
             run.AssertAnswered(21335, 22351, 21336, 22352, 21354, 22370);
             Assert.Contains("quad at 183,359 size 64x64 trophy_01", run.ScreenAt(399));
             Assert.Contains("\"x1000\"", run.ScreenAt(399));
             Assert.Equal(1, System.BitConverter.ToInt32(run.Requests(21336)[0], 0));
             Assert.DoesNotContain("\"x1000\"", run.ScreenAt(430));
-            Assert.Equal(1001, System.BitConverter.ToInt32(run.Requests(21354)[0], 0));
+            Assert.Contains("color 1,0.92,0.02,1 \"" + (50 - 30) + "\"", run.ScreenAt(490));
+            Assert.Equal(1001, System.BitConverter.ToInt32(Assert.Single(run.Requests(21354)), 0));
+            Assert.Contains("color 0.22,0.14,0.08,1 \"" + (1 + 1) + "\"", run.ScreenAt(690));
             Assert.Contains("\"x5\"", run.Screen);
-            Assert.Contains("\"02:00:00\"", run.Screen);
         }
 
         // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
         // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
-        // game server and the stars stay at 0.
+        // game server. The GP tab's pack (21003, 10 stars) shows its item (4005) and count in its buy box and is
+        // refused against the 5 stars held (no purchase of it); the heart tab's pack (21004, 5 stars) is bought:
+        // INAPP_BUY_STAR names its shop id.
         [Fact]
-        public void StarPurchaseIsLeftUnpaid()
+        public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 400, print: "frames:359,399");
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 700, "--cash 5", print: "frames:359,489,640");
             run.AssertAnswered(21419, 22434, 21285, 22301);
-            Assert.Contains("\"USD 0.99\"", run.Screen);
+            Assert.Contains("\"USD 0.99\"", run.ScreenAt(359));
             Assert.Contains("setStateValue : not paid", run.Output);
             Assert.Equal(0, run.Answered(21307, 22323));
+            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(489));
+            Assert.Contains("\"x10000\"", run.ScreenAt(489));
+            Assert.Contains("color 1,0,0,1 \"10\"", run.ScreenAt(489));
+            Assert.DoesNotContain("Error: input script", run.Output);
+            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(640));
+            Assert.Equal(21004, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
         }
     }
 }
