@@ -288,7 +288,7 @@ public partial class EnchantManager
         SendItemSkill();
     }
 
-    /// <summary>Sends the level-up with the first chosen material.</summary>
+    /// <summary>Sends the level-up with the chosen material (the board holds one).</summary>
     public void SendItemSkill()
     {
         if (MainItem == null || MaterialItems.Count == 0)

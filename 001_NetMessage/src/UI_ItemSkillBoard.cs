@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Board where material items are spent to fill the main item's three skill gauges; it holds up to
-/// 10 materials, and each gauge can be locked, in progress or mastered.
+/// Board where material items are spent to fill the main item's three skill gauges; it holds one
+/// material a level-up (the request carries one), and each gauge can be locked, in progress or mastered.
 /// </summary>
 public class UI_ItemSkillBoard : UI_EnchantBaseBoard
 {
@@ -31,7 +31,7 @@ public class UI_ItemSkillBoard : UI_EnchantBaseBoard
 
 	public override int MAX_MATERIAL_COUNT
 	{
-		get	{ return 10; }
+		get	{ return 1; }
 	}
 
 	/// <summary>
