@@ -23,6 +23,7 @@ public class UI_IsNewUserPopup : UIBase
 	public void OnNewUser()
 	{
 		UIManager.Instance.Pop(true);
+		Singleton<IntroTutorialMgr>.Instance.mCheckerFromIntroModeUI = true;
 		UIManager.Instance.Push<UI_SelectLanguagePopup>("MessageBox/SelectLanguagePopup", false, false);
 	}
 

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A language button of the option panel. The button of the current language is disabled;
-/// clicking another asks the server to switch, and the texts reload when it answers.
+/// clicking another opens the language popup on it, whose confirm asks the server to switch: the
+/// answer reloads the texts and closes the popup (CNetwork.OnGameAnsSelectLanguage).
 /// </summary>
 public class UI_OptionLanguageBtn : UI_GameInfoBtn
 {
@@ -32,8 +33,7 @@ public class UI_OptionLanguageBtn : UI_GameInfoBtn
 
 	public override void ClickAction()
 	{
-		UI_OptionGameOptionPanel panel = py as UI_OptionGameOptionPanel;
-		if (panel != null)
-			panel.OnClickLanguage(m_eLocale);
+		UI_SelectLanguagePopup popup = UIManager.Instance.Push<UI_SelectLanguagePopup>("MessageBox/SelectLanguagePopup", false, false);
+		popup.OnSelect((int)m_eLocale);
 	}
 }

@@ -2,8 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The first-run language choice of the intro: one toggle per language; confirming asks the
-/// server for the language, and its answer goes on with the intro.
+/// The language choice (the intro's first run, the options' language buttons): one toggle per
+/// language; confirming asks the server for the language, and its answer closes the popup (and goes
+/// on with the intro when the intro opened it).
 /// </summary>
 public class UI_SelectLanguagePopup : UIBase
 {
@@ -36,7 +37,6 @@ public class UI_SelectLanguagePopup : UIBase
 
 	public void OnConfirm()
 	{
-		Singleton<IntroTutorialMgr>.Instance.mCheckerFromIntroModeUI = true;
 		Singleton<CNetwork>.Instance.GAME_REQ_SELECT_LANGUAGE(m_eSelect);
 	}
 
