@@ -276,17 +276,18 @@ namespace Game.Tests.Lobby
         }
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
-        // force at once (its on button lit) and a second press changes nothing; the Japanese button asks for
-        // Japanese, whose answer puts the options in Japanese (its button lit, kept on the device); the guest's
-        // account button makes the player a hub member, and the options open again. The next start signs the
-        // member in with the options kept (Japanese, the music's volume as it read it, saved again with the
-        // effects' slider); the member's logout asks first, its cancel keeps the member in and the options open
-        // again, and the logout's OK logs out to the login.
+        // force at once (its on button lit) and a second press changes nothing; the Japanese button opens the
+        // language popup on Japanese, whose confirm asks for it; the answer puts the options in Japanese (its
+        // button lit, kept on the device) and closes the popup, so one back key closes the options and the
+        // lobby's banner strip stays; the guest's account button makes the player a hub member, and the options
+        // open again. The next start signs the member in with the options kept (Japanese, the music's volume as
+        // it read it, saved again with the effects' slider); the member's logout asks first, its cancel keeps
+        // the member in and the options open again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
-            HostRun run = Play("job44", 420, "270,300,339,370,419", prefs);
+            HostRun run = Play("job44", 500, "270,300,315,345,375,405,450,499", prefs);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
@@ -297,9 +298,14 @@ namespace Game.Tests.Lobby
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
             Assert.DoesNotContain(japanese, ScreenAt(run, 300));
-            Assert.Contains(japanese, ScreenAt(run, 339));
-            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 370));
-            Assert.Contains(japanese, ScreenAt(run, 419));
+            Assert.Contains("\"日本語\"", ScreenAt(run, 315));
+            Assert.Contains(japanese, ScreenAt(run, 345));
+            Assert.DoesNotContain("\"日本語\"", ScreenAt(run, 345));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 375));
+            Assert.Contains(" Main_display_bg", ScreenAt(run, 375));
+            Assert.Contains(japanese, ScreenAt(run, 405));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 450));
+            Assert.Contains(japanese, ScreenAt(run, 499));
 
             HostRun next = Play("job44b", 500, "259,280,300,335", prefs);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
