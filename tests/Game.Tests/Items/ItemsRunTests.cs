@@ -48,32 +48,39 @@ namespace Game.Tests.Items
             return System.Text.RegularExpressions.Regex.Matches(screen, pattern).Count;
         }
 
-        // Job 22: from the lobby's locker button, club 1002's panel equips it (the worn club released
-        // first, the release's answer sends the equip) and takes it off; its sale while worn is refused;
-        // it is sold; the sale at once sells two checked clubs and not the protected one. The sort panel
-        // (its ten sorts drawn once, with their names) puts the club of the highest enchant level first;
-        // fashion set 1 of items.txt is worn; the expansion row's larger buy asks for the locker's
-        // largest size of InventoryScript (30 + 10 slots) and the list counts up to it.
+        // Job 22: from the lobby's locker button, club 1002's panel equips it (the worn club of slot 0
+        // released first, the release's answer sends the equip of slot 1) and takes it off; its sale while
+        // worn is refused; slot 1 is sold; protect mode locks slot 2 and unlocks slot 3; the sale at once
+        // sells the two checked clubs (slots 0 and 3) and not the protected one. The sort panel (its ten sorts
+        // drawn once, with their names) puts the club of the highest enchant level first; fashion set 1 of
+        // items.txt is worn; the expansion row's larger buy asks for the locker's largest size of
+        // InventoryScript (30 + 10 slots) and the list counts up to it.
         [Fact]
         public void LockerEquipsReleasesAndSells()
         {
-            HostRun run = Play(22, "frames:419,700,740,760,829,1029", 1030);
-            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21504, 22518, 21103, 22110, 21291, 22307);
-            Assert.Equal(2, run.Answered(21114, 22121));
-            Assert.Equal(1, run.Answered(21110, 22117));
+            HostRun run = Play(22, "frames:419,780,820,840,909,1109", 1110);
+            run.AssertAnswered(21114, 22121, 21113, 22120, 21110, 22117, 21503, 22517, 21504, 22518, 21103, 22110, 21291, 22307);
+            Assert.Equal(new byte[] { 0 }, run.Requests(21114)[0]);
+            Assert.Equal(new byte[] { 1 }, run.Requests(21113)[0]);
+            Assert.Equal(new byte[] { 1 }, run.Requests(21114)[1]);
+            Assert.Equal(new byte[] { 1 }, run.Requests(21110)[0]);
+            Assert.Equal(new byte[] { 2, 0, 0, 2, 3, 1, 0 }, run.Requests(21503)[0]);
+            byte[] sale = run.Requests(21504)[0];
+            Assert.Equal(2, sale[0]);
+            Assert.Equal(new byte[] { 0, 3, 0 }, sale[11..14]);
             string worn = run.ScreenAt(419);
             Assert.Contains("quad at 514,164 size 51x51 item_1002", worn);
             Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", worn);
-            string sold = run.ScreenAt(700);
+            string sold = run.ScreenAt(780);
             Assert.Equal(3, Count(sold, "quad at 514,\\d+ size 51x51 item_"));
             Assert.DoesNotContain("item_1002", sold);
             Assert.Contains("quad at 495,168 size 64x64 ios_inven_icon_lock", sold);
             Assert.Contains("\"0/3\"", sold);
-            Assert.Equal(10, Count(run.ScreenAt(740), "ios_inven_top_line_on_bg"));
-            Assert.Contains("\"Enchant level ▼\"", run.ScreenAt(740));
-            Assert.Contains("quad at 514,164 size 51x51 item_1003", run.ScreenAt(760));
+            Assert.Equal(10, Count(run.ScreenAt(820), "ios_inven_top_line_on_bg"));
+            Assert.Contains("\"Enchant level ▼\"", run.ScreenAt(820));
+            Assert.Contains("quad at 514,164 size 51x51 item_1003", run.ScreenAt(840));
             Assert.Equal(new byte[] { 1, 0 }, run.Requests(21103)[0]);
-            Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", run.ScreenAt(829));
+            Assert.Contains("quad at 489,162 size 64x64 ios_img_inven_equip", run.ScreenAt(909));
             Assert.Equal(40, run.Requests(21291)[0][0]);
             Assert.Contains("\"/ 40\"", run.Screen);
         }
@@ -82,7 +89,7 @@ namespace Game.Tests.Items
         // of items.txt show their exp and price (1002 rare 255, 1001 90, 1003 legend +30 825): 1170 GP,
         // more than the 1000 GP held, so the start opens the GP shop on the 170 missing and sends nothing.
         // Again with 1002 and 1001 (345 GP): the try names the main club and the two, and the result line
-        // shows the level after it.
+        // shows the club's name (its NAME_KEY's text) and the level after it.
         [Fact]
         public void EnchantScreenEnchantsAClub()
         {
@@ -96,8 +103,8 @@ namespace Game.Tests.Items
             byte[] sent = run.Requests(21532)[0];
             Assert.Equal(new byte[] { 0, 5 }, sent[0..2]);
             Assert.Equal(new byte[] { 1, 2, 0 }, sent[12..15]);
-            Assert.Equal(2, Count(run.Screen, "\" \\+2 \\(0\\)\""));
-            Assert.DoesNotContain("\" +1 (0)\"", run.Screen);
+            Assert.Equal(2, Count(run.Screen, "\"Basic Club \\+2 \\(0\\)\""));
+            Assert.DoesNotContain("\"Basic Club +1 (0)\"", run.Screen);
         }
 
         // Job 24: the locker's panel of club 1001 (slot 5) opens the workshop on compose; the protected
@@ -130,7 +137,7 @@ namespace Game.Tests.Items
             Assert.Contains("\"5000 GP\"", run.ScreenAt(450));
             Assert.Equal(1, run.Answered(21533, 22547));
             Assert.Equal(new byte[] { 0, 4, 0, 2 }, run.Requests(21533)[0]);
-            Assert.Contains("\" +30 (1)\"", run.Screen);
+            Assert.Contains("\"Golden Club +30 (1)\"", run.Screen);
             Assert.Contains("text at 430,270 size 100x100 \"5\"", run.Screen);
 
             HostRun poor = Play(25, "frames:519", 520, "1000");
@@ -139,19 +146,23 @@ namespace Game.Tests.Items
         }
 
         // Job 26: the lobby's skill button opens the item skill board beside the grid of items; the worn
-        // club is refused as material; the tap on the start button sends club 1002 (slot 1) with club 1003
-        // (slot 4), and the grid no longer shows 1003; then the locker's panel opens the workshop on combine,
-        // and two clubs make one of the next rank.
+        // club is refused as material; of clubs 1003 (slot 4) and 1001 (slot 2) picked, the board takes the
+        // first alone (a level-up spends one material): its gauge counts 1003's points only, the start button
+        // sends club 1002 (slot 1) with it, and the grid no longer shows 1003; then back in the lobby, the
+        // locker's panel opens the workshop on combine, and the two clubs picked (slots 2 and 5) make one of
+        // the next rank.
         [Fact]
         public void ItemSkillAndCombineFromTheLobby()
         {
-            HostRun run = Play(26, "frames:379,490,719");
+            HostRun run = Play(26, "frames:379,425,490,789", 790);
             Assert.Contains("ios_img_popup_01", run.ScreenAt(379));
             Assert.Equal(1, run.Answered(21420, 22435));
             Assert.Equal(new byte[] { 0, 1, 0, 4 }, run.Requests(21420)[0]);
+            Assert.Contains("\"115/300\"", run.ScreenAt(425));
             Assert.Contains("size 58x58 item_1003", run.ScreenAt(379));
             Assert.DoesNotContain("size 58x58 item_1003", run.ScreenAt(490));
             Assert.Equal(1, run.Answered(21559, 22573));
+            Assert.Equal(new byte[] { 0, 0, 2, 5, 0xFF }, run.Requests(21559)[0]);
             Assert.Equal(4, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
             Assert.Equal(0, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_1003"));
             Assert.Contains("ios_img_grade_02", run.Screen);
