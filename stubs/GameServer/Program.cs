@@ -233,6 +233,9 @@ namespace GameServer
                     // the grade bonus is taken now
                     Reply(s, id, Answers.GAME_ANS_GRADE_BONUS_RECV, new Writer().U8(1).U16(0).Time(DateTime.Now).ToArray());
                     return;
+                case Sponsor.CONTRACT:
+                    Reply(s, id, Sponsor.ANS_CONTRACT, Sponsor.Contract(table, req));
+                    return;
                 case Answers.GAME_REQ_GUILDWAR_MATCHING_SELECT:
                     // the guild picked is the one asked for (the request's guild id goes back)
                     Reply(s, id, Answers.GAME_ANS_GUILDWAR_MATCHING_SELECT, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
