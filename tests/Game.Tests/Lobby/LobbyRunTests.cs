@@ -270,14 +270,14 @@ namespace Game.Tests.Lobby
         // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
         // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, its
         // gauge the answer's confidence (500) over its grade's need (1000); the back key closes them, the list
-        // staying. The greyed sponsor's contract button shows the grade-lack box and asks nothing; the first's shows
-        // its contract board with its missions of SponsorScript.xml, and the confirm box's yes asks for the contract
-        // of sponsor 1 with missions 101 and 102; the back key then leaves the list for the lobby, the sponsors not
-        // asked for again.
+        // staying. The greyed sponsor's contract button shows the grade-lack box (the grade it needs) and asks nothing;
+        // the first's shows its contract board with its missions of SponsorScript.xml, and the confirm box's yes asks
+        // for the contract of sponsor 1 with missions 101 and 102, whose answer's success box names that sponsor; the
+        // back key then leaves the list for the lobby, the sponsors not asked for again.
         [Fact]
         public void TheBoostAndTheSponsorsShow()
         {
-            HostRun run = Play("job41", 560, "210,310,345,370,430,539");
+            HostRun run = Play("job41", 560, "210,310,345,370,430,490,539");
             run.AssertAnswered(21567, 22581);
             Assert.Equal(1, run.Answered(21438, 22453));
             Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
@@ -288,12 +288,14 @@ namespace Game.Tests.Lobby
             Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
             Assert.DoesNotContain("\"500 / 1000\"", list);
             Assert.Contains(" sponsor_lack_img", ScreenAt(run, 370));
+            Assert.Contains("\"This sponsor needs the Junior grade.\"", ScreenAt(run, 370));
             foreach (string shown in new[] { "\"Play 3 rounds\"", "\"GP x300\"", "\"Make 2 birdies\"", "\"GP x500\"" })
                 Assert.Contains(shown, ScreenAt(run, 430));
             byte[] contract = Assert.Single(run.Requests(21439));
             // the sponsor, then its missions
             for (int i = 0; i < 3; i++)
                 Assert.Equal(new[] { 1, 101, 102 }[i], BitConverter.ToInt32(contract, i * 4));
+            Assert.Contains("\"You signed a contract with Green Valley Golf.\"", ScreenAt(run, 490));
             Assert.DoesNotContain("sponsor_menu_bar", lobby);
             Assert.Contains(" ios_icon_menu_normal", lobby);
             Assert.DoesNotContain("Exception:", run.Output);
