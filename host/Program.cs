@@ -308,6 +308,27 @@ public static class Program
                 caption.m_CheckMark[i] = caption.transform.Find("m_CheckMark" + i).gameObject.GetComponent<UnityEngine.UI.Image>();
             }
         }
+        // the money fly-in's icons, as many as the old GUI's burst (MoneyActionMgr: ten)
+        UIMoneyAction money = script as UIMoneyAction;
+        if (money != null) money.mCreateNum = 10;
+        // the mailbox's friend and gift choosers start hidden
+        UI_PostBox_UGUI post = script as UI_PostBox_UGUI;
+        if (post != null)
+        {
+            post.mFriendSelectPopup.SetActive(false);
+            post.mGiftSelectPopup.SetActive(false);
+        }
+        // a team event goal is a button: its claim, or its reward's bubble
+        TeamEventIndividualRewardBtn goal = script as TeamEventIndividualRewardBtn;
+        if (goal != null) Click(goal.gameObject, goal.BtnClick);
+        // the career start panel's quest rows, three as the old quest area's
+        UI_CareerStart career = script as UI_CareerStart;
+        if (career != null)
+        {
+            career.QuestList = new UI_CareerStart.QuestUI[3];
+            for (int i = 0; i < 3; i++)
+                career.QuestList[i] = (UI_CareerStart.QuestUI)Parts(new UI_CareerStart.QuestUI(), career.transform.Find("QuestList" + i));
+        }
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
         List<InfinityCell> rows = new List<InfinityCell>();
@@ -399,6 +420,20 @@ public static class Program
         // a hall of fame member's toggle: each change calls the row's OnToggle, which reads the toggle
         UI_HallofFame_FameInfoCell fame = row as UI_HallofFame_FameInfoCell;
         if (fame != null) UnityEditor.Events.UnityEventTools.AddVoidPersistentListener(fame.m_tglSelf.onValueChanged, fame.OnToggle);
+    }
+
+    // A [Serializable] part of a script filled as the placeholder fills a script: each object or component field
+    // from the child named after it (an array: that one child), each part of its own likewise.
+    static object Parts(object part, Transform from)
+    {
+        foreach (System.Reflection.FieldInfo f in part.GetType().GetFields())
+        {
+            if (f.FieldType == typeof(GameObject)) f.SetValue(part, from.Find(f.Name).gameObject);
+            else if (f.FieldType == typeof(GameObject[])) f.SetValue(part, new[] { from.Find(f.Name).gameObject });
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(part, from.Find(f.Name).gameObject.GetComponent(f.FieldType));
+            else if (f.FieldType.IsSerializable && f.FieldType.IsClass) f.SetValue(part, Parts(Activator.CreateInstance(f.FieldType), from.Find(f.Name)));
+        }
+        return part;
     }
 
     static GameObject RowChild(InfinityCell row, string name)

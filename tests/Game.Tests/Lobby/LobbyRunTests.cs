@@ -34,8 +34,8 @@ namespace Game.Tests.Lobby
         // the second; the notice icon opens it again on the first. The banner strip shows the banners of the
         // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
         // course and score filled in; its celebrate button sends the celebration of that alarm (its kind and
-        // key) and takes it away; the enchant alarm the mission button's answer brings shows its player, level
-        // and the enchant's level; neither shows its raw format text.
+        // key) and takes it away, and its hearts reach the lobby's count; the enchant alarm the mission button's
+        // answer brings shows its player, level and the enchant's level; neither shows its raw format text.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
@@ -52,6 +52,11 @@ namespace Game.Tests.Lobby
             foreach (string shown in new[] { "\"made a hole in one on Lakeside! Score 1\"", "\"Rival\"", "\"Lv.12\"",
                                              "\"Play a round every day for hearts.\"", "\"Green Valley Golf sponsors new players.\"" })
                 Assert.Contains(shown, paged);
+            // the celebration's hearts (its answer's count) reach the lobby's heart count
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-answers.txt");
+            byte[] celebrated = Convert.FromHexString(Array.Find(File.ReadAllLines(answers), line => line.StartsWith("21309 ")).Split(' ')[2]);
+            Assert.Contains("text at 104,597 size 15x30 \"0\"", ScreenAt(run, 210));
+            Assert.Contains("text at 104,597 size 15x30 \"" + BitConverter.ToInt32(celebrated, 4) + "\"", reopened);
             string enchant = ScreenAt(run, 265);
             foreach (string shown in new[] { " to +10!\"", "\"Kim\"", "\"Lv.40\"" })
                 Assert.Contains(shown, enchant);
@@ -61,11 +66,12 @@ namespace Game.Tests.Lobby
 
         // Job 3: the lobby's buttons and the menu board's icons; my info (the stand-in's level 7) and its back
         // icon; the lobby's hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the
-        // box with its dim layer; one back key on the missions closes them alone, and the next asks to quit.
+        // box with its dim layer; one back key on the missions closes them alone, and the next asks to quit; one
+        // back key closes the mailbox (its exit asks the mail count).
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 470, "210,240,270,300,339,370,395,430,469", serverArgs: "--level 7 --drink 3");
+            HostRun run = Play("job03", 540, "210,240,270,300,339,370,395,430,469,495,539", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
@@ -83,6 +89,11 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 395));
             Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 430));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 469));
+            run.AssertAnswered(21195, 22206);
+            Assert.Contains("\"1/1\"", ScreenAt(run, 495));
+            Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 539));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 539));
+            Assert.Equal(1, run.Answered(21584, 22598));
             Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
         }
