@@ -303,22 +303,26 @@ namespace Game.Tests.Modes
             Assert.Contains("\"1 / 8\"", run.Screen);
         }
 
-        // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt) opens the team
-        // event with the player's team (its bar and points with the player's mission points), the other team's
-        // points, the player's rank and points in all, and the teams' top player.
+        // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt: no team yet) opens
+        // the team event's roulette, whose spin asks to join; the team its answer drew is the player's (its bar and
+        // points with the player's mission points), beside the other team's points, the player's rank and points in
+        // all, and the teams' top player; goal 1, reached, is claimed (its mark turns received), goal 2 asks nothing.
         [Fact]
         public void Job20_TeamEvent()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job20.txt", 260, Player + Answers());
-            run.AssertAnswered(21561, 22575);
+            HostRun run = HostRun.Play("Modes/scripts/job20.txt", 600, Player + Answers());
+            run.AssertAnswered(21561, 22575, 21562, 22576, 21564, 22578);
+            Assert.Equal(1, run.Answered(21564, 22578));
             // the answer: team, goal, mission points, points in all, rank; mission, team A's and B's points, team A's top
             byte[] info = Answer(21561);
-            int team = System.BitConverter.ToInt32(info, 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
+            int team = System.BitConverter.ToInt32(Answer(21562), 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
             Assert.Contains("teamevent_myteambg_team" + team, run.Screen);
             Assert.Contains("\"" + mine + " <size=18>(mine : " + System.BitConverter.ToInt32(info, 11) + ")</size>\"", run.Screen);
             Assert.Contains("\"" + System.BitConverter.ToInt32(info, team == 1 ? 28 : 24) + "\"", run.Screen);
             Assert.Contains("\"" + System.BitConverter.ToInt32(info, 19) + "\"", run.Screen);
             Assert.Contains("\"My points : " + System.BitConverter.ToInt32(info, 15) + "\"", run.Screen);
+            Assert.Contains("ios_Hidden_point_00", run.Screen);
+            Assert.DoesNotContain("ios_Hidden_point_01", run.Screen);
             Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(info, 40, 64).TrimEnd('\0') + "\"", run.Screen);
         }
     }
