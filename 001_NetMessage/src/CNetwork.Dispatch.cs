@@ -387,6 +387,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         // CNetwork.Lobby.cs
         m_dicPacketHandler.Add((int)eSERVER_GAME_ANS.GAME_ANS_ACHIEVE_COMPLETE,   OnGameAnsAchieveComplete);                     // sGAME_ANS_ACHIEVE_COMPLETE
+        m_dicPacketHandler.Add((int)eSERVER_GAME_ANS.GAME_ANS_QUEST_COMPLETE,     OnGameAnsQuestComplete);                       // sGAME_ANS_QUEST_COMPLETE
         m_dicPacketHandler.Add(22579,                                             OnGameAnsGradeBonusRecv);                      // sGAME_ANS_GRADE_BONUS_RECV
         m_dicPacketHandler.Add(22507,                                             OnGameAnsHoleOfRecordMemberList);              // sGAME_ANS_HOLE_OF_RECORD_MEMBER_LIST
         m_dicPacketHandler.Add(22508,                                             OnGameAnsHoleOfRecordMemberDetail);            // sGAME_ANS_HOLE_OF_RECORD_MEMBER_DETAIL

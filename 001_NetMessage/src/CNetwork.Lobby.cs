@@ -1,7 +1,7 @@
 using NetMessage;
 
 /// <summary>
-/// The lobby's answers that no other part handles: an achievement's reward, the grade bonus, and the
+/// The lobby's answers that no other part handles: an achievement's and a quest's reward, the grade bonus, and the
 /// hall of records' holder list and holder detail.
 /// </summary>
 public partial class CNetwork : Singleton<CNetwork>
@@ -18,6 +18,22 @@ public partial class CNetwork : Singleton<CNetwork>
         }
 
         Singleton<ArchiveManager>.Instance.SetCompleted(recv.achieveIndex);
+        UIManager.Instance.OnReflesh();
+    }
+
+    // A quest's reward taken: the quest is confirmed (its star lights).
+    public void OnGameAnsQuestComplete(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_QUEST_COMPLETE recv = new sGAME_ANS_QUEST_COMPLETE(OnError);
+        recv.ParseByteStream(ref packet.data);
+
+        if (recv.err != 0)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(recv, recv.err));
+            return;
+        }
+
+        Singleton<QuestManager>.Instance.SetConfirmQuestClear(recv.questIndex);
         UIManager.Instance.OnReflesh();
     }
 

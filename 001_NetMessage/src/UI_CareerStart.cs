@@ -247,6 +247,21 @@ public class UI_CareerStart : UIBase
 
         }
 
+        // Outside a round, a quest cleared and not confirmed yet offers its reward, as the old board's quest area
+        // did (UI_QuestArea -> QuestManager.CreateReward's test); its confirm claims it, as UI_RewardConfirm does.
+        if (CEngine.Instance.IsInGameState() == false)
+        {
+            foreach (QuestData quest in list)
+            {
+                if (quest._viewClear == 1 || quest._clearQuest == 0 || quest._clearQuestConfirm == true)
+                    continue;
+                int questIndex = quest.mIndex;
+                UIManager.Instance.OnItemColorYes(Singleton<LocalizedMgr>.Instance.GetLocalText(quest._questTextKey, true), quest._rewardType,
+                    quest._rewardValue[Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.charType - 1], string.Format("x{0}", quest._rewardCount),
+                    null, ConstEHeader.EHTYPE.Idle, () => Singleton<CNetwork>.Instance.REQ_QUEST_COMPLETE(questIndex));
+            }
+        }
+
         // Must run before the title and image lines below, because it loads mCourseData and
         // mCourseIndexData, which they read.
         SetCourseExplanation();
@@ -455,6 +470,13 @@ public class UI_CareerStart : UIBase
         ImpactText.text = string.Format("{0}%", Singleton<PlayShopMgr>.Instance.StartStat._nImpact);
         ControlText.text = string.Format("{0}%", Singleton<PlayShopMgr>.Instance.StartStat._nControl);
 
+        // a quest confirmed since (its claim's answer) lights its star
+        List<QuestData> list = Singleton<QuestManager>.Instance.GetQuestList(mTour.ID, 0);
+        for (int i = 0; i < QuestList.Length; i++)
+        {
+            if (i >= list.Count) QuestList[i].SetEnable(false);
+            else QuestList[i].SetQuest(list[i]);
+        }
     }
 
     public override void OnExit()

@@ -47,6 +47,8 @@ namespace GameServer
         public const int GAME_ANS_DAILY_TIME_BONUS_REWARD = 22553;
         public const int GAME_REQ_MISSION_REWARD = 21525;
         public const int GAME_ANS_MISSION_REWARD = 22539;
+        public const int GAME_REQ_QUEST_COMPLETE = 21049;
+        public const int GAME_ANS_QUEST_COMPLETE = 22053;
         public const int GAME_REQ_GRADE_BONUS_RECV = 21565;
         public const int GAME_ANS_GRADE_BONUS_RECV = 22579;
         public const int CHAT_REQ_CONNECT = 6001;
@@ -116,13 +118,15 @@ namespace GameServer
             return new Writer().U8(1).U16(0).U16(0).U16(s.UniqueId).ToArray();
         }
 
-        // The character of the options (a new level-1 one by default); quests, achievements and keys all zero.
-        public static byte[] CharInfo(Settings s)
+        // The character of the options (a new level-1 one by default) and the quests completed (QUEST_INFO's bits);
+        // achievements and keys all zero.
+        public static byte[] CharInfo(Settings s, byte[] quests)
         {
             Writer w = new Writer().U8(1).U16(0);
             w.I64(s.Uid).I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).Time(DateTime.Now); // uId, gp, star, coin, drink, last drink time
             w.U8(s.Grade).U8(s.Level).I32(0).U16(0).Zero(4 * 2);             // grade, level, exp, ability points, ability
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
+            w.Zero(31).Bytes(quests, quests.Length);                         // looks, language, trophies, paid money; quests
             return w.Zero(512).ToArray();
         }
 

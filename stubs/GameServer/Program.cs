@@ -94,6 +94,8 @@ namespace GameServer
         readonly List<Session> chatSessions = new List<Session>();
         // the guild the player made (the create answer), the player's guild until it is left
         byte[] myGuild;
+        // the quests completed (their rewards taken), QUEST_INFO's bits for the next login
+        readonly byte[] quests = new byte[125];
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -197,7 +199,7 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_RECONNECT, Answers.Reconnect(settings));
                     return;
                 case Answers.GAME_REQ_CHAR_INFO:
-                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings));
+                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings, quests));
                     // the profile notices follow the character: the items of the items file
                     foreach (int not in Answers.ProfileNotices)
                         Reply(s, id, not, Item.Notice(settings.Items, not));
@@ -228,6 +230,12 @@ namespace GameServer
                 case Answers.GAME_REQ_MISSION_REWARD:
                     // the mission's reward taken is the one asked for (the request's kind, mission and date go back)
                     Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
+                case Answers.GAME_REQ_QUEST_COMPLETE:
+                    // the quest completed is the one asked for (its index goes back), kept for the next login
+                    int quest = BitConverter.ToInt32(req, 0);
+                    quests[quest / 8] |= (byte)(1 << quest % 8);
+                    Reply(s, id, Answers.GAME_ANS_QUEST_COMPLETE, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now

@@ -36,28 +36,30 @@ namespace Game.Tests.Modes
             Assert.Contains("\"From level 3\"", run.Screen);
         }
 
-        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map, each stage named
-        // after its tournament; the first stage (the career division's first tournament) opens the start panel with
-        // its heart fee and the quests QuestScript gives that tournament (the first with its progress of its count),
-        // whose join starts that tournament's round: its course loads.
+        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map; the first stage's
+        // tournament opens with the stars of its Clear_Tournament_Index's quests, so its join is refused; the second
+        // stage's round clears its first quest (QuestScript), whose reward, offered when its panel opens again, claims
+        // it (REQ_QUEST_COMPLETE with its index) and lights its star (the quest's title turns gold with its progress of
+        // its count); the first stage's join then passes to its fee: a player without hearts (the one-hole round was
+        // free) gets the heart shop in place of the round's start.
         [Fact]
         public void Job10_Career()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 420, Player, print: "frames:329");
+            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 4200, "--level 7 --grade 3 --gp 900 --drink 0 --round-exp 40", print: "frames:359,3960,4000,4199");
             run.AssertAnswered(21021, 22023, 21261, 22277);
-            Assert.Contains("\"Rookie Cup\"", run.ScreenAt(329));
-            Assert.Contains("\"Hole out at par or better(0/2)\"", run.ScreenAt(329));
-            Assert.Equal(1001, System.BitConverter.ToInt32(run.Requests(21261)[0], 0));
-            Assert.Contains("entered SceneMainGame", run.Output);
-        }
-
-        // Job 10 with no hearts: the start panel shows the fee in red and its join opens the heart shop in place of
-        // the round's start.
-        [Fact]
-        public void Job10_CareerWithoutHeartsOpensTheShop()
-        {
-            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 420, "--level 10 --grade 3 --gp 10000 --drink 0");
-            Assert.Equal(0, run.Answered(21261, 22277));
+            System.Xml.XmlElement first = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='1001']");
+            int before = int.Parse(first.GetAttribute("Clear_Tournament_Index"));
+            Assert.Contains("\"Check Join Condition\"", run.ScreenAt(359));
+            Assert.Equal(before, System.BitConverter.ToInt32(Assert.Single(run.Requests(21261)), 0));
+            // the prerequisite's first quest: index, text key and count
+            string[] quest = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.GameData(), "GAMEDATA", "QuestScript.csv"))
+                .Select(line => line.Split(';')).First(row => row[4] == before.ToString());
+            string title = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + quest[6] + "']")).GetAttribute("ENG")
+                + "(" + quest[16] + "/" + quest[16] + ")";
+            Assert.Contains("color 0.81,0.81,0.81,1 \"" + title + "\"", run.ScreenAt(3960));
+            Assert.Equal(int.Parse(quest[0]), System.BitConverter.ToInt32(Assert.Single(run.Requests(21049)), 0));
+            Assert.Contains("color 0.99,0.74,0,1 \"" + title + "\"", run.ScreenAt(4000));
+            Assert.DoesNotContain("\"Check Join Condition\"", run.Screen);
             Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
         }
 
