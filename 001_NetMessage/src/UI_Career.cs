@@ -82,7 +82,8 @@ public class CareerWorldMapScrollView : MonoBehaviour
             s.Cell.Tour = t;
             // the world career's stages come in stage order (several may share a tournament)
             s.Cell.WorldStage = t.IsWorldCareer() ? ++worldStage : 0;
-            s.Cell.m_txtName.text = Singleton<LocalizedMgr>.Instance.GetLocalText(t.m_strName);
+            s.Cell.m_txtName.text = Singleton<LocalizedMgr>.Instance.GetLocalText(s.Cell.WorldStage > 0
+                ? Singleton<WorldCareerManager>.Instance.GetWorldCareerStageInfo(s.Cell.WorldStage).m_strStageTitleKey : t.m_strName);
             s.Cell.gameObject.SetActive(true);
             s.Cell.GetComponent<Button>().onClick.AddListener(s.Cell.OnSelect);
             s.StageRect = s.Cell.GetComponent<RectTransform>();
@@ -92,7 +93,7 @@ public class CareerWorldMapScrollView : MonoBehaviour
 }
 
 /// <summary>
-/// A stage of the career map, named after its tournament: its tap selects the tournament (a world
+/// A stage of the career map, named after its tournament (a world career stage by its stage's title): its tap selects the tournament (a world
 /// career stage also its stage info) from the first round and opens the start panel.
 /// </summary>
 public class CareerStageCell : MonoBehaviour

@@ -24,6 +24,12 @@ namespace Game.Tests.Modes
             return System.Convert.FromHexString(System.IO.File.ReadAllLines(path).First(line => line.StartsWith(request + " ")).Split(' ')[2]);
         }
 
+        // The English text LocalizedTextDefault gives KEY.
+        static string Text(string key)
+        {
+            return ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+        }
+
         // Job 4: the top menu's mode button opens the board, which asks the tour's info, whose answer asks the world
         // rank's; a new level-1 player's PvP button (the mode needs level 3) shows its lock and its tap asks nothing.
         [Fact]
@@ -61,15 +67,18 @@ namespace Game.Tests.Modes
             Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
         }
 
-        // Job 11: the career's map asks the world career's info; the first world career stage after the division's
+        // Job 11: the career's map asks the world career's info; its world career cells are named by their stages'
+        // titles (those of WorldCareerScript at the player's level); the first world career stage after the division's
         // two tournaments opens its start panel with the stage's three missions at the counts of the player's level
         // (a grade-3 player: level 2), whose join starts the stage's round (the request names the stage's info 201 of
         // WorldCareerScript); a player without the stage's heart gets the heart shop and no round.
         [Fact]
         public void Job11_WorldCareer()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:329");
+            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:289,329");
             run.AssertAnswered(21441, 22456, 21261, 22277);
+            foreach (System.Xml.XmlElement stage in TestData.ShippedScript("WorldCareerScript").SelectNodes("//WorldCareer_Stage_Info[@Stage_Level='2']"))
+                Assert.Contains("\"" + Text(stage.GetAttribute("Stage_Title_Key")) + "\"", run.ScreenAt(289));
             Assert.Contains("\"Finish at -3 or better\"", run.ScreenAt(329));
             Assert.Contains("\"Finish 2 hole(s) at par or better\"", run.ScreenAt(329));
             byte[] start = run.Requests(21261)[0];
