@@ -687,7 +687,7 @@ public class UI_SelectTourRoundBoard : GuiControl
         base.Update(timeElapsed);
     }
 
-    private string GetGradeResultText(gs.TOUR_GRADE_RESULT eType)
+    public static string GetGradeResultText(gs.TOUR_GRADE_RESULT eType)
     {
         string szRet = string.Empty;
 

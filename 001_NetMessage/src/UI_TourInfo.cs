@@ -36,6 +36,6 @@ public class UI_TourInfo : GuiControl
             TextureMgr.Instance.DrawInfo(m_ImgBG, mRect.x, mRect.y, TextureMgr.AlignOPT.LEFT_TOP);
         base.Draw(mat);
         if (m_Round != null)
-            TextureMgr.Instance.DrawFont("font20", mRect.center.x, mRect.y + 60 * SCALE, m_Round.m_kTournament != null ? m_Round.m_kTournament.m_strName : string.Empty, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.2f, true, -1, true, false);
+            TextureMgr.Instance.DrawFont("font20", mRect.center.x, mRect.y + 60 * SCALE, m_Round.m_kTournament != null ? Singleton<LocalizedMgr>.Instance.GetLocalText(m_Round.m_kTournament.m_strName) : string.Empty, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.2f, true, -1, true, false);
     }
 }

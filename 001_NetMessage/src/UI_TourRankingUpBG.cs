@@ -4,7 +4,7 @@
 public class UI_TourRankingUpBG : UI_MessageBoxOK
 {
     public UI_TourRankingUpBG(GuiControl parent, TourRoundPlayer kMyPlayer, TourRoundPlayer kPassed)
-        : base(string.Format("{0} {1}  >  {2}", Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), kMyPlayer.m_iRank, kPassed.m_strNick), ConstEHeader.EHTYPE.ExceptionHandle)
+        : base(string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), kMyPlayer.m_iRank) + "  >  " + kPassed.m_strNick, ConstEHeader.EHTYPE.ExceptionHandle)
     {
     }
 }

@@ -15,7 +15,7 @@ public class UI_TourResultBase : UI_MessageBoxOK
         NetMessage.sGAME_ANS_TOUR_RESULT kResult = Singleton<TourManager>.Instance.m_kTourResult;
         if (kResult == null)
             return string.Empty;
-        return string.Format("{0}\n{1} {2}  TP {3}", gs.gsString.UserGrade((NetMessage.eCHAR_GRADE)kResult.tourGrade),
-            Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), kResult.tourRank, kResult.tourPoint);
+        return string.Format("{0}\n{1}  TP {2}", gs.gsString.UserGrade((NetMessage.eCHAR_GRADE)kResult.tourGrade),
+            string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), kResult.tourRank), kResult.tourPoint);
     }
 }

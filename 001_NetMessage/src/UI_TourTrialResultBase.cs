@@ -16,6 +16,6 @@ public class UI_TourTrialResultBase : UI_MessageBoxOK
 
         TourManager kTour = Singleton<TourManager>.Instance;
         gs.TOUR_GRADE_RESULT eGrade = kTour.GetMyGradeState(kTour.m_eCurGrade, kResult.tourneyRank);
-        return string.Format("{0} {1}\n{2}", Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), kResult.tourneyRank, eGrade);
+        return string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_207"), kResult.tourneyRank) + "\n" + UI_SelectTourRoundBoard.GetGradeResultText(eGrade);
     }
 }

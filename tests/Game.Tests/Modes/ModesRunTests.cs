@@ -17,10 +17,10 @@ namespace Game.Tests.Modes
             return " --answers \"" + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file) + "\"";
         }
 
-        // The answer answers.txt gives REQUEST (its bytes).
-        static byte[] Answer(int request)
+        // The answer answers.txt (or another file there) gives REQUEST (its bytes).
+        static byte[] Answer(int request, string file = "answers.txt")
         {
-            string path = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "answers.txt");
+            string path = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file);
             return System.Convert.FromHexString(System.IO.File.ReadAllLines(path).First(line => line.StartsWith(request + " ")).Split(' ')[2]);
         }
 
@@ -92,16 +92,30 @@ namespace Game.Tests.Modes
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
-        // (its rewards), whose tap opens the round's entry with its fee buttons (free, then 500 GP); the free one
-        // passes the fee, trial and play shop checks and starts the round: its course loads.
+        // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (free, then the GP fee
+        // of TourScript); the GP one, within the player's GP, passes the fee, trial and play shop checks and starts the
+        // round of the tour's tournament: its course loads. A trial result waiting (job12-answers.txt: 2nd, in the top
+        // 3 that go up) shows its rank and grade state first; then the GP fee, 120 GP short, opens the GP shop for the
+        // 120 lacking and starts nothing.
         [Fact]
         public void Job12_Tour()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:320,419");
+            System.Xml.XmlDocument tour = TestData.ShippedScript("TourScript");
+            int fee = int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nTry_Min='2']")).GetAttribute("nUseCurr_Count"));
+            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:329,419");
             run.AssertAnswered(21331, 22347, 21261, 22277);
-            Assert.Contains("ios_img_tour_step_non", run.Output);
-            Assert.Contains("\"500\"", run.Output);
+            Assert.Contains("\"" + Text("TOUR_TOUR_1") + "\"", run.ScreenAt(329));
+            byte[] start = run.Requests(21261)[0];
+            Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID1")), System.BitConverter.ToInt32(start, 0));
+            Assert.Equal(1, start[4]);
             Assert.Contains("entered SceneMainGame", run.Output);
+
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,469");
+            string rank = string.Format(Text("SOURCECODE_207"), System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3));
+            Assert.Contains("\"" + rank + "\\n" + Text("SOURCECODE_1219") + "\"", trial.ScreenAt(299));
+            Assert.Equal(0, trial.Answered(21261, 22277));
+            Assert.Contains("ios_btn_inapp_gp_click", trial.ScreenAt(469));
+            Assert.Contains("color 1,0.92,0.02,1 \"120\"", trial.ScreenAt(469));
         }
 
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
