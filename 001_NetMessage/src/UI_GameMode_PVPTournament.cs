@@ -169,6 +169,10 @@ public class UI_GameMode_PVPTournament : UI_GameModeButtonCellBase
                     LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_PVPTOURNAMENT;
                     LobbyActionMgr.Instance.SaveSelectData();
 
+                    // the schedule's page shows the round and tickets of the entry's answer, asked first as the PvP
+                    // cell's way in asks it; that answer only refreshes them (as after a ticket's buy)
+                    Singleton<PVPTournamentMgr>.Instance.m_blnBuyTicketRefresh = true;
+                    Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_ENTRY();
                     Singleton<CNetwork>.Instance.GAME_REQ_PVPTOURNAMENT_SCHEDULE();//UI_PVPTournament_Schedule
                 }
             }

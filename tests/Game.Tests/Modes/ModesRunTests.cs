@@ -132,29 +132,28 @@ namespace Game.Tests.Modes
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
-        // Job 14: the board asks the PvP tournament the player is in; its PvP button asks the player's PvP match info,
-        // whose answer (answers.txt: 1300 ladder points) opens the match's main page with those points and their grade
-        // (VersusRewardData's second); its start opens the match screen, whose start enters the one-to-one match: the
+        // Job 14: the board asks the PvP tournament the player is in; on a weekday (the stand-in's clock on a
+        // Wednesday) its PvP button asks the player's PvP match info, whose answer (answers.txt: 1300 ladder points)
+        // opens the match's main page with those points and the grade VersusRewardData gives them; its start opens
+        // the match screen, whose start enters the one-to-one match: the
         // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
         // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
-        // as their notices, the hole's and the game's result) to the result and the round's finish. In the ladder's
-        // weekly rest (the hour after its Monday reset) the button shows the rest's notice and asks nothing; in the
-        // tournament's hours (Saturday 12:00 to Sunday 23:00) it enters the tournament the info answer named.
+        // as their notices, the hole's and the game's result) to the result and the round's finish. In the tournament's
+        // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
+        // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
+        // PVPtournament) and tickets.
         [Fact]
         public void Job14_PvP()
         {
-            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player + Answers());
-            board.AssertAnswered(21496, 22510);
-            if (board.Answered(21498, 22512) > 0)
-                return;
-            if (board.Answered(21590, 22604) == 0)
-            {
-                Assert.Contains("The PvP ranking rests for 1 hour(s)", board.Screen);
-                return;
-            }
-            Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(21590), 11) + "\"", board.Screen);
-            Assert.Equal("pvp_grade_2", System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Answers(), print: "frames:420,470,3450");
+            const string Wednesday = " --time 2026-12-09T13:00";
+            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player + Wednesday + Answers());
+            board.AssertAnswered(21496, 22510, 21590, 22604);
+            int points = System.BitConverter.ToInt32(Answer(21590), 11);
+            Assert.Contains("\"" + points + "\"", board.Screen);
+            System.Xml.XmlElement grade = TestData.ShippedScript("VersusRewardData").SelectNodes("//VersusGrade").Cast<System.Xml.XmlElement>()
+                .First(g => int.Parse(g.GetAttribute("Min_PVPPoint")) <= points && points <= int.Parse(g.GetAttribute("Max_PVPPoint")));
+            Assert.Equal(grade.GetAttribute("Grade_Emblem"), System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3450");
             run.AssertAnswered(21590, 22604, 21461, 22476, 21022, 23010);
             Assert.Contains("\"2 / 2\"", run.ScreenAt(420));
             string opponent = System.Text.Encoding.Unicode.GetString(Answer(23010), 11, 64).TrimEnd('\0');
@@ -163,6 +162,13 @@ namespace Game.Tests.Modes
             Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
             Assert.Contains("entered SceneGameResult", run.Output);
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+
+            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 300, Player + " --time 2026-12-12T13:00" + Answers());
+            tour.AssertAnswered(21498, 22512, 21497, 22511);
+            byte[] entry = Answer(21498);
+            string round = ((gs.PVPTOURNAMENT_GRADE)entry[3]).ToString().Substring("PVPTOURNAMENT_GRADE_".Length);
+            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.Screen);
+            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.Screen);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
