@@ -290,6 +290,14 @@ public static class Program
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
             Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
         }
+        // the friendly room's create popup: its game type toggles choose stroke or team play
+        UI_FriendlyMatchCreateGamePopup create = script as UI_FriendlyMatchCreateGamePopup;
+        if (create != null)
+            for (int i = 0; i < create.m_GameTypeToggle.Length; i++)
+            {
+                int type = i;
+                create.m_GameTypeToggle[i].onValueChanged.AddListener(on => create.OnToggleGameType(type));
+            }
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);

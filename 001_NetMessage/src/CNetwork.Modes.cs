@@ -49,7 +49,7 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<RealRoomManager>.Instance.RoomInfo = roomInfo;
         Singleton<RealRoomManager>.Instance.AddPlayer(Singleton<RoomManager>.Instance.MyPlayer);
 
-        if (tournament.m_eGameMode == eGAME_MODE_.MODE_TEAM_MATCH || tournament.m_eGameMode == eGAME_MODE_.MODE_TEAM_STROKE)
+        if ((gs.FRIENDLY_MATCH_REMAKE_TYPE)roomInfo.gameMode == gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM)
             UIManager.Instance.Push<UI_FriendMatch_WaitingRoom_Team>("Custom_Match/Friend_Match_Team", false, false);
         else
             UIManager.Instance.Push<UI_FriendMatch_WaitingRoom_Single>("Custom_Match/Friend_Match_Single", false, false);

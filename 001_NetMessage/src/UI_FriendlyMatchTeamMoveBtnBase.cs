@@ -44,14 +44,15 @@ public class UI_FriendlyMatchTeamMoveBtnBase : Gui2ImgBtn
     public override void Update(int timeElapsed)
     {
 
-        if (Singleton<RoomManager>.Instance.GetPlayerByLoginId(Singleton<RoomManager>.Instance.MyPlayer.LoginID) == null)
+        // the waiting room's players are the real room's, as the constructor reads them
+        if (Singleton<RealRoomManager>.Instance.GetPlayerByLoginId(Singleton<RoomManager>.Instance.MyPlayer.LoginID) == null)
         {
             Hide();
             base.Update(timeElapsed);
             return;
         }
 
-        int currentcount = Singleton<RoomManager>.Instance.GetPlayerTeamCount(m_eMoveTeam);
+        int currentcount = Singleton<RealRoomManager>.Instance.GetPlayerTeamCount(m_eMoveTeam);
 
         FriendlyMatchRemake remakeInfo = Singleton<FriendlyMatchRemakeMgr>.Instance.GetGameTypeData(gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM);
         // Each team gets half of JoinMax. With JoinMax 10 that is 5, the same as the fallback used

@@ -199,8 +199,9 @@ namespace Game.Tests.Modes
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
-        // again, and its create button's popup creates a room, whose answer opens the room's waiting room; its master's
-        // start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
+        // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
+        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its
+        // master's start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
         // shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots made, the
         // game's result goes to the result board, and its pages send the room game's finish and go back to the lobby.
         [Fact]
@@ -211,7 +212,13 @@ namespace Game.Tests.Modes
             run.AssertAnswered(21484, 22498);
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(299));
-            Assert.Contains("network_0", run.ScreenAt(419));
+            System.Xml.XmlElement team = (System.Xml.XmlElement)TestData.ShippedScript("BuddyMatch").SelectSingleNode("//Master_info[@ModeID='TEAM']");
+            byte[] create = run.Requests(21484)[0];
+            Assert.Equal(int.Parse(team.GetAttribute("TID")), System.BitConverter.ToUInt16(create, 0));
+            Assert.Equal(new[] { (int)gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM, int.Parse(team.GetAttribute("Hole_Count")), int.Parse(team.GetAttribute("Tee")) },
+                new int[] { create[3], create[4], create[5] });
+            Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(419));
+            Assert.Equal(new byte[] { (byte)NetMessage.eSLOT_TEAM.TEAM_SLOT_B }, run.Requests(21028)[0]);
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
