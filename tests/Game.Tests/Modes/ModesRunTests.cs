@@ -17,11 +17,17 @@ namespace Game.Tests.Modes
             return " --answers \"" + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file) + "\"";
         }
 
-        // The answer answers.txt gives REQUEST (its bytes).
-        static byte[] Answer(int request)
+        // The answer answers.txt (or another file there) gives REQUEST (its bytes).
+        static byte[] Answer(int request, string file = "answers.txt")
         {
-            string path = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "answers.txt");
+            string path = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", file);
             return System.Convert.FromHexString(System.IO.File.ReadAllLines(path).First(line => line.StartsWith(request + " ")).Split(' ')[2]);
+        }
+
+        // The English text LocalizedTextDefault gives KEY.
+        static string Text(string key)
+        {
+            return ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
         }
 
         // Job 4: the top menu's mode button opens the board, which asks the tour's info, whose answer asks the world
@@ -63,15 +69,18 @@ namespace Game.Tests.Modes
             Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
         }
 
-        // Job 11: the career's map asks the world career's info; the first world career stage after the division's
+        // Job 11: the career's map asks the world career's info; its world career cells are named by their stages'
+        // titles (those of WorldCareerScript at the player's level); the first world career stage after the division's
         // two tournaments opens its start panel with the stage's three missions at the counts of the player's level
         // (a grade-3 player: level 2), whose join starts the stage's round (the request names the stage's info 201 of
         // WorldCareerScript); a player without the stage's heart gets the heart shop and no round.
         [Fact]
         public void Job11_WorldCareer()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:329");
+            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:289,329");
             run.AssertAnswered(21441, 22456, 21261, 22277);
+            foreach (System.Xml.XmlElement stage in TestData.ShippedScript("WorldCareerScript").SelectNodes("//WorldCareer_Stage_Info[@Stage_Level='2']"))
+                Assert.Contains("\"" + Text(stage.GetAttribute("Stage_Title_Key")) + "\"", run.ScreenAt(289));
             Assert.Contains("\"Finish at -3 or better\"", run.ScreenAt(329));
             Assert.Contains("\"Finish 2 hole(s) at par or better\"", run.ScreenAt(329));
             byte[] start = run.Requests(21261)[0];
@@ -85,16 +94,30 @@ namespace Game.Tests.Modes
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
-        // (its rewards), whose tap opens the round's entry with its fee buttons (free, then 500 GP); the free one
-        // passes the fee, trial and play shop checks and starts the round: its course loads.
+        // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (free, then the GP fee
+        // of TourScript); the GP one, within the player's GP, passes the fee, trial and play shop checks and starts the
+        // round of the tour's tournament: its course loads. A trial result waiting (job12-answers.txt: 2nd, in the top
+        // 3 that go up) shows its rank and grade state first; then the GP fee, 120 GP short, opens the GP shop for the
+        // 120 lacking and starts nothing.
         [Fact]
         public void Job12_Tour()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:320,419");
+            System.Xml.XmlDocument tour = TestData.ShippedScript("TourScript");
+            int fee = int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nTry_Min='2']")).GetAttribute("nUseCurr_Count"));
+            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:329,419");
             run.AssertAnswered(21331, 22347, 21261, 22277);
-            Assert.Contains("ios_img_tour_step_non", run.Output);
-            Assert.Contains("\"500\"", run.Output);
+            Assert.Contains("\"" + Text("TOUR_TOUR_1") + "\"", run.ScreenAt(329));
+            byte[] start = run.Requests(21261)[0];
+            Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID1")), System.BitConverter.ToInt32(start, 0));
+            Assert.Equal(1, start[4]);
             Assert.Contains("entered SceneMainGame", run.Output);
+
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,469");
+            string rank = string.Format(Text("SOURCECODE_207"), System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3));
+            Assert.Contains("\"" + rank + "\\n" + Text("SOURCECODE_1219") + "\"", trial.ScreenAt(299));
+            Assert.Equal(0, trial.Answered(21261, 22277));
+            Assert.Contains("ios_btn_inapp_gp_click", trial.ScreenAt(469));
+            Assert.Contains("color 1,0.92,0.02,1 \"120\"", trial.ScreenAt(469));
         }
 
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
@@ -111,29 +134,28 @@ namespace Game.Tests.Modes
             Assert.Contains("entered SceneMainGame", run.Output);
         }
 
-        // Job 14: the board asks the PvP tournament the player is in; its PvP button asks the player's PvP match info,
-        // whose answer (answers.txt: 1300 ladder points) opens the match's main page with those points and their grade
-        // (VersusRewardData's second); its start opens the match screen, whose start enters the one-to-one match: the
+        // Job 14: the board asks the PvP tournament the player is in; on a weekday (the stand-in's clock on a
+        // Wednesday) its PvP button asks the player's PvP match info, whose answer (answers.txt: 1300 ladder points)
+        // opens the match's main page with those points and the grade VersusRewardData gives them; its start opens
+        // the match screen, whose start enters the one-to-one match: the
         // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
         // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
-        // as their notices, the hole's and the game's result) to the result and the round's finish. In the ladder's
-        // weekly rest (the hour after its Monday reset) the button shows the rest's notice and asks nothing; in the
-        // tournament's hours (Saturday 12:00 to Sunday 23:00) it enters the tournament the info answer named.
+        // as their notices, the hole's and the game's result) to the result and the round's finish. In the tournament's
+        // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
+        // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
+        // PVPtournament) and tickets.
         [Fact]
         public void Job14_PvP()
         {
-            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player + Answers());
-            board.AssertAnswered(21496, 22510);
-            if (board.Answered(21498, 22512) > 0)
-                return;
-            if (board.Answered(21590, 22604) == 0)
-            {
-                Assert.Contains("The PvP ranking rests for 1 hour(s)", board.Screen);
-                return;
-            }
-            Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(21590), 11) + "\"", board.Screen);
-            Assert.Equal("pvp_grade_2", System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Answers(), print: "frames:420,470,3450");
+            const string Wednesday = " --time 2026-12-09T13:00";
+            HostRun board = HostRun.Play("Modes/scripts/job14.txt", 300, Player + Wednesday + Answers());
+            board.AssertAnswered(21496, 22510, 21590, 22604);
+            int points = System.BitConverter.ToInt32(Answer(21590), 11);
+            Assert.Contains("\"" + points + "\"", board.Screen);
+            System.Xml.XmlElement grade = TestData.ShippedScript("VersusRewardData").SelectNodes("//VersusGrade").Cast<System.Xml.XmlElement>()
+                .First(g => int.Parse(g.GetAttribute("Min_PVPPoint")) <= points && points <= int.Parse(g.GetAttribute("Max_PVPPoint")));
+            Assert.Equal(grade.GetAttribute("Grade_Emblem"), System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3450");
             run.AssertAnswered(21590, 22604, 21461, 22476, 21022, 23010);
             Assert.Contains("\"2 / 2\"", run.ScreenAt(420));
             string opponent = System.Text.Encoding.Unicode.GetString(Answer(23010), 11, 64).TrimEnd('\0');
@@ -142,6 +164,13 @@ namespace Game.Tests.Modes
             Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
             Assert.Contains("entered SceneGameResult", run.Output);
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+
+            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 300, Player + " --time 2026-12-12T13:00" + Answers());
+            tour.AssertAnswered(21498, 22512, 21497, 22511);
+            byte[] entry = Answer(21498);
+            string round = ((gs.PVPTOURNAMENT_GRADE)entry[3]).ToString().Substring("PVPTOURNAMENT_GRADE_".Length);
+            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.Screen);
+            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.Screen);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
@@ -172,8 +201,9 @@ namespace Game.Tests.Modes
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
-        // again, and its create button's popup creates a room, whose answer opens the room's waiting room; its master's
-        // start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
+        // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
+        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its
+        // master's start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
         // shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots made, the
         // game's result goes to the result board, and its pages send the room game's finish and go back to the lobby.
         [Fact]
@@ -184,7 +214,13 @@ namespace Game.Tests.Modes
             run.AssertAnswered(21484, 22498);
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(299));
-            Assert.Contains("network_0", run.ScreenAt(419));
+            System.Xml.XmlElement team = (System.Xml.XmlElement)TestData.ShippedScript("BuddyMatch").SelectSingleNode("//Master_info[@ModeID='TEAM']");
+            byte[] create = run.Requests(21484)[0];
+            Assert.Equal(int.Parse(team.GetAttribute("TID")), System.BitConverter.ToUInt16(create, 0));
+            Assert.Equal(new[] { (int)gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM, int.Parse(team.GetAttribute("Hole_Count")), int.Parse(team.GetAttribute("Tee")) },
+                new int[] { create[3], create[4], create[5] });
+            Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(419));
+            Assert.Equal(new byte[] { (byte)NetMessage.eSLOT_TEAM.TEAM_SLOT_B }, run.Requests(21028)[0]);
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
