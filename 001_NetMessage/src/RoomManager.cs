@@ -559,6 +559,10 @@ public class RoomManager
         myJoin.uniqueId = 0;
         myJoin.playerIndex = 0;
         myJoin.roomMaster = 1;
+        // The round reads the player's stats from the join info (CPlayer.SetPlayerStat, GetPlayerLevel).
+        myJoin.ability = MyPlayer.GetTotalAbility();
+        myJoin.level = MyPlayer.m_MyInfo.level;
+        myJoin.grade = MyPlayer.m_MyInfo.grade;
         AddPlayer(MyPlayer);
 
         if (tournament != null)
