@@ -394,6 +394,7 @@ public class CEngine : MonoBehaviour
             m_nHoleNumber = 1;
         m_eHoleState = eHOLE_STATE.LOADING;
         GAMESTATE = eGAMESTATE.GAMESTATE_INGAME;
+        Singleton<RoomManager>.Instance.MakeHoleLoadInfo();
 
         StartLoadingScreen();
         StartLoadingTip(false);
@@ -431,11 +432,14 @@ public class CEngine : MonoBehaviour
     }
 
     /// <summary>
-    /// Goes on to the next hole of the course, or plays the given hole again.
+    /// Goes on to the next hole of the course, or plays the given hole again (its loading info kept).
     /// </summary>
     public void SetNextHole(int holeNumber = -1)
     {
+        int lastHole = m_nHoleNumber;
         m_nHoleNumber = (holeNumber < 0) ? m_nHoleNumber + 1 : holeNumber;
+        if (m_nHoleNumber != lastHole)
+            Singleton<RoomManager>.Instance.MakeHoleLoadInfo();
         m_nStageIndex++;
         m_eHoleState = eHOLE_STATE.LOADING;
 

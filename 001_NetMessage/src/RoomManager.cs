@@ -705,7 +705,16 @@ public class RoomManager
 
     public void OnPreInitHole()
     {
-        // A game with no server round (single, free rounding) makes its own hole loading info.
+        if (CurGameType != null)
+            CurGameType.OnPreInitHole();
+    }
+
+    /// <summary>
+    /// A game with no server round (single, free rounding) makes its own hole loading info when its hole's scene
+    /// is loaded, where the server's hole notice would come: the round screen made on entering it reads the hole.
+    /// </summary>
+    public void MakeHoleLoadInfo()
+    {
         if (!IsMultiGame())
         {
             HoleLoadInfo = new sGAME_NOT_GAME_HOLE_LOADING_INFO(null);
@@ -732,9 +741,6 @@ public class RoomManager
             HoleLoadInfo.envWindDirection = (short)UnityEngine.Random.Range(minAngle, maxAngle + 1);
             HoleLoadInfo.envHolecupIndex = (byte)UnityEngine.Random.Range(minCup, maxCup + 1);
         }
-
-        if (CurGameType != null)
-            CurGameType.OnPreInitHole();
     }
 
     public void OnInitHole()
