@@ -33,7 +33,7 @@ public class GameTypeSingle : GameTypeBase
         if (scene == null || !CEngine.Instance.IsHoleStart())
             return;
 
-        int holeIndex = Singleton<RoomManager>.Instance.GetHoleArrayIndex() - 1;
+        int holeIndex = CEngine.Instance.m_nHoleNumber - 1;
         int par = CTerrain.Instance().GetParNumber();
         IDictionaryEnumerator e = CPlayerManager.GetRoomPlayerEnumerator();
         while (e.MoveNext())

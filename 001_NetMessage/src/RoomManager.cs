@@ -769,9 +769,9 @@ public class RoomManager
             players.Add((CPlayer)e.Entry.Value);
 
         // Fewer strokes rank first; the rank is the hole result. An AI player's strokes are its
-        // script's score on the hole, whether or not its shots have all been played yet.
+        // script's score on the course's hole, whether or not its shots have all been played yet.
         int par = CTerrain.Instance().GetParNumber();
-        int holeIndex = GetHoleArrayIndex() - 1;
+        int holeIndex = CEngine.Instance.m_nHoleNumber - 1;
         Func<CPlayer, int> shots = p =>
         {
             NetAIPlayer ai = p.GetNetPlayer() as NetAIPlayer;
@@ -807,7 +807,7 @@ public class RoomManager
     public sGAME_NOT_GAME_HOLE_RESULT MakeAIHoleResult()
     {
         sGAME_NOT_GAME_HOLE_RESULT msg = new sGAME_NOT_GAME_HOLE_RESULT(null);
-        int holeIndex = GetHoleArrayIndex() - 1;
+        int holeIndex = CEngine.Instance.m_nHoleNumber - 1;
         int par = CTerrain.Instance().GetParNumber();
 
         int count = 0;
