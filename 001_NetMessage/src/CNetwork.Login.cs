@@ -137,6 +137,9 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<QuestManager>.Instance._questInfo = msg.questInfo;
         Singleton<QuestManager>.Instance.LoadClearDataFromServer();
         Singleton<ArchiveManager>.Instance.SetCompletedList(msg.achieveCompletedList);
+        // the practice's stars: the kept ones, and the server's when its version differs (FreeRounding.CheckServerVershion)
+        Singleton<FreeRounding>.Instance.Load();
+        Singleton<FreeRounding>.Instance.CheckServerVershion(msg.freeRoundingProgressKey);
 
         CSceneMgr.Instance.LoadScene("SceneMainMenu", string.Empty);
     }
