@@ -25,7 +25,7 @@ public class UI_InAppPageBG : GuiControl
         }
         mgr.ScrollControl = new UI_InAppPageBtnSet(this, TextureMgr.AlignOPT.LEFT_TOP, 220f, 100f, 700f, 500f, 120f);
         mgr.ScrollControl.CreateInAppGoods();
-        new UI_TopMoneyCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 0f);
+        new UI_InAppCloseBtn(this);
     }
 
     public override void Draw(Material mat)
@@ -81,6 +81,21 @@ public class UI_InAppPageBG : GuiControl
             {
                 mgr.ScrollControl.CreateInAppGoods();
             }
+        }
+    }
+
+    /// <summary>The page's close: the page goes (InAppManager.DestoryUI), the screen it was opened over stays.</summary>
+    private class UI_InAppCloseBtn : Gui2ImgBtn
+    {
+        public UI_InAppCloseBtn(GuiControl parent)
+            : base(parent, "ios_btn_popup_close_03", "ios_btn_popup_close_03_click", TextureMgr.AlignOPT.RIGHT_TOP, 0f, 0f)
+        {
+        }
+
+        public override void ClickAction()
+        {
+            base.ClickAction();
+            Singleton<InAppManager>.Instance.DestoryUI();
         }
     }
 }
