@@ -154,7 +154,7 @@ namespace GameServer
 
         // The trial check of a tournament: the select button's and the shop's check go on to the shop
         // (the client acts on the shop and play steps only), the play step to the play; no trial is
-        // granted.
+        // granted (an --answers row for the check answers it instead).
         public static byte[] ItemExperienceCheck(byte[] req)
         {
             const int PLAY = 2, ENTER_SHOP = 1;

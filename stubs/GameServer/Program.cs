@@ -241,7 +241,7 @@ namespace GameServer
                     // the language set is the one asked for (the request's code goes back)
                     Reply(s, id, Answers.GAME_ANS_SELECT_LANGUAGE, new Writer().U8(1).U16(0).U8(req[0]).ToArray());
                     return;
-                case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK:
+                case Answers.GAME_REQ_ITEM_EXPERIENCE_CHECK when !table.ContainsKey(id): // unless an --answers row answers it
                     Reply(s, id, Answers.GAME_ANS_ITEM_EXPERIENCE_CHECK, Answers.ItemExperienceCheck(req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
