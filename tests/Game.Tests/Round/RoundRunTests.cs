@@ -2,6 +2,7 @@
 // 21 replay their scripts, the practice (job 9) the README's host/scripts/practice.txt.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -14,16 +15,28 @@ namespace Game.Tests.Round
         // practice's choice, its toggle and OK start the new practice on the practice course, where the golfer aims
         // from the tee; the shot button's three presses strike the tee shot, and the golfer aims again from where
         // the ball came to rest on the fairway. Without the toggle (Round/scripts/job09old.txt) OK opens the old
-        // practice: the course's 18 holes from the first, on its tee.
+        // practice: the course's holes from the first, on its tee; the first hole played out, its stars (by the
+        // strokes against par: the shots listed and the holing putt) are sent in the course's and tee's save, and the
+        // next hole's counter shows it.
         [Fact]
         public void PracticeFromTheLobbyPlaysATeeShot()
         {
             HostRun run = HostRun.Play("../../host/scripts/practice.txt", 1400, print: "frames:759,1400");
             Assert.Contains("\"TEE\"", run.ScreenAt(759));
             Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
-            HostRun old = HostRun.Play("Round/scripts/job09old.txt", 600, print: "frames:480,600");
-            Assert.Contains("\"1/18\"", old.ScreenAt(480));
-            Assert.Contains("\"TEE\"", old.Screen);
+            HostRun old = HostRun.Play("Round/scripts/job09old.txt", 3400, print: "frames:510,2970,3390");
+            Match hole = Regex.Match(old.ScreenAt(510), "\"1/(\\d+)\"\n.*\"1\"\n.*\" (\\d+)\"\n");
+            Assert.True(hole.Success, old.ScreenAt(510));
+            Assert.Contains("\"TEE\"", old.ScreenAt(510));
+            int holes = int.Parse(hole.Groups[1].Value), par = int.Parse(hole.Groups[2].Value);
+            int strokes = Regex.Matches(old.ScreenAt(2970), "text at 10,(\\d+) size \\S+ \"[A-Z0-9]{2}  [\\d.]+\"").Select(m => m.Groups[1].Value).Distinct().Count() + 1;
+            int over = strokes - par;
+            Assert.Contains("\"" + (over == 0 ? "E" : over.ToString("+0;-0")) + "\"", old.ScreenAt(2970));
+            int stars = (strokes == 1 || over <= -1) ? 3 : over == 0 ? 2 : over == 1 ? 1 : 0;
+            byte[] save = old.Requests(21278).Single();
+            Assert.Equal(holes, save[8]);
+            Assert.Equal(stars, BitConverter.ToInt32(save, 9));
+            Assert.Contains("\"2/" + holes + "\"", old.ScreenAt(3390));
         }
     }
 
@@ -56,6 +69,23 @@ namespace Game.Tests.Round
                 Assert.Equal(new byte[] { 1, 0x92, 1, 0, 0 }, buy[..5]);
             Assert.Equal(6001, BitConverter.ToInt32(run.Requests(21261)[0], 0));
         }
+
+        // Job 5 with too few stars (Round/scripts/job05stars.txt, 15 stars): the goods 102's tap opens the star shop's
+        // page with the stars lacking (its price less those held), and the page's close leaves the start panel with
+        // its club list; nothing is bought.
+        [Fact]
+        public void TheStarShopClosesBackToTheStartPanel()
+        {
+            HostRun run = HostRun.Play("Round/scripts/job05stars.txt", 450, "--level 10 --gp 10000 --cash 15 --drink 5 --items \""
+                + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items05.txt") + "\"", print: "frames:390,450");
+            Match goods = Regex.Match(run.ScreenAt(390), @"image at (\d+,\d+) size 100x100 item_1002\n.*\n.*text at \1 size 100x100 ""(\d+)""");
+            Assert.True(goods.Success, run.ScreenAt(390));
+            Assert.Matches("text at \\d+,\\d+ size \\S+ color \\S+ \"" + (int.Parse(goods.Groups[2].Value) - 15) + "\"", run.ScreenAt(390));
+            Assert.Contains("ios_btn_popup_close_03", run.ScreenAt(390));
+            Assert.DoesNotContain("ios_btn_popup_close_03", run.Screen);
+            Assert.Contains("image at 380,220 size 100x100 item_1001\n", run.Screen);
+            Assert.Empty(run.Requests(21109));
+        }
     }
 
     /// <summary>
@@ -79,6 +109,20 @@ namespace Game.Tests.Round
             string screen = Array.Find(Run.Output.Split("[host] screen:"), s => s.Contains(text));
             Assert.True(screen != null, "no screen shows " + text + ":\n" + Run.Output);
             return screen;
+        }
+
+        // The characters a screen draws one by one at the height Y, joined (the big digits of a shot's distance: 112).
+        public static string Chars(string screen, int y)
+        {
+            return string.Concat(Regex.Matches(screen, "text at -?\\d+," + y + " size \\S+ (?:color \\S+ )?\"(.)\"\n").Select(m => m.Groups[1].Value));
+        }
+
+        // The tee shot's carry in yards: the big digits of the first screen that gives the ball's distance left (metres).
+        public static double Carry(HostRun run)
+        {
+            string screen = Array.Find(run.Output.Split("[host] screen:"), s => Regex.IsMatch(s, "\"\\d+\\.\\dm\"\n"));
+            Assert.True(screen != null, run.Output);
+            return double.Parse(Chars(screen, 112).TrimEnd('y'), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         // The x of the pin's marker on the course (the quad at the screen's top).
@@ -130,15 +174,42 @@ namespace Game.Tests.Round
             m_Round.Run.AssertAnswered(21173, 22180);
         }
 
+        // Jobs 5 and 6 with another club: the character's stats reach the round. The same script with the legend club
+        // 1003 (power 40) worn in place of the plain 1001 (power 10) of Round/items.txt: the start panel's distance and
+        // the same tee shot's carry are both longer.
+        [Fact]
+        public void TheWornClubsStatsReachTheShot()
+        {
+            string items = File.ReadAllText(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt"));
+            Assert.Contains("club 1001 equip=0 rank=0 abt=10,5,5,0 ", items);
+            string legend = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "items-" + System.IO.Path.GetRandomFileName());
+            File.WriteAllText(legend, items.Replace("club 1001 equip=0 rank=0 abt=10,5,5,0 ", "club 1003 equip=0 rank=4 abt=40,15,20,0 "));
+            HostRun other = HostRun.Play("Round/scripts/job08.txt", 1450, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 400 --items \"" + legend + "\"", print: "every:30");
+            Func<HostRun, double> panel = run => double.Parse(Regex.Match(run.ScreenAt(360), "\"(\\d+\\.\\d)y\"").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            Assert.True(panel(other) > panel(m_Round.Run), panel(other) + " " + panel(m_Round.Run));
+            Assert.True(CareerRound.Carry(other) > CareerRound.Carry(m_Round.Run), CareerRound.Carry(other) + " " + CareerRound.Carry(m_Round.Run));
+        }
+
         // Job 7: the ball at rest on the green is putted (the lie shows the green, and the putting gauge has no
-        // impact bands), and the hole ends: its leaderboard comes up.
+        // impact bands): the putt rolls the distance the green showed to the pin, so the hole ends at the tee shot
+        // and one putt, and its leaderboard gives the player those strokes and their score against the hole's par.
         [Fact]
         public void TheBallIsPuttedOnTheGreen()
         {
-            string putt = m_Round.FirstScreenWith("\"GREEN 100%\"");
+            string[] screens = m_Round.Run.Output.Split("[host] screen:");
+            int green = Array.FindIndex(screens, s => s.Contains("\"GREEN 100%\""));
+            Assert.True(green > 0, m_Round.Run.Output);
+            string putt = screens[green];
             Assert.DoesNotContain("ios_img_ingame_bargauge_goodshot", putt);
             Assert.Contains("ios_img_ingame_bargauge_01", putt);
-            m_Round.FirstScreenWith("\"Smith\"");
+            // the distance to the pin (the big digits at the top) is the putt's last reading
+            string left = CareerRound.Chars(putt, -4);
+            int board = Array.FindIndex(screens, s => s.Contains("\"Smith\""));
+            Assert.Equal(left, screens[green..board].Select(s => CareerRound.Chars(s, 112)).Last(d => d != ""));
+            int par = int.Parse(Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+\"\n.*\"\\d+\"\n.*\" (\\d+)\"\n").Groups[1].Value);
+            int score = 2 - par;
+            Assert.Matches("text at \\d+,(\\d+) size \\S+ (?:color \\S+ )?\"Player\"\n.*,\\1 size \\S+ (?:color \\S+ )?\"2\"\n.*,\\1 size \\S+ (?:color \\S+ )?\""
+                + (score == 0 ? "E" : score.ToString("+0;-0")) + "\"\n", screens[board]);
         }
 
         // Job 8: the leaderboard's touch sends the round's result; its answer opens the result board with the scores
@@ -174,14 +245,21 @@ namespace Game.Tests.Round
         }
 
         // Job 21: the tournament's computer opponent plays the hole with the player; the leaderboard ranks it with
-        // its script's score on the round's hole (one under par: 2 strokes on the par 3).
+        // its script's score (GAMEDATA/AIPlayerScript's holeScore, from the course's hole 1) on the course's hole the
+        // round plays (its banner's number and par).
         [Fact]
         public void TheComputerOpponentPlaysTheHole()
         {
+            Match hole = Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+\"\n.*\"(\\d+)\"\n.*\" (\\d+)\"\n");
+            Assert.True(hole.Success);
+            System.Xml.XmlDocument ai = new System.Xml.XmlDocument();
+            ai.Load(System.IO.Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "AIPlayerScript.xml"));
+            string[] scores = ((System.Xml.XmlElement)ai.SelectSingleNode("//player[@name='Smith']")).GetAttribute("holeScore").Split(',');
+            int score = int.Parse(scores[int.Parse(hole.Groups[1].Value) - 1]);
             string board = m_Round.FirstScreenWith("\"Smith\"");
             string y = Regex.Match(board, "text at \\d+,(\\d+) size \\S+ \"Smith\"").Groups[1].Value;
-            Assert.Matches("text at \\d+," + y + " size \\S+ \"2\"", board);
-            Assert.Matches("text at \\d+," + y + " size \\S+ \"-1\"", board);
+            Assert.Matches("text at \\d+," + y + " size \\S+ \"" + (int.Parse(hole.Groups[2].Value) + score) + "\"", board);
+            Assert.Matches("text at \\d+," + y + " size \\S+ \"" + (score == 0 ? "E" : score.ToString("+0;-0")) + "\"", board);
         }
     }
 }
