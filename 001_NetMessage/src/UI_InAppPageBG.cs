@@ -84,7 +84,10 @@ public class UI_InAppPageBG : GuiControl
         }
     }
 
-    /// <summary>The page's close: the page goes (InAppManager.DestoryUI), the screen it was opened over stays.</summary>
+    /// <summary>
+    /// The page's close: the page goes (InAppManager.DestoryUI), the screen it was opened over stays and both GUIs
+    /// take the input again, as the lobby's screens do (UIManager.CreateInApp gave it to the old GUI alone).
+    /// </summary>
     private class UI_InAppCloseBtn : Gui2ImgBtn
     {
         public UI_InAppCloseBtn(GuiControl parent)
@@ -96,6 +99,7 @@ public class UI_InAppPageBG : GuiControl
         {
             base.ClickAction();
             Singleton<InAppManager>.Instance.DestoryUI();
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, false);
         }
     }
 }
