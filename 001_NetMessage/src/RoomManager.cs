@@ -559,6 +559,10 @@ public class RoomManager
         myJoin.uniqueId = 0;
         myJoin.playerIndex = 0;
         myJoin.roomMaster = 1;
+        // The round reads the player's stats from the join info (CPlayer.SetPlayerStat, GetPlayerLevel).
+        myJoin.ability = MyPlayer.GetTotalAbility();
+        myJoin.level = MyPlayer.m_MyInfo.level;
+        myJoin.grade = MyPlayer.m_MyInfo.grade;
         AddPlayer(MyPlayer);
 
         if (tournament != null)
@@ -701,7 +705,16 @@ public class RoomManager
 
     public void OnPreInitHole()
     {
-        // A game with no server round (single, free rounding) makes its own hole loading info.
+        if (CurGameType != null)
+            CurGameType.OnPreInitHole();
+    }
+
+    /// <summary>
+    /// A game with no server round (single, free rounding) makes its own hole loading info when its hole's scene
+    /// is loaded, where the server's hole notice would come: the round screen made on entering it reads the hole.
+    /// </summary>
+    public void MakeHoleLoadInfo()
+    {
         if (!IsMultiGame())
         {
             HoleLoadInfo = new sGAME_NOT_GAME_HOLE_LOADING_INFO(null);
@@ -728,9 +741,6 @@ public class RoomManager
             HoleLoadInfo.envWindDirection = (short)UnityEngine.Random.Range(minAngle, maxAngle + 1);
             HoleLoadInfo.envHolecupIndex = (byte)UnityEngine.Random.Range(minCup, maxCup + 1);
         }
-
-        if (CurGameType != null)
-            CurGameType.OnPreInitHole();
     }
 
     public void OnInitHole()
@@ -759,9 +769,9 @@ public class RoomManager
             players.Add((CPlayer)e.Entry.Value);
 
         // Fewer strokes rank first; the rank is the hole result. An AI player's strokes are its
-        // script's score on the hole, whether or not its shots have all been played yet.
+        // script's score on the course's hole, whether or not its shots have all been played yet.
         int par = CTerrain.Instance().GetParNumber();
-        int holeIndex = GetHoleArrayIndex() - 1;
+        int holeIndex = CEngine.Instance.m_nHoleNumber - 1;
         Func<CPlayer, int> shots = p =>
         {
             NetAIPlayer ai = p.GetNetPlayer() as NetAIPlayer;
@@ -797,7 +807,7 @@ public class RoomManager
     public sGAME_NOT_GAME_HOLE_RESULT MakeAIHoleResult()
     {
         sGAME_NOT_GAME_HOLE_RESULT msg = new sGAME_NOT_GAME_HOLE_RESULT(null);
-        int holeIndex = GetHoleArrayIndex() - 1;
+        int holeIndex = CEngine.Instance.m_nHoleNumber - 1;
         int par = CTerrain.Instance().GetParNumber();
 
         int count = 0;
