@@ -56,7 +56,8 @@ public class ItemExperienceManager : Singleton<ItemExperienceManager>
 	}
 
 	/// <summary>
-	/// Starts the trial: the play shop opens with the tournament's trial gear.
+	/// Starts the trial: the tournament's trial gear is kept for its round (RoomManager.MakeSingleRoom) and its play
+	/// shop opens.
 	/// </summary>
 	public void OpenItemExperience(ItemExperience data, bool bRetry)
 	{

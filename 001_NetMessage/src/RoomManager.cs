@@ -559,8 +559,10 @@ public class RoomManager
         myJoin.uniqueId = 0;
         myJoin.playerIndex = 0;
         myJoin.roomMaster = 1;
-        // The round reads the player's stats from the join info (CPlayer.SetPlayerStat, GetPlayerLevel).
-        myJoin.ability = MyPlayer.GetTotalAbility();
+        // The round reads the player's stats from the join info (CPlayer.SetPlayerStat, GetPlayerLevel); the trial of
+        // the tournament plays with the trial gear's (NetMyPlayer.GetItemExperienceAbility).
+        ItemExperienceManager trial = Singleton<ItemExperienceManager>.Instance;
+        myJoin.ability = (trial.mIsItemExperience && trial.mCurItemExperience != null && trial.mCurItemExperience.mTournamentIndex == RoomInfo.tournamentId) ? MyPlayer.GetItemExperienceAbility(trial.mCurItemExperience) : MyPlayer.GetTotalAbility();
         myJoin.level = MyPlayer.m_MyInfo.level;
         myJoin.grade = MyPlayer.m_MyInfo.grade;
         AddPlayer(MyPlayer);
