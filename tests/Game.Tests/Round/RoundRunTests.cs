@@ -46,15 +46,19 @@ namespace Game.Tests.Round
         // club list shows the owned clubs and, in its third row, the goods 102 (club 1002) at its price; that row's tap
         // buys it with stars, and the answer's club (the stand-in's next slot, 2) is worn, so the refreshed list starts
         // with it; the third row then, the plain 1001 (slot 0), is worn again. The world rank's entry asks the trial
-        // check of tournament 6001 (its trial gear in GAMEDATA/ItemExperienceScript) at the select step; its list's
-        // second row wears the owned club 1003 (slot 1); after the ball slot scrolls the list, two taps at one place
-        // buy the pin goods 402 with stars twice (the first answer leaves the list where it was); the start starts the
-        // round of 6001.
+        // check of its tournament (the one GAMEDATA/ItemExperienceScript gives trial gear) at the select step, and
+        // Round/scripts/job05-answers.txt grants the trial; the play shop's list's second row wears the owned club 1003
+        // (slot 1); after the ball slot scrolls the list, two taps at one place buy the pin goods 402 with stars twice
+        // (the first answer leaves the list where it was); the start starts the trial's round. There the trial's gear
+        // is played: the tee's aim reaches as far as it does without a trial with the trial's club and bag worn (the
+        // character's own bag is another), and the item list offers the round item the character owns none of.
         [Fact]
         public void ThePlayShopWearsAndBuysTheChosenRows()
         {
-            HostRun run = HostRun.Play("Round/scripts/job05.txt", 1120, "--level 10 --gp 10000 --cash 70 --drink 5 --items \""
-                + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items05.txt") + "\"", print: "frames:360,450,480");
+            string dir = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round");
+            string character = "--level 10 --gp 10000 --cash 70 --drink 5 --items \"";
+            HostRun run = HostRun.Play("Round/scripts/job05.txt", 1380, character + System.IO.Path.Combine(dir, "items05.txt") + "\" --answers \""
+                + System.IO.Path.Combine(dir, "scripts", "job05-answers.txt") + "\"", print: "frames:360,450,480,1330,1370");
             Match goods = Regex.Match(run.ScreenAt(360), @"image at (\d+,\d+) size 100x100 item_1002\n");
             Assert.True(goods.Success, run.ScreenAt(360));
             Assert.Contains("text at " + goods.Groups[1].Value + " size 100x100 \"50\"", run.ScreenAt(360));
@@ -62,12 +66,30 @@ namespace Game.Tests.Round
             Assert.Contains("image at 380,220 size 100x100 item_1002\n", run.ScreenAt(450));
             Assert.Contains("image at 380,220 size 100x100 item_1001\n", run.ScreenAt(480));
             Assert.Equal(new byte[] { 2, 0, 1 }, run.Requests(21113).Select(body => body[0]).ToArray());
-            Assert.Equal(new byte[] { 0x71, 0x17, 0, 0, 0, 0, 0, 0 }, run.Requests(21348)[0]);
             List<byte[]> buys = run.Requests(21123);
             Assert.Equal(2, buys.Count);
             foreach (byte[] buy in buys)
                 Assert.Equal(new byte[] { 1, 0x92, 1, 0, 0 }, buy[..5]);
-            Assert.Equal(6001, BitConverter.ToInt32(run.Requests(21261)[0], 0));
+            System.Xml.XmlElement trial = (System.Xml.XmlElement)TestData.ShippedScript("ItemExperienceScript").SelectSingleNode("//ItemExperience_Info");
+            int tournament = int.Parse(trial.GetAttribute("Tournament_Index"));
+            byte[] check = run.Requests(21348).Single();
+            Assert.Equal(tournament, BitConverter.ToInt32(check, 0));
+            Assert.Equal((int)ItemExperienceProgress.EXPERIENCE_SELECT_BTN, BitConverter.ToInt32(check, 4));
+            Assert.Equal(tournament, BitConverter.ToInt32(run.Requests(21261)[0], 0));
+            // the trial's club is the one worn in the shop, its bag not the character's: worn instead, without a trial
+            string items = File.ReadAllText(System.IO.Path.Combine(dir, "items05.txt"));
+            string club = "club " + trial.GetAttribute("Club_Item_ID") + " rank=4 abt=" + string.Join(",", new[] { "P", "C", "I", "S" }.Select(a => trial.GetAttribute("Club_" + a)));
+            string bag = "bag " + trial.GetAttribute("Bag_Item_ID") + " rank=3 abt=" + string.Join(",", new[] { "P", "C", "I", "S" }.Select(a => trial.GetAttribute("Bag_" + a))) + " ";
+            Assert.Contains(club, items);
+            Assert.Contains(bag, items);
+            string worn = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "items-" + System.IO.Path.GetRandomFileName());
+            File.WriteAllText(worn, items.Replace("bag 2001 equip=0 ", "bag 2001 ").Replace(bag, bag.Replace(" rank=3 ", " equip=0 rank=3 ")));
+            HostRun own = HostRun.Play("Round/scripts/job05.txt", 1340, character + worn + "\"", print: "frames:1330");
+            string aim = CareerRound.Chars(run.ScreenAt(1330), 182);
+            Assert.Matches(@"^\d+\.\dy$", aim);
+            Assert.Equal(CareerRound.Chars(own.ScreenAt(1330), 182), aim);
+            Assert.DoesNotContain("use 4004", items);
+            Assert.Contains("quad at 148,264 size 64x64 item_4004\n", run.ScreenAt(1370));
         }
 
         // Job 5 with too few stars (Round/scripts/job05stars.txt, 15 stars): the goods 102's tap opens the star shop's
