@@ -1,11 +1,14 @@
 // Stand-in for the game server's rooms: the room a player makes (the friendly lobby's or a mode's), with the player
-// as its master (the PvP match's joined by the opponent an answers file's join notice row gives), and the plain part
+// as its master (a mode's joined by the player an answers file's join notice row gives), and the plain part
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
-// hole's result with the strokes the client reported and the game's result (a shot that ended in the hole ends the
-// hole, and the round). No game rules: no score, reward or turn is worked out here.
+// hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
+// that ended in the hole ends the hole, and the round). No other game rules: no reward or turn is worked out here.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace GameServer
 {
@@ -22,7 +25,7 @@ namespace GameServer
         public const int GAME_REQ_GAME_SHOT_RESULT = 21038, GAME_ANS_GAME_SHOT_RESULT = 22041, GAME_NOT_GAME_SHOT_RESULT = 23437;
         public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
         public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
-        public const int GAME_REQ_PVP_ROOM_INFO = 21461, GAME_NOT_ROOM_JOIN = 23010;
+        public const int GAME_NOT_ROOM_JOIN = 23010;
 
         // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
         // distance, remaining distance, shot type and start area), and the hole's area
@@ -30,7 +33,7 @@ namespace GameServer
 
         int tournament, holeCount = 1, startHole;
         int shots;
-        bool holed, pvp;
+        bool holed;
 
         // The answers and notices of a room request, or null for a request that is not the room's.
         public List<KeyValuePair<int, byte[]>> Answer(Settings s, Dictionary<int, Answers.Entry> table, int id, byte[] req)
@@ -43,16 +46,11 @@ namespace GameServer
                     // a mode's room on the tournament and round asked for
                     tournament = BitConverter.ToUInt16(req, 0);
                     Add(a, GAME_ANS_ROOM_CREATE, ok.U16(tournament).U8(req[2]).I16(1).Zero(4 + 10).Bytes(Join(s), 512).ToArray());
-                    // the PvP match's room: the opponent an answers file gives joins it (its join notice's row)
+                    // the player an answers file gives joins it (its join notice's row)
                     Answers.Entry opponent;
-                    if (pvp && table.TryGetValue(GAME_NOT_ROOM_JOIN, out opponent))
+                    if (table.TryGetValue(GAME_NOT_ROOM_JOIN, out opponent))
                         Add(a, opponent.AnswerId, opponent.Head);
-                    pvp = false;
                     return a;
-                case GAME_REQ_PVP_ROOM_INFO:
-                    // answered from the answers; the room it makes next is the PvP match's
-                    pvp = true;
-                    return null;
                 case GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE:
                     // room 1 as asked: tournament, course, mode, holes, tee, distance and the four switches
                     tournament = BitConverter.ToUInt16(req, 0);
@@ -122,19 +120,30 @@ namespace GameServer
             return new Writer().U16(UNIQUE_ID).U8(0).U8(startHole).U8(1).U8(1).I16(0).I16(0).Zero(12).ToArray();
         }
 
-        // The hole's result: the player first, with the strokes it took (its score against par is not worked out here).
+        // The loaded hole's par: course 0's in CourseDataScript.xml (the program's course data, copied beside this program).
+        int Par()
+        {
+            XElement course = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "CourseDataScript.xml")).Descendants("CourseData_Info")
+                .First(c => (int)c.Attribute("Course_Index") == 0);
+            return (int)course.Attribute("H" + (startHole + 1) + "_PARINFO");
+        }
+
+        // The hole's result: the player first, with the strokes it took and its score against par.
         byte[] HoleResult(Settings s)
         {
-            Writer w = new Writer().U8(1).Chars(s.LoginId, 32).U8(1).I16(0).U8(shots).Zero(4).U8(1).I32(0).U8(1).I32(0);
+            Writer w = new Writer().U8(1).Chars(s.LoginId, 32).U8(1).I16(shots - Par()).U8(shots).Zero(4).U8(1).I32(0).U8(1).I32(0);
             return w.Zero(9 * (64 + 1 + 2 + 1 + 4 + 1 + 4 + 1 + 4)).ToArray();
         }
 
-        // The game's result: the room's tournament and the player first (no score against par is worked out here).
+        // The game's result: the room's tournament and the player first, with its score on the hole played and in all.
         byte[] GameResult(Settings s)
         {
+            int score = shots - Par();
             Writer w = new Writer().I32(tournament).I32(0).U8(1).U8(1).U8(1).I32(0).U8(0);
-            w.Chars(s.LoginId, 32).U8(1).I32(0).Zero(4);
-            return w.Zero(18 * 5 + 4 + 4 + 3 + 4).ToArray();
+            w.Chars(s.LoginId, 32).U8(1).I32(score).Zero(4);
+            for (int hole = 0; hole < 18; hole++)
+                w.I32(0).U8(hole == startHole ? score : 0);
+            return w.Zero(4 + 4 + 3 + 4).ToArray();
         }
     }
 }

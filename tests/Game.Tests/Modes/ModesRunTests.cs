@@ -196,21 +196,34 @@ namespace Game.Tests.Modes
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
         // course's answer shows the course's map, holes, wind and temperature; its list shows the GP and star matches
         // of a player outside the betting countries (their fees and rewards), and the second box's button chooses box
-        // 2: the box fills from 0 of the clovers the data gives box 2.
+        // 2: the box fills from 0 of the clovers the data gives box 2. The star match row's enter asks that match's room
+        // info, whose answer makes the room of the skins course's tournament, which the answers' player joins (two of
+        // two); the master's start plays the room's round to the result, whose card shows the strokes of the script's
+        // shots, and back to the lobby.
         [Fact]
         public void Job16_SkinsMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 350, Player);
+            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3450, "--level 10 --grade 3 --gp 10000 --cash 50 --drink 5" + Answers(), print: "frames:349,440,2700,3449");
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
             Assert.Contains("press Button 17 (mBoxImg)", run.Output);
             Assert.Equal(new byte[] { 2 }, run.Requests(21476)[0]);
-            System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
-            Assert.Contains("map_000", run.Screen);
-            Assert.Contains("\" 3 \"", run.Screen);
-            Assert.Contains("\"1000\"", run.Screen);
-            Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.Screen);
-            Assert.Contains("\"/" + box.GetAttribute("Max_Count") + "\"", run.Screen);
-            Assert.Contains(box.GetAttribute("Box_Image"), run.Screen);
+            System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
+            System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
+            Assert.Contains("map_000", run.ScreenAt(349));
+            Assert.Contains("\" 3 \"", run.ScreenAt(349));
+            Assert.Contains("\"1000\"", run.ScreenAt(349));
+            Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.ScreenAt(349));
+            Assert.Contains("\"/" + box.GetAttribute("Max_Count") + "\"", run.ScreenAt(349));
+            Assert.Contains(box.GetAttribute("Box_Image"), run.ScreenAt(349));
+            // the star match of a player outside the betting countries, on the skins course's tournament
+            string match = ((System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Round_Info[@Gamble_Possible='FALSE' and @Entry_Fee_Type='STAR']")).GetAttribute("Match_ID");
+            string tournament = ((System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Course_Info")).GetAttribute("Tournament_Index");
+            Assert.Equal(int.Parse(match), System.BitConverter.ToInt32(run.Requests(21479)[0], 0));
+            Assert.Equal(int.Parse(tournament), System.BitConverter.ToUInt16(run.Requests(21022)[0], 0));
+            Assert.Contains("\"2 / 2\"", run.ScreenAt(440));
+            run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2700));
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 16: with its box full (10 of 10 clovers), the skins match's open button draws the box's series at the
@@ -252,12 +265,14 @@ namespace Game.Tests.Modes
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
         // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, score and
         // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
-        // holes), whose entry asks the room of the event's tournament.
+        // holes), whose entry asks the room of the event's tournament: the answers' player joins it (two of ten), and the
+        // master's start plays the room's round to the result, whose card shows the strokes the script's shots took
+        // (their score against the hole's par), and back to the lobby.
         [Fact]
         public void Job18_EventMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job18.txt", 470, Player + Answers(), print: "frames:325,385,469");
-            run.AssertAnswered(21452, 22467, 21451, 22466, 21022, 22024);
+            HostRun run = HostRun.Play("Modes/scripts/job18.txt", 3700, Player + Answers(), print: "frames:325,385,440,3100,3699");
+            run.AssertAnswered(21452, 22467, 21451, 22466, 21022, 22024, 21022, 23010);
             string eventId = ((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Tournament_Index");
             Assert.Equal(int.Parse(eventId), System.BitConverter.ToInt32(run.Requests(21451)[0], 0));
             Assert.Equal(int.Parse(eventId), System.BitConverter.ToUInt16(run.Requests(21022)[0], 0));
@@ -271,18 +286,25 @@ namespace Game.Tests.Modes
             }
             System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + eventId + "']");
             Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
+            Assert.Contains("\"2 / 10\"", run.ScreenAt(440));
+            run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            int shots = run.Answered(21036, 23435);
+            Assert.Equal(5, shots);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + shots + "\"", run.ScreenAt(3100));
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
         // with a slot for each of its matches; its top menu's ranking button opens the ranking, which asks and shows
         // the qualifying ranking's rows, and its final tab the final's; the schedule button opens the main screen
-        // again, whose final's slot opens the final's info; the qualifier's slot opens the match's info (its course,
-        // tries), whose start opens the match screen, and its start asks the room of the qualifier's tournament: its
-        // waiting room opens.
+        // again, whose final's slot opens the final's info (its course, the tee the state answer gives the final, its
+        // tries of the fee's entries); the qualifier's slot opens the match's info, whose start opens the match screen,
+        // and its start asks the room of the qualifier's tournament, which the answers' player joins (two of eight);
+        // the master's start plays the room's round to the result, whose card shows the strokes of the script's shots.
         [Fact]
         public void Job19_GrandChampionship()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,509,569");
+            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 3570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,395,560,2800,3569");
             run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
             // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
             foreach (var list in new[] { System.Tuple.Create(21471, 80, 305), System.Tuple.Create(21472, 68, 325) })
@@ -299,8 +321,16 @@ namespace Game.Tests.Modes
             System.Xml.XmlElement course = (System.Xml.XmlElement)TestData.ShippedScript("GrandChampionShipScript").SelectSingleNode("//GrandChampion_Course_Info[@Match_Index='1']");
             Assert.Equal(int.Parse(course.GetAttribute("Tournament_Index")), System.BitConverter.ToUInt16(run.Requests(21470)[0], 4));
             Assert.Equal(int.Parse(course.GetAttribute("Match_Index")), System.BitConverter.ToInt32(run.Requests(21470)[0], 0));
-            Assert.Contains("\"1 / 1\"", run.ScreenAt(509));
-            Assert.Contains("\"1 / 8\"", run.Screen);
+            // the final's info: its course's map, the final's tee (the state answer's last game info) and its tries
+            byte[] state = Answer(21469);
+            string entries = ((System.Xml.XmlElement)TestData.ShippedScript("GrandChampionShipScript").SelectSingleNode("//GrandChampion_Fee_Info")).GetAttribute("Entry_Count");
+            Assert.Contains("map_000", run.ScreenAt(395));
+            Assert.Contains("\" " + state[state.Length - 1] + "\"", run.ScreenAt(395));
+            Assert.Contains("\"" + entries + " / " + entries + "\"", run.ScreenAt(395));
+            Assert.Contains("\"2 / 8\"", run.ScreenAt(560));
+            run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2800));
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt) opens the team
