@@ -21,8 +21,10 @@ public class RoomManager
         get { return Singleton<RoomManager>.Instance; }
     }
 
-    // 로그인한 내 플레이어 (방이 바뀌어도 유지)
-    public NetMyPlayer MyPlayer = new NetMyPlayer(new JOIN_INFO());
+    // 로그인한 내 플레이어 (방이 바뀌어도 유지): one for every room manager, as the rooms' callers read it (the custom
+    // competition's join info set on its manager is the one Singleton<RoomManager>.Instance.MyPlayer gives)
+    public NetMyPlayer MyPlayer { get { return s_MyPlayer; } }
+    static readonly NetMyPlayer s_MyPlayer = new NetMyPlayer(new JOIN_INFO());
 
     // uniqueId -> player
     public Dictionary<int, NetPlayerBase> m_dicRoomPlayer = new Dictionary<int, NetPlayerBase>();

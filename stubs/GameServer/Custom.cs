@@ -61,8 +61,9 @@ namespace GameServer
                 // the room: the competition's id, its tournament, course, mode, holes, tee, item and skill use, made when it was
                 w.Bytes(req, 4).I32(0).Zero(3).Bytes(row[TOURNAMENT..], 6).U8(0).Bytes(row[(TOURNAMENT + 6)..], 2).Zero(2);
                 w.Bytes(row[CREATED..], 16).Zero(2);
-                // the player's join info (ids, login id, grade, level), the create time, matching id, scale and host
-                w.I64(s.Uid).U16(s.UniqueId).U8(0).Chars(s.LoginId, 32).U8(0).U8(s.Grade).U8(s.Level).Zero(233 - 78);
+                // the player's join info (ids, login id, grade, level, the room's master: the one who made it), the create
+                // time, matching id, scale and host
+                w.I64(s.Uid).U16(s.UniqueId).U8(0).Chars(s.LoginId, 32).U8(0).U8(s.Grade).U8(s.Level).Zero(16 + 4 + 1).U8(1).Zero(233 - 100);
                 w.Bytes(row[CREATED..], 16).U8(row[MATCHING]).U8(row[SCALE]).Bytes(row[HOST..], 46);
             }
             else
