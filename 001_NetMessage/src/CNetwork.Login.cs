@@ -132,6 +132,8 @@ public partial class CNetwork : Singleton<CNetwork>
         }
 
         Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo = msg.charInfo;
+        // the player's name is the account's login id (the auth answer's), as the lobby's screens read it
+        Singleton<RoomManager>.Instance.MyPlayer.SetNick(Singleton<LoginData>.Instance.GetLoginID());
         // the counters start at the balances the login tells, with no gain shown
         Singleton<MoneyActionMgr>.Instance.Init();
         Singleton<QuestManager>.Instance._questInfo = msg.questInfo;
