@@ -108,7 +108,7 @@ namespace GameServer
         public static byte[] LoginAuth(Settings s)
         {
             return new Writer().U8(1).U16(0).U16(s.UniqueId).U32((uint)s.UniqueId)
-                .Bytes(Key("game-" + s.Uid), 32).Time(DateTime.Now).ToArray();
+                .Bytes(Key("game-" + s.Uid), 32).Time(s.Now).ToArray();
         }
 
         public static byte[] Reconnect(Settings s)
@@ -120,7 +120,7 @@ namespace GameServer
         public static byte[] CharInfo(Settings s)
         {
             Writer w = new Writer().U8(1).U16(0);
-            w.I64(s.Uid).I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).Time(DateTime.Now); // uId, gp, star, coin, drink, last drink time
+            w.I64(s.Uid).I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).Time(s.Now); // uId, gp, star, coin, drink, last drink time
             w.U8(s.Grade).U8(s.Level).I32(0).U16(0).Zero(4 * 2);             // grade, level, exp, ability points, ability
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
             return w.Zero(512).ToArray();
@@ -183,7 +183,7 @@ namespace GameServer
         public static byte[] SingleGameFinish(Settings s, byte[] req, int tournament)
         {
             Writer w = new Writer().U8(1).U16(0).U8(req.Length > 0 ? req[0] : 0).I32(tournament);
-            return w.U8(s.Level).I32(0).I32(s.Gp).I32(0).I32(s.Cash).U16(s.Drink).Time(DateTime.Now).ToArray();
+            return w.U8(s.Level).I32(0).I32(s.Gp).I32(0).I32(s.Cash).U16(s.Drink).Time(s.Now).ToArray();
         }
 
         // A chat line from this connection's user to everyone in the chat.

@@ -1,7 +1,8 @@
-// Stand-in for the game servers: the custom competitions the player takes part in and enters, answered for the
-// competition the request names as the competition list (the answers' CUSTOM_MATCH_LIST) holds it: the entry takes
-// part in it, the player's entries are those taken part in, and the anteroom is the room of that competition with
-// the player in it. No game rules.
+// Stand-in for the game servers: the custom competitions the player hosts, takes part in and enters, answered for
+// the competition the request names as the competition list (the answers' CUSTOM_MATCH_LIST, then those the player
+// hosted) holds it: a hosting adds the competition asked for, made now by the player, the entry takes part in it,
+// the player's entries are those taken part in, and the anteroom is the room of that competition with the player in
+// it, its master. No game rules.
 using System;
 using System.Collections.Generic;
 
@@ -9,24 +10,43 @@ namespace GameServer
 {
     public static class Custom
     {
-        const int LIST = 21540, JOIN_ENTRY = 21542, ANTEROOM_CREATE = 21543, MY_ENTRY = 21551;
-        const int ANS_JOIN_ENTRY = 22556, ANS_ANTEROOM_CREATE = 22557, ANS_MY_ENTRY = 22565, MAX_ENTRY = 5;
+        const int LIST = 21540, HOSTING = 21541, JOIN_ENTRY = 21542, ANTEROOM_CREATE = 21543, MY_ENTRY = 21551;
+        const int ANS_LIST = 22554, ANS_HOSTING = 22555, ANS_JOIN_ENTRY = 22556, ANS_ANTEROOM_CREATE = 22557, ANS_MY_ENTRY = 22565, MAX_ENTRY = 5;
         // a CUSTOM_MATCH_INFO of the list: its id, scale, host's login id, tournament to skills, matching id, create time
         const int ROW = 102, SCALE = 5, HOST = 11, TOURNAMENT = 57, MATCHING = 65, CREATED = 70;
+        // a player's competition (gs.CUSTOMCONPETITION_HOST_TYPE)
+        const int USER = 2;
 
-        // the competitions taken part in
+        // the competitions taken part in, and the rows of those the player hosted
         static readonly List<int> s_Entries = new List<int>();
+        static readonly List<byte[]> s_Hosted = new List<byte[]>();
+
+        // The list: the answers' rows, then the hosted ones (ack, err, count, rows).
+        static byte[] Rows(Dictionary<int, Answers.Entry> table)
+        {
+            Answers.Entry list;
+            if (!table.TryGetValue(LIST, out list)) return null;
+            int count = list.Head.Length < 7 ? 0 : BitConverter.ToInt32(list.Head, 3);
+            Writer w = new Writer().Bytes(list.Head, 3).I32(count + s_Hosted.Count).Bytes(list.Head[Math.Min(7, list.Head.Length)..], ROW * count);
+            lock (s_Hosted)
+                foreach (byte[] row in s_Hosted) w.Bytes(row, ROW);
+            return w.ToArray();
+        }
 
         // The list's row of competition ID, or null.
         static byte[] Row(Dictionary<int, Answers.Entry> table, int id)
         {
-            Answers.Entry list;
-            if (!table.TryGetValue(LIST, out list) || list.Head.Length < 7) return null;
-            byte[] rows = new byte[Math.Max(list.Head.Length, 7 + ROW * BitConverter.ToInt32(list.Head, 3))];
-            Buffer.BlockCopy(list.Head, 0, rows, 0, list.Head.Length);
-            for (int at = 7; at + ROW <= rows.Length; at += ROW)
+            byte[] rows = Rows(table);
+            for (int at = 7; rows != null && at + ROW <= rows.Length; at += ROW)
                 if (BitConverter.ToInt32(rows, at) == id) return rows[at..(at + ROW)];
             return null;
+        }
+
+        // The tournament of competition ID (0 for none).
+        public static int Tournament(Dictionary<int, Answers.Entry> table, int id)
+        {
+            byte[] row = Row(table, id);
+            return row == null ? 0 : BitConverter.ToUInt16(row, TOURNAMENT);
         }
 
         // The answer of a custom competition request the answers file leaves to its own answer, or false.
@@ -37,7 +57,22 @@ namespace GameServer
             Answers.Entry entry;
             if (!table.TryGetValue(id, out entry)) return false;
             Writer w = new Writer().U8(1).U16(0);
-            if (id == JOIN_ENTRY && entry.AnswerId == ANS_JOIN_ENTRY)
+            if (id == LIST && entry.AnswerId == ANS_LIST)
+            {
+                byte[] list = Rows(table);
+                w = new Writer().Bytes(list, list.Length);
+            }
+            else if (id == HOSTING && entry.AnswerId == ANS_HOSTING)
+            {
+                // the competition asked for (scale; tournament, course, mode, holes, tee, item and skill use), hosted by
+                // the player, made now: its matches start at the quarter hour it was made in (the request's matching id
+                // is a name id the client draws)
+                DateTime made = s.Now;
+                lock (s_Hosted)
+                    s_Hosted.Add(new Writer().I32(1000 + s_Hosted.Count + 1).U8(USER).U8(req[0]).U8(0).I32(s.UniqueId).Chars(s.LoginId, 23)
+                        .Bytes(req[1..], 8).U8(made.Minute / 15).I32(0).Time(made).Zero(16).ToArray());
+            }
+            else if (id == JOIN_ENTRY && entry.AnswerId == ANS_JOIN_ENTRY)
             {
                 int match = BitConverter.ToInt32(req, 0);
                 lock (s_Entries)

@@ -13,10 +13,11 @@
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
 // the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
 // --round-exp (none by default) and takes the use items it spent; the finish keeps the character as it was.
+// --time TIME starts the server's clock (the login's server time) at TIME, e.g. 2026-12-12T13:00 (a Saturday).
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
 // with rows: mails, friends, guild members).
 //
-//   GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N]
+//   GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N] [--time TIME]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +36,9 @@ namespace GameServer
         public int UniqueId = 1;
         public int Level = 1, Grade, Gp, Cash, Drink;
         public int RoundExp;
+        // the server's clock: this machine's, or from the time --time gave at the start
+        public TimeSpan Clock;
+        public DateTime Now { get { return DateTime.Now + Clock; } }
         public List<Item> Items = new List<Item>();
         public string AnswersFile;
 
@@ -56,6 +60,7 @@ namespace GameServer
                     case "--cash": s.Cash = int.Parse(args[i + 1]); break;
                     case "--drink": s.Drink = int.Parse(args[i + 1]); break;
                     case "--round-exp": s.RoundExp = int.Parse(args[i + 1]); break;
+                    case "--time": s.Clock = DateTime.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture) - DateTime.Now; break;
                     case "--items":
                         string path = File.Exists(args[i + 1]) ? args[i + 1] : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                         s.Items = Item.Load(path);
@@ -73,7 +78,7 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N]");
+                Console.Error.WriteLine("usage: GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N] [--time TIME]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);

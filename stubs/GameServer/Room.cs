@@ -1,5 +1,6 @@
-// Stand-in for the game server's rooms: the room a player makes (the friendly lobby's or a mode's), with the player
-// as its master (a mode's joined by the player an answers file's join notice row gives), and the plain part
+// Stand-in for the game server's rooms: the room a player makes (the friendly lobby's, a mode's, or a custom
+// competition's made from its anteroom when its matching starts), with the player as its master (a mode's joined by
+// the player an answers file's join notice row gives), and the plain part
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
@@ -26,6 +27,8 @@ namespace GameServer
         public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
         public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
         public const int GAME_NOT_ROOM_JOIN = 23010;
+        public const int GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE = 21543, GAME_REQ_CUSTOM_MATCH_START_MATCHING = 21546;
+        public const int GAME_ANS_CUSTOM_MATCH_START_MATCHING = 22560, GAME_NOT_CUSTOM_MATCH_MATCHING_COMPLETE = 23403;
 
         // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
         // distance, remaining distance, shot type and start area), and the hole's area
@@ -50,6 +53,18 @@ namespace GameServer
                     Answers.Entry opponent;
                     if (table.TryGetValue(GAME_NOT_ROOM_JOIN, out opponent))
                         Add(a, opponent.AnswerId, opponent.Head);
+                    return a;
+                case GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE:
+                    // a custom competition's anteroom (Custom.cs answers it): its room plays the competition's tournament
+                    tournament = Custom.Tournament(table, BitConverter.ToInt32(req, 0));
+                    return null;
+                case GAME_REQ_CUSTOM_MATCH_START_MATCHING:
+                    // the anteroom's players matched at once: its room on this channel, made from the anteroom (room -1),
+                    // whose round starts (the start notice and the hole to load, as a room's start request has them)
+                    Add(a, GAME_ANS_CUSTOM_MATCH_START_MATCHING, ok.ToArray());
+                    Add(a, GAME_NOT_CUSTOM_MATCH_MATCHING_COMPLETE, new Writer().U16(tournament).I32(-1).I32(-1).U8(0).ToArray());
+                    Add(a, GAME_NOT_ROOM_START, new Writer().I32(tournament).ToArray());
+                    Add(a, GAME_NOT_GAME_HOLE_LOADING_INFO, HoleLoading());
                     return a;
                 case GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE:
                     // room 1 as asked: tournament, course, mode, holes, tee, distance and the four switches

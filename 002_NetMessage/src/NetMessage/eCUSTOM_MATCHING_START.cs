@@ -7,9 +7,10 @@ namespace NetMessage {
     MATCHING_START_15 = 1,
     MATCHING_START_30 = 2,
     MATCHING_START_45 = 3,
-    _0MIN = 4,
-    _15MIN = 5,
-    _30MIN = 6,
-    _45MIN = 7,
+    // the same start minutes under the names CustomConpetitionMgr.GetMatchingTime reads
+    _0MIN = MATCHING_START_00,
+    _15MIN = MATCHING_START_15,
+    _30MIN = MATCHING_START_30,
+    _45MIN = MATCHING_START_45,
   }
 }

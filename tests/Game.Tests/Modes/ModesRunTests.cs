@@ -239,27 +239,35 @@ namespace Game.Tests.Modes
 
         // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
         // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part in
-        // it; the lobby's create popup hosts the data's competition (its tournament, course, holes and tee), and the
-        // answer asks the list again; the first row's enter asks the anteroom of the competition taken part in, whose
-        // answer opens its waiting room: its host's competition, holes and tee.
+        // it; the lobby's create popup (titled after the player) hosts the data's competition (its tournament, course,
+        // holes and tee), made now (the stand-in's clock at the hour), and the answer asks the list again, the player's
+        // competition first; its enter takes part in it and enters its anteroom: the waiting room of the player, its
+        // master, with its start window open; the start matches the room, whose round plays to the result and back to
+        // the lobby.
         [Fact]
         public void Job17_CustomCompetitions()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 560, Player + Answers(), print: "frames:299,559");
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
-            // the list's first row (answers.txt): its id, and its host's login id
+            // the list's first row (answers.txt): its id taken part in; then the hosted one, taken part in and entered
             byte[] list = Answer(21540);
             Assert.Equal(list[7..11], run.Requests(21542)[0]);
-            Assert.Equal(list[7..11], run.Requests(21543)[0]);
-            string host = System.Text.Encoding.Unicode.GetString(list, 18, 46).TrimEnd('\0');
+            Assert.NotEqual(list[7..11], run.Requests(21542)[1]);
+            Assert.Equal(run.Requests(21542)[1], run.Requests(21543)[0]);
             System.Xml.XmlElement hosted = (System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info");
             byte[] hosting = run.Requests(21541)[0];
             Assert.Equal(int.Parse(hosted.GetAttribute("TID")), System.BitConverter.ToUInt16(hosting, 1));
             Assert.Equal(new[] { int.Parse(hosted.GetAttribute("Course")), int.Parse(hosted.GetAttribute("Hole")), int.Parse(hosted.GetAttribute("Tee")) },
                 new int[] { hosting[3], hosting[5], hosting[6] });
-            Assert.Contains("\"" + host + "'s competition\"", run.Screen);
-            Assert.Contains("\"3H/T1\"", run.Screen.Substring(run.Screen.IndexOf(host + "'s competition")));
+            Assert.Contains("\"kim's competition\"", run.ScreenAt(430));
+            // the waiting room: its title, holes and tee, and the start window's time left (of its Round_Time minutes)
+            string room = run.ScreenAt(630).Substring(run.ScreenAt(630).IndexOf("kim's competition"));
+            Assert.Contains("\"3H/T" + hosted.GetAttribute("Tee") + "\"", room);
+            Assert.Matches("\"0\\d:\\d\\d\"", run.ScreenAt(630));
+            run.AssertAnswered(21546, 22560, 21546, 23403, 21546, 23018, 21033, 23432, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2900));
+            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
