@@ -1,6 +1,7 @@
 // Stand-in for the game server's rooms: the room a player makes (the friendly lobby's, a mode's, or a custom
 // competition's made from its anteroom when its matching starts), with the player as its master (a mode's joined by
-// the player an answers file's join notice row gives), and the plain part
+// the player an answers file's join notice row gives), the friendly room a player joins as the room list holds it,
+// and the plain part
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
@@ -17,6 +18,7 @@ namespace GameServer
     {
         public const int GAME_REQ_ROOM_CREATE = 21022, GAME_ANS_ROOM_CREATE = 22024;
         public const int GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE = 21484, GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE = 22498;
+        public const int GAME_REQ_FRIENDLY_MATCH_ROOM_LIST = 21483, GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN = 21485, GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN = 22499;
         public const int GAME_REQ_ROOM_START = 21031, GAME_ANS_ROOM_START = 22034, GAME_NOT_ROOM_START = 23018;
         public const int GAME_NOT_GAME_HOLE_LOADING_INFO = 23431;
         public const int GAME_REQ_GAME_LOADING = 21033, GAME_ANS_GAME_LOADING = 22036, GAME_NOT_GAME_LOADING = 23432;
@@ -33,6 +35,8 @@ namespace GameServer
         // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
         // distance, remaining distance, shot type and start area), and the hole's area
         const int UNIQUE_ID = 1, END_AREA = 13, TT_HOLE = 7;
+        // a friendly room list's row (after ack, err and the count): channel, players, then the room (its id first)
+        const int FRIENDLY_ROW = 48, FRIENDLY_ROOM = 8;
 
         int tournament, holeCount = 1, startHole;
         int shots;
@@ -73,6 +77,22 @@ namespace GameServer
                     ok.I32(1).I32(0).U8(0).U8(0).U8(4).Bytes(req, 11).Time(DateTime.Now).U8(0).U8(0);
                     Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE, ok.Bytes(Join(s), 512).ToArray());
                     return a;
+                case GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN:
+                    // the room asked as the answers file's room list holds it (its tournament, holes, ...), or no answer
+                    Answers.Entry list;
+                    if (!table.TryGetValue(GAME_REQ_FRIENDLY_MATCH_ROOM_LIST, out list))
+                        return null;
+                    for (int at = 7 + FRIENDLY_ROOM; at + 4 <= list.Head.Length; at += FRIENDLY_ROW)
+                    {
+                        if (BitConverter.ToInt32(list.Head, at) != BitConverter.ToInt16(req, 0))
+                            continue;
+                        byte[] room = new Writer().Bytes(list.Head[at..], FRIENDLY_ROW - FRIENDLY_ROOM).ToArray();
+                        tournament = BitConverter.ToUInt16(room, 11);
+                        holeCount = Math.Max(1, (int)room[15]);
+                        Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN, ok.Bytes(room, room.Length).Bytes(Join(s), 512).ToArray());
+                        return a;
+                    }
+                    return null;
                 case GAME_REQ_ROOM_START:
                     Add(a, GAME_ANS_ROOM_START, ok.ToArray());
                     Add(a, GAME_NOT_ROOM_START, new Writer().I32(tournament).ToArray());

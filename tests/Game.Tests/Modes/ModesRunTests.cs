@@ -176,7 +176,8 @@ namespace Game.Tests.Modes
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
         // the waiting rooms' board shows the four listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
-        // enter button knocks at room 3 and the second's tile joins room 2: its waiting room opens. With the gallery
+        // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
+        // (team) opens the team waiting room with its move buttons. With the gallery
         // switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
         // its waiting room shows the room's player of the answer.
         [Fact]
@@ -189,9 +190,12 @@ namespace Game.Tests.Modes
             Assert.Contains("\"3H / 2T\"", board);
             Assert.Contains("ios_friend_enter_room_title_03", board);
             // the private room: the list's third (its slots are 48 bytes from byte 7, the room id at 8 of a slot)
-            Assert.Equal(System.BitConverter.ToInt32(Answer(21483), 7 + 2 * 48 + 8), System.BitConverter.ToInt16(run.Requests(21506)[0], 4));
-            Assert.Equal(2, System.BitConverter.ToInt16(run.Requests(21485)[0], 0));
-            Assert.Contains("network_0", run.ScreenAt(359));
+            byte[] list = Answer(21483);
+            Assert.Equal(System.BitConverter.ToInt32(list, 7 + 2 * 48 + 8), System.BitConverter.ToInt16(run.Requests(21506)[0], 4));
+            // the team room: the list's fourth (its mode at 14 of the room)
+            Assert.Equal(System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8), System.BitConverter.ToInt16(run.Requests(21485)[0], 0));
+            Assert.Equal((byte)gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM, list[7 + 3 * 48 + 8 + 14]);
+            Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(359));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
