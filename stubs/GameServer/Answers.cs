@@ -45,6 +45,14 @@ namespace GameServer
         public const int GAME_ANS_ITEM_EXPERIENCE_CHECK = 22364;
         public const int GAME_REQ_DAILY_TIME_BONUS_REWARD = 21539;
         public const int GAME_ANS_DAILY_TIME_BONUS_REWARD = 22553;
+        public const int GAME_REQ_DAILY_BONUS_INFO = 21538;
+        public const int GAME_ANS_DAILY_BONUS_INFO = 22552;
+        public const int GAME_REQ_LEVEL_REWARD_INFO = 21560;
+        public const int GAME_ANS_LEVEL_REWARD_INFO = 22574;
+        public const int GAME_REQ_LEVEL_REWARD_GAIN = 21588;
+        public const int GAME_ANS_LEVEL_REWARD_GAIN = 22602;
+        public const int GAME_REQ_ACHIEVE_COMPLETE = 21274;
+        public const int GAME_ANS_ACHIEVE_COMPLETE = 22290;
         public const int GAME_REQ_MISSION_REWARD = 21525;
         public const int GAME_ANS_MISSION_REWARD = 22539;
         public const int GAME_REQ_GRADE_BONUS_RECV = 21565;
@@ -121,7 +129,7 @@ namespace GameServer
         {
             Writer w = new Writer().U8(1).U16(0);
             w.I64(s.Uid).I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).Time(DateTime.Now); // uId, gp, star, coin, drink, last drink time
-            w.U8(s.Grade).U8(s.Level).I32(0).U16(0).Zero(4 * 2);             // grade, level, exp, ability points, ability
+            w.U8(s.Grade).U8(s.Level).I32(s.Exp).U16(0).Zero(4 * 2);             // grade, level, exp, ability points, ability
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
             return w.Zero(512).ToArray();
         }
@@ -178,12 +186,43 @@ namespace GameServer
             return w.ToArray();
         }
 
-        // Given up or not as asked, the round's tournament, and the character of CharInfo unchanged
-        // (level, no exp, GP, no coins, stars, drinks).
+        // Given up or not as asked, the round's tournament, and the character after the round: a round played
+        // out adds the result's exp, each level it fills (NeedExp of LevelScript.xml) taken; GP, no coins, stars
+        // and drinks as in CharInfo.
         public static byte[] SingleGameFinish(Settings s, byte[] req, int tournament)
         {
-            Writer w = new Writer().U8(1).U16(0).U8(req.Length > 0 ? req[0] : 0).I32(tournament);
-            return w.U8(s.Level).I32(0).I32(s.Gp).I32(0).I32(s.Cash).U16(s.Drink).Time(DateTime.Now).ToArray();
+            bool giveUp = req.Length > 0 && req[0] != 0;
+            if (!giveUp)
+            {
+                List<int> need = new List<int>();
+                foreach (System.Xml.Linq.XElement e in System.Xml.Linq.XDocument.Load(Path.Combine(AppContext.BaseDirectory, "LevelScript.xml")).Descendants("Level_Info"))
+                    need.Add((int)e.Attribute("NeedExp"));
+                for (s.Exp += s.RoundExp; s.Level < need.Count && s.Exp >= need[s.Level - 1]; s.Level++)
+                    s.Exp -= need[s.Level - 1];
+            }
+            Writer w = new Writer().U8(1).U16(0).U8(giveUp ? 1 : 0).I32(tournament);
+            return w.U8(s.Level).I32(s.Exp).I32(s.Gp).I32(0).I32(s.Cash).U16(s.Drink).Time(DateTime.Now).ToArray();
+        }
+
+        // The bonus row of the answers (DAILY_BONUS_INFO) with the play-time rewards taken counted on its
+        // timeBonusRecvCount (after the daily bonus's time, group and count and the play-time group).
+        public static byte[] DailyBonusInfo(byte[] row, int timeBonusClaims)
+        {
+            const int TIME_BONUS_RECV_COUNT = 3 + 16 + 4 + 1 + 4;
+            byte[] answer = new byte[Math.Max(row.Length, TIME_BONUS_RECV_COUNT + 1)];
+            row.CopyTo(answer, 0);
+            answer[TIME_BONUS_RECV_COUNT] += (byte)timeBonusClaims;
+            return answer;
+        }
+
+        // The level rewards taken: no new reward, then each package key with the bits of its list indexes
+        // taken (four entries, as the client reads them).
+        public static byte[] LevelRewards(SortedDictionary<int, int> taken)
+        {
+            const int ENTRIES = 4;
+            Writer w = new Writer().U8(1).U16(0).U8(0);
+            foreach (KeyValuePair<int, int> reward in taken) w.I32(reward.Key).I32(reward.Value);
+            return w.Zero(8 * Math.Max(0, ENTRIES - taken.Count)).ToArray();
         }
 
         // A chat line from this connection's user to everyone in the chat.

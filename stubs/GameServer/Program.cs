@@ -12,7 +12,7 @@
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
 // the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
-// --round-exp (none by default) and takes the use items it spent; the finish keeps the character as it was.
+// --round-exp (none by default) and takes the use items it spent; the finish answers the character with that exp.
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
 // with rows: mails, friends, guild members).
 //
@@ -34,7 +34,7 @@ namespace GameServer
         public long Uid = 1000001;
         public int UniqueId = 1;
         public int Level = 1, Grade, Gp, Cash, Drink;
-        public int RoundExp;
+        public int RoundExp, Exp;
         public List<Item> Items = new List<Item>();
         public string AnswersFile;
 
@@ -94,6 +94,9 @@ namespace GameServer
         readonly List<Session> chatSessions = new List<Session>();
         // the guild the player made (the create answer), the player's guild until it is left
         byte[] myGuild;
+        // the play-time rewards taken, and the level rewards taken: the bits of their indexes by package key
+        int timeBonusClaims;
+        readonly SortedDictionary<int, int> levelRewards = new SortedDictionary<int, int>();
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -223,11 +226,29 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_DAILY_TIME_BONUS_REWARD:
                     // the play-time reward taken is the one asked for (the request's index goes back)
+                    timeBonusClaims++;
                     Reply(s, id, Answers.GAME_ANS_DAILY_TIME_BONUS_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_MISSION_REWARD:
                     // the mission's reward taken is the one asked for (the request's kind, mission and date go back)
                     Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
+                case Answers.GAME_REQ_DAILY_BONUS_INFO:
+                    // the bonus row of the answers with the play-time rewards taken since counted
+                    Reply(s, id, Answers.GAME_ANS_DAILY_BONUS_INFO, Answers.DailyBonusInfo(table[id].Head, timeBonusClaims));
+                    return;
+                case Answers.GAME_REQ_LEVEL_REWARD_GAIN:
+                    // the reward asked for (its package key and list index) is taken
+                    int key = BitConverter.ToInt32(req, 0);
+                    levelRewards[key] = (levelRewards.TryGetValue(key, out int bits) ? bits : 0) | 1 << BitConverter.ToInt32(req, 4);
+                    Reply(s, id, Answers.GAME_ANS_LEVEL_REWARD_GAIN, Answers.LevelRewards(levelRewards));
+                    return;
+                case Answers.GAME_REQ_LEVEL_REWARD_INFO:
+                    Reply(s, id, Answers.GAME_ANS_LEVEL_REWARD_INFO, Answers.LevelRewards(levelRewards));
+                    return;
+                case Answers.GAME_REQ_ACHIEVE_COMPLETE:
+                    // the achievement taken is the one asked for (the request's index goes back)
+                    Reply(s, id, Answers.GAME_ANS_ACHIEVE_COMPLETE, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now
@@ -276,6 +297,7 @@ namespace GameServer
             byte[] payload;
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
+                || Mail.Answer(table, id, req, out answer, out payload)
                 || Trophies.Answer(settings, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);

@@ -124,8 +124,8 @@ namespace Game.Tests.Lobby
         // Job 37: a club bought in the shop finishes the first club's achievement; the achievements open from the
         // top menu on those in progress, a row each of the achievement script (three in view), the finished one
         // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
-        // the finished one's claim is answered and the achievement moves to the taken tab; the screen's back
-        // brings the lobby back.
+        // the finished one's claim asks for it (achievement 4 of the achievement script, the first club's) and the
+        // answer moves it to the taken tab; the screen's back brings the lobby back.
         [Fact]
         public void AFinishedAchievementIsClaimedAndTaken()
         {
@@ -140,7 +140,7 @@ namespace Game.Tests.Lobby
                 Assert.Equal(1, Count(shown, "\"100%\""));
                 Assert.Equal(4, Count(shown, "\"0%\""));
             }
-            Assert.Equal(1, run.Answered(21274, 22290));
+            Assert.Equal(4, BitConverter.ToInt32(Assert.Single(run.Requests(21274)), 0));
             string progress = ScreenAt(run, 449), taken = ScreenAt(run, 499);
             Assert.DoesNotContain("\"First club\"", progress);
             Assert.Contains("text at 380,220 size 100x100 \"Hole in one\"", progress);
@@ -176,61 +176,68 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 39: a level-12 player of grade 5 who played 45 minutes today on this device (its saved play minutes).
+        // Job 39: a level-12 player of grade 5 who played 100 minutes today on this device (its saved play minutes).
         // The monthly bonus button asks for the attendance bonus and the answer opens the monthly login bonus with
         // the days and play-time rewards of the play bonus script, the minutes played shown; touched again, the one
-        // open is refreshed (one of each row). Only the 30-minute reward can be taken: its button asks for its
-        // index and the answer shows its reward. The answer's newcomer group puts the newcomer icon in the lobby,
-        // which opens that group's days and their end (the answer's start and the group's 72 hours). The grade
-        // reward button opens the weekly grade reward: its reward is asked for once and shows grade 5's reward, then
-        // refused for the week. The career's board shows the level package button, which opens the packages' free
-        // and paid rewards of the level package script; the paid one not bought asks nothing, the free one asks for
-        // its reward once, and the answer (that reward taken) moves the free list on to the next reward to take.
+        // open is refreshed (one of each row). The 30-minute reward's button asks for its index and the answer shows
+        // its reward; the claim counted, the 90-minute reward's button is the one shown and asks for the next index.
+        // The answer's newcomer group puts the newcomer icon in the lobby, which opens that group's days and their
+        // end (the answer's start and the group's 72 hours). The grade reward button opens the weekly grade reward:
+        // its reward is asked for once and shows grade 5's reward, then refused for the week. The career's board
+        // shows the level package button, which opens the packages' free and paid rewards of the level package
+        // script; the paid one not bought asks nothing, the free list's first row asks for its reward (key 10, list
+        // index 0), the answer moves the list on to Lv.5, whose row asks for index 1, and with both taken the list
+        // goes back to its top.
         [Fact]
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
-            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t45\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
-            HostRun run = Play("job39", 820, "240,275,360,465,500,700,770,819", prefs, "--level 12 --grade 5");
+            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
+            HostRun run = Play("job39", 900, "240,275,320,420,525,560,760,830,870,899", prefs, "--level 12 --grade 5");
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
                 Assert.Equal(1, Count(monthly, row));
-            Assert.Contains("\"00:45\"", monthly);
+            Assert.Contains("\"01:40\"", monthly);
             Assert.Contains(" ios_img_WelcomeLoginBonus_time_icon", monthly);
             Assert.Contains("press ReceiveButton 1 (ReceiveButton)", run.Output);
-            Assert.Equal(1, BitConverter.ToInt32(Assert.Single(run.Requests(21539)), 0));
+            Assert.Equal(new[] { 1, 2 }, run.Requests(21539).ConvertAll(body => BitConverter.ToInt32(body, 0)));
             Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
-            string newcomer = ScreenAt(run, 360);
+            Assert.Contains("\"x 1\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 320));
+            string newcomer = ScreenAt(run, 420);
             foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until 12/17/2026 9:00\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
                 Assert.Contains(shown, newcomer);
             Assert.Equal(1, run.Answered(21565, 22579));
-            Assert.Contains("\"x 1000\"", ScreenAt(run, 465));
-            Assert.Contains("\"You took this week's grade reward.\"", ScreenAt(run, 500));
-            string board = ScreenAt(run, 700);
+            Assert.Contains("\"x 1000\"", ScreenAt(run, 525));
+            Assert.Contains("\"You took this week's grade reward.\"", ScreenAt(run, 560));
+            string board = ScreenAt(run, 760);
             Assert.Contains(" ios_btn_levelpackage_normal", board);
             string free = "text at 380,220 size 100x100 \"Lv.2\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x1000\"";
             string paid = "text at 480,220 size 100x100 \"Lv.5\"\n[host]     image at 498,238 size 64x64 REWARD_STAR\n[host]     text at 480,220 size 100x100 \"x100\"";
+            string next = "size 100x100 \"Lv.5\"\n[host]     image at {0},238 size 64x64 REWARD_STAR\n[host]     text at {1},220 size 100x100 \"x10\"";
             Assert.Contains(free, board);
             Assert.Contains(paid, board);
-            Assert.Equal(1, run.Answered(21588, 22602));
-            string taken = ScreenAt(run, 770);
+            Assert.Equal(new[] { "0A00000000000000", "0A00000001000000" }, run.Requests(21588).ConvertAll(Convert.ToHexString));
+            string taken = ScreenAt(run, 830), both = ScreenAt(run, 870);
             Assert.DoesNotContain("\"x1000\"", taken);
-            Assert.Contains("text at 380,220 size 100x100 \"Lv.5\"\n[host]     image at 398,238 size 64x64 REWARD_STAR\n[host]     text at 380,220 size 100x100 \"x10\"", taken);
+            Assert.Contains("text at 380,220 " + string.Format(next, 398, 380), taken);
             Assert.Contains(paid, taken);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 819));
+            Assert.Contains(free, both);
+            Assert.Contains("text at 480,220 " + string.Format(next, 498, 480), both);
+            Assert.DoesNotContain("text at 380,220 " + string.Format(next, 398, 380), both);
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 899));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing, the other's
-        // answer shows its entries.
+        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing, the other's entry
+        // asks for prize 1 with one coupon and its answer shows its entries.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
             HostRun run = Play("job40", 300, "250,299");
             run.AssertAnswered(21349, 22365);
-            Assert.Equal(1, run.Answered(21350, 22366));
+            Assert.Equal("0100000001000000", Convert.ToHexString(Assert.Single(run.Requests(21350))));
             string before = ScreenAt(run, 250), after = ScreenAt(run, 299);
             Assert.Contains("text at 512,530 size 16x16 \" 2\"", before);
             Assert.Contains("text at 692,530 size 16x16 \" 1\"", before);
@@ -261,12 +268,13 @@ namespace Game.Tests.Lobby
         }
 
         // Job 42: a level-up's four stat points on the stat board; a fifth point is refused; apply sends the
-        // stats and the answer's stats show.
+        // stats spent (power 2, control 0, impact 1, stamina 1) and the answer's stats show.
         [Fact]
         public void StatPointsAreSpentAndSent()
         {
             HostRun run = Play("job42", 340, "230,290,339");
-            run.AssertAnswered(21551, 23069, 21046, 22049);
+            run.AssertAnswered(21551, 23069);
+            Assert.Equal("0200000001000100", Convert.ToHexString(Assert.Single(run.Requests(21046))));
             Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"4\"", ScreenAt(run, 230));
             string spent = ScreenAt(run, 290);
             Assert.Contains("text at 445,400 size 27x55 color 1,0,0,1 \"2\"", spent);
