@@ -49,8 +49,8 @@ namespace Game.Tests.Items
 
         // Job 29: a chance shop alarm in the lobby (job29-answers.txt: Kim, level 30, won club 1001) ends with its
         // button, and its second banner's button leads to the chance shop, whose board lists the boxes with their
-        // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars goes to the
-        // stand-in (CHANCESHOP) and its answer's club shows as the result.
+        // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars asks for its
+        // series' draw (CHANCESHOP) and the answer's item (job29-answers.txt's draw: golf bag 2002) shows as the result.
         [Fact]
         public void ChanceShopDrawsABox()
         {
@@ -66,7 +66,7 @@ namespace Game.Tests.Items
                 Assert.Contains(shown, shop);
             Assert.DoesNotContain("SOURCECODE_", shop);
             Assert.Equal(2001, BitConverter.ToInt32(Assert.Single(run.Requests(21260)), 0));
-            Assert.Contains("item_1002", run.ScreenAt(439));
+            Assert.Contains("item_2002", run.ScreenAt(439));
         }
 
         // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophy 1 owned with its

@@ -213,15 +213,20 @@ namespace Game.Tests.Modes
             Assert.Contains(box.GetAttribute("Box_Image"), run.Screen);
         }
 
-        // Job 16: with its box full (10 of 10 clovers), the skins match's open button draws the box's series at the
-        // chance shop, and the item won shows.
+        // Job 16: with its box full (box 1, 10 of 10 clovers), the skins match's open button draws the box's drop
+        // series (its DROPSERIES_ID in GambleMatchScript) as a skins box at the chance shop, and the item won
+        // (job16-answers.txt's draw: club 1003) shows.
         [Fact]
         public void Job16_SkinsMatchBoxOpens()
         {
             HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 420, Player + Answers("job16-answers.txt"));
-            run.AssertAnswered(21474, 22488, 21260, 22276);
+            run.AssertAnswered(21474, 22488);
             Assert.Contains("press Button 13 (mBoxOpenBtn)", run.Output);
-            Assert.Contains("item_1002", run.Screen);
+            System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='1']");
+            byte[] draw = Assert.Single(run.Requests(21260));
+            Assert.Equal(int.Parse(box.GetAttribute("DROPSERIES_ID")), System.BitConverter.ToInt32(draw, 0));
+            Assert.Equal((int)global::NetMessage.eCHANCE_DROP_TYPE.GAMBLE_MATCH_BOX, System.BitConverter.ToInt32(draw, 4));
+            Assert.Contains("item_1003", run.Screen);
         }
 
         // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two

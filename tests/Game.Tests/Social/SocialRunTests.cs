@@ -42,22 +42,24 @@ namespace Game.Tests.Social
 
 
         // Job 32: the lobby's mail icon opens the mailbox on its reward tab, filled from the stand-in's mailbox (five
-        // mails, page 1/2); the first row reads its mail, whose sender and text then show; a row's receive and delete
-        // buttons take its attachment and delete it, each answer asking for the box again; the next page shows page
-        // 2/2 and the system tab asks for its box; on the write tab the send with no recipient is refused (its box,
-        // and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is answered:
-        // the draft is emptied and the sent box shows. The rows chosen and the lines typed are what the requests ask.
+        // mails, page 1/2); the first row reads its mail, whose sender and text then show; the next page shows page
+        // 2/2 (mails 104 and 201); its first row's receive button takes mail 104's attachment and the box stays on
+        // page 2/2 with mail 201 alone, whose delete button then deletes it (page 1/1: three left), each answer asking
+        // for the box again; the system tab asks for its box; on the write tab the send with no recipient is refused
+        // (its box, and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is
+        // answered: the draft is emptied and the sent box shows. The rows chosen and the lines typed are what the
+        // requests ask.
         [Fact]
         public void Job32_MailboxReadTakeDeletePagesAndAMailSent()
         {
-            HostRun run = Play(32, 550, "frames:289,309,369,419,489,549");
+            HostRun run = Play(32, 550, "frames:289,309,329,349,369,419,489,549");
             run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
             Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
-            // the first row read (mail 101), the second row's attachment taken (102), the first row deleted (101)
+            // the first row read (mail 101); on page 2 the first row's attachment taken (104), then the first row deleted (201)
             Assert.Equal(BitConverter.GetBytes(101.0), run.Requests(21196)[0]);
-            Assert.Equal(BitConverter.GetBytes(102.0), run.Requests(21198)[0][..8]);
-            Assert.Equal(BitConverter.GetBytes(101.0), run.Requests(21197)[0]);
+            Assert.Equal(BitConverter.GetBytes(104.0), Assert.Single(run.Requests(21198))[..8]);
+            Assert.Equal(BitConverter.GetBytes(201.0), Assert.Single(run.Requests(21197)));
             Assert.StartsWith("pal\0", Text(run.Requests(21586)[0]));
             string sent = Text(run.Requests(21199)[0]);
             Assert.StartsWith("pal\0", sent);
@@ -69,9 +71,15 @@ namespace Game.Tests.Social
             string read = run.ScreenAt(309);
             Assert.Contains("\"pal", read);
             Assert.Contains("\"hello from pal", read);
-            string second = run.ScreenAt(369);
+            string second = run.ScreenAt(329), taken = run.ScreenAt(349), deleted = run.ScreenAt(369);
             Assert.Contains("\"2/2\"", second);
-            Assert.Contains("\"05/05/2024\"", second);
+            Assert.Contains("text at 380,220 size 100x100 \"05/04/2024\"", second);
+            Assert.Contains("\"2/2\"", taken);
+            Assert.Contains("text at 380,220 size 100x100 \"05/05/2024\"", taken);
+            Assert.DoesNotContain("\"05/04/2024\"", taken);
+            Assert.Contains("\"1/1\"", deleted);
+            Assert.Contains("text at 580,220 size 100x100 \"05/03/2024\"", deleted);
+            Assert.DoesNotContain("\"05/05/2024\"", deleted);
             Assert.Contains("\"OK\"", run.ScreenAt(419));
             string checkedName = run.ScreenAt(489);
             Assert.Contains("\"pal\"", checkedName);
@@ -117,11 +125,12 @@ namespace Game.Tests.Social
         // leaves it; the create box's OK with no name sends nothing, and the name typed makes the guild, whose member
         // board opens; the guild ranking tab shows the guild made by its typed name on the player's own row. The guild
         // shop opens with the guild shop data's goods and their buys left; the second good's button buys it (its shop
-        // index asked for) and its buys left go down with the counts the answers give (3, 2, 1).
+        // index asked for) and its buys left go down with the counts the answers give (3, 2, 1, 0); its fourth buy is
+        // refused (none left of its 3), the row staying at 0.
         [Fact]
         public void Job34_GuildInfoJoinLeaveCreateAndShop()
         {
-            HostRun run = Play(34, 900, "frames:530,579,640,759,800,839,869,899", MemberPrefs());
+            HostRun run = Play(34, 1000, "frames:530,579,640,759,800,839,869,929,959,999", MemberPrefs());
             run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403, 21530, 22544, 21531, 22545);
             Assert.Equal(1, run.Answered(21385, 22400));
             Assert.StartsWith("Hawks\0", Text(run.Requests(21390)[0]));
@@ -143,9 +152,12 @@ namespace Game.Tests.Social
             Assert.Contains("\"5/5\"", shop);
             Assert.Contains("\"HEART x5\"", shop);
             Assert.Contains("\"3/3\"", shop);
-            Assert.Equal(new[] { BitConverter.GetBytes(2), BitConverter.GetBytes(2) }, run.Requests(21531));
+            Assert.Equal(new[] { 2, 2, 2, 2 }, run.Requests(21531).ConvertAll(body => BitConverter.ToInt32(body, 0)));
             Assert.Contains("\"2/3\"", run.ScreenAt(869));
-            Assert.Contains("\"1/3\"", run.Screen);
+            Assert.Contains("\"0/3\"", run.ScreenAt(929));
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_GUILD_SHOP_BUY)\"", run.ScreenAt(959));
+            Assert.Contains("\"0/3\"", run.Screen);
+            Assert.DoesNotContain("\"-1/3\"", run.Screen);
             Assert.Contains("\"5/5\"", run.Screen);
         }
 

@@ -24,14 +24,16 @@ namespace Game.Tests.Start
         }
 
         // Job 1: the host starts the program as README says; the first start signs up a guest through the
-        // version check and the log-in, the second signs in with the saved guest id; both reach the lobby. A
-        // third loses the servers in the lobby and connects again.
+        // version check and the log-in, the second signs in with the saved guest id; both reach the lobby, each
+        // logging in to the game server with that guest's id. A third loses the servers in the lobby and connects
+        // again.
         [Fact]
         public void TheProgramStartsAndReachesTheLobbyTwice()
         {
             int port = HostRun.FreePort();
             string prefs = Path.Combine(Path.GetTempPath(), "start-run-" + Path.GetRandomFileName(), "player-prefs.txt");
             Directory.CreateDirectory(Path.GetDirectoryName(prefs));
+            string guest = null;
 
             using (Process server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString()))
             {
@@ -51,7 +53,7 @@ namespace Game.Tests.Start
                         at = i;
                     }
 
-                    string guest = first.Substring(first.IndexOf("guest id saved: ") + 16).Split('\n')[0].Trim();
+                    guest = first.Substring(first.IndexOf("guest id saved: ") + 16).Split('\n')[0].Trim();
                     string second = RunHost(port, prefs);
                     Assert.Contains("saved guest id: " + guest, second);
                     Assert.DoesNotContain("guest id saved", second);
@@ -61,17 +63,22 @@ namespace Game.Tests.Start
                 {
                     server.Kill();
                 }
+                string[] logins = Array.FindAll(server.StandardOutput.ReadToEnd().Split('\n'), line => line.StartsWith("request 21002 "));
+                Assert.Equal(2, logins.Length);
+                foreach (string login in logins)
+                    Assert.Equal(long.Parse(guest), BitConverter.ToInt64(Convert.FromHexString(login.Substring(login.IndexOf(" body ") + 6).Trim()), 64));
             }
             Reconnect(port, prefs);
         }
 
         // The stand-in stops in the lobby and starts again: each lost server is connected again from the
-        // lost-connection box, the game server's reconnect answer shows the lobby again, and a request goes
-        // over the new connection.
+        // lost-connection box, the game server's reconnect (asked with the login id and the security key the
+        // log-in gave: the stand-in's Reo and 7) shows the lobby again, and a request goes over the new connection.
         static void Reconnect(int port, string prefs)
         {
             string script = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Start", "scripts", "job01.txt");
-            Process server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
+            string user = port + " --login-id Reo --unique-id 7";
+            Process server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), user);
             server.StandardOutput.ReadLine();   // listening
             using (Process host = HostRun.Start(HostRun.Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --input \"" + Path.GetFullPath(script)
                 + "\" --frames 360 --fps 30 --print frames:230,290,359"))
@@ -82,7 +89,7 @@ namespace Game.Tests.Start
                 System.Threading.Thread.Sleep(5000);
                 server.Kill();
                 server.WaitForExit();
-                server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port.ToString());
+                server = HostRun.Start(HostRun.Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), user);
                 try
                 {
                     server.StandardOutput.ReadLine();   // listening
@@ -98,6 +105,10 @@ namespace Game.Tests.Start
                     string log = server.StandardOutput.ReadToEnd();
                     Assert.Equal(2, log.Split("connect 127.0.0.1").Length - 1);
                     Assert.Contains("request 21003 -> answer 22003", log);
+                    string reconnect = log.Substring(log.IndexOf("request 21003 -> answer 22003"));
+                    byte[] asked = Convert.FromHexString(reconnect.Substring(reconnect.IndexOf(" body ") + 6).Split('\n')[0].Trim());
+                    Assert.StartsWith("Reo\0", System.Text.Encoding.Unicode.GetString(asked, 0, 64));
+                    Assert.Equal(7u, BitConverter.ToUInt32(asked, 64));
                     Assert.Contains("request 21518 -> answer 22532", log);
                 }
                 finally
