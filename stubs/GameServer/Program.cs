@@ -12,7 +12,7 @@
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
 // the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
-// --round-exp (none by default) and takes the use items it spent; the finish keeps the character as it was.
+// --round-exp (none by default) and takes the use items it spent; the finish answers the character with that exp.
 // --time TIME starts the server's clock (the login's server time) at TIME, e.g. 2026-12-12T13:00 (a Saturday).
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
 // with rows: mails, friends, guild members).
@@ -35,7 +35,7 @@ namespace GameServer
         public long Uid = 1000001;
         public int UniqueId = 1;
         public int Level = 1, Grade, Gp, Cash, Drink;
-        public int RoundExp;
+        public int RoundExp, Exp;
         // the server's clock: this machine's, or from the time --time gave at the start
         public TimeSpan Clock;
         public DateTime Now { get { return DateTime.Now + Clock; } }
@@ -101,6 +101,9 @@ namespace GameServer
         byte[] myGuild;
         // the quests completed (their rewards taken), QUEST_INFO's bits for the next login
         readonly byte[] quests = new byte[125];
+        // the play-time rewards taken, and the level rewards taken: the bits of their indexes by package key
+        int timeBonusClaims;
+        readonly SortedDictionary<int, int> levelRewards = new SortedDictionary<int, int>();
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -230,6 +233,7 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_DAILY_TIME_BONUS_REWARD:
                     // the play-time reward taken is the one asked for (the request's index goes back)
+                    timeBonusClaims++;
                     Reply(s, id, Answers.GAME_ANS_DAILY_TIME_BONUS_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_MISSION_REWARD:
@@ -241,6 +245,23 @@ namespace GameServer
                     int quest = BitConverter.ToInt32(req, 0);
                     quests[quest / 8] |= (byte)(1 << quest % 8);
                     Reply(s, id, Answers.GAME_ANS_QUEST_COMPLETE, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
+                case Answers.GAME_REQ_DAILY_BONUS_INFO:
+                    // the bonus row of the answers with the play-time rewards taken since counted
+                    Reply(s, id, Answers.GAME_ANS_DAILY_BONUS_INFO, Answers.DailyBonusInfo(table[id].Head, timeBonusClaims));
+                    return;
+                case Answers.GAME_REQ_LEVEL_REWARD_GAIN:
+                    // the reward asked for (its package key and list index) is taken
+                    int key = BitConverter.ToInt32(req, 0);
+                    levelRewards[key] = (levelRewards.TryGetValue(key, out int bits) ? bits : 0) | 1 << BitConverter.ToInt32(req, 4);
+                    Reply(s, id, Answers.GAME_ANS_LEVEL_REWARD_GAIN, Answers.LevelRewards(levelRewards));
+                    return;
+                case Answers.GAME_REQ_LEVEL_REWARD_INFO:
+                    Reply(s, id, Answers.GAME_ANS_LEVEL_REWARD_INFO, Answers.LevelRewards(levelRewards));
+                    return;
+                case Answers.GAME_REQ_ACHIEVE_COMPLETE:
+                    // the achievement taken is the one asked for (the request's index goes back)
+                    Reply(s, id, Answers.GAME_ANS_ACHIEVE_COMPLETE, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now
@@ -292,6 +313,7 @@ namespace GameServer
             byte[] payload;
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, table, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
+                || Mail.Answer(table, id, req, out answer, out payload)
                 || Trophies.Answer(settings, table, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
