@@ -53,6 +53,7 @@ public partial class CNetwork : Singleton<CNetwork>
             UIManager.Instance.Push<UI_FriendMatch_WaitingRoom_Team>("Custom_Match/Friend_Match_Team", false, false);
         else
             UIManager.Instance.Push<UI_FriendMatch_WaitingRoom_Single>("Custom_Match/Friend_Match_Single", false, false);
+        UIManager.Instance.Push<UI_FriendlyMatch_WaitingRoom_TopMenu>("Custom_Match/Friend_Match_TopMenu", false, false).Init();
         // The room's emoticon board over its waiting room (the board's back key goes to the waiting room).
         UIManager.Instance.Push<UI_EmoticonBoard>("Common/Emoticon_Board", false, false).Init();
     }

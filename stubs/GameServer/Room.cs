@@ -71,10 +71,11 @@ namespace GameServer
                     Add(a, GAME_NOT_GAME_HOLE_LOADING_INFO, HoleLoading());
                     return a;
                 case GAME_REQ_FRIENDLY_MATCH_ROOM_CREATE:
-                    // room 1 as asked: tournament, course, mode, holes, tee, distance and the four switches
+                    // room 1 as asked: tournament, mode, holes, tee, distance and the four switches, on course 0, the
+                    // course its round plays (HoleLoading; the course asked is a preset id cut to a byte)
                     tournament = BitConverter.ToUInt16(req, 0);
                     holeCount = Math.Max(1, (int)req[4]);
-                    ok.I32(1).I32(0).U8(0).U8(0).U8(4).Bytes(req, 11).Time(DateTime.Now).U8(0).U8(0);
+                    ok.I32(1).I32(0).U8(0).U8(0).U8(4).Bytes(req, 2).U8(0).Bytes(req[3..], 8).Time(DateTime.Now).U8(0).U8(0);
                     Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE, ok.Bytes(Join(s), 512).ToArray());
                     return a;
                 case GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN:

@@ -177,8 +177,8 @@ namespace Game.Tests.Modes
         // the waiting rooms' board shows the four listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
-        // (team) opens the team waiting room with its move buttons. With the gallery
-        // switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
+        // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room).
+        // With the gallery switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
         // its waiting room shows the room's player of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
@@ -196,6 +196,9 @@ namespace Game.Tests.Modes
             Assert.Equal(System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8), System.BitConverter.ToInt16(run.Requests(21485)[0], 0));
             Assert.Equal((byte)gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM, list[7 + 3 * 48 + 8 + 14]);
             Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(359));
+            // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
+            Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
+            Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
