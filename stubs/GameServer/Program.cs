@@ -13,11 +13,12 @@
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
 // the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
 // --round-exp (none by default) and takes the use items it spent; the finish answers the character with that exp.
+// --quests N,N... are the quests (QuestScript's indexes) the character has completed at the start.
 // --time TIME starts the server's clock (the login's server time) at TIME, e.g. 2026-12-12T13:00 (a Saturday).
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
 // with rows: mails, friends, guild members).
 //
-//   GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N] [--time TIME]
+//   GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N] [--quests N,N...] [--time TIME]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +42,7 @@ namespace GameServer
         public DateTime Now { get { return DateTime.Now + Clock; } }
         public List<Item> Items = new List<Item>();
         public string AnswersFile;
+        public string Quests = "";
 
         public static Settings Parse(string[] args)
         {
@@ -60,6 +62,7 @@ namespace GameServer
                     case "--cash": s.Cash = int.Parse(args[i + 1]); break;
                     case "--drink": s.Drink = int.Parse(args[i + 1]); break;
                     case "--round-exp": s.RoundExp = int.Parse(args[i + 1]); break;
+                    case "--quests": s.Quests = args[i + 1]; break;
                     case "--time": s.Clock = DateTime.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture) - DateTime.Now; break;
                     case "--items":
                         string path = File.Exists(args[i + 1]) ? args[i + 1] : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
@@ -78,7 +81,7 @@ namespace GameServer
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N] [--time TIME]");
+                Console.Error.WriteLine("usage: GameServer <port> [--answers FILE] [--login-id NAME] [--uid N] [--unique-id N] [--level N] [--grade N] [--gp N] [--cash N] [--drink N] [--items FILE] [--round-exp N] [--quests N,N...] [--time TIME]");
                 return 2;
             }
             Settings settings = Settings.Parse(args);
@@ -109,6 +112,8 @@ namespace GameServer
         {
             this.settings = settings;
             this.table = table;
+            foreach (string quest in settings.Quests.Split(',', StringSplitOptions.RemoveEmptyEntries))
+                quests[int.Parse(quest) / 8] |= (byte)(1 << int.Parse(quest) % 8);
         }
 
         public void Run()
