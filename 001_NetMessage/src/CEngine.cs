@@ -440,6 +440,7 @@ public class CEngine : MonoBehaviour
         m_nHoleNumber = (holeNumber < 0) ? m_nHoleNumber + 1 : holeNumber;
         if (m_nHoleNumber != lastHole)
             Singleton<RoomManager>.Instance.MakeHoleLoadInfo();
+        Singleton<GameHistoryManager>.Instance.SetCurrentHole(m_nHoleNumber);
         m_nStageIndex++;
         m_eHoleState = eHOLE_STATE.LOADING;
 
