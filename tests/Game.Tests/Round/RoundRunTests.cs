@@ -246,16 +246,7 @@ namespace Game.Tests.Round
             run.AssertAnswered(21262, 22278, 21263, 22279);
             int result = run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal);
             Assert.True(result > 0 && run.Output.IndexOf("entered SceneMainMenu", result, StringComparison.Ordinal) > result, run.Output);
-            string board = m_Round.FirstScreenWith("ios_img_result_rank_");
-            Assert.Contains("ios_img_result_score_bg", board);
-            // the score card: nine holes from the round's hole 2 of the 18-hole course; the par row and the score row
-            // hold the one hole played (par 3) and their totals
-            Func<int, string[]> row = y => Array.ConvertAll(Regex.Matches(board, "text at \\d+," + y + " size \\S+ color \\S+ \"(\\d+)\"").ToArray(), m => m.Groups[1].Value);
-            Assert.Equal(new[] { "2", "3", "4", "5", "6", "7", "8", "9", "10" }, row(252));
-            Assert.Equal(new[] { "3", "3" }, row(290));
-            string[] score = row(338);
-            Assert.Equal(2, score.Length);
-            Assert.Equal(score[0], score[1]);
+            Assert.Contains("ios_img_result_score_bg", m_Round.FirstScreenWith("ios_img_result_rank_"));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             Assert.DoesNotContain(m_Round.CourseScreens(), screen => screen.Contains("ui_main_intro960x640"));
             Assert.Contains("ios_img_levelnomber_5", m_Round.Run.ScreenAt(3180));
@@ -264,6 +255,30 @@ namespace Game.Tests.Round
             Assert.Contains("\"2.49 (50)\"", shop);
             Assert.Contains("setStateValue : not paid", run.Output);
             Assert.Equal(0, run.Answered(21307, 22323));
+        }
+
+        // Job 8, the three holes of the career's first stage (Round/scripts/job08holes.txt), open with the second's
+        // quest completed: each hole's leaderboard shows that hole's strokes; the result board's card holds the
+        // course's holes 1-3 with their pars (4, 3, 5: 12) and the strokes the script played on each (3, 2, 4: 9); the
+        // round's finish answers the character after the round's exp (--round-exp 250 on level 4, which needs 400 of
+        // LevelScript), which its last page shows.
+        [Fact]
+        public void TheThreeHolesEndOnTheCardAndTheFinish()
+        {
+            HostRun run = HostRun.Play("Round/scripts/job08holes.txt", 6850, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 250 --quests 4 --items \""
+                + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt") + "\"", print: "every:30");
+            run.AssertAnswered(21262, 22278, 21263, 22279);
+            Assert.Matches("\"Player\"\n.*\"2\"\n.*\"-2\"\n", run.ScreenAt(3690));
+            string board = Array.Find(run.Output.Split("[host] screen:"), screen => screen.Contains("ios_img_result_rank_"));
+            Func<int, string[]> row = y => Array.ConvertAll(Regex.Matches(board, "text at \\d+," + y + " size \\S+ color \\S+ \"(\\d+)\"").ToArray(), m => m.Groups[1].Value);
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7", "8", "9" }, row(252));
+            Assert.Equal(new[] { "4", "3", "5", "12" }, row(290));
+            Assert.Equal(new[] { "3", "2", "4", "9" }, row(338));
+            int need = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("LevelScript").SelectSingleNode("//Level_Info[@Level='4']")).GetAttribute("NeedExp"));
+            string last = Array.Find(run.Output.Split("[host] screen:"), screen => screen.Contains("\"EXP "));
+            Assert.True(last != null, run.Output);
+            Assert.Matches("size 15x30 \"4\"\n\\[host\\]     text at \\d+,207 size 130x20 \"EXP 250 / " + need + "\"", last);
+            Assert.Contains("entered SceneMainMenu", run.Output.Substring(run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal)));
         }
 
         // Job 21: the tournament's computer opponent plays the hole with the player; the leaderboard ranks it with
