@@ -259,8 +259,8 @@ namespace Game.Tests.Round
 
         // Job 8, the three holes of the career's first stage (Round/scripts/job08holes.txt), open with the second's
         // quest completed: each hole's leaderboard shows that hole's strokes; the result board's card holds the
-        // course's holes 1-3 with their pars (4, 3, 5: 12) and the strokes the script played on each (3, 2, 4: 9); the
-        // round's finish answers the character after the round's exp (--round-exp 250 on level 4, which needs 400 of
+        // course's holes 1-3 with their pars (4, 3, 5: 12) and the strokes the script played on each (3, 2, 4: 9), which
+        // the round's result sends; the round's finish answers the character after the round's exp (--round-exp 250 on level 4, which needs 400 of
         // LevelScript), which its last page shows.
         [Fact]
         public void TheThreeHolesEndOnTheCardAndTheFinish()
@@ -274,6 +274,10 @@ namespace Game.Tests.Round
             Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7", "8", "9" }, row(252));
             Assert.Equal(new[] { "4", "3", "5", "12" }, row(290));
             Assert.Equal(new[] { "3", "2", "4", "9" }, row(338));
+            // the round's result sends each hole's score against its par, from the round's first hole (after the key,
+            // the tournament, round and rank, 18 shot counts, the balls left, 4 records and 3 distances)
+            byte[] sent = Assert.Single(run.Requests(21262));
+            Assert.Equal(Enumerable.Range(0, 3).Select(i => int.Parse(row(338)[i]) - int.Parse(row(290)[i])).Append(0), Enumerable.Range(0, 4).Select(i => BitConverter.ToInt32(sent, 172 + 4 * i)));
             int need = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("LevelScript").SelectSingleNode("//Level_Info[@Level='4']")).GetAttribute("NeedExp"));
             string last = Array.Find(run.Output.Split("[host] screen:"), screen => screen.Contains("\"EXP "));
             Assert.True(last != null, run.Output);
