@@ -4,7 +4,9 @@
 // and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
 // as the gain notices of their kinds before its answer. The goods' price (ShopScript.xml) is taken from the balance
 // of the money paid with, which the answer carries; a limited package bought counts down its stock in the answers of
-// PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows).
+// PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows). A star pack of the in-app page
+// (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars and
+// answers the stars left, or is refused when they don't cover it; its goods are not given (no notice here for them).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +17,7 @@ namespace GameServer
     public static class Shop
     {
         const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204;
-        const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464;
+        const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464, INAPP_BUY_STAR = 21275, ANS_INAPP_BUY_STAR = 22291;
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
@@ -25,7 +27,7 @@ namespace GameServer
             { "CLUB", "club" }, { "GOLFBAG", "bag" }, { "CONSUMPTION", "use" }, { "CLOTHE", "fashion" }, { "ETC", "etc" },
         };
 
-        static Dictionary<int, XElement> s_Goods, s_Items;
+        static Dictionary<int, XElement> s_Goods, s_Items, s_InApp;
 
         // The elements of a data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA) by id.
         static Dictionary<int, XElement> Load(string file, string element, string id)
@@ -75,6 +77,17 @@ namespace GameServer
         {
             answer = 0;
             payload = null;
+            if (id == INAPP_BUY_STAR)
+            {
+                // the in-app shop id: its price in stars (the in-app data, whose products the client lists: the
+                // answer of INAPP_DB_INFO adds none) taken from the stars, which the answer carries; too few: refused
+                answer = ANS_INAPP_BUY_STAR;
+                if (s_InApp == null) s_InApp = Load("InappScript_new.xml", "Goods_Inapp", "SHOPID");
+                int price = (int)s_InApp[BitConverter.ToInt32(req, 0)].Attribute("PRICE");
+                if (price > s.Cash) payload = new Writer().U8(0).U16(1).ToArray();
+                else payload = new Writer().U8(1).U16(0).I32(s.Cash -= price).ToArray();
+                return true;
+            }
             if (id != CLUB_BUY && id != GOLFBAG_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
             // a package is paid with its goods' money (GP or stars), the others with the money the request names
             int money = id == PACKAGE_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];

@@ -103,12 +103,12 @@ namespace Game.Tests.Items
         // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
         // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
         // game server. The GP tab's pack (21003, 10 stars) shows its item (4005) and count in its buy box and is
-        // refused against the 5 stars held (no purchase of it); the heart tab's pack (21004, 5 stars) is bought:
-        // INAPP_BUY_STAR names its shop id.
+        // refused against the 7 stars held (no purchase of it); the heart tab's pack (21004, 5 stars) is bought:
+        // INAPP_BUY_STAR names its shop id, and the stars shown are the 2 left.
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 700, "--cash 5", print: "frames:359,489,640");
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 700, "--cash 7", print: "frames:359,489,640,699");
             run.AssertAnswered(21419, 22434, 21285, 22301);
             Assert.Contains("\"USD 0.99\"", run.ScreenAt(359));
             Assert.Contains("setStateValue : not paid", run.Output);
@@ -119,6 +119,7 @@ namespace Game.Tests.Items
             Assert.DoesNotContain("Error: input script", run.Output);
             Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(640));
             Assert.Equal(21004, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (7 - 5) + "\"", run.ScreenAt(699));
         }
     }
 }
