@@ -1098,8 +1098,8 @@ public class UI_ResultRewardNew : UI_RightBorder4
         }
         else
         {
-            mExpGauge.SetGoal((float)(CLevelData.Instance.CurExp + mExtraSum) / CLevelData.Instance.NeedExp);
             mTempViewExpBigNumber.Add(mExtraSum);
+            mExpGauge.SetGoal((float)(CLevelData.Instance.CurExp + mExtraSum) / CLevelData.Instance.NeedExp);
             mExtraSum = 0;
             return false;
         }
