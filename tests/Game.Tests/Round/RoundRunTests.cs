@@ -259,9 +259,9 @@ namespace Game.Tests.Round
 
         // Job 8, the three holes of the career's first stage (Round/scripts/job08holes.txt), open with the second's
         // quest completed: each hole's leaderboard shows that hole's strokes; the result board's card holds the
-        // course's holes 1-3 with their pars (4, 3, 5: 12) and the strokes the script played on each (3, 2, 4: 9), which
-        // the round's result sends; the round's finish answers the character after the round's exp (--round-exp 250 on level 4, which needs 400 of
-        // LevelScript), which its last page shows.
+        // course's holes 1-3 with their pars (4, 3, 5: 12) and the strokes the script played on each (3, 2, 4: 9), whose
+        // scores the round's result sends; the round's finish answers the character after the round's exp (--round-exp
+        // 250 on level 4, which needs 400 of LevelScript), which its last page shows, with no level-up.
         [Fact]
         public void TheThreeHolesEndOnTheCardAndTheFinish()
         {
@@ -282,6 +282,7 @@ namespace Game.Tests.Round
             string last = Array.Find(run.Output.Split("[host] screen:"), screen => screen.Contains("\"EXP "));
             Assert.True(last != null, run.Output);
             Assert.Matches("size 15x30 \"4\"\n\\[host\\]     text at \\d+,207 size 130x20 \"EXP 250 / " + need + "\"", last);
+            Assert.DoesNotContain("ios_img_levelnomber_", last);
             Assert.Contains("entered SceneMainMenu", run.Output.Substring(run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal)));
         }
 
