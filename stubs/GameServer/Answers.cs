@@ -67,9 +67,6 @@ namespace GameServer
         public const int CHAT_ANS_CHATROOM_MOVE = 7003;
         public const int CHAT_NOT_NORMAL_MESSAGE = 8001;
 
-        // the purchases whose request starts with the money paid with and that Shop.cs leaves: cover
-        public static readonly int[] MoneyBuys = { 21364 };
-
         // fashion slots, fashion, club, use, function use, golf bag, etc items, skills
         public static readonly int[] ProfileNotices = { 23096, 23097, 23100, 23103, 23107, 23108, 23110, 23117 };
 
@@ -136,14 +133,6 @@ namespace GameServer
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
             w.Zero(31).Bytes(quests, quests.Length);                         // looks, language, trophies, paid money; quests
             return w.Zero(512).ToArray();
-        }
-
-        // A purchase keeps the character: the money left is the character's balance of the money paid with
-        // (GP or stars; the stand-in knows no prices) and no item is listed.
-        public static byte[] Buy(Settings s, byte[] req)
-        {
-            byte money = req.Length > 0 ? req[0] : (byte)0;
-            return new Writer().U8(1).U16(0).U8(money).I32(money == 0 ? s.Gp : money == 1 ? s.Cash : 0).I32(0).ToArray();
         }
 
         // The single round asked for (tournament, round as sent), under a key the result request

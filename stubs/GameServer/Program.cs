@@ -4,8 +4,7 @@
 // reads (user name and ids from its command line, the round it asked for), the guild made (the
 // player's guild until it is left) and the friend deleted as asked, and every other request with the
 // answer id the client waits for (ack 1, err 0, empty lists), and the room the player makes with its round's
-// notices (Room.cs). It holds no game rules: a purchase
-// paid with GP or stars is answered with the character's balance, as nothing is taken, but the shop's buys add the
+// notices (Room.cs). It holds no game rules: the shop's buys add the
 // goods' item to the character's items and take its price, and a star pack of the in-app page (INAPP_BUY_STAR) its
 // star price from the stars (Shop.cs), as a trophy bought takes its price (Trophies.cs).
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
@@ -329,7 +328,7 @@ namespace GameServer
             Answers.Entry entry;
             if (table.TryGetValue(id, out entry))
             {
-                Reply(s, id, entry.AnswerId, Array.IndexOf(Answers.MoneyBuys, id) >= 0 ? Answers.Buy(settings, req) : entry.Head);
+                Reply(s, id, entry.AnswerId, entry.Head);
             }
             else
             {

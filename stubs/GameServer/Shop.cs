@@ -1,4 +1,4 @@
-// Stand-in for the game servers: the answers of the shop's buys (club, golf bag, use item, package), done on the
+// Stand-in for the game servers: the answers of the shop's buys (club, golf bag, club cover, use item, package), done on the
 // character's items (the items file): the goods' item (ShopScript.xml, the program's shop data: the item and how
 // many) is added to the items, in the first free slot of its kind (a use item onto its stack), with its abilities
 // and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
@@ -16,7 +16,7 @@ namespace GameServer
 {
     public static class Shop
     {
-        const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204;
+        const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204, CORVER_BUY = 21364, ANS_CORVER_BUY = 22380;
         const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464, INAPP_BUY_STAR = 21275, ANS_INAPP_BUY_STAR = 22291;
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
@@ -24,7 +24,7 @@ namespace GameServer
         // the items' GROUP of ItemScript.xml and the kinds of the items file
         static readonly Dictionary<string, string> Kinds = new Dictionary<string, string>
         {
-            { "CLUB", "club" }, { "GOLFBAG", "bag" }, { "CONSUMPTION", "use" }, { "CLOTHE", "fashion" }, { "ETC", "etc" },
+            { "CLUB", "club" }, { "GOLFBAG", "bag" }, { "COVER", "cover" }, { "CONSUMPTION", "use" }, { "CLOTHE", "fashion" }, { "ETC", "etc" },
         };
 
         static Dictionary<int, XElement> s_Goods, s_Items, s_InApp;
@@ -48,7 +48,7 @@ namespace GameServer
             return s_Goods[shopId];
         }
 
-        // The goods' item added to the character's items (null for an item of no kind here, a cover).
+        // The goods' item added to the character's items (null for an item of no kind here).
         static Item Add(Settings s, int shopId)
         {
             XElement goods = Goods(shopId), data = s_Items[(int)goods.Attribute("ITEMID")];
@@ -88,7 +88,7 @@ namespace GameServer
                 else payload = new Writer().U8(1).U16(0).I32(s.Cash -= price).ToArray();
                 return true;
             }
-            if (id != CLUB_BUY && id != GOLFBAG_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
+            if (id != CLUB_BUY && id != GOLFBAG_BUY && id != CORVER_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
             // a package is paid with its goods' money (GP or stars), the others with the money the request names
             int money = id == PACKAGE_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];
             // the goods bought (a club buy names up to ten) and their price
@@ -110,7 +110,8 @@ namespace GameServer
                     for (int i = 0; i < req[1]; i++) Add(s, BitConverter.ToInt32(req, 2 + 4 * i)).Write(w);
                     break;
                 case GOLFBAG_BUY:           // the money, the shop id
-                    answer = ANS_GOLFBAG_BUY;
+                case CORVER_BUY:
+                    answer = id == GOLFBAG_BUY ? ANS_GOLFBAG_BUY : ANS_CORVER_BUY;
                     Add(s, BitConverter.ToInt32(req, 1)).Write(w);
                     break;
                 case USE_BUY:               // the money, the shop id

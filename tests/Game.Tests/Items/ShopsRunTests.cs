@@ -11,12 +11,13 @@ namespace Game.Tests.Items
         // Job 27: the lobby's quick shop shows the offer for the player's level (club 1001, 1000 GP), whose buy box
         // refuses it against the 900 GP held: no CLUB_BUY, and the in-app page opens on its GP tab with the 100 GP
         // lacking. In the shop (the top menu's SHOP) a club's row shows its prediction on the left board; golf bag 2001
-        // (shop id 201, 800 GP) is bought with GP and use item 4002 x5 (402, 10 stars) with stars (USE_BUY: the money,
-        // the shop id); the balances shown are what is left of the 900 GP and 100 stars, and the locker holds both.
+        // (shop id 201, 800 GP) is bought with GP, club cover 3002 (302, 40 stars) and use item 4002 x5 (402, 10 stars)
+        // with stars (CORVER_BUY, USE_BUY: the money, the shop id); the balances shown are what is left of the 900 GP
+        // and 100 stars, and the locker holds all three.
         [Fact]
-        public void ShopBuysTwoGoodsWithGpAndStarsAndRefusesTheThird()
+        public void ShopBuysThreeGoodsWithGpAndStarsAndRefusesOne()
         {
-            HostRun run = HostRun.Play("Items/scripts/job27.txt", 780, "--gp 900 --cash 100", print: "frames:269,300,409,739,779");
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 880, "--gp 900 --cash 100", print: "frames:269,300,409,600,839,879");
             Assert.Contains("ios_img_main_ranking_quickshopbg", run.ScreenAt(269));
             Assert.Contains("img_item_1001", run.ScreenAt(269));
             Assert.Contains("ios_btn_inapp_gp_click", run.ScreenAt(300));
@@ -24,11 +25,14 @@ namespace Game.Tests.Items
             Assert.Equal(0, run.Answered(21109, 22116));
             Assert.Contains("\"205.1y\"", run.ScreenAt(409));
             Assert.Equal(new byte[] { 0, 201, 0, 0, 0 }, run.Requests(21119)[0]);
+            Assert.Equal(new byte[] { 1, 302 % 256, 302 / 256, 0, 0 }, Assert.Single(run.Requests(21364)));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (100 - 40) + "\"", run.ScreenAt(600));
             Assert.Equal(new byte[] { 1, 402 % 256, 402 / 256, 0, 0 }, Assert.Single(run.Requests(21123)));
             Assert.Equal(0, run.Answered(21204, 22141));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (900 - 800) + "\"", run.ScreenAt(739));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (100 - 10) + "\"", run.ScreenAt(739));
-            Assert.Contains("size 51x51 item_2001", run.ScreenAt(739));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (900 - 800) + "\"", run.ScreenAt(839));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (100 - 40 - 10) + "\"", run.ScreenAt(839));
+            Assert.Contains("size 51x51 item_2001", run.ScreenAt(839));
+            Assert.Contains("size 51x51 item_3002", run.ScreenAt(839));
             Assert.Contains("size 51x51 item_4002", run.Screen);
             Assert.Contains("\"x5\"", run.Screen);
         }
