@@ -39,13 +39,14 @@ namespace Game.Tests.Items
 
         // Job 28: the lobby's package banner (the one at the strip's centre) opens the package shop, which asks for
         // the packages' limits and the in-app products and lists its packages; a package's row opens its contents,
-        // and its buy asks for that package's stock (its shop id, 901), whose answer sends the package buy of it.
-        // The limited tab's package then shows one less than the 3 of the stand-in's answers.txt, and once the
-        // shop is closed the lobby's quick shop takes a touch (its buy box opens).
+        // and its buy asks for that package's stock (its shop id, 901), whose answer sends the package buy of it:
+        // the stars shown are the 200 held less its price (ShopScript). The limited tab's package then shows one less
+        // than the 3 of the stand-in's answers.txt, and its buy is refused for the stars left (the in-app page with
+        // the stars lacking, no second buy); once the shop is closed the lobby's quick shop takes a touch.
         [Fact]
         public void PackageShopOpensAPackageAndBuysIt()
         {
-            HostRun run = HostRun.Play("Items/scripts/job28.txt", 800, "--cash 500", print: "frames:439,529,670,740,799");
+            HostRun run = HostRun.Play("Items/scripts/job28.txt", 860, "--cash 200", print: "frames:439,529,560,670,710,800,859");
             Assert.Contains("text at 430,270 size 100x100 \"New packages in the package shop.\"", run.ScreenAt(439));
             run.AssertAnswered(21463, 22477, 21285, 22301);
             string opened = run.ScreenAt(529);
@@ -54,10 +55,13 @@ namespace Game.Tests.Items
             Assert.Contains("\"x10\"", opened);
             Assert.Equal(901, BitConverter.ToInt32(Assert.Single(run.Requests(21464)), 0));
             Assert.Equal(901, BitConverter.ToInt32(Assert.Single(run.Requests(21204)), 0));
+            int price = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@SHOPID='901']")).GetAttribute("PRICE"));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (200 - price) + "\"", run.ScreenAt(560));
             Assert.Contains("\"" + (3 - 1) + "/<color=#00baff>3</color>\"", run.ScreenAt(670));
+            Assert.Contains("color 1,0.92,0.02,1 \"" + (price - (200 - price)) + "\"", run.ScreenAt(710));
             Assert.DoesNotContain("Error: input script", run.Output);
-            Assert.DoesNotContain("ios_img_popup_buyitem", run.ScreenAt(740));
-            Assert.Contains("ios_img_popup_buyitem", run.ScreenAt(799));
+            Assert.DoesNotContain("ios_img_popup_buyitem", run.ScreenAt(800));
+            Assert.Contains("ios_img_popup_buyitem", run.ScreenAt(859));
         }
 
         // Job 29: a chance shop alarm in the lobby (job29-answers.txt: Kim, level 30, won club 1001) ends with its
