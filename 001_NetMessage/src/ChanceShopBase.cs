@@ -87,7 +87,8 @@ public class ChanceShopBase : GuiScrollY_EX1
         m_fFeverRate = (Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.feverPoint - data.m_nFeverDiffPoint) / data.m_nFeverMaxPoint;
     }
 
-    /// <summary>Opens the listed box with its second cost when secondCost is set, else its first.</summary>
+    /// <summary>Opens the listed box with its second cost when secondCost is set, else its first; a free VIP box
+    /// the player may not use (IsAbleUseFreeVipBox) with its second.</summary>
     public void OnClickDraw(int index, bool secondCost)
     {
         if (index < 0 || index >= m_DropTypes.Count)
@@ -95,6 +96,10 @@ public class ChanceShopBase : GuiScrollY_EX1
             return;
         }
         ChanceDropType drop = m_DropTypes[index];
+        if (drop.m_eCostType == ChanceShop.eChanceCost.VIP && !Singleton<ChanceShopDataManager>.Instance.IsAbleUseFreeVipBox())
+        {
+            secondCost = true;
+        }
         Singleton<ChanceShopDataManager>.Instance.DoChance(secondCost ? drop.m_eCostType2 : drop.m_eCostType, drop);
     }
 }
