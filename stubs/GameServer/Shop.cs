@@ -7,9 +7,13 @@
 // PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows). A star pack of the in-app page
 // (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars and
 // answers the stars left, or is refused when they don't cover it; its goods are not given (no notice here for them).
+// A chance shop box (CHANCESHOP) draws one item of its series' drop list (ChanceShopScript.xml) by a seeded random (a
+// replay draws the same) and takes the box's cost of the type asked (GP or stars; refused when short); a skins match's
+// clover box drawn there is emptied in the next CLOVER_INFO.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace GameServer
@@ -21,6 +25,15 @@ namespace GameServer
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
+        const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
+        // NetMessage.eCHANCE_DROP_TYPE: the costs a draw names, and the skins match's clover box
+        static readonly Dictionary<string, int> CostTypes = new Dictionary<string, int>
+        {
+            { "COIN", 5 }, { "FEVER", 7 }, { "GP", 8 }, { "HEART", 9 }, { "HOLE", 10 }, { "ITEM", 11 }, { "SP", 12 }, { "VIP", 13 },
+        };
+        const int GAMBLE_MATCH_BOX = 15;
+        // gs.ITEM_TYPE of the items' GROUP, as a drawn item's type
+        static readonly string[] ItemTypes = { "CLUB", "CLOTHE", "CONSUMPTION", "GOLFBAG", "ETC", "COVER" };
         // the items' GROUP of ItemScript.xml and the kinds of the items file
         static readonly Dictionary<string, string> Kinds = new Dictionary<string, string>
         {
@@ -28,6 +41,10 @@ namespace GameServer
         };
 
         static Dictionary<int, XElement> s_Goods, s_Items, s_InApp;
+        static XDocument s_Chance;
+        static readonly Random s_Draw = new Random(1);
+        // a clover box was drawn: the box is empty until another is chosen
+        static bool s_CloverDrawn;
 
         // The elements of a data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA) by id.
         static Dictionary<int, XElement> Load(string file, string element, string id)
@@ -88,6 +105,21 @@ namespace GameServer
                 else payload = new Writer().U8(1).U16(0).I32(s.Cash -= price).ToArray();
                 return true;
             }
+            if (id == CHANCESHOP)
+            {
+                answer = ANS_CHANCESHOP;
+                payload = Chance(s, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4));
+                return true;
+            }
+            if (id == CLOVER_INFO && s_CloverDrawn && table.ContainsKey(id))
+            {
+                // the answers row's box with no box, state (not started) or clovers
+                answer = ANS_CLOVER_INFO;
+                byte[] row = table[id].Head;
+                payload = new Writer().U8(1).U16(0).Zero(3).Bytes(row.Skip(6).ToArray(), Math.Max(0, row.Length - 6)).ToArray();
+                return true;
+            }
+            if (id == CLOVER_BOX_SELECT) s_CloverDrawn = false;
             if (id != CLUB_BUY && id != GOLFBAG_BUY && id != CORVER_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
             // a package is paid with its goods' money (GP or stars), the others with the money the request names
             int money = id == PACKAGE_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];
@@ -130,6 +162,36 @@ namespace GameServer
             }
             payload = w.ToArray();
             return true;
+        }
+
+        // A box of the series drawn with the cost asked: the item drawn (CHANCEITEM), no refund, no use item spent, no
+        // fever; refused (err 1) when the money doesn't cover the cost.
+        static byte[] Chance(Settings s, int series, int costType)
+        {
+            if (s_Chance == null) s_Chance = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "ChanceShopScript.xml"));
+            if (s_Items == null) s_Items = Load("ItemScript.xml", "Item", "ITEMID");
+            int money = -1, price = 0;
+            XElement box = s_Chance.Descendants("DropType").FirstOrDefault(d => (int)d.Attribute("DROPSERIES_ID") == series);
+            for (int i = 1; box != null && i <= 2; i++)
+            {
+                string type = (string)box.Attribute("DROPSERIES_COST_TYPE0" + i);
+                if (!CostTypes.ContainsKey(type) || CostTypes[type] != costType) continue;
+                money = type == "GP" ? 0 : type == "SP" ? 1 : -1;
+                price = (int)box.Attribute("DROPSERIES_COST_VALUE0" + i);
+            }
+            int held = money == 0 ? s.Gp : money == 1 ? s.Cash : price;     // coins, items and the free VIP box are kept nowhere here
+            if (held < price) return new Writer().U8(0).U16(1).ToArray();
+            if (money == 0) s.Gp -= price;
+            else if (money == 1) s.Cash -= price;
+            if (costType == GAMBLE_MATCH_BOX) s_CloverDrawn = true;
+            List<XElement> drops = s_Chance.Descendants("DropList")
+                .Where(d => (int)d.Attribute("DROPSERIES_ID") == series && (string)d.Attribute("ACTIVE") == "true").ToList();
+            XElement item = s_Items[(int)drops[s_Draw.Next(drops.Count)].Attribute("ITEMID")];
+            Writer w = new Writer().U8(1).U16(0).U8(0).U8(0).I32(0);                        // no refund
+            w.I32((int)item.Attribute("ITEMID")).U8(Array.IndexOf(ItemTypes, (string)item.Attribute("GROUP"))).U8(0);
+            foreach (string abt in new[] { "POWER", "IMPACT", "CONTROL", "STAMINA" }) w.I16((int)item.Attribute(abt));   // ENCHANTINFO
+            w.Zero(4).U8(1).U8((int)item.Attribute("ENCHANT_LEVEL_MAX")).I32(0);
+            return w.U16(1).I16(0).Zero(16).U8(0xFF).U16(0).I32(0).U8(0).ToArray();
         }
 
         // The stock left of a limited package (its row in the limits' list, and the stock's row) less the one bought;

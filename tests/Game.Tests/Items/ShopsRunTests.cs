@@ -2,6 +2,7 @@
 // game-server stand-in and reads the requests the stand-in answered and what the program printed.
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests.Items
@@ -67,12 +68,14 @@ namespace Game.Tests.Items
         // Job 29: a chance shop alarm in the lobby (job29-answers.txt: Kim, level 30, won club 1001) ends with its
         // button, and its second banner's button leads to the chance shop, whose board lists the boxes with their
         // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars asks for its
-        // series' draw (CHANCESHOP) and the answer's item (job29-answers.txt's draw: golf bag 2002) shows as the result.
+        // series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript) shows as the
+        // result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost (SP) and
+        // shows an item of its own list; the premium box again is refused: the 100 stars less both costs are too few.
         [Fact]
         public void ChanceShopDrawsABox()
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
-            HostRun run = HostRun.Play("Items/scripts/job29.txt", 440, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439");
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 700, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,699");
             string alarm = run.ScreenAt(260);
             Assert.Contains("\"Kim\"", alarm);
             Assert.Contains("\"Lv.30\"", alarm);
@@ -82,8 +85,24 @@ namespace Game.Tests.Items
             foreach (string shown in new[] { "\"SP 30\"", "\"SP 270\"", "\"Locker\"", "\"Chance\"" })
                 Assert.Contains(shown, shop);
             Assert.DoesNotContain("SOURCECODE_", shop);
-            Assert.Equal(2001, BitConverter.ToInt32(Assert.Single(run.Requests(21260)), 0));
-            Assert.Contains("item_2002", run.ScreenAt(439));
+            System.Xml.XmlDocument chance = TestData.ShippedScript("ChanceShopScript");
+            int sp = (int)global::NetMessage.eCHANCE_DROP_TYPE.COSTTYPE_SP;
+            var draws = run.Requests(21260);
+            Assert.Equal(3, draws.Count);
+            int[] series = { 2001, 3001, 2001 };
+            for (int i = 0; i < 3; i++)
+                Assert.Equal(new[] { series[i], sp }, new[] { BitConverter.ToInt32(draws[i], 0), BitConverter.ToInt32(draws[i], 4) });
+            foreach (int at in new[] { 0, 1 })
+            {
+                string result = run.ScreenAt(at == 0 ? 439 : 580);
+                var drops = chance.SelectNodes("//DropList[@DROPSERIES_ID='" + series[at] + "']").Cast<System.Xml.XmlElement>();
+                Assert.Single(drops, drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID")));
+            }
+            // the premium box's first cost and the VIP box's second (stars) taken: the third draw's 30 not covered
+            int premium = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='2001']")).GetAttribute("DROPSERIES_COST_VALUE01"));
+            int vip = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='3001']")).GetAttribute("DROPSERIES_COST_VALUE02"));
+            Assert.True(100 - premium - vip < premium);
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(699));
         }
 
         // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophies 1 and 2 owned once,

@@ -272,19 +272,27 @@ namespace Game.Tests.Modes
         }
 
         // Job 16: with its box full (box 1, 10 of 10 clovers), the skins match's open button draws the box's drop
-        // series (its DROPSERIES_ID in GambleMatchScript) as a skins box at the chance shop, and the item won
-        // (job16-answers.txt's draw: club 1003) shows.
+        // series (its DROPSERIES_ID in GambleMatchScript) as a skins box at the chance shop, and the item won (one of
+        // the series' drop list in ChanceShopScript) shows; the reward's confirm asks the box again, now empty, so box
+        // 2's button chooses box 2 (its clovers' count and image show).
         [Fact]
         public void Job16_SkinsMatchBoxOpens()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 420, Player + Answers("job16-answers.txt"));
+            HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 440, Player + Answers("job16-answers.txt"), print: "frames:379,439");
             run.AssertAnswered(21474, 22488);
             Assert.Contains("press Button 13 (mBoxOpenBtn)", run.Output);
-            System.Xml.XmlElement box = (System.Xml.XmlElement)TestData.ShippedScript("GambleMatchScript").SelectSingleNode("//CloverBox_Control_Info[@Box_Index='1']");
+            System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
+            System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='1']");
             byte[] draw = Assert.Single(run.Requests(21260));
             Assert.Equal(int.Parse(box.GetAttribute("DROPSERIES_ID")), System.BitConverter.ToInt32(draw, 0));
             Assert.Equal((int)global::NetMessage.eCHANCE_DROP_TYPE.GAMBLE_MATCH_BOX, System.BitConverter.ToInt32(draw, 4));
-            Assert.Contains("item_1003", run.Screen);
+            var drops = TestData.ShippedScript("ChanceShopScript").SelectNodes("//DropList[@DROPSERIES_ID='" + box.GetAttribute("DROPSERIES_ID") + "']");
+            Assert.Single(drops.Cast<System.Xml.XmlElement>(), drop => run.ScreenAt(379).Contains("size 100x100 item_" + drop.GetAttribute("ITEMID")));
+            Assert.Equal(2, run.Answered(21474, 22488));
+            Assert.Equal(new byte[] { 2 }, Assert.Single(run.Requests(21476)));
+            System.Xml.XmlElement box2 = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
+            Assert.Contains("\"/" + box2.GetAttribute("Max_Count") + "\"", run.ScreenAt(439));
+            Assert.Contains(box2.GetAttribute("Box_Image"), run.ScreenAt(439));
         }
 
         // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
