@@ -7,7 +7,7 @@
 // notices (Room.cs). It holds no game rules: the shop's buys add the
 // goods' item to the character's items and take its price, a star pack of the in-app page (INAPP_BUY_STAR) its
 // star price from the stars, and a chance shop box its cost (Shop.cs), as a trophy bought takes its price
-// (Trophies.cs).
+// (Trophies.cs) and a skins match's round its entry fee (Room.cs).
 // The character is a new level-1 one with no money, hearts or items unless the options say otherwise:
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;

@@ -5,7 +5,8 @@
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
-// that ended in the hole ends the hole, and the round). No other game rules: no reward or turn is worked out here.
+// that ended in the hole ends the hole, and the round); a skins match's entry fee is taken as its round starts. No
+// other game rules: no reward or turn is worked out here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +32,7 @@ namespace GameServer
         public const int GAME_NOT_ROOM_JOIN = 23010;
         public const int GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE = 21543, GAME_REQ_CUSTOM_MATCH_START_MATCHING = 21546;
         public const int GAME_ANS_CUSTOM_MATCH_START_MATCHING = 22560, GAME_NOT_CUSTOM_MATCH_MATCHING_COMPLETE = 23403;
+        public const int GAME_REQ_SKINS_ROOM_INFO = 21479;
 
         // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
         // distance, remaining distance, shot type and start area), and the hole's area
@@ -39,6 +41,8 @@ namespace GameServer
         const int FRIENDLY_ROW = 48, FRIENDLY_ROOM = 8;
 
         int tournament, holeCount = 1, startHole;
+        // the skins match whose room the player goes to, whose entry fee its round's start takes
+        int skinsMatch;
         int shots;
         bool holed;
 
@@ -94,7 +98,12 @@ namespace GameServer
                         return a;
                     }
                     return null;
+                case GAME_REQ_SKINS_ROOM_INFO:
+                    // the match asked (its room info is the answers file's row)
+                    skinsMatch = BitConverter.ToInt32(req, 0);
+                    return null;
                 case GAME_REQ_ROOM_START:
+                    TakeSkinsFee(s);
                     Add(a, GAME_ANS_ROOM_START, ok.ToArray());
                     Add(a, GAME_NOT_ROOM_START, new Writer().I32(tournament).ToArray());
                     Add(a, GAME_NOT_GAME_HOLE_LOADING_INFO, HoleLoading());
@@ -136,6 +145,22 @@ namespace GameServer
                     return a;
             }
             return null;
+        }
+
+        // A skins match's entry fee (GambleMatchScript.xml: its type and count) taken from the character once.
+        void TakeSkinsFee(Settings s)
+        {
+            XElement match = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "GambleMatchScript.xml")).Descendants("GambleMatch_Round_Info")
+                .FirstOrDefault(m => (int)m.Attribute("Match_ID") == skinsMatch);
+            skinsMatch = 0;
+            if (match == null) return;
+            int fee = (int)match.Attribute("Entry_Fee_Count");
+            switch ((string)match.Attribute("Entry_Fee_Type"))
+            {
+                case "GP": s.Gp -= fee; break;
+                case "STAR": s.Cash -= fee; break;
+                case "HEART": s.Drink -= fee; break;
+            }
         }
 
         static void Add(List<KeyValuePair<int, byte[]>> a, int id, byte[] payload)

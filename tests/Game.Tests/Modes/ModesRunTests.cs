@@ -239,36 +239,43 @@ namespace Game.Tests.Modes
         }
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
-        // course's answer shows the course's map, holes, wind and temperature; its list shows the GP and star matches
-        // of a player outside the betting countries (their fees and rewards), and the second box's button chooses box
-        // 2: the box fills from 0 of the clovers the data gives box 2. The star match row's enter asks that match's room
-        // info, whose answer makes the room of the skins course's tournament, which the answers' player joins (two of
-        // two); the master's start plays the room's round to the result, whose card shows the strokes of the script's
-        // shots, and back to the lobby.
+        // course's answer shows the course's map, holes (its tournament's) and weather; its list shows the GP and star
+        // matches of a player outside the betting countries (their fees and rewards), and the second box's button
+        // chooses box 2: the box fills from 0 of the clovers the data gives box 2; box 1's button then sends nothing (one
+        // box at a time). The GP match's enter is refused against the 600 GP held (the in-app page with the GP lacking);
+        // the star match row's enter asks that match's room info, whose answer makes the room of the skins course's
+        // tournament, which the answers' player joins (its players of its JoinMember); the master's start plays the
+        // room's round to the result, whose card shows the strokes of the script's shots, and back to the lobby with
+        // the stars left after the match's fee.
         [Fact]
         public void Job16_SkinsMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3450, "--level 10 --grade 3 --gp 10000 --cash 50 --drink 5" + Answers(), print: "frames:349,440,2700,3449");
+            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3500, "--level 10 --grade 3 --gp 600 --cash 50 --drink 5" + Answers(), print: "frames:349,379,490,2750,3499");
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
             Assert.Contains("press Button 17 (mBoxImg)", run.Output);
-            Assert.Equal(new byte[] { 2 }, run.Requests(21476)[0]);
+            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
+            Assert.Equal(new byte[] { 2 }, Assert.Single(run.Requests(21476)));
             System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
             System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
+            string tournament = ((System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Course_Info")).GetAttribute("Tournament_Index");
+            System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + tournament + "']");
             Assert.Contains("map_000", run.ScreenAt(349));
-            Assert.Contains("\" 3 \"", run.ScreenAt(349));
-            Assert.Contains("\"1000\"", run.ScreenAt(349));
+            Assert.Matches("\"[^\"]* " + tour.GetAttribute("Hole") + " [^\"]*\"", run.ScreenAt(349));
             Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.ScreenAt(349));
             Assert.Contains("\"/" + box.GetAttribute("Max_Count") + "\"", run.ScreenAt(349));
             Assert.Contains(box.GetAttribute("Box_Image"), run.ScreenAt(349));
-            // the star match of a player outside the betting countries, on the skins course's tournament
-            string match = ((System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Round_Info[@Gamble_Possible='FALSE' and @Entry_Fee_Type='STAR']")).GetAttribute("Match_ID");
-            string tournament = ((System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Course_Info")).GetAttribute("Tournament_Index");
-            Assert.Equal(int.Parse(match), System.BitConverter.ToInt32(run.Requests(21479)[0], 0));
+            // the GP and the star match of a player outside the betting countries, on the skins course's tournament
+            System.Xml.XmlElement gp = (System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Round_Info[@Gamble_Possible='FALSE' and @Entry_Fee_Type='GP']");
+            System.Xml.XmlElement star = (System.Xml.XmlElement)skins.SelectSingleNode("//GambleMatch_Round_Info[@Gamble_Possible='FALSE' and @Entry_Fee_Type='STAR']");
+            Assert.Contains("color 1,0,0,1 \"" + gp.GetAttribute("Entry_Fee_Count") + "\"", run.ScreenAt(349));
+            Assert.Contains("color 1,0.92,0.02,1 \"" + (int.Parse(gp.GetAttribute("Entry_Fee_Count")) - 600) + "\"", run.ScreenAt(379));
+            Assert.Equal(int.Parse(star.GetAttribute("Match_ID")), System.BitConverter.ToInt32(Assert.Single(run.Requests(21479)), 0));
             Assert.Equal(int.Parse(tournament), System.BitConverter.ToUInt16(run.Requests(21022)[0], 0));
-            Assert.Contains("\"2 / 2\"", run.ScreenAt(440));
+            Assert.Contains("\"" + (1 + run.Answered(21022, 23010)) + " / " + tour.GetAttribute("JoinMember") + "\"", run.ScreenAt(490));
             run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
-            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2700));
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2750));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+            Assert.Contains("text at 430,270 size 100x100 \"" + (50 - int.Parse(star.GetAttribute("Entry_Fee_Count"))) + "\"", run.Screen);
         }
 
         // Job 16: with its box full (box 1, 10 of 10 clovers), the skins match's open button draws the box's drop
