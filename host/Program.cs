@@ -228,7 +228,7 @@ public static class Program
         { "GUILD_MISSION", "OnGuildMission" }, { "GUILD_RANKING", "OnGuildRank" }, { "GUILD_WAR", "OnGuildWar" },
         { "GUILD_WAR_RANKING", "OnGuildWarRanking" }, { "GAME_MODE", "OnGameMode" }, { "SCHEDULE", "OnSchedule" },
         { "GRAND_CHAMPIONSHIP_RANKING", "OnChampionShipRank" }, { "CUSTOM_RANKING", "OnCustomRankingLobby" },
-        { "BACK_TO_CUSTOMLOBBY", "OnCustomLobby" }, { "MODE_HELP", "OnModeHelp" }, { "FRIEND_RANK", "OnFriendRank" },
+        { "BACK_TO_CUSTOMLOBBY", "OnCustomLobby" }, { "MODE_HELP", "OnModeHelp" }, { "FRIEND_RANK", "OnFriendRank" }, { "GUILD", "OnGuild" },
     };
 
     public static void BuildPrefabScript(Component script)

@@ -20,7 +20,8 @@ public class UI_MainMenu : GuiControl
         if (UIManager.Instance.GetUIBase<UI_LobbyBanner>() == null)
             UIManager.Instance.Push<UI_LobbyBanner>("LobbyBanner/LobbyBanner", false, false);
         UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.MENU, UI_TopMenu.eTypeBtn.MYINFO, UI_TopMenu.eTypeBtn.SHOP,
-            UI_TopMenu.eTypeBtn.LOCKER, UI_TopMenu.eTypeBtn.ACHIEVE, UI_TopMenu.eTypeBtn.SKILL, UI_TopMenu.eTypeBtn.GAME_MODE, UI_TopMenu.eTypeBtn.FRIEND_RANK);
+            UI_TopMenu.eTypeBtn.LOCKER, UI_TopMenu.eTypeBtn.ACHIEVE, UI_TopMenu.eTypeBtn.SKILL, UI_TopMenu.eTypeBtn.GAME_MODE, UI_TopMenu.eTypeBtn.FRIEND_RANK,
+            UI_TopMenu.eTypeBtn.GUILD);
 
         new UI_MainMenuRight(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 90f);
         new UI_MenuBottom(this);

@@ -161,7 +161,8 @@ namespace Game.Tests.Social
             Assert.Contains("\"5/5\"", run.Screen);
         }
 
-        // Job 35: a member with no guild opens the guild menu's war tab: the guild made there by its typed name opens the
+        // Job 35: a member with no guild opens the guild menu (the lobby top menu's GUILD button) and its war tab
+        // (GUILD_WAR): the guild made there by its typed name opens the
         // war board, which asks the war's state: the matching round, whose page asks for the guilds to match with and
         // lists them by their points (Hawks, Owls); the second row's pick button and its box's OK ask for Owls (guild 8),
         // and the board shows the guild made against Owls. The war ranking tab asks for the overall ranking; its first
