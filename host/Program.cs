@@ -321,6 +321,20 @@ public static class Program
         if (script is ChatScrollView) script.GetComponent<InfinityScrollView>().m_ScrollDirection = InfinityScrollView.ScrollDirection.Vertical;
         ChatCellView chatRow = script as ChatCellView;
         if (chatRow != null) chatRow.m_Rect = (RectTransform)chatRow.transform;
+        // the guild mission path: a node for each mission of the day's answer (seven), the end point the last, each
+        // with its info (the reward button and its texts) before the node that leads to it
+        GuildMissionBase missionPath = script as GuildMissionBase;
+        if (missionPath != null)
+        {
+            GuildMissionNode node = missionPath.m_EndMissionPoint;
+            for (int i = 7; i > 0; i--)
+            {
+                node.m_nGroupIndex = i;
+                node.transform.Find("GuildMissionInfo").gameObject.GetComponent<GuildMissionInfo>();
+                if (i > 1)
+                    node = (node.m_ArrayChildGuildMissionNode = new[] { node.transform.Find("Node" + (i - 1)).gameObject.GetComponent<GuildMissionNode>() })[0];
+            }
+        }
         // the money fly-in's icons, as many as the old GUI's burst (MoneyActionMgr: ten)
         UIMoneyAction money = script as UIMoneyAction;
         if (money != null) money.mCreateNum = 10;

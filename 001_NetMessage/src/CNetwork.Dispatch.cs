@@ -86,6 +86,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22505,                                             OnGameAnsRecommendGuildList);                  // sGAME_ANS_RECOMMEND_GUILD_LIST
         m_dicPacketHandler.Add(22544,                                             OnGameAnsGuildShopInfo);                       // sGAME_ANS_GUILD_SHOP_INFO
         m_dicPacketHandler.Add(22545,                                             OnGameAnsGuildShopBuy);                        // sGAME_ANS_GUILD_SHOP_BUY
+        m_dicPacketHandler.Add(22543,                                             OnGameAnsGuildMissionInfo);                    // sGAME_ANS_GUILD_MISSION_INFO
 
         // CNetwork.2.cs
         m_dicPacketHandler.Add(22597,                                             OnGameAnsSendMailInfo);                        // sGAME_ANS_SEND_MAIL_INFO

@@ -346,6 +346,49 @@ public partial class CNetwork : Singleton<CNetwork>
         }
     }
 
+    /// <summary>
+    /// The day's guild missions: each mission done (its id and count) is a node of the mission path, its goal and
+    /// title those of the guild data's mission; the answer opens the mission screen (GuildMissionBase,
+    /// UIPrefab/Guild/GuildMission) when GAME_REQ_GUILD_MISSION_INFO was asked to open it.
+    /// </summary>
+    public void OnGameAnsGuildMissionInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_GUILD_MISSION_INFO kPacket = new sGAME_ANS_GUILD_MISSION_INFO(OnError);
+        kPacket.ParseByteStream(ref packet.data);
+
+        if (kPacket.ack == 1)
+        {
+            GuildManager manager = Singleton<GuildManager>.Instance;
+            manager.m_nGuildMissionMemberCount = kPacket.memberMaxCount;
+            manager.m_ListGuildMissionData.Clear();
+            foreach (GUILD_MISSION_INFO info in kPacket.guildMissionInfo)
+            {
+                GuildMissionCompleteInfo mission = manager.m_ListGuildMissionComplteInfo.Find(rx => rx.m_nMissionIndex == info.missionId);
+                if (mission == null)
+                    continue;
+                GuildMissionData data = new GuildMissionData();
+                data.m_nMissionGroup = data.m_nMissionIndex = info.missionId;
+                data.m_nMissionSuccessCount = info.completeCount;
+                data.m_nMissionMaxSuccessCount = data.m_nMissionCompleteCount = mission.m_nMissionCompleteCount;
+                data.m_strMissionTitle = mission.m_strMissionTitleKey;
+                data.m_bRcvReward = kPacket.recvReward != 0;
+                manager.m_ListGuildMissionData.Add(data);
+            }
+            if (m_bOpenGuildMission && manager.m_CurrentGuildMissionBaseUI == null)
+            {
+                manager.m_CurrentGuildMissionBaseUI = UIManager.Instance.Push<GuildMissionBase>("Guild/GuildMission", false, false);
+            }
+            else if (manager.m_CurrentGuildMissionBaseUI != null)
+            {
+                manager.m_CurrentGuildMissionBaseUI.OnReflesh();
+            }
+        }
+        else
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(kPacket, kPacket.err), ConstEHeader.EHTYPE.Acceptable, null);
+        }
+    }
+
     // A bought info's item is the good's shop index (the index GAME_REQ_GUILD_SHOP_BUY asks for).
     private void SetGuildShopBought(GUILD_SHOP_BOUGHT_INFO info)
     {

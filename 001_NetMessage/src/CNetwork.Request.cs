@@ -606,9 +606,11 @@ public partial class CNetwork : Singleton<CNetwork>
         msg.MakeByteStream(m_CClient);
     }
 
-    // The flag is the caller's (open the screen on the answer); no answer handler reads it.
+    // The flag is the caller's (open the screen on the answer), kept for the answer.
+    private bool m_bOpenGuildMission;
     public void GAME_REQ_GUILD_MISSION_INFO(bool bOpen)
     {
+        m_bOpenGuildMission = bOpen;
         sGAME_REQ_GUILD_MISSION_INFO msg = new sGAME_REQ_GUILD_MISSION_INFO(OnError);
         msg.MakeByteStream(m_CClient);
     }

@@ -120,18 +120,21 @@ namespace Game.Tests.Social
             Assert.DoesNotContain("\"kim\"", run.Screen);
         }
 
-        // Job 34: a member's guild menu shows the recommended guilds; the first row's info asks for Hawks and its window
-        // opens, whose join asks to join Hawks (guild 7), and the board shows the wait for Hawks; the wait taken back
-        // leaves it; the create box's OK with no name sends nothing, and the name typed makes the guild, whose member
-        // board opens; the guild ranking tab shows the guild made by its typed name on the player's own row. The guild
-        // shop opens with the guild shop data's goods and their buys left; the second good's button buys it (its shop
-        // index asked for) and its buys left go down with the counts the answers give (3, 2, 1, 0); its fourth buy is
-        // refused (none left of its 3), the row staying at 0.
+        // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
+        // first row's info asks for Hawks and its window opens, whose join asks to join Hawks (guild 7), and the board shows
+        // the wait for Hawks; the wait taken back leaves it; the create box's OK with no name sends nothing, and the name
+        // typed makes the guild, whose member board lists its members (pal, bob; kay, waiting, not among them); its
+        // join-request list shows kay, whose agree asks to approve kay (hub id 5043) in the guild made and leaves the
+        // list; the mission tab shows the day's missions done against their goals (answers.txt: 4 and 30; the guild
+        // data's goals 10 and 30); the guild ranking tab shows the guild made by its typed name on the player's own row.
+        // The guild shop opens with the guild shop data's goods and their buys left; the second good's button buys it
+        // (its shop index asked for) and its buys left go down with the counts the answers give (3, 2, 1, 0); its fourth
+        // buy is refused (none left of its 3), the row staying at 0.
         [Fact]
-        public void Job34_GuildInfoJoinLeaveCreateAndShop()
+        public void Job34_GuildInfoJoinLeaveCreateApproveMissionsAndShop()
         {
-            HostRun run = Play(34, 1000, "frames:530,579,640,759,800,839,869,929,959,999", MemberPrefs());
-            run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403, 21530, 22544, 21531, 22545);
+            HostRun run = Play(34, 1030, "frames:530,579,640,739,759,779,799,839,869,899,959,989,1029", MemberPrefs());
+            run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403, 21395, 22410, 21529, 22543, 21530, 22544, 21531, 22545);
             Assert.Equal(1, run.Answered(21385, 22400));
             Assert.StartsWith("Hawks\0", Text(run.Requests(21390)[0]));
             Assert.Equal(BitConverter.GetBytes(7), run.Requests(21386)[0]);
@@ -143,19 +146,32 @@ namespace Game.Tests.Social
             string left = run.ScreenAt(640);
             Assert.Contains("ios_guild_join_info_bg_02", left);
             Assert.DoesNotContain("ios_guild_join_rejection_btn", left);
-            Assert.Contains("bar_myinfo", run.ScreenAt(759));
-            string rank = run.ScreenAt(800);
+            string members = run.ScreenAt(739);
+            Assert.Contains("bar_myinfo", members);
+            Assert.Contains("\"pal\"", members);
+            Assert.Contains("\"bob\"", members);
+            Assert.DoesNotContain("\"kay\"", members);
+            Assert.Contains("\"kay\"", run.ScreenAt(759));
+            Assert.DoesNotContain("\"kay\"", run.ScreenAt(779));
+            // the approval: the guild made (the guild its member list was asked for) and kay's hub id
+            byte[] approval = Assert.Single(run.Requests(21395));
+            Assert.Equal(run.Requests(21388)[0], approval[..4]);
+            Assert.Equal(BitConverter.GetBytes(5043L), approval[4..]);
+            string missions = run.ScreenAt(799);
+            Assert.Contains("\"4/10\"", missions);
+            Assert.Contains("\"30/30\"", missions);
+            string rank = run.ScreenAt(839);
             Assert.Contains("bar_myinfo", rank);
             Assert.Contains("\"Eagles\"", rank);
-            string shop = run.ScreenAt(839);
+            string shop = run.ScreenAt(869);
             Assert.Contains("\"GP x1000\"", shop);
             Assert.Contains("\"5/5\"", shop);
             Assert.Contains("\"HEART x5\"", shop);
             Assert.Contains("\"3/3\"", shop);
             Assert.Equal(new[] { 2, 2, 2, 2 }, run.Requests(21531).ConvertAll(body => BitConverter.ToInt32(body, 0)));
-            Assert.Contains("\"2/3\"", run.ScreenAt(869));
-            Assert.Contains("\"0/3\"", run.ScreenAt(929));
-            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_GUILD_SHOP_BUY)\"", run.ScreenAt(959));
+            Assert.Contains("\"2/3\"", run.ScreenAt(899));
+            Assert.Contains("\"0/3\"", run.ScreenAt(959));
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_GUILD_SHOP_BUY)\"", run.ScreenAt(989));
             Assert.Contains("\"0/3\"", run.Screen);
             Assert.DoesNotContain("\"-1/3\"", run.Screen);
             Assert.Contains("\"5/5\"", run.Screen);
