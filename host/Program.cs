@@ -321,6 +321,15 @@ public static class Program
         if (script is ChatScrollView) script.GetComponent<InfinityScrollView>().m_ScrollDirection = InfinityScrollView.ScrollDirection.Vertical;
         ChatCellView chatRow = script as ChatCellView;
         if (chatRow != null) chatRow.m_Rect = (RectTransform)chatRow.transform;
+        // its text, as wide as the row (960) from its left, has the row's height, so that the row shows its text
+        RectTransform chatText = chatRow != null ? chatRow.m_Msg.rectTransform : null;
+        if (chatText != null)
+        {
+            chatText.anchorMin = Vector2.zero;
+            chatText.anchorMax = chatText.pivot = new Vector2(0f, 1f);
+            chatText.sizeDelta = new Vector2(960f, 0f);
+            chatText.anchoredPosition = Vector2.zero;
+        }
         // the guild mission path: a node for each mission of the day's answer (seven), the end point the last, each
         // with its info (the reward button and its texts) before the node that leads to it
         GuildMissionBase missionPath = script as GuildMissionBase;

@@ -375,7 +375,10 @@ namespace UnityEngine.UI
         {
             if (content == null) return false;
             Rect cr = ContentInView(), vr = ViewRect.rect;
-            float delta = vr.min[axis] - value * (cr.size[axis] - vr.size[axis]) - cr.min[axis];
+            // content smaller than the view counts as the view's size around its pivot, as Unity's bounds do
+            float cMin = cr.min[axis], cSize = cr.size[axis];
+            if (cSize < vr.size[axis]) { cMin -= (vr.size[axis] - cSize) * content.pivot[axis]; cSize = vr.size[axis]; }
+            float delta = vr.min[axis] - value * (cSize - vr.size[axis]) - cMin;
             if (Mathf.Abs(delta) < 0.01f) return false;
             Vector3 p = content.localPosition;
             p[axis] += delta;

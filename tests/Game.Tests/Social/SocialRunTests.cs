@@ -216,8 +216,8 @@ namespace Game.Tests.Social
 
         // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
         // sends nothing, and the three lines typed (more than the box holds) are sent and come back from the chat server
-        // into the box, which shows the newest; a fourth within the flood window is refused with the box's notice and
-        // not sent. A friendly room made from the mode board opens its waiting room with the room's emoticon board,
+        // into the box, which scrolls to the newest, its bottom line inside its view; a fourth within the flood window is
+        // refused with the box's notice and not sent. A friendly room made from the mode board opens its waiting room with the room's emoticon board,
         // whose second emoticon is sent and then shows on the player's slot.
         [Fact]
         public void Job43_ChatLinesAndAnEmoticonSent()
@@ -229,9 +229,14 @@ namespace Game.Tests.Social
             for (int i = 0; i < 3; i++)
                 Assert.Contains(typed[i] + "\0", Text(run.Requests(6002)[i][1..]));
             Assert.DoesNotContain("hello all", run.ScreenAt(299));
+            // the newest line (the last typed) is the box's bottom line, inside the list's view (its 100x100 at 380,220)
             string chat = run.ScreenAt(379);
-            Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", chat);
-            Assert.DoesNotContain("hello all", chat);
+            string newest = Array.Find(chat.Split('\n'), line => line.Contains("\"<color=#7BDEFF>[Player] : " + typed[2] + "</color>\""));
+            Assert.NotNull(newest);
+            System.Text.RegularExpressions.Match at = System.Text.RegularExpressions.Regex.Match(newest, @" at \d+,(\d+) size \d+x(\d+) ");
+            int top = int.Parse(at.Groups[1].Value), height = int.Parse(at.Groups[2].Value);
+            Assert.True(top >= 220 && top + height == 320, newest);
+            Assert.True(chat.IndexOf(typed[1]) < chat.IndexOf(newest), chat);
             Assert.Contains("\"<color=#FFB200>Notice : Too many lines at once.", run.ScreenAt(399));
             string room = run.ScreenAt(649);
             Assert.Contains("image at 480,220 size 100x100 ios_img_emoticon_02_ENG", room);
