@@ -228,7 +228,7 @@ public static class Program
         { "GUILD_MISSION", "OnGuildMission" }, { "GUILD_RANKING", "OnGuildRank" }, { "GUILD_WAR", "OnGuildWar" },
         { "GUILD_WAR_RANKING", "OnGuildWarRanking" }, { "GAME_MODE", "OnGameMode" }, { "SCHEDULE", "OnSchedule" },
         { "GRAND_CHAMPIONSHIP_RANKING", "OnChampionShipRank" }, { "CUSTOM_RANKING", "OnCustomRankingLobby" },
-        { "BACK_TO_CUSTOMLOBBY", "OnCustomLobby" }, { "MODE_HELP", "OnModeHelp" }, { "FRIEND_RANK", "OnFriendRank" },
+        { "BACK_TO_CUSTOMLOBBY", "OnCustomLobby" }, { "MODE_HELP", "OnModeHelp" }, { "FRIEND_RANK", "OnFriendRank" }, { "GUILD", "OnGuild" },
     };
 
     public static void BuildPrefabScript(Component script)
@@ -321,6 +321,29 @@ public static class Program
         if (script is ChatScrollView) script.GetComponent<InfinityScrollView>().m_ScrollDirection = InfinityScrollView.ScrollDirection.Vertical;
         ChatCellView chatRow = script as ChatCellView;
         if (chatRow != null) chatRow.m_Rect = (RectTransform)chatRow.transform;
+        // its text, as wide as the row (960) from its left, has the row's height, so that the row shows its text
+        RectTransform chatText = chatRow != null ? chatRow.m_Msg.rectTransform : null;
+        if (chatText != null)
+        {
+            chatText.anchorMin = Vector2.zero;
+            chatText.anchorMax = chatText.pivot = new Vector2(0f, 1f);
+            chatText.sizeDelta = new Vector2(960f, 0f);
+            chatText.anchoredPosition = Vector2.zero;
+        }
+        // the guild mission path: a node for each mission of the day's answer (seven), the end point the last, each
+        // with its info (the reward button and its texts) before the node that leads to it
+        GuildMissionBase missionPath = script as GuildMissionBase;
+        if (missionPath != null)
+        {
+            GuildMissionNode node = missionPath.m_EndMissionPoint;
+            for (int i = 7; i > 0; i--)
+            {
+                node.m_nGroupIndex = i;
+                node.transform.Find("GuildMissionInfo").gameObject.GetComponent<GuildMissionInfo>();
+                if (i > 1)
+                    node = (node.m_ArrayChildGuildMissionNode = new[] { node.transform.Find("Node" + (i - 1)).gameObject.GetComponent<GuildMissionNode>() })[0];
+            }
+        }
         // the money fly-in's icons, as many as the old GUI's burst (MoneyActionMgr: ten)
         UIMoneyAction money = script as UIMoneyAction;
         if (money != null) money.mCreateNum = 10;
