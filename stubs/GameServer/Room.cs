@@ -1,7 +1,7 @@
 // Stand-in for the game server's rooms: the room a player makes (the friendly lobby's, a mode's, or a custom
 // competition's made from its anteroom when its matching starts), with the player as its master (a mode's joined by
-// the player an answers file's join notice row gives), the friendly room a player joins as the room list holds it,
-// and the plain part
+// the player an answers file's join notice row gives), the friendly room a player joins (not its master) or watches
+// as the room list holds it, and the plain part
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
@@ -28,7 +28,7 @@ namespace GameServer
         public const int GAME_REQ_GAME_SHOT_RESULT = 21038, GAME_ANS_GAME_SHOT_RESULT = 22041, GAME_NOT_GAME_SHOT_RESULT = 23437;
         public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
         public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
-        public const int GAME_NOT_ROOM_JOIN = 23010;
+        public const int GAME_NOT_ROOM_JOIN = 23010, GAME_REQ_ROOM_OBSERVER_JOIN = 21083;
         public const int GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE = 21543, GAME_REQ_CUSTOM_MATCH_START_MATCHING = 21546;
         public const int GAME_ANS_CUSTOM_MATCH_START_MATCHING = 22560, GAME_NOT_CUSTOM_MATCH_MATCHING_COMPLETE = 23403;
 
@@ -90,7 +90,21 @@ namespace GameServer
                         byte[] room = new Writer().Bytes(list.Head[at..], FRIENDLY_ROW - FRIENDLY_ROOM).ToArray();
                         tournament = BitConverter.ToUInt16(room, 11);
                         holeCount = Math.Max(1, (int)room[15]);
-                        Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN, ok.Bytes(room, room.Length).Bytes(Join(s), 512).ToArray());
+                        Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN, ok.Bytes(room, room.Length).Bytes(Join(s, 0), 512).ToArray());
+                        return a;
+                    }
+                    return null;
+                case GAME_REQ_ROOM_OBSERVER_JOIN:
+                    // the room asked as the room list holds it, then the answers row's spectator and players
+                    Answers.Entry rooms, watch;
+                    if (!table.TryGetValue(GAME_REQ_FRIENDLY_MATCH_ROOM_LIST, out rooms) || !table.TryGetValue(id, out watch))
+                        return null;
+                    for (int at = 7 + FRIENDLY_ROOM; at + 4 <= rooms.Head.Length; at += FRIENDLY_ROW)
+                    {
+                        if (BitConverter.ToInt32(rooms.Head, at) != BitConverter.ToInt16(req, 0))
+                            continue;
+                        const int ROOM = FRIENDLY_ROW - FRIENDLY_ROOM;
+                        Add(a, watch.AnswerId, ok.Bytes(rooms.Head[at..], ROOM).Bytes(watch.Head[(3 + ROOM)..], watch.Head.Length - 3 - ROOM).ToArray());
                         return a;
                     }
                     return null;
@@ -143,11 +157,11 @@ namespace GameServer
             a.Add(new KeyValuePair<int, byte[]>(id, payload));
         }
 
-        // The player in the room: its ids, name, grade and level, the room's master.
-        public static byte[] Join(Settings s)
+        // The player in the room: its ids, name, grade and level, the room's master (its maker) or not.
+        public static byte[] Join(Settings s, byte master = 1)
         {
             return new Writer().I64(s.Uid).U16(UNIQUE_ID).U8(0).Chars(s.LoginId, 32).U8(1).U8(s.Grade).U8(s.Level)
-                .Zero(16).Zero(4).U8(0).U8(1).U8(0).ToArray();
+                .Zero(16).Zero(4).U8(0).U8(master).U8(0).ToArray();
         }
 
         // The round's first hole for the player: course 0 from its start hole, the first of the round, cup 1, calm.

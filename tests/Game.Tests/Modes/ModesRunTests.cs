@@ -178,8 +178,9 @@ namespace Game.Tests.Modes
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
         // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room).
-        // With the gallery switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
-        // its waiting room shows the room's player of the answer.
+        // The joiner is not the room's master, so its start sends no ROOM_START. With the gallery switch the page is asked
+        // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
+        // that room's row (holes, tee, id) and the room's player of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
@@ -199,10 +200,17 @@ namespace Game.Tests.Modes
             // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
+            // the joiner is not the room's master: its start sends nothing
+            Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
+            Assert.Empty(run.Requests(21031));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
-            Assert.Equal(1, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
+            // the second room (its gallery open) watched, under its own row's holes, tee and id
+            int room = System.BitConverter.ToInt32(list, 7 + 48 + 8);
+            Assert.Equal(room, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
+            Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", gallery.Screen);
+            Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", room) + "\"", gallery.Screen);
             // the room's one player, whose name follows the room, the spectator's own record and the player count
             Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(Answer(21083), 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0') + "\"", gallery.Screen);
         }
