@@ -27,6 +27,7 @@ namespace GameServer
         public const int GAME_REQ_GAME_SHOT_EX2 = 21037, GAME_ANS_GAME_SHOT_EX2 = 22040, GAME_NOT_GAME_SHOT_EX2 = 23436;
         public const int GAME_REQ_GAME_SHOT_RESULT = 21038, GAME_ANS_GAME_SHOT_RESULT = 22041, GAME_NOT_GAME_SHOT_RESULT = 23437;
         public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
+        public const int GAME_NOT_GAME_PVP_CHOICE_START = 23019;
         public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
         public const int GAME_NOT_ROOM_JOIN = 23010, GAME_REQ_ROOM_OBSERVER_JOIN = 21083;
         public const int GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE = 21543, GAME_REQ_CUSTOM_MATCH_START_MATCHING = 21546;
@@ -143,6 +144,10 @@ namespace GameServer
                     }
                     Add(a, GAME_NOT_GAME_HOLE_RESULT, HoleResult(s));
                     Add(a, GAME_NOT_GAME_RESULT, GameResult(s));
+                    // the match's PvP result an answers file gives (its round result and the player's ladder points)
+                    Answers.Entry pvp;
+                    if (table.TryGetValue(GAME_NOT_GAME_PVP_CHOICE_START, out pvp))
+                        Add(a, pvp.AnswerId, pvp.Head);
                     return a;
                 case GAME_REQ_MULTI_GAME_FINISH:
                     // the character of the options unchanged (level, no exp, GP, no coins, stars, hearts)

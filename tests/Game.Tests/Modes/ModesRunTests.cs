@@ -140,7 +140,8 @@ namespace Game.Tests.Modes
         // the match screen, whose start enters the one-to-one match: the
         // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
         // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
-        // as their notices, the hole's and the game's result) to the result and the round's finish. In the tournament's
+        // as their notices, the hole's and the game's result, then the match's PvP result) to the result and the round's
+        // finish, and the lobby's mode board shows the ladder points of that PvP result. In the tournament's
         // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
         // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
         // PVPtournament) and tickets.
@@ -155,7 +156,7 @@ namespace Game.Tests.Modes
             System.Xml.XmlElement grade = TestData.ShippedScript("VersusRewardData").SelectNodes("//VersusGrade").Cast<System.Xml.XmlElement>()
                 .First(g => int.Parse(g.GetAttribute("Min_PVPPoint")) <= points && points <= int.Parse(g.GetAttribute("Max_PVPPoint")));
             Assert.Equal(grade.GetAttribute("Grade_Emblem"), System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3450");
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3390,3450");
             run.AssertAnswered(21590, 22604, 21461, 22476, 21022, 23010);
             Assert.Contains("\"2 / 2\"", run.ScreenAt(420));
             string opponent = System.Text.Encoding.Unicode.GetString(Answer(23010), 11, 64).TrimEnd('\0');
@@ -163,7 +164,11 @@ namespace Game.Tests.Modes
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
             Assert.Contains("entered SceneGameResult", run.Output);
-            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(3390));
+            // the PvP result after the round (answers.txt): the ladder points it gives, on the board's PvP cell
+            run.AssertAnswered(21038, 23019);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
+            Assert.DoesNotContain("\"" + points + "\"", run.Screen);
 
             HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 300, Player + " --time 2026-12-12T13:00" + Answers());
             tour.AssertAnswered(21498, 22512, 21497, 22511);
