@@ -166,7 +166,7 @@ public class UI_GameMode_PVPTournament : UI_GameModeButtonCellBase
                 {
                     LobbyActionMgr.Instance.DivisionID = podhda.ID;
                     LobbyActionMgr.Instance.mModeType = MAINMODE_TYPE.MAINMODE_TYPE_PVPTOURNAMENT;
-                    LobbyActionMgr.Instance.mLastPlayGameMode = (int)GameModeInfo.eGAME_MODE_INFO.eGAME_MODE_PVPTOURNAMENT;
+                    LobbyActionMgr.Instance.mLastPlayGameMode = (int)NetMessage.GAME_TYPE.PVP_TOURNAMENT;
                     LobbyActionMgr.Instance.SaveSelectData();
 
                     // the schedule's page shows the round and tickets of the entry's answer, asked first as the PvP

@@ -144,7 +144,8 @@ namespace Game.Tests.Modes
         // finish, and the lobby's mode board shows the ladder points of that PvP result. In the tournament's
         // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
         // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
-        // PVPtournament) and tickets.
+        // PVPtournament) and tickets, and the round's play shop, whose start asks the tournament's room info: the room
+        // made on its tournament, which the opponent joins, plays the match to its result.
         [Fact]
         public void Job14_PvP()
         {
@@ -170,12 +171,17 @@ namespace Game.Tests.Modes
             Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
             Assert.DoesNotContain("\"" + points + "\"", run.Screen);
 
-            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 300, Player + " --time 2026-12-12T13:00" + Answers());
+            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 2600, Player + " --time 2026-12-12T13:00" + Answers(), print: "frames:320,2599");
             tour.AssertAnswered(21498, 22512, 21497, 22511);
             byte[] entry = Answer(21498);
             string round = ((gs.PVPTOURNAMENT_GRADE)entry[3]).ToString().Substring("PVPTOURNAMENT_GRADE_".Length);
-            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.Screen);
-            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.Screen);
+            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.ScreenAt(320));
+            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.ScreenAt(320));
+            // the match: the room made on the tournament of its room info, joined, played to its result (the card's strokes)
+            tour.AssertAnswered(21499, 22513, 21022, 23010, 21031, 23018, 21038, 23434, 21038, 23423);
+            Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(tour.Requests(21022)[0], 0));
+            Assert.Contains("entered SceneGameResult", tour.Output);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + tour.Answered(21036, 23435) + "\"", tour.Screen);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
