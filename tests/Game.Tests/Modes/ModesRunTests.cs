@@ -140,10 +140,12 @@ namespace Game.Tests.Modes
         // the match screen, whose start enters the one-to-one match: the
         // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
         // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
-        // as their notices, the hole's and the game's result) to the result and the round's finish. In the tournament's
+        // as their notices, the hole's and the game's result, then the match's PvP result) to the result and the round's
+        // finish, and the lobby's mode board shows the ladder points of that PvP result. In the tournament's
         // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
         // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
-        // PVPtournament) and tickets.
+        // PVPtournament) and tickets, and the round's play shop, whose start asks the tournament's room info: the room
+        // made on its tournament, which the opponent joins, plays the match to its result.
         [Fact]
         public void Job14_PvP()
         {
@@ -155,7 +157,7 @@ namespace Game.Tests.Modes
             System.Xml.XmlElement grade = TestData.ShippedScript("VersusRewardData").SelectNodes("//VersusGrade").Cast<System.Xml.XmlElement>()
                 .First(g => int.Parse(g.GetAttribute("Min_PVPPoint")) <= points && points <= int.Parse(g.GetAttribute("Max_PVPPoint")));
             Assert.Equal(grade.GetAttribute("Grade_Emblem"), System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
-            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3450");
+            HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3390,3450");
             run.AssertAnswered(21590, 22604, 21461, 22476, 21022, 23010);
             Assert.Contains("\"2 / 2\"", run.ScreenAt(420));
             string opponent = System.Text.Encoding.Unicode.GetString(Answer(23010), 11, 64).TrimEnd('\0');
@@ -163,14 +165,23 @@ namespace Game.Tests.Modes
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
             Assert.Contains("entered SceneGameResult", run.Output);
-            Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(3390));
+            // the PvP result after the round (answers.txt): the ladder points it gives, on the board's PvP cell
+            run.AssertAnswered(21038, 23019);
+            Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
+            Assert.DoesNotContain("\"" + points + "\"", run.Screen);
 
-            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 300, Player + " --time 2026-12-12T13:00" + Answers());
+            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 2600, Player + " --time 2026-12-12T13:00" + Answers(), print: "frames:320,2599");
             tour.AssertAnswered(21498, 22512, 21497, 22511);
             byte[] entry = Answer(21498);
             string round = ((gs.PVPTOURNAMENT_GRADE)entry[3]).ToString().Substring("PVPTOURNAMENT_GRADE_".Length);
-            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.Screen);
-            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.Screen);
+            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.ScreenAt(320));
+            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.ScreenAt(320));
+            // the match: the room made on the tournament of its room info, joined, played to its result (the card's strokes)
+            tour.AssertAnswered(21499, 22513, 21022, 23010, 21031, 23018, 21038, 23434, 21038, 23423);
+            Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(tour.Requests(21022)[0], 0));
+            Assert.Contains("entered SceneGameResult", tour.Output);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + tour.Answered(21036, 23435) + "\"", tour.Screen);
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
@@ -178,8 +189,9 @@ namespace Game.Tests.Modes
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
         // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room).
-        // With the gallery switch the page is asked again for a spectator, and the tile of the room whose gallery is open watches it:
-        // its waiting room shows the room's player of the answer.
+        // The joiner is not the room's master, so its start sends no ROOM_START. With the gallery switch the page is asked
+        // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
+        // that room's row (holes, tee, id) and the room's player of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
@@ -199,10 +211,17 @@ namespace Game.Tests.Modes
             // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
+            // the joiner is not the room's master: its start sends nothing
+            Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
+            Assert.Empty(run.Requests(21031));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
-            Assert.Equal(1, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
+            // the second room (its gallery open) watched, under its own row's holes, tee and id
+            int room = System.BitConverter.ToInt32(list, 7 + 48 + 8);
+            Assert.Equal(room, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
+            Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", gallery.Screen);
+            Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", room) + "\"", gallery.Screen);
             // the room's one player, whose name follows the room, the spectator's own record and the player count
             Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(Answer(21083), 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0') + "\"", gallery.Screen);
         }
