@@ -298,6 +298,14 @@ public static class Program
                 int type = i;
                 create.m_GameTypeToggle[i].onValueChanged.AddListener(on => create.OnToggleGameType(type));
             }
+        // the language popup: each language's toggle chooses its language, the confirm button asks for the chosen one
+        UI_SelectLanguagePopup language = script as UI_SelectLanguagePopup;
+        if (language != null)
+        {
+            for (int i = 0; i < language.m_tglLanguage.Length; i++)
+                UnityEditor.Events.UnityEventTools.AddIntPersistentListener(language.m_tglLanguage[i].onValueChanged, language.OnSelect, i);
+            Click(language.transform.Find("ConfirmBtn").gameObject, language.OnConfirm);
+        }
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);

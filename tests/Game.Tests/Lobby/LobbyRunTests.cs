@@ -336,10 +336,11 @@ namespace Game.Tests.Lobby
         }
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
-        // force at once (its on button lit) and a second press changes nothing; the Japanese button opens the
-        // language popup on Japanese, whose confirm asks for it; the answer puts the options in Japanese (its
-        // button lit, kept on the device) and closes the popup, so one back key closes the options and the
-        // lobby's banner strip stays; the guest's account button makes the player a hub member, and the options
+        // force at once (its on button lit) and a second press changes nothing; the Korean button opens the
+        // language popup, whose Japanese toggle and confirm button ask for Japanese; the answer
+        // puts the options in Japanese (its button lit, kept on the device, the labels the rows' Japanese texts)
+        // and closes the popup, so one back key closes the options and the lobby's banner strip shows its texts in
+        // Japanese; the guest's account button makes the player a hub member, and the options
         // open again. The next start signs the member in with the options kept (Japanese, the music's volume as
         // it read it, saved again with the effects' slider); the member's logout asks first, its cancel keeps
         // the member in and the options open again, and the logout's OK logs out to the login.
@@ -353,16 +354,21 @@ namespace Game.Tests.Lobby
             Assert.Contains("Option_SEVolume\t0.5", kept);
             Assert.Contains("Option_Locale\t1", kept);
             Assert.Equal(new byte[] { (byte)global::NetMessage.eLANGUAGE_CODE.LOCALE_JPN }, Assert.Single(run.Requests(21252)));
-            string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
-            string japanese = "quad at 647,460 size 64x64 ios_btn_setting_toggle_off\n[host]     quad at 782,460 size 64x64 ios_btn_setting_toggle_on";
+            string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     text at 802,346 size 22x22 color 0,0,0,0.5 \"On\"\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n"
+                + "[host]     text at 802,412 size 22x22 color 0,0,0,1 \"On\"\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
+            string japanese = "quad at 647,460 size 64x64 ios_btn_setting_toggle_off\n[host]     text at 646,483 size 66x22 color 0,0,0,1 \"한국어\"\n[host]     quad at 782,460 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
             Assert.DoesNotContain(japanese, ScreenAt(run, 300));
-            Assert.Contains("\"日本語\"", ScreenAt(run, 315));
+            string popup = "text at 430,270 size 100x100 \"日本語\"";
+            Assert.Contains(popup, ScreenAt(run, 315));
             Assert.Contains(japanese, ScreenAt(run, 345));
-            Assert.DoesNotContain("\"日本語\"", ScreenAt(run, 345));
+            Assert.DoesNotContain(popup, ScreenAt(run, 345));
+            // the texts after the change are the rows' Japanese column: the options' music label, the banner strip's
+            string Japanese(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("JPN");
+            Assert.Contains("\"" + Japanese("SOURCECODE_257") + "\"", ScreenAt(run, 345));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 375));
-            Assert.Contains(" Main_display_bg", ScreenAt(run, 375));
+            Assert.Contains("size 100x100 \"" + Japanese("BANNER_LOBBY_1") + "\"", ScreenAt(run, 375));
             Assert.Contains(japanese, ScreenAt(run, 405));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 450));
             Assert.Contains(japanese, ScreenAt(run, 499));
@@ -394,6 +400,10 @@ namespace Game.Tests.Lobby
             string secondLit = "quad at 469,646 size 8x8 color 1,1,1,0.35 img_white_128\n[host]     quad at 483,646 size 8x8 img_white_128";
             Assert.Contains(first, ScreenAt(run, 430));
             Assert.Contains(first, ScreenAt(run, 465));
+            // the first page's text box shows its text row (HelpScript's Text_Key of page 1)
+            string key = ((System.Xml.XmlElement)TestData.ShippedScript("HelpScript").SelectSingleNode("//Help_Text_Info[@Page_Index='1']")).GetAttribute("Text_Key");
+            string help = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+            Assert.Contains("quad at 498,527 size 64x64 ios_img_help_textbox\n[host]     text at 510,551 size 450x16 \"" + help + "\"", ScreenAt(run, 430));
             foreach (int frame in new[] { 499, 539 })
             {
                 Assert.Contains(second, ScreenAt(run, frame));
