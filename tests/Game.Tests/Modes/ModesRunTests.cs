@@ -97,8 +97,8 @@ namespace Game.Tests.Modes
         // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (free, then the GP fee
         // of TourScript); the GP one, within the player's GP, passes the fee, trial and play shop checks and starts the
         // round of the tour's tournament: its course loads. A trial result waiting (job12-answers.txt: 2nd, in the top
-        // 3 that go up) shows its rank and grade state first; then the GP fee, 120 GP short, opens the GP shop for the
-        // 120 lacking and starts nothing.
+        // 3 that go up) shows its rank and grade state first; the round board names the trial of the info's grade;
+        // then the GP fee, 120 GP short, opens the GP shop for the 120 lacking and starts nothing.
         [Fact]
         public void Job12_Tour()
         {
@@ -112,9 +112,16 @@ namespace Game.Tests.Modes
             Assert.Equal(1, start[4]);
             Assert.Contains("entered SceneMainGame", run.Output);
 
-            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,469");
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
             string rank = string.Format(Text("SOURCECODE_207"), System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3));
             Assert.Contains("\"" + rank + "\\n" + Text("SOURCECODE_1219") + "\"", trial.ScreenAt(299));
+            // the round board names the trial of the tour info's grade and labels its tour points
+            byte tourGrade = Answer(21331, "job12-answers.txt")[11];
+            string grade = System.Array.Find(System.Enum.GetNames(typeof(global::NetMessage.eCHAR_GRADE)), name => name.StartsWith("CHAR_")
+                && (int)System.Enum.Parse(typeof(global::NetMessage.eCHAR_GRADE), name) == tourGrade).Substring(5);
+            string trialName = Text(((System.Xml.XmlElement)tour.SelectSingleNode("//Trial_Info[@stGrade='" + grade + "']")).GetAttribute("stTrialName_KEY"));
+            Assert.Contains("\"" + trialName + "\"", trial.ScreenAt(429));
+            Assert.Contains("\"" + Text("TourMode_Point") + "\"", trial.ScreenAt(429));
             Assert.Equal(0, trial.Answered(21261, 22277));
             Assert.Contains("ios_btn_inapp_gp_click", trial.ScreenAt(469));
             Assert.Contains("color 1,0.92,0.02,1 \"120\"", trial.ScreenAt(469));

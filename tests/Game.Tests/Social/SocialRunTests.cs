@@ -197,9 +197,9 @@ namespace Game.Tests.Social
             Assert.Contains("text at 704,273 size 10x20 \"3\"", run.Screen);
         }
 
-        // Job 43: the lobby's chat button opens the chat box, which joins the chat server; the send with no line typed
-        // sends nothing, and the three lines typed (more than the box holds) are sent and come back from the chat server
-        // into the box, which shows the newest; a fourth within the flood window is refused with the box's notice and
+        // Job 43: the lobby's chat button opens the chat box, which joins the chat server and shows its join notice;
+        // the send with no line typed sends nothing, and the three lines typed (more than the box holds) are sent and
+        // come back from the chat server into the box, which shows the newest; a fourth within the flood window is refused with the box's notice and
         // not sent. A friendly room made from the mode board opens its waiting room with the room's emoticon board,
         // whose second emoticon is sent and then shows on the player's slot.
         [Fact]
@@ -212,6 +212,9 @@ namespace Game.Tests.Social
             for (int i = 0; i < 3; i++)
                 Assert.Contains(typed[i] + "\0", Text(run.Requests(6002)[i][1..]));
             Assert.DoesNotContain("hello all", run.ScreenAt(299));
+            // the join notice names the chat room the chat server's connect answer gives (the stand-in's room 1)
+            string join = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='Chat_Notice_Join']")).GetAttribute("ENG");
+            Assert.Contains("\"<color=#FFB200>Notice : " + string.Format(join, 1) + "</color>\"", run.ScreenAt(299));
             string chat = run.ScreenAt(379);
             Assert.Contains("\"<color=#7BDEFF>[Player] : see you</color>\"", chat);
             Assert.DoesNotContain("hello all", chat);
