@@ -78,7 +78,8 @@ namespace Game.Tests.Lobby
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
                 Assert.Contains(shown, board);
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
-            Assert.Contains("text at 140,109 size 54x55 \".7\"", ScreenAt(run, 240));
+            string lv = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='strkey_Lv']")).GetAttribute("ENG");
+            Assert.Matches("text at 140,109 size [0-9]+x55 \"" + Regex.Escape(lv) + "\\.7\"", ScreenAt(run, 240));
             Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 270));
             Assert.DoesNotContain("\"My info\"", ScreenAt(run, 270));
             Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
