@@ -154,13 +154,19 @@ public class CLevelData : Singleton<CLevelData>
 	}
 
 	/// <summary>
-	/// A level-up popup has closed: the next queued one opens.
+	/// A level-up popup has closed: the next queued one opens; after the last, the result page
+	/// goes on with the exp it kept.
 	/// </summary>
 	public void EndPopup()
 	{
+		bool bClosed = m_bPopup;
 		m_bPopup = false;
 		if (m_queLevelUp.Count == 0)
+		{
+			if (bClosed && UI_ResultRewardNew.Instance != null)
+				UI_ResultRewardNew.Instance.LevelUpPopupClosed();
 			return;
+		}
 
 		LevelUpQueData data = m_queLevelUp.Dequeue();
 		m_bPopup = true;

@@ -1077,7 +1077,9 @@ public class UI_ResultRewardNew : UI_RightBorder4
     /// </summary>
     public void LevelUpPopupClosed()
     {
-        StartExpAni();
+        // with no rest the page went on already
+        if (mExtraSum > 0)
+            StartExpAni();
     }
 
     /* 
