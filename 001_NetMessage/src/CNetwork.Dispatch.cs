@@ -372,6 +372,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add((int)CONST_PACKITEM.PM_GAME_ANS_INAPP_DB_INFO,     OnGameAnsInAppDBInfo);                         // sGAME_ANS_INAPP_DB_INFO
         m_dicPacketHandler.Add(22291,                                             OnGameAnsInAppBuyStar);                        // sGAME_ANS_INAPP_BUY_STAR
         m_dicPacketHandler.Add(22292,                                             OnGameAnsInAppBuyCash);                        // sGAME_ANS_INAPP_BUY_CASH
+        m_dicPacketHandler.Add(22293,                                             OnGameAnsFreeRoundingProgressInfo);            // sGAME_ANS_FREEROUNDING_PROGRESS_INFO
         m_dicPacketHandler.Add(22131,                                             OnGameAnsUseSell);                             // sGAME_ANS_USE_SELL
         m_dicPacketHandler.Add(22138,                                             OnGameAnsEtcSell);                             // sGAME_ANS_ETC_SELL
         m_dicPacketHandler.Add(22129,                                             OnGameAnsGolfBagRelease);                      // sGAME_ANS_GOLFBAG_RELEASE

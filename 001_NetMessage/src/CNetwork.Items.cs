@@ -531,5 +531,20 @@ public partial class CNetwork : Singleton<CNetwork>
 
         Singleton<InAppManager>.Instance.RefreshUI();
     }
+
+    // The practice's stars the server keeps, asked at login when its version differs (FreeRounding.CheckServerVershion).
+    private void OnGameAnsFreeRoundingProgressInfo(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FREEROUNDING_PROGRESS_INFO ans = new sGAME_ANS_FREEROUNDING_PROGRESS_INFO(OnError);
+        ans.ParseByteStream(ref packet.data);
+
+        if (ans.err != (int)eNETWORK_ERROR_MSG.NONE)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(ans, ans.err), ConstEHeader.EHTYPE.REFLESH, null);
+            return;
+        }
+
+        Singleton<FreeRounding>.Instance.LoadSaveServerData(ans.binaryData);
+    }
     #endregion
 }

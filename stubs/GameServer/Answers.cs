@@ -59,6 +59,9 @@ namespace GameServer
         public const int GAME_ANS_QUEST_COMPLETE = 22053;
         public const int GAME_REQ_GRADE_BONUS_RECV = 21565;
         public const int GAME_ANS_GRADE_BONUS_RECV = 22579;
+        public const int GAME_REQ_FREEROUNDING_PROGRESS_INFO = 21277;
+        public const int GAME_ANS_FREEROUNDING_PROGRESS_INFO = 22293;
+        public const int GAME_REQ_FREEROUNDING_PROGRESS_SAVE = 21278;
         public const int CHAT_REQ_CONNECT = 6001;
         public const int CHAT_REQ_CHAT_MESSAGE = 6002;
         public const int CHAT_REQ_CHATROOM_MOVE = 6003;
@@ -127,15 +130,39 @@ namespace GameServer
         }
 
         // The character of the options (a new level-1 one by default) and the quests completed (QUEST_INFO's bits);
-        // achievements and keys all zero.
-        public static byte[] CharInfo(Settings s, byte[] quests)
+        // achievements zero, the practice's key the count of its saves (FreeRounding.CheckServerVershion asks when it differs).
+        public static byte[] CharInfo(Settings s, byte[] quests, int practiceSaves)
         {
             Writer w = new Writer().U8(1).U16(0);
             w.I64(s.Uid).I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).Time(s.Now); // uId, gp, star, coin, drink, last drink time
             w.U8(s.Grade).U8(s.Level).I32(s.Exp).U16(0).Zero(4 * 2);             // grade, level, exp, ability points, ability
             w.U8(30).U8(30).U8(1);                                           // golf and use inventory size, character type
             w.Zero(31).Bytes(quests, quests.Length);                         // looks, language, trophies, paid money; quests
+            w.U8(0).Zero(16).I32(0).I32(practiceSaves);                      // state, achievements, achievement and practice keys
             return w.Zero(512).ToArray();
+        }
+
+        // The practice's stars kept, as FreeRounding.LoadSaveServerData reads them: 20 records of a course byte and 6 tees
+        // (a tee byte and 18 holes' stars, 2 bits each from the high bits, in 5 bytes), then 4 bytes; what is not kept is 0.
+        public static byte[] FreeRoundingProgressInfo(SortedDictionary<(int, int), int[]> stars)
+        {
+            byte[] data = new byte[20 * 37 + 4];
+            int pos = -37, course = int.MinValue, tees = 0;
+            foreach (KeyValuePair<(int, int), int[]> tee in stars)
+            {
+                if (tee.Key.Item1 != course || tees == 6)
+                {
+                    pos += 37;
+                    course = tee.Key.Item1;
+                    tees = 0;
+                    data[pos] = (byte)course;
+                }
+                int at = pos + 1 + 6 * tees++;
+                data[at] = (byte)tee.Key.Item2;
+                for (int i = 0; i < tee.Value.Length && i < 18; i++)
+                    data[at + 1 + i / 4] |= (byte)((tee.Value[i] & 3) << (6 - 2 * (i % 4)));
+            }
+            return new Writer().U8(1).U16(0).Bytes(data, data.Length).ToArray();
         }
 
         // A purchase keeps the character: the money left is the character's balance of the money paid with

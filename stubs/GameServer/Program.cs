@@ -108,6 +108,9 @@ namespace GameServer
         // the play-time rewards taken, and the level rewards taken: the bits of their indexes by package key
         int timeBonusClaims;
         readonly SortedDictionary<int, int> levelRewards = new SortedDictionary<int, int>();
+        // the practice's stars saved by course and tee, and the saves counted (the login's practice key)
+        readonly SortedDictionary<(int, int), int[]> practiceStars = new SortedDictionary<(int, int), int[]>();
+        int practiceSaves;
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -213,7 +216,7 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_RECONNECT, Answers.Reconnect(settings));
                     return;
                 case Answers.GAME_REQ_CHAR_INFO:
-                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings, quests));
+                    Reply(s, id, Answers.GAME_ANS_CHAR_INFO, Answers.CharInfo(settings, quests, practiceSaves));
                     // the profile notices follow the character: the items of the items file
                     foreach (int not in Answers.ProfileNotices)
                         Reply(s, id, not, Item.Notice(settings.Items, not));
@@ -268,6 +271,17 @@ namespace GameServer
                 case Answers.GAME_REQ_ACHIEVE_COMPLETE:
                     // the achievement taken is the one asked for (the request's index goes back)
                     Reply(s, id, Answers.GAME_ANS_ACHIEVE_COMPLETE, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
+                case Answers.GAME_REQ_FREEROUNDING_PROGRESS_SAVE:
+                    // the stars sent for the course and tee are kept (the answer is answers.txt's)
+                    int[] stars = new int[req[8]];
+                    for (int i = 0; i < stars.Length; i++)
+                        stars[i] = BitConverter.ToInt32(req, 9 + 4 * i);
+                    practiceStars[(BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4))] = stars;
+                    practiceSaves++;
+                    break;
+                case Answers.GAME_REQ_FREEROUNDING_PROGRESS_INFO:
+                    Reply(s, id, Answers.GAME_ANS_FREEROUNDING_PROGRESS_INFO, Answers.FreeRoundingProgressInfo(practiceStars));
                     return;
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now
