@@ -346,8 +346,15 @@ namespace Game.Tests.Modes
             Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
             Assert.Contains("\"2 / 10\"", run.ScreenAt(440));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            // each of the script's stroke slots (its shot button's taps, a slot starting 100 frames or more after the last
+            // tap) strikes one shot the room sends; the card gives those strokes on the tournament's hole and its par
+            int[] taps = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "job18.txt"))
+                .Where(line => line.EndsWith(" tap 860 540")).Select(line => int.Parse(line.Split(' ')[0])).ToArray();
             int shots = run.Answered(21036, 23435);
-            Assert.Equal(5, shots);
+            Assert.Equal(Enumerable.Range(0, taps.Length).Count(i => i == 0 || taps[i] - taps[i - 1] >= 100), shots);
+            string par = ((System.Xml.XmlElement)TestData.ShippedScript("CourseDataScript").SelectSingleNode("//CourseData_Info[@Preset_ID='" + tour.GetAttribute("Course_PresetID") + "']"))
+                .GetAttribute("H" + tour.GetAttribute("Start_Hole_R1") + "_PARINFO");
+            Assert.Matches("text at 281,290 size \\S+ color \\S+ \"" + par + "\"", run.ScreenAt(3100));
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + shots + "\"", run.ScreenAt(3100));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
