@@ -47,9 +47,10 @@ namespace Game.Tests
         /// Plays SCRIPT (a path under tests/Game.Tests) for FRAMES frames at FPS frames a second (30, as a phone runs
         /// them and as the scripts' frames are counted; 0: as fast as it can), the stand-in started with SERVERARGS;
         /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty (or are
-        /// kept in the file PREFS, from a run before).
+        /// kept in the file PREFS, from a run before). THEN is a script the same device plays after it, at its next
+        /// start against the same stand-in, for THENFRAMES frames (its output follows "[test] the next start").
         /// </summary>
-        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null)
+        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null, string then = null, int thenFrames = 0)
         {
             int port = FreePort();
             string dir = Path.Combine(Path.GetTempPath(), "host-run-" + Path.GetRandomFileName());
@@ -66,14 +67,15 @@ namespace Game.Tests
                     Assert.True(first != null && first.StartsWith("GameServer listening"), "the stand-in did not start: " + first);
                     StreamReader log = server.StandardOutput;
                     new System.Threading.Thread(() => { for (string line; (line = log.ReadLine()) != null;) lock (run.Server) run.Server.Add(line); }) { IsBackground = true }.Start();
-                    using (Process host = Start(Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + (prefs ?? Path.Combine(dir, "prefs.txt"))
-                        + "\" --input \"" + input + "\" --frames " + frames + " --fps " + fps + " --print " + print))
-                    {
-                        var err = host.StandardError.ReadToEndAsync();
-                        string output = host.StandardOutput.ReadToEnd();
-                        Assert.True(host.WaitForExit(300000), "the host did not end");
-                        run.Output = output + err.Result;
-                    }
+                    for (int start = 0; start < (then == null ? 1 : 2); start++)
+                        using (Process host = Start(Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + (prefs ??= Path.Combine(dir, "prefs.txt"))
+                            + "\" --input \"" + (start == 0 ? input : Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", then)) + "\" --frames " + (start == 0 ? frames : thenFrames) + " --fps " + fps + " --print " + print))
+                        {
+                            var err = host.StandardError.ReadToEndAsync();
+                            string output = host.StandardOutput.ReadToEnd();
+                            Assert.True(host.WaitForExit(300000), "the host did not end");
+                            run.Output = (start == 0 ? "" : run.Output + "[test] the next start\n") + output + err.Result;
+                        }
                     System.Threading.Thread.Sleep(100);
                 }
                 finally

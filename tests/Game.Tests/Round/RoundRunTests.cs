@@ -16,26 +16,34 @@ namespace Game.Tests.Round
         // from the tee; the shot button's three presses strike the tee shot, and the golfer aims again from where
         // the ball came to rest on the fairway. Without the toggle (Round/scripts/job09old.txt) OK opens the old
         // practice: the course's holes from the first, on its tee; the first hole played out, its stars (by the
-        // strokes against par: the shots listed and the holing putt) are sent in the course's and tee's save, and the
-        // next hole's counter shows it.
+        // strokes against par: the shots listed and the holing putt) are sent in the course's and tee's save. At the
+        // device's next start (Round/scripts/job09next.txt, the same stand-in) the stars kept are asked and loaded:
+        // the hole played worse sends no save, and the next hole's counter shows it.
         [Fact]
         public void PracticeFromTheLobbyPlaysATeeShot()
         {
             HostRun run = HostRun.Play("../../host/scripts/practice.txt", 1400, print: "frames:759,1400");
             Assert.Contains("\"TEE\"", run.ScreenAt(759));
             Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
-            HostRun old = HostRun.Play("Round/scripts/job09old.txt", 3400, print: "frames:510,2970,3390");
+            HostRun old = HostRun.Play("Round/scripts/job09old.txt", 2980, print: "frames:510,2970,3390", then: "Round/scripts/job09next.txt", thenFrames: 3400);
             Match hole = Regex.Match(old.ScreenAt(510), "\"1/(\\d+)\"\n.*\"1\"\n.*\" (\\d+)\"\n");
             Assert.True(hole.Success, old.ScreenAt(510));
             Assert.Contains("\"TEE\"", old.ScreenAt(510));
             int holes = int.Parse(hole.Groups[1].Value), par = int.Parse(hole.Groups[2].Value);
-            int strokes = Regex.Matches(old.ScreenAt(2970), "text at 10,(\\d+) size \\S+ \"[A-Z0-9]{2}  [\\d.]+\"").Select(m => m.Groups[1].Value).Distinct().Count() + 1;
+            Func<string, int> strokesOf = screen => Regex.Matches(screen, "text at 10,(\\d+) size \\S+ \"[A-Z0-9]{2}  [\\d.]+\"").Select(m => m.Groups[1].Value).Distinct().Count() + 1;
+            int strokes = strokesOf(old.ScreenAt(2970));
             int over = strokes - par;
             Assert.Contains("\"" + (over == 0 ? "E" : over.ToString("+0;-0")) + "\"", old.ScreenAt(2970));
             int stars = (strokes == 1 || over <= -1) ? 3 : over == 0 ? 2 : over == 1 ? 1 : 0;
             byte[] save = old.Requests(21278).Single();
             Assert.Equal(holes, save[8]);
             Assert.Equal(stars, BitConverter.ToInt32(save, 9));
+            // the next start: the progress asked (the login's key changed with the save), the hole played in more strokes
+            // (fewer stars) than the kept record, and no second save
+            old.AssertAnswered(21277, 22293);
+            string next = old.Output.Substring(old.Output.IndexOf("[test] the next start", StringComparison.Ordinal));
+            int again = next.IndexOf("[host] screen: frame 2970 ", StringComparison.Ordinal);
+            Assert.True(strokesOf(next.Substring(again, next.IndexOf("[host] screen:", again + 1, StringComparison.Ordinal) - again)) > strokes, next);
             Assert.Contains("\"2/" + holes + "\"", old.ScreenAt(3390));
         }
     }
@@ -112,12 +120,14 @@ namespace Game.Tests.Round
 
     /// <summary>
     /// The career round of Round/scripts/job08.txt, played once through the host for the run tests of jobs 6, 7, 8
-    /// and 21: the stand-in's character has hearts and the items of Round/items.txt, and the round's exp fills its
+    /// and 21: the stand-in's character has hearts and the items of Round/items.txt, and the round's exp passes its
     /// level; the screen is printed every 30 frames.
     /// </summary>
     public sealed class CareerRound
     {
-        public readonly HostRun Run = HostRun.Play("Round/scripts/job08.txt", 3640, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 400 --items \""
+        public const int RoundExp = 450;
+
+        public readonly HostRun Run = HostRun.Play("Round/scripts/job08.txt", 3640, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp " + RoundExp + " --items \""
             + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt") + "\"", print: "every:30");
 
         // The screens printed in the round's course scene, and the first one holding the text.
@@ -177,16 +187,23 @@ namespace Game.Tests.Round
             // the skill list and the chosen skill: the character's draw shot (Round/items.txt)
             Assert.Contains("quad at 91,589 size 38x38 ios_skillI_big_Drawshot_normal\n", m_Round.Run.ScreenAt(600));
             Assert.Contains("quad at 29,560 size 38x38 ios_skillI_big_Drawshot_normal", m_Round.Run.ScreenAt(630));
-            // the item button's list: the character's round item and its count (Round/items.txt); its press uses it
+            // the item button's list (ItemScript's Round_UseItem_Set of slot 1): its round item, with the count the
+            // character has of it (Round/items.txt, whose use items take the slots 0, 1...); its press uses it
+            string id = ((System.Xml.XmlElement)TestData.ShippedScript("ItemScript").SelectSingleNode("//Round_UseItem_Set[@SLOT='1']/Item")).GetAttribute("ITEMID");
+            string[] uses = File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt")).Where(line => line.StartsWith("use ")).ToArray();
+            int slot = Array.FindIndex(uses, line => line.StartsWith("use " + id + " "));
+            int count = int.Parse(Regex.Match(uses[slot], "count=(\\d+)").Groups[1].Value);
             string list = m_Round.Run.ScreenAt(630);
-            Assert.Contains("size 64x64 item_4004\n", list);
-            Assert.Contains("\"x2\"", list);
+            Assert.Contains("size 64x64 item_" + id + "\n", list);
+            Assert.Contains("\"x" + count + "\"", list);
             Assert.Contains("press UI_InGameUseItemImgBtn 1", m_Round.Run.Output);
-            Assert.DoesNotContain("item_4004", m_Round.Run.ScreenAt(660));
-            Assert.Contains("\"x1\"", m_Round.Run.ScreenAt(720));
-            // the result's spent items (its last 12 entries: item, inventory slot, count): 4004 of slot 1, once
+            Assert.DoesNotContain("item_" + id, m_Round.Run.ScreenAt(660));
+            Assert.Contains("\"x" + (count - 1) + "\"", m_Round.Run.ScreenAt(720));
+            // the result's spent items (its last 12 entries: item, inventory slot, count): that item of its slot, once
             byte[] result = m_Round.Run.Requests(21262)[0];
-            Assert.Equal(new byte[] { 0xA4, 0x0F, 1, 1, 0, 0, 0 }, result[^60..^53]);
+            Assert.Equal(int.Parse(id), BitConverter.ToUInt16(result, result.Length - 60));
+            Assert.Equal(slot, result[^58]);
+            Assert.Equal(1, BitConverter.ToUInt16(result, result.Length - 57));
             int aim = m_Round.PinMarkerX(630);
             Assert.NotEqual(aim, m_Round.PinMarkerX(690));
             Assert.Equal(aim, m_Round.PinMarkerX(810));
@@ -235,15 +252,18 @@ namespace Game.Tests.Round
         }
 
         // Job 8: the leaderboard's touch sends the round's result; its answer opens the result board with the scores
-        // and the player's place, the reward pages follow (the round's exp levels the player up: the level-up, then
-        // the level-up shop, whose buy the billing stand-in leaves unpaid, no receipt reaching the game server), and
-        // the last of them sends the round's finish and goes back to the lobby. The title's loading picture is gone
-        // from every screen of the round.
+        // and the player's place, the reward pages follow (the round's exp passes level 4's need of LevelScript: the
+        // level-up, then the level-up shop, whose buy the billing stand-in leaves unpaid, no receipt reaching the game
+        // server; the rest of the exp fills level 5's gauge), and the last of them, showing level 5 and that rest,
+        // sends the bonus and the round's finish and goes back to the lobby. The title's loading picture is gone from
+        // every screen of the round.
         [Fact]
         public void TheRoundEndsOnTheResultAndTheLobby()
         {
             HostRun run = m_Round.Run;
-            run.AssertAnswered(21262, 22278, 21263, 22279);
+            run.AssertAnswered(21262, 22278, 21264, 22280, 21263, 22279);
+            Func<int, int> need = level => int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("LevelScript").SelectSingleNode("//Level_Info[@Level='" + level + "']")).GetAttribute("NeedExp"));
+            Assert.Matches("size 15x30 \"5\"\n\\[host\\]     text at \\d+,207 size \\d+x20 \"EXP " + (CareerRound.RoundExp - need(4)) + " / " + need(5) + "\"", m_Round.FirstScreenWith("\"EXP "));
             int result = run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal);
             Assert.True(result > 0 && run.Output.IndexOf("entered SceneMainMenu", result, StringComparison.Ordinal) > result, run.Output);
             Assert.Contains("ios_img_result_score_bg", m_Round.FirstScreenWith("ios_img_result_rank_"));
