@@ -176,17 +176,25 @@ namespace Game.Tests.Round
         }
 
         // Job 6: on the tee the skill button lists the skill the character has learned, usable (full colour), and its
-        // touch sets it (the button shows it); the item button lists the round item the character owns (and its
-        // count), whose press uses it: the list opened again counts one less, and the round's result reports the item
-        // spent from its slot; a drag turns the aim (the pin's marker moves) and a drag back turns it back; the
-        // swing's presses (the swing tells the server it is alive) strike the tee shot: its carry shows in flight, and
-        // the ball is played again from where it came to rest (its lie no longer the tee).
+        // touch sets it (the button shows it) for the shot, which it changes; the item button lists the round item the
+        // character owns (and its count), whose press uses it: the list opened again counts one less, and the round's
+        // result reports the item spent from its slot; a drag turns the aim (the pin's marker moves) and a drag back
+        // turns it back; the swing's presses (the swing tells the server it is alive) strike the tee shot: its carry
+        // shows in flight, and the ball is played again from where it came to rest (its lie no longer the tee).
         [Fact]
         public void TheTeeShotIsAimedAndStruck()
         {
-            // the skill list and the chosen skill: the character's draw shot (Round/items.txt)
-            Assert.Contains("quad at 91,589 size 38x38 ios_skillI_big_Drawshot_normal\n", m_Round.Run.ScreenAt(600));
-            Assert.Contains("quad at 29,560 size 38x38 ios_skillI_big_Drawshot_normal", m_Round.Run.ScreenAt(630));
+            // the skill list and the chosen skill: the character's draw shot (Round/items.txt), which changes the shot: the
+            // same script by a character without it (the list offers it greyed, the touch sets nothing) leaves the ball at
+            // another distance from the pin
+            Assert.Contains("size 38x38 ios_skillI_big_Drawshot_normal\n", m_Round.Run.ScreenAt(630));
+            string plain = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "items-" + System.IO.Path.GetRandomFileName());
+            File.WriteAllLines(plain, File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt")).Where(line => !line.StartsWith("skill ")));
+            HostRun other = HostRun.Play("Round/scripts/job08.txt", 1390, "--level 4 --grade 3 --gp 10000 --drink 5 --items \"" + plain + "\"", print: "every:30");
+            Func<HostRun, string> rest = run => Regex.Match(Array.Find(run.Output.Split("[host] screen:"), screen => Regex.IsMatch(screen, "\"\\d+\\.\\dm\"\n")) ?? "", "\"(\\d+\\.\\dm)\"").Groups[1].Value;
+            Assert.DoesNotContain("size 38x38 ios_skillI_big_Drawshot_normal\n", other.ScreenAt(630));
+            Assert.NotEqual("", rest(other));
+            Assert.NotEqual(rest(other), rest(m_Round.Run));
             // the item button's list (ItemScript's Round_UseItem_Set of slot 1): its round item, with the count the
             // character has of it (Round/items.txt, whose use items take the slots 0, 1...); its press uses it
             string id = ((System.Xml.XmlElement)TestData.ShippedScript("ItemScript").SelectSingleNode("//Round_UseItem_Set[@SLOT='1']/Item")).GetAttribute("ITEMID");
