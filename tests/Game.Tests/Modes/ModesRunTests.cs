@@ -366,7 +366,7 @@ namespace Game.Tests.Modes
         // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
         // holes), whose entry asks the room of the event's tournament: the answers' player joins it (two of ten), and the
         // master's start plays the room's round to the result, whose card shows the strokes the script's shots took
-        // (their score against the hole's par), and back to the lobby.
+        // (their score against the hole's par), and back to the lobby. Before the event's dates its entry asks nothing.
         [Fact]
         public void Job18_EventMatch()
         {
@@ -387,10 +387,21 @@ namespace Game.Tests.Modes
             Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
             Assert.Contains("\"2 / 10\"", run.ScreenAt(440));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
+            // each of the script's stroke slots (its shot button's taps, a slot starting 100 frames or more after the last
+            // tap) strikes one shot the room sends; the card gives those strokes on the tournament's hole and its par
+            int[] taps = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Modes", "scripts", "job18.txt"))
+                .Where(line => line.EndsWith(" tap 860 540")).Select(line => int.Parse(line.Split(' ')[0])).ToArray();
             int shots = run.Answered(21036, 23435);
-            Assert.Equal(5, shots);
+            Assert.Equal(Enumerable.Range(0, taps.Length).Count(i => i == 0 || taps[i] - taps[i - 1] >= 100), shots);
+            string par = ((System.Xml.XmlElement)TestData.ShippedScript("CourseDataScript").SelectSingleNode("//CourseData_Info[@Preset_ID='" + tour.GetAttribute("Course_PresetID") + "']"))
+                .GetAttribute("H" + tour.GetAttribute("Start_Hole_R1") + "_PARINFO");
+            Assert.Matches("text at 281,290 size \\S+ color \\S+ \"" + par + "\"", run.ScreenAt(3100));
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + shots + "\"", run.ScreenAt(3100));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
+            // a mistake (Modes/scripts/job18early.txt): the entry pressed half a day before the event's start asks no room
+            System.DateTime open = System.DateTime.Parse(((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Event_S_Time"));
+            HostRun early = HostRun.Play("Modes/scripts/job18early.txt", 420, Player + " --time " + open.AddHours(-12).ToString("yyyy-MM-ddTHH:mm") + Answers());
+            Assert.Equal(0, early.Answered(21022, 22024));
         }
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
