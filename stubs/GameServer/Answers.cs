@@ -3,7 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 
 namespace GameServer
 {
@@ -57,6 +59,8 @@ namespace GameServer
         public const int GAME_ANS_MISSION_REWARD = 22539;
         public const int GAME_REQ_QUEST_COMPLETE = 21049;
         public const int GAME_ANS_QUEST_COMPLETE = 22053;
+        public const int GAME_REQ_WORLD_CAREER_COMPLETE_QUEST = 21443;
+        public const int GAME_ANS_WORLD_CAREER_COMPLETE_QUEST = 22458;
         public const int GAME_REQ_GRADE_BONUS_RECV = 21565;
         public const int GAME_ANS_GRADE_BONUS_RECV = 22579;
         public const int CHAT_REQ_CONNECT = 6001;
@@ -152,6 +156,38 @@ namespace GameServer
         {
             int tournament = BitConverter.ToInt32(req, 0);
             return new Writer().U8(1).U16(0).I32(tournament).U8(req[4]).Ascii("single-" + tournament, 64).U8(0).ToArray();
+        }
+
+        // The round's entry fee as the client reckons it (RoomManager.GetNeedFeeClient) taken from the character: a world
+        // career stage's (the request's stage: Fee_Count of Fee_Type, WorldCareerScript.xml), else a single round's hearts
+        // by the tournament's holes (TournamentScript.xml; RewardData.xml's SingleResult_Info).
+        public static void TakeRoundFee(Settings s, byte[] req)
+        {
+            int tournament = BitConverter.ToInt32(req, 0), stage = BitConverter.ToInt32(req, 5);
+            if (stage != 0)
+            {
+                XElement info = Data("WorldCareerScript.xml").Descendants("WorldCareer_Stage_Info").First(e => (int)e.Attribute("Stage_Info_Index") == stage);
+                TakeFee(s, (string)info.Attribute("Fee_Type"), (int)info.Attribute("Fee_Count"));
+                return;
+            }
+            XElement tour = Data("TournamentScript.xml").Descendants("Tournament_Info").FirstOrDefault(e => (int)e.Attribute("Tournament_Index") == tournament);
+            if (tour == null || (string)tour.Attribute("Game_Type") != "SINGLE" && (string)tour.Attribute("Game_Type") != "FRIEND") return;
+            XElement hearts = Data("RewardData.xml").Descendants("SingleResult_Info").FirstOrDefault(e => (string)e.Attribute("HOLE") == (string)tour.Attribute("Hole"));
+            if (hearts != null) TakeFee(s, "HEART", (int)hearts.Attribute("EXPGP_EXPAND_COUNT"));
+        }
+
+        // A fee of TYPE (the data's HEART, GP or STAR) taken from the character's hearts, GP or stars.
+        public static void TakeFee(Settings s, string type, int count)
+        {
+            if (type == "HEART") s.Drink -= count;
+            else if (type == "GP") s.Gp -= count;
+            else if (type == "STAR") s.Cash -= count;
+        }
+
+        // A data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA).
+        static XDocument Data(string file)
+        {
+            return XDocument.Load(Path.Combine(AppContext.BaseDirectory, file));
         }
 
         // The guild founded as asked (its name, emblem and language), guild 1, with the player as its

@@ -280,6 +280,10 @@ namespace GameServer
                     // the guild picked is the one asked for (the request's guild id goes back)
                     Reply(s, id, Answers.GAME_ANS_GUILDWAR_MATCHING_SELECT, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_WORLD_CAREER_COMPLETE_QUEST:
+                    // the mission completed is the one asked for (the request's career, stage, tournament and mission go back)
+                    Reply(s, id, Answers.GAME_ANS_WORLD_CAREER_COMPLETE_QUEST, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
                 case Answers.GAME_REQ_SELECT_LANGUAGE:
                     // the language set is the one asked for (the request's code goes back)
                     Reply(s, id, Answers.GAME_ANS_SELECT_LANGUAGE, new Writer().U8(1).U16(0).U8(req[0]).ToArray());
@@ -289,6 +293,7 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
                     s.SingleTournament = BitConverter.ToInt32(req, 0);
+                    Answers.TakeRoundFee(settings, req);
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_RESULT:
