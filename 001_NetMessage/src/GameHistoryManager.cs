@@ -138,8 +138,8 @@ public class GameHistoryManager : Singleton<GameHistoryManager>
 
     public void WorldCareerDataLoad()
     {
-        // The saved level defaults to 1 and is never allowed below 1.
-        Singleton<WorldCareerManager>.Instance.m_nCurrentLevel = SaveManager.GetInt(Singleton<SaveManager>.Instance.MakeSaveKey("WorldCareer_Level"), 1);
+        // The saved level defaults to the grade's level, as GAME_REQ_WORLD_CAREER_INFO reads it, and is never allowed below 1.
+        Singleton<WorldCareerManager>.Instance.m_nCurrentLevel = SaveManager.GetInt(Singleton<SaveManager>.Instance.MakeSaveKey("WorldCareer_Level"), Singleton<WorldCareerManager>.Instance.CheckMaxLevelCondition());
         if (Singleton<WorldCareerManager>.Instance.m_nCurrentLevel <= 0)
             Singleton<WorldCareerManager>.Instance.m_nCurrentLevel = 1;
 
