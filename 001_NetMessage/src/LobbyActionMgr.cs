@@ -56,6 +56,10 @@ public class LobbyActionMgr : Singleton<LobbyActionMgr>
         if (tour == null)
             return string.Empty;
 
+        // a world career stage shows its own index (WorldCareerScript's Stage_Index)
+        if (tour.IsWorldCareer() && Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo != null)
+            return Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_nStageIndex.ToString();
+
         return (tour.m_iStageforWC + 1).ToString();
     }
 
