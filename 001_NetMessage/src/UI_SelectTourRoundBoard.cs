@@ -204,14 +204,17 @@ public class UI_SelectTourRoundBoard : GuiControl
 
         string szRank = "-";
         string szTP = "-";
-        // The grade state reads CurTourTrial before the null check just below, so that check does
-        // not protect this call.
-        gs.TOUR_GRADE_RESULT enGradeResult = Singleton<TourManager>.Instance.GetMyGradeState(Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_eGrade,
-                                                                                              Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iRank);
+        gs.TOUR_GRADE_RESULT enGradeResult = gs.TOUR_GRADE_RESULT.GRADE_RESULT_COUNT;
         if (Singleton<TourManager>.Instance.CurTourTrial != null)
         {
             szTP = Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iTP.ToString();
-            szRank = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("TourMode_Rank"), Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iRank);
+            // No TP is no trial standing (the mode board's rule, UI_MainGameMode): no rank and no grade state.
+            if (0 != Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iTP)
+            {
+                szRank = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("TourMode_Rank"), Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iRank);
+                enGradeResult = Singleton<TourManager>.Instance.GetMyGradeState(Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_eGrade,
+                                                                                Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iRank);
+            }
         }
 
         string sztrialname = Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<TourManager>.Instance.CurTourTrial.m_strTrialNameKey);
