@@ -126,7 +126,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
             TextureMgr.Instance.DrawFont("font20",
                                          mRect.x + (ValueTester.GetValue(3) * scale),
                                          mRect.y + (ValueTester.GetValue(4) * scale),
-                                         m_Info.m_strTitleName,
+                                         Singleton<LocalizedMgr>.Instance.GetLocalText(m_Info.m_strTitleName, false),
                                          Color.white,
                                          TextureMgr.AlignOPT.CENTER_TOP,
                                          bScale: 1.8f
@@ -136,7 +136,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
             TextureMgr.Instance.DrawFont("font20",
                                          mRect.x + (ValueTester.GetValue(5) * scale),
                                          mRect.y + (ValueTester.GetValue(6) * scale),
-                                         m_Info.m_strDesc,
+                                         Singleton<LocalizedMgr>.Instance.GetLocalText(m_Info.m_strDesc, false),
                                          Color.white,
                                          TextureMgr.AlignOPT.CENTER_TOP
                                          );
@@ -150,7 +150,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
             TextureMgr.Instance.DrawFont("font20",
                                          mRect.x + (ValueTester.GetValue(3) * scale),
                                          mRect.y + (ValueTester.GetValue(4) * scale),
-                                         m_Info.m_strTitleName,
+                                         Singleton<LocalizedMgr>.Instance.GetLocalText(m_Info.m_strTitleName, false),
                                          Color.white,
                                          TextureMgr.AlignOPT.CENTER_TOP,
                                          bScale: 1.8f
@@ -159,7 +159,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
             TextureMgr.Instance.DrawFont("font20",
                                          mRect.x + (ValueTester.GetValue(5) * scale),
                                          mRect.y + (ValueTester.GetValue(6) * scale),
-                                         "###4Description###4 : " + m_Info.m_strDesc,
+                                         "###4Description###4 : " + Singleton<LocalizedMgr>.Instance.GetLocalText(m_Info.m_strDesc, false),
                                          Color.white,
                                          TextureMgr.AlignOPT.LEFT_TOP
                                          );
