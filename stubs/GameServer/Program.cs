@@ -12,8 +12,9 @@
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
-// the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
-// --round-exp (none by default) and takes the use items it spent; the finish answers the character with that exp.
+// the workshop's requests are done on those items (Locker.cs). A single round's start takes its entry fee, its result
+// gives the exp of --round-exp (none by default) and takes the use items it spent; the finish answers the character
+// with that exp and the fee taken.
 // --quests N,N... are the quests (QuestScript's indexes) the character has completed at the start.
 // --time TIME starts the server's clock (the login's server time) at TIME, e.g. 2026-12-12T13:00 (a Saturday).
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
