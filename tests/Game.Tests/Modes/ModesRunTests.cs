@@ -30,16 +30,28 @@ namespace Game.Tests.Modes
             return ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
         }
 
+        // The Round tests' character (Round/items.txt: a worn club and bag), whose shots the scripts' rounds play.
+        static readonly string RoundItems = " --items \"" + System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt") + "\"";
+
         // Job 4: the top menu's mode button opens the board, which asks the tour's info, whose answer asks the world
-        // rank's; a new level-1 player's PvP button (the mode needs level 3) shows its lock and its tap asks nothing.
+        // rank's; a level-4 player's skins match button (GameModeScript's level) shows its lock and its tap asks nothing. The
+        // career's first stage takes its hearts (RewardData's by its holes) at its start: after its round the lobby
+        // shows the hearts left, and its next join, with too few, opens the heart shop for those lacking.
         [Fact]
         public void Job4_ModeBoard()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job04.txt", 330);
-            run.AssertAnswered(21331, 22347, 21355, 22371);
-            Assert.Equal(0, run.Answered(21590, 22604));
-            Assert.Contains("Pick the game you want to play here.", run.Screen);
-            Assert.Contains("\"From level 3\"", run.Screen);
+            const int hearts = 1;
+            HostRun run = HostRun.Play("Modes/scripts/job04.txt", 7200, "--level 4 --grade 3 --gp 100 --drink " + hearts + " --quests 4" + RoundItems, print: "frames:269,6890,7199");
+            run.AssertAnswered(21331, 22347, 21355, 22371, 21263, 22279);
+            Assert.Equal(0, run.Answered(21478, 22492));
+            string skins = ((System.Xml.XmlElement)TestData.ShippedScript("GameModeScript").SelectSingleNode("//GameMode_Info[@Mode='GAMBLEMATCH']")).GetAttribute("Min_Level");
+            Assert.Contains("\"From level " + skins + "\"", run.ScreenAt(269));
+            string holes = ((System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='1001']")).GetAttribute("Hole");
+            int fee = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("RewardData").SelectSingleNode("//SingleResult_Info[@HOLE='" + holes + "']")).GetAttribute("EXPGP_EXPAND_COUNT"));
+            Assert.Equal(1001, System.BitConverter.ToInt32(Assert.Single(run.Requests(21261)), 0));
+            Assert.Matches("ios_img_main_drink\n\\[host\\]     text at \\S+ size \\S+ \"" + (hearts - fee) + "\"", run.ScreenAt(6890));
+            Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
+            Assert.Contains("color 1,0.92,0.02,1 \"" + (fee - (hearts - fee)) + "\"", run.Screen);
         }
 
         // Job 10: the board's career button asks the waiting rooms and opens the career's stage map; the first stage's
@@ -70,27 +82,34 @@ namespace Game.Tests.Modes
         }
 
         // Job 11: the career's map asks the world career's info; its world career cells are named by their stages'
-        // titles (those of WorldCareerScript at the player's level); the first world career stage after the division's
-        // two tournaments opens its start panel with the stage's three missions at the counts of the player's level
-        // (a grade-3 player: level 2), whose join starts the stage's round (the request names the stage's info 201 of
-        // WorldCareerScript); a player without the stage's heart gets the heart shop and no round.
+        // titles (those of WorldCareerScript at the player's level: a grade-3 player's by the Stage_LevelN_Grade); the
+        // second world career stage opens its start panel with its number and its three missions at the counts of that
+        // level, whose join starts the stage's round (the request names its tournament and info). The round (-2) is judged
+        // at that level: the missions are reported in their order up to the first not cleared (the score mission, whose
+        // count there is not met, though level 1's is); the stage's heart taken, its next join opens the heart shop.
         [Fact]
         public void Job11_WorldCareer()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 420, Player, print: "frames:289,329");
-            run.AssertAnswered(21441, 22456, 21261, 22277);
-            foreach (System.Xml.XmlElement stage in TestData.ShippedScript("WorldCareerScript").SelectNodes("//WorldCareer_Stage_Info[@Stage_Level='2']"))
+            const int grade = 3, total = -2; // the script's strokes 3, 2 and 5 on holes of par 4, 3 and 5
+            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 8150, "--level 5 --grade " + grade + " --gp 900 --drink 1" + RoundItems, print: "frames:289,379");
+            System.Xml.XmlDocument data = TestData.ShippedScript("WorldCareerScript");
+            System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldCareer_Control_Info");
+            int level = Enumerable.Range(1, 3).Last(l => int.Parse(control.GetAttribute("Stage_Level" + l + "_Grade")) <= grade);
+            foreach (System.Xml.XmlElement stage in data.SelectNodes("//WorldCareer_Stage_Info[@Stage_Level='" + level + "']"))
                 Assert.Contains("\"" + Text(stage.GetAttribute("Stage_Title_Key")) + "\"", run.ScreenAt(289));
-            Assert.Contains("\"Finish at -3 or better\"", run.ScreenAt(329));
-            Assert.Contains("\"Finish 2 hole(s) at par or better\"", run.ScreenAt(329));
-            byte[] start = run.Requests(21261)[0];
-            Assert.Equal(9401, System.BitConverter.ToInt32(start, 0));
-            Assert.Equal(201, System.BitConverter.ToInt32(start, 5));
-            Assert.Contains("entered SceneMainGame", run.Output);
-
-            HostRun broke = HostRun.Play("Modes/scripts/job11.txt", 380, "--level 10 --grade 3 --gp 10000 --drink 0");
-            Assert.Equal(0, broke.Answered(21261, 22277));
-            Assert.Contains("ios_btn_inapp_drink_click", broke.Screen);
+            System.Xml.XmlElement second = (System.Xml.XmlElement)data.SelectSingleNode("//WorldCareer_Stage_Info[@Stage_Level='" + level + "'][@Stage_Index='2']");
+            System.Xml.XmlElement[] missions = Enumerable.Range(1, 3).Select(i => (System.Xml.XmlElement)data.SelectSingleNode(
+                "//WorldCareer_Mission_Info[@WorldMission_Index='" + second.GetAttribute("WorldMission_Index_" + i) + "']")).ToArray();
+            string[] texts = missions.Select(m => string.Format(Text(m.GetAttribute("WorldMission_Key")), m.GetAttribute("Mission_Count_LV" + level))).ToArray();
+            Assert.Contains("\"" + texts[0] + "\"", run.ScreenAt(379));
+            Assert.Contains("\"" + texts[1] + "\"", run.ScreenAt(379));
+            Assert.Matches("\"" + System.Text.RegularExpressions.Regex.Escape(texts[2]) + "\"\n.*\"" + second.GetAttribute("Stage_Index") + "\"\n", run.ScreenAt(379));
+            byte[] start = Assert.Single(run.Requests(21261));
+            Assert.Equal(int.Parse(second.GetAttribute("Tournament_Index_1")), System.BitConverter.ToInt32(start, 0));
+            Assert.Equal(int.Parse(second.GetAttribute("Stage_Info_Index")), System.BitConverter.ToInt32(start, 5));
+            Assert.True(total > int.Parse(missions[1].GetAttribute("Mission_Count_LV" + level)) && total <= int.Parse(missions[1].GetAttribute("Mission_Count_LV1")));
+            Assert.Equal(new[] { int.Parse(missions[0].GetAttribute("WorldMission_Index")) }, run.Requests(21443).Select(r => System.BitConverter.ToInt32(r, 12)));
+            Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
@@ -107,6 +126,8 @@ namespace Game.Tests.Modes
             HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:329,419");
             run.AssertAnswered(21331, 22347, 21261, 22277);
             Assert.Contains("\"" + Text("TOUR_TOUR_1") + "\"", run.ScreenAt(329));
+            // the answer's trial, no round played yet (no trial points): no rank and no grade state
+            Assert.DoesNotContain("\"" + Text("SOURCECODE_1219") + "\"", run.ScreenAt(329));
             byte[] start = run.Requests(21261)[0];
             Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID1")), System.BitConverter.ToInt32(start, 0));
             Assert.Equal(1, start[4]);
@@ -123,13 +144,17 @@ namespace Game.Tests.Modes
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
         // map with the open competition on its course's place, whose tap opens its schedule detail with its rewards
         // and the entry button at its ticket fee; the entry opens the play shop, whose start starts the competition's
-        // round: its course loads.
+        // round: its course loads. The competition's box shows its title and description (WorldRankingScript's keys
+        // looked up), the tapped one its description after " : ".
         [Fact]
         public void Job13_WorldRank()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player, print: "frames:360,519");
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player, print: "frames:329,369,519");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
-            Assert.Contains("\"World Ranking\"", run.Output);
+            System.Xml.XmlElement rank = (System.Xml.XmlElement)TestData.ShippedScript("WorldRankingScript").SelectSingleNode("//WorldRanking_Info");
+            Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(329));
+            Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(329));
+            Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(369));
             Assert.Contains("ios_img_popup_ticket", run.Output);
             Assert.Contains("entered SceneMainGame", run.Output);
         }
