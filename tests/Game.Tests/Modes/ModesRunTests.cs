@@ -91,7 +91,7 @@ namespace Game.Tests.Modes
         public void Job11_WorldCareer()
         {
             const int grade = 3, total = -2; // the script's strokes 3, 2 and 5 on holes of par 4, 3 and 5
-            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 8150, "--level 5 --grade " + grade + " --gp 900 --drink 1" + RoundItems, print: "frames:289,379");
+            HostRun run = HostRun.Play("Modes/scripts/job11.txt", 8150, "--level 5 --grade " + grade + " --gp 900 --drink 1" + RoundItems, print: "frames:289,379,8149");
             System.Xml.XmlDocument data = TestData.ShippedScript("WorldCareerScript");
             System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldCareer_Control_Info");
             int level = Enumerable.Range(1, 3).Last(l => int.Parse(control.GetAttribute("Stage_Level" + l + "_Grade")) <= grade);
