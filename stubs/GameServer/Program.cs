@@ -12,8 +12,9 @@
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
-// the workshop's requests are done on those items (Locker.cs). A single round's result gives the exp of
-// --round-exp (none by default) and takes the use items it spent; the finish answers the character with that exp.
+// the workshop's requests are done on those items (Locker.cs). A single round's start takes its entry fee, its result
+// gives the exp of --round-exp (none by default) and takes the use items it spent; the finish answers the character
+// with that exp and the fee taken.
 // --quests N,N... are the quests (QuestScript's indexes) the character has completed at the start.
 // --time TIME starts the server's clock (the login's server time) at TIME, e.g. 2026-12-12T13:00 (a Saturday).
 // --answers FILE adds answers in the format of answers.txt, in place of those it names (lists
@@ -294,6 +295,10 @@ namespace GameServer
                     // the guild picked is the one asked for (the request's guild id goes back)
                     Reply(s, id, Answers.GAME_ANS_GUILDWAR_MATCHING_SELECT, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_WORLD_CAREER_COMPLETE_QUEST:
+                    // the mission completed is the one asked for (the request's career, stage, tournament and mission go back)
+                    Reply(s, id, Answers.GAME_ANS_WORLD_CAREER_COMPLETE_QUEST, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    return;
                 case Answers.GAME_REQ_SELECT_LANGUAGE:
                     // the language set is the one asked for (the request's code goes back)
                     Reply(s, id, Answers.GAME_ANS_SELECT_LANGUAGE, new Writer().U8(1).U16(0).U8(req[0]).ToArray());
@@ -303,6 +308,7 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
                     s.SingleTournament = BitConverter.ToInt32(req, 0);
+                    Answers.TakeRoundFee(settings, req);
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_RESULT:
