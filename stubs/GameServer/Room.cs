@@ -173,13 +173,7 @@ namespace GameServer
                 .FirstOrDefault(m => (int)m.Attribute("Match_ID") == skinsMatch);
             skinsMatch = 0;
             if (match == null) return;
-            int fee = (int)match.Attribute("Entry_Fee_Count");
-            switch ((string)match.Attribute("Entry_Fee_Type"))
-            {
-                case "GP": s.Gp -= fee; break;
-                case "STAR": s.Cash -= fee; break;
-                case "HEART": s.Drink -= fee; break;
-            }
+            Answers.TakeFee(s, (string)match.Attribute("Entry_Fee_Type"), (int)match.Attribute("Entry_Fee_Count"));
         }
 
         static void Add(List<KeyValuePair<int, byte[]>> a, int id, byte[] payload)
