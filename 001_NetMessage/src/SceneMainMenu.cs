@@ -173,8 +173,8 @@ public class SceneMainMenu : SceneBase
             Singleton<BGUIMgr>.Instance.SetBG(Singleton<LobbyScriptMgr>.Instance.GetBGTexInfo("ui_main_back_a"), -4);
 
             UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
-            UIManager.Instance.Push<UI_GameMode_UGUI>("Gamemode/Gamemode", false, false);
             UIManager.Instance.CreateBottomMenu(true, true);
+            UIManager.Instance.Push<UI_GameMode_UGUI>("Gamemode/Gamemode", false, false);
 
             // The board's tour and world rank buttons open by the tour's rounds and the world rank's
             // schedule: the tour info answer asks for the world rank info.
