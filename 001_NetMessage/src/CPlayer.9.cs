@@ -968,6 +968,8 @@ public partial class CPlayer : CPlayerBase
             msg.shotInfo.lshotbeziertime[i] = (int)(t_sec * 1000.0f);
         }
 
+        // The shot's records, merged into my records after the round's result.
+        Singleton<RecordDataManager>.Instance.AccrueRecordData(msg.shotInfo);
         if (Singleton<RoomManager>.Instance.IsMultiGame())
             Singleton<CNetwork>.Instance.GAME_REQ_GAME_SHOT_EX2(msg);
         // 퀘스트 체크

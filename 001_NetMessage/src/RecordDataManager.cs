@@ -626,9 +626,10 @@ public class RecordDataManager : Singleton<RecordDataManager>
 
 		int playHole = CTerrain.Instance().GetParNumber();
 
-		bool isPutting = (pShotInfo.clubType == (int)gs.CLUBTYPE.CT_LP)
-						|| (pShotInfo.clubType == (int)gs.CLUBTYPE.CT_MP)
-						|| (pShotInfo.clubType == (int)gs.CLUBTYPE.CT_SP);
+		// The shot info carries the server's club type (CUtil.GetServerClubType).
+		bool isPutting = (pShotInfo.clubType == (int)eCLUB_TYPE.CLUB_PTL)
+						|| (pShotInfo.clubType == (int)eCLUB_TYPE.CLUB_PTM)
+						|| (pShotInfo.clubType == (int)eCLUB_TYPE.CLUB_PTS);
 
 		bool isPerfect = (pShotInfo.gaugeCatchzoneType == (int)gs.IMPACTZONE.IZ_PERFECT + 1);
 
