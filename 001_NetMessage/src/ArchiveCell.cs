@@ -49,7 +49,11 @@ public class ArchiveCell : DailyCellBase
 		}
 
 		else
+		{
 			m_RecvItemImage.gameObject.SetActive(false);
+			// a reused row keeps the last row's count
+			m_RecvItemCount.gameObject.SetActive(false);
+		}
 
 
 		// GetPercent is read on a 0 to 100 scale, so the slider maximum is set to match.

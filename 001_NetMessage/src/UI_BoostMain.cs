@@ -62,8 +62,9 @@ public class UI_BoostMain : UIBase
 				m_Tabs[i].isOn = i == (int)tap;
 		}
 
-		if (tap == gs.BOOST_TAP.BOOST_TAP_LIST && Singleton<BoostManager>.Instance.CurrBoostData != null)
-			Singleton<BoostManager>.Instance.RefreshBoosterList();
+		// the booster list's own screen, where a patron boost is given (its OnEnter asks for the list)
+		if (tap == gs.BOOST_TAP.BOOST_TAP_LIST)
+			UIManager.Instance.Push<UI_BoostListMain>("Boost/BoostListMain", false, false);
 	}
 
 	public void OnClose()
