@@ -320,6 +320,7 @@ namespace GameServer
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, table, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
                 || Mail.Answer(table, id, req, out answer, out payload)
+                || Coupon.Answer(table, id, req, out answer, out payload)
                 || Trophies.Answer(settings, table, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
