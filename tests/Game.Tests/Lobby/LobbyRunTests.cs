@@ -65,35 +65,45 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("{0}", enchant);
         }
 
-        // Job 3: the lobby's buttons and the menu board's icons; my info (the stand-in's level 7) and its back
-        // icon; the lobby's hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the
-        // box with its dim layer; one back key on the missions closes them alone, and the next asks to quit; one
-        // back key closes the mailbox (its exit asks the mail count).
+        // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
+        // my info (the stand-in's level 7), the shop, the locker, the achievements, the skills, the friend ranking (a
+        // guest's hub join box over it takes the first key) and the game mode board after its tutorial; the lobby's
+        // hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the box; one back key on
+        // the missions closes them alone, and the next asks to quit; one back key closes the mailbox (its exit asks the
+        // mail count).
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 540, "210,240,270,300,339,370,395,430,469,495,539", serverArgs: "--level 7 --drink 3");
+            HostRun run = Play("job03", 990, "210,240,270,300,330,360,390,420,450,480,510,540,570,600,630,690,720,750,780,819,845,880,910,940,989", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
                 Assert.Contains(shown, board);
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
             Assert.Contains("text at 140,109 size 54x55 \".7\"", ScreenAt(run, 240));
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 270));
-            Assert.DoesNotContain("\"My info\"", ScreenAt(run, 270));
             Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
-            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 300));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 339));
-            Assert.DoesNotContain("img_white_128", ScreenAt(run, 339));
-            Assert.Contains("\"Play 3 rounds\"", ScreenAt(run, 370));
-            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 395));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 395));
-            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 430));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 469));
+            // each screen shown, then the lobby after one back key
+            foreach ((int frame, string shown) in new[] { (240, "\"My info\""), (300, "\"Basic Club\""), (360, "\"Top stat"), (420, "\"Hole in one\""), (480, " ios_itemskill_img_bg"), (570, "size 1320x553 "), (690, "quad at 0,0 size 960x640 ui_main_back_a") })
+            {
+                Assert.Contains(shown, ScreenAt(run, frame));
+                string back = ScreenAt(run, frame == 570 ? 600 : frame + 30);
+                Assert.DoesNotContain(shown, back);
+                Assert.Contains(" ios_icon_menu_normal", back);
+                Assert.DoesNotContain(" ios_img_popup_moregame", back);
+            }
+            Assert.Contains("size 1320x553 ", ScreenAt(run, 540));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 750));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 780));
+            Assert.DoesNotContain("img_white_128", ScreenAt(run, 780));
+            Assert.Contains("\"Play 3 rounds\"", ScreenAt(run, 819));
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 845));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 845));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 880));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 910));
             run.AssertAnswered(21195, 22206);
-            Assert.Contains("\"1/1\"", ScreenAt(run, 495));
-            Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 539));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 539));
+            Assert.Contains("\"1/1\"", ScreenAt(run, 940));
+            Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 989));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 989));
             Assert.Equal(1, run.Answered(21584, 22598));
             Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
