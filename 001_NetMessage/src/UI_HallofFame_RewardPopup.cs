@@ -44,7 +44,9 @@ public class UI_HallofFame_RewardPopup : UIBase
                 RecordReward kSlot = kReward.m_ArryRecordReward[listData[i].rank - 1];
                 // named as HallOfFameManager.DrawRecordReward shows it: an amount (GP, stars), an item's name, an icon's title
                 strReward = string.Format("{0} {1}", kSlot.m_nRewardValue.ToString("n0"), Singleton<LocalizedMgr>.Instance.GetLocalText("REWARD_TYPE_" + kSlot.m_eRewardType));
-                if (kSlot.m_eRewardType == HOLE_OF_FAME_REWARD_TYPE.ITEM && Singleton<ItemManager>.Instance.GetItem(kSlot.m_nRewardValue) != null)
+                if (kSlot.m_eRewardType == HOLE_OF_FAME_REWARD_TYPE.NONE || kSlot.m_eRewardType == HOLE_OF_FAME_REWARD_TYPE.MAX)
+                    strReward = string.Empty;
+                else if (kSlot.m_eRewardType == HOLE_OF_FAME_REWARD_TYPE.ITEM && Singleton<ItemManager>.Instance.GetItem(kSlot.m_nRewardValue) != null)
                     strReward = Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<ItemManager>.Instance.GetItem(kSlot.m_nRewardValue).m_strName);
                 else if (kSlot.m_eRewardType == HOLE_OF_FAME_REWARD_TYPE.ICON)
                     strReward = Singleton<IconManager>.Instance.GetIconData(kSlot.m_nRewardValue) != null ? Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<IconManager>.Instance.GetIconData(kSlot.m_nRewardValue).m_strTitle) : string.Empty;

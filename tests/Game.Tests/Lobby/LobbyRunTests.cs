@@ -5,6 +5,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -109,7 +110,8 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 36: my records on the record tab and the course records on the course tab, left by the bar's back
+        // Job 36: after the career's one-hole round (its par 3 played in the strokes the round's result reports), my
+        // records on the record tab and the course records on the course tab show that round, left by the bar's back
         // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
         // answer's two, the first picked (its details asked for), then the second member's row picked: its details
         // (the answer's guild and fame counts) show; its record tab asks for the week's first record kind and shows
@@ -140,18 +142,27 @@ namespace Game.Tests.Lobby
             string answers = Path.Combine(Path.GetTempPath(), "lobby-36-" + Path.GetRandomFileName() + ".txt");
             File.WriteAllText(answers, File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job36-answers.txt"))
                 + "21574 22588 " + Convert.ToHexString(records.ToArray()) + " HALL_OF_RECORD_INFO\n");
-            HostRun run = HostRun.Play("Lobby/scripts/job36.txt", 490, "--answers \"" + answers + "\"", print: "frames:230,260,290,365,410,435,455,489");
-            Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
-            Assert.Contains("\"Best score\"", ScreenAt(run, 260));
-            Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 290));
-            string fame = ScreenAt(run, 410);
+            HostRun run = HostRun.Play("Lobby/scripts/job36.txt", 3930, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 400 --items \"" + Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt")
+                + "\" --answers \"" + answers + "\"", print: "frames:3670,3700,3730,3805,3850,3875,3895,3929");
+            // the round's score against par of its one hole (the result's first hole score), a birdie at -1
+            byte[] result = Assert.Single(run.Requests(21262));
+            int score = BitConverter.ToInt32(result, 172);
+            string mine = ScreenAt(run, 3670), course = ScreenAt(run, 3700);
+            Assert.Contains("\"Birdies\"\n[host]     text at 701,331 size 9x18 color 1,0.7,0,1 \"" + (score == -1 ? 1 : 0) + "\"", mine);
+            foreach (string record in new[] { "Longest drive", "Longest putt" })
+                Assert.DoesNotMatch("\"" + record + "\"\n.*\"0\"", mine);
+            // the best score is the round's, the scoring average that score over nine holes (RecordDataManager: x 9 / holes)
+            Assert.Contains("\"Best score\"\n[host]     text at 692,106 size 18x18 color 1,0.7,0,1 \"" + score + "\"", course);
+            Assert.Contains("\"Scoring average\"\n[host]     text at 692,162 size 18x18 color 1,0.7,0,1 \"" + score * 9 + "\"", course);
+            Assert.Contains("\"Putting average\"\n[host]     text at 701,387 size 9x18 color 1,0.7,0,1 \"" + (3 + score - 1) + "\"", course);
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 3730));
+            string fame = ScreenAt(run, 3850);
             Assert.Contains(" ui_main_back_halloffame", fame);
             foreach (string shown in new[] { "\"Ace\"", "\"60\"", "\"03/01/2024\"", "\"Birdie\"", "\"55\"", "\"04/01/2024\"" })
                 Assert.Contains(shown, fame);
             Assert.Equal(1, run.Answered(21556, 22570));
             Assert.Equal(new long[] { 501, 502 }, run.Requests(21557).ConvertAll(body => BitConverter.ToInt64(body, 0)));
-            Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 365));
+            Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 3805));
             Assert.Contains("text at 430,270 size 100x100 \"Birdie\"", fame);
             // the detail of job36-answers.txt: guild Fairway, fame counts 5, 2, 7 and 3 under their titles
             foreach (string shown in new[] { "\"Fairway\"", "\"World ranking wins\"", "\"Event match wins\"", "\"5 times\"\n[host]     text at 430,270 size 100x100 \"2 times\"\n[host]     text at 430,270 size 100x100 \"7 times\"\n[host]     text at 430,270 size 100x100 \"3 times\"" })
@@ -159,15 +170,22 @@ namespace Game.Tests.Lobby
             byte[] asked = run.Requests(21574)[0];
             Assert.Equal(week, BitConverter.ToInt32(asked, 0));
             Assert.Equal((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN, BitConverter.ToInt32(asked, 4));
-            foreach (int frame in new[] { 435, 455 })
+            foreach (int frame in new[] { 3875, 3895 })
             {
                 Assert.Contains("\"Longest chip-in\"", ScreenAt(run, frame));
                 Assert.Contains("\"The longest chip-in of the week\"", ScreenAt(run, frame));
                 Assert.Contains("\"1. Chipper ", ScreenAt(run, frame));
                 Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
             }
-            Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 489));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 489));
+            // last week's reward (job36-answers.txt: the longest chip-in at rank 1) named by its first slot of HallOfFameScript.xml
+            System.Xml.Linq.XElement slots = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "HallOfFameScript.xml"))
+                .Descendants("Reward_Info").First(e => (string)e.Attribute("RecordType") == "HALL_OF_RECORD_MAX_CHIP_IN");
+            Assert.Equal("GP", (string)slots.Attribute("Reward_Type1"));
+            Assert.Contains("\"Longest chip-in 1 " + ((int)slots.Attribute("Reward_Value1")).ToString("n0") + " GP\"", ScreenAt(run, 3875));
+            Assert.Contains("\"Longest putt 3 \"", ScreenAt(run, 3875));
+            Assert.DoesNotContain("\"Longest chip-in 1 ", ScreenAt(run, 3895));
+            Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 3929));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 3929));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
