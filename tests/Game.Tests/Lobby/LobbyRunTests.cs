@@ -193,7 +193,8 @@ namespace Game.Tests.Lobby
         // top menu on those in progress, a row each of the achievement script (three in view), the finished one
         // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
         // the finished one's claim asks for it (achievement 4 of the achievement script, the first club's) and the
-        // answer moves it to the taken tab; the screen's back brings the lobby back.
+        // answer moves it to the taken tab, the rows in progress moving up with their own rewards (the chip-in's none);
+        // the screen's back brings the lobby back.
         [Fact]
         public void AFinishedAchievementIsClaimedAndTaken()
         {
@@ -213,6 +214,10 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("\"First club\"", progress);
             Assert.Contains("text at 380,220 size 100x100 \"Hole in one\"", progress);
             Assert.Contains("text at 580,220 size 100x100 \"Chip in\"", progress);
+            // the rows moved up a place: each count is its own achievement's, the chip-in's (no reward) none
+            Assert.Contains("text at 380,220 size 100x100 \"x1000\"", progress);
+            Assert.Contains("text at 480,220 size 100x100 \"x5\"", progress);
+            Assert.DoesNotMatch("text at 580,220 size 100x100 \"x[0-9]+\"", progress);
             Assert.Contains("\"First club\"", taken);
             Assert.DoesNotContain("\"Hole in one\"", taken);
             Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 539));
