@@ -3,6 +3,7 @@
 // beside it, gives the stand-in the lists it answers with); each test reads the requests the stand-in
 // answered and the screens the host printed.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -303,18 +304,29 @@ namespace Game.Tests.Lobby
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing, the other's entry
-        // asks for prize 1 with one coupon and its answer shows its entries.
+        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing; prize 1's entry asks
+        // for one entry and the result box's button for as many as the coupons left pay for, each answer's entries of
+        // prize 1 shown (the stand-in takes the prize's Need_Coupon of CouponScript.xml an entry); one more, which
+        // the coupons left do not pay for, sends nothing.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
-            HostRun run = Play("job40", 300, "250,299");
+            HostRun run = Play("job40", 345, "250,280,310,335");
             run.AssertAnswered(21349, 22365);
-            Assert.Equal("0100000001000000", Convert.ToHexString(Assert.Single(run.Requests(21350))));
-            string before = ScreenAt(run, 250), after = ScreenAt(run, 299);
-            Assert.Contains("text at 512,530 size 16x16 \" 2\"", before);
-            Assert.Contains("text at 692,530 size 16x16 \" 1\"", before);
-            Assert.Contains("text at 512,530 size 16x16 \" 3\"", after);
+            // job40-answers.txt: the coupons held, then those entered for each prize (by its Index)
+            string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job40-answers.txt"));
+            byte[] info = Convert.FromHexString(Regex.Match(answers, "^21349 22365 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value);
+            int held = BitConverter.ToInt32(info, 3), entered = BitConverter.ToInt32(info, 3 + 4 * 2);
+            int need = (int)System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "CouponScript.xml"))
+                .Descendants("Coupon_Item_Info").First(e => (int)e.Attribute("Index") == 1).Attribute("Need_Coupon");
+            List<byte[]> entries = run.Requests(21350);
+            Assert.Equal(2, entries.Count);
+            Assert.Equal(new[] { 1, 1, 1, (held - need) / need }, new[] { BitConverter.ToInt32(entries[0], 0), BitConverter.ToInt32(entries[0], 4), BitConverter.ToInt32(entries[1], 0), BitConverter.ToInt32(entries[1], 4) });
+            Assert.Contains("text at 512,530 size 16x16 \" " + entered / need + "\"", ScreenAt(run, 250));
+            Assert.Contains("text at 692,530 size 16x16 \" 1\"", ScreenAt(run, 250));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need) / need + "\"", ScreenAt(run, 280));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need + need * BitConverter.ToInt32(entries[1], 4)) / need + "\"", ScreenAt(run, 310));
+            Assert.DoesNotContain("Exception:", run.Output);
         }
 
         // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
