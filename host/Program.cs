@@ -282,6 +282,18 @@ public static class Program
             grandRank.m_Tab = new[] { grandRank.transform.Find("m_TabNormal").gameObject.GetComponent<UnityEngine.UI.Toggle>(),
                 grandRank.transform.Find("m_TabFinal").gameObject.GetComponent<UnityEngine.UI.Toggle>() };
         }
+        // the boost popup's tabs and pages, one of each a BOOST_TAP
+        UI_BoostMain boost = script as UI_BoostMain;
+        if (boost != null)
+        {
+            boost.m_Tabs = new UnityEngine.UI.Toggle[(int)gs.BOOST_TAP.BOOST_TAP_MAX];
+            boost.m_Pages = new GameObject[boost.m_Tabs.Length];
+            for (int i = 0; i < boost.m_Tabs.Length; i++)
+            {
+                boost.m_Tabs[i] = boost.transform.Find("m_Tab" + i).gameObject.GetComponent<UnityEngine.UI.Toggle>();
+                boost.m_Pages[i] = boost.transform.Find("m_Page" + i).gameObject;
+            }
+        }
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)

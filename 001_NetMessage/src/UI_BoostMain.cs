@@ -62,9 +62,14 @@ public class UI_BoostMain : UIBase
 				m_Tabs[i].isOn = i == (int)tap;
 		}
 
-		// the booster list's own screen, where a patron boost is given (its OnEnter asks for the list)
+		// the booster list's own screen, where a patron boost is given, of the world match the status shows first
+		// (its OnEnter asks for that match's list)
 		if (tap == gs.BOOST_TAP.BOOST_TAP_LIST)
+		{
+			if (Singleton<BoostManager>.Instance.GetStatusBoostInfoDatas().Count > 0)
+				Singleton<BoostManager>.Instance.SetBoostBase(Singleton<BoostManager>.Instance.GetStatusBoostInfoDatas()[0].m_iScheduleID);
 			UIManager.Instance.Push<UI_BoostListMain>("Boost/BoostListMain", false, false);
+		}
 	}
 
 	public void OnClose()

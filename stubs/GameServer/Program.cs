@@ -321,6 +321,7 @@ namespace GameServer
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
                 || Mail.Answer(table, id, req, out answer, out payload)
                 || Coupon.Answer(table, id, req, out answer, out payload)
+                || Boost.Answer(table, id, req, out answer, out payload)
                 || Trophies.Answer(settings, table, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);
