@@ -329,36 +329,51 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
-        // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
-        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, its
-        // gauge the answer's confidence (500) over its grade's need (1000); the back key closes them, the list
-        // staying. The greyed sponsor's contract button shows the grade-lack box (the grade it needs) and asks nothing;
-        // the first's shows its contract board with its missions of SponsorScript.xml, and the confirm box's yes asks
-        // for the contract of sponsor 1 with missions 101 and 102, whose answer's success box names that sponsor; the
-        // back key then leaves the list for the lobby, the sponsors not asked for again.
+        // Job 41 (a Junior): the support button's boost popup asks for the player's boost and shows it (not taking
+        // part; the Saturday world match at rank 3); its booster list tab asks for that match's boosters and lists the
+        // answer's two; the second's boost, confirmed, asks for the patron boost of that booster in that match, and the
+        // list asked again marks it boosted. The sponsor button asks for the sponsors and their list shows the two on
+        // offer; a sponsor's row opens its details, its gauge the answer's confidence (500) over its grade's need
+        // (1000); the back key closes them, the list staying. The second sponsor's contract button shows its contract
+        // board with its missions of SponsorScript.xml, and the confirm box's yes asks for the contract of sponsor 2
+        // with those missions, whose answer's success box names that sponsor; the back key then leaves the list for
+        // the lobby, the sponsors not asked for again.
         [Fact]
         public void TheBoostAndTheSponsorsShow()
         {
-            HostRun run = Play("job41", 560, "210,310,345,370,430,490,539");
+            HostRun run = Play("job41", 620, "250,310,430,470,500,570,619", serverArgs: "--grade 2");
             run.AssertAnswered(21567, 22581);
+            Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 250));
+            // job41-answers.txt's boosters (BOOST_RANK_INFO: 90 bytes a booster); the second's hub id is the one boosted
+            string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job41-answers.txt"));
+            byte[] boosters = Convert.FromHexString(Regex.Match(answers, "^21570 22584 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value);
+            Assert.Contains("\"1. Lefty (3)\\n2. Putter (3)\\n\"", ScreenAt(run, 250));
+            Assert.Equal(2, run.Answered(21570, 22584));
+            byte[] patron = Assert.Single(run.Requests(21569));
+            Assert.Equal(1, BitConverter.ToInt32(patron, 0));
+            Assert.Equal(BitConverter.ToInt64(boosters, 3 + 90 + 8 + 46), BitConverter.ToInt64(patron, 4));
+            Assert.Contains("\"1. Lefty (3)\\n2. Putter (3) *\\n\"", ScreenAt(run, 310));
             Assert.Equal(1, run.Answered(21438, 22453));
-            Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
-            string details = ScreenAt(run, 310), list = ScreenAt(run, 345), lobby = ScreenAt(run, 539);
-            foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
+            string details = ScreenAt(run, 430), list = ScreenAt(run, 470), board = ScreenAt(run, 500), lobby = ScreenAt(run, 619);
+            foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"" })
                 Assert.Contains(shown, list);
+            Assert.DoesNotContain("\"Needs the Junior grade\"", list);
             Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
             Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
             Assert.DoesNotContain("\"500 / 1000\"", list);
-            Assert.Contains(" sponsor_lack_img", ScreenAt(run, 370));
-            Assert.Contains("\"This sponsor needs the Junior grade.\"", ScreenAt(run, 370));
-            foreach (string shown in new[] { "\"Play 3 rounds\"", "\"GP x300\"", "\"Make 2 birdies\"", "\"GP x500\"" })
-                Assert.Contains(shown, ScreenAt(run, 430));
+            // sponsor 2's missions (SponsorScript.xml): their counts and rewards on its board, their indexes in the contract
+            List<System.Xml.Linq.XElement> missions = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "SponsorScript.xml"))
+                .Descendants("SponsorContract").Where(e => (string)e.Attribute("Sponsor_Index") == "2").ToList();
+            Assert.Equal(2, missions.Count);
+            Assert.Contains("\"Play " + (int)missions[0].Attribute("Contract_Count") + " rounds\"", board);
+            Assert.Contains("\"Make " + (int)missions[1].Attribute("Contract_Count") + " birdies\"", board);
+            foreach (System.Xml.Linq.XElement mission in missions)
+                Assert.Contains("\"GP x" + (int)mission.Attribute("Reward_Count") + "\"", board);
             byte[] contract = Assert.Single(run.Requests(21439));
             // the sponsor, then its missions
             for (int i = 0; i < 3; i++)
-                Assert.Equal(new[] { 1, 101, 102 }[i], BitConverter.ToInt32(contract, i * 4));
-            Assert.Contains("\"You signed a contract with Green Valley Golf.\"", ScreenAt(run, 490));
+                Assert.Equal(i == 0 ? 2 : (int)missions[i - 1].Attribute("Index"), BitConverter.ToInt32(contract, i * 4));
+            Assert.Contains("\"You signed a contract with Eagle Sports.\"", ScreenAt(run, 570));
             Assert.DoesNotContain("sponsor_menu_bar", lobby);
             Assert.Contains(" ios_icon_menu_normal", lobby);
             Assert.DoesNotContain("Exception:", run.Output);
