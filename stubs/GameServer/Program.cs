@@ -322,6 +322,7 @@ namespace GameServer
                 || Mail.Answer(table, id, req, out answer, out payload)
                 || Coupon.Answer(table, id, req, out answer, out payload)
                 || Boost.Answer(table, id, req, out answer, out payload)
+                || Ability.Answer(table, id, req, out answer, out payload)
                 || Trophies.Answer(settings, table, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);

@@ -379,20 +379,32 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 42: a level-up's four stat points on the stat board; a fifth point is refused; apply sends the
-        // stats spent (power 2, control 0, impact 1, stamina 1) and the answer's stats show.
+        // Job 42: a level-up's four stat points on the stat board; apply sends the stats spent (power twice, impact
+        // once) and the answer's stats and points left show; a second stamina point, more than the one left, is
+        // refused; apply again sends the stamina point too, and none is left.
         [Fact]
         public void StatPointsAreSpentAndSent()
         {
-            HostRun run = Play("job42", 340, "230,290,339");
+            HostRun run = Play("job42", 370, "230,275,300,369");
             run.AssertAnswered(21551, 23069);
-            Assert.Equal("0200000001000100", Convert.ToHexString(Assert.Single(run.Requests(21046))));
-            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"4\"", ScreenAt(run, 230));
-            string spent = ScreenAt(run, 290);
+            // the level-up notice's points (job42-answers.txt), less the stats each request sets (power, control, impact, stamina)
+            string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job42-answers.txt"));
+            int points = BitConverter.ToUInt16(Convert.FromHexString(Regex.Match(answers, "^21551 23069 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value), 1);
+            List<byte[]> sets = run.Requests(21046);
+            Assert.Equal(new[] { "0200000001000000", "0200000001000100" }, sets.ConvertAll(Convert.ToHexString));
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + points + "\"", ScreenAt(run, 230));
+            string spent = ScreenAt(run, 275);
             Assert.Contains("text at 445,400 size 27x55 color 1,0,0,1 \"2\"", spent);
-            Assert.Contains("text at 853,400 size 27x55 color 0.55,1,0,1 \"1\"", spent);
-            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"0\"", spent);
-            Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"2\"", ScreenAt(run, 339));
+            Assert.Contains("text at 581,400 size 27x55 color 1,0.7,0,1 \"1\"", spent);
+            foreach ((int frame, byte[] set) in new[] { (300, sets[0]), (369, sets[1]) })
+            {
+                int left = points;
+                for (int i = 0; i < 4; i++)
+                    left -= BitConverter.ToInt16(set, 2 * i);
+                Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + left + "\"", ScreenAt(run, frame));
+                Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"" + BitConverter.ToInt16(set, 0) + "\"", ScreenAt(run, frame));
+                Assert.Contains("text at 853,400 size 27x55 color 1,1,1,0.5 \"" + BitConverter.ToInt16(set, 6) + "\"", ScreenAt(run, frame));
+            }
         }
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
