@@ -108,6 +108,8 @@ namespace GameServer
         // the play-time rewards taken, and the level rewards taken: the bits of their indexes by package key
         int timeBonusClaims;
         readonly SortedDictionary<int, int> levelRewards = new SortedDictionary<int, int>();
+        // the missions' rewards taken (their kind, mission and date)
+        readonly HashSet<string> missionRewards = new HashSet<string>();
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -243,8 +245,11 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_DAILY_TIME_BONUS_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_MISSION_REWARD:
-                    // the mission's reward taken is the one asked for (the request's kind, mission and date go back)
-                    Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    // the mission's reward taken is the one asked for (the request's kind, mission and date go back);
+                    // a reward taken before is refused (err 1)
+                    bool taken;
+                    lock (missionRewards) taken = !missionRewards.Add(Convert.ToHexString(req));
+                    Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(taken ? 0 : 1).U16(taken ? 1 : 0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_QUEST_COMPLETE:
                     // the quest completed is the one asked for (its index goes back), kept for the next login

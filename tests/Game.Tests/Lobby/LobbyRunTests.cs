@@ -229,17 +229,23 @@ namespace Game.Tests.Lobby
         // the answer opens them, a row each of the mission script with the answer's progress (mission 1 at 2 of
         // 3; mission 2 finished, first). Only the finished row shows its reward button (an unfinished row has
         // none, so nothing is asked for it), which asks for that mission's reward with the answer's date; the
-        // answer marks it taken and the taken row moves after the unfinished one; the screen's close.
+        // answer marks it taken and the taken row moves after the unfinished one; the screen's close. Opened again,
+        // the missions are asked for again and a second claim of the same reward is refused by the server.
         [Fact]
         public void TheMissionsShowTheirProgressAndTheFinishedOnesRewardIsAsked()
         {
-            HostRun run = Play("job38", 310, "230,270,309");
-            Assert.Equal(1, run.Answered(21518, 22532));
+            HostRun run = Play("job38", 380, "230,270,309,370");
+            Assert.Equal(2, run.Answered(21518, 22532));
             string shown = ScreenAt(run, 230);
             foreach (string row in new[] { "text at 380,220 size 100x100 \"Enchant a club 1 time\"", "text at 380,220 size 100x100 \"x200\"",
                                            "text at 480,220 size 100x100 \"Play 3 rounds\"", "text at 480,220 size 100x100 \"x100\"", "text at 480,220 size 100x100 \"2/3\"" })
                 Assert.Contains(row, shown);
-            byte[] reward = Assert.Single(run.Requests(21525));
+            List<byte[]> claims = run.Requests(21525);
+            Assert.Equal(2, claims.Count);
+            byte[] reward = claims[0];
+            Assert.Equal(Convert.ToHexString(reward), Convert.ToHexString(claims[1]));
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_MISSION_REWARD)\"", ScreenAt(run, 370));
+            Assert.DoesNotContain("NetMsg Error", ScreenAt(run, 270));
             Assert.Equal(1, reward[0]);
             Assert.Equal(2, BitConverter.ToInt16(reward, 1));
             Assert.Equal(20261214, BitConverter.ToInt32(reward, 3));
