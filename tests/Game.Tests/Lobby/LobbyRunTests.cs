@@ -267,13 +267,13 @@ namespace Game.Tests.Lobby
         // shows the level package button, which opens the packages' free and paid rewards of the level package
         // script; the paid one not bought asks nothing, the free list's first row asks for its reward (key 10, list
         // index 0), the answer moves the list on to Lv.5, whose row asks for index 1, and with both taken the list
-        // goes back to its top.
+        // goes back to its top; a second claim of Lv.5's taken reward asks nothing (the two claims stay the only ones).
         [Fact]
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
             File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
-            HostRun run = Play("job39", 900, "240,275,320,420,525,560,760,830,870,899", prefs, "--level 12 --grade 5");
+            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5");
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -305,7 +305,7 @@ namespace Game.Tests.Lobby
             Assert.Contains(free, both);
             Assert.Contains("text at 480,220 " + string.Format(next, 498, 480), both);
             Assert.DoesNotContain("text at 380,220 " + string.Format(next, 398, 380), both);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 899));
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 934));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
