@@ -11,7 +11,7 @@ namespace Game.Tests.Lobby
         static global::NetMessage.SHOT_INFO_EX Shot(CLUBTYPE club, TERRAINTYPE from, TERRAINTYPE to, float distance)
         {
             global::NetMessage.SHOT_INFO_EX shot = new global::NetMessage.SHOT_INFO_EX();
-            shot.clubType = (sbyte)club;
+            shot.clubType = (sbyte)CUtil.Instance.GetServerClubType(club);   // the shot info carries the server's club type
             shot.startAreaType = (sbyte)from;
             shot.endAreaType = (sbyte)to;
             shot.distance = distance;
