@@ -112,6 +112,8 @@ namespace GameServer
         // the practice's stars saved by course and tee, and the saves counted (the login's practice key)
         readonly SortedDictionary<(int, int), int[]> practiceStars = new SortedDictionary<(int, int), int[]>();
         int practiceSaves;
+        // the missions' rewards taken (their kind, mission and date)
+        readonly HashSet<string> missionRewards = new HashSet<string>();
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -247,8 +249,11 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_DAILY_TIME_BONUS_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_MISSION_REWARD:
-                    // the mission's reward taken is the one asked for (the request's kind, mission and date go back)
-                    Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
+                    // the mission's reward taken is the one asked for (the request's kind, mission and date go back);
+                    // a reward taken before is refused (err 1)
+                    bool taken;
+                    lock (missionRewards) taken = !missionRewards.Add(Convert.ToHexString(req));
+                    Reply(s, id, Answers.GAME_ANS_MISSION_REWARD, new Writer().U8(taken ? 0 : 1).U16(taken ? 1 : 0).Bytes(req, req.Length).ToArray());
                     return;
                 case Answers.GAME_REQ_QUEST_COMPLETE:
                     // the quest completed is the one asked for (its index goes back), kept for the next login
@@ -340,6 +345,9 @@ namespace GameServer
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, table, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
                 || Mail.Answer(table, id, req, out answer, out payload)
+                || Coupon.Answer(table, id, req, out answer, out payload)
+                || Boost.Answer(table, id, req, out answer, out payload)
+                || Ability.Answer(table, id, req, out answer, out payload)
                 || Trophies.Answer(settings, table, id, req, out answer, out payload))
             {
                 Reply(s, id, answer, payload);

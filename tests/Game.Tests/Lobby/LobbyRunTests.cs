@@ -3,8 +3,10 @@
 // beside it, gives the stand-in the lists it answers with); each test reads the requests the stand-in
 // answered and the screens the host printed.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -65,14 +67,16 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("{0}", enchant);
         }
 
-        // Job 3: the lobby's buttons and the menu board's icons; my info (the stand-in's level 7) and its back
-        // icon; the lobby's hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the
-        // box with its dim layer; one back key on the missions closes them alone, and the next asks to quit; one
-        // back key closes the mailbox (its exit asks the mail count).
+        // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
+        // my info (the stand-in's level 7), the shop, the locker, the achievements, the skills, the friend ranking (a
+        // guest's hub join box over it takes the first key) and the game mode board after its tutorial; the lobby's
+        // hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the box; one back key on
+        // the missions closes them alone, and the next asks to quit; one back key closes the mailbox (its exit asks the
+        // mail count).
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 540, "210,240,270,300,339,370,395,430,469,495,539", serverArgs: "--level 7 --drink 3");
+            HostRun run = Play("job03", 990, "210,240,270,300,330,360,390,420,450,480,510,540,570,600,630,690,720,750,780,819,845,880,910,940,989", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
@@ -80,27 +84,36 @@ namespace Game.Tests.Lobby
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
             string lv = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='strkey_Lv']")).GetAttribute("ENG");
             Assert.Matches("text at 140,109 size [0-9]+x55 \"" + Regex.Escape(lv) + "\\.7\"", ScreenAt(run, 240));
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 270));
-            Assert.DoesNotContain("\"My info\"", ScreenAt(run, 270));
             Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
-            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 300));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 339));
-            Assert.DoesNotContain("img_white_128", ScreenAt(run, 339));
-            Assert.Contains("\"Play 3 rounds\"", ScreenAt(run, 370));
-            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 395));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 395));
-            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 430));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 469));
+            // each screen shown, then the lobby after one back key
+            foreach ((int frame, string shown) in new[] { (240, "\"My info\""), (300, "\"Basic Club\""), (360, "\"Top stat"), (420, "\"Hole in one\""), (480, " ios_itemskill_img_bg"), (570, "size 1320x553 "), (690, "quad at 0,0 size 960x640 ui_main_back_a") })
+            {
+                Assert.Contains(shown, ScreenAt(run, frame));
+                string back = ScreenAt(run, frame == 570 ? 600 : frame + 30);
+                Assert.DoesNotContain(shown, back);
+                Assert.Contains(" ios_icon_menu_normal", back);
+                Assert.DoesNotContain(" ios_img_popup_moregame", back);
+            }
+            Assert.Contains("size 1320x553 ", ScreenAt(run, 540));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 750));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 780));
+            Assert.DoesNotContain("img_white_128", ScreenAt(run, 780));
+            Assert.Contains("\"Play 3 rounds\"", ScreenAt(run, 819));
+            Assert.DoesNotContain("\"Play 3 rounds\"", ScreenAt(run, 845));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 845));
+            Assert.Contains(" ios_img_popup_moregame", ScreenAt(run, 880));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 910));
             run.AssertAnswered(21195, 22206);
-            Assert.Contains("\"1/1\"", ScreenAt(run, 495));
-            Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 539));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 539));
+            Assert.Contains("\"1/1\"", ScreenAt(run, 940));
+            Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 989));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 989));
             Assert.Equal(1, run.Answered(21584, 22598));
             Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 36: my records on the record tab and the course records on the course tab, left by the bar's back
+        // Job 36: after the career's one-hole round (its par 3 played in the strokes the round's result reports), my
+        // records on the record tab and the course records on the course tab show that round, left by the bar's back
         // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
         // answer's two, the first picked (its details asked for), then the second member's row picked: its details
         // (the answer's guild and fame counts) show; its record tab asks for the week's first record kind and shows
@@ -131,18 +144,27 @@ namespace Game.Tests.Lobby
             string answers = Path.Combine(Path.GetTempPath(), "lobby-36-" + Path.GetRandomFileName() + ".txt");
             File.WriteAllText(answers, File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job36-answers.txt"))
                 + "21574 22588 " + Convert.ToHexString(records.ToArray()) + " HALL_OF_RECORD_INFO\n");
-            HostRun run = HostRun.Play("Lobby/scripts/job36.txt", 490, "--answers \"" + answers + "\"", print: "frames:230,260,290,365,410,435,455,489");
-            Assert.Contains("\"Perfect shots\"", ScreenAt(run, 230));
-            Assert.Contains("\"Best score\"", ScreenAt(run, 260));
-            Assert.Equal(8, Count(ScreenAt(run, 260), "color 1,0.7,0,1 \"-\""));
-            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 290));
-            string fame = ScreenAt(run, 410);
+            HostRun run = HostRun.Play("Lobby/scripts/job36.txt", 3930, "--level 4 --grade 3 --gp 10000 --drink 5 --round-exp 400 --items \"" + Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt")
+                + "\" --answers \"" + answers + "\"", print: "frames:3670,3700,3730,3805,3850,3875,3895,3929");
+            // the round's score against par of its one hole (the result's first hole score), a birdie at -1
+            byte[] result = Assert.Single(run.Requests(21262));
+            int score = BitConverter.ToInt32(result, 172);
+            string mine = ScreenAt(run, 3670), course = ScreenAt(run, 3700);
+            Assert.Contains("\"Birdies\"\n[host]     text at 701,331 size 9x18 color 1,0.7,0,1 \"" + (score == -1 ? 1 : 0) + "\"", mine);
+            foreach (string record in new[] { "Longest drive", "Longest putt" })
+                Assert.DoesNotMatch("\"" + record + "\"\n.*\"0\"", mine);
+            // the best score is the round's, the scoring average that score over nine holes (RecordDataManager: x 9 / holes)
+            Assert.Contains("\"Best score\"\n[host]     text at 692,106 size 18x18 color 1,0.7,0,1 \"" + score + "\"", course);
+            Assert.Contains("\"Scoring average\"\n[host]     text at 692,162 size 18x18 color 1,0.7,0,1 \"" + score * 9 + "\"", course);
+            Assert.Contains("\"Putting average\"\n[host]     text at 701,387 size 9x18 color 1,0.7,0,1 \"" + (3 + score - 1) + "\"", course);
+            Assert.Contains(" ios_icon_menu_normal", ScreenAt(run, 3730));
+            string fame = ScreenAt(run, 3850);
             Assert.Contains(" ui_main_back_halloffame", fame);
             foreach (string shown in new[] { "\"Ace\"", "\"60\"", "\"03/01/2024\"", "\"Birdie\"", "\"55\"", "\"04/01/2024\"" })
                 Assert.Contains(shown, fame);
             Assert.Equal(1, run.Answered(21556, 22570));
             Assert.Equal(new long[] { 501, 502 }, run.Requests(21557).ConvertAll(body => BitConverter.ToInt64(body, 0)));
-            Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 365));
+            Assert.Contains("text at 430,270 size 100x100 \"Ace\"", ScreenAt(run, 3805));
             Assert.Contains("text at 430,270 size 100x100 \"Birdie\"", fame);
             // the detail of job36-answers.txt: guild Fairway, fame counts 5, 2, 7 and 3 under their titles
             foreach (string shown in new[] { "\"Fairway\"", "\"World ranking wins\"", "\"Event match wins\"", "\"5 times\"\n[host]     text at 430,270 size 100x100 \"2 times\"\n[host]     text at 430,270 size 100x100 \"7 times\"\n[host]     text at 430,270 size 100x100 \"3 times\"" })
@@ -150,15 +172,22 @@ namespace Game.Tests.Lobby
             byte[] asked = run.Requests(21574)[0];
             Assert.Equal(week, BitConverter.ToInt32(asked, 0));
             Assert.Equal((int)global::NetMessage.eHALL_OF_RECORD.HALL_OF_RECORD_MAX_CHIP_IN, BitConverter.ToInt32(asked, 4));
-            foreach (int frame in new[] { 435, 455 })
+            foreach (int frame in new[] { 3875, 3895 })
             {
                 Assert.Contains("\"Longest chip-in\"", ScreenAt(run, frame));
                 Assert.Contains("\"The longest chip-in of the week\"", ScreenAt(run, frame));
                 Assert.Contains("\"1. Chipper ", ScreenAt(run, frame));
                 Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
             }
-            Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 489));
-            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 489));
+            // last week's reward (job36-answers.txt: the longest chip-in at rank 1) named by its first slot of HallOfFameScript.xml
+            System.Xml.Linq.XElement slots = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "HallOfFameScript.xml"))
+                .Descendants("Reward_Info").First(e => (string)e.Attribute("RecordType") == "HALL_OF_RECORD_MAX_CHIP_IN");
+            Assert.Equal("GP", (string)slots.Attribute("Reward_Type1"));
+            Assert.Contains("\"Longest chip-in 1 " + ((int)slots.Attribute("Reward_Value1")).ToString("n0") + " GP\"", ScreenAt(run, 3875));
+            Assert.Contains("\"Longest putt 3 \"", ScreenAt(run, 3875));
+            Assert.DoesNotContain("\"Longest chip-in 1 ", ScreenAt(run, 3895));
+            Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 3929));
+            Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 3929));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -166,7 +195,8 @@ namespace Game.Tests.Lobby
         // top menu on those in progress, a row each of the achievement script (three in view), the finished one
         // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
         // the finished one's claim asks for it (achievement 4 of the achievement script, the first club's) and the
-        // answer moves it to the taken tab; the screen's back brings the lobby back.
+        // answer moves it to the taken tab, the rows in progress moving up with their own rewards (the chip-in's none);
+        // the screen's back brings the lobby back.
         [Fact]
         public void AFinishedAchievementIsClaimedAndTaken()
         {
@@ -186,6 +216,10 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("\"First club\"", progress);
             Assert.Contains("text at 380,220 size 100x100 \"Hole in one\"", progress);
             Assert.Contains("text at 580,220 size 100x100 \"Chip in\"", progress);
+            // the rows moved up a place: each count is its own achievement's, the chip-in's (no reward) none
+            Assert.Contains("text at 380,220 size 100x100 \"x1000\"", progress);
+            Assert.Contains("text at 480,220 size 100x100 \"x5\"", progress);
+            Assert.DoesNotMatch("text at 580,220 size 100x100 \"x[0-9]+\"", progress);
             Assert.Contains("\"First club\"", taken);
             Assert.DoesNotContain("\"Hole in one\"", taken);
             Assert.DoesNotContain("\"Hole in one\"", ScreenAt(run, 539));
@@ -196,17 +230,23 @@ namespace Game.Tests.Lobby
         // the answer opens them, a row each of the mission script with the answer's progress (mission 1 at 2 of
         // 3; mission 2 finished, first). Only the finished row shows its reward button (an unfinished row has
         // none, so nothing is asked for it), which asks for that mission's reward with the answer's date; the
-        // answer marks it taken and the taken row moves after the unfinished one; the screen's close.
+        // answer marks it taken and the taken row moves after the unfinished one; the screen's close. Opened again,
+        // the missions are asked for again and a second claim of the same reward is refused by the server.
         [Fact]
         public void TheMissionsShowTheirProgressAndTheFinishedOnesRewardIsAsked()
         {
-            HostRun run = Play("job38", 310, "230,270,309");
-            Assert.Equal(1, run.Answered(21518, 22532));
+            HostRun run = Play("job38", 380, "230,270,309,370");
+            Assert.Equal(2, run.Answered(21518, 22532));
             string shown = ScreenAt(run, 230);
             foreach (string row in new[] { "text at 380,220 size 100x100 \"Enchant a club 1 time\"", "text at 380,220 size 100x100 \"x200\"",
                                            "text at 480,220 size 100x100 \"Play 3 rounds\"", "text at 480,220 size 100x100 \"x100\"", "text at 480,220 size 100x100 \"2/3\"" })
                 Assert.Contains(row, shown);
-            byte[] reward = Assert.Single(run.Requests(21525));
+            List<byte[]> claims = run.Requests(21525);
+            Assert.Equal(2, claims.Count);
+            byte[] reward = claims[0];
+            Assert.Equal(Convert.ToHexString(reward), Convert.ToHexString(claims[1]));
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_MISSION_REWARD)\"", ScreenAt(run, 370));
+            Assert.DoesNotContain("NetMsg Error", ScreenAt(run, 270));
             Assert.Equal(1, reward[0]);
             Assert.Equal(2, BitConverter.ToInt16(reward, 1));
             Assert.Equal(20261214, BitConverter.ToInt32(reward, 3));
@@ -228,13 +268,13 @@ namespace Game.Tests.Lobby
         // shows the level package button, which opens the packages' free and paid rewards of the level package
         // script; the paid one not bought asks nothing, the free list's first row asks for its reward (key 10, list
         // index 0), the answer moves the list on to Lv.5, whose row asks for index 1, and with both taken the list
-        // goes back to its top.
+        // goes back to its top; a second claim of Lv.5's taken reward asks nothing (the two claims stay the only ones).
         [Fact]
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
             File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
-            HostRun run = Play("job39", 900, "240,275,320,420,525,560,760,830,870,899", prefs, "--level 12 --grade 5");
+            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5");
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -266,74 +306,112 @@ namespace Game.Tests.Lobby
             Assert.Contains(free, both);
             Assert.Contains("text at 480,220 " + string.Format(next, 498, 480), both);
             Assert.DoesNotContain("text at 380,220 " + string.Format(next, 398, 380), both);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 899));
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 934));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing, the other's entry
-        // asks for prize 1 with one coupon and its answer shows its entries.
+        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing; prize 1's entry asks
+        // for one entry and the result box's button for as many as the coupons left pay for, each answer's entries of
+        // prize 1 shown (the stand-in takes the prize's Need_Coupon of CouponScript.xml an entry); one more, which
+        // the coupons left do not pay for, sends nothing.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
-            HostRun run = Play("job40", 300, "250,299");
+            HostRun run = Play("job40", 345, "250,280,310,335");
             run.AssertAnswered(21349, 22365);
-            Assert.Equal("0100000001000000", Convert.ToHexString(Assert.Single(run.Requests(21350))));
-            string before = ScreenAt(run, 250), after = ScreenAt(run, 299);
-            Assert.Contains("text at 512,530 size 16x16 \" 2\"", before);
-            Assert.Contains("text at 692,530 size 16x16 \" 1\"", before);
-            Assert.Contains("text at 512,530 size 16x16 \" 3\"", after);
+            // job40-answers.txt: the coupons held, then those entered for each prize (by its Index)
+            string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job40-answers.txt"));
+            byte[] info = Convert.FromHexString(Regex.Match(answers, "^21349 22365 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value);
+            int held = BitConverter.ToInt32(info, 3), entered = BitConverter.ToInt32(info, 3 + 4 * 2);
+            int need = (int)System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "CouponScript.xml"))
+                .Descendants("Coupon_Item_Info").First(e => (int)e.Attribute("Index") == 1).Attribute("Need_Coupon");
+            List<byte[]> entries = run.Requests(21350);
+            Assert.Equal(2, entries.Count);
+            Assert.Equal(new[] { 1, 1, 1, (held - need) / need }, new[] { BitConverter.ToInt32(entries[0], 0), BitConverter.ToInt32(entries[0], 4), BitConverter.ToInt32(entries[1], 0), BitConverter.ToInt32(entries[1], 4) });
+            Assert.Contains("text at 512,530 size 16x16 \" " + entered / need + "\"", ScreenAt(run, 250));
+            Assert.Contains("text at 692,530 size 16x16 \" 1\"", ScreenAt(run, 250));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need) / need + "\"", ScreenAt(run, 280));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need + need * BitConverter.ToInt32(entries[1], 4)) / need + "\"", ScreenAt(run, 310));
+            Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 41: the support button's boost popup asks for the player's boost and shows it (not taking part;
-        // the Saturday world match at rank 3); the sponsor button asks for the sponsors and their list shows the
-        // two on offer, the one whose grade the player lacks saying so; a sponsor's row opens its details, its
-        // gauge the answer's confidence (500) over its grade's need (1000); the back key closes them, the list
-        // staying. The greyed sponsor's contract button shows the grade-lack box (the grade it needs) and asks nothing;
-        // the first's shows its contract board with its missions of SponsorScript.xml, and the confirm box's yes asks
-        // for the contract of sponsor 1 with missions 101 and 102, whose answer's success box names that sponsor; the
-        // back key then leaves the list for the lobby, the sponsors not asked for again.
+        // Job 41 (a Junior): the support button's boost popup asks for the player's boost and shows it (not taking
+        // part; the Saturday world match at rank 3); its booster list tab asks for that match's boosters and lists the
+        // answer's two; the second's boost, confirmed, asks for the patron boost of that booster in that match, and the
+        // list asked again marks it boosted. The sponsor button asks for the sponsors and their list shows the two on
+        // offer; a sponsor's row opens its details, its gauge the answer's confidence (500) over its grade's need
+        // (1000); the back key closes them, the list staying. The second sponsor's contract button shows its contract
+        // board with its missions of SponsorScript.xml, and the confirm box's yes asks for the contract of sponsor 2
+        // with those missions, whose answer's success box names that sponsor; the back key then leaves the list for
+        // the lobby, the sponsors not asked for again.
         [Fact]
         public void TheBoostAndTheSponsorsShow()
         {
-            HostRun run = Play("job41", 560, "210,310,345,370,430,490,539");
+            HostRun run = Play("job41", 620, "250,310,430,470,500,570,619", serverArgs: "--grade 2");
             run.AssertAnswered(21567, 22581);
+            Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 250));
+            // job41-answers.txt's boosters (BOOST_RANK_INFO: 90 bytes a booster); the second's hub id is the one boosted
+            string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job41-answers.txt"));
+            byte[] boosters = Convert.FromHexString(Regex.Match(answers, "^21570 22584 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value);
+            Assert.Contains("\"1. Lefty (3)\\n2. Putter (3)\\n\"", ScreenAt(run, 250));
+            Assert.Equal(2, run.Answered(21570, 22584));
+            byte[] patron = Assert.Single(run.Requests(21569));
+            Assert.Equal(1, BitConverter.ToInt32(patron, 0));
+            Assert.Equal(BitConverter.ToInt64(boosters, 3 + 90 + 8 + 46), BitConverter.ToInt64(patron, 4));
+            Assert.Contains("\"1. Lefty (3)\\n2. Putter (3) *\\n\"", ScreenAt(run, 310));
             Assert.Equal(1, run.Answered(21438, 22453));
-            Assert.Contains("\"You do not take part in the world match boost.\\nSaturday world match rank 3\"", ScreenAt(run, 210));
-            string details = ScreenAt(run, 310), list = ScreenAt(run, 345), lobby = ScreenAt(run, 539);
-            foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"", "color 1,0.39,0.39,1 \"Needs the Junior grade\"" })
+            string details = ScreenAt(run, 430), list = ScreenAt(run, 470), board = ScreenAt(run, 500), lobby = ScreenAt(run, 619);
+            foreach (string shown in new[] { "\"Green Valley Golf\"", "\"Eagle Sports\"" })
                 Assert.Contains(shown, list);
+            Assert.DoesNotContain("\"Needs the Junior grade\"", list);
             Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
             Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
             Assert.DoesNotContain("\"500 / 1000\"", list);
-            Assert.Contains(" sponsor_lack_img", ScreenAt(run, 370));
-            Assert.Contains("\"This sponsor needs the Junior grade.\"", ScreenAt(run, 370));
-            foreach (string shown in new[] { "\"Play 3 rounds\"", "\"GP x300\"", "\"Make 2 birdies\"", "\"GP x500\"" })
-                Assert.Contains(shown, ScreenAt(run, 430));
+            // sponsor 2's missions (SponsorScript.xml): their counts and rewards on its board, their indexes in the contract
+            List<System.Xml.Linq.XElement> missions = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "SponsorScript.xml"))
+                .Descendants("SponsorContract").Where(e => (string)e.Attribute("Sponsor_Index") == "2").ToList();
+            Assert.Equal(2, missions.Count);
+            Assert.Contains("\"Play " + (int)missions[0].Attribute("Contract_Count") + " rounds\"", board);
+            Assert.Contains("\"Make " + (int)missions[1].Attribute("Contract_Count") + " birdies\"", board);
+            foreach (System.Xml.Linq.XElement mission in missions)
+                Assert.Contains("\"GP x" + (int)mission.Attribute("Reward_Count") + "\"", board);
             byte[] contract = Assert.Single(run.Requests(21439));
             // the sponsor, then its missions
             for (int i = 0; i < 3; i++)
-                Assert.Equal(new[] { 1, 101, 102 }[i], BitConverter.ToInt32(contract, i * 4));
-            Assert.Contains("\"You signed a contract with Green Valley Golf.\"", ScreenAt(run, 490));
+                Assert.Equal(i == 0 ? 2 : (int)missions[i - 1].Attribute("Index"), BitConverter.ToInt32(contract, i * 4));
+            Assert.Contains("\"You signed a contract with Eagle Sports.\"", ScreenAt(run, 570));
             Assert.DoesNotContain("sponsor_menu_bar", lobby);
             Assert.Contains(" ios_icon_menu_normal", lobby);
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 42: a level-up's four stat points on the stat board; a fifth point is refused; apply sends the
-        // stats spent (power 2, control 0, impact 1, stamina 1) and the answer's stats show.
+        // Job 42: a level-up's four stat points on the stat board; apply sends the stats spent (power twice, impact
+        // once) and the answer's stats and points left show; a second stamina point, more than the one left, is
+        // refused; apply again sends the stamina point too, and none is left.
         [Fact]
         public void StatPointsAreSpentAndSent()
         {
-            HostRun run = Play("job42", 340, "230,290,339");
+            HostRun run = Play("job42", 370, "230,275,300,369");
             run.AssertAnswered(21551, 23069);
-            Assert.Equal("0200000001000100", Convert.ToHexString(Assert.Single(run.Requests(21046))));
-            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"4\"", ScreenAt(run, 230));
-            string spent = ScreenAt(run, 290);
+            // the level-up notice's points (job42-answers.txt), less the stats each request sets (power, control, impact, stamina)
+            string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job42-answers.txt"));
+            int points = BitConverter.ToUInt16(Convert.FromHexString(Regex.Match(answers, "^21551 23069 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value), 1);
+            List<byte[]> sets = run.Requests(21046);
+            Assert.Equal(new[] { "0200000001000000", "0200000001000100" }, sets.ConvertAll(Convert.ToHexString));
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + points + "\"", ScreenAt(run, 230));
+            string spent = ScreenAt(run, 275);
             Assert.Contains("text at 445,400 size 27x55 color 1,0,0,1 \"2\"", spent);
-            Assert.Contains("text at 853,400 size 27x55 color 0.55,1,0,1 \"1\"", spent);
-            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"0\"", spent);
-            Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"2\"", ScreenAt(run, 339));
+            Assert.Contains("text at 581,400 size 27x55 color 1,0.7,0,1 \"1\"", spent);
+            foreach ((int frame, byte[] set) in new[] { (300, sets[0]), (369, sets[1]) })
+            {
+                int left = points;
+                for (int i = 0; i < 4; i++)
+                    left -= BitConverter.ToInt16(set, 2 * i);
+                Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + left + "\"", ScreenAt(run, frame));
+                Assert.Contains("text at 445,400 size 27x55 color 1,1,1,0.5 \"" + BitConverter.ToInt16(set, 0) + "\"", ScreenAt(run, frame));
+                Assert.Contains("text at 853,400 size 27x55 color 1,1,1,0.5 \"" + BitConverter.ToInt16(set, 6) + "\"", ScreenAt(run, frame));
+            }
         }
 
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
