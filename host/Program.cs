@@ -273,7 +273,7 @@ public static class Program
                 slots.Add(grandMain.transform.Find("m_GrandChampion" + i).gameObject.GetComponent<GrandChampionShip>());
             grandMain.m_GrandChampion = slots.ToArray();
         }
-        // its ranking: the normal and the final list (in eMatchType order), each with its rows and its tab
+        // its ranking: the normal and the final list (in eMatchType order), each with its rows and its tab, which shows it
         UI_GrandChampionShip_Rank grandRank = script as UI_GrandChampionShip_Rank;
         if (grandRank != null)
         {
@@ -281,7 +281,12 @@ public static class Program
                 RankList<ChampionShipRankingUI_Final>(grandRank, typeof(GrandChampionShipRankCell_Final)) };
             grandRank.m_Tab = new[] { grandRank.transform.Find("m_TabNormal").gameObject.GetComponent<UnityEngine.UI.Toggle>(),
                 grandRank.transform.Find("m_TabFinal").gameObject.GetComponent<UnityEngine.UI.Toggle>() };
+            Click(grandRank.m_Tab[0].gameObject, grandRank.OnRankNormal);
+            Click(grandRank.m_Tab[1].gameObject, grandRank.OnRankFinal);
         }
+        // the custom competition's waiting room: its start button starts the matching
+        UI_CustomMatch_WaitingRoom_Single customRoom = script as UI_CustomMatch_WaitingRoom_Single;
+        if (customRoom != null) Click(customRoom.m_btnStartBtn.gameObject, customRoom.OnRoomMatching);
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)
@@ -334,6 +339,14 @@ public static class Program
         // a team event goal is a button: its claim, or its reward's bubble
         TeamEventIndividualRewardBtn goal = script as TeamEventIndividualRewardBtn;
         if (goal != null) Click(goal.gameObject, goal.BtnClick);
+        // a team event's mission tab is a toggle showing its round's mission when turned on; a locked one's touch its bubble
+        TeamEventRoundBtn round = script as TeamEventRoundBtn;
+        if (round != null)
+        {
+            round.mToggle = round.gameObject.AddComponent<UnityEngine.UI.Toggle>();
+            UnityEditor.Events.UnityEventTools.AddVoidPersistentListener(round.mToggle.onValueChanged, round.RoundBtn);
+            Click(round.gameObject, round.OnLockBtn);
+        }
         // the career start panel's quest rows, three as the old quest area's
         UI_CareerStart career = script as UI_CareerStart;
         if (career != null)

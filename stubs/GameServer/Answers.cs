@@ -59,6 +59,9 @@ namespace GameServer
         public const int GAME_ANS_QUEST_COMPLETE = 22053;
         public const int GAME_REQ_GRADE_BONUS_RECV = 21565;
         public const int GAME_ANS_GRADE_BONUS_RECV = 22579;
+        public const int GAME_REQ_TEAM_EVENT_INFO = 21561;
+        public const int GAME_REQ_TEAM_EVENT_INDIVIDUAL_REWARD = 21564;
+        public const int GAME_ANS_TEAM_EVENT_INDIVIDUAL_REWARD = 22578;
         public const int CHAT_REQ_CONNECT = 6001;
         public const int CHAT_REQ_CHAT_MESSAGE = 6002;
         public const int CHAT_REQ_CHATROOM_MOVE = 6003;
@@ -217,6 +220,12 @@ namespace GameServer
             row.CopyTo(answer, 0);
             answer[TIME_BONUS_RECV_COUNT] += (byte)timeBonusClaims;
             return answer;
+        }
+
+        // The team event's individual goal index after GOALS more taken: the info row's (ack, err, team, goal index), or none taken.
+        public static int TeamGoal(byte[] info, int goals)
+        {
+            return (info.Length >= 11 ? BitConverter.ToInt32(info, 7) : 0) + goals;
         }
 
         // The level rewards taken: no new reward, then each package key with the bits of its list indexes

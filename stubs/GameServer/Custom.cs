@@ -2,7 +2,7 @@
 // the competition the request names as the competition list (the answers' CUSTOM_MATCH_LIST, then those the player
 // hosted) holds it: a hosting adds the competition asked for, made now by the player, the entry takes part in it,
 // the player's entries are those taken part in, and the anteroom is the room of that competition with the player in
-// it, its master. No game rules.
+// it, its master if the player made it. No game rules.
 using System;
 using System.Collections.Generic;
 
@@ -98,7 +98,8 @@ namespace GameServer
                 w.Bytes(row[CREATED..], 16).Zero(2);
                 // the player's join info (ids, login id, grade, level, the room's master: the one who made it), the create
                 // time, matching id, scale and host
-                w.I64(s.Uid).U16(s.UniqueId).U8(0).Chars(s.LoginId, 32).U8(0).U8(s.Grade).U8(s.Level).Zero(16 + 4 + 1).U8(1).Zero(233 - 100);
+                bool maker = row[4] == USER && BitConverter.ToInt32(row, HOST - 4) == s.UniqueId;
+                w.I64(s.Uid).U16(s.UniqueId).U8(0).Chars(s.LoginId, 32).U8(0).U8(s.Grade).U8(s.Level).Zero(16 + 4 + 1).U8(maker ? 1 : 0).Zero(233 - 100);
                 w.Bytes(row[CREATED..], 16).U8(row[MATCHING]).U8(row[SCALE]).Bytes(row[HOST..], 46);
             }
             else

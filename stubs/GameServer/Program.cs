@@ -108,6 +108,8 @@ namespace GameServer
         // the play-time rewards taken, and the level rewards taken: the bits of their indexes by package key
         int timeBonusClaims;
         readonly SortedDictionary<int, int> levelRewards = new SortedDictionary<int, int>();
+        // the team event's individual goals taken since the answers' TEAM_EVENT_INFO
+        int teamGoals;
 
         public Server(Settings settings, Dictionary<int, Answers.Entry> table)
         {
@@ -272,6 +274,17 @@ namespace GameServer
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now
                     Reply(s, id, Answers.GAME_ANS_GRADE_BONUS_RECV, new Writer().U8(1).U16(0).Time(DateTime.Now).ToArray());
+                    return;
+                case Answers.GAME_REQ_TEAM_EVENT_INDIVIDUAL_REWARD:
+                    // the goal taken is the player's next one: the team event info's goal index and those taken since, plus one
+                    teamGoals++;
+                    Reply(s, id, Answers.GAME_ANS_TEAM_EVENT_INDIVIDUAL_REWARD, new Writer().U8(1).U16(0).I32(Answers.TeamGoal(table[Answers.GAME_REQ_TEAM_EVENT_INFO].Head, teamGoals)).ToArray());
+                    return;
+                case Answers.GAME_REQ_TEAM_EVENT_INFO when teamGoals > 0 && table[id].Head.Length >= 11:
+                    // the info's row with the goals taken
+                    byte[] teamInfo = (byte[])table[id].Head.Clone();
+                    BitConverter.GetBytes(Answers.TeamGoal(teamInfo, teamGoals)).CopyTo(teamInfo, 7);
+                    Reply(s, id, table[id].AnswerId, teamInfo);
                     return;
                 case Sponsor.CONTRACT:
                     Reply(s, id, Sponsor.ANS_CONTRACT, Sponsor.Contract(table, req));

@@ -51,16 +51,16 @@ namespace gs
         CUSTOMCONPETITION_TYPE_SOLO_LONGPUTTING = 20,
         CUSTOMCONPETITION_TYPE_TEAM_LONGPUTTING = 21,
         CUSTOMCONPETITION_TYPE_FOURSOME = 22,
+        // the easy single and match strokes and the happy-hour stroke and match, types of their own
+        // that the competition list shows without a tee
+        CUSTOMCONPETITION_TYPE_1P_EASY = 23,
+        CUSTOMCONPETITION_TYPE_MS_EASY = 24,
+        CUSTOMCONPETITION_TYPE_HAPPYHOURSTROKE = 25,
+        CUSTOMCONPETITION_TYPE_HAPPYHOURMATCH = 26,
         /// <summary>
-        /// MAX is 23, one past the last type, not a count of types (there are seven).
+        /// MAX is 27, one past the last type, not a count of types (there are eleven).
         /// </summary>
-        CUSTOMCONPETITION_TYPE_MAX = 23,
-        // the event spellings the competition list reads: the easy single and match strokes and
-        // the happy-hour stroke and match are the solo and team strokes
-        CUSTOMCONPETITION_TYPE_1P_EASY = CUSTOMCONPETITION_TYPE_SOLO_STROKE,
-        CUSTOMCONPETITION_TYPE_MS_EASY = CUSTOMCONPETITION_TYPE_TEAM_STROKE,
-        CUSTOMCONPETITION_TYPE_HAPPYHOURSTROKE = CUSTOMCONPETITION_TYPE_SOLO_STROKE,
-        CUSTOMCONPETITION_TYPE_HAPPYHOURMATCH = CUSTOMCONPETITION_TYPE_TEAM_STROKE,
+        CUSTOMCONPETITION_TYPE_MAX = 27,
     }
 
     public enum CUSTOMMATCH_CHANNEL_MOVE
