@@ -288,15 +288,22 @@ namespace Game.Tests.Modes
         }
 
         // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
-        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part in
-        // it; the lobby's create popup (titled after the player) hosts the data's competition (its tournament, course,
-        // holes and tee), made now (the stand-in's clock at the hour), and the answer asks the list again, the player's
-        // competition first; its enter takes part in it and enters its anteroom: the waiting room of the player, its
-        // master, with its start window open; the start matches the room, whose round plays to the result and back to
-        // the lobby.
+        // competitions (a stroke and a long-putting one) show (course, 3 holes from tee 1); the first's take-part button
+        // asks, and its yes takes part in it; the lobby's create popup (titled after the player) hosts the data's
+        // competition (its tournament, course, holes and tee), made now (the stand-in's clock at the hour), and the answer
+        // asks the list again, the player's competition first; its enter takes part in it and enters its anteroom: the
+        // waiting room of the player, its master, with its start window open; the start button matches the room, whose
+        // round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: the start asks nothing.
         [Fact]
         public void Job17_CustomCompetitions()
         {
+            HostRun late = HostRun.Play("Modes/scripts/job17late.txt", 600, Player + " --login-id kim --time 2026-12-14T13:07:00" + Answers(), print: "frames:590");
+            late.AssertAnswered(21541, 22555, 21543, 22557);
+            Assert.Equal(late.Requests(21542)[0], late.Requests(21543)[0]);
+            Assert.Contains("press m_btnStartBtn", late.Output);
+            Assert.Equal(0, late.Answered(21546, 22560));
+            Assert.DoesNotMatch("\"0\\d:\\d\\d\"", late.ScreenAt(590));
+
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
@@ -315,6 +322,7 @@ namespace Game.Tests.Modes
             string room = run.ScreenAt(630).Substring(run.ScreenAt(630).IndexOf("kim's competition"));
             Assert.Contains("\"3H/T" + hosted.GetAttribute("Tee") + "\"", room);
             Assert.Matches("\"0\\d:\\d\\d\"", run.ScreenAt(630));
+            Assert.Contains("press m_btnStartBtn", run.Output);
             run.AssertAnswered(21546, 22560, 21546, 23403, 21546, 23018, 21033, 23432, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2900));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
@@ -354,7 +362,7 @@ namespace Game.Tests.Modes
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
         // with a slot for each of its matches; its top menu's ranking button opens the ranking, which asks and shows
-        // the qualifying ranking's rows, and its final tab the final's; the schedule button opens the main screen
+        // the qualifying ranking's rows, and its final tab (pressed) the final's; the schedule button opens the main screen
         // again, whose final's slot opens the final's info (its course, the tee the state answer gives the final, its
         // tries of the fee's entries); the qualifier's slot opens the match's info, whose start opens the match screen,
         // and its start asks the room of the qualifier's tournament, which the answers' player joins (two of eight);
@@ -364,6 +372,10 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job19.txt", 3570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,395,560,2800,3569");
             run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
+            // the final tab pressed asks the final's ranking once, from its top as the qualifying one
+            Assert.Contains("press m_TabFinal", run.Output);
+            Assert.Single(run.Requests(21472));
+            Assert.Equal(run.Requests(21471)[0], run.Requests(21472)[0]);
             // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
             foreach (var list in new[] { System.Tuple.Create(21471, 80, 305), System.Tuple.Create(21472, 68, 325) })
             {
@@ -394,15 +406,19 @@ namespace Game.Tests.Modes
         // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt: no team yet) opens
         // the team event's roulette, whose spin asks to join; the team its answer drew is the player's (its bar and
         // points with the player's mission points), beside the other team's points, the player's rank and points in
-        // all, and the teams' top player; goal 1, reached, is claimed (its mark turns received), goal 2 asks nothing.
+        // all, and the teams' top player; the goals reached past the info's goal index are claimed one after the other
+        // (each claim's answer the next goal, their marks turned received); the next mission's tab is touched.
         [Fact]
         public void Job20_TeamEvent()
         {
             HostRun run = HostRun.Play("Modes/scripts/job20.txt", 600, Player + Answers());
             run.AssertAnswered(21561, 22575, 21562, 22576, 21564, 22578);
-            Assert.Equal(1, run.Answered(21564, 22578));
             // the answer: team, goal, mission points, points in all, rank; mission, team A's and B's points, team A's top
             byte[] info = Answer(21561);
+            int claims = TestData.ShippedScript("TeamEventScript").SelectNodes("//IndividualGoal_Info").Cast<System.Xml.XmlElement>().Count(goal =>
+                int.Parse(goal.GetAttribute("IndividualGoal_Index")) > System.BitConverter.ToInt32(info, 7) && int.Parse(goal.GetAttribute("IndividualGoal_Point")) <= System.BitConverter.ToInt32(info, 15));
+            Assert.Equal(claims, run.Answered(21564, 22578));
+            Assert.Contains("press TeamEventRoundBtn 2", run.Output);
             int team = System.BitConverter.ToInt32(Answer(21562), 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
             Assert.Contains("teamevent_myteambg_team" + team, run.Screen);
             Assert.Contains("\"" + mine + " <size=18>(mine : " + System.BitConverter.ToInt32(info, 11) + ")</size>\"", run.Screen);
