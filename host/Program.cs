@@ -303,6 +303,11 @@ public static class Program
                 int type = i;
                 create.m_GameTypeToggle[i].onValueChanged.AddListener(on => create.OnToggleGameType(type));
             }
+        // the custom competition's create popup: its play type toggles choose stroke, near-pin or long-putting play
+        UI_CustomUserCreateConpetitionPopup customCreate = script as UI_CustomUserCreateConpetitionPopup;
+        if (customCreate != null)
+            for (int i = 0; i < customCreate.m_PlayTypeToggle.Length; i++)
+                UnityEditor.Events.UnityEventTools.AddIntPersistentListener(customCreate.m_PlayTypeToggle[i].onValueChanged, customCreate.OnTogglePlayType, i);
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
