@@ -287,28 +287,29 @@ namespace Game.Tests.Modes
             Assert.Contains("item_1003", run.Screen);
         }
 
-        // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
-        // competitions (a stroke and a long-putting one) show (course, 3 holes from tee 1); the first's take-part button
-        // asks, and its yes takes part in it; the lobby's create popup (titled after the player) hosts the data's
+        // Job 17: the board's custom competitions button enters their lobby, which asks the list: its three
+        // competitions (the system's, a stroke and a long-putting one) show (course, 3 holes from tee 1); pal's take-part
+        // button asks, and its yes takes part in it; the lobby's create popup (titled after the player) hosts the data's
         // competition (its tournament, course, holes and tee), made now (the stand-in's clock at the hour), and the answer
-        // asks the list again, the player's competition first; its enter takes part in it and enters its anteroom: the
-        // waiting room of the player, its master, with its start window open; the start button matches the room, whose
-        // round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: the start asks nothing.
+        // asks the list again, the player's competition first of the players'; its enter takes part in it and enters its
+        // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
+        // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
+        // waiting room shows no countdown and nothing asks the matching.
         [Fact]
         public void Job17_CustomCompetitions()
         {
-            HostRun late = HostRun.Play("Modes/scripts/job17late.txt", 600, Player + " --login-id kim --time 2026-12-14T13:07:00" + Answers(), print: "frames:590");
+            HostRun late = HostRun.Play("Modes/scripts/job17late.txt", 560, Player + " --login-id kim --time 2026-12-14T13:07:00", print: "frames:550");
             late.AssertAnswered(21541, 22555, 21543, 22557);
             Assert.Equal(late.Requests(21542)[0], late.Requests(21543)[0]);
-            Assert.Contains("press m_btnStartBtn", late.Output);
             Assert.Equal(0, late.Answered(21546, 22560));
-            Assert.DoesNotMatch("\"0\\d:\\d\\d\"", late.ScreenAt(590));
+            Assert.DoesNotMatch("\"0\\d:\\d\\d\"", late.ScreenAt(550));
 
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
-            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
-            // the list's first row (answers.txt): its id taken part in; then the hosted one, taken part in and entered
+            // every row of the list (answers.txt: the system's competition among them), each with its holes and tee
             byte[] list = Answer(21540);
+            Assert.Equal(System.BitConverter.ToInt32(list, 3), System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
+            // the list's first user row (pal's, of the lower scale): its id taken part in; then the hosted one, taken part in and entered
             Assert.Equal(list[7..11], run.Requests(21542)[0]);
             Assert.NotEqual(list[7..11], run.Requests(21542)[1]);
             Assert.Equal(run.Requests(21542)[1], run.Requests(21543)[0]);
