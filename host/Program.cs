@@ -308,6 +308,8 @@ public static class Program
         if (customCreate != null)
             for (int i = 0; i < customCreate.m_PlayTypeToggle.Length; i++)
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(customCreate.m_PlayTypeToggle[i].onValueChanged, customCreate.OnTogglePlayType, i);
+        // the special rule's intro plays its clip when shown, whose end calls the intro's AnimationEndEvent
+        if (script is SpecialGameRuleIntro) script.gameObject.AddComponent<ClipEndEvent>();
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
@@ -749,5 +751,18 @@ public static class Program
             dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
         }
         return Path.Combine("001_NetMessage", "Resources");
+    }
+}
+
+// A prefab's clip played when its object is shown (the clip is a blank one of the stand-in's length), whose end
+// event calls AnimationEndEvent on the object's scripts, as Unity calls a clip's animation event.
+public class ClipEndEvent : MonoBehaviour
+{
+    void OnEnable() { StartCoroutine(Play()); }
+
+    System.Collections.IEnumerator Play()
+    {
+        yield return new WaitForSeconds(new AnimationClip().length);
+        SendMessage("AnimationEndEvent");
     }
 }

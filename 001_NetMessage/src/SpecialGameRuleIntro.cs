@@ -26,5 +26,9 @@ public class SpecialGameRuleIntro : UIAutoLinkBase
     {
         UIManager.Instance.Pop(false);
         Singleton<SpecialGameRule>.Instance.m_CurrentIntro = null;
+        // the player's input, locked while the intro shows (CPlayer.PlayIntro), is unlocked at its end
+        CPlayer me = CPlayerManager.MyPlayerInstance();
+        if (me != null)
+            me.m_bLockSpecialGameInput = false;
     }
 }

@@ -5,7 +5,8 @@
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
-// that ended in the hole ends the hole, and the round). No other game rules: no reward or turn is worked out here.
+// that ended in the hole ends the hole, and the round; a long-putting or near-pin tournament's hole is three rounds of
+// one shot each, as the client plays it). No other game rules: no reward or turn is worked out here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +27,7 @@ namespace GameServer
         public const int GAME_REQ_GAME_SHOT_EX = 21036, GAME_ANS_GAME_SHOT_EX = 22039, GAME_NOT_GAME_SHOT_EX = 23435;
         public const int GAME_REQ_GAME_SHOT_EX2 = 21037, GAME_ANS_GAME_SHOT_EX2 = 22040, GAME_NOT_GAME_SHOT_EX2 = 23436;
         public const int GAME_REQ_GAME_SHOT_RESULT = 21038, GAME_ANS_GAME_SHOT_RESULT = 22041, GAME_NOT_GAME_SHOT_RESULT = 23437;
+        public const int GAME_REQ_GAME_SHOT_MOTION = 21039, GAME_ANS_GAME_SHOT_MOTION = 22042;
         public const int GAME_NOT_GAME_NEXT_PLAYER = 23424, GAME_NOT_GAME_HOLE_RESULT = 23434, GAME_NOT_GAME_RESULT = 23423;
         public const int GAME_REQ_MULTI_GAME_FINISH = 21270, GAME_ANS_MULTI_GAME_FINISH = 22286;
         public const int GAME_NOT_ROOM_JOIN = 23010;
@@ -37,6 +39,8 @@ namespace GameServer
         const int UNIQUE_ID = 1, END_AREA = 13, TT_HOLE = 7;
         // a friendly room list's row (after ack, err and the count): channel, players, then the room (its id first)
         const int FRIENDLY_ROW = 48, FRIENDLY_ROOM = 8;
+        // a long-putting or near-pin hole's rounds (the client's SpecialGameRule.MAX_ROUNDING_COUNT)
+        const int ROUNDS = 3;
 
         int tournament, holeCount = 1, startHole;
         int shots;
@@ -122,13 +126,24 @@ namespace GameServer
                 case GAME_REQ_GAME_SHOT_RESULT:
                     Add(a, GAME_ANS_GAME_SHOT_RESULT, ok.ToArray());
                     Add(a, GAME_NOT_GAME_SHOT_RESULT, new Writer().U16(UNIQUE_ID).U8(shots).U32(0).ToArray());
-                    if (!holed)
+                    // a long-putting or near-pin hole is its rounds of one shot each, a hole-out ending only its round (the
+                    // client finishes at the last round's result); its next turn follows the shot's motion
+                    bool special = SpecialRule();
+                    if (special ? shots < ROUNDS : !holed)
                     {
-                        Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
+                        if (!special)
+                            Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
                         return a;
                     }
                     Add(a, GAME_NOT_GAME_HOLE_RESULT, HoleResult(s));
                     Add(a, GAME_NOT_GAME_RESULT, GameResult(s));
+                    return a;
+                case GAME_REQ_GAME_SHOT_MOTION:
+                    // the shot's end shown: a long-putting or near-pin hole's next turn (its next round); else the answers' ack
+                    if (!SpecialRule() || shots >= ROUNDS)
+                        return null;
+                    Add(a, GAME_ANS_GAME_SHOT_MOTION, ok.ToArray());
+                    Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
                     return a;
                 case GAME_REQ_MULTI_GAME_FINISH:
                     // the character of the options unchanged (level, no exp, GP, no coins, stars, hearts)
@@ -154,6 +169,15 @@ namespace GameServer
         byte[] HoleLoading()
         {
             return new Writer().U16(UNIQUE_ID).U8(0).U8(startHole).U8(1).U8(1).I16(0).I16(0).Zero(12).ToArray();
+        }
+
+        // The room's tournament is a long-putting or near-pin one (its Game_Type in TournamentScript.xml, copied beside this program).
+        bool SpecialRule()
+        {
+            XElement tour = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "TournamentScript.xml")).Descendants("Tournament_Info")
+                .FirstOrDefault(t => (int)t.Attribute("Tournament_Index") == tournament);
+            string type = tour == null ? null : (string)tour.Attribute("Game_Type");
+            return type == "LONGPUTTING" || type == "CLOSEPIN";
         }
 
         // The loaded hole's par: course 0's in CourseDataScript.xml (the program's course data, copied beside this program).

@@ -294,7 +294,8 @@ namespace Game.Tests.Modes
         // asks the list again, the player's competition first of the players'; its enter takes part in it and enters its
         // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
         // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
-        // waiting room shows no countdown and nothing asks the matching.
+        // waiting room shows no countdown and nothing asks the matching. A long-putting one (the create popup's toggle)
+        // plays its three rounds of one putt each to the result.
         [Fact]
         public void Job17_CustomCompetitions()
         {
@@ -303,6 +304,16 @@ namespace Game.Tests.Modes
             Assert.Equal(late.Requests(21542)[0], late.Requests(21543)[0]);
             Assert.Equal(0, late.Answered(21546, 22560));
             Assert.DoesNotMatch("\"0\\d:\\d\\d\"", late.ScreenAt(550));
+
+            // the long-putting toggle's competition: its tournament's hole plays as three rounds of one putt each, a turn
+            // after each but the last putt's motion, and the last putt's result ends the hole and the round
+            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1720, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:1719");
+            string tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_LONGPUTTING']")).GetAttribute("TID");
+            Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(putting.Requests(21541)[0], 1));
+            putting.AssertAnswered(21543, 22557, 21546, 23018, 21039, 23424, 21038, 23434, 21038, 23423);
+            Assert.Equal(putting.Answered(21036, 23435), putting.Answered(21039, 23424) + 1);
+            Assert.Equal(putting.Answered(21036, 23435), global::SpecialGameRule.MAX_ROUNDING_COUNT);
+            Assert.Contains("entered SceneGameResult", putting.Output);
 
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
