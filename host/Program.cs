@@ -273,7 +273,7 @@ public static class Program
                 slots.Add(grandMain.transform.Find("m_GrandChampion" + i).gameObject.GetComponent<GrandChampionShip>());
             grandMain.m_GrandChampion = slots.ToArray();
         }
-        // its ranking: the normal and the final list (in eMatchType order), each with its rows and its tab
+        // its ranking: the normal and the final list (in eMatchType order), each with its rows and its tab, which shows it
         UI_GrandChampionShip_Rank grandRank = script as UI_GrandChampionShip_Rank;
         if (grandRank != null)
         {
@@ -281,6 +281,8 @@ public static class Program
                 RankList<ChampionShipRankingUI_Final>(grandRank, typeof(GrandChampionShipRankCell_Final)) };
             grandRank.m_Tab = new[] { grandRank.transform.Find("m_TabNormal").gameObject.GetComponent<UnityEngine.UI.Toggle>(),
                 grandRank.transform.Find("m_TabFinal").gameObject.GetComponent<UnityEngine.UI.Toggle>() };
+            Click(grandRank.m_Tab[0].gameObject, grandRank.OnRankNormal);
+            Click(grandRank.m_Tab[1].gameObject, grandRank.OnRankFinal);
         }
         // the boost popup's tabs and pages, one of each a BOOST_TAP
         UI_BoostMain boost = script as UI_BoostMain;
@@ -294,6 +296,9 @@ public static class Program
                 boost.m_Pages[i] = boost.transform.Find("m_Page" + i).gameObject;
             }
         }
+        // the custom competition's waiting room: its start button starts the matching
+        UI_CustomMatch_WaitingRoom_Single customRoom = script as UI_CustomMatch_WaitingRoom_Single;
+        if (customRoom != null) Click(customRoom.m_btnStartBtn.gameObject, customRoom.OnRoomMatching);
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)
@@ -318,6 +323,13 @@ public static class Program
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(language.m_tglLanguage[i].onValueChanged, language.OnSelect, i);
             Click(language.transform.Find("ConfirmBtn").gameObject, language.OnConfirm);
         }
+        // the custom competition's create popup: its play type toggles choose stroke, near-pin or long-putting play
+        UI_CustomUserCreateConpetitionPopup customCreate = script as UI_CustomUserCreateConpetitionPopup;
+        if (customCreate != null)
+            for (int i = 0; i < customCreate.m_PlayTypeToggle.Length; i++)
+                UnityEditor.Events.UnityEventTools.AddIntPersistentListener(customCreate.m_PlayTypeToggle[i].onValueChanged, customCreate.OnTogglePlayType, i);
+        // the special rule's intro plays its clip when shown, whose end calls the intro's AnimationEndEvent
+        if (script is SpecialGameRuleIntro) script.gameObject.AddComponent<ClipEndEvent>();
         // a lobby banner's button runs its touch action
         LobbyBannerCellView bannerCell = script as LobbyBannerCellView;
         if (bannerCell != null) Click(bannerCell.m_Btn.gameObject, bannerCell.BtnClick);
@@ -377,6 +389,14 @@ public static class Program
         // a team event goal is a button: its claim, or its reward's bubble
         TeamEventIndividualRewardBtn goal = script as TeamEventIndividualRewardBtn;
         if (goal != null) Click(goal.gameObject, goal.BtnClick);
+        // a team event's mission tab is a toggle showing its round's mission when turned on; a locked one's touch its bubble
+        TeamEventRoundBtn round = script as TeamEventRoundBtn;
+        if (round != null)
+        {
+            round.mToggle = round.gameObject.AddComponent<UnityEngine.UI.Toggle>();
+            UnityEditor.Events.UnityEventTools.AddVoidPersistentListener(round.mToggle.onValueChanged, round.RoundBtn);
+            Click(round.gameObject, round.OnLockBtn);
+        }
         // the career start panel's quest rows, three as the old quest area's
         UI_CareerStart career = script as UI_CareerStart;
         if (career != null)
@@ -774,5 +794,18 @@ public static class Program
             dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
         }
         return Path.Combine("001_NetMessage", "Resources");
+    }
+}
+
+// A prefab's clip played when its object is shown (the clip is a blank one of the stand-in's length), whose end
+// event calls AnimationEndEvent on the object's scripts, as Unity calls a clip's animation event.
+public class ClipEndEvent : MonoBehaviour
+{
+    void OnEnable() { StartCoroutine(Play()); }
+
+    System.Collections.IEnumerator Play()
+    {
+        yield return new WaitForSeconds(new AnimationClip().length);
+        SendMessage("AnimationEndEvent");
     }
 }

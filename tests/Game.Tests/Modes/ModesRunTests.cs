@@ -353,21 +353,40 @@ namespace Game.Tests.Modes
             Assert.Contains(box2.GetAttribute("Box_Image"), run.ScreenAt(439));
         }
 
-        // Job 17: the board's custom competitions button enters their lobby, which asks the list: its two
-        // competitions show (course, 3 holes from tee 1); the first's take-part button asks, and its yes takes part in
-        // it; the lobby's create popup (titled after the player) hosts the data's competition (its tournament, course,
-        // holes and tee), made now (the stand-in's clock at the hour), and the answer asks the list again, the player's
-        // competition first; its enter takes part in it and enters its anteroom: the waiting room of the player, its
-        // master, with its start window open; the start matches the room, whose round plays to the result and back to
-        // the lobby.
+        // Job 17: the board's custom competitions button enters their lobby, which asks the list: its three
+        // competitions (the system's, a stroke and a long-putting one) show (course, 3 holes from tee 1); pal's take-part
+        // button asks, and its yes takes part in it; the lobby's create popup (titled after the player) hosts the data's
+        // competition (its tournament, course, holes and tee), made now (the stand-in's clock at the hour), and the answer
+        // asks the list again, the player's competition first of the players'; its enter takes part in it and enters its
+        // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
+        // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
+        // waiting room shows no countdown and nothing asks the matching. A long-putting one (the create popup's toggle)
+        // plays its three rounds of one putt each to the result.
         [Fact]
         public void Job17_CustomCompetitions()
         {
+            HostRun late = HostRun.Play("Modes/scripts/job17late.txt", 560, Player + " --login-id kim --time 2026-12-14T13:07:00", print: "frames:550");
+            late.AssertAnswered(21541, 22555, 21543, 22557);
+            Assert.Equal(late.Requests(21542)[0], late.Requests(21543)[0]);
+            Assert.Equal(0, late.Answered(21546, 22560));
+            Assert.DoesNotMatch("\"0\\d:\\d\\d\"", late.ScreenAt(550));
+
+            // the long-putting toggle's competition: its tournament's hole plays as three rounds of one putt each, a turn
+            // after each but the last putt's motion, and the last putt's result ends the hole and the round
+            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1720, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:1719");
+            string tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_LONGPUTTING']")).GetAttribute("TID");
+            Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(putting.Requests(21541)[0], 1));
+            putting.AssertAnswered(21543, 22557, 21546, 23018, 21039, 23424, 21038, 23434, 21038, 23423);
+            Assert.Equal(putting.Answered(21036, 23435), putting.Answered(21039, 23424) + 1);
+            Assert.Equal(putting.Answered(21036, 23435), global::SpecialGameRule.MAX_ROUNDING_COUNT);
+            Assert.Contains("entered SceneGameResult", putting.Output);
+
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
-            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
-            // the list's first row (answers.txt): its id taken part in; then the hosted one, taken part in and entered
+            // every row of the list (answers.txt: the system's competition among them), each with its holes and tee
             byte[] list = Answer(21540);
+            Assert.Equal(System.BitConverter.ToInt32(list, 3), System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(299), "\"3H/T1\"").Count);
+            // the list's first user row (pal's, of the lower scale): its id taken part in; then the hosted one, taken part in and entered
             Assert.Equal(list[7..11], run.Requests(21542)[0]);
             Assert.NotEqual(list[7..11], run.Requests(21542)[1]);
             Assert.Equal(run.Requests(21542)[1], run.Requests(21543)[0]);
@@ -381,6 +400,7 @@ namespace Game.Tests.Modes
             string room = run.ScreenAt(630).Substring(run.ScreenAt(630).IndexOf("kim's competition"));
             Assert.Contains("\"3H/T" + hosted.GetAttribute("Tee") + "\"", room);
             Assert.Matches("\"0\\d:\\d\\d\"", run.ScreenAt(630));
+            Assert.Contains("press m_btnStartBtn", run.Output);
             run.AssertAnswered(21546, 22560, 21546, 23403, 21546, 23018, 21033, 23432, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2900));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
@@ -431,7 +451,7 @@ namespace Game.Tests.Modes
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen
         // with a slot for each of its matches; its top menu's ranking button opens the ranking, which asks and shows
-        // the qualifying ranking's rows, and its final tab the final's; the schedule button opens the main screen
+        // the qualifying ranking's rows, and its final tab (pressed) the final's; the schedule button opens the main screen
         // again, whose final's slot opens the final's info (its course, the tee the state answer gives the final, its
         // tries of the fee's entries); the qualifier's slot opens the match's info, whose start opens the match screen,
         // and its start asks the room of the qualifier's tournament, which the answers' player joins (two of eight);
@@ -441,6 +461,10 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job19.txt", 3570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,395,560,2800,3569");
             run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
+            // the final tab pressed asks the final's ranking once, from its top as the qualifying one
+            Assert.Contains("press m_TabFinal", run.Output);
+            Assert.Single(run.Requests(21472));
+            Assert.Equal(run.Requests(21471)[0], run.Requests(21472)[0]);
             // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
             foreach (var list in new[] { System.Tuple.Create(21471, 80, 305), System.Tuple.Create(21472, 68, 325) })
             {
@@ -471,15 +495,19 @@ namespace Game.Tests.Modes
         // Job 20: the lobby's team event button asks the team event's info; its answer (answers.txt: no team yet) opens
         // the team event's roulette, whose spin asks to join; the team its answer drew is the player's (its bar and
         // points with the player's mission points), beside the other team's points, the player's rank and points in
-        // all, and the teams' top player; goal 1, reached, is claimed (its mark turns received), goal 2 asks nothing.
+        // all, and the teams' top player; the goals reached past the info's goal index are claimed one after the other
+        // (each claim's answer the next goal, their marks turned received); the next mission's tab is touched.
         [Fact]
         public void Job20_TeamEvent()
         {
             HostRun run = HostRun.Play("Modes/scripts/job20.txt", 600, Player + Answers());
             run.AssertAnswered(21561, 22575, 21562, 22576, 21564, 22578);
-            Assert.Equal(1, run.Answered(21564, 22578));
             // the answer: team, goal, mission points, points in all, rank; mission, team A's and B's points, team A's top
             byte[] info = Answer(21561);
+            int claims = TestData.ShippedScript("TeamEventScript").SelectNodes("//IndividualGoal_Info").Cast<System.Xml.XmlElement>().Count(goal =>
+                int.Parse(goal.GetAttribute("IndividualGoal_Index")) > System.BitConverter.ToInt32(info, 7) && int.Parse(goal.GetAttribute("IndividualGoal_Point")) <= System.BitConverter.ToInt32(info, 15));
+            Assert.Equal(claims, run.Answered(21564, 22578));
+            Assert.Contains("press TeamEventRoundBtn 2", run.Output);
             int team = System.BitConverter.ToInt32(Answer(21562), 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
             Assert.Contains("teamevent_myteambg_team" + team, run.Screen);
             Assert.Contains("\"" + mine + " <size=18>(mine : " + System.BitConverter.ToInt32(info, 11) + ")</size>\"", run.Screen);
