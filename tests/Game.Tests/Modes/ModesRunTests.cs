@@ -262,7 +262,7 @@ namespace Game.Tests.Modes
             System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
             System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
             Assert.Contains("map_000", run.ScreenAt(349));
-            Assert.Contains("\" 3 \"", run.ScreenAt(349));
+            Assert.Contains("\"Holes 3 Tee ", run.ScreenAt(349));
             Assert.Contains("\"1000\"", run.ScreenAt(349));
             Assert.Contains("GAMBLE_REWARD_TYPE_STAR", run.ScreenAt(349));
             Assert.Contains("\"/" + box.GetAttribute("Max_Count") + "\"", run.ScreenAt(349));

@@ -25,7 +25,7 @@ namespace Game.Tests.Round
             Assert.Contains("\"TEE\"", run.ScreenAt(759));
             Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
             HostRun old = HostRun.Play("Round/scripts/job09old.txt", 3400, print: "frames:510,2970,3390");
-            Match hole = Regex.Match(old.ScreenAt(510), "\"1/(\\d+)\"\n.*\"1\"\n.*\" (\\d+)\"\n");
+            Match hole = Regex.Match(old.ScreenAt(510), "\"1/(\\d+) Hole\"\n.*\"1\"\n.*\"HOLE\"\n.*\"PAR (\\d+)\"\n");
             Assert.True(hole.Success, old.ScreenAt(510));
             Assert.Contains("\"TEE\"", old.ScreenAt(510));
             int holes = int.Parse(hole.Groups[1].Value), par = int.Parse(hole.Groups[2].Value);
@@ -36,7 +36,7 @@ namespace Game.Tests.Round
             byte[] save = old.Requests(21278).Single();
             Assert.Equal(holes, save[8]);
             Assert.Equal(stars, BitConverter.ToInt32(save, 9));
-            Assert.Contains("\"2/" + holes + "\"", old.ScreenAt(3390));
+            Assert.Contains("\"2/" + holes + " Hole\"", old.ScreenAt(3390));
         }
     }
 
@@ -228,7 +228,7 @@ namespace Game.Tests.Round
             string left = CareerRound.Chars(putt, -4);
             int board = Array.FindIndex(screens, s => s.Contains("\"Smith\""));
             Assert.Equal(left, screens[green..board].Select(s => CareerRound.Chars(s, 112)).Last(d => d != ""));
-            int par = int.Parse(Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+\"\n.*\"\\d+\"\n.*\" (\\d+)\"\n").Groups[1].Value);
+            int par = int.Parse(Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+ Hole\"\n.*\"\\d+\"\n.*\"HOLE\"\n.*\"PAR (\\d+)\"\n").Groups[1].Value);
             int score = 2 - par;
             Assert.Matches("text at \\d+,(\\d+) size \\S+ (?:color \\S+ )?\"Player\"\n.*,\\1 size \\S+ (?:color \\S+ )?\"2\"\n.*,\\1 size \\S+ (?:color \\S+ )?\""
                 + (score == 0 ? "E" : score.ToString("+0;-0")) + "\"\n", screens[board]);
@@ -281,7 +281,7 @@ namespace Game.Tests.Round
             int need = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("LevelScript").SelectSingleNode("//Level_Info[@Level='4']")).GetAttribute("NeedExp"));
             string last = Array.Find(run.Output.Split("[host] screen:"), screen => screen.Contains("\"EXP "));
             Assert.True(last != null, run.Output);
-            Assert.Matches("size 15x30 \"4\"\n\\[host\\]     text at \\d+,207 size 130x20 \"EXP 250 / " + need + "\"", last);
+            Assert.Matches("size \\d+x30 \"Lv\\.4\"\n\\[host\\]     text at \\d+,207 size 130x20 \"EXP 250 / " + need + "\"", last);
             Assert.DoesNotContain("ios_img_levelnomber_", last);
             Assert.Contains("entered SceneMainMenu", run.Output.Substring(run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal)));
         }
@@ -292,7 +292,7 @@ namespace Game.Tests.Round
         [Fact]
         public void TheComputerOpponentPlaysTheHole()
         {
-            Match hole = Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+\"\n.*\"(\\d+)\"\n.*\" (\\d+)\"\n");
+            Match hole = Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+ Hole\"\n.*\"(\\d+)\"\n.*\"HOLE\"\n.*\"PAR (\\d+)\"\n");
             Assert.True(hole.Success);
             System.Xml.XmlDocument ai = new System.Xml.XmlDocument();
             ai.Load(System.IO.Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "AIPlayerScript.xml"));

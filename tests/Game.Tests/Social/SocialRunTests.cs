@@ -83,7 +83,7 @@ namespace Game.Tests.Social
             Assert.Contains("\"OK\"", run.ScreenAt(419));
             string checkedName = run.ScreenAt(489);
             Assert.Contains("\"pal\"", checkedName);
-            Assert.Contains("\"12\"", checkedName);
+            Assert.Contains("\"Lv.12\"", checkedName);
             Assert.DoesNotContain("\"pal\"", run.Screen);
             Assert.Contains("\"OK\"", run.Screen);
         }
