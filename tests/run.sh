@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds the tests, then runs each folder's tests in a process of its own: the engine stand-in and the
 # program's singletons are static, so one area's tests must not meet another area's leftovers. The areas run
-# four at a time (most of a job's run test is the host waiting on its frames' real time); their output is
+# six at a time (most of a job's run test is the host waiting on its frames' real time); their output is
 # printed area by area.
 set -uo pipefail
 cd "$(dirname "$0")/.."
@@ -13,7 +13,7 @@ for dir in tests/Game.Tests/*/; do
     case "$area" in bin|obj) continue ;; esac
     areas+=("$area")
 done
-printf '%s\n' "${areas[@]}" | xargs -P 4 -I{} sh -c \
+printf '%s\n' "${areas[@]}" | xargs -P 6 -I{} sh -c \
     'dotnet test tests/Game.Tests/Game.Tests.csproj --no-build -nologo --filter "FullyQualifiedName~Game.Tests.{}" > "$0/{}.log" 2>&1; echo $? > "$0/{}.rc"' "$logs"
 status=0
 for area in "${areas[@]}"; do
