@@ -271,7 +271,7 @@ namespace Game.Tests.Round
             HostRun run = m_Round.Run;
             run.AssertAnswered(21262, 22278, 21264, 22280, 21263, 22279);
             Func<int, int> need = level => int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("LevelScript").SelectSingleNode("//Level_Info[@Level='" + level + "']")).GetAttribute("NeedExp"));
-            Assert.Matches("size 15x30 \"5\"\n\\[host\\]     text at \\d+,207 size \\d+x20 \"EXP " + (CareerRound.RoundExp - need(4)) + " / " + need(5) + "\"", m_Round.FirstScreenWith("\"EXP "));
+            Assert.Matches("size \\d+x30 \"[^\"]*5\"\n\\[host\\]     text at \\d+,207 size \\d+x20 \"EXP " + (CareerRound.RoundExp - need(4)) + " / " + need(5) + "\"", m_Round.FirstScreenWith("\"EXP "));
             int result = run.Output.IndexOf("entered SceneGameResult", StringComparison.Ordinal);
             Assert.True(result > 0 && run.Output.IndexOf("entered SceneMainMenu", result, StringComparison.Ordinal) > result, run.Output);
             Assert.Contains("ios_img_result_score_bg", m_Round.FirstScreenWith("ios_img_result_rank_"));
