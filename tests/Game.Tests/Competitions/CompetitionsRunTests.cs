@@ -17,7 +17,7 @@ namespace Game.Tests.Competitions
         // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
         // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
         // waiting room shows no countdown and nothing asks the matching. A long-putting one (the create popup's toggle)
-        // plays its three rounds of one putt each to the result.
+        // plays its three rounds of one putt each to the result, and a near-pin one its three rounds of one tee shot each.
         [Fact]
         public void Job17_CustomCompetitions()
         {
@@ -36,6 +36,14 @@ namespace Game.Tests.Competitions
             Assert.Equal(putting.Answered(21036, 23435), putting.Answered(21039, 23424) + 1);
             Assert.Equal(putting.Answered(21036, 23435), global::SpecialGameRule.MAX_ROUNDING_COUNT);
             Assert.Contains("entered SceneGameResult", putting.Output);
+            // the near-pin toggle's: its tournament's three rounds of one tee shot each, the third's result ends the game
+            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2420, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:2419");
+            tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_NEARPIN']")).GetAttribute("TID");
+            Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(pin.Requests(21541)[0], 1));
+            pin.AssertAnswered(21038, 23434, 21038, 23423);
+            int rounds = global::SpecialGameRule.MAX_ROUNDING_COUNT;
+            Assert.Equal(new[] { rounds, rounds, rounds - 1 }, new[] { pin.Answered(21036, 23435), pin.Answered(21038, 23437), pin.Answered(21039, 23424) });
+            Assert.Contains("entered SceneGameResult", pin.Output);
 
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
