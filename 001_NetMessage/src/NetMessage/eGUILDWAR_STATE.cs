@@ -33,9 +33,10 @@ namespace NetMessage
         FINISH_SECOND_SINGEL,
         RESULT_FIRST,
         RESULT_SECOND,
-        eROUND_MATCH,
-        ePLAYER_MATCH,
-        eFIGHT,
-        eFIGHT_DONT_APPLY,
+        // UI_GuildWarBase's names of the states UI_GuildWar hands it: the prepare pair and the fight pair
+        eROUND_MATCH = GUILDWAR_READY,
+        ePLAYER_MATCH = GUILDWAR_READY_DEFFENCE,
+        eFIGHT = GUILDWAR_FIGHT,
+        eFIGHT_DONT_APPLY = GUILDWAR_READY_OFFFENCE,
     }
 }
