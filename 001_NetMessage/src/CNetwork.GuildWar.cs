@@ -60,10 +60,16 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<GuildWarMgr>.Instance.mGuildWarMemberInfoPopup = new UI_GuildWarMemberInfo(GuiManager.Instance.Canvas);
     }
 
+    // The opponent's members listed on the war board's opponent page, under its column titles (the member window
+    // lists our own and the board closes it on that page).
     public void OpenGuildWarOpponentMemberList()
     {
         CUtil.Instance.RemoveWaitState();
-        Singleton<GuildWarMgr>.Instance.mGuildWarMemberInfoPopup = new UI_GuildWarMemberInfo(GuiManager.Instance.Canvas);
+        UI_GuildWar guildWar = Singleton<GuildWarMgr>.Instance.m_GuildWarUiInstance;
+        if (guildWar != null && guildWar.mGuildWarBase != null)
+        {
+            Singleton<GuildWarMgr>.Instance.m_MemberListCtrl = new UI_GuildMemberListCtrl(guildWar.mGuildWarBase, TextureMgr.AlignOPT.LEFT_TOP, 0f, 95f, 900f, 340f, false, true);
+        }
     }
 
     // A player not registered for the guild war is taken off its list.

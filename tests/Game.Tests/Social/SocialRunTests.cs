@@ -2,6 +2,7 @@
 // the lists of Social/scripts/answers.txt): each script taps, types and presses what the program made, its requests
 // reach the stand-in and their answers change what the host printed.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -184,7 +185,9 @@ namespace Game.Tests.Social
         // and the board shows the guild made against Owls. The war ranking tab asks for the overall ranking; its first
         // tab asks for league 1 and lights, its second asks for league 2 and lights; the second pressed again asks
         // nothing. A league's rows show the points, won, drawn and lost of its answer (answers.txt: Hawks 9, 3-0-0;
-        // Owls 7, 2-1-3).
+        // Owls 7, 2-1-3). In the war's fight (the state's answer 8, job35fight.txt) the board asks for both guilds' fight
+        // info and shows the opponent's members and each guild's stars, those its attacks gained; its war record button
+        // opens the record page: every attack, the latest first, with both players' scores.
         [Fact]
         public void Job35_GuildWarPickAndLeagueRankings()
         {
@@ -212,6 +215,59 @@ namespace Game.Tests.Social
             Assert.Contains("text at 547,273 size 10x20 \"2\"", run.Screen);
             Assert.Contains("text at 624,273 size 10x20 \"1\"", run.Screen);
             Assert.Contains("text at 704,273 size 10x20 \"3\"", run.Screen);
+
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Social", "scripts", "answers.txt");
+            string fightAnswers = Path.Combine(Path.GetTempPath(), "social-35-" + Path.GetRandomFileName() + ".txt");
+            File.WriteAllText(fightAnswers, File.ReadAllText(answers) + "21446 22461 010000080300000002000000 GUILD_WAR_STATE\n");
+            HostRun fight = HostRun.Play("Social/scripts/job35fight.txt", 660, "--answers \"" + fightAnswers + "\"", print: "frames:610,650", prefs: MemberPrefs());
+            fight.AssertAnswered(21516, 22530, 21517, 22531);
+            // the fight info answers: our members (72 bytes each) from byte 3, the opponent's (77 each) after its guild (38
+            // bytes), each a hub id, a name and lastly its score and point; then the attacks (29 bytes each)
+            string board = fight.ScreenAt(610);
+            Dictionary<long, string> names = new Dictionary<long, string>();
+            Dictionary<long, int> scores = new Dictionary<long, int>();
+            byte[][] rows = new byte[2][];
+            int[] attacks = new int[2];
+            for (int side = 0; side < 2; side++)
+            {
+                rows[side] = Convert.FromHexString(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(answers), "^" + (21516 + side) + " \\d+ ([0-9A-F]+)", System.Text.RegularExpressions.RegexOptions.Multiline).Groups[1].Value);
+                int at = side == 0 ? 3 : 41, size = side == 0 ? 72 : 77, count = BitConverter.ToInt32(rows[side], at);
+                for (int m = at + 4; m < at + 4 + size * count; m += size)
+                {
+                    long uid = BitConverter.ToInt64(rows[side], m);
+                    names[uid] = Text(rows[side][(m + 8)..(m + 54)]).TrimEnd('\0');
+                    scores[uid] = BitConverter.ToInt32(rows[side], m + size - 8);
+                    if (side == 1)
+                        Assert.Contains("\"" + names[uid] + "\"", board);
+                }
+                attacks[side] = at + 4 + size * count;
+            }
+            SortedDictionary<int, string> records = new SortedDictionary<int, string>();
+            for (int side = 0; side < 2; side++)
+            {
+                int stars = 0;
+                for (int h = attacks[side] + 4; h < attacks[side] + 4 + 29 * BitConverter.ToInt32(rows[side], attacks[side]); h += 29)
+                {
+                    stars += BitConverter.ToInt32(rows[side], h + 25);
+                    long defender = BitConverter.ToInt64(rows[side], h + 12);
+                    records[-BitConverter.ToInt32(rows[side], h)] = "\"" + BitConverter.ToInt32(rows[side], h) + ". " + names[BitConverter.ToInt64(rows[side], h + 4)]
+                        + " (" + Score(BitConverter.ToInt32(rows[side], h + 20)) + ") vs " + names[defender] + " (" + Score(scores[defender]) + ")\"";
+                }
+                // our stars on the left medal, the opponent's on the right
+                Assert.Contains("text at " + (side == 0 ? "-70" : "170") + ",115 size 11x22 color 0,0,0,1 \"" + stars + "\"", board);
+            }
+            // the record page's lines, the latest attack first
+            int last = -1;
+            foreach (string line in records.Values)
+            {
+                Assert.True(fight.Screen.IndexOf(line) > last, line);
+                last = fight.Screen.IndexOf(line);
+            }
+        }
+
+        static string Score(int score)
+        {
+            return score == 0 ? "E" : score > 0 ? "+" + score : score.ToString();
         }
 
         // Job 43: the lobby's chat button opens the chat box, which joins the chat server and shows its join notice;
