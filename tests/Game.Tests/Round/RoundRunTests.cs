@@ -11,7 +11,7 @@ namespace Game.Tests.Round
 {
     public class PracticeRunTests
     {
-        // Job 9: host/scripts/practice.txt, the README's practice shot: the lobby's practice event opens the
+        // Job 9: host/scripts/practice.txt, the README's practice shot: the mode board's practice button opens the
         // practice's choice, its toggle and OK start the new practice on the practice course, where the golfer aims
         // from the tee; the shot button's three presses strike the tee shot, and the golfer aims again from where
         // the ball came to rest on the fairway. Without the toggle (Round/scripts/job09old.txt) OK opens the old
