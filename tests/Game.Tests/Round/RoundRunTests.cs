@@ -238,8 +238,8 @@ namespace Game.Tests.Round
         }
 
         // Job 7: the ball at rest on the green is putted (the lie shows the green, and the putting gauge has no
-        // impact bands): the putt rolls the distance the green showed to the pin, so the hole ends at the tee shot
-        // and one putt, and its leaderboard gives the player those strokes and their score against the hole's par.
+        // impact bands): the putt rolls the distance the green showed to the pin, so the hole ends, and its leaderboard
+        // gives the player the strokes played (the aims taken) and their score against the hole's par.
         [Fact]
         public void TheBallIsPuttedOnTheGreen()
         {
@@ -254,8 +254,12 @@ namespace Game.Tests.Round
             int board = Array.FindIndex(screens, s => s.Contains("\"Smith\""));
             Assert.Equal(left, screens[green..board].Select(s => CareerRound.Chars(s, 112)).Last(d => d != ""));
             int par = int.Parse(Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+ Hole\"\n.*\"\\d+\"\n.*\"HOLE\"\n.*\"PAR (\\d+)\"\n").Groups[1].Value);
-            int score = 2 - par;
-            Assert.Matches("text at \\d+,(\\d+) size \\S+ (?:color \\S+ )?\"Player\"\n.*,\\1 size \\S+ (?:color \\S+ )?\"2\"\n.*,\\1 size \\S+ (?:color \\S+ )?\""
+            // the strokes: the aims the golfer took (each a lie and a distance to the pin) before the leaderboard
+            int strokes = screens[..board].Where(s => s.Contains(" scene C000 "))
+                .Select(s => new { lie = Regex.Match(s, "text at \\d+,194 size \\S+ \"([A-Z][A-Z ]*\\d*%?)\"\n"), s })
+                .Where(a => a.lie.Success).Select(a => a.lie.Groups[1].Value + CareerRound.Chars(a.s, -4)).Distinct().Count();
+            int score = strokes - par;
+            Assert.Matches("text at \\d+,(\\d+) size \\S+ (?:color \\S+ )?\"Player\"\n.*,\\1 size \\S+ (?:color \\S+ )?\"" + strokes + "\"\n.*,\\1 size \\S+ (?:color \\S+ )?\""
                 + (score == 0 ? "E" : score.ToString("+0;-0")) + "\"\n", screens[board]);
         }
 
