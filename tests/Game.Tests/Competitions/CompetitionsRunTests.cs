@@ -119,7 +119,8 @@ namespace Game.Tests.Competitions
         // again, whose final's slot opens the final's info (its course, the tee the state answer gives the final, its
         // tries of the fee's entries); the qualifier's slot opens the match's info, whose start opens the match screen,
         // and its start asks the room of the qualifier's tournament, which the answers' player joins (two of eight);
-        // the master's start plays the room's round to the result, whose card shows the strokes of the script's shots.
+        // the master's start plays the room's round to the result, whose card shows the strokes of the script's shots and
+        // the player's level and grade.
         [Fact]
         public void Job19_GrandChampionship()
         {
@@ -153,6 +154,7 @@ namespace Game.Tests.Competitions
             Assert.Contains("\"2 / 8\"", run.ScreenAt(560));
             run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2800));
+            Assert.Contains("\"Lv.10  Pro\"", run.ScreenAt(2800));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
@@ -160,7 +162,7 @@ namespace Game.Tests.Competitions
         // the team event's roulette, whose spin asks to join; the team its answer drew is the player's (its bar and
         // points with the player's mission points), beside the other team's points, the player's rank and points in
         // all, and the teams' top player; the goals reached past the info's goal index are claimed one after the other
-        // (each claim's answer the next goal, their marks turned received); the next mission's tab is touched.
+        // (each claim's answer the next goal, their marks turned received); the next mission's tab, touched, is not open yet.
         [Fact]
         public void Job20_TeamEvent()
         {
@@ -172,6 +174,7 @@ namespace Game.Tests.Competitions
                 int.Parse(goal.GetAttribute("IndividualGoal_Index")) > System.BitConverter.ToInt32(info, 7) && int.Parse(goal.GetAttribute("IndividualGoal_Point")) <= System.BitConverter.ToInt32(info, 15));
             Assert.Equal(claims, run.Answered(21564, 22578));
             Assert.Contains("press TeamEventRoundBtn 2", run.Output);
+            Assert.Contains("\"Not open yet\"", run.Screen);
             int team = System.BitConverter.ToInt32(Answer(21562), 3), mine = System.BitConverter.ToInt32(info, team == 1 ? 24 : 28);
             Assert.Contains("teamevent_myteambg_team" + team, run.Screen);
             Assert.Contains("\"" + mine + " <size=18>(mine : " + System.BitConverter.ToInt32(info, 11) + ")</size>\"", run.Screen);
