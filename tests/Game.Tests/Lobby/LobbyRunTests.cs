@@ -117,8 +117,8 @@ namespace Game.Tests.Lobby
         // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
         // answer's two, the first picked (its details asked for), then the second member's row picked: its details
         // (the answer's guild and fame counts) show; its record tab asks for the week's first record kind and shows
-        // its title, detail and holders (the hall of records the test answers for the week the client asks); one
-        // back key closes the week's reward over it, the next the hall of fame.
+        // its title, detail and holders (the hall of records the test answers for the week the client asks); the
+        // week's reward over it names the stars and the icon the ranks pay; one back key closes it, the next the hall of fame.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
@@ -179,13 +179,16 @@ namespace Game.Tests.Lobby
                 Assert.Contains("\"1. Chipper ", ScreenAt(run, frame));
                 Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
             }
-            // last week's reward (job36-answers.txt: the longest chip-in at rank 1) named by its first slot of HallOfFameScript.xml
-            System.Xml.Linq.XElement slots = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "HallOfFameScript.xml"))
-                .Descendants("Reward_Info").First(e => (string)e.Attribute("RecordType") == "HALL_OF_RECORD_MAX_CHIP_IN");
-            Assert.Equal("GP", (string)slots.Attribute("Reward_Type1"));
-            Assert.Contains("\"Longest chip-in 1 " + ((int)slots.Attribute("Reward_Value1")).ToString("n0") + " GP\"", ScreenAt(run, 3875));
-            Assert.Contains("\"Longest putt 3 \"", ScreenAt(run, 3875));
-            Assert.DoesNotContain("\"Longest chip-in 1 ", ScreenAt(run, 3895));
+            // last week's reward (job36-answers.txt: the longest chip-in at rank 2, the longest putt at rank 1) named by
+            // their slots of HallOfFameScript.xml: the putt's stars, the chip-in's icon by its title (IconScript.xml)
+            System.Xml.Linq.XElement Row(string script, string row, string key, string value) => System.Xml.Linq.XDocument.Load(Path.Combine(TestData.GameData(), "GAMEDATA", script + ".xml"))
+                .Descendants(row).First(e => (string)e.Attribute(key) == value);
+            System.Xml.Linq.XElement putt = Row("HallOfFameScript", "Reward_Info", "RecordType", "HALL_OF_RECORD_MAX_PUTTING"), chipIn = Row("HallOfFameScript", "Reward_Info", "RecordType", "HALL_OF_RECORD_MAX_CHIP_IN");
+            Assert.Equal(new[] { "CASH", "ICON" }, new[] { (string)putt.Attribute("Reward_Type1"), (string)chipIn.Attribute("Reward_Type2") });
+            string icon = (string)Row("IconScript", "Icon_Info", "Index", (string)chipIn.Attribute("Reward_Value2")).Attribute("Icon_Title_KEY");
+            Assert.Contains("\"Longest putt 1 " + ((int)putt.Attribute("Reward_Value1")).ToString("n0") + " " + Row("LocalizedTextDefault", "LocalizedText", "KEY", "REWARD_TYPE_CASH").Attribute("ENG").Value + "\"", ScreenAt(run, 3875));
+            Assert.Contains("\"Longest chip-in 2 " + Row("LocalizedTextDefault", "LocalizedText", "KEY", icon).Attribute("ENG").Value + "\"", ScreenAt(run, 3875));
+            Assert.DoesNotContain("\"Longest chip-in 2 ", ScreenAt(run, 3895));
             Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 3929));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 3929));
             Assert.DoesNotContain("Exception:", run.Output);
