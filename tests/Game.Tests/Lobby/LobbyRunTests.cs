@@ -420,17 +420,32 @@ namespace Game.Tests.Lobby
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
         // force at once (its on button lit) and a second press changes nothing; the Korean button opens the
         // language popup, whose Japanese toggle and confirm button ask for Japanese; the answer
-        // puts the options in Japanese (its button lit, kept on the device, the labels the rows' Japanese texts)
-        // and closes the popup, so one back key closes the options and the lobby's banner strip shows its texts in
-        // Japanese; the guest's account button makes the player a hub member, and the options
-        // open again. The next start signs the member in with the options kept (Japanese, the music's volume as
-        // it read it, saved again with the effects' slider); the member's logout asks first, its cancel keeps
+        // puts the options in Japanese (its button lit, kept on the device, the labels the Japanese column of the
+        // test's own rows, job44-rows.xml, read in place of the shipped ones) and closes the popup, so one back key
+        // closes the options and the lobby's banner strip shows its texts in Japanese; the guest's account button
+        // makes the player a hub member, and the options open again. The next start signs the member in with the
+        // options kept (Japanese, its labels too, the music's volume as it read it, saved again with the effects'
+        // slider); the member's logout asks first, its cancel keeps
         // the member in and the options open again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
-            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
-            HostRun run = Play("job44", 500, "270,300,315,345,375,405,450,499", prefs);
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt"), data = prefs + "-data";
+            foreach (string file in Directory.GetFiles(TestData.GameData(), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(data, Path.GetRelativePath(TestData.GameData(), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            System.Xml.XmlDocument texts = TestData.ShippedScript("LocalizedTextDefault"), rows = new System.Xml.XmlDocument();
+            rows.Load(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job44-rows.xml"));
+            foreach (System.Xml.XmlElement row in rows.SelectNodes("//LocalizedText"))
+            {
+                System.Xml.XmlNode shipped = texts.SelectSingleNode("//LocalizedText[@KEY='" + row.GetAttribute("KEY") + "']");
+                shipped.ParentNode.ReplaceChild(texts.ImportNode(row, true), shipped);
+            }
+            texts.Save(Path.Combine(data, "GAMEDATA", "LocalizedTextDefault.xml"));
+            HostRun run = HostRun.Play("Lobby/scripts/job44.txt", 500, print: "frames:270,300,315,345,375,405,450,499", prefs: prefs, data: data);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
@@ -446,19 +461,24 @@ namespace Game.Tests.Lobby
             Assert.Contains(popup, ScreenAt(run, 315));
             Assert.Contains(japanese, ScreenAt(run, 345));
             Assert.DoesNotContain(popup, ScreenAt(run, 345));
-            // the texts after the change are the rows' Japanese column: the options' music label, the banner strip's
-            string Japanese(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("JPN");
+            // the texts after the change are the test rows' Japanese column (before it their English one): the
+            // options' music label, the banner strip's
+            string Text(string key, string language) => ((System.Xml.XmlElement)rows.SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute(language);
+            string Japanese(string key) => Text(key, "JPN");
+            Assert.Contains("\"" + Text("SOURCECODE_257", "ENG") + "\"", ScreenAt(run, 300));
             Assert.Contains("\"" + Japanese("SOURCECODE_257") + "\"", ScreenAt(run, 345));
+            Assert.DoesNotContain("\"" + Text("SOURCECODE_257", "ENG") + "\"", ScreenAt(run, 345));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 375));
             Assert.Contains("size 100x100 \"" + Japanese("BANNER_LOBBY_1") + "\"", ScreenAt(run, 375));
             Assert.Contains(japanese, ScreenAt(run, 405));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 450));
             Assert.Contains(japanese, ScreenAt(run, 499));
 
-            HostRun next = Play("job44b", 500, "259,280,300,335", prefs);
+            HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 500, print: "frames:259,280,300,335", prefs: prefs, data: data);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off, ScreenAt(next, 259));
             Assert.Contains(japanese, ScreenAt(next, 259));
+            Assert.Contains("\"" + Japanese("SOURCECODE_257") + "\"", ScreenAt(next, 259));
             Assert.Contains(" ios_img_popup_01", ScreenAt(next, 280));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(next, 300));
             Assert.Contains(japanese, ScreenAt(next, 335));
