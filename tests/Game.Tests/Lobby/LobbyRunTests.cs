@@ -117,8 +117,8 @@ namespace Game.Tests.Lobby
         // icon; the hall of fame asks for its members once (its fame tab touched again asks nothing) and lists the
         // answer's two, the first picked (its details asked for), then the second member's row picked: its details
         // (the answer's guild and fame counts) show; its record tab asks for the week's first record kind and shows
-        // its title, detail and holders (the hall of records the test answers for the week the client asks); one
-        // back key closes the week's reward over it, the next the hall of fame.
+        // its title, detail and holders (the hall of records the test answers for the week the client asks); the
+        // week's reward over it names the stars and the icon the ranks pay; one back key closes it, the next the hall of fame.
         [Fact]
         public void MyRecordsAndTheHallOfFameShow()
         {
@@ -179,13 +179,16 @@ namespace Game.Tests.Lobby
                 Assert.Contains("\"1. Chipper ", ScreenAt(run, frame));
                 Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, frame));
             }
-            // last week's reward (job36-answers.txt: the longest chip-in at rank 1) named by its first slot of HallOfFameScript.xml
-            System.Xml.Linq.XElement slots = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "HallOfFameScript.xml"))
-                .Descendants("Reward_Info").First(e => (string)e.Attribute("RecordType") == "HALL_OF_RECORD_MAX_CHIP_IN");
-            Assert.Equal("GP", (string)slots.Attribute("Reward_Type1"));
-            Assert.Contains("\"Longest chip-in 1 " + ((int)slots.Attribute("Reward_Value1")).ToString("n0") + " GP\"", ScreenAt(run, 3875));
-            Assert.Contains("\"Longest putt 3 \"", ScreenAt(run, 3875));
-            Assert.DoesNotContain("\"Longest chip-in 1 ", ScreenAt(run, 3895));
+            // last week's reward (job36-answers.txt: the longest chip-in at rank 2, the longest putt at rank 1) named by
+            // their slots of HallOfFameScript.xml: the putt's stars, the chip-in's icon by its title (IconScript.xml)
+            System.Xml.Linq.XElement Row(string script, string row, string key, string value) => System.Xml.Linq.XDocument.Load(Path.Combine(TestData.GameData(), "GAMEDATA", script + ".xml"))
+                .Descendants(row).First(e => (string)e.Attribute(key) == value);
+            System.Xml.Linq.XElement putt = Row("HallOfFameScript", "Reward_Info", "RecordType", "HALL_OF_RECORD_MAX_PUTTING"), chipIn = Row("HallOfFameScript", "Reward_Info", "RecordType", "HALL_OF_RECORD_MAX_CHIP_IN");
+            Assert.Equal(new[] { "CASH", "ICON" }, new[] { (string)putt.Attribute("Reward_Type1"), (string)chipIn.Attribute("Reward_Type2") });
+            string icon = (string)Row("IconScript", "Icon_Info", "Index", (string)chipIn.Attribute("Reward_Value2")).Attribute("Icon_Title_KEY");
+            Assert.Contains("\"Longest putt 1 " + ((int)putt.Attribute("Reward_Value1")).ToString("n0") + " " + Row("LocalizedTextDefault", "LocalizedText", "KEY", "REWARD_TYPE_CASH").Attribute("ENG").Value + "\"", ScreenAt(run, 3875));
+            Assert.Contains("\"Longest chip-in 2 " + Row("LocalizedTextDefault", "LocalizedText", "KEY", icon).Attribute("ENG").Value + "\"", ScreenAt(run, 3875));
+            Assert.DoesNotContain("\"Longest chip-in 2 ", ScreenAt(run, 3895));
             Assert.DoesNotContain("\"Ace\"", ScreenAt(run, 3929));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 3929));
             Assert.DoesNotContain("Exception:", run.Output);
@@ -417,17 +420,32 @@ namespace Game.Tests.Lobby
         // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
         // force at once (its on button lit) and a second press changes nothing; the Korean button opens the
         // language popup, whose Japanese toggle and confirm button ask for Japanese; the answer
-        // puts the options in Japanese (its button lit, kept on the device, the labels the rows' Japanese texts)
-        // and closes the popup, so one back key closes the options and the lobby's banner strip shows its texts in
-        // Japanese; the guest's account button makes the player a hub member, and the options
-        // open again. The next start signs the member in with the options kept (Japanese, the music's volume as
-        // it read it, saved again with the effects' slider); the member's logout asks first, its cancel keeps
+        // puts the options in Japanese (its button lit, kept on the device, the labels the Japanese column of the
+        // test's own rows, job44-rows.xml, read in place of the shipped ones) and closes the popup, so one back key
+        // closes the options and the lobby's banner strip shows its texts in Japanese; the guest's account button
+        // makes the player a hub member, and the options open again. The next start signs the member in with the
+        // options kept (Japanese, its labels too, the music's volume as it read it, saved again with the effects'
+        // slider); the member's logout asks first, its cancel keeps
         // the member in and the options open again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
-            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt");
-            HostRun run = Play("job44", 500, "270,300,315,345,375,405,450,499", prefs);
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt"), data = prefs + "-data";
+            foreach (string file in Directory.GetFiles(TestData.GameData(), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(data, Path.GetRelativePath(TestData.GameData(), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            System.Xml.XmlDocument texts = TestData.ShippedScript("LocalizedTextDefault"), rows = new System.Xml.XmlDocument();
+            rows.Load(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job44-rows.xml"));
+            foreach (System.Xml.XmlElement row in rows.SelectNodes("//LocalizedText"))
+            {
+                System.Xml.XmlNode shipped = texts.SelectSingleNode("//LocalizedText[@KEY='" + row.GetAttribute("KEY") + "']");
+                shipped.ParentNode.ReplaceChild(texts.ImportNode(row, true), shipped);
+            }
+            texts.Save(Path.Combine(data, "GAMEDATA", "LocalizedTextDefault.xml"));
+            HostRun run = HostRun.Play("Lobby/scripts/job44.txt", 500, print: "frames:270,300,315,345,375,405,450,499", prefs: prefs, data: data);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
@@ -443,19 +461,24 @@ namespace Game.Tests.Lobby
             Assert.Contains(popup, ScreenAt(run, 315));
             Assert.Contains(japanese, ScreenAt(run, 345));
             Assert.DoesNotContain(popup, ScreenAt(run, 345));
-            // the texts after the change are the rows' Japanese column: the options' music label, the banner strip's
-            string Japanese(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("JPN");
+            // the texts after the change are the test rows' Japanese column (before it their English one): the
+            // options' music label, the banner strip's
+            string Text(string key, string language) => ((System.Xml.XmlElement)rows.SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute(language);
+            string Japanese(string key) => Text(key, "JPN");
+            Assert.Contains("\"" + Text("SOURCECODE_257", "ENG") + "\"", ScreenAt(run, 300));
             Assert.Contains("\"" + Japanese("SOURCECODE_257") + "\"", ScreenAt(run, 345));
+            Assert.DoesNotContain("\"" + Text("SOURCECODE_257", "ENG") + "\"", ScreenAt(run, 345));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 375));
             Assert.Contains("size 100x100 \"" + Japanese("BANNER_LOBBY_1") + "\"", ScreenAt(run, 375));
             Assert.Contains(japanese, ScreenAt(run, 405));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 450));
             Assert.Contains(japanese, ScreenAt(run, 499));
 
-            HostRun next = Play("job44b", 500, "259,280,300,335", prefs);
+            HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 500, print: "frames:259,280,300,335", prefs: prefs, data: data);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off, ScreenAt(next, 259));
             Assert.Contains(japanese, ScreenAt(next, 259));
+            Assert.Contains("\"" + Japanese("SOURCECODE_257") + "\"", ScreenAt(next, 259));
             Assert.Contains(" ios_img_popup_01", ScreenAt(next, 280));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(next, 300));
             Assert.Contains(japanese, ScreenAt(next, 335));
