@@ -191,6 +191,7 @@ public static class Program
         new[] { typeof(PackageShopMemberShipPopupScrollView), typeof(PackageShopMemberShipPopupCell) },
         new[] { typeof(PackageShopScrollView), typeof(PackageShopCell) },
         new[] { typeof(PackageShopStarPopupScrollView), typeof(PackageShopStarPopupCell) },
+        new[] { typeof(PostBoxGiftScrollViewController), typeof(PostBoxGiftCellView) },
         new[] { typeof(PVPMatchItemScrollViewController), typeof(PVPMatchItemCell) },
         new[] { typeof(SkinsMatchScrollView), typeof(SkinsMatchCellView) },
         new[] { typeof(TeamEventRankScrollView), typeof(TeamEventRankCell) },
@@ -490,6 +491,8 @@ public static class Program
         if (archive != null) Click(row.gameObject, archive.OnRecvItem);
         PVPMatchItemCell item = row as PVPMatchItemCell;
         if (item != null) Click(row.gameObject, item.OnClick);
+        PostBoxGiftCellView gift = row as PostBoxGiftCellView;
+        if (gift != null) Click(row.gameObject, gift.OnSelectBtn);
         // a mission's reward button, which its row shows while the mission is complete (its call checks no state)
         DailyCell daily = row as DailyCell;
         if (daily != null) Click(daily.m_StateObj[(int)eRecvRewardState.Complete], daily.OnReward);

@@ -18,6 +18,12 @@ namespace Game.Tests.Social
 
         static string s_MemberPrefs;
 
+        // The shipped English text of KEY.
+        static string Text(string key)
+        {
+            return ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+        }
+
         // The UTF-16 text of a request's fixed char fields (a name or a line the script typed).
         static string Text(byte[] body)
         {
@@ -47,12 +53,14 @@ namespace Game.Tests.Social
         // page 2/2 with mail 201 alone, whose delete button then deletes it (page 1/1: three left), each answer asking
         // for the box again; the system tab asks for its box; on the write tab the send with no recipient is refused
         // (its box, and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is
-        // answered: the draft is emptied and the sent box shows. The rows chosen and the lines typed are what the
-        // requests ask.
+        // answered: the draft is emptied and the sent box shows. pal checked again, the GP gift chooser lists the
+        // in-app data's GP packs (the stars' and the real money's), and the second chosen shows on the write tab; sent,
+        // it goes to the billing stand-in, which leaves it unpaid (no mail, no star purchase). The rows chosen and the
+        // lines typed are what the requests ask.
         [Fact]
         public void Job32_MailboxReadTakeDeletePagesAndAMailSent()
         {
-            HostRun run = Play(32, 550, "frames:289,309,329,349,369,419,489,549");
+            HostRun run = Play(32, 700, "frames:289,309,329,349,369,419,489,539,619,639");
             run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
             Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
@@ -80,12 +88,25 @@ namespace Game.Tests.Social
             Assert.Contains("\"1/1\"", deleted);
             Assert.Contains("text at 580,220 size 100x100 \"05/03/2024\"", deleted);
             Assert.DoesNotContain("\"05/05/2024\"", deleted);
-            Assert.Contains("\"OK\"", run.ScreenAt(419));
+            Assert.Contains("\"" + Text("Mailbox_ID_Error") + "\"", run.ScreenAt(419));
             string checkedName = run.ScreenAt(489);
             Assert.Contains("\"pal\"", checkedName);
             Assert.Contains("\"Lv.12\"", checkedName);
-            Assert.DoesNotContain("\"pal\"", run.Screen);
-            Assert.Contains("\"OK\"", run.Screen);
+            Assert.DoesNotContain("\"pal\"", run.ScreenAt(539));
+            Assert.Contains("\"OK\"", run.ScreenAt(539));
+            // the GP packs of the shipped in-app data, the one for real money second (by price); it is the gift sent
+            System.Xml.XmlNodeList packs = TestData.ShippedScript("InappScript_new").SelectNodes("//Goods_Inapp[@BUY_CATEGORY='GP']");
+            System.Xml.XmlElement stars = (System.Xml.XmlElement)packs[0], cash = (System.Xml.XmlElement)packs[1];
+            Assert.Equal("USD", cash.GetAttribute("MONEY_TYPE"));
+            int count = int.Parse(cash.GetAttribute("PLUS1_Count"));
+            string chooser = run.ScreenAt(619);
+            int starsRow = chooser.IndexOf("\"x" + int.Parse(stars.GetAttribute("PLUS1_Count")).ToString("n0") + "\"");
+            Assert.True(starsRow >= 0 && starsRow < chooser.IndexOf("\"x" + count.ToString("n0") + "\""), chooser);
+            Assert.Contains("\"USD " + cash.GetAttribute("PRICE") + "\"", chooser);
+            Assert.Contains("\"" + count.ToString("n0") + "\"", run.ScreenAt(639));
+            Assert.True(run.Output.IndexOf("setStateValue : not paid") > run.Output.IndexOf("frame 640: call UI_PostBox_UGUI.OnSendBtn"), run.Output);
+            Assert.Equal(1, run.Answered(21199, 22210));
+            Assert.Equal(0, run.Answered(21275, 22291));
         }
 
         // Job 33: a member's lobby asks for the friends and their ranks of the week, which the lobby's ranking shows in
