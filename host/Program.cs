@@ -179,6 +179,7 @@ public static class Program
         new[] { typeof(ChatScrollView), typeof(ChatCellView) },
         new[] { typeof(DailyScrollViewController), typeof(DailyCell) },
         new[] { typeof(FriendListScrollView), typeof(FriendListCellView) },
+        new[] { typeof(GameInviteScrollViewController), typeof(GameInviteCellView) },
         new[] { typeof(LongPuttingDataScrollView), typeof(LongPuttingScoreBoardElement) },
         new[] { typeof(MailListScrollViewController), typeof(MailListCellview) },
         new[] { typeof(MemberShipScrollView), typeof(MemberShipCellView) },
@@ -454,8 +455,9 @@ public static class Program
 
     // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
     // Delete buttons take its attachment and delete it; a custom competition's row asks to take part and enters it; a
-    // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
-    // (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon); a level package's and an achievement's row
+    // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the
+    // friend (Delete); an invitable friend's row invites the friend (m_btnInvite); an emoticon board's cell sends its
+    // emoticon (m_btnEmoticon); a post box gift's row chooses the gift; a level package's and an achievement's row
     // asks for its reward, a mission's row its reward button (its complete state's object); a hall of fame member's
     // toggle selects the member; a play shop item's row equips or buys its item.
     static void RowButtons(InfinityCell row)
@@ -481,6 +483,8 @@ public static class Program
             Click(friend.m_btnGift.gameObject, friend.OnGiftBtn);
             Click(RowChild(row, "Delete"), friend.OnDeleteBtn);
         }
+        GameInviteCellView invite = row as GameInviteCellView;
+        if (invite != null) Click(invite.m_btnInvite.gameObject, invite.OnInviteBtn);
         UI_EmoticonIconCell emoticon = row as UI_EmoticonIconCell;
         if (emoticon != null)
             Click(emoticon.m_btnEmoticon.gameObject, emoticon.OnClick);

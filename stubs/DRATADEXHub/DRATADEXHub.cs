@@ -5,8 +5,10 @@
 // guest/create is the game's to keep (it signs in again with guest/auth); the member sign-in of a guest
 // (GuestAcquireUid) makes the device's member account and signs it in, and the guest can be bound to it (GuestBind).
 // The device counts as registered only once the hub's own sign-in (Auth, or the member sign-in) has signed an account
-// in on it; Auth then signs that account in. Nothing else is offered: Facebook and posting answer that they are not
-// available.
+// in on it; Auth then signs that account in. A member has a few hub friends who don't play the game yet (FRIENDS),
+// its account is linked to a Facebook profile of its own uid (user/me's fbid, the profile asked for through
+// SocialRequest), and it can send its friends a message (message/write, answered with the friend's uid). Nothing else
+// is offered: other Facebook requests and a guest's posting answer that they are not available.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -30,6 +32,14 @@ namespace DRATADEXHub2Plugin
         public static bool USE_TEST_SERVER = false;
 
         public static readonly DRATADEXHub plugin = new DRATADEXHub();
+
+        // A member's hub friends: uid, id and name; none plays the game yet.
+        static readonly string[][] FRIENDS =
+        {
+            new[] { "80000000001", "jin", "Jin Park" },
+            new[] { "80000000002", "mia", "Mia Chen" },
+            new[] { "80000000003", "ray", "Ray Diaz" },
+        };
 
         // The account signed in now (0 while nobody is).
         long m_lSessionUID = 0;
@@ -153,6 +163,13 @@ namespace DRATADEXHub2Plugin
         {
             if (obj == null)
                 return (int)ErrorCode.HUB_PARAMETER_ERROR;
+            if (type == SocialRequestType.RequestUserProfile && Member())
+            {
+                JsonObject profile = Success();
+                profile["uid"] = m_lSessionUID.ToString();
+                Answer(obj, callback, profile);
+                return (int)ErrorCode.HUB_SUCCESS;
+            }
             Answer(obj, callback, Error(ErrorCode.HUB_NOT_AUTHORIZED, service + " is not available"));
             return (int)ErrorCode.HUB_SUCCESS;
         }
@@ -198,6 +215,8 @@ namespace DRATADEXHub2Plugin
                             return Error(ErrorCode.HUB_NOT_AUTHORIZED, "not signed in");
                         JsonObject ans = Success();
                         ans["uid"] = m_lSessionUID.ToString();
+                        if (Member())
+                            ans["fbid"] = m_lSessionUID.ToString();
                         return ans;
                     }
                 case "user/me/notifications":
@@ -212,8 +231,12 @@ namespace DRATADEXHub2Plugin
                     }
                 case "friends":
                     {
+                        JsonArray friends = new JsonArray();
+                        if (Member())
+                            foreach (string[] f in FRIENDS)
+                                friends.Add(new JsonObject { ["uid"] = f[0], ["id"] = f[1], ["name"] = f[2], ["game_friend"] = false });
                         JsonObject ans = Success();
-                        ans["friend_list"] = new JsonArray();
+                        ans["friend_list"] = friends;
                         return ans;
                     }
                 case "users":
@@ -235,6 +258,15 @@ namespace DRATADEXHub2Plugin
                         return ans;
                     }
                 case "message/write":
+                    {
+                        // a member writes to one of its friends
+                        string to = req["uid"] != null ? req["uid"].ToString() : string.Empty;
+                        if (!Member() || Array.Find(FRIENDS, f => f[0] == to) == null)
+                            return Error(ErrorCode.HUB_NOT_AUTHORIZED, "not a member's friend");
+                        JsonObject ans = Success();
+                        ans["uid"] = to;
+                        return ans;
+                    }
                 case "wall/write":
                     return Error(ErrorCode.HUB_NOT_AUTHORIZED, "a guest cannot post");
             }
@@ -267,6 +299,12 @@ namespace DRATADEXHub2Plugin
         {
             long uid;
             return long.TryParse(PlayerPrefs.GetString(KEY_MEMBER_UID, string.Empty), out uid) ? uid : 0;
+        }
+
+        // The device's member account is signed in.
+        bool Member()
+        {
+            return m_lSessionUID != 0 && m_lSessionUID == MemberUID();
         }
 
         // The accounts of this device.

@@ -241,6 +241,10 @@ namespace GameServer
                     // the friend removed is the one asked for (the request's list and id go back)
                     Reply(s, id, Answers.GAME_ANS_FRIEND_DEL, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
                     return;
+                case Answers.GAME_REQ_HIVE_INVITE:
+                    // the hub friend invited is the one asked for (the request's hub uid goes back); no hearts given
+                    Reply(s, id, Answers.GAME_ANS_HIVE_INVITE, new Writer().U8(1).U16(0).Bytes(req, req.Length).I32(0).ToArray());
+                    return;
                 case Answers.GAME_REQ_SEND_EMOTICON:
                     // the emoticon shown to the room is the one sent (the request's emoticon goes back)
                     Reply(s, id, Answers.GAME_ANS_SEND_EMOTICON, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());

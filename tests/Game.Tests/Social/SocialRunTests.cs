@@ -114,13 +114,18 @@ namespace Game.Tests.Social
         // opens the ranking screen's friends' board in that order and asks the ranks again; its back returns to the
         // lobby. The friend screen lists them (bob, kim); bob's gift button sends the day's gift to bob once (pressed
         // again after its answer, it sends nothing); kim's delete asks first and its OK deletes kim; the search with no
-        // name is refused (no request), and the name typed is searched: its answer adds pal to the list.
+        // name is refused (its box's text, no request), and the name typed is searched: its answer adds pal to the
+        // list. The invite tab's hub page shows the invite count; after the hub's club board (which signs the member's
+        // hub profile in and so asks for the hub friends) it lists the sign-in stand-in's friends who don't play yet
+        // (jin, mia, ray), and the second row's invite button invites mia: HIVE_INVITE names her hub uid.
         [Fact]
         public void Job33_FriendsRankingsListGiftDeleteAndSearch()
         {
-            HostRun run = Play(33, 760, "frames:399,430,539,629,759", MemberPrefs());
-            run.AssertAnswered(21279, 22295, 21296, 22312, 21578, 22592, 21281, 22297, 21280, 22296);
-            Assert.Equal(2, run.Answered(21296, 22312));
+            HostRun run = Play(33, 870, "frames:399,430,539,629,649,749,769,829", MemberPrefs());
+            run.AssertAnswered(21279, 22295, 21296, 22312, 21578, 22592, 21281, 22297, 21280, 22296, 21425, 22440);
+            // the ranks asked by the lobby, the ranking board, and the friends asked again once the hub profile signed in
+            Assert.Equal(2, run.Answered(21279, 22295));
+            Assert.Equal(3, run.Answered(21296, 22312));
             string lobby = run.ScreenAt(399);
             Assert.Contains("\"-3\"", lobby);
             Assert.Contains("\"250\"", lobby);
@@ -136,9 +141,16 @@ namespace Game.Tests.Social
             Assert.Single(run.Requests(21280));
             Assert.StartsWith("pal\0", Text(run.Requests(21280)[0]));
             Assert.DoesNotContain("\"kim\"", run.ScreenAt(629));
-            Assert.Contains("\"bob\"", run.Screen);
-            Assert.Contains("\"pal\"", run.Screen);
-            Assert.DoesNotContain("\"kim\"", run.Screen);
+            Assert.Contains("\"" + Text("SOURCECODE_521") + "\"", run.ScreenAt(649));
+            Assert.Contains("\"bob\"", run.ScreenAt(749));
+            Assert.Contains("\"pal\"", run.ScreenAt(749));
+            Assert.DoesNotContain("\"kim\"", run.ScreenAt(749));
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_2319"), 0) + "\"", run.ScreenAt(769));
+            Assert.DoesNotContain("\"mia\"", run.ScreenAt(769));
+            string hub = run.ScreenAt(829);
+            Assert.True(hub.IndexOf("\"jin\"") >= 0 && hub.IndexOf("\"jin\"") < hub.IndexOf("\"mia\"") && hub.IndexOf("\"mia\"") < hub.IndexOf("\"ray\""), hub);
+            // the second row, mia (the sign-in stand-in's hub uid 80000000002), invited once
+            Assert.Equal(new[] { BitConverter.GetBytes(80000000002L) }, run.Requests(21425));
         }
 
         // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
