@@ -179,6 +179,7 @@ public static class Program
         new[] { typeof(ChatScrollView), typeof(ChatCellView) },
         new[] { typeof(DailyScrollViewController), typeof(DailyCell) },
         new[] { typeof(FriendListScrollView), typeof(FriendListCellView) },
+        new[] { typeof(GameInviteScrollViewController), typeof(GameInviteCellView) },
         new[] { typeof(LongPuttingDataScrollView), typeof(LongPuttingScoreBoardElement) },
         new[] { typeof(MailListScrollViewController), typeof(MailListCellview) },
         new[] { typeof(MemberShipScrollView), typeof(MemberShipCellView) },
@@ -191,6 +192,7 @@ public static class Program
         new[] { typeof(PackageShopMemberShipPopupScrollView), typeof(PackageShopMemberShipPopupCell) },
         new[] { typeof(PackageShopScrollView), typeof(PackageShopCell) },
         new[] { typeof(PackageShopStarPopupScrollView), typeof(PackageShopStarPopupCell) },
+        new[] { typeof(PostBoxGiftScrollViewController), typeof(PostBoxGiftCellView) },
         new[] { typeof(PVPMatchItemScrollViewController), typeof(PVPMatchItemCell) },
         new[] { typeof(SkinsMatchScrollView), typeof(SkinsMatchCellView) },
         new[] { typeof(TeamEventRankScrollView), typeof(TeamEventRankCell) },
@@ -453,8 +455,9 @@ public static class Program
 
     // A row prefab's buttons and the row's methods they call: a mail's row reads the mail when tapped, its Receive and
     // Delete buttons take its attachment and delete it; a custom competition's row asks to take part and enters it; a
-    // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the friend
-    // (Delete); an emoticon board's cell sends its emoticon (m_btnEmoticon); a level package's and an achievement's row
+    // skins match's row enters its match (mBtn); a friend's row sends the day's gift (m_btnGift) and deletes the
+    // friend (Delete); an invitable friend's row invites the friend (m_btnInvite); an emoticon board's cell sends its
+    // emoticon (m_btnEmoticon); a post box gift's row chooses the gift; a level package's and an achievement's row
     // asks for its reward, a mission's row its reward button (its complete state's object); a hall of fame member's
     // toggle selects the member; a play shop item's row equips or buys its item.
     static void RowButtons(InfinityCell row)
@@ -480,6 +483,8 @@ public static class Program
             Click(friend.m_btnGift.gameObject, friend.OnGiftBtn);
             Click(RowChild(row, "Delete"), friend.OnDeleteBtn);
         }
+        GameInviteCellView invite = row as GameInviteCellView;
+        if (invite != null) Click(invite.m_btnInvite.gameObject, invite.OnInviteBtn);
         UI_EmoticonIconCell emoticon = row as UI_EmoticonIconCell;
         if (emoticon != null)
             Click(emoticon.m_btnEmoticon.gameObject, emoticon.OnClick);
@@ -490,6 +495,8 @@ public static class Program
         if (archive != null) Click(row.gameObject, archive.OnRecvItem);
         PVPMatchItemCell item = row as PVPMatchItemCell;
         if (item != null) Click(row.gameObject, item.OnClick);
+        PostBoxGiftCellView gift = row as PostBoxGiftCellView;
+        if (gift != null) Click(row.gameObject, gift.OnSelectBtn);
         // a mission's reward button, which its row shows while the mission is complete (its call checks no state)
         DailyCell daily = row as DailyCell;
         if (daily != null) Click(daily.m_StateObj[(int)eRecvRewardState.Complete], daily.OnReward);
