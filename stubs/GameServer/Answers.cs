@@ -24,6 +24,7 @@ namespace GameServer
         public const int GAME_ANS_RECONNECT = 22003;
         public const int GAME_REQ_CHAR_INFO = 21005;
         public const int GAME_ANS_CHAR_INFO = 22005;
+        public const int GAME_REQ_TOUR_INFO = 21331;
         public const int GAME_REQ_SINGLE_GAME_START = 21261;
         public const int GAME_ANS_SINGLE_GAME_START = 22277;
         public const int GAME_REQ_SINGLE_GAME_RESULT = 21262;
@@ -178,9 +179,10 @@ namespace GameServer
         }
 
         // The round's entry fee as the client reckons it (RoomManager.GetNeedFeeClient) taken from the character: a world
-        // career stage's (the request's stage: Fee_Count of Fee_Type, WorldCareerScript.xml), else a single round's hearts
-        // by the tournament's holes (TournamentScript.xml; RewardData.xml's SingleResult_Info).
-        public static void TakeRoundFee(Settings s, byte[] req)
+        // career stage's (the request's stage: Fee_Count of Fee_Type, WorldCareerScript.xml), a tour round's by its try
+        // (TakeTourFee; TOURGRADE is the tour info's grade), else a single round's hearts by the tournament's holes
+        // (TournamentScript.xml; RewardData.xml's SingleResult_Info).
+        public static void TakeRoundFee(Settings s, byte[] req, int tourGrade)
         {
             int tournament = BitConverter.ToInt32(req, 0), stage = BitConverter.ToInt32(req, 5);
             if (stage != 0)
@@ -190,9 +192,24 @@ namespace GameServer
                 return;
             }
             XElement tour = Data("TournamentScript.xml").Descendants("Tournament_Info").FirstOrDefault(e => (int)e.Attribute("Tournament_Index") == tournament);
+            if (tour != null && (string)tour.Attribute("Game_Type") == "TOUR") TakeTourFee(s, tournament, req[4], tourGrade);
             if (tour == null || (string)tour.Attribute("Game_Type") != "SINGLE" && (string)tour.Attribute("Game_Type") != "FRIEND") return;
             XElement hearts = Data("RewardData.xml").Descendants("SingleResult_Info").FirstOrDefault(e => (string)e.Attribute("HOLE") == (string)tour.Attribute("Hole"));
             if (hearts != null) TakeFee(s, "HEART", (int)hearts.Attribute("EXPGP_EXPAND_COUNT"));
+        }
+
+        // A tour round's fee is its try's (TourManager.GetFeeInfo): the character's starts of the tournament and round (as
+        // sent) counted, this one with them, the TourMode_Fee_Info of TourScript.xml whose tries hold the count, of the
+        // round's fee type in the Trial_Info of the tour grade (NetMessage.eCHAR_GRADE's number).
+        static void TakeTourFee(Settings s, int tournament, int round, int grade)
+        {
+            int tries = s.TourStarts[(tournament, round)] = s.TourStarts.GetValueOrDefault((tournament, round)) + 1;
+            XDocument data = Data("TourScript.xml");
+            string[] grades = { "ALL", "BEGINNER", "JUNIOR", "AMATEUR", "SEMIPRO", "PRO" };
+            XElement trial = data.Descendants("Trial_Info").FirstOrDefault(e => grade < grades.Length && (string)e.Attribute("stGrade") == grades[grade]);
+            XElement fee = data.Descendants("TourMode_Fee_Info").FirstOrDefault(e => trial != null && (string)e.Attribute("nRound_Index") == (string)trial.Attribute("nFee_Type_Round" + round)
+                && (int)e.Attribute("nTry_Min") <= tries && tries <= (int)e.Attribute("nTry_Max"));
+            if (fee != null) TakeFee(s, (string)fee.Attribute("stUseCurr_Type"), (int)fee.Attribute("nUseCurr_Count"));
         }
 
         // A fee of TYPE (the data's HEART, GP or STAR) taken from the character's hearts, GP or stars.

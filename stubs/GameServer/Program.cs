@@ -12,7 +12,7 @@
 // its level, grade (NetMessage.eCHAR_GRADE's number), GP, cash (stars) and hearts (drinks), and an
 // items file of what it owns and has equipped (format at the top of items.txt, which is an example;
 // a relative FILE not found from the current folder is looked up beside this program). The locker's and
-// the workshop's requests are done on those items (Locker.cs). A single round's start takes its entry fee, its result
+// the workshop's requests are done on those items (Locker.cs). A single round's start takes its entry fee (a tour round's by its try), its result
 // gives the exp of --round-exp (none by default) and takes the use items it spent; the finish answers the character
 // with that exp and the fee taken.
 // --quests N,N... are the quests (QuestScript's indexes) the character has completed at the start.
@@ -45,6 +45,8 @@ namespace GameServer
         public List<Item> Items = new List<Item>();
         public string AnswersFile;
         public string Quests = "";
+        // the tour rounds' starts by tournament and round (Answers.TakeTourFee)
+        public Dictionary<(int, int), int> TourStarts = new Dictionary<(int, int), int>();
 
         public static Settings Parse(string[] args)
         {
@@ -326,7 +328,7 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
                     s.SingleTournament = BitConverter.ToInt32(req, 0);
-                    Answers.TakeRoundFee(settings, req);
+                    Answers.TakeRoundFee(settings, req, table[Answers.GAME_REQ_TOUR_INFO].Head[11]);
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_RESULT:

@@ -32,18 +32,22 @@ namespace Game.Tests.Modes
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
-        // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (free, then the GP fee
-        // of TourScript); the GP one, within the player's GP, passes the fee, trial and play shop checks and starts the
-        // round of the tour's tournament: its course loads. A trial result waiting (job12-answers.txt: 2nd, in the top
-        // 3 that go up) shows its rank and grade state first; the round board names the trial of the info's grade;
-        // then the GP fee, 120 GP short, opens the GP shop for the 120 lacking and starts nothing.
+        // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (every try's fee of
+        // TourScript: nothing tells the client its try); the GP one, within the player's GP, passes the fee, trial and
+        // play shop checks and starts the round of the tour's tournament: its course loads, and the stand-in takes the
+        // first try's fee. At the next start the lobby shows the GP less that fee; the GP button starts the second try,
+        // played out: the lobby shows the GP less the second try's fee too. A trial result waiting (job12-answers.txt:
+        // 2nd) shows its rank and the grade state of its trial's bands first; the round board names the trial of the
+        // info's grade; then the GP fee, 120 GP short, opens the GP shop for the 120 lacking and starts nothing.
         [Fact]
         public void Job12_Tour()
         {
+            const int gp = 1200;
             System.Xml.XmlDocument tour = TestData.ShippedScript("TourScript");
-            int fee = int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nTry_Min='2']")).GetAttribute("nUseCurr_Count"));
-            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:329,419");
-            run.AssertAnswered(21331, 22347, 21261, 22277);
+            System.Func<int, int> fee = t => int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nTry_Min<=" + t + " and @nTry_Max>=" + t + "]")).GetAttribute("nUseCurr_Count"));
+            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, "--level 5 --grade 3 --gp " + gp + " --drink 0" + RoundItems, print: "frames:170,329,7799",
+                then: "Modes/scripts/job12next.txt", thenFrames: 7800);
+            run.AssertAnswered(21331, 22347, 21261, 22277, 21263, 22279);
             Assert.Contains("\"" + Text("TOUR_TOUR_1") + "\"", run.ScreenAt(329));
             // the answer's trial, no round played yet (no trial points): no rank and no grade state
             Assert.DoesNotContain("\"" + Text("SOURCECODE_1219") + "\"", run.ScreenAt(329));
@@ -51,16 +55,24 @@ namespace Game.Tests.Modes
             Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID1")), System.BitConverter.ToInt32(start, 0));
             Assert.Equal(1, start[4]);
             Assert.Contains("entered SceneMainGame", run.Output);
+            Assert.Contains("size 100x100 \"" + gp + "\"", run.ScreenAt(170));
+            string next = run.Output.Substring(run.Output.IndexOf("[test] the next start", System.StringComparison.Ordinal));
+            Assert.Contains("size 100x100 \"" + (gp - fee(1)) + "\"", next.Substring(0, next.IndexOf("press GAME_MODE", System.StringComparison.Ordinal)));
+            Assert.Equal(2, run.Requests(21261).Count);
+            Assert.Contains("size 100x100 \"" + (gp - fee(1) - fee(2)) + "\"", run.Screen);
 
-            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
-            string rank = string.Format(Text("SOURCECODE_207"), System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3));
-            Assert.Contains("\"" + rank + "\\n" + Text("SOURCECODE_1219") + "\"", trial.ScreenAt(299));
-            // the round board names the trial of the tour info's grade and labels its tour points
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee(2) - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
+            // the trial's rank against the bands of the trial of the tour info's grade (up to nGradeUp_Rank go up, from
+            // nGradeDown_Rank down)
             byte tourGrade = Answer(21331, "job12-answers.txt")[11];
             string grade = System.Array.Find(System.Enum.GetNames(typeof(global::NetMessage.eCHAR_GRADE)), name => name.StartsWith("CHAR_")
                 && (int)System.Enum.Parse(typeof(global::NetMessage.eCHAR_GRADE), name) == tourGrade).Substring(5);
-            string trialName = Text(((System.Xml.XmlElement)tour.SelectSingleNode("//Trial_Info[@stGrade='" + grade + "']")).GetAttribute("stTrialName_KEY"));
-            Assert.Contains("\"" + trialName + "\"", trial.ScreenAt(429));
+            System.Xml.XmlElement trialInfo = (System.Xml.XmlElement)tour.SelectSingleNode("//Trial_Info[@stGrade='" + grade + "']");
+            int trialRank = System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3), down = int.Parse(trialInfo.GetAttribute("nGradeDown_Rank"));
+            string state = Text(trialRank <= int.Parse(trialInfo.GetAttribute("nGradeUp_Rank")) ? "SOURCECODE_1219" : down > 0 && trialRank >= down ? "SOURCECODE_1220" : "SOURCECODE_1221");
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_207"), trialRank) + "\\n" + state + "\"", trial.ScreenAt(299));
+            // the round board names the trial of the tour info's grade and labels its tour points
+            Assert.Contains("\"" + Text(trialInfo.GetAttribute("stTrialName_KEY")) + "\"", trial.ScreenAt(429));
             Assert.Contains("\"" + Text("TourMode_Point") + "\"", trial.ScreenAt(429));
             Assert.Equal(0, trial.Answered(21261, 22277));
             Assert.Contains("ios_btn_inapp_gp_click", trial.ScreenAt(469));
