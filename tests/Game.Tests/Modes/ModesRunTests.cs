@@ -81,20 +81,43 @@ namespace Game.Tests.Modes
 
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
         // map with the open competition on its course's place, whose tap opens its schedule detail with its rewards
-        // and the entry button at its ticket fee; the entry opens the play shop, whose start starts the competition's
-        // round: its course loads. The competition's box shows its title and description (WorldRankingScript's keys
-        // looked up), the tapped one its description after " : ".
+        // and the entry button at its ticket fee; the entry opens the play shop (its rows: the items file's clubs and
+        // bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their price), whose start
+        // starts the round of the week's course of the competition's course set (WorldRankingScript). The competition's
+        // box shows its title and description (WorldRankingScript's keys looked up), the tapped one its description
+        // after " : ".
         [Fact]
         public void Job13_WorldRank()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player, print: "frames:329,369,519");
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player + RoundItems, print: "frames:329,369,399,519");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
-            System.Xml.XmlElement rank = (System.Xml.XmlElement)TestData.ShippedScript("WorldRankingScript").SelectSingleNode("//WorldRanking_Info");
+            System.Xml.XmlDocument data = TestData.ShippedScript("WorldRankingScript");
+            System.Xml.XmlElement rank = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Info");
             Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(329));
             Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(329));
             Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(369));
             Assert.Contains("ios_img_popup_ticket", run.Output);
+            // the week (WorldRankManager: a course slot a week, from the second) of the season's start and reset span
+            System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Control_Info");
+            int week = (int)((System.DateTime.Now - System.DateTime.Parse(control.GetAttribute("Start_Time"))).TotalMinutes / double.Parse(control.GetAttribute("Reset_Time"))) + 1;
+            string tournament = ((System.Xml.XmlElement)data.SelectSingleNode("//Course_Info[@nCourseSet_ID='" + rank.GetAttribute("CourseSet_ID") + "']")).GetAttribute("nCourse_" + (week % 5 + 1));
+            Assert.Equal(int.Parse(tournament), System.BitConverter.ToInt32(Assert.Single(run.Requests(21261)), 0));
             Assert.Contains("entered SceneMainGame", run.Output);
+
+            // the play shop's rows: the items file's clubs, the shop's clubs not owned at their price, then the bags so
+            string[] items = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt"));
+            System.Xml.XmlElement shop = (System.Xml.XmlElement)TestData.ShippedScript("PlayShopScript").SelectSingleNode("//Career_Set/PlayShop_Info[@Tournament_Index='" + tournament + "']");
+            string rows = "";
+            foreach (string kind in new[] { "club", "bag" })
+            {
+                string[] owned = items.Where(line => line.StartsWith(kind + " ")).Select(line => line.Split(' ')[1]).ToArray();
+                rows += string.Concat(owned.Select(id => id + " ")) + string.Concat(shop.GetAttribute(kind == "club" ? "Club_Shop_ID" : "ClubBag_Shop_ID").Split(',')
+                    .Select(id => (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@SHOPID='" + id + "']"))
+                    .Where(row => !owned.Contains(row.GetAttribute("ITEMID"))).Select(row => row.GetAttribute("ITEMID") + ":" + row.GetAttribute("PRICE") + " "));
+            }
+            string shown = string.Concat(System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(399), "quad at 96,\\d+ size \\S+ item_(\\d+)\n(\\[host\\]     text at \\S+ size \\S+ color 1,0.92,0.02,1 \"(\\d+)\")?")
+                .Select(m => m.Groups[1].Value + (m.Groups[3].Success ? ":" + m.Groups[3].Value : "") + " "));
+            Assert.Equal(rows, shown);
         }
     }
 }
