@@ -32,18 +32,22 @@ namespace Game.Tests.Modes
         }
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
-        // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (free, then the GP fee
-        // of TourScript); the GP one, within the player's GP, passes the fee, trial and play shop checks and starts the
-        // round of the tour's tournament: its course loads. A trial result waiting (job12-answers.txt: 2nd, in the top
-        // 3 that go up) shows its rank and grade state first; the round board names the trial of the info's grade;
-        // then the GP fee, 120 GP short, opens the GP shop for the 120 lacking and starts nothing.
+        // (its rewards), whose tap opens the round's entry (its tournament) with its fee buttons (every try's fee of
+        // TourScript: nothing tells the client its try); the GP one, within the player's GP, passes the fee, trial and
+        // play shop checks and starts the round of the tour's tournament: its course loads, and the stand-in takes the
+        // first try's fee. At the next start the lobby shows the GP less that fee; the GP button starts the second try,
+        // played out: the lobby shows the GP less the second try's fee too. A trial result waiting (job12-answers.txt:
+        // 2nd) shows its rank and the grade state of its trial's bands first; the round board names the trial of the
+        // info's grade; then the GP fee, 120 GP short, opens the GP shop for the 120 lacking and starts nothing.
         [Fact]
         public void Job12_Tour()
         {
+            const int gp = 1200;
             System.Xml.XmlDocument tour = TestData.ShippedScript("TourScript");
-            int fee = int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nTry_Min='2']")).GetAttribute("nUseCurr_Count"));
-            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, Player, print: "frames:329,419");
-            run.AssertAnswered(21331, 22347, 21261, 22277);
+            System.Func<int, int> fee = t => int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nTry_Min<=" + t + " and @nTry_Max>=" + t + "]")).GetAttribute("nUseCurr_Count"));
+            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, "--level 5 --grade 3 --gp " + gp + " --drink 0" + RoundItems, print: "frames:170,329,7799",
+                then: "Modes/scripts/job12next.txt", thenFrames: 7800);
+            run.AssertAnswered(21331, 22347, 21261, 22277, 21263, 22279);
             Assert.Contains("\"" + Text("TOUR_TOUR_1") + "\"", run.ScreenAt(329));
             // the answer's trial, no round played yet (no trial points): no rank and no grade state
             Assert.DoesNotContain("\"" + Text("SOURCECODE_1219") + "\"", run.ScreenAt(329));
@@ -51,16 +55,24 @@ namespace Game.Tests.Modes
             Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID1")), System.BitConverter.ToInt32(start, 0));
             Assert.Equal(1, start[4]);
             Assert.Contains("entered SceneMainGame", run.Output);
+            Assert.Contains("size 100x100 \"" + gp + "\"", run.ScreenAt(170));
+            string next = run.Output.Substring(run.Output.IndexOf("[test] the next start", System.StringComparison.Ordinal));
+            Assert.Contains("size 100x100 \"" + (gp - fee(1)) + "\"", next.Substring(0, next.IndexOf("press GAME_MODE", System.StringComparison.Ordinal)));
+            Assert.Equal(2, run.Requests(21261).Count);
+            Assert.Contains("size 100x100 \"" + (gp - fee(1) - fee(2)) + "\"", run.Screen);
 
-            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
-            string rank = string.Format(Text("SOURCECODE_207"), System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3));
-            Assert.Contains("\"" + rank + "\\n" + Text("SOURCECODE_1219") + "\"", trial.ScreenAt(299));
-            // the round board names the trial of the tour info's grade and labels its tour points
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee(2) - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
+            // the trial's rank against the bands of the trial of the tour info's grade (up to nGradeUp_Rank go up, from
+            // nGradeDown_Rank down)
             byte tourGrade = Answer(21331, "job12-answers.txt")[11];
             string grade = System.Array.Find(System.Enum.GetNames(typeof(global::NetMessage.eCHAR_GRADE)), name => name.StartsWith("CHAR_")
                 && (int)System.Enum.Parse(typeof(global::NetMessage.eCHAR_GRADE), name) == tourGrade).Substring(5);
-            string trialName = Text(((System.Xml.XmlElement)tour.SelectSingleNode("//Trial_Info[@stGrade='" + grade + "']")).GetAttribute("stTrialName_KEY"));
-            Assert.Contains("\"" + trialName + "\"", trial.ScreenAt(429));
+            System.Xml.XmlElement trialInfo = (System.Xml.XmlElement)tour.SelectSingleNode("//Trial_Info[@stGrade='" + grade + "']");
+            int trialRank = System.BitConverter.ToInt32(Answer(21333, "job12-answers.txt"), 3), down = int.Parse(trialInfo.GetAttribute("nGradeDown_Rank"));
+            string state = Text(trialRank <= int.Parse(trialInfo.GetAttribute("nGradeUp_Rank")) ? "SOURCECODE_1219" : down > 0 && trialRank >= down ? "SOURCECODE_1220" : "SOURCECODE_1221");
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_207"), trialRank) + "\\n" + state + "\"", trial.ScreenAt(299));
+            // the round board names the trial of the tour info's grade and labels its tour points
+            Assert.Contains("\"" + Text(trialInfo.GetAttribute("stTrialName_KEY")) + "\"", trial.ScreenAt(429));
             Assert.Contains("\"" + Text("TourMode_Point") + "\"", trial.ScreenAt(429));
             Assert.Equal(0, trial.Answered(21261, 22277));
             Assert.Contains("ios_btn_inapp_gp_click", trial.ScreenAt(469));
@@ -69,20 +81,43 @@ namespace Game.Tests.Modes
 
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
         // map with the open competition on its course's place, whose tap opens its schedule detail with its rewards
-        // and the entry button at its ticket fee; the entry opens the play shop, whose start starts the competition's
-        // round: its course loads. The competition's box shows its title and description (WorldRankingScript's keys
-        // looked up), the tapped one its description after " : ".
+        // and the entry button at its ticket fee; the entry opens the play shop (its rows: the items file's clubs and
+        // bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their price), whose start
+        // starts the round of the week's course of the competition's course set (WorldRankingScript). The competition's
+        // box shows its title and description (WorldRankingScript's keys looked up), the tapped one its description
+        // after " : ".
         [Fact]
         public void Job13_WorldRank()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player, print: "frames:329,369,519");
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player + RoundItems, print: "frames:329,369,399,519");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
-            System.Xml.XmlElement rank = (System.Xml.XmlElement)TestData.ShippedScript("WorldRankingScript").SelectSingleNode("//WorldRanking_Info");
+            System.Xml.XmlDocument data = TestData.ShippedScript("WorldRankingScript");
+            System.Xml.XmlElement rank = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Info");
             Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(329));
             Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(329));
             Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(369));
             Assert.Contains("ios_img_popup_ticket", run.Output);
+            // the week (WorldRankManager: a course slot a week, from the second) of the season's start and reset span
+            System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Control_Info");
+            int week = (int)((System.DateTime.Now - System.DateTime.Parse(control.GetAttribute("Start_Time"))).TotalMinutes / double.Parse(control.GetAttribute("Reset_Time"))) + 1;
+            string tournament = ((System.Xml.XmlElement)data.SelectSingleNode("//Course_Info[@nCourseSet_ID='" + rank.GetAttribute("CourseSet_ID") + "']")).GetAttribute("nCourse_" + (week % 5 + 1));
+            Assert.Equal(int.Parse(tournament), System.BitConverter.ToInt32(Assert.Single(run.Requests(21261)), 0));
             Assert.Contains("entered SceneMainGame", run.Output);
+
+            // the play shop's rows: the items file's clubs, the shop's clubs not owned at their price, then the bags so
+            string[] items = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt"));
+            System.Xml.XmlElement shop = (System.Xml.XmlElement)TestData.ShippedScript("PlayShopScript").SelectSingleNode("//Career_Set/PlayShop_Info[@Tournament_Index='" + tournament + "']");
+            string rows = "";
+            foreach (string kind in new[] { "club", "bag" })
+            {
+                string[] owned = items.Where(line => line.StartsWith(kind + " ")).Select(line => line.Split(' ')[1]).ToArray();
+                rows += string.Concat(owned.Select(id => id + " ")) + string.Concat(shop.GetAttribute(kind == "club" ? "Club_Shop_ID" : "ClubBag_Shop_ID").Split(',')
+                    .Select(id => (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@SHOPID='" + id + "']"))
+                    .Where(row => !owned.Contains(row.GetAttribute("ITEMID"))).Select(row => row.GetAttribute("ITEMID") + ":" + row.GetAttribute("PRICE") + " "));
+            }
+            string shown = string.Concat(System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(399), "quad at 96,\\d+ size \\S+ item_(\\d+)\n(\\[host\\]     text at \\S+ size \\S+ color 1,0.92,0.02,1 \"(\\d+)\")?")
+                .Select(m => m.Groups[1].Value + (m.Groups[3].Success ? ":" + m.Groups[3].Value : "") + " "));
+            Assert.Equal(rows, shown);
         }
     }
 }
