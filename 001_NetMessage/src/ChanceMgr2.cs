@@ -56,7 +56,9 @@ public class ChanceMgr2 : Singleton<ChanceMgr2>
     /// <summary>
     /// The lobby scene hands the chance shop's events here (SceneMainMenu.onUIEvent): the chance
     /// buttons of the menus and alarms open the shop (a chance shop alarm's go button raises
-    /// EH_GUI_BACKTO_SCENE_CHANCESHOP). True when the event was the chance shop's.
+    /// EH_GUI_BACKTO_SCENE_CHANCESHOP); its back button and back key (EH_MULTI_SELECT) go back to the lobby, and
+    /// a refused draw's box gives the input back to its board.
+    /// True when the event was the chance shop's.
     /// </summary>
     public static bool OnUIEvent(ConstEHeader.EHTYPE eventHeader, string args)
     {
@@ -66,6 +68,15 @@ public class ChanceMgr2 : Singleton<ChanceMgr2>
             case ConstEHeader.EHTYPE.UI_CHANCESHOP:
             case ConstEHeader.EHTYPE.EH_GUI_BACKTO_SCENE_CHANCESHOP:
                 Instance.Open();
+                return true;
+            case ConstEHeader.EHTYPE.EH_MULTI_SELECT:
+                (CSceneMgr.Instance.CurrentScene as SceneMainMenu).ShowLobby();
+                return true;
+            case ConstEHeader.EHTYPE.UI_MESSAGE_BOX_ON_SOCKET_ERROR_6_INT_GAME_END:
+                // a refused draw's box (uGUI, which alone took the input for it) closed: the board takes it again
+                if (Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase == null)
+                    return false;
+                Singleton<ChanceShopDataManager>.Instance.m_CurrentChanceShopBase.OnReflesh();
                 return true;
         }
         return false;

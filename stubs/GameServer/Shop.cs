@@ -8,8 +8,9 @@
 // (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars and
 // answers the stars left, or is refused when they don't cover it; its goods are not given (no notice here for them).
 // A chance shop box (CHANCESHOP) draws one item of its series' drop list (ChanceShopScript.xml) by a seeded random (a
-// replay draws the same) and takes the box's cost of the type asked (GP or stars; refused when short); a skins match's
-// clover box drawn there is emptied in the next CLOVER_INFO.
+// replay draws the same), takes the box's cost of the type asked (GP or stars; refused when short) and adds the item
+// to the character's items with its gain notice, as a package's goods; a skins match's clover box drawn there is
+// emptied in the next CLOVER_INFO.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +24,7 @@ namespace GameServer
         const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204, CORVER_BUY = 21364, ANS_CORVER_BUY = 22380;
         const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464, INAPP_BUY_STAR = 21275, ANS_INAPP_BUY_STAR = 22291;
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
-        const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
+        const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_CORVER_GAIN = 23418, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
         const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
         // NetMessage.eCHANCE_DROP_TYPE: the costs a draw names, and the skins match's clover box
@@ -68,10 +69,16 @@ namespace GameServer
         // The goods' item added to the character's items (null for an item of no kind here).
         static Item Add(Settings s, int shopId)
         {
-            XElement goods = Goods(shopId), data = s_Items[(int)goods.Attribute("ITEMID")];
+            XElement goods = Goods(shopId);
+            return Add(s, (int)goods.Attribute("ITEMID"), (int)goods.Attribute("BUY_VALUE"));
+        }
+
+        static Item Add(Settings s, int itemId, int count)
+        {
+            XElement data = s_Items[itemId];
             string kind;
             if (!Kinds.TryGetValue((string)data.Attribute("GROUP"), out kind)) return null;
-            Item item = new Item { Kind = kind, Id = (int)goods.Attribute("ITEMID"), Count = 0, Level = 1, LevelMax = (int)data.Attribute("ENCHANT_LEVEL_MAX") };
+            Item item = new Item { Kind = kind, Id = itemId, Count = 0, Level = 1, LevelMax = (int)data.Attribute("ENCHANT_LEVEL_MAX") };
             item.Abt = new[] { (int)data.Attribute("POWER"), (int)data.Attribute("IMPACT"), (int)data.Attribute("CONTROL"), (int)data.Attribute("STAMINA") };
             Item stack = kind == "use" ? s.Items.Find(other => other.Kind == kind && other.Id == item.Id) : null;
             if (stack != null) item = stack;
@@ -80,7 +87,7 @@ namespace GameServer
                 while (s.Items.Exists(other => other.Kind == kind && other.Slot == item.Slot)) item.Slot++;
                 s.Items.Add(item);
             }
-            item.Count += (int)goods.Attribute("BUY_VALUE");
+            item.Count += count;
             return item;
         }
 
@@ -108,7 +115,7 @@ namespace GameServer
             if (id == CHANCESHOP)
             {
                 answer = ANS_CHANCESHOP;
-                payload = Chance(s, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4));
+                payload = Chance(s, session, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4));
                 return true;
             }
             if (id == CLOVER_INFO && s_CloverDrawn && table.ContainsKey(id))
@@ -166,7 +173,7 @@ namespace GameServer
 
         // A box of the series drawn with the cost asked: the item drawn (CHANCEITEM), no refund, no use item spent, no
         // fever; refused (err 1) when the money doesn't cover the cost.
-        static byte[] Chance(Settings s, int series, int costType)
+        static byte[] Chance(Settings s, Server.Session session, int series, int costType)
         {
             if (s_Chance == null) s_Chance = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "ChanceShopScript.xml"));
             if (s_Items == null) s_Items = Load("ItemScript.xml", "Item", "ITEMID");
@@ -187,6 +194,7 @@ namespace GameServer
             List<XElement> drops = s_Chance.Descendants("DropList")
                 .Where(d => (int)d.Attribute("DROPSERIES_ID") == series && (string)d.Attribute("ACTIVE") == "true").ToList();
             XElement item = s_Items[(int)drops[s_Draw.Next(drops.Count)].Attribute("ITEMID")];
+            Gain(session, Add(s, (int)item.Attribute("ITEMID"), 1));
             Writer w = new Writer().U8(1).U16(0).U8(0).U8(0).I32(0);                        // no refund
             w.I32((int)item.Attribute("ITEMID")).U8(Array.IndexOf(ItemTypes, (string)item.Attribute("GROUP"))).U8(0);
             foreach (string abt in new[] { "POWER", "IMPACT", "CONTROL", "STAMINA" }) w.I16((int)item.Attribute(abt));   // ENCHANTINFO
@@ -212,7 +220,7 @@ namespace GameServer
             }
         }
 
-        // The gain notice of an item of a package.
+        // The gain notice of an item of a package or a draw.
         static void Gain(Server.Session session, Item item)
         {
             if (item == null) return;
@@ -222,6 +230,7 @@ namespace GameServer
                 case "fashion": session.Send(NOT_FASHION_GAIN, w.U16(item.Id).U16(0).U16(0).ToArray()); break;  // no ability points
                 case "club": session.Send(NOT_CLUB_GAIN, item.Write(w).ToArray()); break;
                 case "bag": session.Send(NOT_GOLFBAG_GAIN, item.Write(w).ToArray()); break;
+                case "cover": session.Send(NOT_CORVER_GAIN, item.Write(w).ToArray()); break;
                 case "use": session.Send(NOT_USE_GAIN, Use(w, item).ToArray()); break;
                 default: session.Send(NOT_ETC_GAIN, w.U16(item.Id).U16(item.Count).U8(item.Slot).ToArray()); break;  // ETCITEM
             }

@@ -71,11 +71,12 @@ namespace Game.Tests.Items
         // series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript) shows as the
         // result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost (SP) and
         // shows an item of its own list; the premium box again is refused: the 100 stars less both costs are too few.
+        // The screen's back button leads to the lobby, whose locker holds the two items drawn.
         [Fact]
         public void ChanceShopDrawsABox()
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
-            HostRun run = HostRun.Play("Items/scripts/job29.txt", 700, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,699");
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 820, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,699,760,819");
             string alarm = run.ScreenAt(260);
             Assert.Contains("\"Kim\"", alarm);
             Assert.Contains("\"Lv.30\"", alarm);
@@ -96,13 +97,17 @@ namespace Game.Tests.Items
             {
                 string result = run.ScreenAt(at == 0 ? 439 : 580);
                 var drops = chance.SelectNodes("//DropList[@DROPSERIES_ID='" + series[at] + "']").Cast<System.Xml.XmlElement>();
-                Assert.Single(drops, drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID")));
+                string drawn = drops.Single(drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID"))).GetAttribute("ITEMID");
+                Assert.Contains("size 51x51 item_" + drawn, run.ScreenAt(819));
             }
             // the premium box's first cost and the VIP box's second (stars) taken: the third draw's 30 not covered
             int premium = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='2001']")).GetAttribute("DROPSERIES_COST_VALUE01"));
             int vip = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='3001']")).GetAttribute("DROPSERIES_COST_VALUE02"));
             Assert.True(100 - premium - vip < premium);
             Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(699));
+            Assert.Contains("Main_Non_Memvership", run.ScreenAt(760));
+            Assert.DoesNotContain("ios_btn_gotcha_normal", run.ScreenAt(760));
+            Assert.DoesNotContain("Error: input script", run.Output);
         }
 
         // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophies 1 and 2 owned once,
