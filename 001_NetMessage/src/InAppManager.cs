@@ -772,6 +772,9 @@ public class InAppManager : Singleton<InAppManager>
         else
         {
             GolfShopActionMgr.Instance.BuyGoods = null;
+            // The in-app page takes the input alone (UIManager.CreateInApp): the box over it takes it until it closes.
+            if (ScrollControl != null)
+                UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
 
             // Items that match a VIP membership id open the membership screen instead of the
             // generic buy box.

@@ -96,6 +96,14 @@ public class UIInAppNonCashBuy : UIBuyItem
 
 
 
+    /// <summary>Closed over the in-app page: the page takes the input again (InAppManager.BuyItem gave it to the box).</summary>
+    public override void OnExit()
+    {
+        base.OnExit();
+        if (Singleton<InAppManager>.Instance.ScrollControl != null)
+            UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.OLDGUI, true);
+    }
+
     public override void OnClick()
     {
         base.OnClick();

@@ -132,26 +132,32 @@ namespace Game.Tests.Items
             Assert.Contains("\"x5\"", run.Screen);
         }
 
-        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
-        // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
-        // game server. The GP tab's pack (21003, 10 stars) shows its item (4005) and count in its buy box and is
-        // refused against the 7 stars held (no purchase of it); the heart tab's pack (21004, 5 stars) is bought:
-        // INAPP_BUY_STAR names its shop id, and the stars shown are the 2 left.
+        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer. The
+        // GP tab's pack (21003: its item 4005 and count in its buy box over the page) is bought first with stars
+        // (INAPP_BUY_STAR names its shop id; the 14 stars less its price of InappScript_new are shown); then the first
+        // star pack goes to the billing stand-in, which leaves it unpaid: no receipt reaches the game server. The heart
+        // tab's pack (21004) is refused against the stars left (its price red, no second purchase). The lobby's VIP icon
+        // opens the membership screen, whose list dragged shows the price of its goods (ShopScript's hot category).
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 700, "--cash 7", print: "frames:359,489,640,699");
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 900, "--cash 14", print: "frames:400,450,490,660,899");
             run.AssertAnswered(21419, 22434, 21285, 22301);
-            Assert.Contains("\"USD 0.99\"", run.ScreenAt(359));
+            System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
+            Func<int, int> price = shopId => int.Parse(((System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='" + shopId + "']")).GetAttribute("PRICE"));
+            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(400));
+            Assert.Contains("\"x10000\"", run.ScreenAt(400));
+            Assert.Equal(21003, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (14 - price(21003)) + "\"", run.ScreenAt(450));
+            Assert.Contains("\"USD 0.99\"", run.ScreenAt(490));
             Assert.Contains("setStateValue : not paid", run.Output);
             Assert.Equal(0, run.Answered(21307, 22323));
-            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(489));
-            Assert.Contains("\"x10000\"", run.ScreenAt(489));
-            Assert.Contains("color 1,0,0,1 \"10\"", run.ScreenAt(489));
+            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(660));
+            Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(660));
+            var membership = (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@ITEMID='5001' and @BUY_CATEGORY='HOT']");
+            Assert.Contains("\"" + membership.GetAttribute("PRICE") + "\"", run.ScreenAt(899));
+            Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("Error: input script", run.Output);
-            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(640));
-            Assert.Equal(21004, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (7 - 5) + "\"", run.ScreenAt(699));
         }
     }
 }
