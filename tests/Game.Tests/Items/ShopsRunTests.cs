@@ -71,11 +71,12 @@ namespace Game.Tests.Items
         // series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript) shows as the
         // result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost (SP) and
         // shows an item of its own list; the premium box again is refused: the 100 stars less both costs are too few.
+        // The screen's back button leads to the lobby, whose locker holds the two items drawn.
         [Fact]
         public void ChanceShopDrawsABox()
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
-            HostRun run = HostRun.Play("Items/scripts/job29.txt", 700, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,699");
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 820, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,699,760,819");
             string alarm = run.ScreenAt(260);
             Assert.Contains("\"Kim\"", alarm);
             Assert.Contains("\"Lv.30\"", alarm);
@@ -96,13 +97,17 @@ namespace Game.Tests.Items
             {
                 string result = run.ScreenAt(at == 0 ? 439 : 580);
                 var drops = chance.SelectNodes("//DropList[@DROPSERIES_ID='" + series[at] + "']").Cast<System.Xml.XmlElement>();
-                Assert.Single(drops, drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID")));
+                string drawn = drops.Single(drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID"))).GetAttribute("ITEMID");
+                Assert.Contains("size 51x51 item_" + drawn, run.ScreenAt(819));
             }
             // the premium box's first cost and the VIP box's second (stars) taken: the third draw's 30 not covered
             int premium = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='2001']")).GetAttribute("DROPSERIES_COST_VALUE01"));
             int vip = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='3001']")).GetAttribute("DROPSERIES_COST_VALUE02"));
             Assert.True(100 - premium - vip < premium);
             Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(699));
+            Assert.Contains("Main_Non_Memvership", run.ScreenAt(760));
+            Assert.DoesNotContain("ios_btn_gotcha_normal", run.ScreenAt(760));
+            Assert.DoesNotContain("Error: input script", run.Output);
         }
 
         // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophies 1 and 2 owned once,
@@ -127,26 +132,32 @@ namespace Game.Tests.Items
             Assert.Contains("\"x5\"", run.Screen);
         }
 
-        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer;
-        // the first star pack bought goes to the billing stand-in, which leaves it unpaid: no receipt reaches the
-        // game server. The GP tab's pack (21003, 10 stars) shows its item (4005) and count in its buy box and is
-        // refused against the 7 stars held (no purchase of it); the heart tab's pack (21004, 5 stars) is bought:
-        // INAPP_BUY_STAR names its shop id, and the stars shown are the 2 left.
+        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer. The
+        // GP tab's pack (21003: its item 4005 and count in its buy box over the page) is bought first with stars
+        // (INAPP_BUY_STAR names its shop id; the 14 stars less its price of InappScript_new are shown); then the first
+        // star pack goes to the billing stand-in, which leaves it unpaid: no receipt reaches the game server. The heart
+        // tab's pack (21004) is refused against the stars left (its price red, no second purchase). The lobby's VIP icon
+        // opens the membership screen, whose list dragged shows the price of its goods (ShopScript's hot category).
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 700, "--cash 7", print: "frames:359,489,640,699");
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 900, "--cash 14", print: "frames:400,450,490,660,899");
             run.AssertAnswered(21419, 22434, 21285, 22301);
-            Assert.Contains("\"USD 0.99\"", run.ScreenAt(359));
+            System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
+            Func<int, int> price = shopId => int.Parse(((System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='" + shopId + "']")).GetAttribute("PRICE"));
+            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(400));
+            Assert.Contains("\"x10000\"", run.ScreenAt(400));
+            Assert.Equal(21003, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (14 - price(21003)) + "\"", run.ScreenAt(450));
+            Assert.Contains("\"USD 0.99\"", run.ScreenAt(490));
             Assert.Contains("setStateValue : not paid", run.Output);
             Assert.Equal(0, run.Answered(21307, 22323));
-            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(489));
-            Assert.Contains("\"x10000\"", run.ScreenAt(489));
-            Assert.Contains("color 1,0,0,1 \"10\"", run.ScreenAt(489));
+            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(660));
+            Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(660));
+            var membership = (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@ITEMID='5001' and @BUY_CATEGORY='HOT']");
+            Assert.Contains("\"" + membership.GetAttribute("PRICE") + "\"", run.ScreenAt(899));
+            Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("Error: input script", run.Output);
-            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(640));
-            Assert.Equal(21004, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (7 - 5) + "\"", run.ScreenAt(699));
         }
     }
 }
