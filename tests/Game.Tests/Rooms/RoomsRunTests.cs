@@ -57,6 +57,14 @@ namespace Game.Tests.Rooms
             Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(tour.Requests(21022)[0], 0));
             Assert.Contains("entered SceneGameResult", tour.Output);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + tour.Answered(21036, 23435) + "\"", tour.Screen);
+            Assert.Contains("\"" + Caption("PVPTOURNAMENT") + "\"", tour.Screen);
+        }
+
+        // The result page's caption of a mode's round: its division's two names (DivisionScript's row of the mode).
+        static string Caption(string mode)
+        {
+            System.Xml.XmlElement division = (System.Xml.XmlElement)TestData.ShippedScript("DivisionScript").SelectSingleNode("//Division_Info[@MainMode='" + mode + "']");
+            return Text(division.GetAttribute("DivisionName1_Text_KEY")) + " " + Text(division.GetAttribute("DivisionName2_Text_KEY"));
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
@@ -168,6 +176,7 @@ namespace Game.Tests.Rooms
             Assert.Contains("\"" + (1 + run.Answered(21022, 23010)) + " / " + tour.GetAttribute("JoinMember") + "\"", run.ScreenAt(490));
             run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2750));
+            Assert.Contains("\"" + Caption("GAMBLE") + "\"", run.ScreenAt(2750));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             Assert.Contains("text at 430,270 size 100x100 \"" + (50 - int.Parse(star.GetAttribute("Entry_Fee_Count"))) + "\"", run.Screen);
         }
