@@ -178,7 +178,8 @@ public partial class CNetwork : Singleton<CNetwork> {
 		CEngine.Instance.OnGameNotRoomStart();
 	}
 
-	// A player joins the room (the PvP match's opponent), with the winning streak the PvP round's result reads.
+	// A player joins the room (the PvP match's opponent), with the winning streak the PvP round's result reads; a
+	// friendly or custom room's player joins its waiting room (RealRoomManager, whose players its round starts with).
 	public void OnGameNotRoomJoin( object o, CPacketWrapper packet )
 	{
 		sGAME_NOT_ROOM_JOIN not = new sGAME_NOT_ROOM_JOIN(OnError);
@@ -186,7 +187,8 @@ public partial class CNetwork : Singleton<CNetwork> {
 
 		NetPlayerBase player = new NetPlayerBase(not.joinInfo);
 		player.SetWinningStreakCount(not.currentWinningStreak);
-		Singleton<RoomManager>.Instance.AddPlayer(player);
+		RoomManager room = Singleton<RealRoomManager>.Instance.RoomInfo != null ? Singleton<RealRoomManager>.Instance : Singleton<RoomManager>.Instance;
+		room.AddPlayer(player);
 	}
 
 	public void OnGameNotRoomUpdate( object o, CPacketWrapper packet )

@@ -1,7 +1,7 @@
 // Stand-in for the game server's rooms: the room a player makes (the friendly lobby's, a mode's, or a custom
 // competition's made from its anteroom when its matching starts), with the player as its master (a mode's joined by
-// the player an answers file's join notice row gives), the friendly room a player joins (not its master) or watches
-// as the room list holds it, and the plain part
+// the player an answers file's join notice row gives), the friendly room a player joins (not its master, the answers'
+// observer join players joining it) or watches as the room list holds it, and the plain part
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
@@ -42,6 +42,8 @@ namespace GameServer
         const int UNIQUE_ID = 1, END_AREA = 13, TT_HOLE = 7;
         // a friendly room list's row (after ack, err and the count): channel, players, then the room (its id first)
         const int FRIENDLY_ROW = 48, FRIENDLY_ROOM = 8;
+        // an observer join's player count (after ack, err, the room and the spectator's own record), and a player's join entry
+        const int PLAYERS = 3 + FRIENDLY_ROW - FRIENDLY_ROOM + 58, JOIN_INFO = 233;
         // a long-putting or near-pin hole's rounds (the client's SpecialGameRule.MAX_ROUNDING_COUNT)
         const int ROUNDS = 3;
 
@@ -100,6 +102,12 @@ namespace GameServer
                         tournament = BitConverter.ToUInt16(room, 11);
                         holeCount = Math.Max(1, (int)room[15]);
                         Add(a, GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN, ok.Bytes(room, room.Length).Bytes(Join(s, 0), 512).ToArray());
+                        // the room's players, as the answers' observer join row holds them (its count, then each
+                        // player's join entry), each joining by its join notice
+                        Answers.Entry players;
+                        if (table.TryGetValue(GAME_REQ_ROOM_OBSERVER_JOIN, out players) && players.Head.Length > PLAYERS)
+                            for (int p = 0; p < players.Head[PLAYERS]; p++)
+                                Add(a, GAME_NOT_ROOM_JOIN, new Writer().Bytes(players.Head.Skip(PLAYERS + 1 + p * JOIN_INFO).ToArray(), JOIN_INFO).I32(0).ToArray());
                         return a;
                     }
                     return null;

@@ -71,7 +71,8 @@ namespace Game.Tests.Rooms
         // the waiting rooms' board shows the four listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
-        // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room).
+        // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room),
+        // the room's players (the answers' observer join row's, each by its join notice) beside the joiner.
         // The joiner is not the room's master, so its start sends no ROOM_START. With the gallery switch the page is asked
         // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
         // that room's row (holes, tee, id) and the room's player of the answer.
@@ -94,6 +95,11 @@ namespace Game.Tests.Rooms
             // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
+            // the room's players: the observer join row's count (after the room and the spectator's record), each named
+            byte[] players = Answer(21083);
+            string player = System.Text.Encoding.Unicode.GetString(players, 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0');
+            Assert.Equal(players[3 + 40 + 58], run.Answered(21485, 23010));
+            Assert.Contains("\"" + player + "\"", run.ScreenAt(359));
             // the joiner is not the room's master: its start sends nothing
             Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
             Assert.Empty(run.Requests(21031));
@@ -105,8 +111,8 @@ namespace Game.Tests.Rooms
             Assert.Equal(room, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", gallery.Screen);
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", room) + "\"", gallery.Screen);
-            // the room's one player, whose name follows the room, the spectator's own record and the player count
-            Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(Answer(21083), 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0') + "\"", gallery.Screen);
+            // the room's one player, as the joined room shows it
+            Assert.Contains("\"" + player + "\"", gallery.Screen);
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
