@@ -299,6 +299,9 @@ public static class Program
         // the custom competition's waiting room: its start button starts the matching
         UI_CustomMatch_WaitingRoom_Single customRoom = script as UI_CustomMatch_WaitingRoom_Single;
         if (customRoom != null) Click(customRoom.m_btnStartBtn.gameObject, customRoom.OnRoomMatching);
+        // the friendly waiting room's top bar: its add-player button opens the invite popup
+        UI_FriendlyMatch_WaitingRoom_TopMenu roomTop = script as UI_FriendlyMatch_WaitingRoom_TopMenu;
+        if (roomTop != null) Click(roomTop.m_objCallFriendBtn, roomTop.OnAddPlayer);
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)

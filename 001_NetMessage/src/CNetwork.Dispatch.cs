@@ -342,6 +342,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22524,                                             OnGameAnsFriendlyMatchRoomQuickJoin);          // sGAME_ANS_FRIENDLY_MATCH_ROOM_QUICK_JOIN
         m_dicPacketHandler.Add(22521,                                             OnGameAnsFriendlyMatchRoomSetting);            // sGAME_ANS_FRIENDLY_MATCH_ROOM_SETTING
         m_dicPacketHandler.Add(22519,                                             OnGameAnsRoomKnock);                           // sGAME_ANS_ROOM_KNOCK
+        m_dicPacketHandler.Add(22515,                                             OnGameAnsFriendlyMatchLobbyUser);              // sGAME_ANS_FRIENDLY_MATCH_LOBBY_USER
         m_dicPacketHandler.Add(22089,                                             OnGameAnsRoomObserverJoinV2);                  // sGAME_ANS_ROOM_OBSERVER_JOIN_V2
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_SKINS_MATCH_INFO,                OnGameAnsSkinsMatchInfo);                      // sGAME_ANS_SKINS_MATCH_INFO
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_SKINS_ROOM_INFO,                 OnGameAnsSkinsRoomInfo);                       // sGAME_ANS_SKINS_ROOM_INFO

@@ -117,6 +117,31 @@ public partial class CNetwork : Singleton<CNetwork>
     }
 
     /// <summary>
+    /// The friendly lobby's waiting players, whom the waiting room's add-player popup lists.
+    /// </summary>
+    public void GAME_REQ_FRIENDLY_MATCH_LOBBY_USER()
+    {
+        sGAME_REQ_FRIENDLY_MATCH_LOBBY_USER msg = new sGAME_REQ_FRIENDLY_MATCH_LOBBY_USER(OnError);
+        msg.MakeByteStream(m_CClient);
+    }
+
+    public void OnGameAnsFriendlyMatchLobbyUser(object o, CPacketWrapper packet)
+    {
+        sGAME_ANS_FRIENDLY_MATCH_LOBBY_USER msg = new sGAME_ANS_FRIENDLY_MATCH_LOBBY_USER(OnError);
+        msg.ParseByteStream(ref packet.data);
+
+        if (msg.err != 0)
+        {
+            CUtil.Instance.CreateMessageBoxOK(Make_PacketErrorMessage(msg, msg.err), ConstEHeader.EHTYPE.MESSAGE_INFO, null);
+            return;
+        }
+        Singleton<FriendlyMatchRemakeMgr>.Instance.SetWaitingPlayer(msg);
+        UI_FriendlyMatch_PlayerAdd_Popup popup = UIManager.Instance.GetUIBase<UI_FriendlyMatch_PlayerAdd_Popup>();
+        if (popup != null)
+            popup.MakeWaitingPlayerList();
+    }
+
+    /// <summary>
     /// A gallery room the player watches: its waiting room with the room's players, the player in its gallery.
     /// </summary>
     public void OnGameAnsRoomObserverJoinV2(object o, CPacketWrapper packet)

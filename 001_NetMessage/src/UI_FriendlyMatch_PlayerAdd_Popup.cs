@@ -18,6 +18,11 @@ public class UI_FriendlyMatch_PlayerAdd_Popup : UIBase
     {
         m_bCustom = bCustom;
         MakeWaitingPlayerList();
+        // the lobby's waiting players are asked again; the answer makes the list anew
+        if (m_bCustom)
+            Singleton<CNetwork>.Instance.GAME_REQ_CUSTOM_MATCH_LOBBY_USER();
+        else
+            Singleton<CNetwork>.Instance.GAME_REQ_FRIENDLY_MATCH_LOBBY_USER();
     }
 
     public void MakeWaitingPlayerList()

@@ -117,14 +117,16 @@ namespace Game.Tests.Rooms
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
         // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
-        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its
-        // master's start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
-        // shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots made, the
-        // game's result goes to the result board, and its pages send the room game's finish and go back to the lobby.
+        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its top
+        // bar's add-player button opens the invite popup, which asks the lobby's waiting players and shows their count
+        // (job15-answers.txt); its master's start starts the room's round (the start notice), whose hole is played with
+        // the room's shot requests, each shot sent back as its notice: the hole-out's leaderboard shows the strokes the
+        // script's shots made, the game's result goes to the result board, and its pages send the room game's finish
+        // and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player, print: "frames:299,419,2700,3450");
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player + Answers("job15-answers.txt"), print: "frames:299,419,2700,3450");
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
             Assert.DoesNotContain("Exception", run.Output);
@@ -136,6 +138,12 @@ namespace Game.Tests.Rooms
                 new int[] { create[3], create[4], create[5] });
             Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(419));
             Assert.Equal(new byte[] { (byte)NetMessage.eSLOT_TEAM.TEAM_SLOT_B }, run.Requests(21028)[0]);
+            // the invite popup: the lobby's waiting players asked, the count of those the answer names (a hub id each)
+            byte[] lobby = Answer(21502, "job15-answers.txt");
+            int waiting = Enumerable.Range(0, lobby[3]).Count(i => System.BitConverter.ToInt64(lobby, 4 + i * 56) != 0);
+            Assert.Single(run.Requests(21502));
+            Assert.DoesNotContain("size 100x100 \"" + waiting + "\"", run.ScreenAt(299));
+            Assert.Contains("size 100x100 \"" + waiting + "\"", run.ScreenAt(419));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
