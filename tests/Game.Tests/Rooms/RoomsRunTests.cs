@@ -57,13 +57,22 @@ namespace Game.Tests.Rooms
             Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(tour.Requests(21022)[0], 0));
             Assert.Contains("entered SceneGameResult", tour.Output);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + tour.Answered(21036, 23435) + "\"", tour.Screen);
+            Assert.Contains("\"" + Caption("PVPTOURNAMENT") + "\"", tour.Screen);
+        }
+
+        // The result page's caption of a mode's round: its division's two names (DivisionScript's row of the mode).
+        static string Caption(string mode)
+        {
+            System.Xml.XmlElement division = (System.Xml.XmlElement)TestData.ShippedScript("DivisionScript").SelectSingleNode("//Division_Info[@MainMode='" + mode + "']");
+            return Text(division.GetAttribute("DivisionName1_Text_KEY")) + " " + Text(division.GetAttribute("DivisionName2_Text_KEY"));
         }
 
         // Job 15: the board's friendly button enters the friendly lobby, whose answer asks the first page of rooms;
         // the waiting rooms' board shows the four listed rooms (3 holes from tee 1 with 1 of 4 players, from tee 2
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
-        // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room).
+        // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room),
+        // the room's players (the answers' observer join row's, each by its join notice) beside the joiner.
         // The joiner is not the room's master, so its start sends no ROOM_START. With the gallery switch the page is asked
         // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
         // that room's row (holes, tee, id) and the room's player of the answer.
@@ -86,6 +95,11 @@ namespace Game.Tests.Rooms
             // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
+            // the room's players: the observer join row's count (after the room and the spectator's record), each named
+            byte[] players = Answer(21083);
+            string player = System.Text.Encoding.Unicode.GetString(players, 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0');
+            Assert.Equal(players[3 + 40 + 58], run.Answered(21485, 23010));
+            Assert.Contains("\"" + player + "\"", run.ScreenAt(359));
             // the joiner is not the room's master: its start sends nothing
             Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
             Assert.Empty(run.Requests(21031));
@@ -97,20 +111,22 @@ namespace Game.Tests.Rooms
             Assert.Equal(room, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", gallery.Screen);
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", room) + "\"", gallery.Screen);
-            // the room's one player, whose name follows the room, the spectator's own record and the player count
-            Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(Answer(21083), 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0') + "\"", gallery.Screen);
+            // the room's one player, as the joined room shows it
+            Assert.Contains("\"" + player + "\"", gallery.Screen);
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
         // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
-        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its
-        // master's start starts the room's round (the start notice), whose hole is played with the room's shot requests, each
-        // shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots made, the
-        // game's result goes to the result board, and its pages send the room game's finish and go back to the lobby.
+        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its top
+        // bar's add-player button opens the invite popup, which asks the lobby's waiting players and shows their count
+        // (job15-answers.txt); its master's start starts the room's round (the start notice), whose hole is played with
+        // the room's shot requests, each shot sent back as its notice: the hole-out's leaderboard shows the strokes the
+        // script's shots made, the game's result goes to the result board, and its pages send the room game's finish
+        // and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player, print: "frames:299,419,2700,3450");
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 3450, Player + Answers("job15-answers.txt"), print: "frames:299,419,2700,3450");
             Assert.Equal(2, run.Answered(21483, 22497));
             run.AssertAnswered(21484, 22498);
             Assert.DoesNotContain("Exception", run.Output);
@@ -122,6 +138,12 @@ namespace Game.Tests.Rooms
                 new int[] { create[3], create[4], create[5] });
             Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(419));
             Assert.Equal(new byte[] { (byte)NetMessage.eSLOT_TEAM.TEAM_SLOT_B }, run.Requests(21028)[0]);
+            // the invite popup: the lobby's waiting players asked, the count of those the answer names (a hub id each)
+            byte[] lobby = Answer(21502, "job15-answers.txt");
+            int waiting = Enumerable.Range(0, lobby[3]).Count(i => System.BitConverter.ToInt64(lobby, 4 + i * 56) != 0);
+            Assert.Single(run.Requests(21502));
+            Assert.DoesNotContain("size 100x100 \"" + waiting + "\"", run.ScreenAt(299));
+            Assert.Contains("size 100x100 \"" + waiting + "\"", run.ScreenAt(419));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
@@ -168,6 +190,7 @@ namespace Game.Tests.Rooms
             Assert.Contains("\"" + (1 + run.Answered(21022, 23010)) + " / " + tour.GetAttribute("JoinMember") + "\"", run.ScreenAt(490));
             run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2750));
+            Assert.Contains("\"" + Caption("GAMBLE") + "\"", run.ScreenAt(2750));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             Assert.Contains("text at 430,270 size 100x100 \"" + (50 - int.Parse(star.GetAttribute("Entry_Fee_Count"))) + "\"", run.Screen);
         }
