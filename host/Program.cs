@@ -299,6 +299,9 @@ public static class Program
         // the custom competition's waiting room: its start button starts the matching
         UI_CustomMatch_WaitingRoom_Single customRoom = script as UI_CustomMatch_WaitingRoom_Single;
         if (customRoom != null) Click(customRoom.m_btnStartBtn.gameObject, customRoom.OnRoomMatching);
+        // a custom competition's row: its enter button is on its enter object, shown once the player takes part
+        UI_CustomConpetitionBaseCell customRow = script as UI_CustomConpetitionBaseCell;
+        if (customRow != null) customRow.m_btnEnter.transform.SetParent(customRow.m_objEnterBtn.transform, false);
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)
