@@ -6,8 +6,8 @@
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
 // that ended in the hole ends the hole, and the round; a long-putting or near-pin tournament's hole is three rounds of
-// one shot each, as the client plays it); a skins match's entry fee is taken as its round starts. No other game rules:
-// no reward or turn is worked out here.
+// one shot each, as the client plays it, scored by its rule from the shots the client sent); a skins match's entry fee
+// is taken as its round starts. No other game rules: no reward or turn is worked out here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,9 +37,9 @@ namespace GameServer
         public const int GAME_ANS_CUSTOM_MATCH_START_MATCHING = 22560, GAME_NOT_CUSTOM_MATCH_MATCHING_COMPLETE = 23403;
         public const int GAME_REQ_SKINS_ROOM_INFO = 21479;
 
-        // the player's number in the room, the shot's end area in the shot notice (after power, zone, auto shot,
-        // distance, remaining distance, shot type and start area), and the hole's area
-        const int UNIQUE_ID = 1, END_AREA = 13, TT_HOLE = 7;
+        // the player's number in the room, the shot's remaining distance and end area in the shot notice (after power,
+        // zone, auto shot and distance; shot type and start area), and the hole's area
+        const int UNIQUE_ID = 1, REMAIN = 7, END_AREA = 13, TT_HOLE = 7;
         // a friendly room list's row (after ack, err and the count): channel, players, then the room (its id first)
         const int FRIENDLY_ROW = 48, FRIENDLY_ROOM = 8;
         // a long-putting or near-pin hole's rounds (the client's SpecialGameRule.MAX_ROUNDING_COUNT)
@@ -50,6 +50,8 @@ namespace GameServer
         int skinsMatch;
         int shots;
         bool holed;
+        // a long-putting or near-pin hole's rounds' scores: the ball's distance to the pin left (cm), the putt's time (ms)
+        List<int> roundScores = new List<int>();
 
         // The answers and notices of a room request, or null for a request that is not the room's.
         public List<KeyValuePair<int, byte[]>> Answer(Settings s, Dictionary<int, Answers.Entry> table, int id, byte[] req)
@@ -134,6 +136,7 @@ namespace GameServer
                 case GAME_REQ_GAME_HOLE_PLAY:
                     shots = 0;
                     holed = false;
+                    roundScores.Clear();
                     Add(a, GAME_ANS_GAME_HOLE_PLAY, ok.ToArray());
                     Add(a, GAME_NOT_GAME_HOLE_PLAY, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).I32(0).ToArray());
                     return a;
@@ -144,15 +147,22 @@ namespace GameServer
                     return a;
                 case GAME_REQ_GAME_SHOT_EX2:
                     holed = req.Length > END_AREA && req[END_AREA] == TT_HOLE;
+                    // a near-pin round: the ball's distance to the pin (to a tenth of a metre, as the client keeps it); a
+                    // long-putting round: the putt's time, its flight's last time (the shot's last field but the
+                    // animation, hole pass and driver distance)
+                    if (SpecialRule() == "CLOSEPIN")
+                        roundScores.Add((int)Math.Round(BitConverter.ToSingle(req, REMAIN) * 10) * 10);
+                    else if (SpecialRule() == "LONGPUTTING")
+                        roundScores.Add(BitConverter.ToInt32(req, req.Length - 10));
                     Add(a, GAME_ANS_GAME_SHOT_EX2, ok.ToArray());
                     Add(a, GAME_NOT_GAME_SHOT_EX2, new Writer().U16(UNIQUE_ID).U8(0).Bytes(req, req.Length).ToArray());
                     return a;
                 case GAME_REQ_GAME_SHOT_RESULT:
                     Add(a, GAME_ANS_GAME_SHOT_RESULT, ok.ToArray());
-                    Add(a, GAME_NOT_GAME_SHOT_RESULT, new Writer().U16(UNIQUE_ID).U8(shots).U32(0).ToArray());
+                    Add(a, GAME_NOT_GAME_SHOT_RESULT, new Writer().U16(UNIQUE_ID).U8(shots).U32(SpecialRule() == "LONGPUTTING" ? (uint)roundScores.Last() : 0).ToArray());
                     // a long-putting or near-pin hole is its rounds of one shot each, a hole-out ending only its round (the
                     // client finishes at the last round's result); its next turn follows the shot's motion
-                    bool special = SpecialRule();
+                    bool special = SpecialRule() != null;
                     if (special ? shots < ROUNDS : !holed)
                     {
                         if (!special)
@@ -168,7 +178,7 @@ namespace GameServer
                     return a;
                 case GAME_REQ_GAME_SHOT_MOTION:
                     // the shot's end shown: a long-putting or near-pin hole's next turn (its next round); else the answers' ack
-                    if (!SpecialRule() || shots >= ROUNDS)
+                    if (SpecialRule() == null || shots >= ROUNDS)
                         return null;
                     Add(a, GAME_ANS_GAME_SHOT_MOTION, ok.ToArray());
                     Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
@@ -209,13 +219,14 @@ namespace GameServer
             return new Writer().U16(UNIQUE_ID).U8(0).U8(startHole).U8(1).U8(1).I16(0).I16(0).Zero(12).ToArray();
         }
 
-        // The room's tournament is a long-putting or near-pin one (its Game_Type in TournamentScript.xml, copied beside this program).
-        bool SpecialRule()
+        // The room's tournament's Game_Type (TournamentScript.xml, copied beside this program) if it is a long-putting or
+        // near-pin one, else null.
+        string SpecialRule()
         {
             XElement tour = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "TournamentScript.xml")).Descendants("Tournament_Info")
                 .FirstOrDefault(t => (int)t.Attribute("Tournament_Index") == tournament);
             string type = tour == null ? null : (string)tour.Attribute("Game_Type");
-            return type == "LONGPUTTING" || type == "CLOSEPIN";
+            return type == "LONGPUTTING" || type == "CLOSEPIN" ? type : null;
         }
 
         // The loaded hole's par: course 0's in CourseDataScript.xml (the program's course data, copied beside this program).
@@ -226,21 +237,33 @@ namespace GameServer
             return (int)course.Attribute("H" + (startHole + 1) + "_PARINFO");
         }
 
-        // The hole's result: the player first, with the strokes it took and its score against par.
+        // The player's score on the hole: its strokes against par, or a long-putting or near-pin hole's rounds' scores
+        // summed, and that in the hole's cell (UI_ResultCenter: metres or seconds).
+        int Score()
+        {
+            return SpecialRule() == null ? shots - Par() : roundScores.Sum();
+        }
+
+        int HoleScore()
+        {
+            return SpecialRule() == null ? Score() : (int)Math.Round(Score() / (SpecialRule() == "CLOSEPIN" ? 100.0 : 1000.0));
+        }
+
+        // The hole's result: the player first, with the strokes it took and its score.
         byte[] HoleResult(Settings s)
         {
-            Writer w = new Writer().U8(1).Chars(s.LoginId, 32).U8(1).I16(shots - Par()).U8(shots).Zero(4).U8(1).I32(0).U8(1).I32(0);
+            Writer w = new Writer().U8(1).Chars(s.LoginId, 32).U8(1).I16(HoleScore()).U8(shots).Zero(4).U8(1).I32(0).U8(1).I32(0);
             return w.Zero(9 * (64 + 1 + 2 + 1 + 4 + 1 + 4 + 1 + 4)).ToArray();
         }
 
-        // The game's result: the room's tournament and the player first, with its score on the hole played and in all.
+        // The game's result: the room's tournament and the player first, with its score on the hole played (at most its
+        // field's most) and in all.
         byte[] GameResult(Settings s)
         {
-            int score = shots - Par();
             Writer w = new Writer().I32(tournament).I32(0).U8(1).U8(1).U8(1).I32(0).U8(0);
-            w.Chars(s.LoginId, 32).U8(1).I32(score).Zero(4);
+            w.Chars(s.LoginId, 32).U8(1).I32(Score()).Zero(4);
             for (int hole = 0; hole < 18; hole++)
-                w.I32(0).U8(hole == startHole ? score : 0);
+                w.I32(0).U8(hole == startHole ? Math.Min(sbyte.MaxValue, HoleScore()) : 0);
             return w.Zero(4 + 4 + 3 + 4).ToArray();
         }
     }

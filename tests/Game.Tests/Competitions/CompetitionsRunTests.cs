@@ -17,7 +17,8 @@ namespace Game.Tests.Competitions
         // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
         // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
         // waiting room shows no countdown and nothing asks the matching. A long-putting one (the create popup's toggle)
-        // plays its three rounds of one putt each to the result, and a near-pin one its three rounds of one tee shot each.
+        // plays its three rounds of one putt each to the result, whose score is its putts' times, and a near-pin one its
+        // three rounds of one tee shot each, whose score is its balls' distances to the pin.
         [Fact]
         public void Job17_CustomCompetitions()
         {
@@ -29,21 +30,31 @@ namespace Game.Tests.Competitions
 
             // the long-putting toggle's competition: its tournament's hole plays as three rounds of one putt each, a turn
             // after each but the last putt's motion, and the last putt's result ends the hole and the round
-            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1720, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:1719");
+            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:1900");
             string tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_LONGPUTTING']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(putting.Requests(21541)[0], 1));
             putting.AssertAnswered(21543, 22557, 21546, 23018, 21039, 23424, 21038, 23434, 21038, 23423);
             Assert.Equal(putting.Answered(21036, 23435), putting.Answered(21039, 23424) + 1);
             Assert.Equal(putting.Answered(21036, 23435), global::SpecialGameRule.MAX_ROUNDING_COUNT);
             Assert.Contains("entered SceneGameResult", putting.Output);
+            // the result's score: the putts' times (each shot's last flight time, its last field but three; each shot
+            // listed with its answer and its notice) summed
+            int time = putting.Requests(21037).Where((shot, i) => i % 2 == 0).Sum(shot => System.BitConverter.ToInt32(shot, shot.Length - 10));
+            Assert.Contains("\"" + string.Format(Text("Putt_Local_info3"), global::SpecialGameRule.Instance.ScoreToText(time, global::eGAME_RULE.LONG_PUTTING)) + "\"", putting.ScreenAt(1900));
             // the near-pin toggle's: its tournament's three rounds of one tee shot each, the third's result ends the game
-            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2420, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:2419");
+            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2521, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:2520");
             tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_NEARPIN']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(pin.Requests(21541)[0], 1));
             pin.AssertAnswered(21038, 23434, 21038, 23423);
             int rounds = global::SpecialGameRule.MAX_ROUNDING_COUNT;
             Assert.Equal(new[] { rounds, rounds, rounds - 1 }, new[] { pin.Answered(21036, 23435), pin.Answered(21038, 23437), pin.Answered(21039, 23424) });
             Assert.Contains("entered SceneGameResult", pin.Output);
+            // the result's score: the balls' distances to the pin (each shot's remaining distance, to a tenth of a metre)
+            // summed, in yards as the English player reads them
+            int cm = pin.Requests(21037).Where((shot, i) => i % 2 == 0).Sum(shot => (int)System.Math.Round(System.BitConverter.ToSingle(shot, 7) * 10) * 10);
+            global::CUnitManager units = new global::CUnitManager();
+            units.SetOption(NetMessage.eLANGUAGE_CODE.LOCALE_ENG);
+            Assert.Contains("\"" + units.GetDistanceValue(cm / 100f).ToString("F1") + units.GetDistanceUnitString() + "\"", pin.ScreenAt(2520));
 
             HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
