@@ -304,6 +304,9 @@ public static class Program
         // the friendly waiting room's top bar: its add-player button opens the invite popup
         UI_FriendlyMatch_WaitingRoom_TopMenu roomTop = script as UI_FriendlyMatch_WaitingRoom_TopMenu;
         if (roomTop != null) Click(roomTop.m_objCallFriendBtn, roomTop.OnAddPlayer);
+        // a custom competition's row: its enter button is on its enter object, shown once the player takes part
+        UI_CustomConpetitionBaseCell customRow = script as UI_CustomConpetitionBaseCell;
+        if (customRow != null) customRow.m_btnEnter.transform.SetParent(customRow.m_objEnterBtn.transform, false);
         // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)
