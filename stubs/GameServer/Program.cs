@@ -293,7 +293,7 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_GRADE_BONUS_RECV:
                     // the grade bonus is taken now
-                    Reply(s, id, Answers.GAME_ANS_GRADE_BONUS_RECV, new Writer().U8(1).U16(0).Time(DateTime.Now).ToArray());
+                    Reply(s, id, Answers.GAME_ANS_GRADE_BONUS_RECV, new Writer().U8(1).U16(0).Time(settings.Now).ToArray());
                     return;
                 case Answers.GAME_REQ_TEAM_EVENT_INDIVIDUAL_REWARD:
                     // the goal taken is the player's next one: the team event info's goal index and those taken since, plus one

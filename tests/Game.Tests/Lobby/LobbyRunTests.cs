@@ -273,8 +273,10 @@ namespace Game.Tests.Lobby
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
-            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
-            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5");
+            // the stand-in's clock on the answers' day (the newcomer group's start, 2026-12-14 09:00, an hour before)
+            DateTime start = new DateTime(2026, 12, 14, 9, 0, 0);
+            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + start.Day + "\n");
+            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s"));
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -286,7 +288,7 @@ namespace Game.Tests.Lobby
             Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
             Assert.Contains("\"x 1\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 320));
             string newcomer = ScreenAt(run, 420);
-            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until 12/17/2026 9:00\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
+            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until " + start.AddHours(72).ToString("M/d/yyyy H:mm", CultureInfo.InvariantCulture) + "\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
                 Assert.Contains(shown, newcomer);
             Assert.Equal(1, run.Answered(21565, 22579));
             Assert.Contains("\"x 1000\"", ScreenAt(run, 525));
