@@ -379,6 +379,13 @@ public static class Program
         // the money fly-in's icons, as many as the old GUI's burst (MoneyActionMgr: ten)
         UIMoneyAction money = script as UIMoneyAction;
         if (money != null) money.mCreateNum = 10;
+        // the message box's default labels: OK and Cancel, as the old GUI's OK and OK/Cancel boxes name theirs
+        UIMessageBox box = script as UIMessageBox;
+        if (box != null)
+        {
+            box.m_BaseYesBtnSourceCode = "SOURCECODE_72";
+            box.m_BaseNoBtnSourceCode = "SOURCECODE_129";
+        }
         // the mailbox's friend and gift choosers start hidden
         UI_PostBox_UGUI post = script as UI_PostBox_UGUI;
         if (post != null)

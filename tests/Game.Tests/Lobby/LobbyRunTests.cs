@@ -72,17 +72,19 @@ namespace Game.Tests.Lobby
         // guest's hub join box over it takes the first key) and the game mode board after its tutorial; the lobby's
         // hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the box; one back key on
         // the missions closes them alone, and the next asks to quit; one back key closes the mailbox (its exit asks the
-        // mail count).
+        // mail count). The guild button asks a guest to join the hub, the box's buttons labelled OK and Cancel; Cancel
+        // closes it.
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 990, "210,240,270,300,330,360,390,420,450,480,510,540,570,600,630,690,720,750,780,819,845,880,910,940,989", serverArgs: "--level 7 --drink 3");
+            HostRun run = Play("job03", 1040, "210,240,270,300,330,360,390,420,450,480,510,540,570,600,630,690,720,750,780,819,845,880,910,940,989,995,1039", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
                 Assert.Contains(shown, board);
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
-            string lv = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='strkey_Lv']")).GetAttribute("ENG");
+            string Text(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+            string lv = Text("strkey_Lv");
             Assert.Matches("text at 140,109 size [0-9]+x55 \"" + Regex.Escape(lv) + "\\.7\"", ScreenAt(run, 240));
             Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
             // each screen shown, then the lobby after one back key
@@ -108,6 +110,9 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 989));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 989));
             Assert.Equal(1, run.Answered(21584, 22598));
+            string[] guild = Array.ConvertAll(new[] { "SOURCECODE_1628", "SOURCECODE_72", "SOURCECODE_129" }, key => "\"" + Text(key) + "\"");
+            Assert.Contains(string.Join("\n[host]     text at 430,270 size 100x100 ", guild), ScreenAt(run, 995));
+            Assert.DoesNotContain(guild[0], ScreenAt(run, 1039));
             Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
         }
