@@ -703,7 +703,7 @@ public static class Program
             if (!mDownLoadOK && checker != null && checker.DownLoadOK)
             {
                 mDownLoadOK = true;
-                Step(frame, "version check done (CDN link server answered)");
+                Step(frame, "version check done");
             }
 
             CEngine engine = CEngine.Instance;

@@ -194,6 +194,11 @@ public partial class CNetwork : Singleton<CNetwork>
             {
                 CDN_REQ_CDN_VER_INFO();
             }
+            else
+            {
+                // no version check: the start goes on, and the login's own connect shows its box for a failed connect
+                CDNChecker.Instance.SetEnd();
+            }
             return;
         }
 

@@ -11,10 +11,10 @@ namespace Game.Tests.Start
     [Collection("Start")]
     public class StartRunTests
     {
-        static string RunHost(int port, string prefs)
+        static string RunHost(int port, string prefs, string args = "--frames 450 --fps 60 --print end")
         {
             using (Process host = HostRun.Start(HostRun.Built("host", "Host.dll"),
-                "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" --frames 450 --fps 60 --print end"))
+                "--server 127.0.0.1:" + port + " --prefs \"" + prefs + "\" " + args))
             {
                 var err = host.StandardError.ReadToEndAsync();
                 string output = host.StandardOutput.ReadToEnd();
@@ -26,7 +26,7 @@ namespace Game.Tests.Start
         // Job 1: the host starts the program as README says; the first start signs up a guest through the
         // version check and the log-in, the second signs in with the saved guest id; both reach the lobby, each
         // logging in to the game server with that guest's id. A third loses the servers in the lobby and connects
-        // again.
+        // again. With no server at the address given, the login's failed connect shows its box, whose OK quits.
         [Fact]
         public void TheProgramStartsAndReachesTheLobbyTwice()
         {
@@ -69,6 +69,11 @@ namespace Game.Tests.Start
                     Assert.Equal(long.Parse(guest), BitConverter.ToInt64(Convert.FromHexString(login.Substring(login.IndexOf(" body ") + 6).Trim()), 64));
             }
             Reconnect(port, prefs);
+            string none = RunHost(HostRun.FreePort(), "none", "--input \"" + Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Start", "scripts", "job01noserver.txt")
+                + "\" --frames 300 --fps 30 --print frames:149");
+            string failed = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='SOURCECODE_326']")).GetAttribute("ENG");
+            Assert.Contains("\"" + failed + "\"", none.Substring(none.IndexOf("[host] screen: frame 149")));
+            Assert.Contains("press UI_MessageBoxSmallBtn 1 at 480,420\n[host] the program quit at frame 151", none);
         }
 
         // The stand-in stops in the lobby and starts again: each lost server is connected again from the
