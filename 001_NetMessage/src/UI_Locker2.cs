@@ -170,7 +170,16 @@ public class UI_Locker2 : GuiControl
     {
         switch (eventHeader)
         {
+            case ConstEHeader.EHTYPE.EH_GUI_GO_TO_LOCKERCLUB:
+                GolfShopActionMgr.Instance.mSelectLockerTap = UI_ShopRightBorderBase.TapIndex.CLUB;
+                Open();
+                return true;
             case ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER:
+                // a move to an area of the locker (UIMoveArea) names its tab
+                if (args == eMOVE_AREA.LOCKERFASHION.ToString())
+                    GolfShopActionMgr.Instance.mSelectLockerTap = UI_ShopRightBorderBase.TapIndex.FASHION;
+                else if (args == eMOVE_AREA.LOCKERUSE.ToString())
+                    GolfShopActionMgr.Instance.mSelectLockerTap = UI_ShopRightBorderBase.TapIndex.USE;
                 Open();
                 return true;
             case ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_SKILL:

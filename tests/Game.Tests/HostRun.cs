@@ -48,9 +48,10 @@ namespace Game.Tests
         /// them and as the scripts' frames are counted; 0: as fast as it can), the stand-in started with SERVERARGS;
         /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty (or are
         /// kept in the file PREFS, from a run before). THEN is a script the same device plays after it, at its next
-        /// start against the same stand-in, for THENFRAMES frames (its output follows "[test] the next start").
+        /// start against the same stand-in, for THENFRAMES frames (its output follows "[test] the next start"). DATA is
+        /// the data folder the program reads (the shipped one by default).
         /// </summary>
-        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null, string then = null, int thenFrames = 0)
+        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null, string then = null, int thenFrames = 0, string data = null)
         {
             int port = FreePort();
             string dir = Path.Combine(Path.GetTempPath(), "host-run-" + Path.GetRandomFileName());
@@ -69,7 +70,7 @@ namespace Game.Tests
                     new System.Threading.Thread(() => { for (string line; (line = log.ReadLine()) != null;) lock (run.Server) run.Server.Add(line); }) { IsBackground = true }.Start();
                     for (int start = 0; start < (then == null ? 1 : 2); start++)
                         using (Process host = Start(Built("host", "Host.dll"), "--server 127.0.0.1:" + port + " --prefs \"" + (prefs ??= Path.Combine(dir, "prefs.txt"))
-                            + "\" --input \"" + (start == 0 ? input : Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", then)) + "\" --frames " + (start == 0 ? frames : thenFrames) + " --fps " + fps + " --print " + print))
+                            + "\" --input \"" + (start == 0 ? input : Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", then)) + "\" --frames " + (start == 0 ? frames : thenFrames) + " --fps " + fps + " --print " + print + (data == null ? "" : " --data \"" + data + "\"")))
                         {
                             var err = host.StandardError.ReadToEndAsync();
                             string output = host.StandardOutput.ReadToEnd();

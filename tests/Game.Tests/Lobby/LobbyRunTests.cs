@@ -14,10 +14,10 @@ namespace Game.Tests.Lobby
 {
     public class LobbyRunTests
     {
-        static HostRun Play(string job, int frames, string print, string prefs = null, string serverArgs = "")
+        static HostRun Play(string job, int frames, string print, string prefs = null, string serverArgs = "", string data = null)
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", job + "-answers.txt");
-            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, serverArgs + (File.Exists(answers) ? " --answers \"" + answers + "\"" : ""), print: "frames:" + print, prefs: prefs);
+            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, serverArgs + (File.Exists(answers) ? " --answers \"" + answers + "\"" : ""), print: "frames:" + print, prefs: prefs, data: data);
         }
 
         // The screen the host printed at FRAME.
@@ -38,11 +38,21 @@ namespace Game.Tests.Lobby
         // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
         // course and score filled in; its celebrate button sends the celebration of that alarm (its kind and
         // key) and takes it away, and its hearts reach the lobby's count; the enchant alarm the mission button's
-        // answer brings shows its player, level and the enchant's level; neither shows its raw format text.
+        // answer brings shows its player, level and the enchant's level; neither shows its raw format text. The
+        // middle banner touched opens the locker on the tab its target's area names (job02-banners.xml): the Golden
+        // Club's on the clubs, and after the BACK button and a page dot, the Golf Ball's on the use items.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
-            HostRun run = Play("job02", 340, "180,210,265,339");
+            string shipped = TestData.GameData(), data = Path.Combine(Path.GetTempPath(), "lobby-02-" + Path.GetRandomFileName());
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(data, Path.GetRelativePath(shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.Copy(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-banners.xml"), Path.Combine(data, "GAMEDATA", "MainBannerScript.xml"), true);
+            HostRun run = Play("job02", 540, "180,210,265,339,399,430,499,530", data: data);
             run.AssertAnswered(21551, 23197, 21518, 23197);
             Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
@@ -65,6 +75,12 @@ namespace Game.Tests.Lobby
                 Assert.Contains(shown, enchant);
             Assert.DoesNotContain("\"Rival\"", enchant);
             Assert.DoesNotContain("{0}", enchant);
+            foreach ((int frame, string banner, string tab, string other) in new[] { (399, "Golden Club", "club", "use"), (499, "Golf Ball", "use", "club") })
+            {
+                Assert.Contains("text at 430,270 size 100x100 \"" + banner + "\"", ScreenAt(run, frame));
+                Assert.Contains(" ios_icon_" + tab + "_click\n", ScreenAt(run, frame + 31));
+                Assert.Contains(" ios_icon_" + other + "\n", ScreenAt(run, frame + 31));
+            }
         }
 
         // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
