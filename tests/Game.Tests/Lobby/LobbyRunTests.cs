@@ -212,12 +212,12 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 37: a club bought in the shop finishes the first club's achievement; the achievements open from the
-        // top menu on those in progress, a row each of the achievement script (three in view), the finished one
-        // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
-        // the finished one's claim asks for it (achievement 4 of the achievement script, the first club's) and the
-        // answer moves it to the taken tab, the rows in progress moving up with their own rewards (the chip-in's none);
-        // the screen's back brings the lobby back.
+        // Job 37: a club bought in the shop finishes the first club's achievement, the shop's BACK button bringing the
+        // lobby back; the achievements open from the top menu on those in progress, a row each of the achievement
+        // script (three in view), the finished one first; the taken tab's method with its toggle off keeps the tab;
+        // the claim of one not done asks nothing, the finished one's claim asks for it (achievement 4 of the
+        // achievement script, the first club's) and the answer moves it to the taken tab, the rows in progress moving
+        // up with their own rewards (the chip-in's none); the screen's back brings the lobby back.
         [Fact]
         public void AFinishedAchievementIsClaimedAndTaken()
         {
