@@ -387,6 +387,13 @@ public static class Program
         // the money fly-in's icons, as many as the old GUI's burst (MoneyActionMgr: ten)
         UIMoneyAction money = script as UIMoneyAction;
         if (money != null) money.mCreateNum = 10;
+        // the message box's default labels: OK and Cancel, as the old GUI's OK and OK/Cancel boxes name theirs
+        UIMessageBox box = script as UIMessageBox;
+        if (box != null)
+        {
+            box.m_BaseYesBtnSourceCode = "SOURCECODE_72";
+            box.m_BaseNoBtnSourceCode = "SOURCECODE_129";
+        }
         // the mailbox's friend and gift choosers start hidden
         UI_PostBox_UGUI post = script as UI_PostBox_UGUI;
         if (post != null)
@@ -709,7 +716,7 @@ public static class Program
             if (!mDownLoadOK && checker != null && checker.DownLoadOK)
             {
                 mDownLoadOK = true;
-                Step(frame, "version check done (CDN link server answered)");
+                Step(frame, "version check done");
             }
 
             CEngine engine = CEngine.Instance;

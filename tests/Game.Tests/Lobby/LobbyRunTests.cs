@@ -14,10 +14,10 @@ namespace Game.Tests.Lobby
 {
     public class LobbyRunTests
     {
-        static HostRun Play(string job, int frames, string print, string prefs = null, string serverArgs = "")
+        static HostRun Play(string job, int frames, string print, string prefs = null, string serverArgs = "", string data = null)
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", job + "-answers.txt");
-            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, serverArgs + (File.Exists(answers) ? " --answers \"" + answers + "\"" : ""), print: "frames:" + print, prefs: prefs);
+            return HostRun.Play("Lobby/scripts/" + job + ".txt", frames, serverArgs + (File.Exists(answers) ? " --answers \"" + answers + "\"" : ""), print: "frames:" + print, prefs: prefs, data: data);
         }
 
         // The screen the host printed at FRAME.
@@ -38,11 +38,21 @@ namespace Game.Tests.Lobby
         // banner script. The server's hole-in-one alarm shows the player, the level and the text with the
         // course and score filled in; its celebrate button sends the celebration of that alarm (its kind and
         // key) and takes it away, and its hearts reach the lobby's count; the enchant alarm the mission button's
-        // answer brings shows its player, level and the enchant's level; neither shows its raw format text.
+        // answer brings shows its player, level and the enchant's level; neither shows its raw format text. The
+        // middle banner touched opens the locker on the tab its target's area names (job02-banners.xml): the Golden
+        // Club's on the clubs, and after the BACK button and a page dot, the Golf Ball's on the use items.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
-            HostRun run = Play("job02", 340, "180,210,265,339");
+            string shipped = TestData.GameData(), data = Path.Combine(Path.GetTempPath(), "lobby-02-" + Path.GetRandomFileName());
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(data, Path.GetRelativePath(shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.Copy(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-banners.xml"), Path.Combine(data, "GAMEDATA", "MainBannerScript.xml"), true);
+            HostRun run = Play("job02", 540, "180,210,265,339,399,430,499,530", data: data);
             run.AssertAnswered(21551, 23197, 21518, 23197);
             Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
@@ -65,6 +75,12 @@ namespace Game.Tests.Lobby
                 Assert.Contains(shown, enchant);
             Assert.DoesNotContain("\"Rival\"", enchant);
             Assert.DoesNotContain("{0}", enchant);
+            foreach ((int frame, string banner, string tab, string other) in new[] { (399, "Golden Club", "club", "use"), (499, "Golf Ball", "use", "club") })
+            {
+                Assert.Contains("text at 430,270 size 100x100 \"" + banner + "\"", ScreenAt(run, frame));
+                Assert.Contains(" ios_icon_" + tab + "_click\n", ScreenAt(run, frame + 31));
+                Assert.Contains(" ios_icon_" + other + "\n", ScreenAt(run, frame + 31));
+            }
         }
 
         // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
@@ -72,17 +88,19 @@ namespace Game.Tests.Lobby
         // guest's hub join box over it takes the first key) and the game mode board after its tutorial; the lobby's
         // hearts (the stand-in's 3); the back key in the lobby asks to quit, and again closes the box; one back key on
         // the missions closes them alone, and the next asks to quit; one back key closes the mailbox (its exit asks the
-        // mail count).
+        // mail count). The guild button asks a guest to join the hub, the box's buttons labelled OK and Cancel; Cancel
+        // closes it.
         [Fact]
         public void TheLobbyLeadsToItsScreensAndItsBackKeyAsksToQuit()
         {
-            HostRun run = Play("job03", 990, "210,240,270,300,330,360,390,420,450,480,510,540,570,600,630,690,720,750,780,819,845,880,910,940,989", serverArgs: "--level 7 --drink 3");
+            HostRun run = Play("job03", 1040, "210,240,270,300,330,360,390,420,450,480,510,540,570,600,630,690,720,750,780,819,845,880,910,940,989,995,1039", serverArgs: "--level 7 --drink 3");
             string board = ScreenAt(run, 210);
             foreach (string shown in new[] { " ios_icon_menu_click", " main_bottom_mission_off", " sponsor_icon", " main_support_system_bt_off", " ios_btn_dailybonus_normal",
                                              " ios_icon_setting_normal", " ios_icon_notice_normal", " ios_icon_fame_normal", " ios_icon_help_normal" })
                 Assert.Contains(shown, board);
             Assert.Contains("\"My info\"", ScreenAt(run, 240));
-            string lv = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='strkey_Lv']")).GetAttribute("ENG");
+            string Text(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+            string lv = Text("strkey_Lv");
             Assert.Matches("text at 140,109 size [0-9]+x55 \"" + Regex.Escape(lv) + "\\.7\"", ScreenAt(run, 240));
             Assert.Contains("text at 104,597 size 15x30 \"3\"", ScreenAt(run, 270));
             // each screen shown, then the lobby after one back key
@@ -108,6 +126,9 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("\"1/1\"", ScreenAt(run, 989));
             Assert.DoesNotContain(" ios_img_popup_moregame", ScreenAt(run, 989));
             Assert.Equal(1, run.Answered(21584, 22598));
+            string[] guild = Array.ConvertAll(new[] { "SOURCECODE_1628", "SOURCECODE_72", "SOURCECODE_129" }, key => "\"" + Text(key) + "\"");
+            Assert.Contains(string.Join("\n[host]     text at 430,270 size 100x100 ", guild), ScreenAt(run, 995));
+            Assert.DoesNotContain(guild[0], ScreenAt(run, 1039));
             Assert.DoesNotContain("the program quit", run.Output);
             Assert.DoesNotContain("Exception:", run.Output);
         }
@@ -194,12 +215,12 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 37: a club bought in the shop finishes the first club's achievement; the achievements open from the
-        // top menu on those in progress, a row each of the achievement script (three in view), the finished one
-        // first; the taken tab's method with its toggle off keeps the tab; the claim of one not done asks nothing,
-        // the finished one's claim asks for it (achievement 4 of the achievement script, the first club's) and the
-        // answer moves it to the taken tab, the rows in progress moving up with their own rewards (the chip-in's none);
-        // the screen's back brings the lobby back.
+        // Job 37: a club bought in the shop finishes the first club's achievement, the shop's BACK button bringing the
+        // lobby back; the achievements open from the top menu on those in progress, a row each of the achievement
+        // script (three in view), the finished one first; the taken tab's method with its toggle off keeps the tab;
+        // the claim of one not done asks nothing, the finished one's claim asks for it (achievement 4 of the
+        // achievement script, the first club's) and the answer moves it to the taken tab, the rows in progress moving
+        // up with their own rewards (the chip-in's none); the screen's back brings the lobby back.
         [Fact]
         public void AFinishedAchievementIsClaimedAndTaken()
         {
@@ -276,8 +297,10 @@ namespace Game.Tests.Lobby
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
             string prefs = Path.Combine(Path.GetTempPath(), "lobby-39-" + Path.GetRandomFileName() + ".txt");
-            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + DateTime.Now.Day + "\n");
-            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5");
+            // the stand-in's clock on the answers' day (the newcomer group's start, 2026-12-14 09:00, an hour before)
+            DateTime start = new DateTime(2026, 12, 14, 9, 0, 0);
+            File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + start.Day + "\n");
+            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s"));
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -289,7 +312,7 @@ namespace Game.Tests.Lobby
             Assert.Contains("\"x 50\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 275));
             Assert.Contains("\"x 1\"\n[host]     text at 430,270 size 100x100 \"Play-time reward\"", ScreenAt(run, 320));
             string newcomer = ScreenAt(run, 420);
-            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until 12/17/2026 9:00\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
+            foreach (string shown in new[] { "\"Welcome bonus\"", "\"Until " + start.AddHours(72).ToString("M/d/yyyy H:mm", CultureInfo.InvariantCulture) + "\"", "\"Day 1\"", "\"x300\"", "\"Day 2\"", "\"x3\"", "\"Day 3\"", "\"x20\"" })
                 Assert.Contains(shown, newcomer);
             Assert.Equal(1, run.Answered(21565, 22579));
             Assert.Contains("\"x 1000\"", ScreenAt(run, 525));
