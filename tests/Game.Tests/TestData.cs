@@ -30,6 +30,19 @@ namespace Game.Tests
             return Path.Combine(RepoRoot(), "001_NetMessage", "Resources");
         }
 
+        /// <summary>A copy of the shipped data folder in a new temporary folder, for a run on data of its own.</summary>
+        public static string CopyOfGameData()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "game-data-" + Path.GetRandomFileName());
+            foreach (string file in Directory.GetFiles(GameData(), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(data, Path.GetRelativePath(GameData(), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return data;
+        }
+
         /// <summary>Resources.Load reads the game's shipped data.</summary>
         public static void UseGameData()
         {

@@ -44,13 +44,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
-            string shipped = TestData.GameData(), data = Path.Combine(Path.GetTempPath(), "lobby-02-" + Path.GetRandomFileName());
-            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(data, Path.GetRelativePath(shipped, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(file, to);
-            }
+            string data = TestData.CopyOfGameData();
             File.Copy(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-banners.xml"), Path.Combine(data, "GAMEDATA", "MainBannerScript.xml"), true);
             HostRun run = Play("job02", 540, "180,210,265,339,399,430,499,530", data: data);
             run.AssertAnswered(21551, 23197, 21518, 23197);
@@ -453,13 +447,7 @@ namespace Game.Tests.Lobby
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
-            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt"), data = prefs + "-data";
-            foreach (string file in Directory.GetFiles(TestData.GameData(), "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(data, Path.GetRelativePath(TestData.GameData(), file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
+            string prefs = Path.Combine(Path.GetTempPath(), "lobby-44-" + Path.GetRandomFileName() + ".txt"), data = TestData.CopyOfGameData();
             System.Xml.XmlDocument texts = TestData.ShippedScript("LocalizedTextDefault"), rows = new System.Xml.XmlDocument();
             rows.Load(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job44-rows.xml"));
             foreach (System.Xml.XmlElement row in rows.SelectNodes("//LocalizedText"))
