@@ -168,8 +168,8 @@ namespace Game.Tests.Rooms
         {
             HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3500, "--level 10 --grade 3 --gp 600 --cash 50 --drink 5" + Answers(), print: "frames:349,379,490,2750,3499");
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
+            Assert.Contains("press Button 18 (mBoxImg)", run.Output);
             Assert.Contains("press Button 17 (mBoxImg)", run.Output);
-            Assert.Contains("press Button 16 (mBoxImg)", run.Output);
             Assert.Equal(new byte[] { 2 }, Assert.Single(run.Requests(21476)));
             System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
             System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
@@ -204,7 +204,7 @@ namespace Game.Tests.Rooms
         {
             HostRun run = HostRun.Play("Modes/scripts/job16open.txt", 440, Player + Answers("job16-answers.txt"), print: "frames:379,439");
             run.AssertAnswered(21474, 22488);
-            Assert.Contains("press Button 13 (mBoxOpenBtn)", run.Output);
+            Assert.Contains("press Button 14 (mBoxOpenBtn)", run.Output);
             System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
             System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='1']");
             byte[] draw = Assert.Single(run.Requests(21260));
