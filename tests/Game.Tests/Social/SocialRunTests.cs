@@ -118,11 +118,12 @@ namespace Game.Tests.Social
         // name is refused (its box's text, no request), and the name typed is searched: its answer adds pal to the
         // list. The invite tab's hub page shows the invite count; after the hub's club board (which signs the member's
         // hub profile in and so asks for the hub friends) it lists the sign-in stand-in's friends who don't play yet
-        // (jin, mia, ray), and the second row's invite button invites mia: HIVE_INVITE names her hub uid.
+        // (jin, mia, ray), and the second row's invite button invites mia: HIVE_INVITE names her hub uid, and its answer's box
+        // names her.
         [Fact]
         public void Job33_FriendsRankingsListGiftDeleteAndSearch()
         {
-            HostRun run = Play(33, 870, "frames:399,430,539,629,649,749,769,829", MemberPrefs());
+            HostRun run = Play(33, 870, "frames:399,430,539,629,649,749,769,829,869", MemberPrefs());
             run.AssertAnswered(21279, 22295, 21296, 22312, 21578, 22592, 21281, 22297, 21280, 22296, 21425, 22440);
             // the ranks asked by the lobby, the ranking board, and the friends asked again once the hub profile signed in
             Assert.Equal(2, run.Answered(21279, 22295));
@@ -152,6 +153,7 @@ namespace Game.Tests.Social
             Assert.True(hub.IndexOf("\"jin\"") >= 0 && hub.IndexOf("\"jin\"") < hub.IndexOf("\"mia\"") && hub.IndexOf("\"mia\"") < hub.IndexOf("\"ray\""), hub);
             // the second row, mia (the sign-in stand-in's hub uid 80000000002), invited once
             Assert.Equal(new[] { BitConverter.GetBytes(80000000002L) }, run.Requests(21425));
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_2323"), "mia") + "\"", run.ScreenAt(869));
         }
 
         // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
