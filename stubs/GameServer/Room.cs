@@ -54,6 +54,9 @@ namespace GameServer
         bool holed;
         // a long-putting or near-pin hole's rounds' scores: the ball's distance to the pin left (cm), the putt's time (ms)
         List<int> roundScores = new List<int>();
+        // the round's turn (its notice) on the stand-in's clock, and the time from it to the round's shot (ms)
+        DateTime turn;
+        int shotTime;
 
         // The answers and notices of a room request, or null for a request that is not the room's.
         public List<KeyValuePair<int, byte[]>> Answer(Settings s, Dictionary<int, Answers.Entry> table, int id, byte[] req)
@@ -146,22 +149,23 @@ namespace GameServer
                     holed = false;
                     roundScores.Clear();
                     Add(a, GAME_ANS_GAME_HOLE_PLAY, ok.ToArray());
-                    Add(a, GAME_NOT_GAME_HOLE_PLAY, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).I32(0).ToArray());
+                    Add(a, GAME_NOT_GAME_HOLE_PLAY, new Writer().U16(UNIQUE_ID).Time(turn = s.Now).I32(0).ToArray());
                     return a;
                 case GAME_REQ_GAME_SHOT_EX:
                     shots++;
+                    shotTime = (int)(s.Now - turn).TotalMilliseconds;
                     Add(a, GAME_ANS_GAME_SHOT_EX, ok.ToArray());
                     Add(a, GAME_NOT_GAME_SHOT_EX, new Writer().U16(UNIQUE_ID).Bytes(req, req.Length).ToArray());
                     return a;
                 case GAME_REQ_GAME_SHOT_EX2:
                     holed = req.Length > END_AREA && req[END_AREA] == TT_HOLE;
                     // a near-pin round: the ball's distance to the pin (to a tenth of a metre, as the client keeps it); a
-                    // long-putting round: the putt's time, its flight's last time (the shot's last field but the
-                    // animation, hole pass and driver distance)
+                    // long-putting round: the time from its turn to the putt, or a putt not holed (farther than 8 cm) the
+                    // round's limit and a second (CPlayer.GetSinglePlayGameTime)
                     if (SpecialRule() == "CLOSEPIN")
                         roundScores.Add((int)Math.Round(BitConverter.ToSingle(req, REMAIN) * 10) * 10);
                     else if (SpecialRule() == "LONGPUTTING")
-                        roundScores.Add(BitConverter.ToInt32(req, req.Length - 10));
+                        roundScores.Add(BitConverter.ToSingle(req, REMAIN) > 0.08f ? LimitTime() + 1000 : shotTime);
                     Add(a, GAME_ANS_GAME_SHOT_EX2, ok.ToArray());
                     Add(a, GAME_NOT_GAME_SHOT_EX2, new Writer().U16(UNIQUE_ID).U8(0).Bytes(req, req.Length).ToArray());
                     return a;
@@ -174,7 +178,7 @@ namespace GameServer
                     if (special ? shots < ROUNDS : !holed)
                     {
                         if (!special)
-                            Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
+                            Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(s.Now).ToArray());
                         return a;
                     }
                     Add(a, GAME_NOT_GAME_HOLE_RESULT, HoleResult(s));
@@ -189,7 +193,7 @@ namespace GameServer
                     if (SpecialRule() == null || shots >= ROUNDS)
                         return null;
                     Add(a, GAME_ANS_GAME_SHOT_MOTION, ok.ToArray());
-                    Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(DateTime.Now).ToArray());
+                    Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(turn = s.Now).ToArray());
                     return a;
                 case GAME_REQ_MULTI_GAME_FINISH:
                     // the character of the options unchanged (level, no exp, GP, no coins, stars, hearts)
@@ -235,6 +239,14 @@ namespace GameServer
                 .FirstOrDefault(t => (int)t.Attribute("Tournament_Index") == tournament);
             string type = tour == null ? null : (string)tour.Attribute("Game_Type");
             return type == "LONGPUTTING" || type == "CLOSEPIN" ? type : null;
+        }
+
+        // The room's tournament's time for a turn (TournamentScript.xml's Time, "60SEC"), in ms: a long-putting round's limit.
+        int LimitTime()
+        {
+            XElement tour = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "TournamentScript.xml")).Descendants("Tournament_Info")
+                .First(t => (int)t.Attribute("Tournament_Index") == tournament);
+            return int.Parse(((string)tour.Attribute("Time")).Replace("SEC", "")) * 1000;
         }
 
         // The loaded hole's par: course 0's in CourseDataScript.xml (the program's course data, copied beside this program).

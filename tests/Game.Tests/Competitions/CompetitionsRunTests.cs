@@ -30,16 +30,21 @@ namespace Game.Tests.Competitions
 
             // the long-putting toggle's competition: its tournament's hole plays as three rounds of one putt each, a turn
             // after each but the last putt's motion, and the last putt's result ends the hole and the round
-            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:1900");
+            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:880,1900");
             string tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_LONGPUTTING']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(putting.Requests(21541)[0], 1));
             putting.AssertAnswered(21543, 22557, 21546, 23018, 21039, 23424, 21038, 23434, 21038, 23423);
             Assert.Equal(putting.Answered(21036, 23435), putting.Answered(21039, 23424) + 1);
             Assert.Equal(putting.Answered(21036, 23435), global::SpecialGameRule.MAX_ROUNDING_COUNT);
             Assert.Contains("entered SceneGameResult", putting.Output);
-            // the result's score: the putts' times (each shot's last flight time, its last field but three; each shot
-            // listed with its answer and its notice) summed
-            int time = putting.Requests(21037).Where((shot, i) => i % 2 == 0).Sum(shot => System.BitConverter.ToInt32(shot, shot.Length - 10));
+            // the round clock counts from the turn on the stand-in's clock (--time), not the machine's
+            Assert.Matches("\"0\\d : \\d\\d\"", putting.ScreenAt(880));
+            // the result's score: each putt's time by the rule (CPlayer.GetSinglePlayGameTime), a putt not holed (each
+            // round starts at the tee: its ball stops farther than 8 cm from the pin) the tournament's turn time and a
+            // second (each shot listed with its answer and its notice)
+            string limit = ((System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + tid + "']")).GetAttribute("Time");
+            Assert.All(putting.Requests(21037), shot => Assert.True(System.BitConverter.ToSingle(shot, 7) > 0.08f));
+            int time = global::SpecialGameRule.MAX_ROUNDING_COUNT * (int.Parse(limit.Replace("SEC", "")) + 1) * 1000;
             Assert.Contains("\"" + string.Format(Text("Putt_Local_info3"), global::SpecialGameRule.Instance.ScoreToText(time, global::eGAME_RULE.LONG_PUTTING)) + "\"", putting.ScreenAt(1900));
             // the near-pin toggle's: its tournament's three rounds of one tee shot each, the third's result ends the game
             HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2521, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:2520");
