@@ -146,7 +146,8 @@ namespace Game.Tests.Competitions
             Assert.Contains("press m_TabFinal", run.Output);
             Assert.Single(run.Requests(21472));
             Assert.Equal(run.Requests(21471)[0], run.Requests(21472)[0]);
-            // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score
+            // the rankings' rows of answers.txt: a hub id, login id (23 chars), level, grade, icon, rank and the total score (a
+            // par score "EVEN")
             foreach (var list in new[] { System.Tuple.Create(21471, 80, 305), System.Tuple.Create(21472, 68, 325) })
             {
                 byte[] rank = Answer(list.Item1);
@@ -154,7 +155,7 @@ namespace Game.Tests.Competitions
                 {
                     int score = System.BitConverter.ToInt32(rank, at + 64);
                     Assert.Contains("\"" + System.Text.Encoding.Unicode.GetString(rank, at + 8, 46).TrimEnd('\0') + "\"", run.ScreenAt(list.Item3));
-                    Assert.Contains("\"" + (score > 0 ? "+" : "") + score + "\"", run.ScreenAt(list.Item3));
+                    Assert.Contains("\"" + (score == 0 ? Text("SOURCECODE_2660") : (score > 0 ? "+" : "") + score) + "\"", run.ScreenAt(list.Item3));
                 }
             }
             Assert.Contains("press GrandChampionShip 2 (m_GrandChampion1)", run.Output);
