@@ -2,7 +2,8 @@
 // character's items (the items file): the goods' item (ShopScript.xml, the program's shop data: the item and how
 // many) is added to the items, in the first free slot of its kind (a use item onto its stack), with its abilities
 // and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
-// as the gain notices of their kinds before its answer. The goods' price (ShopScript.xml) is taken from the balance
+// as the gain notices of their kinds before its answer (a fashion item's with the stat points and the collection
+// raised by its set's points, SetItemScript.xml). The goods' price (ShopScript.xml) is taken from the balance
 // of the money paid with, which the answer carries; a limited package bought counts down its stock in the answers of
 // PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows). A star pack of the in-app page
 // (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars and
@@ -43,6 +44,9 @@ namespace GameServer
 
         static Dictionary<int, XElement> s_Goods, s_Items, s_InApp;
         static XDocument s_Chance;
+        // the fashion sets' collection points by set; the answers (the stat points of their level-up notice)
+        static Dictionary<int, XElement> s_SetPoints;
+        static Dictionary<int, Answers.Entry> s_Table;
         static readonly Random s_Draw = new Random(1);
         // a clover box was drawn: the box is empty until another is chosen
         static bool s_CloverDrawn;
@@ -101,6 +105,7 @@ namespace GameServer
         {
             answer = 0;
             payload = null;
+            s_Table = table;
             if (id == INAPP_BUY_STAR)
             {
                 // the in-app shop id: its price in stars (the in-app data, whose products the client lists: the
@@ -227,13 +232,24 @@ namespace GameServer
             Writer w = new Writer();
             switch (item.Kind)
             {
-                case "fashion": session.Send(NOT_FASHION_GAIN, w.U16(item.Id).U16(0).U16(0).ToArray()); break;  // no ability points
+                case "fashion":
+                    Ability.Collection += SetPoints(item.Id);
+                    session.Send(NOT_FASHION_GAIN, w.U16(item.Id).U16(Ability.Points(s_Table)).U16(Ability.Collection).ToArray());
+                    break;
                 case "club": session.Send(NOT_CLUB_GAIN, item.Write(w).ToArray()); break;
                 case "bag": session.Send(NOT_GOLFBAG_GAIN, item.Write(w).ToArray()); break;
                 case "cover": session.Send(NOT_CORVER_GAIN, item.Write(w).ToArray()); break;
                 case "use": session.Send(NOT_USE_GAIN, Use(w, item).ToArray()); break;
                 default: session.Send(NOT_ETC_GAIN, w.U16(item.Id).U16(item.Count).U8(item.Slot).ToArray()); break;  // ETCITEM
             }
+        }
+
+        // The collection points of a fashion item's set (its SETID), 0 for none.
+        static int SetPoints(int itemId)
+        {
+            if (s_SetPoints == null) s_SetPoints = Load("SetItemScript.xml", "FashionAbt", "SETID");
+            XElement set;
+            return s_SetPoints.TryGetValue((int)s_Items[itemId].Attribute("SETID"), out set) ? (int)set.Attribute("ABT_POINT") : 0;
         }
     }
 }

@@ -13,12 +13,13 @@ namespace Game.Tests.Items
         // refuses it against the 900 GP held: no CLUB_BUY, and the in-app page opens on its GP tab with the 100 GP
         // lacking. In the shop (the top menu's SHOP) a club's row shows its prediction on the left board; golf bag 2001
         // (shop id 201, 800 GP) is bought with GP, club cover 3002 (302, 40 stars) and use item 4002 x5 (402, 10 stars)
-        // with stars (CORVER_BUY, USE_BUY: the money, the shop id); the balances shown are what is left of the 900 GP
-        // and 100 stars, and the locker holds all three.
+        // with stars (CORVER_BUY, USE_BUY: the money, the shop id), and polo shirt 6001 (601, 120 stars), whose box
+        // shows the collection points before (none), those of its set (SetItemScript) and after; the balances shown are
+        // what is left of the 900 GP and 220 stars, and the locker holds the bag, the cover and the use item.
         [Fact]
         public void ShopBuysThreeGoodsWithGpAndStarsAndRefusesOne()
         {
-            HostRun run = HostRun.Play("Items/scripts/job27.txt", 880, "--gp 900 --cash 100", print: "frames:269,300,409,600,839,879");
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 1010, "--gp 900 --cash 220", print: "frames:269,300,409,600,820,969,1009");
             Assert.Contains("ios_img_main_ranking_quickshopbg", run.ScreenAt(269));
             Assert.Contains("img_item_1001", run.ScreenAt(269));
             Assert.Contains("ios_btn_inapp_gp_click", run.ScreenAt(300));
@@ -27,13 +28,16 @@ namespace Game.Tests.Items
             Assert.Contains("\"205.1y\"", run.ScreenAt(409));
             Assert.Equal(new byte[] { 0, 201, 0, 0, 0 }, run.Requests(21119)[0]);
             Assert.Equal(new byte[] { 1, 302 % 256, 302 / 256, 0, 0 }, Assert.Single(run.Requests(21364)));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (100 - 40) + "\"", run.ScreenAt(600));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (220 - 40) + "\"", run.ScreenAt(600));
             Assert.Equal(new byte[] { 1, 402 % 256, 402 / 256, 0, 0 }, Assert.Single(run.Requests(21123)));
-            Assert.Equal(0, run.Answered(21204, 22141));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (900 - 800) + "\"", run.ScreenAt(839));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (100 - 40 - 10) + "\"", run.ScreenAt(839));
-            Assert.Contains("size 51x51 item_2001", run.ScreenAt(839));
-            Assert.Contains("size 51x51 item_3002", run.ScreenAt(839));
+            Assert.Equal(601, BitConverter.ToInt32(Assert.Single(run.Requests(21204)), 0));
+            string set = ((System.Xml.XmlElement)TestData.ShippedScript("ItemScript").SelectSingleNode("//Item[@ITEMID='6001']")).GetAttribute("SETID");
+            int points = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("SetItemScript").SelectSingleNode("//FashionAbt[@SETID='" + set + "']")).GetAttribute("ABT_POINT"));
+            Assert.Contains(string.Join("\n", new[] { 0, points, 0 + points }.Select(shown => "[host]     text at 430,270 size 100x100 \"" + shown + "\"")), run.ScreenAt(820));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (900 - 800) + "\"", run.ScreenAt(969));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (220 - 40 - 10 - 120) + "\"", run.ScreenAt(969));
+            Assert.Contains("size 51x51 item_2001", run.ScreenAt(969));
+            Assert.Contains("size 51x51 item_3002", run.ScreenAt(969));
             Assert.Contains("size 51x51 item_4002", run.Screen);
             Assert.Contains("\"x5\"", run.Screen);
         }
