@@ -1,11 +1,12 @@
-// Stand-in for the game servers: the answers of the shop's buys (club, golf bag, club cover, use item, package), done on the
+// Stand-in for the game servers: the answers of the shop's buys (club, golf bag, club cover, use item, package, etc item), done on the
 // character's items (the items file): the goods' item (ShopScript.xml, the program's shop data: the item and how
 // many) is added to the items, in the first free slot of its kind (a use item onto its stack), with its abilities
 // and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
 // as the gain notices of their kinds before its answer (a fashion item's with the stat points and the collection
 // raised by its set's points, SetItemScript.xml). The goods' price (ShopScript.xml) is taken from the balance
 // of the money paid with, which the answer carries; a limited package bought counts down its stock in the answers of
-// PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows). A star pack of the in-app page
+// PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows); an etc item, paid with its goods' money, is
+// refused when the balance doesn't cover it. A star pack of the in-app page
 // (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars and
 // answers the stars left, or is refused when they don't cover it; its goods are not given (no notice here for them).
 // A chance shop box (CHANCESHOP) draws one item of its series' drop list (ChanceShopScript.xml) by a seeded random (a
@@ -25,6 +26,7 @@ namespace GameServer
         const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204, CORVER_BUY = 21364, ANS_CORVER_BUY = 22380;
         const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464, INAPP_BUY_STAR = 21275, ANS_INAPP_BUY_STAR = 22291;
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
+        const int ETC_BUY = 21130, ANS_ETC_BUY = 22137;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_CORVER_GAIN = 23418, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
         const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
@@ -132,13 +134,19 @@ namespace GameServer
                 return true;
             }
             if (id == CLOVER_BOX_SELECT) s_CloverDrawn = false;
-            if (id != CLUB_BUY && id != GOLFBAG_BUY && id != CORVER_BUY && id != USE_BUY && id != PACKAGE_BUY) return false;
-            // a package is paid with its goods' money (GP or stars), the others with the money the request names
-            int money = id == PACKAGE_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];
+            if (id != CLUB_BUY && id != GOLFBAG_BUY && id != CORVER_BUY && id != USE_BUY && id != PACKAGE_BUY && id != ETC_BUY) return false;
+            // a package and an etc item are paid with their goods' money (GP or stars), the others with the money the request names
+            int money = id == PACKAGE_BUY || id == ETC_BUY ? ((string)Goods(BitConverter.ToInt32(req, 0)).Attribute("MONEY_TYPE") == "GP" ? 0 : 1) : req[0];
             // the goods bought (a club buy names up to ten) and their price
             List<int> bought = new List<int>();
             if (id == CLUB_BUY) for (int i = 0; i < req[1]; i++) bought.Add(BitConverter.ToInt32(req, 2 + 4 * i));
-            else bought.Add(BitConverter.ToInt32(req, id == PACKAGE_BUY ? 0 : 1));
+            else bought.Add(BitConverter.ToInt32(req, id == PACKAGE_BUY || id == ETC_BUY ? 0 : 1));
+            if (id == ETC_BUY && (int)Goods(bought[0]).Attribute("PRICE") > (money == 0 ? s.Gp : s.Cash))
+            {
+                answer = ANS_ETC_BUY;
+                payload = new Writer().U8(0).U16(1).ToArray();
+                return true;
+            }
             foreach (int shopId in bought)
             {
                 if (money == 0) s.Gp -= (int)Goods(shopId).Attribute("PRICE");
@@ -161,6 +169,11 @@ namespace GameServer
                 case USE_BUY:               // the money, the shop id
                     answer = ANS_USE_BUY;
                     Use(w.U8(1), Add(s, BitConverter.ToInt32(req, 1)));
+                    break;
+                case ETC_BUY:               // the shop id
+                    answer = ANS_ETC_BUY;
+                    Item etc = Add(s, bought[0]);
+                    w.U16(etc.Id).U16(etc.Count).U8(etc.Slot);     // ETCITEM
                     break;
                 default:                    // the shop id: its package's goods, or the goods itself (a fashion set)
                     answer = ANS_PACKAGE_BUY;

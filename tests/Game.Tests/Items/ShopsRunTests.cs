@@ -136,30 +136,38 @@ namespace Game.Tests.Items
             Assert.Contains("\"x5\"", run.Screen);
         }
 
-        // Job 31: the star button opens the in-app page, whose list is the products of the in-app DB info's answer. The
-        // GP tab's pack (21003: its item 4005 and count in its buy box over the page) is bought first with stars
-        // (INAPP_BUY_STAR names its shop id; the 14 stars less its price of InappScript_new are shown); then the first
-        // star pack goes to the billing stand-in, which leaves it unpaid: no receipt reaches the game server. The heart
-        // tab's pack (21004) is refused against the stars left (its price red, no second purchase). The lobby's VIP icon
-        // opens the membership screen, whose list dragged shows the price of its goods (ShopScript's hot category).
+        // Job 31: the lobby's VIP icon opens the membership screen, whose list dragged shows the price of its goods
+        // (ShopScript's hot category), and its price button buys it (ETC_BUY of its shop id): the 1014 stars less that
+        // price are shown and the lobby's non-member icon is gone. The star button opens the in-app page, whose list is
+        // the products of the in-app DB info's answer. The GP tab's pack (21003: its item 4005 and count in its buy box
+        // over the page) is bought with stars (INAPP_BUY_STAR names its shop id; the stars left less its price of
+        // InappScript_new are shown); then the first star pack goes to the billing stand-in, which leaves it unpaid: no
+        // receipt reaches the game server. The heart tab's pack (21004) is refused against the stars left (its price
+        // red, the box asking to buy the stars lacking, no second purchase).
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 900, "--cash 14", print: "frames:400,450,490,660,899");
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 910, "--cash 1014", print: "frames:360,440,600,650,690,860");
             run.AssertAnswered(21419, 22434, 21285, 22301);
+            var membership = (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@ITEMID='5001' and @BUY_CATEGORY='HOT']");
+            int stars = 1014 - int.Parse(membership.GetAttribute("PRICE"));
+            Assert.Contains("\"" + membership.GetAttribute("PRICE") + "\"", run.ScreenAt(360));
+            Assert.Contains("Main_Non_Memvership", run.ScreenAt(360));
+            Assert.Equal(int.Parse(membership.GetAttribute("SHOPID")), BitConverter.ToInt32(Assert.Single(run.Requests(21130)), 0));
+            Assert.Contains("text at 430,270 size 100x100 \"" + stars + "\"", run.ScreenAt(440));
+            Assert.DoesNotContain("Main_Non_Memvership", run.ScreenAt(440));
             System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
             Func<int, int> price = shopId => int.Parse(((System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='" + shopId + "']")).GetAttribute("PRICE"));
-            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(400));
-            Assert.Contains("\"x10000\"", run.ScreenAt(400));
+            Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(600));
+            Assert.Contains("\"x10000\"", run.ScreenAt(600));
             Assert.Equal(21003, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
-            Assert.Contains("text at 430,270 size 100x100 \"" + (14 - price(21003)) + "\"", run.ScreenAt(450));
-            Assert.Contains("\"USD 0.99\"", run.ScreenAt(490));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (stars - price(21003)) + "\"", run.ScreenAt(650));
+            Assert.Contains("\"USD 0.99\"", run.ScreenAt(690));
             Assert.Contains("setStateValue : not paid", run.Output);
             Assert.Equal(0, run.Answered(21307, 22323));
-            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(660));
-            Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(660));
-            var membership = (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@ITEMID='5001' and @BUY_CATEGORY='HOT']");
-            Assert.Contains("\"" + membership.GetAttribute("PRICE") + "\"", run.ScreenAt(899));
+            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(860));
+            Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(860));
+            Assert.Contains("\"Not enough stars: " + (price(21004) - (stars - price(21003))) + " more needed. Buy stars?\"", run.ScreenAt(860));
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("Error: input script", run.Output);
         }
