@@ -36,10 +36,6 @@ namespace GameServer
         public const int GAME_REQ_GUILD_CREATE = 21385;
         public const int GAME_ANS_GUILD_CREATE = 22400;
         public const int GAME_REQ_GUILD_LEAVE = 21387;
-        public const int GAME_REQ_FRIEND_DEL = 21281;
-        public const int GAME_ANS_FRIEND_DEL = 22297;
-        public const int GAME_REQ_HIVE_INVITE = 21425;
-        public const int GAME_ANS_HIVE_INVITE = 22440;
         public const int GAME_REQ_SEND_EMOTICON = 21303;
         public const int GAME_ANS_SEND_EMOTICON = 22319;
         public const int GAME_REQ_GUILDWAR_MATCHING_SELECT = 21520;

@@ -2,7 +2,7 @@
 // The real servers are not rebuilt: this console program listens on 127.0.0.1, speaks the client's
 // wire format, answers the version check, the login and a single round with the fields the client
 // reads (user name and ids from its command line, the round it asked for), the guild made (the
-// player's guild until it is left) and the friend deleted as asked, and every other request with the
+// player's guild until it is left), the friends kept (Friends.cs), and every other request with the
 // answer id the client waits for (ack 1, err 0, empty lists), and the room the player makes with its round's
 // notices (Room.cs). It holds no game rules: the shop's buys add the
 // goods' item to the character's items and take its price, a star pack of the in-app page (INAPP_BUY_STAR) its
@@ -239,14 +239,6 @@ namespace GameServer
                 case Answers.GAME_REQ_GUILD_LEAVE:
                     myGuild = null;
                     break;
-                case Answers.GAME_REQ_FRIEND_DEL:
-                    // the friend removed is the one asked for (the request's list and id go back)
-                    Reply(s, id, Answers.GAME_ANS_FRIEND_DEL, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
-                    return;
-                case Answers.GAME_REQ_HIVE_INVITE:
-                    // the hub friend invited is the one asked for (the request's hub uid goes back); no hearts given
-                    Reply(s, id, Answers.GAME_ANS_HIVE_INVITE, new Writer().U8(1).U16(0).Bytes(req, req.Length).I32(0).ToArray());
-                    return;
                 case Answers.GAME_REQ_SEND_EMOTICON:
                     // the emoticon shown to the room is the one sent (the request's emoticon goes back)
                     Reply(s, id, Answers.GAME_ANS_SEND_EMOTICON, new Writer().U8(1).U16(0).Bytes(req, req.Length).ToArray());
@@ -363,7 +355,7 @@ namespace GameServer
             byte[] payload;
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, table, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
-                || Mail.Answer(table, id, req, out answer, out payload)
+                || Mail.Answer(table, id, req, out answer, out payload) || Friends.Answer(table, id, req, out answer, out payload)
                 || Coupon.Answer(table, id, req, out answer, out payload)
                 || Boost.Answer(table, id, req, out answer, out payload)
                 || Ability.Answer(table, id, req, out answer, out payload)

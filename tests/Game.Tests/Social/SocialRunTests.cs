@@ -54,14 +54,15 @@ namespace Game.Tests.Social
         // page 2/2 with mail 201 alone, whose delete button then deletes it (page 1/1: three left), each answer asking
         // for the box again; the system tab asks for its box; on the write tab the send with no recipient is refused
         // (its box, and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is
-        // answered: the draft is emptied and the sent box shows. pal checked again, the GP gift chooser lists the
-        // in-app data's GP packs (the stars' and the real money's), and the second chosen shows on the write tab; sent,
-        // it goes to the billing stand-in, which leaves it unpaid (no mail, no star purchase). The rows chosen and the
-        // lines typed are what the requests ask.
+        // answered: the draft is emptied and the sent box shows. A name the stand-in doesn't know is refused (its box),
+        // and the friend kim checked shows (level 15); the GP gift chooser lists the in-app data's GP packs (the stars'
+        // and the real money's), and the second chosen shows on the write tab; sent, it goes to the billing stand-in,
+        // which leaves it unpaid (no mail, no star purchase). The rows chosen and the lines typed are what the requests
+        // ask.
         [Fact]
         public void Job32_MailboxReadTakeDeletePagesAndAMailSent()
         {
-            HostRun run = Play(32, 700, "frames:289,309,329,349,369,419,489,539,619,639");
+            HostRun run = Play(32, 750, "frames:289,309,329,349,369,419,489,539,589,639,669,689");
             run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
             Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
@@ -70,6 +71,8 @@ namespace Game.Tests.Social
             Assert.Equal(BitConverter.GetBytes(104.0), Assert.Single(run.Requests(21198))[..8]);
             Assert.Equal(BitConverter.GetBytes(201.0), Assert.Single(run.Requests(21197)));
             Assert.StartsWith("pal\0", Text(run.Requests(21586)[0]));
+            Assert.StartsWith("zed\0", Text(run.Requests(21586)[1]));
+            Assert.StartsWith("kim\0", Text(run.Requests(21586)[2]));
             string sent = Text(run.Requests(21199)[0]);
             Assert.StartsWith("pal\0", sent);
             Assert.Contains("hi there\0", sent);
@@ -95,17 +98,21 @@ namespace Game.Tests.Social
             Assert.Contains("\"Lv.12\"", checkedName);
             Assert.DoesNotContain("\"pal\"", run.ScreenAt(539));
             Assert.Contains("\"OK\"", run.ScreenAt(539));
+            Assert.Contains("(sGAME_ANS_CHECK_LOGINID)\"", run.ScreenAt(589));
+            Assert.DoesNotContain("\"Lv.", run.ScreenAt(589));
+            Assert.Contains("\"kim\"", run.ScreenAt(639));
+            Assert.Contains("\"Lv.15\"", run.ScreenAt(639));
             // the GP packs of the shipped in-app data, the one for real money second (by price); it is the gift sent
             System.Xml.XmlNodeList packs = TestData.ShippedScript("InappScript_new").SelectNodes("//Goods_Inapp[@BUY_CATEGORY='GP']");
             System.Xml.XmlElement stars = (System.Xml.XmlElement)packs[0], cash = (System.Xml.XmlElement)packs[1];
             Assert.Equal("USD", cash.GetAttribute("MONEY_TYPE"));
             int count = int.Parse(cash.GetAttribute("PLUS1_Count"));
-            string chooser = run.ScreenAt(619);
+            string chooser = run.ScreenAt(669);
             int starsRow = chooser.IndexOf("\"x" + int.Parse(stars.GetAttribute("PLUS1_Count")).ToString("n0") + "\"");
             Assert.True(starsRow >= 0 && starsRow < chooser.IndexOf("\"x" + count.ToString("n0") + "\""), chooser);
             Assert.Contains("\"USD " + cash.GetAttribute("PRICE") + "\"", chooser);
-            Assert.Contains("\"" + count.ToString("n0") + "\"", run.ScreenAt(639));
-            Assert.True(run.Output.IndexOf("setStateValue : not paid") > run.Output.IndexOf("frame 640: call UI_PostBox_UGUI.OnSendBtn"), run.Output);
+            Assert.Contains("\"" + count.ToString("n0") + "\"", run.ScreenAt(689));
+            Assert.True(run.Output.IndexOf("setStateValue : not paid") > run.Output.IndexOf("frame 690: call UI_PostBox_UGUI.OnSendBtn"), run.Output);
             Assert.Equal(1, run.Answered(21199, 22210));
             Assert.Equal(0, run.Answered(21275, 22291));
         }
@@ -117,13 +124,14 @@ namespace Game.Tests.Social
         // again after its answer, it sends nothing); kim's delete asks first and its OK deletes kim; the search with no
         // name is refused (its box's text, no request), and the name typed is searched: its answer adds pal to the
         // list. The invite tab's hub page shows the invite count; after the hub's club board (which signs the member's
-        // hub profile in and so asks for the hub friends) it lists the sign-in stand-in's friends who don't play yet
-        // (jin, mia, ray), and the second row's invite button invites mia: HIVE_INVITE names her hub uid, and its answer's box
-        // names her.
+        // hub profile in and so asks for the hub friends, and the friends again: bob and pal still) it lists the sign-in
+        // stand-in's friends who don't play yet (jin, mia, ray), and the first and second rows' invite buttons invite jin
+        // and mia: HIVE_INVITE names each hub uid, and its answer's box names them; mia's invite asks the count first,
+        // which counts jin's.
         [Fact]
         public void Job33_FriendsRankingsListGiftDeleteAndSearch()
         {
-            HostRun run = Play(33, 870, "frames:399,430,539,629,649,749,769,829,869", MemberPrefs());
+            HostRun run = Play(33, 930, "frames:399,430,539,629,649,769,809,829,869,929", MemberPrefs());
             run.AssertAnswered(21279, 22295, 21296, 22312, 21578, 22592, 21281, 22297, 21280, 22296, 21425, 22440);
             // the ranks asked by the lobby, the ranking board, and the friends asked again once the hub profile signed in
             Assert.Equal(2, run.Answered(21279, 22295));
@@ -144,16 +152,19 @@ namespace Game.Tests.Social
             Assert.StartsWith("pal\0", Text(run.Requests(21280)[0]));
             Assert.DoesNotContain("\"kim\"", run.ScreenAt(629));
             Assert.Contains("\"" + Text("SOURCECODE_521") + "\"", run.ScreenAt(649));
-            Assert.Contains("\"bob\"", run.ScreenAt(749));
-            Assert.Contains("\"pal\"", run.ScreenAt(749));
-            Assert.DoesNotContain("\"kim\"", run.ScreenAt(749));
+            Assert.Contains("\"bob\"", run.ScreenAt(809));
+            Assert.Contains("\"pal\"", run.ScreenAt(809));
+            Assert.DoesNotContain("\"kim\"", run.ScreenAt(809));
             Assert.Contains("\"" + string.Format(Text("SOURCECODE_2319"), 0) + "\"", run.ScreenAt(769));
             Assert.DoesNotContain("\"mia\"", run.ScreenAt(769));
             string hub = run.ScreenAt(829);
             Assert.True(hub.IndexOf("\"jin\"") >= 0 && hub.IndexOf("\"jin\"") < hub.IndexOf("\"mia\"") && hub.IndexOf("\"mia\"") < hub.IndexOf("\"ray\""), hub);
-            // the second row, mia (the sign-in stand-in's hub uid 80000000002), invited once
-            Assert.Equal(new[] { BitConverter.GetBytes(80000000002L) }, run.Requests(21425));
-            Assert.Contains("\"" + string.Format(Text("SOURCECODE_2323"), "mia") + "\"", run.ScreenAt(869));
+            // the first and second rows, jin and mia (the sign-in stand-in's hub uids 80000000001, 80000000002), invited once
+            // each; mia's count was asked before her invite: the friends invited before it
+            Assert.Equal(new[] { BitConverter.GetBytes(80000000001L), BitConverter.GetBytes(80000000002L) }, run.Requests(21425));
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_2323"), "jin") + "\"", run.ScreenAt(869));
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_2323"), "mia") + "\"", run.ScreenAt(929));
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_2319"), run.Requests(21425).Count - 1) + "\"", run.ScreenAt(929));
         }
 
         // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
