@@ -82,6 +82,9 @@ public static class Program
         PlayerLoop.PrefabScript = BuildPrefabScript;
         Input.HostVerb = ScriptVerb;
         PlayerLoop.Init(new[] { data }, prefs, input);
+        // the guild war board's status art, which sizes the board (UI_GuildWarBase.cs:98-103): as wide as the 900 wide
+        // scroll the board centres at its bottom (:254), so that both guilds' medals and stars are on it
+        Resources.Load<Texture>("TexturesGUI/ios_guild_bg").width = 900;
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
 

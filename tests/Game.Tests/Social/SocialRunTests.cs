@@ -300,7 +300,7 @@ namespace Game.Tests.Social
                         + " (" + Score(BitConverter.ToInt32(rows[side], h + 20)) + ") vs " + names[defender] + " (" + Score(scores[defender]) + ")\"";
                 }
                 // our stars on the left medal, the opponent's on the right
-                Assert.Contains("text at " + (side == 0 ? "-70" : "170") + ",115 size 11x22 color 0,0,0,1 \"" + stars + "\"", board);
+                Assert.Contains("text at " + (side == 0 ? "348" : "588") + ",115 size 11x22 color 0,0,0,1 \"" + stars + "\"", board);
             }
             // the record page's lines, the latest attack first
             int last = -1;
