@@ -180,7 +180,7 @@ namespace Game.Tests.Social
         [Fact]
         public void Job34_GuildInfoJoinLeaveCreateApproveMissionsAndShop()
         {
-            HostRun run = Play(34, 1030, "frames:530,579,640,739,759,779,799,839,869,899,959,989,1029", MemberPrefs());
+            HostRun run = Play(34, 1030, "frames:530,579,640,669,739,759,779,799,839,869,899,959,989,1029", MemberPrefs());
             run.AssertAnswered(21491, 22505, 21390, 22405, 21386, 22401, 21387, 22402, 21385, 22400, 21388, 22403, 21395, 22410, 21529, 22543, 21530, 22544, 21531, 22545);
             Assert.Equal(1, run.Answered(21385, 22400));
             Assert.StartsWith("Hawks\0", Text(run.Requests(21390)[0]));
@@ -193,6 +193,8 @@ namespace Game.Tests.Social
             string left = run.ScreenAt(640);
             Assert.Contains("ios_guild_join_info_bg_02", left);
             Assert.DoesNotContain("ios_guild_join_rejection_btn", left);
+            // the create box: its title over the cost, and its OK
+            Assert.Contains("\"" + Text("SOURCECODE_1369") + "\"", run.ScreenAt(669));
             string members = run.ScreenAt(739);
             Assert.Contains("bar_myinfo", members);
             Assert.Contains("\"pal\"", members);
@@ -270,6 +272,9 @@ namespace Game.Tests.Social
             // the fight info answers: our members (72 bytes each) from byte 3, the opponent's (77 each) after its guild (38
             // bytes), each a hub id, a name and lastly its score and point; then the attacks (29 bytes each)
             string board = fight.ScreenAt(610);
+            // the opponent's page: its column titles over the members' rows
+            foreach (string title in new[] { "SOURCECODE_1966", "SOURCECODE_1967", "SOURCECODE_1968", "SOURCECODE_1969" })
+                Assert.Contains("\"" + Text(title) + "\"", board);
             Dictionary<long, string> names = new Dictionary<long, string>();
             Dictionary<long, int> scores = new Dictionary<long, int>();
             byte[][] rows = new byte[2][];
