@@ -335,28 +335,30 @@ namespace Game.Tests.Lobby
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing; prize 1's entry asks
-        // for one entry and the result box's button for as many as the coupons left pay for, each answer's entries of
-        // prize 1 shown (the stand-in takes the prize's Need_Coupon of CouponScript.xml an entry); one more, which
-        // the coupons left do not pay for, sends nothing.
+        // the answer gives it; prize 2's entry asks for one entry, and its result box shows prize 2 and its entries;
+        // an entry the held coupons do not reach sends nothing; prize 1's entry asks for one entry and the result box's
+        // button for as many as the coupons left pay for, each answer's entries of prize 1 shown (the stand-in takes
+        // the prize's Need_Coupon of CouponScript.xml an entry); one more, which the coupons left do not pay for,
+        // sends nothing.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
-            HostRun run = Play("job40", 345, "250,280,310,335");
+            HostRun run = Play("job40", 385, "250,295,325,355");
             run.AssertAnswered(21349, 22365);
             // job40-answers.txt: the coupons held, then those entered for each prize (by its Index)
             string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job40-answers.txt"));
             byte[] info = Convert.FromHexString(Regex.Match(answers, "^21349 22365 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value);
-            int held = BitConverter.ToInt32(info, 3), entered = BitConverter.ToInt32(info, 3 + 4 * 2);
-            int need = (int)System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "CouponScript.xml"))
-                .Descendants("Coupon_Item_Info").First(e => (int)e.Attribute("Index") == 1).Attribute("Need_Coupon");
+            int held = BitConverter.ToInt32(info, 3), entered = BitConverter.ToInt32(info, 3 + 4 * 2), entered2 = BitConverter.ToInt32(info, 3 + 4 * 3);
+            List<System.Xml.Linq.XElement> prizes = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "CouponScript.xml"))
+                .Descendants("Coupon_Item_Info").ToList();
+            int need = (int)prizes[0].Attribute("Need_Coupon"), need2 = (int)prizes[1].Attribute("Need_Coupon");
             List<byte[]> entries = run.Requests(21350);
-            Assert.Equal(2, entries.Count);
-            Assert.Equal(new[] { 1, 1, 1, (held - need) / need }, new[] { BitConverter.ToInt32(entries[0], 0), BitConverter.ToInt32(entries[0], 4), BitConverter.ToInt32(entries[1], 0), BitConverter.ToInt32(entries[1], 4) });
-            Assert.Contains("text at 512,530 size 16x16 \" " + entered / need + "\"", ScreenAt(run, 250));
-            Assert.Contains("text at 692,530 size 16x16 \" 1\"", ScreenAt(run, 250));
-            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need) / need + "\"", ScreenAt(run, 280));
-            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need + need * BitConverter.ToInt32(entries[1], 4)) / need + "\"", ScreenAt(run, 310));
+            Assert.Equal(new[] { 2, 1, 1, 1, 1, (held - need2 - need) / need }, entries.SelectMany(e => new[] { BitConverter.ToInt32(e, 0), BitConverter.ToInt32(e, 4) }));
+            Assert.Contains((string)prizes[1].Attribute("Image") + "\n[host]     text at 471,476 size 18x18 color 1,0.7,0,1 \" " + (entered2 + need2) / need2 + "\"", ScreenAt(run, 250));
+            Assert.Contains("text at 512,530 size 16x16 \" " + entered / need + "\"", ScreenAt(run, 295));
+            Assert.Contains("text at 692,530 size 16x16 \" " + (entered2 + need2) / need2 + "\"", ScreenAt(run, 295));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need) / need + "\"", ScreenAt(run, 325));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need + need * BitConverter.ToInt32(entries[2], 4)) / need + "\"", ScreenAt(run, 355));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
