@@ -412,13 +412,14 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 42: a level-up's four stat points on the stat board; apply sends the stats spent (power twice, impact
-        // once) and the answer's stats and points left show; a second stamina point, more than the one left, is
-        // refused; apply again sends the stamina point too, and none is left.
+        // Job 42: a level-up's four stat points on the stat board; an impact point's minus button takes it back;
+        // with power over impact and control, the minus buttons are refused, each box saying which; apply sends the
+        // stats spent (power twice, impact once) and the answer's stats and points left show; a second stamina point,
+        // more than the one left, is refused; apply again sends the stamina point too, and none is left.
         [Fact]
         public void StatPointsAreSpentAndSent()
         {
-            HostRun run = Play("job42", 370, "230,275,300,369");
+            HostRun run = Play("job42", 490, "230,245,265,295,325,375,425,489");
             run.AssertAnswered(21551, 23069);
             // the level-up notice's points (job42-answers.txt), less the stats each request sets (power, control, impact, stamina)
             string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job42-answers.txt"));
@@ -426,10 +427,14 @@ namespace Game.Tests.Lobby
             List<byte[]> sets = run.Requests(21046);
             Assert.Equal(new[] { "0200000001000000", "0200000001000100" }, sets.ConvertAll(Convert.ToHexString));
             Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + points + "\"", ScreenAt(run, 230));
-            string spent = ScreenAt(run, 275);
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + (points - 1) + "\"", ScreenAt(run, 245));
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + points + "\"", ScreenAt(run, 265));
+            Assert.Contains("\"Power can't be higher than Impact.\"", ScreenAt(run, 325));
+            Assert.Contains("\"Power can't be higher than Control.\"", ScreenAt(run, 375));
+            string spent = ScreenAt(run, 295);
             Assert.Contains("text at 445,400 size 27x55 color 1,0,0,1 \"2\"", spent);
             Assert.Contains("text at 581,400 size 27x55 color 1,0.7,0,1 \"1\"", spent);
-            foreach ((int frame, byte[] set) in new[] { (300, sets[0]), (369, sets[1]) })
+            foreach ((int frame, byte[] set) in new[] { (425, sets[0]), (489, sets[1]) })
             {
                 int left = points;
                 for (int i = 0; i < 4; i++)
