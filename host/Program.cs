@@ -298,17 +298,19 @@ public static class Program
                 boost.m_Pages[i] = boost.transform.Find("m_Page" + i).gameObject;
             }
         }
-        // the level packages' tabs: a toggle and a title for each package of the data, each toggle showing its package
+        // the level packages' tabs: a toggle, a title and a reward badge for each package of the data, each toggle showing its package
         UI_LevelPackage levelPackage = script as UI_LevelPackage;
         if (levelPackage != null)
         {
             int packages = Singleton<LevelPackageMgr>.Instance.GetLevelPackageDataList(int.MaxValue).Count;
             levelPackage.m_Toggle = new UnityEngine.UI.Toggle[packages];
             levelPackage.m_TabTitle = new UIText[packages];
+            levelPackage.m_RecvRewardObj = new UnityEngine.UI.Image[packages];
             for (int i = 0; i < packages; i++)
             {
                 levelPackage.m_Toggle[i] = levelPackage.transform.Find("m_Toggle" + i).gameObject.GetComponent<UnityEngine.UI.Toggle>();
                 levelPackage.m_TabTitle[i] = levelPackage.transform.Find("m_TabTitle" + i).gameObject.GetComponent<UIText>();
+                levelPackage.m_RecvRewardObj[i] = levelPackage.transform.Find("m_RecvRewardObj" + i).gameObject.GetComponent<UnityEngine.UI.Image>();
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(levelPackage.m_Toggle[i].onValueChanged, levelPackage.InitTab, i + 1);
             }
         }
