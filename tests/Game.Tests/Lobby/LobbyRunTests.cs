@@ -287,6 +287,7 @@ namespace Game.Tests.Lobby
         // script; the paid one not bought asks nothing, the free list's first row asks for its reward (key 10, list
         // index 0), the answer moves the list on to Lv.5, whose row asks for index 1, and with both taken the list
         // goes back to its top; a second claim of Lv.5's taken reward asks nothing (the two claims stay the only ones).
+        // The second package's tab shows its free reward (open at level 12).
         [Fact]
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
@@ -294,7 +295,7 @@ namespace Game.Tests.Lobby
             // the stand-in's clock on the answers' day (the newcomer group's start, 2026-12-14 09:00, an hour before)
             DateTime start = new DateTime(2026, 12, 14, 9, 0, 0);
             File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + start.Day + "\n");
-            HostRun run = Play("job39", 935, "240,275,320,420,525,560,760,830,870,934", prefs, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s"));
+            HostRun run = Play("job39", 955, "240,275,320,420,525,560,760,830,870,920,954", prefs, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s"));
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -326,33 +327,38 @@ namespace Game.Tests.Lobby
             Assert.Contains(free, both);
             Assert.Contains("text at 480,220 " + string.Format(next, 498, 480), both);
             Assert.DoesNotContain("text at 380,220 " + string.Format(next, 398, 380), both);
-            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 934));
+            System.Xml.Linq.XElement second = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "LevelPackageScript.xml"))
+                .Descendants("Item_Info").First(e => (int)e.Attribute("PackageIndex") == 2 && (string)e.Attribute("GiveType") == "FREE");
+            Assert.Contains("\"Lv." + (int)second.Attribute("Level") + "\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x" + (int)second.Attribute("RewardCount") + "\"", ScreenAt(run, 920));
+            Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 954));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; the entry of a prize the held coupons do not reach sends nothing; prize 1's entry asks
-        // for one entry and the result box's button for as many as the coupons left pay for, each answer's entries of
-        // prize 1 shown (the stand-in takes the prize's Need_Coupon of CouponScript.xml an entry); one more, which
-        // the coupons left do not pay for, sends nothing.
+        // the answer gives it; prize 2's entry asks for one entry, and its result box shows prize 2 and its entries;
+        // an entry the held coupons do not reach sends nothing; prize 1's entry asks for one entry and the result box's
+        // button for as many as the coupons left pay for, each answer's entries of prize 1 shown (the stand-in takes
+        // the prize's Need_Coupon of CouponScript.xml an entry); one more, which the coupons left do not pay for,
+        // sends nothing.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
-            HostRun run = Play("job40", 345, "250,280,310,335");
+            HostRun run = Play("job40", 385, "250,295,325,355");
             run.AssertAnswered(21349, 22365);
             // job40-answers.txt: the coupons held, then those entered for each prize (by its Index)
             string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job40-answers.txt"));
             byte[] info = Convert.FromHexString(Regex.Match(answers, "^21349 22365 ([0-9a-f]+)", RegexOptions.Multiline).Groups[1].Value);
-            int held = BitConverter.ToInt32(info, 3), entered = BitConverter.ToInt32(info, 3 + 4 * 2);
-            int need = (int)System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "CouponScript.xml"))
-                .Descendants("Coupon_Item_Info").First(e => (int)e.Attribute("Index") == 1).Attribute("Need_Coupon");
+            int held = BitConverter.ToInt32(info, 3), entered = BitConverter.ToInt32(info, 3 + 4 * 2), entered2 = BitConverter.ToInt32(info, 3 + 4 * 3);
+            List<System.Xml.Linq.XElement> prizes = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "CouponScript.xml"))
+                .Descendants("Coupon_Item_Info").ToList();
+            int need = (int)prizes[0].Attribute("Need_Coupon"), need2 = (int)prizes[1].Attribute("Need_Coupon");
             List<byte[]> entries = run.Requests(21350);
-            Assert.Equal(2, entries.Count);
-            Assert.Equal(new[] { 1, 1, 1, (held - need) / need }, new[] { BitConverter.ToInt32(entries[0], 0), BitConverter.ToInt32(entries[0], 4), BitConverter.ToInt32(entries[1], 0), BitConverter.ToInt32(entries[1], 4) });
-            Assert.Contains("text at 512,530 size 16x16 \" " + entered / need + "\"", ScreenAt(run, 250));
-            Assert.Contains("text at 692,530 size 16x16 \" 1\"", ScreenAt(run, 250));
-            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need) / need + "\"", ScreenAt(run, 280));
-            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need + need * BitConverter.ToInt32(entries[1], 4)) / need + "\"", ScreenAt(run, 310));
+            Assert.Equal(new[] { 2, 1, 1, 1, 1, (held - need2 - need) / need }, entries.SelectMany(e => new[] { BitConverter.ToInt32(e, 0), BitConverter.ToInt32(e, 4) }));
+            Assert.Contains((string)prizes[1].Attribute("Image") + "\n[host]     text at 471,476 size 18x18 color 1,0.7,0,1 \" " + (entered2 + need2) / need2 + "\"", ScreenAt(run, 250));
+            Assert.Contains("text at 512,530 size 16x16 \" " + entered / need + "\"", ScreenAt(run, 295));
+            Assert.Contains("text at 692,530 size 16x16 \" " + (entered2 + need2) / need2 + "\"", ScreenAt(run, 295));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need) / need + "\"", ScreenAt(run, 325));
+            Assert.Contains("text at 512,530 size 16x16 \" " + (entered + need + need * BitConverter.ToInt32(entries[2], 4)) / need + "\"", ScreenAt(run, 355));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
@@ -406,13 +412,14 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
-        // Job 42: a level-up's four stat points on the stat board; apply sends the stats spent (power twice, impact
-        // once) and the answer's stats and points left show; a second stamina point, more than the one left, is
-        // refused; apply again sends the stamina point too, and none is left.
+        // Job 42: a level-up's four stat points on the stat board; an impact point's minus button takes it back;
+        // with power over impact and control, the minus buttons are refused, each box saying which; apply sends the
+        // stats spent (power twice, impact once) and the answer's stats and points left show; a second stamina point,
+        // more than the one left, is refused; apply again sends the stamina point too, and none is left.
         [Fact]
         public void StatPointsAreSpentAndSent()
         {
-            HostRun run = Play("job42", 370, "230,275,300,369");
+            HostRun run = Play("job42", 490, "230,245,265,295,325,375,425,489");
             run.AssertAnswered(21551, 23069);
             // the level-up notice's points (job42-answers.txt), less the stats each request sets (power, control, impact, stamina)
             string answers = File.ReadAllText(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job42-answers.txt"));
@@ -420,10 +427,14 @@ namespace Game.Tests.Lobby
             List<byte[]> sets = run.Requests(21046);
             Assert.Equal(new[] { "0200000001000000", "0200000001000100" }, sets.ConvertAll(Convert.ToHexString));
             Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + points + "\"", ScreenAt(run, 230));
-            string spent = ScreenAt(run, 275);
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + (points - 1) + "\"", ScreenAt(run, 245));
+            Assert.Contains("text at 746,282 size 19x40 color 1,0.7,0,1 \"" + points + "\"", ScreenAt(run, 265));
+            Assert.Contains("\"Power can't be higher than Impact.\"", ScreenAt(run, 325));
+            Assert.Contains("\"Power can't be higher than Control.\"", ScreenAt(run, 375));
+            string spent = ScreenAt(run, 295);
             Assert.Contains("text at 445,400 size 27x55 color 1,0,0,1 \"2\"", spent);
             Assert.Contains("text at 581,400 size 27x55 color 1,0.7,0,1 \"1\"", spent);
-            foreach ((int frame, byte[] set) in new[] { (300, sets[0]), (369, sets[1]) })
+            foreach ((int frame, byte[] set) in new[] { (425, sets[0]), (489, sets[1]) })
             {
                 int left = points;
                 for (int i = 0; i < 4; i++)
