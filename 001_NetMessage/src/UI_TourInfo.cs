@@ -2,14 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Entry popup of a tour round, opened from the round board: the round's tournament and one fee
-/// button per entry fee of the round by tries (UI_TourInfoBnt starts the game).
+/// Entry popup of a tour round, opened from the round board: the round's tournament and the fee
+/// button of the round's try (UI_TourInfoBnt starts the game).
 /// </summary>
 public class UI_TourInfo : GuiControl
 {
     TexInfo m_ImgBG = TaiManager.Instance.GetInfo("ios_popup_bg_01");
     TourRound m_Round;
-    List<TourFee> m_lstFee = new List<TourFee>();
 
     public UI_TourInfo(GuiControl parent, TourRound round)
     {
@@ -23,11 +22,10 @@ public class UI_TourInfo : GuiControl
         if (m_Round == null)
             return;
 
-        m_lstFee = Singleton<TourManager>.Instance.GetListRoundFee(m_Round);
-        // Fee buttons sit side by side along the bottom, 200 apart, centred.
-        float start = -(m_lstFee.Count - 1) * 100f;
-        for (int i = 0; i < m_lstFee.Count; i++)
-            new UI_TourInfoBnt(this, start + 200f * i, -40f, m_lstFee[i]);
+        // The fee of this try only: a round played before (TourRoundPlayer.m_bPlay) is tried again.
+        TourFee fee = Singleton<TourManager>.Instance.GetFeeInfo(m_Round, m_Round.m_kMyPlayer.m_bPlay ? 2 : 1);
+        if (fee != null)
+            new UI_TourInfoBnt(this, 0f, -40f, fee);
     }
 
     public override void Draw(Material mat)

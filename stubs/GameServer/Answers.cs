@@ -25,6 +25,7 @@ namespace GameServer
         public const int GAME_REQ_CHAR_INFO = 21005;
         public const int GAME_ANS_CHAR_INFO = 22005;
         public const int GAME_REQ_TOUR_INFO = 21331;
+        public const int GAME_REQ_TOUR_FIRST_REWARD = 21501;
         public const int GAME_REQ_SINGLE_GAME_START = 21261;
         public const int GAME_ANS_SINGLE_GAME_START = 22277;
         public const int GAME_REQ_SINGLE_GAME_RESULT = 21262;
@@ -182,36 +183,103 @@ namespace GameServer
 
         // The round's entry fee as the client reckons it (RoomManager.GetNeedFeeClient) taken from the character: a world
         // career stage's (the request's stage: Fee_Count of Fee_Type, WorldCareerScript.xml), a tour round's by its try
-        // (TakeTourFee; TOURGRADE is the tour info's grade), else a single round's hearts by the tournament's holes
-        // (TournamentScript.xml; RewardData.xml's SingleResult_Info).
-        public static void TakeRoundFee(Settings s, byte[] req, int tourGrade)
+        // (TakeTourFee: false when refused), else a single round's hearts by the tournament's holes (TournamentScript.xml;
+        // RewardData.xml's SingleResult_Info).
+        public static bool TakeRoundFee(Settings s, byte[] req)
         {
             int tournament = BitConverter.ToInt32(req, 0), stage = BitConverter.ToInt32(req, 5);
             if (stage != 0)
             {
                 XElement info = Data("WorldCareerScript.xml").Descendants("WorldCareer_Stage_Info").First(e => (int)e.Attribute("Stage_Info_Index") == stage);
                 TakeFee(s, (string)info.Attribute("Fee_Type"), (int)info.Attribute("Fee_Count"));
-                return;
+                return true;
             }
             XElement tour = Data("TournamentScript.xml").Descendants("Tournament_Info").FirstOrDefault(e => (int)e.Attribute("Tournament_Index") == tournament);
-            if (tour != null && (string)tour.Attribute("Game_Type") == "TOUR") TakeTourFee(s, tournament, req[4], tourGrade);
-            if (tour == null || (string)tour.Attribute("Game_Type") != "SINGLE" && (string)tour.Attribute("Game_Type") != "FRIEND") return;
+            if (tour != null && (string)tour.Attribute("Game_Type") == "TOUR") return TakeTourFee(s, tournament, req[4]);
+            if (tour == null || (string)tour.Attribute("Game_Type") != "SINGLE" && (string)tour.Attribute("Game_Type") != "FRIEND") return true;
             XElement hearts = Data("RewardData.xml").Descendants("SingleResult_Info").FirstOrDefault(e => (string)e.Attribute("HOLE") == (string)tour.Attribute("Hole"));
             if (hearts != null) TakeFee(s, "HEART", (int)hearts.Attribute("EXPGP_EXPAND_COUNT"));
+            return true;
         }
 
+        // The tour info (TOUR_INFO, as sGAME_ANS_TOUR_INFO reads it): ack, err, tour, week, grade, course set and reward
+        // flag; the player's three rounds (round, course, score, point, first reward taken); 20 entrants (uid, name,
+        // level, grade, their three rounds, icon).
+        public const int TOUR_ROUNDS = 17, TOUR_ROUND = 17, TOUR_ENTRANTS = TOUR_ROUNDS + 3 * TOUR_ROUND, TOUR_ENTRANT = 8 + 64 + 2 + 3 * TOUR_ROUND + 4;
+        public const int TOUR_INFO_SIZE = TOUR_ENTRANTS + 20 * TOUR_ENTRANT;
+
         // A tour round's fee is its try's (TourManager.GetFeeInfo): the character's starts of the tournament and round (as
-        // sent) counted, this one with them, the TourMode_Fee_Info of TourScript.xml whose tries hold the count, of the
-        // round's fee type in the Trial_Info of the tour grade (NetMessage.eCHAR_GRADE's number).
-        static void TakeTourFee(Settings s, int tournament, int round, int grade)
+        // sent) counted, from one where the tour info reports the round played, this one with them, the TourMode_Fee_Info
+        // of TourScript.xml whose tries hold the count, of the round's fee type in the trial of the tour info's grade. A
+        // fee above the balance is refused (false: nothing taken or counted); a round started is played in the tour info.
+        static bool TakeTourFee(Settings s, int tournament, int round)
         {
-            int tries = s.TourStarts[(tournament, round)] = s.TourStarts.GetValueOrDefault((tournament, round)) + 1;
+            bool played = round >= 1 && round <= 3 && Played(s.TourInfo, TOUR_ROUNDS + TOUR_ROUND * (round - 1));
+            int tries = s.TourStarts.GetValueOrDefault((tournament, round), played ? 1 : 0) + 1;
             XDocument data = Data("TourScript.xml");
-            string[] grades = { "ALL", "BEGINNER", "JUNIOR", "AMATEUR", "SEMIPRO", "PRO" };
-            XElement trial = data.Descendants("Trial_Info").FirstOrDefault(e => grade < grades.Length && (string)e.Attribute("stGrade") == grades[grade]);
+            XElement trial = Trial(data, s.TourInfo[11]);
             XElement fee = data.Descendants("TourMode_Fee_Info").FirstOrDefault(e => trial != null && (string)e.Attribute("nRound_Index") == (string)trial.Attribute("nFee_Type_Round" + round)
                 && (int)e.Attribute("nTry_Min") <= tries && tries <= (int)e.Attribute("nTry_Max"));
-            if (fee != null) TakeFee(s, (string)fee.Attribute("stUseCurr_Type"), (int)fee.Attribute("nUseCurr_Count"));
+            string type = fee == null ? "" : (string)fee.Attribute("stUseCurr_Type");
+            if (fee != null && (type == "HEART" ? s.Drink : type == "GP" ? s.Gp : type == "STAR" ? s.Cash : int.MaxValue) < (int)fee.Attribute("nUseCurr_Count")) return false;
+            s.TourStarts[(tournament, round)] = tries;
+            if (fee != null) TakeFee(s, type, (int)fee.Attribute("nUseCurr_Count"));
+            if (!played && round >= 1 && round <= 3) TourRound(s, round, 0);
+            return true;
+        }
+
+        // The Trial_Info of TourScript.xml of a tour grade (NetMessage.eCHAR_GRADE's number).
+        static XElement Trial(XDocument data, int grade)
+        {
+            string[] grades = { "ALL", "BEGINNER", "JUNIOR", "AMATEUR", "SEMIPRO", "PRO" };
+            return data.Descendants("Trial_Info").FirstOrDefault(e => grade < grades.Length && (string)e.Attribute("stGrade") == grades[grade]);
+        }
+
+        // A round of the tour info at AT played, as TourRoundPlayer reads it: a score or points.
+        static bool Played(byte[] info, int at)
+        {
+            return BitConverter.ToInt32(info, at + 8) != 0 || BitConverter.ToInt32(info, at + 12) != 0;
+        }
+
+        // The player's round ROUND (1-3) of the tour info played with SCORE, its points the tour points (Round_TP_Info of
+        // TourScript.xml, the type of the trial's round) of the player's rank: after the entrants who played it better.
+        public static void TourRound(Settings s, int round, int score)
+        {
+            int rank = 1, at = TOUR_ROUNDS + TOUR_ROUND * (round - 1);
+            for (int j = 0; j < 20; j++)
+            {
+                int their = TOUR_ENTRANTS + TOUR_ENTRANT * j + 74 + TOUR_ROUND * (round - 1);
+                if (Played(s.TourInfo, their) && BitConverter.ToInt32(s.TourInfo, their + 8) < score) rank++;
+            }
+            XDocument data = Data("TourScript.xml");
+            XElement trial = Trial(data, s.TourInfo[11]), points = data.Descendants("Round_TP_Info").ElementAtOrDefault(rank - 1);
+            XAttribute point = trial == null ? null : points?.Attribute("nTourPoint_Type" + (string)trial.Attribute("nTourPoint_Type_Round" + round));
+            BitConverter.GetBytes(round).CopyTo(s.TourInfo, at);
+            BitConverter.GetBytes(score).CopyTo(s.TourInfo, at + 8);
+            BitConverter.GetBytes(point == null ? 0 : (int)point).CopyTo(s.TourInfo, at + 12);
+        }
+
+        // A tour round's result (the result request's tournament and round started as a tour round): its score the
+        // holes' scores reported (after the key, tournament, round, rank, 18 counts, rest balls, 2 counts, a distance,
+        // the putts and 3 distances).
+        public static void TourResult(Settings s, byte[] req)
+        {
+            const int SCORES = 64 + 4 + 1 + 1 + 18 * 4 + 2 + 2 * 4 + 4 + 4 + 3 * 4, HOLES = 18;
+            int round = req[68], score = 0;
+            if (!s.TourStarts.ContainsKey((BitConverter.ToInt32(req, 64), round)) || round < 1 || round > 3) return;
+            for (int i = 0; i < HOLES; i++) score += BitConverter.ToInt32(req, SCORES + 4 * i);
+            TourRound(s, round, score);
+        }
+
+        // The first-play reward of the tour round asked (the trial's stFirstPlay_Type and nFirstPlay_Count of the round)
+        // given once, marked taken in the tour info.
+        public static void TourFirstReward(Settings s, int round)
+        {
+            XElement trial = Trial(Data("TourScript.xml"), s.TourInfo[11]);
+            int at = TOUR_ROUNDS + TOUR_ROUND * (round - 1) + 16;
+            if (round < 1 || round > 3 || trial == null || s.TourInfo[at] != 0) return;
+            s.TourInfo[at] = 1;
+            TakeFee(s, (string)trial.Attribute("stFirstPlay_Type_Round" + round), -(int)trial.Attribute("nFirstPlay_Count_Round" + round));
         }
 
         // A fee of TYPE (the data's HEART, GP or STAR) taken from the character's hearts, GP or stars.

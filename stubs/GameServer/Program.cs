@@ -47,6 +47,8 @@ namespace GameServer
         public string Quests = "";
         // the tour rounds' starts by tournament and round (Answers.TakeTourFee)
         public Dictionary<(int, int), int> TourStarts = new Dictionary<(int, int), int>();
+        // the tour info answered: the answers' TOUR_INFO row with the rounds played written in (Answers.TourRound)
+        public byte[] TourInfo = new byte[Answers.TOUR_INFO_SIZE];
 
         public static Settings Parse(string[] args)
         {
@@ -123,6 +125,7 @@ namespace GameServer
         {
             this.settings = settings;
             this.table = table;
+            table[Answers.GAME_REQ_TOUR_INFO].Head.CopyTo(settings.TourInfo, 0);
             foreach (string quest in settings.Quests.Split(',', StringSplitOptions.RemoveEmptyEntries))
                 quests[int.Parse(quest) / 8] |= (byte)(1 << int.Parse(quest) % 8);
         }
@@ -332,10 +335,19 @@ namespace GameServer
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_START:
                     s.SingleTournament = BitConverter.ToInt32(req, 0);
-                    Answers.TakeRoundFee(settings, req, table[Answers.GAME_REQ_TOUR_INFO].Head[11]);
-                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.SingleGameStart(req));
+                    // a fee above the balance refused (err 14, the GP short of the sponsor's select answer)
+                    Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_START, Answers.TakeRoundFee(settings, req) ? Answers.SingleGameStart(req) : new Writer().U8(0).U16(14).ToArray());
+                    return;
+                case Answers.GAME_REQ_TOUR_INFO:
+                    Reply(s, id, table[id].AnswerId, settings.TourInfo);
+                    return;
+                case Answers.GAME_REQ_TOUR_FIRST_REWARD:
+                    // the round's first-play reward taken, the tour info answered
+                    Answers.TourFirstReward(settings, BitConverter.ToInt32(req, 0));
+                    Reply(s, id, table[id].AnswerId, settings.TourInfo);
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_RESULT:
+                    Answers.TourResult(settings, req);
                     Reply(s, id, Answers.GAME_ANS_SINGLE_GAME_RESULT, Answers.SingleGameResult(settings, req));
                     return;
                 case Answers.GAME_REQ_SINGLE_GAME_FINISH:
