@@ -95,7 +95,7 @@ namespace Game.Tests.Modes
         // bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their price), whose start
         // starts the round of the week's course of the competition's course set (WorldRankingScript). The competition's
         // box shows its title and description (WorldRankingScript's keys looked up), the tapped one its description
-        // after " : ".
+        // after " : " and its remaining minutes with their unit.
         [Fact]
         public void Job13_WorldRank()
         {
@@ -106,6 +106,8 @@ namespace Game.Tests.Modes
             Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(329));
             Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(329));
             Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(369));
+            // the detail's remaining minutes (of the hour) with their unit
+            Assert.Matches("\" \\d{1,2}" + System.Text.RegularExpressions.Regex.Escape(Text("strkey_BigM")) + "\"", run.ScreenAt(369));
             Assert.Contains("ios_img_popup_ticket", run.Output);
             // the week (WorldRankManager: a course slot a week, from the second) of the season's start and reset span
             System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Control_Info");
