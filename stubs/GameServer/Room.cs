@@ -133,6 +133,7 @@ namespace GameServer
                     return null;
                 case GAME_REQ_ROOM_START:
                     TakeSkinsFee(s);
+                    TakePvpFee(s);
                     Add(a, GAME_ANS_ROOM_START, ok.ToArray());
                     Add(a, GAME_NOT_ROOM_START, new Writer().I32(tournament).ToArray());
                     Add(a, GAME_NOT_GAME_HOLE_LOADING_INFO, HoleLoading());
@@ -207,6 +208,17 @@ namespace GameServer
             skinsMatch = 0;
             if (match == null) return;
             Answers.TakeFee(s, (string)match.Attribute("Entry_Fee_Type"), (int)match.Attribute("Entry_Fee_Count"));
+        }
+
+        // A PvP match's hearts (VersusRewardData.xml's nFee_Heart) taken from the character, its room being on a PVPMATCH
+        // tournament (TournamentScript.xml).
+        void TakePvpFee(Settings s)
+        {
+            XElement tour = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "TournamentScript.xml")).Descendants("Tournament_Info")
+                .FirstOrDefault(t => (int)t.Attribute("Tournament_Index") == tournament);
+            if (tour == null || (string)tour.Attribute("Mode") != "PVPMATCH") return;
+            XElement control = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "VersusRewardData.xml")).Descendants("VersusControl").First();
+            Answers.TakeFee(s, "HEART", (int)control.Attribute("nFee_Heart"));
         }
 
         static void Add(List<KeyValuePair<int, byte[]>> a, int id, byte[] payload)

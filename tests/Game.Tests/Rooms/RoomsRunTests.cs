@@ -16,7 +16,8 @@ namespace Game.Tests.Rooms
         // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
         // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
         // as their notices, the hole's and the game's result, then the match's PvP result) to the result and the round's
-        // finish, and the lobby's mode board shows the ladder points of that PvP result. In the tournament's
+        // finish (the match's heart fee of VersusRewardData taken: the lobby shows the hearts left), and the lobby's mode
+        // board shows the ladder points of that PvP result. In the tournament's
         // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
         // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
         // PVPtournament) and tickets, and the round's play shop, whose start asks the tournament's room info: the room
@@ -41,6 +42,8 @@ namespace Game.Tests.Rooms
             Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
             Assert.Contains("entered SceneGameResult", run.Output);
             Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(3390));
+            int fee = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("VersusRewardData").SelectSingleNode("//VersusControl")).GetAttribute("nFee_Heart"));
+            Assert.Matches("ios_img_main_drink\n\\[host\\]     text at \\S+ size \\S+ \"" + (int.Parse(Player.Split("--drink ")[1]) - fee) + "\"", run.ScreenAt(3390));
             // the PvP result after the round (answers.txt): the ladder points it gives, on the board's PvP cell
             run.AssertAnswered(21038, 23019);
             Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
