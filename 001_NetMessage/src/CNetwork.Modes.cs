@@ -49,6 +49,9 @@ public partial class CNetwork : Singleton<CNetwork>
         Singleton<RealRoomManager>.Instance.RoomInfo = roomInfo;
         Singleton<RealRoomManager>.Instance.AddPlayer(Singleton<RoomManager>.Instance.MyPlayer);
 
+        // the rooms' board stays under the waiting room, hidden until the room is left
+        if (UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance != null)
+            UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance.Hide();
         if ((gs.FRIENDLY_MATCH_REMAKE_TYPE)roomInfo.gameMode == gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM)
             UIManager.Instance.Push<UI_FriendMatch_WaitingRoom_Team>("Custom_Match/Friend_Match_Team", false, false);
         else

@@ -76,6 +76,8 @@ public class UI_FriendMatch_WaitingRoom_Single : UIBase
     {
         Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
         Singleton<RealRoomManager>.Instance.Reset();
+        if (UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance != null)
+            UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance.Show();
         CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_WAITINGROOM_EXIT, "aaavvv");
         return true;
     }

@@ -8,6 +8,7 @@ using UnityEngine;
 public class UI_FriendlyMatch_PlayerAdd_Popup : UIBase
 {
     public UIText m_txtCount;
+    public UIText m_txtList;
 
     private bool m_bCustom = false;
     private List<NetPlayerBase> m_lstPlayer = new List<NetPlayerBase>();
@@ -40,6 +41,9 @@ public class UI_FriendlyMatch_PlayerAdd_Popup : UIBase
             AlignSortChild();
         if (m_txtCount != null)
             m_txtCount.text = m_lstPlayer.Count.ToString();
+        // a line each, as the old GUI's invite list draws them
+        if (m_txtList != null)
+            m_txtList.text = string.Join("\n", m_lstPlayer.ConvertAll(p => string.Format("Lv.{0} {1}", p.GetJoinInfo().level, p.LoginID)));
     }
 
     // By level, highest first, then by name.

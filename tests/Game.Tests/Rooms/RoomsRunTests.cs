@@ -75,10 +75,11 @@ namespace Game.Tests.Rooms
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
         // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room),
-        // the room's players (the answers' observer join row's, each by its join notice) beside the joiner.
+        // the room's players (the answers' observer join row's two, each by its join notice) beside the joiner, the
+        // board hidden under it.
         // The joiner is not the room's master, so its start sends no ROOM_START. With the gallery switch the page is asked
         // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
-        // that room's row (holes, tee, id) and the room's player of the answer.
+        // that room's row (holes, tee, id) and the room's players of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
@@ -98,11 +99,13 @@ namespace Game.Tests.Rooms
             // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
-            // the room's players: the observer join row's count (after the room and the spectator's record), each named
+            Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(359));
+            // the room's players: the observer join row's (after the room and the spectator's record, its count, then a
+            // join entry of 233 bytes each), each named
             byte[] players = Answer(21083);
-            string player = System.Text.Encoding.Unicode.GetString(players, 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0');
-            Assert.Equal(players[3 + 40 + 58], run.Answered(21485, 23010));
-            Assert.Contains("\"" + player + "\"", run.ScreenAt(359));
+            string[] names = Enumerable.Range(0, players[3 + 40 + 58]).Select(i => System.Text.Encoding.Unicode.GetString(players, 3 + 40 + 58 + 1 + i * 233 + 11, 64).TrimEnd('\0')).ToArray();
+            Assert.True(names.Length >= 2);
+            Assert.All(names, name => Assert.Contains("\"" + name + "\"", run.ScreenAt(359)));
             // the joiner is not the room's master: its start sends nothing
             Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
             Assert.Empty(run.Requests(21031));
@@ -114,18 +117,18 @@ namespace Game.Tests.Rooms
             Assert.Equal(room, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", gallery.Screen);
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", room) + "\"", gallery.Screen);
-            // the room's one player, as the joined room shows it
-            Assert.Contains("\"" + player + "\"", gallery.Screen);
+            // the room's players, as the joined room shows them
+            Assert.All(names, name => Assert.Contains("\"" + name + "\"", gallery.Screen));
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
         // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
         // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its top
         // bar's add-player button opens the invite popup, which asks the lobby's waiting players and shows their count
-        // (job15-answers.txt); its master's start starts the room's round (the start notice), whose hole is played with
-        // the room's shot requests, each shot sent back as its notice: the hole-out's leaderboard shows the strokes the
-        // script's shots made, the game's result goes to the result board, and its pages send the room game's finish
-        // and go back to the lobby.
+        // and each one's level and name (job15-answers.txt); its master's start starts the room's round (the start
+        // notice), whose hole is played with the room's shot requests, each shot sent back as its notice: the hole-out's
+        // leaderboard shows the strokes the script's shots made, the game's result goes to the result board, and its
+        // pages send the room game's finish and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
@@ -147,6 +150,8 @@ namespace Game.Tests.Rooms
             Assert.Single(run.Requests(21502));
             Assert.DoesNotContain("size 100x100 \"" + waiting + "\"", run.ScreenAt(299));
             Assert.Contains("size 100x100 \"" + waiting + "\"", run.ScreenAt(419));
+            // each a line: its level (at 55 of its entry) and name (at 8)
+            Assert.All(Enumerable.Range(0, waiting), i => Assert.Contains("Lv." + lobby[4 + i * 56 + 55] + " " + System.Text.Encoding.Unicode.GetString(lobby, 4 + i * 56 + 8, 46).TrimEnd('\0'), run.ScreenAt(419)));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
