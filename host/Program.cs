@@ -307,13 +307,14 @@ public static class Program
         // a custom competition's row: its enter button is on its enter object, shown once the player takes part
         UI_CustomConpetitionBaseCell customRow = script as UI_CustomConpetitionBaseCell;
         if (customRow != null) customRow.m_btnEnter.transform.SetParent(customRow.m_objEnterBtn.transform, false);
-        // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button
+        // the skins match's clover boxes, whose buttons choose box 1 to 3, and the chosen box's open button, on its box-in-progress panel
         UI_SkinsMatch skins = script as UI_SkinsMatch;
         if (skins != null)
         {
             for (int i = 0; i < skins.mCloverBoxs.Length; i++)
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(skins.mCloverBoxs[i].mBoxImg.gameObject.AddComponent<UnityEngine.UI.Button>().onClick, skins.OnSelectedBoxBtn, i + 1);
             Click(skins.mBoxOpenBtn.gameObject, skins.OnBoxOpenBtn);
+            skins.mBoxOpenBtn.transform.SetParent(skins.mProceedingBoxObj.transform, false);
         }
         // the friendly room's create popup: its game type toggles choose stroke or team play
         UI_FriendlyMatchCreateGamePopup create = script as UI_FriendlyMatchCreateGamePopup;

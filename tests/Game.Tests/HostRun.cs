@@ -49,9 +49,10 @@ namespace Game.Tests
         /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty (or are
         /// kept in the file PREFS, from a run before). THEN is a script the same device plays after it, at its next
         /// start against the same stand-in, for THENFRAMES frames (its output follows "[test] the next start").
-        /// DATA is the data folder the host reads (the shipped one by default).
+        /// DATA is the data folder the host reads (the shipped one by default). FAILS is the error of the one step the
+        /// script makes as a mistake (a press on a control not shown), which fails.
         /// </summary>
-        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null, string then = null, int thenFrames = 0, string data = null)
+        public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null, string then = null, int thenFrames = 0, string data = null, string fails = null)
         {
             int port = FreePort();
             string dir = Path.Combine(Path.GetTempPath(), "host-run-" + Path.GetRandomFileName());
@@ -86,7 +87,8 @@ namespace Game.Tests
                 }
             }
             Assert.True(run.Output.Contains("entered SceneMainMenu"), "the lobby was not reached:\n" + run.Output);
-            Assert.False(run.Output.Contains("Error: input script"), "a step of the script failed:\n" + run.Output);
+            if (fails != null) Assert.Contains("Error: input script, " + fails, run.Output);
+            Assert.False((fails == null ? run.Output : run.Output.Replace("Error: input script, " + fails, "")).Contains("Error: input script"), "a step of the script failed:\n" + run.Output);
             return run;
         }
 

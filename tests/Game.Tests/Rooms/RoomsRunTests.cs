@@ -164,7 +164,8 @@ namespace Game.Tests.Rooms
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
         // course's answer shows the course's map, holes (its tournament's) and weather; its list shows the GP and star
-        // matches of a player outside the betting countries (their fees and rewards), and the second box's button
+        // matches of a player outside the betting countries (their fees and rewards), the box's open button is not shown
+        // with no box under way (its press fails, nothing asked), and the second box's button
         // chooses box 2: the box fills from 0 of the clovers the data gives box 2; box 1's button then sends nothing (one
         // box at a time). The GP match's enter is refused against the 600 GP held (the in-app page with the GP lacking);
         // the star match row's enter asks that match's room info, whose answer makes the room of the skins course's
@@ -174,10 +175,11 @@ namespace Game.Tests.Rooms
         [Fact]
         public void Job16_SkinsMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3500, "--level 10 --grade 3 --gp 600 --cash 50 --drink 5" + Answers(), print: "frames:349,379,490,2750,3499");
+            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3500, "--level 10 --grade 3 --gp 600 --cash 50 --drink 5" + Answers(), print: "frames:349,379,490,2750,3499",
+                fails: "frame 300 press: the program shows 0 mBoxOpenBtn");
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 18 (mBoxImg)", run.Output);
-            Assert.Contains("press Button 17 (mBoxImg)", run.Output);
+            Assert.Empty(run.Requests(21260));
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "press Button 17 \\(mBoxImg\\)").Count);
             Assert.Equal(new byte[] { 2 }, Assert.Single(run.Requests(21476)));
             System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
             System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
