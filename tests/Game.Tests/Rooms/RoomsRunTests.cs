@@ -16,7 +16,8 @@ namespace Game.Tests.Rooms
         // PvP room's info is asked and the match's room made, which the answers' opponent joins (the room holds two, and
         // the match's loading shows the opponent's name); the master's start plays the room's round (the shots sent back
         // as their notices, the hole's and the game's result, then the match's PvP result) to the result and the round's
-        // finish, and the lobby's mode board shows the ladder points of that PvP result. In the tournament's
+        // finish (the match's heart fee of VersusRewardData taken: the lobby shows the hearts left), and the lobby's mode
+        // board shows the ladder points of that PvP result. In the tournament's
         // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
         // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
         // PVPtournament) and tickets, and the round's play shop, whose start asks the tournament's room info: the room
@@ -41,6 +42,8 @@ namespace Game.Tests.Rooms
             Assert.True(run.Answered(21036, 23435) >= 2, run.Output);
             Assert.Contains("entered SceneGameResult", run.Output);
             Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(3390));
+            int fee = int.Parse(((System.Xml.XmlElement)TestData.ShippedScript("VersusRewardData").SelectSingleNode("//VersusControl")).GetAttribute("nFee_Heart"));
+            Assert.Matches("ios_img_main_drink\n\\[host\\]     text at \\S+ size \\S+ \"" + (int.Parse(Player.Split("--drink ")[1]) - fee) + "\"", run.ScreenAt(3390));
             // the PvP result after the round (answers.txt): the ladder points it gives, on the board's PvP cell
             run.AssertAnswered(21038, 23019);
             Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
@@ -72,10 +75,11 @@ namespace Game.Tests.Rooms
         // with 2 of 4, a private one, a team one: the team row of BuddyMatch gives its tile), the private room's
         // enter button knocks at room 3 and the fourth's tile joins room 4, answered as the list's row has it: its mode
         // (team) opens the team waiting room with its move buttons, under its top bar (the row's holes, tee and room),
-        // the room's players (the answers' observer join row's, each by its join notice) beside the joiner.
+        // the room's players (the answers' observer join row's two, each by its join notice) beside the joiner, the
+        // board hidden under it.
         // The joiner is not the room's master, so its start sends no ROOM_START. With the gallery switch the page is asked
         // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
-        // that room's row (holes, tee, id) and the room's player of the answer.
+        // that room's row (holes, tee, id) and the room's players of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
@@ -95,11 +99,13 @@ namespace Game.Tests.Rooms
             // its top bar: the row's holes and tee (at 15 and 16 of the room) and its room id
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 3 * 48 + 8 + 15], list[7 + 3 * 48 + 8 + 16]) + "\"", run.ScreenAt(359));
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", System.BitConverter.ToInt32(list, 7 + 3 * 48 + 8)) + "\"", run.ScreenAt(359));
-            // the room's players: the observer join row's count (after the room and the spectator's record), each named
+            Assert.DoesNotContain("ios_friend_enter_room", run.ScreenAt(359));
+            // the room's players: the observer join row's (after the room and the spectator's record, its count, then a
+            // join entry of 233 bytes each), each named
             byte[] players = Answer(21083);
-            string player = System.Text.Encoding.Unicode.GetString(players, 3 + 40 + 58 + 1 + 11, 64).TrimEnd('\0');
-            Assert.Equal(players[3 + 40 + 58], run.Answered(21485, 23010));
-            Assert.Contains("\"" + player + "\"", run.ScreenAt(359));
+            string[] names = Enumerable.Range(0, players[3 + 40 + 58]).Select(i => System.Text.Encoding.Unicode.GetString(players, 3 + 40 + 58 + 1 + i * 233 + 11, 64).TrimEnd('\0')).ToArray();
+            Assert.True(names.Length >= 2);
+            Assert.All(names, name => Assert.Contains("\"" + name + "\"", run.ScreenAt(359)));
             // the joiner is not the room's master: its start sends nothing
             Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
             Assert.Empty(run.Requests(21031));
@@ -111,18 +117,18 @@ namespace Game.Tests.Rooms
             Assert.Equal(room, System.BitConverter.ToInt16(gallery.Requests(21083)[0], 0));
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", gallery.Screen);
             Assert.Matches("\"" + string.Format(Text("Buddy_Match_43"), "\\d+", room) + "\"", gallery.Screen);
-            // the room's one player, as the joined room shows it
-            Assert.Contains("\"" + player + "\"", gallery.Screen);
+            // the room's players, as the joined room shows them
+            Assert.All(names, name => Assert.Contains("\"" + name + "\"", gallery.Screen));
         }
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
         // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
         // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its top
         // bar's add-player button opens the invite popup, which asks the lobby's waiting players and shows their count
-        // (job15-answers.txt); its master's start starts the room's round (the start notice), whose hole is played with
-        // the room's shot requests, each shot sent back as its notice: the hole-out's leaderboard shows the strokes the
-        // script's shots made, the game's result goes to the result board, and its pages send the room game's finish
-        // and go back to the lobby.
+        // and each one's level and name (job15-answers.txt); its master's start starts the room's round (the start
+        // notice), whose hole is played with the room's shot requests, each shot sent back as its notice: the hole-out's
+        // leaderboard shows the strokes the script's shots made, the game's result goes to the result board, and its
+        // pages send the room game's finish and go back to the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
@@ -144,6 +150,8 @@ namespace Game.Tests.Rooms
             Assert.Single(run.Requests(21502));
             Assert.DoesNotContain("size 100x100 \"" + waiting + "\"", run.ScreenAt(299));
             Assert.Contains("size 100x100 \"" + waiting + "\"", run.ScreenAt(419));
+            // each a line: its level (at 55 of its entry) and name (at 8)
+            Assert.All(Enumerable.Range(0, waiting), i => Assert.Contains("Lv." + lobby[4 + i * 56 + 55] + " " + System.Text.Encoding.Unicode.GetString(lobby, 4 + i * 56 + 8, 46).TrimEnd('\0'), run.ScreenAt(419)));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
@@ -156,7 +164,8 @@ namespace Game.Tests.Rooms
 
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
         // course's answer shows the course's map, holes (its tournament's) and weather; its list shows the GP and star
-        // matches of a player outside the betting countries (their fees and rewards), and the second box's button
+        // matches of a player outside the betting countries (their fees and rewards), the box's open button is not shown
+        // with no box under way (its press fails, nothing asked), and the second box's button
         // chooses box 2: the box fills from 0 of the clovers the data gives box 2; box 1's button then sends nothing (one
         // box at a time). The GP match's enter is refused against the 600 GP held (the in-app page with the GP lacking);
         // the star match row's enter asks that match's room info, whose answer makes the room of the skins course's
@@ -166,10 +175,11 @@ namespace Game.Tests.Rooms
         [Fact]
         public void Job16_SkinsMatch()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3500, "--level 10 --grade 3 --gp 600 --cash 50 --drink 5" + Answers(), print: "frames:349,379,490,2750,3499");
+            HostRun run = HostRun.Play("Modes/scripts/job16.txt", 3500, "--level 10 --grade 3 --gp 600 --cash 50 --drink 5" + Answers(), print: "frames:349,379,490,2750,3499",
+                fails: "frame 300 press: the program shows 0 mBoxOpenBtn");
             run.AssertAnswered(21478, 22492, 21474, 22488, 21476, 22490);
-            Assert.Contains("press Button 18 (mBoxImg)", run.Output);
-            Assert.Contains("press Button 17 (mBoxImg)", run.Output);
+            Assert.Empty(run.Requests(21260));
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "press Button 17 \\(mBoxImg\\)").Count);
             Assert.Equal(new byte[] { 2 }, Assert.Single(run.Requests(21476)));
             System.Xml.XmlDocument skins = TestData.ShippedScript("GambleMatchScript");
             System.Xml.XmlElement box = (System.Xml.XmlElement)skins.SelectSingleNode("//CloverBox_Control_Info[@Box_Index='2']");
