@@ -174,6 +174,10 @@ public class UI_Locker2 : GuiControl
                 GolfShopActionMgr.Instance.mSelectLockerTap = UI_ShopRightBorderBase.TapIndex.CLUB;
                 Open();
                 return true;
+            case ConstEHeader.EHTYPE.UI_TOSHOP:
+                // an alarm's follow-up: the locker on the tab its caller set
+                Open();
+                return true;
             case ConstEHeader.EHTYPE.MAINMENU_MAIN_TO_LOCKER:
                 // a move to an area of the locker (UIMoveArea) names its tab
                 if (args == eMOVE_AREA.LOCKERFASHION.ToString())

@@ -40,13 +40,14 @@ namespace Game.Tests.Lobby
         // key) and takes it away, and its hearts reach the lobby's count; the enchant alarm the mission button's
         // answer brings shows its player, level and the enchant's level; neither shows its raw format text. The
         // middle banner touched opens the locker on the tab its target's area names (job02-banners.xml): the Golden
-        // Club's on the clubs, and after the BACK button and a page dot, the Golf Ball's on the use items.
+        // Club's on the clubs, and after the BACK button and a page dot, the Golf Ball's on the use items. After BACK, the
+        // enchant alarm's button and its follow-up's open the locker on the clubs, the tab the follow-up sets.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
             string data = TestData.CopyOfGameData();
             File.Copy(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-banners.xml"), Path.Combine(data, "GAMEDATA", "MainBannerScript.xml"), true);
-            HostRun run = Play("job02", 540, "180,210,265,339,399,430,499,530", data: data);
+            HostRun run = Play("job02", 650, "180,210,265,339,399,430,499,530,640", data: data);
             run.AssertAnswered(21551, 23197, 21518, 23197);
             Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
@@ -75,6 +76,8 @@ namespace Game.Tests.Lobby
                 Assert.Contains(" ios_icon_" + tab + "_click\n", ScreenAt(run, frame + 31));
                 Assert.Contains(" ios_icon_" + other + "\n", ScreenAt(run, frame + 31));
             }
+            Assert.Contains(" ios_icon_club_click\n", ScreenAt(run, 640));
+            Assert.Contains(" ios_icon_use\n", ScreenAt(run, 640));
         }
 
         // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
@@ -441,8 +444,8 @@ namespace Game.Tests.Lobby
         // test's own rows, job44-rows.xml, read in place of the shipped ones) and closes the popup, so one back key
         // closes the options and the lobby's banner strip shows its texts in Japanese; the guest's account button
         // makes the player a hub member, and the options open again. The next start signs the member in with the
-        // options kept (Japanese, its labels too, the music's volume as it read it, saved again with the effects'
-        // slider); the member's logout asks first, its cancel keeps
+        // options kept (Japanese, its labels too and the banner strip's from the lobby's first frames, the music's volume
+        // as it read it, saved again with the effects' slider); the member's logout asks first, its cancel keeps
         // the member in and the options open again, and the logout's OK logs out to the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
