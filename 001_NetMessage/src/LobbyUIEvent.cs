@@ -98,13 +98,12 @@ public static class LobbyUIEvent
 	}
 
 	/// <summary>
-	/// On entering the lobby: the kept options, the player's tutorial progress and play time are put in force,
+	/// On entering the lobby: the player's tutorial progress and play time are put in force,
 	/// the main menu notice opens once a login, and the event bonuses, the level rewards and the
 	/// attendance bonus are asked for (their answers update the lobby).
 	/// </summary>
 	public static void OnEnterLobby()
 	{
-		Singleton<OptionManager>.Instance.Apply();
 		Singleton<TutorialManager>.Instance.Load();
 		Singleton<PlayBonusManager>.Instance.LoadPlayTime();
 

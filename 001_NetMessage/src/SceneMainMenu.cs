@@ -30,6 +30,8 @@ public class SceneMainMenu : SceneBase
         Singleton<LoginProcManager>.Instance.Destory();
         // the golfers of a round left behind
         CPlayerManager.DeleteInGamePlayerAll();
+        // the saved options (the language) before the lobby is built
+        Singleton<OptionManager>.Instance.Apply();
         ShowLobby();
         LobbyUIEvent.OnEnterLobby();
         // The custom competitions the player entered (their start alarms); the competition list checks them.

@@ -488,7 +488,8 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 450));
             Assert.Contains(japanese, ScreenAt(run, 499));
 
-            HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 500, print: "frames:259,280,300,335", prefs: prefs, data: data);
+            HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 500, print: "frames:80,259,280,300,335", prefs: prefs, data: data);
+            Assert.Contains("size 100x100 \"" + Japanese("BANNER_LOBBY_1") + "\"", ScreenAt(next, 80));
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off, ScreenAt(next, 259));
             Assert.Contains(japanese, ScreenAt(next, 259));
