@@ -331,6 +331,14 @@ public static class Program
                 UnityEditor.Events.UnityEventTools.AddIntPersistentListener(language.m_tglLanguage[i].onValueChanged, language.OnSelect, i);
             Click(language.transform.Find("ConfirmBtn").gameObject, language.OnConfirm);
         }
+        // the practice's choice: its OK button, below its toggles, opens the practice they chose
+        UI_FreeRounding_UGUI practice = script as UI_FreeRounding_UGUI;
+        if (practice != null)
+        {
+            GameObject ok = practice.transform.Find("OkBtn").gameObject;
+            ((RectTransform)ok.transform).anchoredPosition = new Vector2(0f, -150f);
+            Click(ok, practice.OnOK);
+        }
         // the custom competition's create popup: its play type toggles choose stroke, near-pin or long-putting play
         UI_CustomUserCreateConpetitionPopup customCreate = script as UI_CustomUserCreateConpetitionPopup;
         if (customCreate != null)
