@@ -38,13 +38,14 @@ namespace Game.Tests.Career
         // Job 11: the career's map asks the world career's info; its world career cells are named by their stages'
         // titles (those of WorldCareerScript at the player's level: a grade-3 player's by the Stage_LevelN_Grade); the
         // second world career stage opens its start panel with its number and its three missions at the counts of that
-        // level, whose join starts the stage's round (the request names its tournament and info). The round (-2) is judged
-        // at that level: the missions are reported in their order up to the first not cleared (the score mission, whose
-        // count there is not met, though level 1's is); the stage's heart taken, its next join opens the heart shop.
+        // level, whose join starts the stage's round (the request names its tournament and info). The round (its score
+        // the holes' scores its result sends) is judged at that level: the missions are reported in their order up to the
+        // first not cleared (the score mission, whose count there is not met, though level 1's is); the stage's heart
+        // taken, its next join opens the heart shop.
         [Fact]
         public void Job11_WorldCareer()
         {
-            const int grade = 3, total = -2; // the script's strokes 3, 2 and 5 on holes of par 4, 3 and 5
+            const int grade = 3;
             HostRun run = HostRun.Play("Modes/scripts/job11.txt", 8150, "--level 5 --grade " + grade + " --gp 900 --drink 1" + RoundItems, print: "frames:289,379,8149");
             System.Xml.XmlDocument data = TestData.ShippedScript("WorldCareerScript");
             System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldCareer_Control_Info");
@@ -61,6 +62,10 @@ namespace Game.Tests.Career
             byte[] start = Assert.Single(run.Requests(21261));
             Assert.Equal(int.Parse(second.GetAttribute("Tournament_Index_1")), System.BitConverter.ToInt32(start, 0));
             Assert.Equal(int.Parse(second.GetAttribute("Stage_Info_Index")), System.BitConverter.ToInt32(start, 5));
+            // the holes' scores against their pars (the script's strokes 3, 2 and 5 on holes of par 4, 3 and 5), after the
+            // result's key, tournament, round and rank, 18 shot counts, the balls left, 4 records and 3 distances
+            byte[] sent = Assert.Single(run.Requests(21262));
+            int total = Enumerable.Range(0, 18).Sum(i => System.BitConverter.ToInt32(sent, 172 + 4 * i));
             Assert.True(total > int.Parse(missions[1].GetAttribute("Mission_Count_LV" + level)) && total <= int.Parse(missions[1].GetAttribute("Mission_Count_LV1")));
             Assert.Equal(new[] { int.Parse(missions[0].GetAttribute("WorldMission_Index")) }, run.Requests(21443).Select(r => System.BitConverter.ToInt32(r, 12)));
             Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
