@@ -41,6 +41,8 @@ namespace Game.Tests.Social
             // the code names other hosts; the setting sends the connect to the test socket
             CNetwork.Instance.ConnectServer("server.example", 1, serverType);
             server.Accept();
+            // the connect frame: the client sends it once its session is listed, which the connect check reads
+            server.Read();
             PumpUntil(() => CNetwork.Instance.IsConnect(serverType));
         }
 
