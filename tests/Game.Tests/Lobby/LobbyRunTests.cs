@@ -357,13 +357,12 @@ namespace Game.Tests.Lobby
             int need = (int)prizes[0].Attribute("Need_Coupon"), need2 = (int)prizes[1].Attribute("Need_Coupon");
             List<byte[]> entries = run.Requests(21350);
             // a prize's entries line (COUPON_TEXT_3 and the count), centred under its prize
-            string Entries(int centre, int count)
-            {
-                string line = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='COUPON_TEXT_3']")).GetAttribute("ENG") + " " + count;
-                return "text at " + (centre - 4 * line.Length) + ",530 size " + 8 * line.Length + "x16 \"" + line + "\"";
-            }
+            string Line(int count) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='COUPON_TEXT_3']")).GetAttribute("ENG") + " " + count;
+            string Entries(int centre, int count) => "text at " + (centre - 4 * Line(count).Length) + ",530 size " + 8 * Line(count).Length + "x16 \"" + Line(count) + "\"";
             Assert.Equal(new[] { 2, 1, 1, 1, 1, (held - need2 - need) / need }, entries.SelectMany(e => new[] { BitConverter.ToInt32(e, 0), BitConverter.ToInt32(e, 4) }));
-            Assert.Contains((string)prizes[1].Attribute("Image") + "\n[host]     text at 471,476 size 18x18 color 1,0.7,0,1 \" " + (entered2 + need2) / need2 + "\"", ScreenAt(run, 250));
+            string line = Line((entered2 + need2) / need2);
+            Assert.Contains((string)prizes[1].Attribute("Image"), ScreenAt(run, 250));
+            Assert.Contains("text at " + (480 - 9 * line.Length / 2) + ",476 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"", ScreenAt(run, 250));
             Assert.Contains(Entries(520, entered / need), ScreenAt(run, 295));
             Assert.Contains(Entries(700, (entered2 + need2) / need2), ScreenAt(run, 295));
             Assert.Contains(Entries(520, (entered + need) / need), ScreenAt(run, 325));
