@@ -9,7 +9,8 @@
 // answers the stars left, or is refused when they don't cover it; its goods are not given (no notice here for them).
 // A chance shop box (CHANCESHOP) draws one item of its series' drop list (ChanceShopScript.xml) by a seeded random (a
 // replay draws the same), takes the box's cost of the type asked (GP or stars; refused when short) and adds the item
-// to the character's items with its gain notice, as a package's goods; a skins match's clover box drawn there is
+// to the character's items with its gain notice, as a package's goods; a multi-draw box (CHANCESHOP_GET) so draws
+// MAX_CHANCE_GET_ITEM items at the box's one cost; a skins match's clover box drawn there is
 // emptied in the next CLOVER_INFO.
 using System;
 using System.Collections.Generic;
@@ -26,7 +27,7 @@ namespace GameServer
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_CORVER_GAIN = 23418, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
-        const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
+        const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CHANCESHOP_GET = 21324, ANS_CHANCESHOP_GET = 22340, MAX_CHANCE_GET_ITEM = 6, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
         // NetMessage.eCHANCE_DROP_TYPE: the costs a draw names, and the skins match's clover box
         static readonly Dictionary<string, int> CostTypes = new Dictionary<string, int>
         {
@@ -112,10 +113,10 @@ namespace GameServer
                 else payload = new Writer().U8(1).U16(0).I32(s.Cash -= price).ToArray();
                 return true;
             }
-            if (id == CHANCESHOP)
+            if (id == CHANCESHOP || id == CHANCESHOP_GET)
             {
-                answer = ANS_CHANCESHOP;
-                payload = Chance(s, session, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4));
+                answer = id == CHANCESHOP ? ANS_CHANCESHOP : ANS_CHANCESHOP_GET;
+                payload = Chance(s, session, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4), id == CHANCESHOP ? 1 : MAX_CHANCE_GET_ITEM);
                 return true;
             }
             if (id == CLOVER_INFO && s_CloverDrawn && table.ContainsKey(id))
@@ -171,9 +172,9 @@ namespace GameServer
             return true;
         }
 
-        // A box of the series drawn with the cost asked: the item drawn (CHANCEITEM), no refund, no use item spent, no
-        // fever; refused (err 1) when the money doesn't cover the cost.
-        static byte[] Chance(Settings s, Server.Session session, int series, int costType)
+        // A box of the series drawn with the cost asked: the items drawn (CHANCEITEM each; a single box's after its refund,
+        // none), no use item spent, no fever; refused (err 1) when the money doesn't cover the cost.
+        static byte[] Chance(Settings s, Server.Session session, int series, int costType, int count)
         {
             if (s_Chance == null) s_Chance = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "ChanceShopScript.xml"));
             if (s_Items == null) s_Items = Load("ItemScript.xml", "Item", "ITEMID");
@@ -193,13 +194,17 @@ namespace GameServer
             if (costType == GAMBLE_MATCH_BOX) s_CloverDrawn = true;
             List<XElement> drops = s_Chance.Descendants("DropList")
                 .Where(d => (int)d.Attribute("DROPSERIES_ID") == series && (string)d.Attribute("ACTIVE") == "true").ToList();
-            XElement item = s_Items[(int)drops[s_Draw.Next(drops.Count)].Attribute("ITEMID")];
-            Gain(session, Add(s, (int)item.Attribute("ITEMID"), 1));
-            Writer w = new Writer().U8(1).U16(0).U8(0).U8(0).I32(0);                        // no refund
-            w.I32((int)item.Attribute("ITEMID")).U8(Array.IndexOf(ItemTypes, (string)item.Attribute("GROUP"))).U8(0);
-            foreach (string abt in new[] { "POWER", "IMPACT", "CONTROL", "STAMINA" }) w.I16((int)item.Attribute(abt));   // ENCHANTINFO
-            w.Zero(4).U8(1).U8((int)item.Attribute("ENCHANT_LEVEL_MAX")).I32(0);
-            return w.U16(1).I16(0).Zero(16).U8(0xFF).U16(0).I32(0).U8(0).ToArray();
+            Writer w = new Writer().U8(1).U16(0);
+            if (count == 1) w.U8(0).U8(0).I32(0);                                          // no refund
+            for (int n = 0; n < count; n++)
+            {
+                XElement item = s_Items[(int)drops[s_Draw.Next(drops.Count)].Attribute("ITEMID")];
+                Gain(session, Add(s, (int)item.Attribute("ITEMID"), 1));
+                w.I32((int)item.Attribute("ITEMID")).U8(Array.IndexOf(ItemTypes, (string)item.Attribute("GROUP"))).U8(0);
+                foreach (string abt in new[] { "POWER", "IMPACT", "CONTROL", "STAMINA" }) w.I16((int)item.Attribute(abt));   // ENCHANTINFO
+                w.Zero(4).U8(1).U8((int)item.Attribute("ENCHANT_LEVEL_MAX")).I32(0).U16(1).I16(0).Zero(16);
+            }
+            return w.U8(0xFF).U16(0).I32(0).U8(0).ToArray();
         }
 
         // The stock left of a limited package (its row in the limits' list, and the stock's row) less the one bought;

@@ -70,13 +70,17 @@ namespace Game.Tests.Items
         // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars asks for its
         // series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript) shows as the
         // result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost (SP) and
-        // shows an item of its own list; the premium box again is refused: the 100 stars less both costs are too few.
-        // The screen's back button leads to the lobby, whose locker holds the two items drawn.
+        // shows an item of its own list; the ten-box (4001) asks for its multi-draw (CHANCESHOP_GET) and shows its items
+        // of its list; the premium box again is refused: the stars, one short of the three costs and another premium
+        // box, are too few. The screen's back button leads to the lobby, whose locker holds the ten-box's items.
         [Fact]
         public void ChanceShopDrawsABox()
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
-            HostRun run = HostRun.Play("Items/scripts/job29.txt", 820, "--cash 100 --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,699,760,819");
+            System.Xml.XmlDocument chance = TestData.ShippedScript("ChanceShopScript");
+            Func<int, int, int> cost = (box, at) => int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='" + box + "']")).GetAttribute("DROPSERIES_COST_VALUE0" + at));
+            int premium = cost(2001, 1), cash = premium + cost(3001, 2) + cost(4001, 1) + premium - 1;
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 960, "--cash " + cash + " --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,700,839,900,959");
             string alarm = run.ScreenAt(260);
             Assert.Contains("\"Kim\"", alarm);
             Assert.Contains("\"Lv.30\"", alarm);
@@ -86,7 +90,6 @@ namespace Game.Tests.Items
             foreach (string shown in new[] { "\"SP 30\"", "\"SP 270\"", "\"Locker\"", "\"Chance\"" })
                 Assert.Contains(shown, shop);
             Assert.DoesNotContain("SOURCECODE_", shop);
-            System.Xml.XmlDocument chance = TestData.ShippedScript("ChanceShopScript");
             int sp = (int)global::NetMessage.eCHANCE_DROP_TYPE.COSTTYPE_SP;
             var draws = run.Requests(21260);
             Assert.Equal(3, draws.Count);
@@ -97,16 +100,21 @@ namespace Game.Tests.Items
             {
                 string result = run.ScreenAt(at == 0 ? 439 : 580);
                 var drops = chance.SelectNodes("//DropList[@DROPSERIES_ID='" + series[at] + "']").Cast<System.Xml.XmlElement>();
-                string drawn = drops.Single(drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID"))).GetAttribute("ITEMID");
-                Assert.Contains("size 51x51 item_" + drawn, run.ScreenAt(819));
+                Assert.Single(drops, drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID")));
             }
-            // the premium box's first cost and the VIP box's second (stars) taken: the third draw's 30 not covered
-            int premium = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='2001']")).GetAttribute("DROPSERIES_COST_VALUE01"));
-            int vip = int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='3001']")).GetAttribute("DROPSERIES_COST_VALUE02"));
-            Assert.True(100 - premium - vip < premium);
-            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(699));
-            Assert.Contains("Main_Non_Memvership", run.ScreenAt(760));
-            Assert.DoesNotContain("ios_btn_gotcha_normal", run.ScreenAt(760));
+            byte[] ten = Assert.Single(run.Requests(21324));
+            Assert.Equal(new[] { 4001, sp }, new[] { BitConverter.ToInt32(ten, 0), BitConverter.ToInt32(ten, 4) });
+            var tens = System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(700), "size 64x64 item_([0-9]+)").Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(global::NetMessage.SIZE_DEFINE.MAX_CHANCE_GET_ITEM, tens.Count);
+            foreach (string drawn in tens)
+            {
+                Assert.NotNull(chance.SelectSingleNode("//DropList[@DROPSERIES_ID='4001'][@ITEMID='" + drawn + "']"));
+                Assert.Contains("size 51x51 item_" + drawn, run.ScreenAt(959));
+            }
+            // the three boxes' costs taken: the fourth draw's premium not covered
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(839));
+            Assert.Contains("Main_Non_Memvership", run.ScreenAt(900));
+            Assert.DoesNotContain("ios_btn_gotcha_normal", run.ScreenAt(900));
             Assert.DoesNotContain("Error: input script", run.Output);
         }
 
