@@ -42,6 +42,12 @@ public class UI_Particle : GuiControl
             Debug.Log("UI_Particle: no prefab " + prefabName);
     }
 
+    /// An effect takes no taps, as UI_EnchantItemGauge keeps its particle from them.
+    public override GuiControl FindControl(Vector2 pos)
+    {
+        return null;
+    }
+
     /// Moves the effect to pos (same units as the constructor's).
     public void SetPos(Vector3 pos)
     {
