@@ -31,7 +31,9 @@
 //                                           up and click at the next frame (EventSystem.Press). N counts in drawing
 //                                           order: the old GUI's tree depth first, the uGUI canvases in scene
 //                                           order, each depth first (the order the printed screen lists them). It
-//                                           fails when there is no such control, or when that GUI takes no touch now
+//                                           fails when there is no such control, or when that GUI takes no touch now,
+//                                           or when GuiManager's hit test at an old-GUI control's centre finds
+//                                           another control there (a box over it), not it, one in it or a parent
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: its
 //             frames wait for the game server's answers, which come in real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -658,6 +660,13 @@ public static class Program
             if (n < 1 || n > shown.Count) throw new InvalidOperationException("the program shows " + shown.Count + " " + name);
             GuiControl c = shown[n - 1];
             Vector2 pos = c.ControlRt.center;
+            // a touch: the control GuiManager's hit test finds at the centre (the screen's point nearest it) must be this one,
+            // one in it or one of its parents (whose blank art may be smaller than it), not another that catches the touch
+            GuiControl hit = GuiManager.Instance.Canvas.FindControl(new Vector2(Mathf.Clamp(pos.x, 0f, Screen.width), Mathf.Clamp(pos.y, 0f, Screen.height)));
+            bool reached = hit == null;
+            for (GuiControl p = hit; p != null; p = p.Parent) reached |= p == c;
+            for (GuiControl p = c; p != null; p = p.Parent) reached |= p == hit;
+            if (!reached) throw new InvalidOperationException("the touch at " + pos.x + "," + pos.y + " reaches " + hit.GetType().Name + ", not " + name + " " + n);
             Console.WriteLine("[host] frame " + Time.frameCount + ": press " + name + " " + n + " at " + pos.x + "," + pos.y);
             // what GuiManager's tap does once its hit test has found the control, and its touch-up
             GuiManager gui = GuiManager.Instance;

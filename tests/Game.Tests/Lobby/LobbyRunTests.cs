@@ -456,7 +456,7 @@ namespace Game.Tests.Lobby
                 shipped.ParentNode.ReplaceChild(texts.ImportNode(row, true), shipped);
             }
             texts.Save(Path.Combine(data, "GAMEDATA", "LocalizedTextDefault.xml"));
-            HostRun run = HostRun.Play("Lobby/scripts/job44.txt", 500, print: "frames:270,300,315,345,375,405,450,499", prefs: prefs, data: data);
+            HostRun run = HostRun.Play("Lobby/scripts/job44.txt", 560, print: "frames:270,300,315,345,375,440,490,559", prefs: prefs, data: data);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
@@ -481,9 +481,9 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("\"" + Text("SOURCECODE_257", "ENG") + "\"", ScreenAt(run, 345));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 375));
             Assert.Contains("size 100x100 \"" + Japanese("BANNER_LOBBY_1") + "\"", ScreenAt(run, 375));
-            Assert.Contains(japanese, ScreenAt(run, 405));
-            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 450));
-            Assert.Contains(japanese, ScreenAt(run, 499));
+            Assert.Contains(japanese, ScreenAt(run, 440));
+            Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 490));
+            Assert.Contains(japanese, ScreenAt(run, 559));
 
             HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 500, print: "frames:259,280,300,335", prefs: prefs, data: data);
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
