@@ -64,10 +64,6 @@ public class UI_LevelUpShop : GuiControl
         {
             Singleton<LevelUpShopManager>.Instance.mLevelUpShop = null;
         }
-        if (py is UI_LevelUpShopBG)
-        {
-            py.Destroy(false);
-        }
         base.onDestroy();
     }
 }

@@ -14,6 +14,14 @@ public class UI_LevelUpShopBG : GuiControl
         new UI_LevelUpShop(this, data);
     }
 
+    // The offer closed: its Destroy runs while GuiManager's deletions run, which drop one queued then.
+    public override void Update(int timeElapsed)
+    {
+        if (GetAllChildren().Count == 0)
+            Destroy(false);
+        base.Update(timeElapsed);
+    }
+
     public override void Draw(Material mat)
     {
         TextureMgr.Instance.DrawSolidRect(0f, 0f, Screen.width, Screen.height, new Color(0f, 0f, 0f, 0.5f));
