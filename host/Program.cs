@@ -32,8 +32,8 @@
 //                                           order: the old GUI's tree depth first, the uGUI canvases in scene
 //                                           order, each depth first (the order the printed screen lists them). It
 //                                           fails when there is no such control, or when that GUI takes no touch now,
-//                                           or when GuiManager's hit test at an old-GUI control's centre finds
-//                                           another control there (a box over it), not it, one in it or a parent
+//                                           or when GuiManager's hit test at an old-GUI control's centre finds a
+//                                           control of another screen or box there (another child of the root)
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: its
 //             frames wait for the game server's answers, which come in real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -660,13 +660,12 @@ public static class Program
             if (n < 1 || n > shown.Count) throw new InvalidOperationException("the program shows " + shown.Count + " " + name);
             GuiControl c = shown[n - 1];
             Vector2 pos = c.ControlRt.center;
-            // a touch: the control GuiManager's hit test finds at the centre (the screen's point nearest it) must be this one,
-            // one in it or one of its parents (whose blank art may be smaller than it), not another that catches the touch
-            GuiControl hit = GuiManager.Instance.Canvas.FindControl(new Vector2(Mathf.Clamp(pos.x, 0f, Screen.width), Mathf.Clamp(pos.y, 0f, Screen.height)));
-            bool reached = hit == null;
-            for (GuiControl p = hit; p != null; p = p.Parent) reached |= p == c;
-            for (GuiControl p = c; p != null; p = p.Parent) reached |= p == hit;
-            if (!reached) throw new InvalidOperationException("the touch at " + pos.x + "," + pos.y + " reaches " + hit.GetType().Name + ", not " + name + " " + n);
+            // a touch: GuiManager's hit test at the centre (the screen's point nearest it) must not find a control of
+            // another screen or box over it (another child of the root; parts of one screen may overlap in the blank art)
+            GuiControl root = GuiManager.Instance.Canvas, hit = root.FindControl(new Vector2(Mathf.Clamp(pos.x, 0f, Screen.width), Mathf.Clamp(pos.y, 0f, Screen.height)));
+            Func<GuiControl, GuiControl> screen = x => { while (x.Parent != null && x.Parent != root) x = x.Parent; return x; };
+            if (hit != null && hit != root && screen(hit) != screen(c))
+                throw new InvalidOperationException("the touch at " + pos.x + "," + pos.y + " reaches " + hit.GetType().Name + " of " + screen(hit).GetType().Name + " over it, not " + name + " " + n);
             Console.WriteLine("[host] frame " + Time.frameCount + ": press " + name + " " + n + " at " + pos.x + "," + pos.y);
             // what GuiManager's tap does once its hit test has found the control, and its touch-up
             GuiManager gui = GuiManager.Instance;
