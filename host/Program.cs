@@ -31,7 +31,9 @@
 //                                           up and click at the next frame (EventSystem.Press). N counts in drawing
 //                                           order: the old GUI's tree depth first, the uGUI canvases in scene
 //                                           order, each depth first (the order the printed screen lists them). It
-//                                           fails when there is no such control, or when that GUI takes no touch now
+//                                           fails when there is no such control, or when that GUI takes no touch now,
+//                                           or when GuiManager's hit test at an old-GUI control's centre finds a
+//                                           control of another screen or box there (another child of the root)
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: its
 //             frames wait for the game server's answers, which come in real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -686,6 +688,12 @@ public static class Program
             if (n < 1 || n > shown.Count) throw new InvalidOperationException("the program shows " + shown.Count + " " + name);
             GuiControl c = shown[n - 1];
             Vector2 pos = c.ControlRt.center;
+            // a touch: GuiManager's hit test at the centre (the screen's point nearest it) must not find a control of
+            // another screen or box over it (another child of the root; parts of one screen may overlap in the blank art)
+            GuiControl root = GuiManager.Instance.Canvas, hit = root.FindControl(new Vector2(Mathf.Clamp(pos.x, 0f, Screen.width), Mathf.Clamp(pos.y, 0f, Screen.height)));
+            Func<GuiControl, GuiControl> screen = x => { while (x.Parent != null && x.Parent != root) x = x.Parent; return x; };
+            if (hit != null && hit != root && screen(hit) != screen(c))
+                throw new InvalidOperationException("the touch at " + pos.x + "," + pos.y + " reaches " + hit.GetType().Name + " of " + screen(hit).GetType().Name + " over it, not " + name + " " + n);
             Console.WriteLine("[host] frame " + Time.frameCount + ": press " + name + " " + n + " at " + pos.x + "," + pos.y);
             // what GuiManager's tap does once its hit test has found the control, and its touch-up
             GuiManager gui = GuiManager.Instance;
