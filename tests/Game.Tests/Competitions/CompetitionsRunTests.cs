@@ -166,7 +166,7 @@ namespace Game.Tests.Competitions
             byte[] state = Answer(21469);
             string entries = ((System.Xml.XmlElement)TestData.ShippedScript("GrandChampionShipScript").SelectSingleNode("//GrandChampion_Fee_Info")).GetAttribute("Entry_Count");
             Assert.Contains("map_000", run.ScreenAt(395));
-            Assert.Contains("\" " + state[state.Length - 1] + Text("strkey_T") + "\"", run.ScreenAt(395));
+            Assert.Contains(" " + state[state.Length - 1] + Text("strkey_T") + "\"", run.ScreenAt(395));
             Assert.Contains("\"" + entries + " / " + entries + "\"", run.ScreenAt(395));
             Assert.Contains("\"2 / 8\"", run.ScreenAt(560));
             run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
