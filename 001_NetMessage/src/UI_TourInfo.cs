@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Entry popup of a tour round, opened from the round board: the round's tournament and the fee
