@@ -293,13 +293,15 @@ namespace GameServer
         }
 
         // The guild founded as asked (its name, emblem and language), guild 1, with the player as its
-        // master (guild grade 10) and only member.
+        // master (guild grade 10) and only member, and the member limit of the guild data's first member
+        // set (GuildScript.xml's Member_Set, the sizes in ascending order; the next ones are bought).
         public static byte[] GuildCreate(Settings s, byte[] req)
         {
             const int NAME = 13, MASTER = 10;
+            int limit = (int)Data("GuildScript.xml").Descendants("Member_Info").First().Attribute("nMember_Count");
             Writer w = new Writer().U8(1).U16(0).I32(1).Chars(ReadChars(req, 0, NAME), 30).Chars(s.LoginId, 32);
-            w.I32(BitConverter.ToInt32(req, NAME * 2)).U8(req[NAME * 2 + 4]).I32(0).I32(0).I32(1);
-            return w.Zero(4 * (3 + 7 + 7)).U8(MASTER).ToArray();
+            w.I32(BitConverter.ToInt32(req, NAME * 2)).U8(req[NAME * 2 + 4]).I32(0).I32(0).I32(1).I32(limit);
+            return w.Zero(4 * (2 + 7 + 7)).U8(MASTER).ToArray();
         }
 
         // The trial check of a tournament: the select button's and the shop's check go on to the shop

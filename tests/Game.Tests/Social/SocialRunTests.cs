@@ -173,7 +173,8 @@ namespace Game.Tests.Social
         // typed makes the guild, whose member board lists its members (pal, bob; kay, waiting, not among them); its
         // join-request list shows kay, whose agree asks to approve kay (hub id 5043) in the guild made and leaves the
         // list; the mission tab shows the day's missions done against their goals (answers.txt: 4 and 30; the guild
-        // data's goals 10 and 30); the guild ranking tab shows the guild made by its typed name on the player's own row.
+        // data's goals 10 and 30); the guild ranking tab shows the guild made by its typed name on the player's own row,
+        // its one member of the guild data's first member limit.
         // The guild shop opens with the guild shop data's goods and their buys left; the second good's button buys it
         // (its shop index asked for) and its buys left go down with the counts the answers give (3, 2, 1, 0); its fourth
         // buy is refused (none left of its 3), the row staying at 0.
@@ -212,6 +213,8 @@ namespace Game.Tests.Social
             string rank = run.ScreenAt(839);
             Assert.Contains("bar_myinfo", rank);
             Assert.Contains("\"Eagles\"", rank);
+            // the guild made's members against its limit, the guild data's first member set
+            Assert.Contains("\"1/" + ((System.Xml.XmlElement)TestData.ShippedScript("GuildScript").SelectSingleNode("//Member_Info")).GetAttribute("nMember_Count") + "\"", rank);
             string shop = run.ScreenAt(869);
             Assert.Contains("\"GP x1000\"", shop);
             Assert.Contains("\"5/5\"", shop);
