@@ -18,7 +18,7 @@ public class UI_GuildInfo : UI_MessageBoxBase
 
 		if (mCanJoin)
 		{
-			leftButton = new UI_MessageBoxSmallBtn(this, string.Empty, "font30", Color.white, TextureMgr.AlignOPT.CENTER_MID, -105f, 135f, ConstEHeader.EHTYPE.GUI_EVENT_NONE);
+			leftButton = new UI_MessageBoxSmallBtn(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_GUILD_JOIN"), "font30", Color.white, TextureMgr.AlignOPT.CENTER_MID, -105f, 135f, ConstEHeader.EHTYPE.GUI_EVENT_NONE);
 			rightButton = new UI_MessageBoxSmallBtn(this, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_129"), "font30", Color.white, TextureMgr.AlignOPT.CENTER_MID, 105f, 135f, ConstEHeader.EHTYPE.GUI_EVENT_NONE);
 		}
 		else

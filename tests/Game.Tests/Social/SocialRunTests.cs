@@ -168,7 +168,7 @@ namespace Game.Tests.Social
         }
 
         // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
-        // first row's info asks for Hawks and its window opens, whose join asks to join Hawks (guild 7), and the board shows
+        // first row's info asks for Hawks and its window opens, whose join button ("Join") asks to join Hawks (guild 7), and the board shows
         // the wait for Hawks; the wait taken back leaves it; the create box's OK with no name sends nothing, and the name
         // typed makes the guild, whose member board lists its members (pal, bob; kay, waiting, not among them); its
         // join-request list shows kay, whose agree asks to approve kay (hub id 5043) in the guild made and leaves the
@@ -188,6 +188,7 @@ namespace Game.Tests.Social
             Assert.Equal(BitConverter.GetBytes(7), run.Requests(21386)[0]);
             Assert.StartsWith("Eagles\0", Text(run.Requests(21385)[0]));
             Assert.Contains("\"Hawks\\nhawk\\n5/30  1200\"", run.ScreenAt(530));
+            Assert.Contains("\"" + Text("SOURCECODE_GUILD_JOIN") + "\"", run.ScreenAt(530));
             string waiting = run.ScreenAt(579);
             Assert.Contains("ios_guild_join_info_bg_01", waiting);
             Assert.Contains("ios_guild_join_rejection_btn", waiting);
