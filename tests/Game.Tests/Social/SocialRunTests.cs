@@ -168,12 +168,13 @@ namespace Game.Tests.Social
         }
 
         // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
-        // first row's info asks for Hawks and its window opens, whose join asks to join Hawks (guild 7), and the board shows
+        // first row's info asks for Hawks and its window opens, whose join button ("Join") asks to join Hawks (guild 7), and the board shows
         // the wait for Hawks; the wait taken back leaves it; the create box's OK with no name sends nothing, and the name
         // typed makes the guild, whose member board lists its members (pal, bob; kay, waiting, not among them); its
         // join-request list shows kay, whose agree asks to approve kay (hub id 5043) in the guild made and leaves the
         // list; the mission tab shows the day's missions done against their goals (answers.txt: 4 and 30; the guild
-        // data's goals 10 and 30); the guild ranking tab shows the guild made by its typed name on the player's own row.
+        // data's goals 10 and 30); the guild ranking tab shows the guild made by its typed name on the player's own row,
+        // its one member of the guild data's first member limit.
         // The guild shop opens with the guild shop data's goods and their buys left; the second good's button buys it
         // (its shop index asked for) and its buys left go down with the counts the answers give (3, 2, 1, 0); its fourth
         // buy is refused (none left of its 3), the row staying at 0.
@@ -187,6 +188,7 @@ namespace Game.Tests.Social
             Assert.Equal(BitConverter.GetBytes(7), run.Requests(21386)[0]);
             Assert.StartsWith("Eagles\0", Text(run.Requests(21385)[0]));
             Assert.Contains("\"Hawks\\nhawk\\n5/30  1200\"", run.ScreenAt(530));
+            Assert.Contains("\"" + Text("SOURCECODE_GUILD_JOIN") + "\"", run.ScreenAt(530));
             string waiting = run.ScreenAt(579);
             Assert.Contains("ios_guild_join_info_bg_01", waiting);
             Assert.Contains("ios_guild_join_rejection_btn", waiting);
@@ -212,6 +214,8 @@ namespace Game.Tests.Social
             string rank = run.ScreenAt(839);
             Assert.Contains("bar_myinfo", rank);
             Assert.Contains("\"Eagles\"", rank);
+            // the guild made's members against its limit, the guild data's first member set
+            Assert.Contains("\"1/" + ((System.Xml.XmlElement)TestData.ShippedScript("GuildScript").SelectSingleNode("//Member_Info")).GetAttribute("nMember_Count") + "\"", rank);
             string shop = run.ScreenAt(869);
             Assert.Contains("\"GP x1000\"", shop);
             Assert.Contains("\"5/5\"", shop);
@@ -234,7 +238,7 @@ namespace Game.Tests.Social
         // tab asks for league 1 and lights, its second asks for league 2 and lights; the second pressed again asks
         // nothing. A league's rows show the points, won, drawn and lost of its answer (answers.txt: Hawks 9, 3-0-0;
         // Owls 7, 2-1-3). In the war's fight (the state's answer 8, job35fight.txt) the board asks for both guilds' fight
-        // info and shows the opponent's members and each guild's stars, those its attacks gained; its war record button
+        // info and shows the opponent's members (3, against our 5) and each guild's stars, those its attacks gained; its war record button
         // opens the record page: every attack, the latest first, with both players' scores.
         [Fact]
         public void Job35_GuildWarPickAndLeagueRankings()
