@@ -278,12 +278,21 @@ namespace GameServer
             TakeFee(s, (string)trial.Attribute("stFirstPlay_Type_Round" + round), -(int)trial.Attribute("nFirstPlay_Count_Round" + round));
         }
 
-        // A fee of TYPE (the data's HEART, GP or STAR) taken from the character's hearts, GP or stars.
+        // A level package's reward (LevelPackageScript's row of the key's package, key / 10, and give type, FREE 0 or
+        // INAPP 1, and of the list index) credited to the character.
+        public static void LevelReward(Settings s, int key, int index)
+        {
+            XElement row = Data("LevelPackageScript.xml").Descendants("Item_Info").FirstOrDefault(e => (int)e.Attribute("PackageIndex") == key / 10
+                && ((string)e.Attribute("GiveType") == "INAPP" ? 1 : 0) == key % 10 && (int)e.Attribute("ListIndex") == index);
+            if (row != null) TakeFee(s, (string)row.Attribute("RewardType"), -(int)row.Attribute("RewardCount"));
+        }
+
+        // A fee of TYPE (the data's HEART, GP or STAR, or CASH) taken from the character's hearts, GP or stars.
         public static void TakeFee(Settings s, string type, int count)
         {
             if (type == "HEART") s.Drink -= count;
             else if (type == "GP") s.Gp -= count;
-            else if (type == "STAR") s.Cash -= count;
+            else if (type == "STAR" || type == "CASH") s.Cash -= count;
         }
 
         // A data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA).

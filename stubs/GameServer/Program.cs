@@ -269,9 +269,11 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_DAILY_BONUS_INFO, Answers.DailyBonusInfo(table[id].Head, timeBonusClaims));
                     return;
                 case Answers.GAME_REQ_LEVEL_REWARD_GAIN:
-                    // the reward asked for (its package key and list index) is taken
-                    int key = BitConverter.ToInt32(req, 0);
-                    levelRewards[key] = (levelRewards.TryGetValue(key, out int bits) ? bits : 0) | 1 << BitConverter.ToInt32(req, 4);
+                    // the reward asked for (its package key and list index) is taken, credited once
+                    int key = BitConverter.ToInt32(req, 0), index = BitConverter.ToInt32(req, 4);
+                    levelRewards.TryGetValue(key, out int bits);
+                    if ((bits & 1 << index) == 0) Answers.LevelReward(settings, key, index);
+                    levelRewards[key] = bits | 1 << index;
                     Reply(s, id, Answers.GAME_ANS_LEVEL_REWARD_GAIN, Answers.LevelRewards(levelRewards));
                     return;
                 case Answers.GAME_REQ_LEVEL_REWARD_INFO:
