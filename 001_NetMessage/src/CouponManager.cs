@@ -157,6 +157,9 @@ public class CouponManager : Singleton<CouponManager>
         if (item == null)
             return;
 
+        // the open result box (its buttons enter again) closes first
+        if (m_UI_CouponPopupCoupon != null)
+            m_UI_CouponPopupCoupon.Parent.Destroy();
         new UI_CouponPopup(item);
     }
 }

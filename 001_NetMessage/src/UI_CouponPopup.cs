@@ -31,7 +31,7 @@ public class UI_CouponPopup : GuiControl
             switch (pItem.s_ItemType)
             {
                 case CouponItem.eCouponItemType.TYPE_COUPON_ITEM_COUPON:
-                    new UI_CouponPopupCoupon(this, pItem);
+                    Singleton<CouponManager>.Instance.m_UI_CouponPopupCoupon = new UI_CouponPopupCoupon(this, pItem);
                     break;
                 case CouponItem.eCouponItemType.TYPE_COUPON_ITEM_SCRATCH:
                     new UI_CouponPopupScratch(this, pItem);

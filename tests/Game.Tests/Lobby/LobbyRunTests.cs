@@ -345,11 +345,11 @@ namespace Game.Tests.Lobby
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; prize 2's entry asks for one entry, and its result box shows prize 2 and its entries;
+        // the answer gives it; prize 2's entry asks for one entry, and its result box shows prize 2's name and its entries;
         // an entry the held coupons do not reach sends nothing; prize 1's entry asks for one entry and the result box's
         // button for as many as the coupons left pay for, each answer's entries of prize 1 shown (the stand-in takes
-        // the prize's Need_Coupon of CouponScript.xml an entry); one more, which the coupons left do not pay for,
-        // sends nothing.
+        // the prize's Need_Coupon of CouponScript.xml an entry), its box replacing the first; one more, which the
+        // coupons left do not pay for, sends nothing.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
@@ -364,16 +364,22 @@ namespace Game.Tests.Lobby
             int need = (int)prizes[0].Attribute("Need_Coupon"), need2 = (int)prizes[1].Attribute("Need_Coupon");
             List<byte[]> entries = run.Requests(21350);
             // a prize's entries line (COUPON_TEXT_3 and the count), centred under its prize
-            string Line(int count) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='COUPON_TEXT_3']")).GetAttribute("ENG") + " " + count;
+            string Text(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+            string Line(int count) => Text("COUPON_TEXT_3") + " " + count;
             string Entries(int centre, int count) => "text at " + (centre - 4 * Line(count).Length) + ",530 size " + 8 * Line(count).Length + "x16 \"" + Line(count) + "\"";
+            // the result box's entries line
+            string Box(string line) => "text at " + (480 - 9 * line.Length / 2) + ",476 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"";
             Assert.Equal(new[] { 2, 1, 1, 1, 1, (held - need2 - need) / need }, entries.SelectMany(e => new[] { BitConverter.ToInt32(e, 0), BitConverter.ToInt32(e, 4) }));
-            string line = Line((entered2 + need2) / need2);
-            Assert.Contains((string)prizes[1].Attribute("Image"), ScreenAt(run, 250));
-            Assert.Contains("text at " + (480 - 9 * line.Length / 2) + ",476 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"", ScreenAt(run, 250));
+            Assert.Contains("\"" + string.Format(Text("COUPON_POPUP_TEXT_1"), Text((string)prizes[1].Attribute("Name_Key"))) + "\"", ScreenAt(run, 250));
+            Assert.Contains(Box(Line((entered2 + need2) / need2)), ScreenAt(run, 250));
             Assert.Contains(Entries(520, entered / need), ScreenAt(run, 295));
             Assert.Contains(Entries(700, (entered2 + need2) / need2), ScreenAt(run, 295));
             Assert.Contains(Entries(520, (entered + need) / need), ScreenAt(run, 325));
-            Assert.Contains(Entries(520, (entered + need + need * BitConverter.ToInt32(entries[2], 4)) / need), ScreenAt(run, 355));
+            int all = (entered + need + need * BitConverter.ToInt32(entries[2], 4)) / need;
+            Assert.Contains(Entries(520, all), ScreenAt(run, 355));
+            // the second entry's box replaced the first's: one box, with the count after both
+            Assert.Equal(1, Count(ScreenAt(run, 355), " ios_img_popup_01\n"));
+            Assert.Contains(Box(Line(all)), ScreenAt(run, 355));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
