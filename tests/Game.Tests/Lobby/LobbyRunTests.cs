@@ -41,13 +41,14 @@ namespace Game.Tests.Lobby
         // answer brings shows its player, level and the enchant's level; neither shows its raw format text. The
         // middle banner touched opens the locker on the tab its target's area names (job02-banners.xml): the Golden
         // Club's on the clubs, and after the BACK button and a page dot, the Golf Ball's on the use items. After BACK, the
-        // enchant alarm's button and its follow-up's open the locker on the clubs, the tab the follow-up sets.
+        // enchant alarm's button and its follow-up's open the locker on the clubs, the tab the follow-up sets. After BACK,
+        // the sponsor button's answer, a compose alarm: its button's follow-up box shows the compose row's guide text.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
             string data = TestData.CopyOfGameData();
             File.Copy(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-banners.xml"), Path.Combine(data, "GAMEDATA", "MainBannerScript.xml"), true);
-            HostRun run = Play("job02", 650, "180,210,265,339,399,430,499,530,640", data: data);
+            HostRun run = Play("job02", 745, "180,210,265,339,399,430,499,530,640,740", data: data);
             run.AssertAnswered(21551, 23197, 21518, 23197);
             Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
@@ -78,6 +79,8 @@ namespace Game.Tests.Lobby
             }
             Assert.Contains(" ios_icon_club_click\n", ScreenAt(run, 640));
             Assert.Contains(" ios_icon_use\n", ScreenAt(run, 640));
+            string guide = ((System.Xml.XmlElement)TestData.ShippedScript("SuccessReportScript").SelectSingleNode("//SuccessInfo[@Success_Category='Success_Category_Fitting_Compose']")).GetAttribute("Guide_Text_KEY");
+            Assert.Contains("\"Lv.19\"\n[host]     text at 430,270 size 100x100 \"" + ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + guide + "']")).GetAttribute("ENG") + "\"", ScreenAt(run, 740));
         }
 
         // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
