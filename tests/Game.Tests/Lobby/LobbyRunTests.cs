@@ -41,13 +41,14 @@ namespace Game.Tests.Lobby
         // answer brings shows its player, level and the enchant's level; neither shows its raw format text. The
         // middle banner touched opens the locker on the tab its target's area names (job02-banners.xml): the Golden
         // Club's on the clubs, and after the BACK button and a page dot, the Golf Ball's on the use items. After BACK, the
-        // enchant alarm's button and its follow-up's open the locker on the clubs, the tab the follow-up sets.
+        // enchant alarm's button and its follow-up's open the locker on the clubs, the tab the follow-up sets. After BACK,
+        // the sponsor button's answer, a compose alarm: its button's follow-up box shows the compose row's guide text.
         [Fact]
         public void TheNoticePagesAndTheServerAlarmShow()
         {
             string data = TestData.CopyOfGameData();
             File.Copy(Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job02-banners.xml"), Path.Combine(data, "GAMEDATA", "MainBannerScript.xml"), true);
-            HostRun run = Play("job02", 650, "180,210,265,339,399,430,499,530,640", data: data);
+            HostRun run = Play("job02", 745, "180,210,265,339,399,430,499,530,640,740", data: data);
             run.AssertAnswered(21551, 23197, 21518, 23197);
             Assert.Equal(new byte[] { 25, 7, 0, 0, 0 }, Assert.Single(run.Requests(21309)));
             string paged = ScreenAt(run, 180), swipedAgain = ScreenAt(run, 210), reopened = ScreenAt(run, 339);
@@ -78,6 +79,8 @@ namespace Game.Tests.Lobby
             }
             Assert.Contains(" ios_icon_club_click\n", ScreenAt(run, 640));
             Assert.Contains(" ios_icon_use\n", ScreenAt(run, 640));
+            string guide = ((System.Xml.XmlElement)TestData.ShippedScript("SuccessReportScript").SelectSingleNode("//SuccessInfo[@Success_Category='Success_Category_Fitting_Compose']")).GetAttribute("Guide_Text_KEY");
+            Assert.Contains("\"Lv.19\"\n[host]     text at 430,270 size 100x100 \"" + ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + guide + "']")).GetAttribute("ENG") + "\"", ScreenAt(run, 740));
         }
 
         // Job 3: the lobby's buttons and the menu board's icons; each top menu button's screen, left by one back key:
@@ -290,7 +293,8 @@ namespace Game.Tests.Lobby
         // script; the paid one not bought asks nothing, the free list's first row asks for its reward (key 10, list
         // index 0), the answer moves the list on to Lv.5, whose row asks for index 1, and with both taken the list
         // goes back to its top; a second claim of Lv.5's taken reward asks nothing (the two claims stay the only ones).
-        // The second package's tab shows its free reward (open at level 12).
+        // The second package's tab shows its free reward (open at level 12). At the next start the top bar shows the
+        // stars and GP of the two rewards taken.
         [Fact]
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
@@ -298,7 +302,8 @@ namespace Game.Tests.Lobby
             // the stand-in's clock on the answers' day (the newcomer group's start, 2026-12-14 09:00, an hour before)
             DateTime start = new DateTime(2026, 12, 14, 9, 0, 0);
             File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + start.Day + "\n");
-            HostRun run = Play("job39", 955, "240,275,320,420,525,560,760,830,870,920,954", prefs, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s"));
+            HostRun run = HostRun.Play("Lobby/scripts/job39.txt", 955, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s") + " --answers \"" + Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job39-answers.txt") + "\"",
+                print: "frames:240,275,320,420,525,560,760,830,870,920,954", prefs: prefs, then: "Lobby/scripts/job39next.txt", thenFrames: 241);
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -330,19 +335,24 @@ namespace Game.Tests.Lobby
             Assert.Contains(free, both);
             Assert.Contains("text at 480,220 " + string.Format(next, 498, 480), both);
             Assert.DoesNotContain("text at 380,220 " + string.Format(next, 398, 380), both);
-            System.Xml.Linq.XElement second = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "LevelPackageScript.xml"))
-                .Descendants("Item_Info").First(e => (int)e.Attribute("PackageIndex") == 2 && (string)e.Attribute("GiveType") == "FREE");
+            List<System.Xml.Linq.XElement> free1 = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "LevelPackageScript.xml"))
+                .Descendants("Item_Info").Where(e => (string)e.Attribute("GiveType") == "FREE").ToList();
+            System.Xml.Linq.XElement second = free1.First(e => (int)e.Attribute("PackageIndex") == 2);
+            free1.RemoveAll(e => (int)e.Attribute("PackageIndex") != 1);
             Assert.Contains("\"Lv." + (int)second.Attribute("Level") + "\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x" + (int)second.Attribute("RewardCount") + "\"", ScreenAt(run, 920));
             Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 954));
+            // the two rewards taken (package 1's free list) credited: the next start's top bar shows their stars and GP
+            int Credit(string type) => free1.Where(e => (string)e.Attribute("RewardType") == type).Sum(e => (int)e.Attribute("RewardCount"));
+            Assert.Contains("size 100x100 \"" + Credit("CASH") + "\"\n[host]     text at 430,270 size 100x100 \"" + Credit("GP") + "\"", run.Output.Substring(run.Output.IndexOf("[test] the next start")));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
         // Job 40: the coupon badge opens the coupons and asks for the player's; each prize shows the entries
-        // the answer gives it; prize 2's entry asks for one entry, and its result box shows prize 2 and its entries;
+        // the answer gives it; prize 2's entry asks for one entry, and its result box shows prize 2's name and its entries;
         // an entry the held coupons do not reach sends nothing; prize 1's entry asks for one entry and the result box's
         // button for as many as the coupons left pay for, each answer's entries of prize 1 shown (the stand-in takes
-        // the prize's Need_Coupon of CouponScript.xml an entry); one more, which the coupons left do not pay for,
-        // sends nothing.
+        // the prize's Need_Coupon of CouponScript.xml an entry), its box replacing the first; one more, which the
+        // coupons left do not pay for, sends nothing.
         [Fact]
         public void TheCouponsShowAndAnEntryIsSent()
         {
@@ -357,16 +367,22 @@ namespace Game.Tests.Lobby
             int need = (int)prizes[0].Attribute("Need_Coupon"), need2 = (int)prizes[1].Attribute("Need_Coupon");
             List<byte[]> entries = run.Requests(21350);
             // a prize's entries line (COUPON_TEXT_3 and the count), centred under its prize
-            string Line(int count) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='COUPON_TEXT_3']")).GetAttribute("ENG") + " " + count;
+            string Text(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+            string Line(int count) => Text("COUPON_TEXT_3") + " " + count;
             string Entries(int centre, int count) => "text at " + (centre - 4 * Line(count).Length) + ",530 size " + 8 * Line(count).Length + "x16 \"" + Line(count) + "\"";
+            // the result box's entries line
+            string Box(string line) => "text at " + (480 - 9 * line.Length / 2) + ",476 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"";
             Assert.Equal(new[] { 2, 1, 1, 1, 1, (held - need2 - need) / need }, entries.SelectMany(e => new[] { BitConverter.ToInt32(e, 0), BitConverter.ToInt32(e, 4) }));
-            string line = Line((entered2 + need2) / need2);
-            Assert.Contains((string)prizes[1].Attribute("Image"), ScreenAt(run, 250));
-            Assert.Contains("text at " + (480 - 9 * line.Length / 2) + ",476 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"", ScreenAt(run, 250));
+            Assert.Contains("\"" + string.Format(Text("COUPON_POPUP_TEXT_1"), Text((string)prizes[1].Attribute("Name_Key"))) + "\"", ScreenAt(run, 250));
+            Assert.Contains(Box(Line((entered2 + need2) / need2)), ScreenAt(run, 250));
             Assert.Contains(Entries(520, entered / need), ScreenAt(run, 295));
             Assert.Contains(Entries(700, (entered2 + need2) / need2), ScreenAt(run, 295));
             Assert.Contains(Entries(520, (entered + need) / need), ScreenAt(run, 325));
-            Assert.Contains(Entries(520, (entered + need + need * BitConverter.ToInt32(entries[2], 4)) / need), ScreenAt(run, 355));
+            int all = (entered + need + need * BitConverter.ToInt32(entries[2], 4)) / need;
+            Assert.Contains(Entries(520, all), ScreenAt(run, 355));
+            // the second entry's box replaced the first's: one box, with the count after both
+            Assert.Equal(1, Count(ScreenAt(run, 355), " ios_img_popup_01\n"));
+            Assert.Contains(Box(Line(all)), ScreenAt(run, 355));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
