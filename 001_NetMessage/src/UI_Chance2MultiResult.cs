@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The result of a multiple lucky box draw: the items won, side by side, each with its name and
-/// grade, and a close button. Empty slots of the answer (item id 0) are left out.
+/// The result of a multiple lucky box draw: the items won (the answer's draws and bonus draws), side by
+/// side, each with its name and grade, and a close button.
 /// </summary>
 public class UI_Chance2MultiResult : UI_Chance2Result
 {
@@ -12,13 +12,7 @@ public class UI_Chance2MultiResult : UI_Chance2Result
     public UI_Chance2MultiResult(NetMessage.CHANCEITEM[] chanceDropInfo)
     {
         m_BG = TaiManager.Instance.GetInfo("ios_img_popup_02");
-        for (int i = 0; i < chanceDropInfo.Length; i++)
-        {
-            if (chanceDropInfo[i] != null && chanceDropInfo[i].itemId != 0)
-            {
-                m_Items.Add(chanceDropInfo[i]);
-            }
-        }
+        m_Items.AddRange(chanceDropInfo);
         new UI_Chance2ResultClose(this, TextureMgr.AlignOPT.CENTER_MID, 150f, -235f);
     }
 

@@ -12,8 +12,8 @@
 // A chance shop box (CHANCESHOP) draws one item of its series' drop list (ChanceShopScript.xml) by a seeded random (a
 // replay draws the same), takes the box's cost of the type asked (GP or stars; refused when short) and adds the item
 // to the character's items with its gain notice, as a package's goods; a multi-draw box (CHANCESHOP_GET) so draws
-// MAX_CHANCE_GET_ITEM items at the box's one cost; a skins match's clover box drawn there is
-// emptied in the next CLOVER_INFO.
+// at the box's one cost as its MultiDropType says (DROP_COUNT items of DROPSERIES_1, BONUS_COUNT of DROPSERIES_BONUS),
+// answered with their count; a skins match's clover box drawn there is emptied in the next CLOVER_INFO.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +30,7 @@ namespace GameServer
         const int ETC_BUY = 21130, ANS_ETC_BUY = 22137;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_CORVER_GAIN = 23418, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
-        const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CHANCESHOP_GET = 21324, ANS_CHANCESHOP_GET = 22340, MAX_CHANCE_GET_ITEM = 6, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
+        const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CHANCESHOP_GET = 21324, ANS_CHANCESHOP_GET = 22340, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
         // NetMessage.eCHANCE_DROP_TYPE: the costs a draw names, and the skins match's clover box
         static readonly Dictionary<string, int> CostTypes = new Dictionary<string, int>
         {
@@ -123,7 +123,7 @@ namespace GameServer
             if (id == CHANCESHOP || id == CHANCESHOP_GET)
             {
                 answer = id == CHANCESHOP ? ANS_CHANCESHOP : ANS_CHANCESHOP_GET;
-                payload = Chance(s, session, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4), id == CHANCESHOP ? 1 : MAX_CHANCE_GET_ITEM);
+                payload = Chance(s, session, BitConverter.ToInt32(req, 0), BitConverter.ToInt32(req, 4), id == CHANCESHOP_GET);
                 return true;
             }
             if (id == CLOVER_INFO && s_CloverDrawn && table.ContainsKey(id))
@@ -191,8 +191,9 @@ namespace GameServer
         }
 
         // A box of the series drawn with the cost asked: the items drawn (CHANCEITEM each; a single box's after its refund,
-        // none), no use item spent, no fever; refused (err 1) when the money doesn't cover the cost.
-        static byte[] Chance(Settings s, Server.Session session, int series, int costType, int count)
+        // none; a multi box's after their count), no use item spent, no fever; refused (err 1) when the money doesn't
+        // cover the cost.
+        static byte[] Chance(Settings s, Server.Session session, int series, int costType, bool multi)
         {
             if (s_Chance == null) s_Chance = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "ChanceShopScript.xml"));
             if (s_Items == null) s_Items = Load("ItemScript.xml", "Item", "ITEMID");
@@ -210,12 +211,19 @@ namespace GameServer
             if (money == 0) s.Gp -= price;
             else if (money == 1) s.Cash -= price;
             if (costType == GAMBLE_MATCH_BOX) s_CloverDrawn = true;
-            List<XElement> drops = s_Chance.Descendants("DropList")
-                .Where(d => (int)d.Attribute("DROPSERIES_ID") == series && (string)d.Attribute("ACTIVE") == "true").ToList();
+            // the series of each draw: the box's own, or a multi box's draws and bonus draws
+            List<int> draws = new List<int> { series };
+            XElement set = s_Chance.Descendants("MultiDropType").FirstOrDefault(d => (int)d.Attribute("DROPSERIES_ID") == series);
+            if (multi && set != null)
+                draws = Enumerable.Repeat((int)set.Attribute("DROPSERIES_1"), (int)set.Attribute("DROP_COUNT"))
+                    .Concat(Enumerable.Repeat((int)set.Attribute("DROPSERIES_BONUS"), (int)set.Attribute("BONUS_COUNT"))).ToList();
             Writer w = new Writer().U8(1).U16(0);
-            if (count == 1) w.U8(0).U8(0).I32(0);                                          // no refund
-            for (int n = 0; n < count; n++)
+            if (!multi) w.U8(0).U8(0).I32(0);                                              // no refund
+            else w.U8(draws.Count);
+            foreach (int drawn in draws)
             {
+                List<XElement> drops = s_Chance.Descendants("DropList")
+                    .Where(d => (int)d.Attribute("DROPSERIES_ID") == drawn && (string)d.Attribute("ACTIVE") == "true").ToList();
                 XElement item = s_Items[(int)drops[s_Draw.Next(drops.Count)].Attribute("ITEMID")];
                 Gain(session, Add(s, (int)item.Attribute("ITEMID"), 1));
                 w.I32((int)item.Attribute("ITEMID")).U8(Array.IndexOf(ItemTypes, (string)item.Attribute("GROUP"))).U8(0);

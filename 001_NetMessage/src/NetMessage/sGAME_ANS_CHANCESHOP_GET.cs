@@ -4,12 +4,14 @@ using Interface;
 namespace NetMessage
 {
 	/// <summary>
-	/// Answer to a multiple lucky box draw: the items won, the consumable spent and the fever state.
+	/// Answer to a multiple lucky box draw: the items won, as many as chanceCount says (a box's draws and
+	/// bonus draws, MultiDropType), the consumable spent and the fever state.
 	/// </summary>
 	public class sGAME_ANS_CHANCESHOP_GET : AsyncSocketClass
 	{
 		public byte ack;
 		public ushort err;
+		public byte chanceCount;
 		public CHANCEITEM[] chanceDropInfo;
 		public sbyte consumeUseItemInvenIndex;
 		public ushort consumeUseItemRestCount;
@@ -18,9 +20,7 @@ namespace NetMessage
 
 		public sGAME_ANS_CHANCESHOP_GET(AsyncSocketErrorEventHandler handler)
 		{
-			chanceDropInfo = new CHANCEITEM[SIZE_DEFINE.MAX_CHANCE_GET_ITEM];
-			for (int i = 0; i < SIZE_DEFINE.MAX_CHANCE_GET_ITEM; i++)
-				chanceDropInfo[i] = new CHANCEITEM();
+			chanceDropInfo = new CHANCEITEM[0];
 			OnError += handler;
 		}
 
@@ -32,8 +32,13 @@ namespace NetMessage
 			{
 				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref ack);
 				CONVERT_DATA.StreamToUShort(ref stream, ref pos, ref err);
-				for (int i = 0; i < SIZE_DEFINE.MAX_CHANCE_GET_ITEM; i++)
+				CONVERT_DATA.StreamToByte(ref stream, ref pos, ref chanceCount);
+				chanceDropInfo = new CHANCEITEM[chanceCount];
+				for (int i = 0; i < chanceCount; i++)
+				{
+					chanceDropInfo[i] = new CHANCEITEM();
 					chanceDropInfo[i].ParseByteStream(ref stream, ref pos);
+				}
 				CONVERT_DATA.StreamToSByte(ref stream, ref pos, ref consumeUseItemInvenIndex);
 				CONVERT_DATA.StreamToUShort(ref stream, ref pos, ref consumeUseItemRestCount);
 				CONVERT_DATA.StreamToInt(ref stream, ref pos, ref feverPoint);

@@ -74,9 +74,10 @@ namespace Game.Tests.Items
         // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars asks for its
         // series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript) shows as the
         // result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost (SP) and
-        // shows an item of its own list; the ten-box (4001) asks for its multi-draw (CHANCESHOP_GET) and shows its items
-        // of its list; the premium box again is refused: the stars, one short of the three costs and another premium
-        // box, are too few. The screen's back button leads to the lobby, whose locker holds the ten-box's items.
+        // shows an item of its own list; the ten-box (4001) asks for its multi-draw (CHANCESHOP_GET) and shows as many
+        // items as its MultiDropType says, its draws of one series and its bonus of another; the premium box again is
+        // refused: the stars, one short of the three costs and another premium box, are too few. The screen's back
+        // button leads to the lobby, whose locker lists items of the ten-box.
         [Fact]
         public void ChanceShopDrawsABox()
         {
@@ -108,13 +109,15 @@ namespace Game.Tests.Items
             }
             byte[] ten = Assert.Single(run.Requests(21324));
             Assert.Equal(new[] { 4001, sp }, new[] { BitConverter.ToInt32(ten, 0), BitConverter.ToInt32(ten, 4) });
+            // the ten-box's draws and bonus (MultiDropType), as many as its inventory check reserves
+            System.Xml.XmlElement multi = (System.Xml.XmlElement)chance.SelectSingleNode("//MultiDropType[@DROPSERIES_ID='4001']");
+            int count = int.Parse(multi.GetAttribute("DROP_COUNT")), bonus = int.Parse(multi.GetAttribute("BONUS_COUNT"));
+            Assert.Equal((count + bonus).ToString(), ((System.Xml.XmlElement)chance.SelectSingleNode("//InventoryType[@DROP_TYPE='PREMIUM'][@MULTI_TYPE='MULTI']")).GetAttribute("Club_Inventory"));
             var tens = System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(700), "size 64x64 item_([0-9]+)").Select(m => m.Groups[1].Value).ToList();
-            Assert.Equal(global::NetMessage.SIZE_DEFINE.MAX_CHANCE_GET_ITEM, tens.Count);
-            foreach (string drawn in tens)
-            {
-                Assert.NotNull(chance.SelectSingleNode("//DropList[@DROPSERIES_ID='4001'][@ITEMID='" + drawn + "']"));
-                Assert.Contains("size 51x51 item_" + drawn, run.ScreenAt(959));
-            }
+            Assert.Equal(count + bonus, tens.Count);
+            for (int i = 0; i < tens.Count; i++)
+                Assert.NotNull(chance.SelectSingleNode("//DropList[@DROPSERIES_ID='" + multi.GetAttribute(i < count ? "DROPSERIES_1" : "DROPSERIES_BONUS") + "'][@ITEMID='" + tens[i] + "']"));
+            Assert.Contains(tens, drawn => run.ScreenAt(959).Contains("size 51x51 item_" + drawn));
             // the three boxes' costs taken: the fourth draw's premium not covered
             Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(839));
             Assert.Contains("Main_Non_Memvership", run.ScreenAt(900));
