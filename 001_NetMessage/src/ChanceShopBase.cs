@@ -6,8 +6,8 @@ using UnityEngine;
 /// UI_Chance's board). While it is shown ChanceShopDataManager keeps it as m_CurrentChanceShopBase and
 /// refreshes it after a draw (OnRefleshData), on the way back from a result (OnReflesh) and while the fever
 /// gauge moves (InitFever). It lists the boxes the player may open now (the drop types that meet their
-/// conditions, in the data's order), one button each; a box opens with its first or second cost
-/// (OnClickDraw), through ChanceShopDataManager.DoChance.
+/// conditions, in the data's order), one button a price (a box with a second cost has two); a box opens with
+/// its first or second cost (OnClickDraw), through ChanceShopDataManager.DoChance.
 /// </summary>
 public class ChanceShopBase : GuiScrollY_EX1
 {
@@ -42,7 +42,7 @@ public class ChanceShopBase : GuiScrollY_EX1
     }
 
     /// <summary>
-    /// The boxes again, one button each. The list is the old GUI's: back from a result (where the data
+    /// The boxes again, one button a price. The list is the old GUI's: back from a result (where the data
     /// manager hands the input to the uGUI) it takes the input again.
     /// </summary>
     public virtual void OnReflesh()
@@ -65,7 +65,11 @@ public class ChanceShopBase : GuiScrollY_EX1
         DelChild();
         for (int i = 0; i < m_DropTypes.Count; i++)
         {
-            new UI_ChanceDropTypeBtn(this, i, m_DropTypes[i]);
+            new UI_ChanceDropTypeBtn(this, i, m_DropTypes[i], false);
+            if (m_DropTypes[i].m_eCostType2 != ChanceShop.eChanceCost.NONE)
+            {
+                new UI_ChanceDropTypeBtn(this, i, m_DropTypes[i], true);
+            }
         }
         SetPos(0f);
         InitFever();

@@ -71,57 +71,59 @@ namespace Game.Tests.Items
 
         // Job 29: a chance shop alarm in the lobby (job29-answers.txt: Kim, level 30, won club 1001) ends with its
         // button, and its second banner's button leads to the chance shop, whose board lists the boxes with their
-        // prices under its top bar's named buttons; the premium box (drop series 2001) bought with stars asks for its
-        // series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript) shows as the
-        // result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost (SP) and
-        // shows an item of its own list; the ten-box (4001) asks for its multi-draw (CHANCESHOP_GET) and shows as many
-        // items as its MultiDropType says, its draws of one series and its bonus of another; the premium box again is
-        // refused: the stars, one short of the three costs and another premium box, are too few. The screen's back
-        // button leads to the lobby, whose locker lists items of the ten-box.
+        // prices, a button a price, under its top bar's named buttons; the premium box (drop series 2001) bought with
+        // stars asks for its series' draw (CHANCESHOP: series, cost type) and an item of its drop list (ChanceShopScript)
+        // shows as the result; the VIP box (3001), whose free draw a non-member may not use, goes with its second cost
+        // (SP) and shows an item of its own list; the lucky box's second button draws it at its second price (SP 5) and
+        // shows an item of its list; the ten-box (4001) asks for its multi-draw (CHANCESHOP_GET) and shows as many items
+        // as its MultiDropType says, its draws of one series and its bonus of another; the premium box again is refused:
+        // the stars, one short of the four costs and another premium box, are too few. The screen's back button leads
+        // to the lobby, whose locker lists items of the ten-box.
         [Fact]
         public void ChanceShopDrawsABox()
         {
             string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
             System.Xml.XmlDocument chance = TestData.ShippedScript("ChanceShopScript");
-            Func<int, int, int> cost = (box, at) => int.Parse(((System.Xml.XmlElement)chance.SelectSingleNode("//DropType[@DROPSERIES_ID='" + box + "']")).GetAttribute("DROPSERIES_COST_VALUE0" + at));
-            int premium = cost(2001, 1), cash = premium + cost(3001, 2) + cost(4001, 1) + premium - 1;
-            HostRun run = HostRun.Play("Items/scripts/job29.txt", 960, "--cash " + cash + " --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,700,839,900,959");
+            Func<string, System.Xml.XmlElement> row = path => (System.Xml.XmlElement)chance.SelectSingleNode(path);
+            Func<int, int, int> cost = (box, at) => int.Parse(row("//DropType[@DROPSERIES_ID='" + box + "']").GetAttribute("DROPSERIES_COST_VALUE0" + at));
+            int premium = cost(2001, 1), cash = premium + cost(3001, 2) + cost(1001, 2) + cost(4001, 1) + premium - 1;
+            HostRun run = HostRun.Play("Items/scripts/job29.txt", 1100, "--cash " + cash + " --answers \"" + answers + "\"", print: "frames:260,300,340,439,580,700,860,979,1040,1099");
             string alarm = run.ScreenAt(260);
             Assert.Contains("\"Kim\"", alarm);
             Assert.Contains("\"Lv.30\"", alarm);
             Assert.Contains("size 100x100 item_1001", alarm);
             Assert.Contains("\"Try your luck in the chance shop.\"", run.ScreenAt(300));
             string shop = run.ScreenAt(340);
-            foreach (string shown in new[] { "\"SP 30\"", "\"SP 270\"", "\"Locker\"", "\"Chance\"" })
+            foreach (string shown in new[] { "\"COIN 10\"", "\"SP " + cost(1001, 2) + "\"", "\"SP 30\"", "\"SP 270\"", "\"Locker\"", "\"Chance\"" })
                 Assert.Contains(shown, shop);
             Assert.DoesNotContain("SOURCECODE_", shop);
             int sp = (int)global::NetMessage.eCHANCE_DROP_TYPE.COSTTYPE_SP;
             var draws = run.Requests(21260);
-            Assert.Equal(3, draws.Count);
-            int[] series = { 2001, 3001, 2001 };
-            for (int i = 0; i < 3; i++)
+            Assert.Equal(4, draws.Count);
+            int[] series = { 2001, 3001, 1001, 2001 };
+            for (int i = 0; i < 4; i++)
                 Assert.Equal(new[] { series[i], sp }, new[] { BitConverter.ToInt32(draws[i], 0), BitConverter.ToInt32(draws[i], 4) });
-            foreach (int at in new[] { 0, 1 })
+            foreach (int at in new[] { 0, 1, 2 })
             {
-                string result = run.ScreenAt(at == 0 ? 439 : 580);
+                string result = run.ScreenAt(new[] { 439, 580, 700 }[at]);
                 var drops = chance.SelectNodes("//DropList[@DROPSERIES_ID='" + series[at] + "']").Cast<System.Xml.XmlElement>();
                 Assert.Single(drops, drop => result.Contains("size 64x64 item_" + drop.GetAttribute("ITEMID")));
             }
             byte[] ten = Assert.Single(run.Requests(21324));
             Assert.Equal(new[] { 4001, sp }, new[] { BitConverter.ToInt32(ten, 0), BitConverter.ToInt32(ten, 4) });
             // the ten-box's draws and bonus (MultiDropType), as many as its inventory check reserves
-            System.Xml.XmlElement multi = (System.Xml.XmlElement)chance.SelectSingleNode("//MultiDropType[@DROPSERIES_ID='4001']");
+            System.Xml.XmlElement multi = row("//MultiDropType[@DROPSERIES_ID='4001']");
             int count = int.Parse(multi.GetAttribute("DROP_COUNT")), bonus = int.Parse(multi.GetAttribute("BONUS_COUNT"));
-            Assert.Equal((count + bonus).ToString(), ((System.Xml.XmlElement)chance.SelectSingleNode("//InventoryType[@DROP_TYPE='PREMIUM'][@MULTI_TYPE='MULTI']")).GetAttribute("Club_Inventory"));
-            var tens = System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(700), "size 64x64 item_([0-9]+)").Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal((count + bonus).ToString(), row("//InventoryType[@DROP_TYPE='PREMIUM'][@MULTI_TYPE='MULTI']").GetAttribute("Club_Inventory"));
+            var tens = System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(860), "size 64x64 item_([0-9]+)").Select(m => m.Groups[1].Value).ToList();
             Assert.Equal(count + bonus, tens.Count);
             for (int i = 0; i < tens.Count; i++)
                 Assert.NotNull(chance.SelectSingleNode("//DropList[@DROPSERIES_ID='" + multi.GetAttribute(i < count ? "DROPSERIES_1" : "DROPSERIES_BONUS") + "'][@ITEMID='" + tens[i] + "']"));
-            Assert.Contains(tens, drawn => run.ScreenAt(959).Contains("size 51x51 item_" + drawn));
-            // the three boxes' costs taken: the fourth draw's premium not covered
-            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(839));
-            Assert.Contains("Main_Non_Memvership", run.ScreenAt(900));
-            Assert.DoesNotContain("ios_btn_gotcha_normal", run.ScreenAt(900));
+            Assert.Contains(tens, drawn => run.ScreenAt(1099).Contains("size 51x51 item_" + drawn));
+            // the four boxes' costs taken: the fifth draw's premium not covered
+            Assert.Contains("\"NetMsg Error : 1 (sGAME_ANS_CHANCESHOP)\"", run.ScreenAt(979));
+            Assert.Contains("Main_Non_Memvership", run.ScreenAt(1040));
+            Assert.DoesNotContain("ios_btn_gotcha_normal", run.ScreenAt(1040));
             Assert.DoesNotContain("Error: input script", run.Output);
         }
 
