@@ -71,13 +71,17 @@ public class UI_FriendMatch_WaitingRoom_Single : UIBase
         Singleton<CNetwork>.Instance.GAME_REQ_ROOM_START();
     }
 
-    // Leaving the waiting room leaves the room.
+    // Leaving the waiting room leaves the room, once (the emoticon board passes the key to the single and the team
+    // room, and a team room is both); the leave's answer shows the rooms' board again.
     public override bool OnBackButton()
     {
+        if (Singleton<RealRoomManager>.Instance.RoomInfo == null)
+            return true;
         Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
         Singleton<RealRoomManager>.Instance.Reset();
-        if (UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance != null)
-            UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance.Show();
+        SceneMainMenu scene = CSceneMgr.Instance.CurrentScene as SceneMainMenu;
+        if (scene != null)
+            scene.SetMultiRoomLeaveType(ConstEHeader.EHTYPE.EH_LOBBY_FRIENDLYMATCH_START);
         CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.EH_WAITINGROOM_EXIT, "aaavvv");
         return true;
     }
