@@ -345,6 +345,9 @@ public static class Program
                 int type = i;
                 create.m_GameTypeToggle[i].onValueChanged.AddListener(on => create.OnToggleGameType(type));
             }
+        // and its public and gallery toggles set the room's public and gallery flags
+        if (create != null) create.m_tglPublic.onValueChanged.AddListener(on => create.OnTogglePublic());
+        if (create != null) create.m_tglGallary.onValueChanged.AddListener(on => create.OnToggleGallay());
         // the language popup: each language's toggle chooses its language, the confirm button asks for the chosen one
         UI_SelectLanguagePopup language = script as UI_SelectLanguagePopup;
         if (language != null)

@@ -129,12 +129,13 @@ namespace Game.Tests.Rooms
 
         // Job 15: with no rooms (the stand-in's empty page) the board shows no room; its next page asks the page
         // again, and its create button's popup creates a team room (BuddyMatch's team row: its tournament, holes and
-        // tee), whose answer opens the team waiting room with its move buttons, the second asking for team B; its top
-        // bar's add-player button opens the invite popup, which asks the lobby's waiting players and shows their count
-        // and each one's level and name (job15-answers.txt); its master's start starts the room's round (the start
-        // notice), whose hole is played with the room's shot requests, each shot sent back as its notice: the hole-out's
-        // leaderboard shows the strokes the script's shots made, the game's result goes to the result board, and its
-        // pages send the room game's finish and go back to the lobby.
+        // tee; its public and gallery toggles off), whose answer opens the team waiting room with its move buttons, the
+        // second asking for team B; its top bar's add-player button opens the invite popup, which asks the lobby's waiting
+        // players and shows their count and each one's level and name, sorted (job15-answers.txt lists them unsorted);
+        // its master's start starts the room's round (the start notice), whose hole is played with the room's shot
+        // requests, each shot sent back as its notice: the hole-out's leaderboard shows the strokes the script's shots
+        // made, the game's result goes to the result board, and its pages send the room game's finish and go back to
+        // the lobby.
         [Fact]
         public void Job15_FriendlyRoomsCreate()
         {
@@ -148,6 +149,8 @@ namespace Game.Tests.Rooms
             Assert.Equal(int.Parse(team.GetAttribute("TID")), System.BitConverter.ToUInt16(create, 0));
             Assert.Equal(new[] { (int)gs.FRIENDLY_MATCH_REMAKE_TYPE.FRIENDLY_MATCH_REMAKE_TYPE_TEAM, int.Parse(team.GetAttribute("Hole_Count")), int.Parse(team.GetAttribute("Tee")) },
                 new int[] { create[3], create[4], create[5] });
+            // its gallery and public flags (at 9 and 10), the toggles turned off
+            Assert.Equal(new byte[] { 0, 0 }, create[9..11]);
             Assert.Contains("ios_btn_friend_move_01", run.ScreenAt(419));
             Assert.Equal(new byte[] { (byte)NetMessage.eSLOT_TEAM.TEAM_SLOT_B }, run.Requests(21028)[0]);
             // the invite popup: the lobby's waiting players asked, the count of those the answer names (a hub id each)
@@ -156,8 +159,10 @@ namespace Game.Tests.Rooms
             Assert.Single(run.Requests(21502));
             Assert.DoesNotContain("size 100x100 \"" + waiting + "\"", run.ScreenAt(299));
             Assert.Contains("size 100x100 \"" + waiting + "\"", run.ScreenAt(419));
-            // each a line: its level (at 55 of its entry) and name (at 8)
-            Assert.All(Enumerable.Range(0, waiting), i => Assert.Contains("Lv." + lobby[4 + i * 56 + 55] + " " + System.Text.Encoding.Unicode.GetString(lobby, 4 + i * 56 + 8, 46).TrimEnd('\0'), run.ScreenAt(419)));
+            // each a line: its level (at 55 of its entry) and name (at 8), by level, highest first, then by name
+            System.Collections.Generic.IEnumerable<string> lines = Enumerable.Range(0, waiting).Select(i => (level: lobby[4 + i * 56 + 55], name: System.Text.Encoding.Unicode.GetString(lobby, 4 + i * 56 + 8, 46).TrimEnd('\0')))
+                .OrderByDescending(p => p.level).ThenBy(p => p.name, System.StringComparer.Ordinal).Select(p => "Lv." + p.level + " " + p.name);
+            Assert.Contains("\"" + string.Join("\\n", lines) + "\"", run.ScreenAt(419));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             int shots = run.Answered(21036, 22039);
             Assert.Equal(shots, run.Answered(21036, 23435));
