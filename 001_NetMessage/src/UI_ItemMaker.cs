@@ -145,7 +145,7 @@ public class UI_ItemMaker : UIBase
         switch (type)
         {
             case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_ENCHANT: return "SOURCECODE_2116";
-            case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_OVERFLOW: return string.Empty; // no key of its own: SOURCECODE_2200 is the skins match start
+            case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_OVERFLOW: return "ItemMaker_Transcend";
             case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMPOSE: return "SOURCECODE_2168";
             case EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMBINE: return "SOURCECODE_2143";
             default: return string.Empty;

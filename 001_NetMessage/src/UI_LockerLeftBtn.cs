@@ -401,7 +401,7 @@ public class UI_LockerEnchantBtn : UI_LockerMenuBtn
 public class UI_LockerOverflowBtn : UI_LockerMenuBtn
 {
     public UI_LockerOverflowBtn(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float scale)
-        : base(parent, "ios_inven_btn_overflow", "ios_inven_btn_overflow_on", string.Empty, alignOpt, marginx, marginy, scale)
+        : base(parent, "ios_inven_btn_overflow", "ios_inven_btn_overflow_on", "ItemMaker_Transcend", alignOpt, marginx, marginy, scale)
     {
     }
 

@@ -125,14 +125,16 @@ namespace Game.Tests.Items
         }
 
         // Job 25: the locker's panel of the club at its top level (1003, legend) opens the workshop on
-        // transcend; the worn club is refused as material; with club 1001 (slot 2) the window shows the
-        // first step's range (items.txt's legend FIRSTABT 40 x TranscendScript's growth 0.05 ~ 0.25) and
-        // price; the start sends the two slots and the answer raises the transcend grade. With 1000 GP
+        // transcend (the panel's button and the window's title named so); the worn club is refused as material; with
+        // club 1001 (slot 2) the window shows the first step's range (items.txt's legend FIRSTABT 40 x TranscendScript's
+        // growth 0.05 ~ 0.25) and price; the start sends the two slots and the answer raises the transcend grade. With 1000 GP
         // the same start opens the GP shop on the 4000 missing and sends nothing.
         [Fact]
         public void WorkshopTranscendsFromTheLocker()
         {
-            HostRun run = Play(25, "frames:450,519", 520);
+            HostRun run = Play(25, "frames:359,450,519", 520);
+            Assert.Contains("size 78x17 \"Transcend\"", run.ScreenAt(359));
+            Assert.Contains("size 100x100 \"Transcend\"", run.ScreenAt(450));
             Assert.Contains("\"1  2 ~ 10\"", run.ScreenAt(450));
             Assert.Contains("\"5000 GP\"", run.ScreenAt(450));
             Assert.Equal(1, run.Answered(21533, 22547));
