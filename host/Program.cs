@@ -364,6 +364,11 @@ public static class Program
             ((RectTransform)ok.transform).anchoredPosition = new Vector2(0f, -150f);
             Click(ok, practice.OnOK);
         }
+        // the compose and transcend result boxes: their close button (CloseBtn) closes the box
+        UIComposeSuccessResultMessageBox composed = script as UIComposeSuccessResultMessageBox;
+        if (composed != null) Click(composed.transform.Find("CloseBtn").gameObject, composed.OnClose);
+        UIOverflowSuccessResultMessageBox transcended = script as UIOverflowSuccessResultMessageBox;
+        if (transcended != null) Click(transcended.transform.Find("CloseBtn").gameObject, transcended.OnClose);
         // the custom competition's create popup: its play type toggles choose stroke, near-pin or long-putting play
         UI_CustomUserCreateConpetitionPopup customCreate = script as UI_CustomUserCreateConpetitionPopup;
         if (customCreate != null)

@@ -110,11 +110,12 @@ namespace Game.Tests.Items
         // Job 24: the locker's panel of club 1001 (slot 5) opens the workshop on compose; the protected
         // club is refused as material; club 1002 (slot 1, rare) shows the GP compose's rate and price of
         // ComposeScript's rare rows, the start sends the two slots with GP, and the main club takes the
-        // material's option (items.txt's option=1) while the material is gone.
+        // material's option (items.txt's option=1) while the material is gone; the result box (the main club's grade)
+        // goes by its close button.
         [Fact]
         public void ComposeTakesAMaterialsOption()
         {
-            HostRun run = Play(24, "frames:460,539", 540);
+            HostRun run = Play(24, "frames:460,539,599", 600);
             Assert.Contains("\"40%\"", run.ScreenAt(460));
             Assert.Contains("\"3000 GP\"", run.ScreenAt(460));
             Assert.Equal(1, run.Answered(21339, 22355));
@@ -122,17 +123,20 @@ namespace Game.Tests.Items
             Assert.Equal(5, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
             Assert.DoesNotContain("item_1002", run.Screen);
             Assert.Equal(1, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_c"));
+            Assert.Contains("NORMAL_RANK", run.ScreenAt(539));
+            Assert.DoesNotContain("NORMAL_RANK", run.Screen);
         }
 
         // Job 25: the locker's panel of the club at its top level (1003, legend) opens the workshop on
         // transcend (the panel's button and the window's title named so); the worn club is refused as material; with
         // club 1001 (slot 2) the window shows the first step's range (items.txt's legend FIRSTABT 40 x TranscendScript's
-        // growth 0.05 ~ 0.25) and price; the start sends the two slots and the answer raises the transcend grade. With 1000 GP
+        // growth 0.05 ~ 0.25) and price; the start sends the two slots and the answer raises the transcend grade; the
+        // result box's close button moves the window to the second step (its price). With 1000 GP
         // the same start opens the GP shop on the 4000 missing and sends nothing.
         [Fact]
         public void WorkshopTranscendsFromTheLocker()
         {
-            HostRun run = Play(25, "frames:359,450,519", 520);
+            HostRun run = Play(25, "frames:359,450,519,599", 600);
             Assert.Contains("size 78x17 \"Transcend\"", run.ScreenAt(359));
             Assert.Contains("size 100x100 \"Transcend\"", run.ScreenAt(450));
             Assert.Contains("\"1  2 ~ 10\"", run.ScreenAt(450));
@@ -141,6 +145,8 @@ namespace Game.Tests.Items
             Assert.Equal(new byte[] { 0, 4, 0, 2 }, run.Requests(21533)[0]);
             Assert.Contains("\"Golden Club +30 (1)\"", run.Screen);
             Assert.Contains("text at 430,270 size 100x100 \"5\"", run.Screen);
+            Assert.Contains("\"2  2 ~ 10\"", run.Screen);
+            Assert.Contains("\"10000 GP\"", run.Screen);
 
             HostRun poor = Play(25, "frames:519", 520, "1000");
             Assert.Equal(0, poor.Answered(21533, 22547));
