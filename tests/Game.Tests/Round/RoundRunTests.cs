@@ -13,22 +13,25 @@ namespace Game.Tests.Round
     {
         // Job 9: host/scripts/practice.txt, the README's practice shot: the mode board's practice button opens the
         // practice's choice, its toggle and OK start the new practice on the practice course, where the golfer aims
-        // from the tee; the shot button's three presses strike the tee shot, and the golfer aims again from where
-        // the ball came to rest on the fairway. Without the toggle (Round/scripts/job09old.txt) OK opens the old
-        // practice: the course's holes from the first, on its tee; the first hole played out, its stars (by the
-        // strokes against par: the shots listed and the holing putt) are sent in the course's and tee's save. At the
-        // device's next start (Round/scripts/job09next.txt, the same stand-in) the stars kept are asked and loaded:
-        // the hole played worse sends no save, and the next hole's counter shows it.
+        // from the tee in its shot mode (SHOT_MODE, which the old practice lacks); the shot button's three presses
+        // strike the tee shot, and the golfer aims again from where the ball came to rest on the fairway. Without the
+        // toggle (Round/scripts/job09old.txt) OK opens the old practice: the course's holes from the first, on its tee;
+        // the first hole played out, its stars (by the strokes against par: the shots listed and the holing putt) are
+        // sent in the course's and tee's save. At the device's next start (Round/scripts/job09next.txt, the same
+        // stand-in) the stars kept are asked and loaded: the hole played worse sends no save, and the next hole's
+        // counter shows it.
         [Fact]
         public void PracticeFromTheLobbyPlaysATeeShot()
         {
             HostRun run = HostRun.Play("../../host/scripts/practice.txt", 1400, print: "frames:759,1400");
             Assert.Contains("\"TEE\"", run.ScreenAt(759));
+            Assert.Contains("\"SHOT_MODE\"", run.ScreenAt(759));
             Assert.Contains("\"FAIRWAY 100%\"", run.Screen);
             HostRun old = HostRun.Play("Round/scripts/job09old.txt", 2980, print: "frames:510,2970,3390", then: "Round/scripts/job09next.txt", thenFrames: 3400);
             Match hole = Regex.Match(old.ScreenAt(510), "\"1/(\\d+) Hole\"\n.*\"1\"\n.*\"HOLE\"\n.*\"PAR (\\d+)\"\n");
             Assert.True(hole.Success, old.ScreenAt(510));
             Assert.Contains("\"TEE\"", old.ScreenAt(510));
+            Assert.DoesNotContain("SHOT_MODE", old.ScreenAt(510));
             int holes = int.Parse(hole.Groups[1].Value), par = int.Parse(hole.Groups[2].Value);
             Func<string, int> strokesOf = screen => Regex.Matches(screen, "text at 10,(\\d+) size \\S+ \"[A-Z0-9]{2}  [\\d.]+\"").Select(m => m.Groups[1].Value).Distinct().Count() + 1;
             int strokes = strokesOf(old.ScreenAt(2970));
