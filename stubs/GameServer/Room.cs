@@ -5,7 +5,7 @@
 // of a room's round that lets the client's own round code run for the players in the room: the room-start notice and
 // the hole to load, the players' loading, the hole's play, each shot sent back as its notice, the next player, and the
 // hole's and the game's result with the strokes the client reported and their score against the hole's par (a shot
-// that ended in the hole ends the hole, and the round; a long-putting or near-pin tournament's hole is three rounds of
+// that ended in the hole, or a stroke that reached twice par, ends the hole, and the round; a long-putting or near-pin tournament's hole is three rounds of
 // one shot each, as the client plays it, scored by its rule from the shots the client sent); a skins match's entry fee
 // is taken as its round starts. No other game rules: no reward or turn is worked out here.
 using System;
@@ -40,6 +40,8 @@ namespace GameServer
         // the player's number in the room, the shot's remaining distance and end area in the shot notice (after power,
         // zone, auto shot and distance; shot type and start area), and the hole's area
         const int UNIQUE_ID = 1, REMAIN = 7, END_AREA = 13, TT_HOLE = 7;
+        // the water's and the out of bounds' areas (CTerrain.IsOBWaterTerrainType): a ball stopped there costs a stroke
+        static readonly byte[] TT_OB_WATER = { 3, 20, 21, 29 };
         // a friendly room list's row (after ack, err and the count): channel, players, then the room (its id first)
         const int FRIENDLY_ROW = 48, FRIENDLY_ROOM = 8;
         // an observer join's player count (after ack, err, the room and the spectator's own record), and a player's join entry
@@ -160,6 +162,10 @@ namespace GameServer
                     return a;
                 case GAME_REQ_GAME_SHOT_EX2:
                     holed = req.Length > END_AREA && req[END_AREA] == TT_HOLE;
+                    // a stroke hole's strokes with the penalty, at most twice par, as the client counts them
+                    // (CPlayer.GAME_NOT_GAME_SHOT_RESULT)
+                    if (SpecialRule() == null && req.Length > END_AREA && Array.IndexOf(TT_OB_WATER, req[END_AREA]) >= 0)
+                        shots = Math.Min(2 * Par(), shots + 1);
                     // a near-pin round: the ball's distance to the pin (to a tenth of a metre, as the client keeps it); a
                     // long-putting round: the time from its turn to the putt, or a putt not holed (farther than 8 cm) the
                     // round's limit and a second (CPlayer.GetSinglePlayGameTime)
@@ -174,9 +180,10 @@ namespace GameServer
                     Add(a, GAME_ANS_GAME_SHOT_RESULT, ok.ToArray());
                     Add(a, GAME_NOT_GAME_SHOT_RESULT, new Writer().U16(UNIQUE_ID).U8(shots).U32(SpecialRule() == "LONGPUTTING" ? (uint)roundScores.Last() : 0).ToArray());
                     // a long-putting or near-pin hole is its rounds of one shot each, a hole-out ending only its round (the
-                    // client finishes at the last round's result); its next turn follows the shot's motion
+                    // client finishes at the last round's result); its next turn follows the shot's motion. A stroke hole
+                    // ends holed or at twice its par (the client's PS_DOUBLEPAR, CPlayer.4.cs)
                     bool special = SpecialRule() != null;
-                    if (special ? shots < ROUNDS : !holed)
+                    if (special ? shots < ROUNDS : !holed && shots < 2 * Par())
                     {
                         if (!special)
                             Add(a, GAME_NOT_GAME_NEXT_PLAYER, new Writer().U16(UNIQUE_ID).Time(s.Now).ToArray());

@@ -14,11 +14,12 @@ namespace Game.Tests.Competitions
         // button asks, and its yes takes part in it; the lobby's create popup (titled after the player) hosts the data's
         // competition (its tournament, course, holes and tee), made now (the stand-in's clock at the hour), and the answer
         // asks the list again, the player's competition first of the players'; its enter takes part in it and enters its
-        // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
-        // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
+        // anteroom: the waiting room of the player, its master, with its start window open, naming its play type; the start
+        // button matches the room, whose stroke hole ends at twice its par, not holed, and whose round plays to the result and
+        // back to the lobby. Hosted at 13:07, its window opens at 14:00: its
         // waiting room shows no countdown and nothing asks the matching. A long-putting one (the create popup's toggle)
         // plays its three rounds of one putt each to the result, whose score is its putts' times, and a near-pin one its
-        // three rounds of one tee shot each, whose score is its balls' distances to the pin.
+        // three rounds of one tee shot each, whose score is its balls' distances to the pin; each waiting room names its play.
         [Fact]
         public void Job17_CustomCompetitions()
         {
@@ -61,7 +62,7 @@ namespace Game.Tests.Competitions
             units.SetOption(NetMessage.eLANGUAGE_CODE.LOCALE_ENG);
             Assert.Contains("\"" + units.GetDistanceValue(cm / 100f).ToString("F1") + units.GetDistanceUnitString() + "\"", pin.ScreenAt(2520));
 
-            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 4650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,4050,4649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
             // every row of the list (answers.txt: the system's competition among them), each with its holes and tee
             byte[] list = Answer(21540);
@@ -82,7 +83,14 @@ namespace Game.Tests.Competitions
             Assert.Matches("\"0\\d:\\d\\d\"", run.ScreenAt(630));
             Assert.Contains("press m_btnStartBtn", run.Output);
             run.AssertAnswered(21546, 22560, 21546, 23403, 21546, 23018, 21033, 23432, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
-            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2900));
+            // no shot holed (each shot's end area not the hole's): the hole ends at twice the par of the tournament's hole,
+            // the strokes the card shows
+            System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + hosted.GetAttribute("TID") + "']");
+            string par = ((System.Xml.XmlElement)TestData.ShippedScript("CourseDataScript").SelectSingleNode("//CourseData_Info[@Preset_ID='" + tour.GetAttribute("Course_PresetID") + "']"))
+                .GetAttribute("H" + tour.GetAttribute("Start_Hole_R1") + "_PARINFO");
+            Assert.All(run.Requests(21037), shot => Assert.NotEqual(7, shot[13]));
+            Assert.Equal(2 * int.Parse(par), run.Answered(21036, 23435));
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + 2 * int.Parse(par) + "\"", run.ScreenAt(4050));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
