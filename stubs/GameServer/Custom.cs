@@ -16,6 +16,11 @@ namespace GameServer
         const int ROW = 102, SCALE = 5, HOST = 11, TOURNAMENT = 57, MATCHING = 65, CREATED = 70;
         // a player's competition (gs.CUSTOMCONPETITION_HOST_TYPE)
         const int USER = 2;
+        // the room's game mode that its waiting room names (UI_CustomMatch_WaitingRoom_TopMenu) for each competition type
+        // from solo stroke (16) to team long putting (21): eGAME_MODE_'s SKINS_SELECT_STROKE and _MATCH (stroke play),
+        // SPECIALCUP_STOKE and _MATCH (near-pin), SPECIAL_SKINS_SELECT_STROKE and _MATCH (long putting)
+        const int SOLO_STROKE = 16;
+        static readonly byte[] MODES = { 18, 17, 20, 19, 22, 21 };
 
         // the competitions taken part in, and the rows of those the player hosted
         static readonly List<int> s_Entries = new List<int>();
@@ -93,8 +98,10 @@ namespace GameServer
             {
                 byte[] row = Row(table, BitConverter.ToInt32(req, 0));
                 if (row == null) return false;
-                // the room: the competition's id, its tournament, course, mode, holes, tee, item and skill use, made when it was
-                w.Bytes(req, 4).I32(0).Zero(3).Bytes(row[TOURNAMENT..], 6).U8(0).Bytes(row[(TOURNAMENT + 6)..], 2).Zero(2);
+                // the room: the competition's id, its tournament, course, game mode, holes, tee, item and skill use, made when it was
+                int type = row[TOURNAMENT + 3] - SOLO_STROKE;
+                w.Bytes(req, 4).I32(0).Zero(3).Bytes(row[TOURNAMENT..], 3).U8(type >= 0 && type < MODES.Length ? MODES[type] : row[TOURNAMENT + 3]);
+                w.Bytes(row[(TOURNAMENT + 4)..], 2).U8(0).Bytes(row[(TOURNAMENT + 6)..], 2).Zero(2);
                 w.Bytes(row[CREATED..], 16).Zero(2);
                 // the player's join info (ids, login id, grade, level, the room's master: the one who made it), the create
                 // time, matching id, scale and host

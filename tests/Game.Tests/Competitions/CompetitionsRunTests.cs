@@ -31,7 +31,8 @@ namespace Game.Tests.Competitions
 
             // the long-putting toggle's competition: its tournament's hole plays as three rounds of one putt each, a turn
             // after each but the last putt's motion, and the last putt's result ends the hole and the round
-            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:880,1900");
+            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:630,880,1900");
+            Assert.Contains("\"" + Text("CustomMatch_Open09") + "\"", putting.ScreenAt(630).Substring(putting.ScreenAt(630).IndexOf("kim's competition")));
             string tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_LONGPUTTING']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(putting.Requests(21541)[0], 1));
             putting.AssertAnswered(21543, 22557, 21546, 23018, 21039, 23424, 21038, 23434, 21038, 23423);
@@ -48,7 +49,8 @@ namespace Game.Tests.Competitions
             int time = global::SpecialGameRule.MAX_ROUNDING_COUNT * (int.Parse(limit.Replace("SEC", "")) + 1) * 1000;
             Assert.Contains("\"" + string.Format(Text("Putt_Local_info3"), global::SpecialGameRule.Instance.ScoreToText(time, global::eGAME_RULE.LONG_PUTTING)) + "\"", putting.ScreenAt(1900));
             // the near-pin toggle's: its tournament's three rounds of one tee shot each, the third's result ends the game
-            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2521, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:2520");
+            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2521, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:630,2520");
+            Assert.Contains("\"" + Text("CustomMatch_Open08") + "\"", pin.ScreenAt(630).Substring(pin.ScreenAt(630).IndexOf("kim's competition")));
             tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_NEARPIN']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(pin.Requests(21541)[0], 1));
             pin.AssertAnswered(21038, 23434, 21038, 23423);
@@ -77,8 +79,10 @@ namespace Game.Tests.Competitions
             Assert.Equal(new[] { int.Parse(hosted.GetAttribute("Course")), int.Parse(hosted.GetAttribute("Hole")), int.Parse(hosted.GetAttribute("Tee")) },
                 new int[] { hosting[3], hosting[5], hosting[6] });
             Assert.Contains("\"kim's competition\"", run.ScreenAt(430));
-            // the waiting room: its title, holes and tee, and the start window's time left (of its Round_Time minutes)
+            // the waiting room: its title, play type (the hosted SOLO_STROKE's), holes and tee, and the start window's time
+            // left (of its Round_Time minutes)
             string room = run.ScreenAt(630).Substring(run.ScreenAt(630).IndexOf("kim's competition"));
+            Assert.Contains("\"" + Text("CustomMatch_Open07") + "\"", room);
             Assert.Contains("\"3H/T" + hosted.GetAttribute("Tee") + "\"", room);
             Assert.Matches("\"0\\d:\\d\\d\"", run.ScreenAt(630));
             Assert.Contains("press m_btnStartBtn", run.Output);
