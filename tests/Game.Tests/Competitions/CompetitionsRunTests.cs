@@ -101,9 +101,10 @@ namespace Game.Tests.Competitions
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
         // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, score and
         // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
-        // holes), whose entry asks the room of the event's tournament: the answers' player joins it (two of ten), and the
-        // master's start plays the room's round to the result, whose card shows the strokes the script's shots took
-        // (their score against the hole's par), and back to the lobby. Before the event's dates its entry asks nothing.
+        // holes, and the event's goal), whose entry asks the room of the event's tournament: the answers' player joins it
+        // (two of ten), and the master's start plays the room's round to the result, whose card shows the strokes the
+        // script's shots took (their score against the hole's par), and back to the lobby. Before the event's dates its
+        // entry asks nothing.
         [Fact]
         public void Job18_EventMatch()
         {
@@ -122,6 +123,11 @@ namespace Game.Tests.Competitions
             }
             System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + eventId + "']");
             Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
+            // its goal: the event's mode (a drive cap) at its tournament's Event_Type, in metres, read in yards
+            global::CUnitManager units = new global::CUnitManager();
+            units.SetOption(NetMessage.eLANGUAGE_CODE.LOCALE_ENG);
+            string mode = ((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Event_Mode");
+            Assert.Contains("\"" + string.Format(Text("EventMode_" + mode), units.GetDistanceString(int.Parse(tour.GetAttribute("Event_Type")))) + "\"", run.ScreenAt(385));
             Assert.Contains("\"2 / 10\"", run.ScreenAt(440));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             // each of the script's stroke slots (its shot button's taps, a slot starting 100 frames or more after the last
