@@ -14,11 +14,12 @@ namespace Game.Tests.Competitions
         // button asks, and its yes takes part in it; the lobby's create popup (titled after the player) hosts the data's
         // competition (its tournament, course, holes and tee), made now (the stand-in's clock at the hour), and the answer
         // asks the list again, the player's competition first of the players'; its enter takes part in it and enters its
-        // anteroom: the waiting room of the player, its master, with its start window open; the start button matches the
-        // room, whose round plays to the result and back to the lobby. Hosted at 13:07, its window opens at 14:00: its
+        // anteroom: the waiting room of the player, its master, with its start window open, naming its play type; the start
+        // button matches the room, whose stroke hole ends at twice its par, not holed, and whose round plays to the result and
+        // back to the lobby. Hosted at 13:07, its window opens at 14:00: its
         // waiting room shows no countdown and nothing asks the matching. A long-putting one (the create popup's toggle)
         // plays its three rounds of one putt each to the result, whose score is its putts' times, and a near-pin one its
-        // three rounds of one tee shot each, whose score is its balls' distances to the pin.
+        // three rounds of one tee shot each, whose score is its balls' distances to the pin; each waiting room names its play.
         [Fact]
         public void Job17_CustomCompetitions()
         {
@@ -30,7 +31,8 @@ namespace Game.Tests.Competitions
 
             // the long-putting toggle's competition: its tournament's hole plays as three rounds of one putt each, a turn
             // after each but the last putt's motion, and the last putt's result ends the hole and the round
-            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:880,1900");
+            HostRun putting = HostRun.Play("Modes/scripts/job17lp.txt", 1901, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:630,880,1900");
+            Assert.Contains("\"" + Text("CustomMatch_Open09") + "\"", putting.ScreenAt(630).Substring(putting.ScreenAt(630).IndexOf("kim's competition")));
             string tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_LONGPUTTING']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(putting.Requests(21541)[0], 1));
             putting.AssertAnswered(21543, 22557, 21546, 23018, 21039, 23424, 21038, 23434, 21038, 23423);
@@ -47,7 +49,8 @@ namespace Game.Tests.Competitions
             int time = global::SpecialGameRule.MAX_ROUNDING_COUNT * (int.Parse(limit.Replace("SEC", "")) + 1) * 1000;
             Assert.Contains("\"" + string.Format(Text("Putt_Local_info3"), global::SpecialGameRule.Instance.ScoreToText(time, global::eGAME_RULE.LONG_PUTTING)) + "\"", putting.ScreenAt(1900));
             // the near-pin toggle's: its tournament's three rounds of one tee shot each, the third's result ends the game
-            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2521, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:2520");
+            HostRun pin = HostRun.Play("Modes/scripts/job17np.txt", 2521, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:630,2520");
+            Assert.Contains("\"" + Text("CustomMatch_Open08") + "\"", pin.ScreenAt(630).Substring(pin.ScreenAt(630).IndexOf("kim's competition")));
             tid = ((System.Xml.XmlElement)TestData.ShippedScript("CustomMatchScript").SelectSingleNode("//UserMatch_Control_Set/Control_Info[@ModeID='SOLO_NEARPIN']")).GetAttribute("TID");
             Assert.Equal(int.Parse(tid), System.BitConverter.ToUInt16(pin.Requests(21541)[0], 1));
             pin.AssertAnswered(21038, 23434, 21038, 23423);
@@ -61,7 +64,7 @@ namespace Game.Tests.Competitions
             units.SetOption(NetMessage.eLANGUAGE_CODE.LOCALE_ENG);
             Assert.Contains("\"" + units.GetDistanceValue(cm / 100f).ToString("F1") + units.GetDistanceUnitString() + "\"", pin.ScreenAt(2520));
 
-            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 3650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,2900,3649");
+            HostRun run = HostRun.Play("Modes/scripts/job17.txt", 4650, Player + " --login-id kim --time 2026-12-14T13:00:00" + Answers(), print: "frames:299,430,630,4050,4649");
             run.AssertAnswered(21552, 22566, 21542, 22556, 21541, 22555, 21543, 22557);
             // every row of the list (answers.txt: the system's competition among them), each with its holes and tee
             byte[] list = Answer(21540);
@@ -76,22 +79,32 @@ namespace Game.Tests.Competitions
             Assert.Equal(new[] { int.Parse(hosted.GetAttribute("Course")), int.Parse(hosted.GetAttribute("Hole")), int.Parse(hosted.GetAttribute("Tee")) },
                 new int[] { hosting[3], hosting[5], hosting[6] });
             Assert.Contains("\"kim's competition\"", run.ScreenAt(430));
-            // the waiting room: its title, holes and tee, and the start window's time left (of its Round_Time minutes)
+            // the waiting room: its title, play type (the hosted SOLO_STROKE's), holes and tee, and the start window's time
+            // left (of its Round_Time minutes)
             string room = run.ScreenAt(630).Substring(run.ScreenAt(630).IndexOf("kim's competition"));
+            Assert.Contains("\"" + Text("CustomMatch_Open07") + "\"", room);
             Assert.Contains("\"3H/T" + hosted.GetAttribute("Tee") + "\"", room);
             Assert.Matches("\"0\\d:\\d\\d\"", run.ScreenAt(630));
             Assert.Contains("press m_btnStartBtn", run.Output);
             run.AssertAnswered(21546, 22560, 21546, 23403, 21546, 23018, 21033, 23432, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
-            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2900));
+            // no shot holed (each shot's end area not the hole's): the hole ends at twice the par of the tournament's hole,
+            // the strokes the card shows
+            System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + hosted.GetAttribute("TID") + "']");
+            string par = ((System.Xml.XmlElement)TestData.ShippedScript("CourseDataScript").SelectSingleNode("//CourseData_Info[@Preset_ID='" + tour.GetAttribute("Course_PresetID") + "']"))
+                .GetAttribute("H" + tour.GetAttribute("Start_Hole_R1") + "_PARINFO");
+            Assert.All(run.Requests(21037), shot => Assert.NotEqual(7, shot[13]));
+            Assert.Equal(2 * int.Parse(par), run.Answered(21036, 23435));
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + 2 * int.Parse(par) + "\"", run.ScreenAt(4050));
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
         // Job 18: the board's event button asks the event matches, whose answer opens the event lobby; the match's
         // ranking button asks its ranking, whose answer (answers.txt) shows its players' rows (name, score and
         // points) on the ranking page, which closes; its join button opens its entry popup (the tournament's tee and
-        // holes), whose entry asks the room of the event's tournament: the answers' player joins it (two of ten), and the
-        // master's start plays the room's round to the result, whose card shows the strokes the script's shots took
-        // (their score against the hole's par), and back to the lobby. Before the event's dates its entry asks nothing.
+        // holes, and the event's goal), whose entry asks the room of the event's tournament: the answers' player joins it
+        // (two of ten), and the master's start plays the room's round to the result, whose card shows the strokes the
+        // script's shots took (their score against the hole's par), and back to the lobby. Before the event's dates its
+        // entry asks nothing.
         [Fact]
         public void Job18_EventMatch()
         {
@@ -110,6 +123,11 @@ namespace Game.Tests.Competitions
             }
             System.Xml.XmlElement tour = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='" + eventId + "']");
             Assert.Contains("\"Tee " + tour.GetAttribute("Tee") + " / " + tour.GetAttribute("Hole") + " holes\"", run.ScreenAt(385));
+            // its goal: the event's mode (a drive cap) at its tournament's Event_Type, in metres, read in yards
+            global::CUnitManager units = new global::CUnitManager();
+            units.SetOption(NetMessage.eLANGUAGE_CODE.LOCALE_ENG);
+            string mode = ((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Event_Mode");
+            Assert.Contains("\"" + string.Format(Text("EventMode_" + mode), units.GetDistanceString(int.Parse(tour.GetAttribute("Event_Type")))) + "\"", run.ScreenAt(385));
             Assert.Contains("\"2 / 10\"", run.ScreenAt(440));
             run.AssertAnswered(21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             // each of the script's stroke slots (its shot button's taps, a slot starting 100 frames or more after the last
