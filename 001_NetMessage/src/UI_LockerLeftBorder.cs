@@ -520,6 +520,12 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
                                              Singleton<LocalizedMgr>.Instance.GetLocalText(kGoods.m_Item.m_strDesc),
                                              col, TextureMgr.AlignOPT.LEFT_TOP);
             }
+            // the shop's goods owned (a fashion set: its row's mHaveItem) offer no buy
+            if (mBuyBtn != null && GolfShopActionMgr.Instance.ShopRightBorder is UI_ShopRightBorder)
+            {
+                if (GolfShopActionMgr.Instance.mHaveItem) mBuyBtn.Hide();
+                else mBuyBtn.Show();
+            }
             return;
         }
         else

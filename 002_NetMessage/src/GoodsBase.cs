@@ -62,8 +62,10 @@ public class GoodsBase
         }
 
         m_bSell = XMLUtil.ParseBool(kElement.GetAttribute("SELL"));
-        m_iSetID = kElement.HasAttribute("SET_ID") ? System.Convert.ToInt32(kElement.GetAttribute("SET_ID")) : 0;
         m_iGoodsID = System.Convert.ToInt32(kElement.GetAttribute("SHOPID"));
+        // the fashion set whose SHOPID (SetItemScript) is this goods
+        for (FashionSet kSet = Singleton<FashionSetManager>.Instance.GetFirstSet(); kSet != null; kSet = Singleton<FashionSetManager>.Instance.GetNextSet())
+            if (kSet.m_iGoodsID == m_iGoodsID) m_iSetID = kSet.m_iID;
         // A bad ITEMID is logged and 0 is used. Parsing goes on.
         if (!System.Int32.TryParse(kElement.GetAttribute("ITEMID"), out m_iItemID))
         {

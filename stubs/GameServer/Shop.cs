@@ -2,8 +2,9 @@
 // character's items (the items file): the goods' item (ShopScript.xml, the program's shop data: the item and how
 // many) is added to the items, in the first free slot of its kind (a use item onto its stack), with its abilities
 // and enchant limit of ItemScript.xml, and answered field by field as the client reads it; a package's goods come
-// as the gain notices of their kinds before its answer (a fashion item's with the stat points and the collection
-// raised by its set's points, SetItemScript.xml). The goods' price (ShopScript.xml) is taken from the balance
+// as the gain notices of their kinds before its answer (a fashion item's as its set, SetItemScript.xml, which the
+// client keeps, with the stat points and the collection raised by the set's points; a set held is not gained again).
+// The goods' price (ShopScript.xml) is taken from the balance
 // of the money paid with, which the answer carries; a limited package bought counts down its stock in the answers of
 // PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows); an etc item, paid with its goods' money, is
 // refused when the balance doesn't cover it. A star pack of the in-app page
@@ -73,7 +74,7 @@ namespace GameServer
             return s_Goods[shopId];
         }
 
-        // The goods' item added to the character's items (null for an item of no kind here).
+        // The goods' item added to the character's items (null for an item of no kind here, or a fashion set held).
         static Item Add(Settings s, int shopId)
         {
             XElement goods = Goods(shopId);
@@ -85,9 +86,10 @@ namespace GameServer
             XElement data = s_Items[itemId];
             string kind;
             if (!Kinds.TryGetValue((string)data.Attribute("GROUP"), out kind)) return null;
-            Item item = new Item { Kind = kind, Id = itemId, Count = 0, Level = 1, LevelMax = (int)data.Attribute("ENCHANT_LEVEL_MAX") };
+            Item item = new Item { Kind = kind, Id = kind == "fashion" ? SetOf(itemId) : itemId, Count = 0, Level = 1, LevelMax = (int)data.Attribute("ENCHANT_LEVEL_MAX") };
             item.Abt = new[] { (int)data.Attribute("POWER"), (int)data.Attribute("IMPACT"), (int)data.Attribute("CONTROL"), (int)data.Attribute("STAMINA") };
             Item stack = kind == "use" ? s.Items.Find(other => other.Kind == kind && other.Id == item.Id) : null;
+            if (kind == "fashion" && s.Items.Exists(other => other.Kind == kind && other.Id == item.Id)) return null;
             if (stack != null) item = stack;
             else
             {
@@ -262,12 +264,21 @@ namespace GameServer
             }
         }
 
-        // The collection points of a fashion item's set (its SETID), 0 for none.
-        static int SetPoints(int itemId)
+        // The collection points of a fashion set, 0 for none.
+        static int SetPoints(int setId)
         {
             if (s_SetPoints == null) s_SetPoints = Load("SetItemScript.xml", "FashionAbt", "SETID");
             XElement set;
-            return s_SetPoints.TryGetValue((int)s_Items[itemId].Attribute("SETID"), out set) ? (int)set.Attribute("ABT_POINT") : 0;
+            return s_SetPoints.TryGetValue(setId, out set) ? (int)set.Attribute("ABT_POINT") : 0;
+        }
+
+        // The fashion set (SetItemScript.xml's SETID) that names the item as a part, 0 for none; the last such row,
+        // as the client's FashionSetManager reads them.
+        static int SetOf(int itemId)
+        {
+            XElement set = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "SetItemScript.xml")).Descendants("SetItemScript")
+                .LastOrDefault(e => new[] { "CLOTHES", "HAND", "SHOES", "HEAD", "SUNGLASS" }.Any(part => (int)e.Attribute(part) == itemId));
+            return set == null ? 0 : (int)set.Attribute("SETID");
         }
     }
 }

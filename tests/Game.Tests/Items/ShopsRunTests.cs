@@ -14,12 +14,14 @@ namespace Game.Tests.Items
         // lacking. In the shop (the top menu's SHOP) a club's row shows its prediction on the left board; golf bag 2001
         // (shop id 201, 800 GP) is bought with GP, club cover 3002 (302, 40 stars) and use item 4002 x5 (402, 10 stars)
         // with stars (CORVER_BUY, USE_BUY: the money, the shop id), and polo shirt 6001 (601, 120 stars), whose box
-        // shows the collection points before (none), those of its set (SetItemScript) and after; the balances shown are
-        // what is left of the 900 GP and 220 stars, and the locker holds the bag, the cover and the use item.
+        // shows the collection points before (none), those of its set (SetItemScript) and after; its row again offers no
+        // buy (the set owned); the balances shown are what is left of the 900 GP and 220 stars, and the locker holds the
+        // bag, the cover, the use item and the set.
         [Fact]
         public void ShopBuysThreeGoodsWithGpAndStarsAndRefusesOne()
         {
-            HostRun run = HostRun.Play("Items/scripts/job27.txt", 1010, "--gp 900 --cash 220", print: "frames:269,300,409,600,820,969,1009");
+            HostRun run = HostRun.Play("Items/scripts/job27.txt", 1050, "--gp 900 --cash 220", print: "frames:269,300,409,600,820,969,1009,1049",
+                fails: "frame 870 press: the program shows 0 UI_LockerBuyBtn");
             Assert.Contains("ios_img_main_ranking_quickshopbg", run.ScreenAt(269));
             Assert.Contains("img_item_1001", run.ScreenAt(269));
             Assert.Contains("ios_btn_inapp_gp_click", run.ScreenAt(300));
@@ -38,8 +40,9 @@ namespace Game.Tests.Items
             Assert.Contains("text at 430,270 size 100x100 \"" + (220 - 40 - 10 - 120) + "\"", run.ScreenAt(969));
             Assert.Contains("size 51x51 item_2001", run.ScreenAt(969));
             Assert.Contains("size 51x51 item_3002", run.ScreenAt(969));
-            Assert.Contains("size 51x51 item_4002", run.Screen);
-            Assert.Contains("\"x5\"", run.Screen);
+            Assert.Contains("size 51x51 item_4002", run.ScreenAt(1009));
+            Assert.Contains("\"x5\"", run.ScreenAt(1009));
+            Assert.Contains("\"You own this outfit.\"", run.ScreenAt(1049));
         }
 
         // Job 28: the lobby's package banner (the one at the strip's centre) opens the package shop, which asks for
