@@ -8,8 +8,9 @@
 // of the money paid with, which the answer carries; a limited package bought counts down its stock in the answers of
 // PACKAGE_LIMIT_INFO and PACKAGE_LIMIT_STOCK (the answers file's rows); an etc item, paid with its goods' money, is
 // refused when the balance doesn't cover it. A star pack of the in-app page
-// (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars and
-// answers the stars left, or is refused when they don't cover it; its goods are not given (no notice here for them).
+// (INAPP_BUY_STAR) takes its star price (InappScript_new.xml, the products the client lists) from the stars, gives
+// its goods (its PLUS GP, stars, hearts and items; the balances in NOT_CHEAT_MONEY, an item's gain notice) and
+// answers the stars left, or is refused when they don't cover it.
 // A chance shop box (CHANCESHOP) draws one item of its series' drop list (ChanceShopScript.xml) by a seeded random (a
 // replay draws the same), takes the box's cost of the type asked (GP or stars; refused when short) and adds the item
 // to the character's items with its gain notice, as a package's goods; a multi-draw box (CHANCESHOP_GET) so draws
@@ -28,7 +29,7 @@ namespace GameServer
         const int CLUB_BUY = 21109, GOLFBAG_BUY = 21119, USE_BUY = 21123, PACKAGE_BUY = 21204, CORVER_BUY = 21364, ANS_CORVER_BUY = 22380;
         const int PACKAGE_LIMIT_INFO = 21463, PACKAGE_LIMIT_STOCK = 21464, INAPP_BUY_STAR = 21275, ANS_INAPP_BUY_STAR = 22291;
         const int ANS_CLUB_BUY = 22116, ANS_GOLFBAG_BUY = 22126, ANS_USE_BUY = 22130, ANS_PACKAGE_BUY = 22141;
-        const int ETC_BUY = 21130, ANS_ETC_BUY = 22137;
+        const int ETC_BUY = 21130, ANS_ETC_BUY = 22137, NOT_CHEAT_MONEY = 23067;
         const int NOT_FASHION_GAIN = 23416, NOT_CLUB_GAIN = 23417, NOT_CORVER_GAIN = 23418, NOT_GOLFBAG_GAIN = 23419, NOT_USE_GAIN = 23420, NOT_ETC_GAIN = 23421;
         const int PACKAGE_COUNT = 10;
         const int CHANCESHOP = 21260, ANS_CHANCESHOP = 22276, CHANCESHOP_GET = 21324, ANS_CHANCESHOP_GET = 22340, MAX_CHANCE_GET_ITEM = 6, CLOVER_INFO = 21474, ANS_CLOVER_INFO = 22488, CLOVER_BOX_SELECT = 21476;
@@ -114,12 +115,30 @@ namespace GameServer
             if (id == INAPP_BUY_STAR)
             {
                 // the in-app shop id: its price in stars (the in-app data, whose products the client lists: the
-                // answer of INAPP_DB_INFO adds none) taken from the stars, which the answer carries; too few: refused
+                // answer of INAPP_DB_INFO adds none) taken from the stars, which the answer carries, and its goods given; too
+                // few: refused
                 answer = ANS_INAPP_BUY_STAR;
                 if (s_InApp == null) s_InApp = Load("InappScript_new.xml", "Goods_Inapp", "SHOPID");
-                int price = (int)s_InApp[BitConverter.ToInt32(req, 0)].Attribute("PRICE");
-                if (price > s.Cash) payload = new Writer().U8(0).U16(1).ToArray();
-                else payload = new Writer().U8(1).U16(0).I32(s.Cash -= price).ToArray();
+                XElement pack = s_InApp[BitConverter.ToInt32(req, 0)];
+                int price = (int)pack.Attribute("PRICE");
+                if (price > s.Cash)
+                {
+                    payload = new Writer().U8(0).U16(1).ToArray();
+                    return true;
+                }
+                s.Cash -= price;
+                for (int i = 1; i <= 5; i++)
+                {
+                    string type = (string)pack.Attribute("PLUS" + i + "_TYPE");
+                    int count = (int)pack.Attribute("PLUS" + i + "_Count");
+                    if (type == "GP") s.Gp += count;
+                    else if (type == "SP") s.Cash += count;
+                    else if (type == "HEART") s.Drink += count;
+                    else if (type == "ITEM") Gain(session, Add(s, (int)pack.Attribute("PLUS" + i + "_VALUE"), count));
+                }
+                // gp, star, coin, hearts, paid gp, paid stars
+                session.Send(NOT_CHEAT_MONEY, new Writer().I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).I32(0).I32(0).ToArray());
+                payload = new Writer().U8(1).U16(0).I32(s.Cash).ToArray();
                 return true;
             }
             if (id == CHANCESHOP || id == CHANCESHOP_GET)

@@ -148,37 +148,43 @@ namespace Game.Tests.Items
         }
 
         // Job 31: the lobby's VIP icon opens the membership screen, whose list dragged shows the price of its goods
-        // (ShopScript's hot category), and its price button buys it (ETC_BUY of its shop id): the 1014 stars less that
+        // (ShopScript's hot category), and its price button buys it (ETC_BUY of its shop id): the 1017 stars less that
         // price are shown and the lobby's non-member icon is gone. The star button opens the in-app page, whose list is
         // the products of the in-app DB info's answer. The GP tab's pack (21003: its item 4005 and count in its buy box
         // over the page) is bought with stars (INAPP_BUY_STAR names its shop id; the stars left less its price of
-        // InappScript_new are shown); then the first star pack goes to the billing stand-in, which leaves it unpaid: no
-        // receipt reaches the game server. The heart tab's pack (21004) is refused against the stars left (its price
-        // red, the box asking to buy the stars lacking, no second purchase).
+        // InappScript_new are shown, and the 500 GP and its GP); then the first star pack goes to the billing stand-in,
+        // which leaves it unpaid: no receipt reaches the game server. The heart tab's pack (21004) is bought (the 3
+        // hearts and its hearts shown), then refused against the stars left (its price red, the box asking to buy the
+        // stars lacking, no third purchase).
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 910, "--cash 1014", print: "frames:360,440,600,650,690,860");
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 1030, "--cash 1017 --drink 3 --gp 500", print: "frames:360,440,600,650,690,900,980");
             run.AssertAnswered(21419, 22434, 21285, 22301);
             var membership = (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@ITEMID='5001' and @BUY_CATEGORY='HOT']");
-            int stars = 1014 - int.Parse(membership.GetAttribute("PRICE"));
+            int stars = 1017 - int.Parse(membership.GetAttribute("PRICE"));
             Assert.Contains("\"" + membership.GetAttribute("PRICE") + "\"", run.ScreenAt(360));
             Assert.Contains("Main_Non_Memvership", run.ScreenAt(360));
             Assert.Equal(int.Parse(membership.GetAttribute("SHOPID")), BitConverter.ToInt32(Assert.Single(run.Requests(21130)), 0));
             Assert.Contains("text at 430,270 size 100x100 \"" + stars + "\"", run.ScreenAt(440));
             Assert.DoesNotContain("Main_Non_Memvership", run.ScreenAt(440));
             System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
-            Func<int, int> price = shopId => int.Parse(((System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='" + shopId + "']")).GetAttribute("PRICE"));
+            Func<int, string, int> pack = (shopId, key) => int.Parse(((System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='" + shopId + "']")).GetAttribute(key));
+            Func<int, int> price = shopId => pack(shopId, "PRICE");
             Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(600));
             Assert.Contains("\"x10000\"", run.ScreenAt(600));
-            Assert.Equal(21003, BitConverter.ToInt32(Assert.Single(run.Requests(21275)), 0));
+            Assert.Equal(new[] { 21003, 21004 }, run.Requests(21275).Select(req => BitConverter.ToInt32(req, 0)));
             Assert.Contains("text at 430,270 size 100x100 \"" + (stars - price(21003)) + "\"", run.ScreenAt(650));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (500 + pack(21003, "PLUS1_Count")) + "\"", run.ScreenAt(690));
+            Assert.Contains("text at 104,597 size 15x30 \"3\"", run.ScreenAt(690));
             Assert.Contains("\"USD 0.99\"", run.ScreenAt(690));
             Assert.Contains("setStateValue : not paid", run.Output);
             Assert.Equal(0, run.Answered(21307, 22323));
-            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(860));
-            Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(860));
-            Assert.Contains("\"Not enough stars: " + (price(21004) - (stars - price(21003))) + " more needed. Buy stars?\"", run.ScreenAt(860));
+            Assert.Contains("text at 104,597 size 15x30 \"" + (3 + pack(21004, "PLUS1_Count")) + "\"", run.ScreenAt(900));
+            Assert.Contains("text at 430,270 size 100x100 \"" + (stars - price(21003) - price(21004)) + "\"", run.ScreenAt(900));
+            Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(980));
+            Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(980));
+            Assert.Contains("\"Not enough stars: " + (2 * price(21004) + price(21003) - stars) + " more needed. Buy stars?\"", run.ScreenAt(980));
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("Error: input script", run.Output);
         }
