@@ -413,7 +413,7 @@ public partial class CNetwork : Singleton<CNetwork>
             return;
         }
 
-        // Bought with stars: the goods come with their gain notices.
+        // Bought with stars: the goods come with the balance notice (NOT_CHEAT_MONEY) and an item's gain notice.
         Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.star = ans.remainStar;
         Singleton<InAppManager>.Instance.RefreshUI();
     }
