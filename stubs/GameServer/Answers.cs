@@ -191,7 +191,7 @@ namespace GameServer
                 return true;
             }
             XElement tour = Data("TournamentScript.xml").Descendants("Tournament_Info").FirstOrDefault(e => (int)e.Attribute("Tournament_Index") == tournament);
-            if (tour != null && (string)tour.Attribute("Game_Type") == "TOUR") return TakeTourFee(s, tournament, req[4]);
+            if (tour != null && (string)tour.Attribute("Game_Type") == "TOUR") return TakeTourFee(s, tournament, OpenTourRound(s));
             if (tour == null || (string)tour.Attribute("Game_Type") != "SINGLE" && (string)tour.Attribute("Game_Type") != "FRIEND") return true;
             XElement hearts = Data("RewardData.xml").Descendants("SingleResult_Info").FirstOrDefault(e => (string)e.Attribute("HOLE") == (string)tour.Attribute("Hole"));
             if (hearts != null) TakeFee(s, "HEART", (int)hearts.Attribute("EXPGP_EXPAND_COUNT"));
@@ -204,13 +204,15 @@ namespace GameServer
         public const int TOUR_ROUNDS = 17, TOUR_ROUND = 17, TOUR_ENTRANTS = TOUR_ROUNDS + 3 * TOUR_ROUND, TOUR_ENTRANT = 8 + 64 + 2 + 3 * TOUR_ROUND + 4;
         public const int TOUR_INFO_SIZE = TOUR_ENTRANTS + 20 * TOUR_ENTRANT;
 
-        // A tour round's fee is its try's (TourManager.GetFeeInfo): the character's starts of the tournament and round (as
-        // sent) counted, from one where the tour info reports the round played, this one with them, the TourMode_Fee_Info
+        // A tour round's fee is its try's (TourManager.GetFeeInfo): the character's starts of the tournament and round (the
+        // round open) counted, from one where the tour info reports the round played, this one with them, the TourMode_Fee_Info
         // of TourScript.xml whose tries hold the count, of the round's fee type in the trial of the tour info's grade. A
-        // fee above the balance is refused (false: nothing taken or counted); a round started is played in the tour info.
+        // fee above the balance, or no round open, is refused (false: nothing taken or counted); a round started is played
+        // in the tour info.
         static bool TakeTourFee(Settings s, int tournament, int round)
         {
-            bool played = round >= 1 && round <= 3 && Played(s.TourInfo, TOUR_ROUNDS + TOUR_ROUND * (round - 1));
+            if (round == 0) return false;
+            bool played = Played(s.TourInfo, TOUR_ROUNDS + TOUR_ROUND * (round - 1));
             int tries = s.TourStarts.GetValueOrDefault((tournament, round), played ? 1 : 0) + 1;
             XDocument data = Data("TourScript.xml");
             XElement trial = Trial(data, s.TourInfo[11]);
@@ -220,8 +222,21 @@ namespace GameServer
             if (fee != null && (type == "HEART" ? s.Drink : type == "GP" ? s.Gp : type == "STAR" ? s.Cash : int.MaxValue) < (int)fee.Attribute("nUseCurr_Count")) return false;
             s.TourStarts[(tournament, round)] = tries;
             if (fee != null) TakeFee(s, type, (int)fee.Attribute("nUseCurr_Count"));
-            if (!played && round >= 1 && round <= 3) TourRound(s, round, 0);
+            if (!played) TourRound(s, round, 0);
             return true;
+        }
+
+        // The tour round (1-3) open at the stand-in's clock, 0 if none: the first whose open and close times of TourScript.xml
+        // (minutes from the start of the tour info's tour and week, as TourManager.MakeTourRound places them) hold it.
+        static int OpenTourRound(Settings s)
+        {
+            XElement control = Data("TourScript.xml").Descendants("TourMode_Control_Info").First();
+            DateTime week = DateTime.Parse((string)control.Attribute("stTourRanking_StartTime"), System.Globalization.CultureInfo.InvariantCulture).AddMinutes(
+                (BitConverter.ToInt32(s.TourInfo, 3) - 1) * (double)control.Attribute("nTourRanking_ResetTime") + (BitConverter.ToInt32(s.TourInfo, 7) - 1) * (double)control.Attribute("nTrialRanking_ResetTime"));
+            for (int round = 1; round <= 3; round++)
+                if (week.AddMinutes((double)control.Attribute("nPT_Round" + round + "_OpenTime")) <= s.Now && s.Now <= week.AddMinutes((double)control.Attribute("nPT_Round" + round + "_CloseTime")))
+                    return round;
+            return 0;
         }
 
         // The Trial_Info of TourScript.xml of a tour grade (NetMessage.eCHAR_GRADE's number).
@@ -255,14 +270,14 @@ namespace GameServer
             BitConverter.GetBytes(point == null ? 0 : (int)point).CopyTo(s.TourInfo, at + 12);
         }
 
-        // A tour round's result (the result request's tournament and round started as a tour round): its score the
+        // A tour round's result (the result request's tournament started as a tour round in the round open): its score the
         // holes' scores reported (after the key, tournament, round, rank, 18 counts, rest balls, 2 counts, a distance,
         // the putts and 3 distances).
         public static void TourResult(Settings s, byte[] req)
         {
             const int SCORES = 64 + 4 + 1 + 1 + 18 * 4 + 2 + 2 * 4 + 4 + 4 + 3 * 4, HOLES = 18;
-            int round = req[68], score = 0;
-            if (!s.TourStarts.ContainsKey((BitConverter.ToInt32(req, 64), round)) || round < 1 || round > 3) return;
+            int round = OpenTourRound(s), score = 0;
+            if (!s.TourStarts.ContainsKey((BitConverter.ToInt32(req, 64), round))) return;
             for (int i = 0; i < HOLES; i++) score += BitConverter.ToInt32(req, SCORES + 4 * i);
             TourRound(s, round, score);
         }
