@@ -19,7 +19,7 @@ public class UI_TourFirstRound : UI_MessageBoxOK
             return string.Empty;
 
         TourTrial.RoundReward kReward = kTrial.m_ArrayTourTrialReward[iRewardIndex];
-        return string.Format("{0} x{1}", kReward.m_nRoundFirstPlayRewardType, kReward.m_nRoundFirstPlayRewardCount);
+        return string.Format("{0} x{1}", Singleton<LocalizedMgr>.Instance.GetLocalText(kReward.m_nRoundFirstPlayRewardType.ToString()), kReward.m_nRoundFirstPlayRewardCount);
     }
 
     protected override void RunEvent(GuiControl sender, string args)
