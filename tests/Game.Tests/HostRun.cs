@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -49,7 +50,8 @@ namespace Game.Tests
         /// the screen is printed at the frames PRINT names ("end" by default), and PlayerPrefs start empty (or are
         /// kept in the file PREFS, from a run before). THEN is a script the same device plays after it, at its next
         /// start against the same stand-in, for THENFRAMES frames (its output follows "[test] the next start").
-        /// DATA is the data folder the host reads (the shipped one by default). FAILS is the error of the one step the
+        /// DATA is the data folder the host reads (the shipped one by default), and the stand-in then reads its GAMEDATA
+        /// files (from a copy of the stand-in with them beside it, where it reads its data). FAILS is the error of the one step the
         /// script makes as a mistake (a press on a control not shown), which fails.
         /// </summary>
         public static HostRun Play(string script, int frames, string serverArgs = "", int fps = 30, string print = "end", string prefs = null, string then = null, int thenFrames = 0, string data = null, string fails = null)
@@ -61,7 +63,14 @@ namespace Game.Tests
 
             HostRun run = new HostRun();
             run.Server = new List<string>();
-            using (Process server = Start(Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"), port + " " + serverArgs))
+            string stand = Path.GetDirectoryName(Built(Path.Combine("stubs", "GameServer"), "GameServer.dll"));
+            if (data != null)
+            {
+                foreach (string file in Directory.GetFiles(stand).Concat(Directory.GetFiles(Path.Combine(data, "GAMEDATA"))))
+                    File.Copy(file, Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "server")).FullName, Path.GetFileName(file)), true);
+                stand = Path.Combine(dir, "server");
+            }
+            using (Process server = Start(Path.Combine(stand, "GameServer.dll"), port + " " + serverArgs))
             {
                 try
                 {

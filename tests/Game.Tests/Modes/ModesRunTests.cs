@@ -33,40 +33,58 @@ namespace Game.Tests.Modes
 
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
         // (its rewards), whose tap opens the round's entry (its tournament) with the one fee button of its try (the
-        // round not played: the first try's fee of TourScript, in the trial of the info's grade); it passes the fee,
-        // trial and play shop checks and starts the round of the tour's tournament: its course loads, and the stand-in
-        // takes that fee and reports the round played. At the next start the lobby shows the GP less that fee; the
-        // entry's one button is the second try's fee, which starts the second try, played out: the lobby shows the GP
-        // less that fee too. A trial result waiting (job12-answers.txt: 2nd) shows its rank and the grade state of its
-        // trial's bands first; the round board names the trial of the info's grade; then the fee of a later try (round 1
-        // played), 120 GP short, opens the GP shop for the 120 lacking and starts nothing.
+        // round not played: the first try's fee of TourScript, of the round's fee type in the trial of the info's grade);
+        // it passes the fee, trial and play shop checks and starts the round of the tour's tournament: its course loads,
+        // and the stand-in takes that fee and reports the round played. The test's tour (a copy of the shipped data)
+        // closes round 1 a minute after its start, so round 2 is the one open, its fee type one of its own. At the next
+        // start the lobby shows the GP less that fee; the mode board offers the first first-play reward, its type's
+        // text; the entry's one button is the second try's fee, which starts the second try, played out: the lobby
+        // shows the GP less that fee too. A trial result waiting (job12-answers.txt: 2nd, on the shipped tour, every round open: round
+        // 1's fees) shows its rank and the grade state of its trial's bands first; the round board names the trial of
+        // the info's grade; then the fee of a later try (round 1 played), 120 GP short, opens the GP shop for the 120
+        // lacking and starts nothing.
         [Fact]
         public void Job12_Tour()
         {
             const int gp = 1200;
             System.Xml.XmlDocument tour = TestData.ShippedScript("TourScript");
-            // the trial of a tour info's grade (NetMessage.eCHAR_GRADE's number), and the fee of round 1's try T in it
+            string data = TestData.CopyOfGameData();
+            ((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Control_Info")).SetAttribute("nPT_Round1_CloseTime", "1");
+            foreach (System.Xml.XmlElement row in tour.SelectNodes("//Trial_Info"))
+                row.SetAttribute("nFee_Type_Round2", "2");
+            foreach (System.Xml.XmlElement row in tour.SelectNodes("//TourMode_Fee_Info").Cast<System.Xml.XmlElement>().ToArray())
+            {
+                System.Xml.XmlElement own = (System.Xml.XmlElement)row.ParentNode.AppendChild(row.Clone());
+                own.SetAttribute("nRound_Index", "2");
+                own.SetAttribute("nUseCurr_Count", own.GetAttribute("nTry_Min") == "1" ? "50" : "300");
+            }
+            tour.Save(System.IO.Path.Combine(data, "GAMEDATA", "TourScript.xml"));
+            // the trial of a tour info's grade (NetMessage.eCHAR_GRADE's number), and the fee of round R's try T in it
             System.Func<byte, System.Xml.XmlElement> trialOf = g => (System.Xml.XmlElement)tour.SelectSingleNode("//Trial_Info[@stGrade='" + System.Array.Find(System.Enum.GetNames(typeof(global::NetMessage.eCHAR_GRADE)),
                 name => name.StartsWith("CHAR_") && (int)System.Enum.Parse(typeof(global::NetMessage.eCHAR_GRADE), name) == g).Substring(5) + "']");
-            System.Func<byte, int, int> fee = (g, t) => int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nRound_Index=" + trialOf(g).GetAttribute("nFee_Type_Round1")
+            System.Func<byte, int, int, int> fees = (g, r, t) => int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Fee_Info[@nRound_Index=" + trialOf(g).GetAttribute("nFee_Type_Round" + r)
                 + " and @nTry_Min<=" + t + " and @nTry_Max>=" + t + "]")).GetAttribute("nUseCurr_Count"));
+            System.Func<byte, int, int> fee = (g, t) => fees(g, 2, t);
             // the fee buttons an entry screen shows (their amounts), and a fee's amount as its button shows it
             System.Func<string, string[]> buttons = screen => System.Text.RegularExpressions.Regex.Matches(screen, "ios_btn_popup_01_normal\n\\[host\\]     text at \\S+ size \\S+ color 0,0,0,1 \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
             System.Func<int, string> amount = f => f == 0 ? Text("SOURCECODE_663") : f.ToString();
             byte grade = Answer(21331, "../../../../stubs/GameServer/answers.txt")[11];
-            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, "--level 5 --grade 3 --gp " + gp + " --drink 0" + RoundItems, print: "frames:170,329,7799",
-                then: "Modes/scripts/job12next.txt", thenFrames: 7800);
+            HostRun run = HostRun.Play("Modes/scripts/job12.txt", 420, "--level 5 --grade 3 --gp " + gp + " --drink 0" + RoundItems, print: "frames:170,230,329,7799",
+                then: "Modes/scripts/job12next.txt", thenFrames: 7800, data: data);
             run.AssertAnswered(21331, 22347, 21261, 22277, 21263, 22279);
             Assert.Contains("\"" + Text("TOUR_TOUR_1") + "\"", run.ScreenAt(329));
             // the answer's trial, no round played yet (no trial points): no rank and no grade state
             Assert.DoesNotContain("\"" + Text("SOURCECODE_1219") + "\"", run.ScreenAt(329));
             byte[] start = run.Requests(21261)[0];
-            Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID1")), System.BitConverter.ToInt32(start, 0));
+            Assert.Equal(int.Parse(((System.Xml.XmlElement)tour.SelectSingleNode("//TournamentSet_Info")).GetAttribute("nPT_TournamentID2")), System.BitConverter.ToInt32(start, 0));
             Assert.Contains("entered SceneMainGame", run.Output);
             Assert.Contains("size 100x100 \"" + gp + "\"", run.ScreenAt(170));
             string next = run.Output.Substring(run.Output.IndexOf("[test] the next start", System.StringComparison.Ordinal));
             // each entry shows one fee button, its try's: the first's, then (the round played) the second's
             string entry = next.Substring(next.IndexOf("screen: frame 329", System.StringComparison.Ordinal));
+            // the mode board's first-play offer: the trial's first first-play reward (none taken before), its type's text
+            string offer = next.Substring(0, next.IndexOf("screen: frame 329", System.StringComparison.Ordinal)).Substring(next.IndexOf("screen: frame 230", System.StringComparison.Ordinal));
+            Assert.Contains("\"" + Text("REWARD_TYPE_" + trialOf(grade).GetAttribute("stFirstPlay_Type_Round1")) + " x" + trialOf(grade).GetAttribute("nFirstPlay_Count_Round1") + "\"", offer);
             Assert.Equal(new[] { amount(fee(grade, 1)) }, buttons(run.ScreenAt(329)));
             Assert.Equal(new[] { amount(fee(grade, 2)) }, buttons(entry.Substring(0, entry.IndexOf("[host] screen:", System.StringComparison.Ordinal))));
             Assert.Contains("size 100x100 \"" + (gp - fee(grade, 1)) + "\"", next.Substring(0, next.IndexOf("press GAME_MODE", System.StringComparison.Ordinal)));
@@ -74,7 +92,7 @@ namespace Game.Tests.Modes
             Assert.Contains("size 100x100 \"" + (gp - fee(grade, 1) - fee(grade, 2)) + "\"", run.Screen);
 
             byte tourGrade = Answer(21331, "job12-answers.txt")[11];
-            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fee(tourGrade, 2) - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fees(tourGrade, 1, 2) - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
             // the trial's rank against the bands of the trial of the tour info's grade (up to nGradeUp_Rank go up, from
             // nGradeDown_Rank down)
             System.Xml.XmlElement trialInfo = trialOf(tourGrade);
