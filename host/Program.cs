@@ -87,6 +87,11 @@ public static class Program
         // the guild war board's status art, which sizes the board (UI_GuildWarBase.cs:98-103): as wide as the 900 wide
         // scroll the board centres at its bottom (:254), so that both guilds' medals and stars are on it
         Resources.Load<Texture>("TexturesGUI/ios_guild_bg").width = 900;
+        // the lobby side panel's art, which sizes the panel and its touch area (UI_Menu.cs:333-335): as large as the game
+        // mode panel it holds right of its icons (UI_GameModePanel, 484x556 at 62,0), so that its icons are on it
+        Texture rankingBg = Resources.Load<Texture>("TexturesGUI/ios_img_main_ranking_bg");
+        rankingBg.width = 546;
+        rankingBg.height = 556;
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
 

@@ -23,8 +23,8 @@ public class UI_MainMenu : GuiControl
             UI_TopMenu.eTypeBtn.LOCKER, UI_TopMenu.eTypeBtn.ACHIEVE, UI_TopMenu.eTypeBtn.SKILL, UI_TopMenu.eTypeBtn.GAME_MODE, UI_TopMenu.eTypeBtn.FRIEND_RANK,
             UI_TopMenu.eTypeBtn.GUILD);
 
-        new UI_MainMenuRight(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 90f);
         new UI_MenuBottom(this);
+        new UI_MainMenuRight(this, TextureMgr.AlignOPT.RIGHT_TOP, 0f, 90f);
         new UI_ChatAniBtn(this, TextureMgr.AlignOPT.LEFT_BOT, 10f, 42f, 1f);
 
         new UI_MainMenuTopMainMenu(this, TextureMgr.AlignOPT.LEFT_TOP, 10f, 10f);

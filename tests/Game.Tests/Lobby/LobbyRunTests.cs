@@ -453,16 +453,17 @@ namespace Game.Tests.Lobby
             }
         }
 
-        // Job 44: the volume sliders set the music's and the effects' volume (kept on the device); music off is in
-        // force at once (its on button lit) and a second press changes nothing; the Korean button opens the
-        // language popup, whose Japanese toggle and confirm button ask for Japanese; the answer
-        // puts the options in Japanese (its button lit, kept on the device, the labels the Japanese column of the
-        // test's own rows, job44-rows.xml, read in place of the shipped ones) and closes the popup, so one back key
-        // closes the options and the lobby's banner strip shows its texts in Japanese; the guest's account button
-        // makes the player a hub member, and the options open again. The next start signs the member in with the
-        // options kept (Japanese, its labels too and the banner strip's from the lobby's first frames, the music's volume
-        // as it read it, saved again with the effects' slider); the member's logout asks first, its cancel keeps
-        // the member in and the options open again, and the logout's OK logs out to the login.
+        // Job 44: in the options, opened by a tap on the lobby side panel's settings icon, the volume sliders set the
+        // music's and the effects' volume (kept on the device); music off is in force at once (its on button lit) and a
+        // second press changes nothing; the Korean button opens the language popup, whose Japanese toggle and confirm
+        // button ask for Japanese; the answer puts the options in Japanese (its button lit, kept on the device, the
+        // labels the Japanese column of the test's own rows, job44-rows.xml, read in place of the shipped ones) and
+        // closes the popup, so one back key closes the options and the lobby's banner strip shows its texts in
+        // Japanese; the guest's account button makes the player a hub member, and the options open again. The next
+        // start signs the member in with the options kept (Japanese, its labels too and the banner strip's from the
+        // lobby's first frames, the music's volume as it read it, saved again with the effects' slider); the member's
+        // logout asks first, its cancel keeps the member in and the options open again, and the logout's OK logs out to
+        // the login.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
