@@ -367,7 +367,7 @@ namespace GameServer
             byte[] payload;
             if (Locker.Answer(settings, id, req, out answer, out payload) || Shop.Answer(settings, table, id, req, s, out answer, out payload)
                 || Custom.Answer(settings, table, id, req, out answer, out payload) || GuildShop.Answer(id, req, out answer, out payload)
-                || Mail.Answer(table, id, req, out answer, out payload) || Friends.Answer(table, id, req, out answer, out payload)
+                || Mail.Answer(settings, table, id, req, out answer, out payload) || Friends.Answer(table, id, req, out answer, out payload)
                 || Coupon.Answer(table, id, req, out answer, out payload)
                 || Boost.Answer(table, id, req, out answer, out payload)
                 || Ability.Answer(table, id, req, out answer, out payload)

@@ -48,21 +48,21 @@ namespace Game.Tests.Social
         }
 
 
-        // Job 32: the lobby's mail icon opens the mailbox on its reward tab, filled from the stand-in's mailbox (five
-        // mails, page 1/2); the first row reads its mail, whose sender and text then show; the next page shows page
-        // 2/2 (mails 104 and 201); its first row's receive button takes mail 104's attachment and the box stays on
-        // page 2/2 with mail 201 alone, whose delete button then deletes it (page 1/1: three left), each answer asking
-        // for the box again; the system tab asks for its box; on the write tab the send with no recipient is refused
-        // (its box, and no mail sent); the recipient typed is checked and shows (pal, level 12), and the mail sent is
-        // answered: the draft is emptied and the sent box shows. A name the stand-in doesn't know is refused (its box),
-        // and the friend kim checked shows (level 15); the GP gift chooser lists the in-app data's GP packs (the stars'
-        // and the real money's), and the second chosen shows on the write tab; sent, it goes to the billing stand-in,
-        // which leaves it unpaid (no mail, no star purchase). The rows chosen and the lines typed are what the requests
-        // ask.
+        // Job 32: the lobby's mail icon, tapped, opens the mailbox on its reward tab, filled from the stand-in's
+        // mailbox (five mails, page 1/2); the first row reads its mail, whose sender and text then show; the next page
+        // shows page 2/2 (mails 104 and 201); its first row's receive button takes mail 104's attachment and the box
+        // stays on page 2/2 with mail 201 alone, whose delete button then deletes it (page 1/1: three left), each
+        // answer asking for the box again; the system tab asks for its box; on the write tab the send with no recipient
+        // is refused (its box, and no mail sent); the recipient typed is checked and shows (pal, level 12), and the
+        // mail sent is answered: the draft is emptied and the sent box shows. A name the stand-in doesn't know is
+        // refused (its box), and the friend kim checked shows (level 15); the GP gift chooser lists the in-app data's
+        // GP packs (the stars' and the real money's), and the second chosen shows on the write tab; sent, it goes to
+        // the billing stand-in, which leaves it unpaid (no mail, no star purchase); the sent tab then lists the mail
+        // sent to pal (1/30). The rows chosen and the lines typed are what the requests ask.
         [Fact]
         public void Job32_MailboxReadTakeDeletePagesAndAMailSent()
         {
-            HostRun run = Play(32, 750, "frames:289,309,329,349,369,419,489,539,589,639,669,689");
+            HostRun run = Play(32, 750, "frames:289,309,329,349,369,419,489,539,589,639,669,689,739");
             run.AssertAnswered(21195, 22206, 21196, 22207, 21198, 22209, 21197, 22208, 21586, 22600, 21199, 22210);
             Assert.Equal(5, run.Answered(21195, 22206));
             Assert.Equal(1, run.Answered(21199, 22210));
@@ -115,19 +115,24 @@ namespace Game.Tests.Social
             Assert.True(run.Output.IndexOf("setStateValue : not paid") > run.Output.IndexOf("frame 690: call UI_PostBox_UGUI.OnSendBtn"), run.Output);
             Assert.Equal(1, run.Answered(21199, 22210));
             Assert.Equal(0, run.Answered(21275, 22291));
+            string sentTab = run.ScreenAt(739);
+            Assert.Contains("\"1/30\"", sentTab);
+            Assert.Contains("\"pal\0", sentTab);
+            Assert.Contains("\"hi there\0", sentTab);
         }
 
         // Job 33: a member's lobby asks for the friends and their ranks of the week, which the lobby's ranking shows in
-        // the ranks' order (kim -3 before bob +2, though the friend list names bob first); the top menu's ranking button
-        // opens the ranking screen's friends' board in that order and asks the ranks again; its back returns to the
-        // lobby. The friend screen lists them (bob, kim); bob's gift button sends the day's gift to bob once (pressed
-        // again after its answer, it sends nothing); kim's delete asks first and its OK deletes kim; the search with no
-        // name is refused (its box's text, no request), and the name typed is searched: its answer adds pal to the
-        // list. The invite tab's hub page shows the invite count; after the hub's club board (which signs the member's
-        // hub profile in and so asks for the hub friends, and the friends again: bob and pal still) it lists the sign-in
-        // stand-in's friends who don't play yet (jin, mia, ray), and the first and second rows' invite buttons invite jin
-        // and mia: HIVE_INVITE names each hub uid, and its answer's box names them; mia's invite asks the count first,
-        // which counts jin's.
+        // the ranks' order (kim -3 before bob +2, though the friend list names bob first); the top menu's ranking
+        // button opens the ranking screen's friends' board in that order and asks the ranks again; its back returns to
+        // the lobby. The friend screen, opened by a tap on the add-friend icon, lists them (bob, kim); bob's gift
+        // button sends the day's gift to bob once (pressed again after its answer, it sends nothing); kim's delete asks
+        // first and its OK deletes kim; the search with no name is refused (its box's text, no request), and the name
+        // typed is searched: its answer adds pal (the player of that name the stand-in knows) to the list. The invite
+        // tab's hub page shows the invite count; after the hub's club board (which signs the member's hub profile in
+        // and so asks for the hub friends, and the friends again: bob and pal still) it lists the sign-in stand-in's
+        // friends who don't play yet (jin, mia, ray), and the first and second rows' invite buttons invite jin and mia:
+        // HIVE_INVITE names each hub uid, and its answer's box names them; mia's invite asks the count first, which
+        // counts jin's.
         [Fact]
         public void Job33_FriendsRankingsListGiftDeleteAndSearch()
         {
