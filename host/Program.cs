@@ -32,8 +32,8 @@
 //                                           order: the old GUI's tree depth first, the uGUI canvases in scene
 //                                           order, each depth first (the order the printed screen lists them). It
 //                                           fails when there is no such control, or when that GUI takes no touch now,
-//                                           or when GuiManager's hit test at an old-GUI control's centre finds a
-//                                           control of another screen or box there (another child of the root)
+//                                           or when GuiManager's hit test at an old-GUI control's centre finds
+//                                           neither the control nor one of its children there
 //             host/scripts/practice.txt plays a practice shot from the lobby with them (run it at --fps 30: its
 //             frames wait for the game server's answers, which come in real time).
 //   --print   when to print the screen: "scene" (after each scene of the program is entered, and at the end),
@@ -86,12 +86,10 @@ public static class Program
         PlayerLoop.Init(new[] { data }, prefs, input);
         // the guild war board's status art, which sizes the board (UI_GuildWarBase.cs:98-103): as wide as the 900 wide
         // scroll the board centres at its bottom (:254), so that both guilds' medals and stars are on it
-        Resources.Load<Texture>("TexturesGUI/ios_guild_bg").width = 900;
+        SizeArt("ios_guild_bg", 900, 0);
         // the lobby side panel's art, which sizes the panel and its touch area (UI_Menu.cs:333-335): as large as the game
         // mode panel it holds right of its icons (UI_GameModePanel, 484x556 at 62,0), so that its icons are on it
-        Texture rankingBg = Resources.Load<Texture>("TexturesGUI/ios_img_main_ranking_bg");
-        rankingBg.width = 546;
-        rankingBg.height = 556;
+        SizeArt("ios_img_main_ranking_bg", 546, 556);
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
 
@@ -685,6 +683,18 @@ public static class Program
         return true;
     }
 
+    // Sizes an art of TexturesGUI as its layout needs (a height of 0 keeps the placeholder's), and its Korean one
+    // alike, which TaiManager.GetTexInfo asks for first in Korean.
+    static void SizeArt(string name, int width, int height)
+    {
+        foreach (string art in new[] { name, name + "_KOR" })
+        {
+            Texture t = Resources.Load<Texture>("TexturesGUI/" + art);
+            t.width = width;
+            if (height > 0) t.height = height;
+        }
+    }
+
     // The old GUI's touch-up of a press, for the next frame.
     static Action s_Release;
 
@@ -701,12 +711,14 @@ public static class Program
             if (n < 1 || n > shown.Count) throw new InvalidOperationException("the program shows " + shown.Count + " " + name);
             GuiControl c = shown[n - 1];
             Vector2 pos = c.ControlRt.center;
-            // a touch: GuiManager's hit test at the centre (the screen's point nearest it) must not find a control of
-            // another screen or box over it (another child of the root; parts of one screen may overlap in the blank art)
+            // a touch: GuiManager's hit test at the centre (the screen's point nearest it) must find the control or one of
+            // its children, not a control over it, nor a panel between it and its screen that does not hold the point
             GuiControl root = GuiManager.Instance.Canvas, hit = root.FindControl(new Vector2(Mathf.Clamp(pos.x, 0f, Screen.width), Mathf.Clamp(pos.y, 0f, Screen.height)));
             Func<GuiControl, GuiControl> screen = x => { while (x.Parent != null && x.Parent != root) x = x.Parent; return x; };
-            if (hit != null && hit != root && screen(hit) != screen(c))
-                throw new InvalidOperationException("the touch at " + pos.x + "," + pos.y + " reaches " + hit.GetType().Name + " of " + screen(hit).GetType().Name + " over it, not " + name + " " + n);
+            GuiControl under = hit;
+            while (under != null && under != c) under = under.Parent;
+            if (under == null)
+                throw new InvalidOperationException("the touch at " + pos.x + "," + pos.y + " reaches " + (hit == null || hit == root ? "nothing" : hit.GetType().Name + " of " + screen(hit).GetType().Name) + ", not " + name + " " + n);
             Console.WriteLine("[host] frame " + Time.frameCount + ": press " + name + " " + n + " at " + pos.x + "," + pos.y);
             // what GuiManager's tap does once its hit test has found the control, and its touch-up
             GuiManager gui = GuiManager.Instance;
