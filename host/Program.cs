@@ -90,6 +90,13 @@ public static class Program
         // the lobby side panel's art, which sizes the panel and its touch area (UI_Menu.cs:333-335): as large as the game
         // mode panel it holds right of its icons (UI_GameModePanel, 484x556 at 62,0), so that its icons are on it
         SizeArt("ios_img_main_ranking_bg", 546, 556);
+        // an event match's schedule art, each of its states', which sizes the schedule (UI_EventMatch_Schedule_Info.cs:91):
+        // its title (500 wide from 236) with its enter and ranking buttons right of it, 37 below and above its middle
+        foreach (string art in new[] { "ios_eventmatch_schedule_list", "ios_eventmatch_schedule_list2", "ios_eventmatch_schedule_list_play", "ios_eventmatch_schedule_list2_play" })
+            SizeArt(art, 820, 150);
+        // the event match entry popup's art, which sizes the popup (UI_EventMatchEntryPopup.cs:100): as large as its
+        // close button (340 right of and 250 above its centre) and its entry button (232 below it) need
+        SizeArt("ios_eventmatch_enter_popup_bg", 760, 580);
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
 

@@ -12,8 +12,9 @@ public class UI_TourInfo : GuiControl
     public UI_TourInfo(GuiControl parent, TourRound round)
     {
         m_Round = round;
-        float w = (m_ImgBG != null ? m_ImgBG.Width : 600) * SCALE;
-        float h = (m_ImgBG != null ? m_ImgBG.Height : 400) * SCALE;
+        // its own size, which holds its children (the round's name at its top, the fee button above its bottom)
+        float w = 600 * SCALE;
+        float h = 400 * SCALE;
         Init(parent, TextureMgr.AdjRect(new Rect(Screen.width / 2 - w / 2, Screen.height / 2 - h / 2, w, h)));
 
         new UI_TourFeeInfoCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, -20, 0);
@@ -24,7 +25,7 @@ public class UI_TourInfo : GuiControl
         // The fee of this try only: a round played before (TourRoundPlayer.m_bPlay) is tried again.
         TourFee fee = Singleton<TourManager>.Instance.GetFeeInfo(m_Round, m_Round.m_kMyPlayer.m_bPlay ? 2 : 1);
         if (fee != null)
-            new UI_TourInfoBnt(this, 0f, -40f, fee);
+            new UI_TourInfoBnt(this, 0f, 40f, fee);
     }
 
     public override void Draw(Material mat)
