@@ -161,6 +161,17 @@ public class SceneMainMenu : SceneBase
         {
             ShowLobby();
         }
+        else if (EventHeader == EHTYPE.UI_BT_Back)
+        {
+            // The PvP tournament's and the skins match's lobby back: the room left first (its answer shows the lobby).
+            if (Singleton<RoomManager>.Instance.RoomInfo != null)
+            {
+                Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
+                Singleton<RoomManager>.Instance.Reset();
+            }
+            else
+                ShowLobby();
+        }
         else if (EventHeader == EHTYPE.UI_GOTOMAIN)
         {
             // A uGUI screen's close (hall of fame, achievements): the lobby in its place.
@@ -213,6 +224,8 @@ public class SceneMainMenu : SceneBase
             // quests, mail and level packages, from the tournament's first round.
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
+            // the board under the top menu's BACK to the lobby, as the mode board
+            UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
             LobbyActionMgr.Instance.SelectRoundIndex = 0;
             // With none chosen yet, the division's first tournament, which the board shows and its quest area reads.
             if (LobbyActionMgr.Instance.SelectTournament == null)
@@ -224,6 +237,7 @@ public class SceneMainMenu : SceneBase
             // The tour's rounds or the world rank's map, in the old GUI.
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
+            UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
             if (EventHeader == EHTYPE.P_UISetParentForm)
             {
                 // The round board on the round to play now (the first not over), with its course and rewards.
@@ -255,6 +269,7 @@ public class SceneMainMenu : SceneBase
             // The waiting rooms' board; the room list's answer fills it.
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
+            UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
             new UI_FriendlyMatchRemake_WaitingRoomBoarder(GuiManager.Instance.Canvas, TextureMgr.AlignOPT.CENTER_TOP, 0f, 87f, 900f, 500f);
         }
         else if (EventHeader == EHTYPE.UI_MATCH_RESULT)
@@ -283,6 +298,7 @@ public class SceneMainMenu : SceneBase
             // this event too, after opening their popup: the lobby then stays).
             UIManager.Instance.Clear(true);
             GuiManager.Instance.Canvas.DestroyAll();
+            UIManager.Instance.CreateTopMenu(true, UI_TopMenu.eTypeBtn.BACK);
             foreach (EventMatchCompetitionInfo competition in Singleton<EventMatchManager>.Instance.CompetitionDic.Values)
                 new UI_EventMatchScheduleInfoBase(GuiManager.Instance.Canvas, competition);
         }

@@ -8,7 +8,8 @@ namespace Game.Tests.Career
 {
     public class CareerRunTests
     {
-        // Job 10: the board's career button asks the waiting rooms and opens the career's stage map; the first stage's
+        // Job 10: the career's division board (its lobby event) is left by the back key for the lobby. The board's career
+        // button asks the waiting rooms and opens the career's stage map; the first stage's
         // tournament opens with the stars of its Clear_Tournament_Index's quests, so its join is refused; the second
         // stage's round clears its first quest (QuestScript), whose reward, offered when its panel opens again, claims
         // it (REQ_QUEST_COMPLETE with its index) and lights its star (the quest's title turns gold with its progress of
@@ -17,20 +18,21 @@ namespace Game.Tests.Career
         [Fact]
         public void Job10_Career()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 4200, "--level 7 --grade 3 --gp 900 --drink 0 --round-exp 40", print: "frames:359,3960,4000,4199");
+            HostRun run = HostRun.Play("Modes/scripts/job10.txt", 4380, "--level 7 --grade 3 --gp 900 --drink 0 --round-exp 40", print: "frames:350,539,4140,4180,4379");
             run.AssertAnswered(21021, 22023, 21261, 22277);
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(350));
             System.Xml.XmlElement first = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='1001']");
             int before = int.Parse(first.GetAttribute("Clear_Tournament_Index"));
-            Assert.Contains("\"Check Join Condition\"", run.ScreenAt(359));
+            Assert.Contains("\"Check Join Condition\"", run.ScreenAt(539));
             Assert.Equal(before, System.BitConverter.ToInt32(Assert.Single(run.Requests(21261)), 0));
             // the prerequisite's first quest: index, text key and count
             string[] quest = System.IO.File.ReadAllLines(System.IO.Path.Combine(TestData.GameData(), "GAMEDATA", "QuestScript.csv"))
                 .Select(line => line.Split(';')).First(row => row[4] == before.ToString());
             string title = ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + quest[6] + "']")).GetAttribute("ENG")
                 + "(" + quest[16] + "/" + quest[16] + ")";
-            Assert.Contains("color 0.81,0.81,0.81,1 \"" + title + "\"", run.ScreenAt(3960));
+            Assert.Contains("color 0.81,0.81,0.81,1 \"" + title + "\"", run.ScreenAt(4140));
             Assert.Equal(int.Parse(quest[0]), System.BitConverter.ToInt32(Assert.Single(run.Requests(21049)), 0));
-            Assert.Contains("color 0.99,0.74,0,1 \"" + title + "\"", run.ScreenAt(4000));
+            Assert.Contains("color 0.99,0.74,0,1 \"" + title + "\"", run.ScreenAt(4180));
             Assert.DoesNotContain("\"Check Join Condition\"", run.Screen);
             Assert.Contains("ios_btn_inapp_drink_click", run.Screen);
         }

@@ -104,7 +104,7 @@ namespace Game.Tests.Competitions
         // holes, and the event's goal), whose entry asks the room of the event's tournament: the answers' player joins it
         // (two of ten), and the master's start plays the room's round to the result, whose card shows the strokes the
         // script's shots took (their score against the hole's par), and back to the lobby. Before the event's dates its
-        // entry asks nothing.
+        // entry asks nothing; the popup closed, the event lobby's BACK leads to the lobby.
         [Fact]
         public void Job18_EventMatch()
         {
@@ -143,8 +143,9 @@ namespace Game.Tests.Competitions
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
             // a mistake (Modes/scripts/job18early.txt): the entry pressed half a day before the event's start asks no room
             System.DateTime open = System.DateTime.Parse(((System.Xml.XmlElement)TestData.ShippedScript("EventMatchScript").SelectSingleNode("//Event_Info")).GetAttribute("Event_S_Time"));
-            HostRun early = HostRun.Play("Modes/scripts/job18early.txt", 420, Player + " --time " + open.AddHours(-12).ToString("yyyy-MM-ddTHH:mm") + Answers());
+            HostRun early = HostRun.Play("Modes/scripts/job18early.txt", 440, Player + " --time " + open.AddHours(-12).ToString("yyyy-MM-ddTHH:mm") + Answers());
             Assert.Equal(0, early.Answered(21022, 22024));
+            Assert.Contains("ios_img_main_ranking_bg", early.Screen);
         }
 
         // Job 19: a pro's grand championship button asks the championship's state, whose answer opens its main screen

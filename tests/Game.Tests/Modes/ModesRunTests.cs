@@ -42,7 +42,7 @@ namespace Game.Tests.Modes
         // shows the GP less that fee too. A trial result waiting (job12-answers.txt: 2nd, on the shipped tour, every round open: round
         // 1's fees) shows its rank and the grade state of its trial's bands first; the round board names the trial of
         // the info's grade; then the fee of a later try (round 1 played), 120 GP short, opens the GP shop for the 120
-        // lacking and starts nothing.
+        // lacking and starts nothing; those closed, the back key leaves the round board for the lobby.
         [Fact]
         public void Job12_Tour()
         {
@@ -92,7 +92,7 @@ namespace Game.Tests.Modes
             Assert.Contains("size 100x100 \"" + (gp - fee(grade, 1) - fee(grade, 2)) + "\"", run.Screen);
 
             byte tourGrade = Answer(21331, "job12-answers.txt")[11];
-            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 470, "--level 10 --grade 3 --gp " + (fees(tourGrade, 1, 2) - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469");
+            HostRun trial = HostRun.Play("Modes/scripts/job12trial.txt", 550, "--level 10 --grade 3 --gp " + (fees(tourGrade, 1, 2) - 120) + " --drink 5" + Answers("job12-answers.txt"), print: "frames:299,429,469,549");
             // the trial's rank against the bands of the trial of the tour info's grade (up to nGradeUp_Rank go up, from
             // nGradeDown_Rank down)
             System.Xml.XmlElement trialInfo = trialOf(tourGrade);
@@ -105,10 +105,12 @@ namespace Game.Tests.Modes
             Assert.Equal(0, trial.Answered(21261, 22277));
             Assert.Contains("ios_btn_inapp_gp_click", trial.ScreenAt(469));
             Assert.Contains("color 1,0.92,0.02,1 \"120\"", trial.ScreenAt(469));
+            Assert.Contains("ios_img_main_ranking_bg", trial.ScreenAt(549));
         }
 
         // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
-        // map with the open competition on its course's place, whose tap opens its schedule detail with its rewards
+        // map, whose top menu's BACK leads to the lobby; again, the map with the open competition on its course's place,
+        // whose tap opens its schedule detail with its rewards
         // and the entry button at its ticket fee; the entry opens the play shop (its rows: the items file's clubs and
         // bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their price), whose start
         // starts the round of the week's course of the competition's course set (WorldRankingScript). The competition's
@@ -117,15 +119,16 @@ namespace Game.Tests.Modes
         [Fact]
         public void Job13_WorldRank()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 520, Player + RoundItems, print: "frames:329,369,399,519");
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 670, Player + RoundItems, print: "frames:320,479,519,549,669");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(320));
             System.Xml.XmlDocument data = TestData.ShippedScript("WorldRankingScript");
             System.Xml.XmlElement rank = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Info");
-            Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(329));
-            Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(329));
-            Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(369));
+            Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(479));
+            Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(479));
+            Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(519));
             // the detail's remaining minutes (of the hour) with their unit
-            Assert.Matches("\" \\d{1,2}" + System.Text.RegularExpressions.Regex.Escape(Text("strkey_BigM")) + "\"", run.ScreenAt(369));
+            Assert.Matches("\" \\d{1,2}" + System.Text.RegularExpressions.Regex.Escape(Text("strkey_BigM")) + "\"", run.ScreenAt(519));
             Assert.Contains("ios_img_popup_ticket", run.Output);
             // the week (WorldRankManager: a course slot a week, from the second) of the season's start and reset span
             System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Control_Info");
@@ -145,7 +148,7 @@ namespace Game.Tests.Modes
                     .Select(id => (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@SHOPID='" + id + "']"))
                     .Where(row => !owned.Contains(row.GetAttribute("ITEMID"))).Select(row => row.GetAttribute("ITEMID") + ":" + row.GetAttribute("PRICE") + " "));
             }
-            string shown = string.Concat(System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(399), "quad at 96,\\d+ size \\S+ item_(\\d+)\n(\\[host\\]     text at \\S+ size \\S+ color 1,0.92,0.02,1 \"(\\d+)\")?")
+            string shown = string.Concat(System.Text.RegularExpressions.Regex.Matches(run.ScreenAt(549), "quad at 96,\\d+ size \\S+ item_(\\d+)\n(\\[host\\]     text at \\S+ size \\S+ color 1,0.92,0.02,1 \"(\\d+)\")?")
                 .Select(m => m.Groups[1].Value + (m.Groups[3].Success ? ":" + m.Groups[3].Value : "") + " "));
             Assert.Equal(rows, shown);
         }

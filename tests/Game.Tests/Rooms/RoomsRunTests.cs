@@ -20,8 +20,9 @@ namespace Game.Tests.Rooms
         // board shows the ladder points of that PvP result. In the tournament's
         // hours (Saturday 12:00 to Sunday 23:00: the clock on a Saturday) the board's PvP tournament cell asks the
         // entry and the schedule, whose answer opens the tournament's page with the entry's round (its name in
-        // PVPtournament) and tickets, and the round's play shop, whose start asks the tournament's room info: the room
-        // made on its tournament, which the opponent joins, plays the match to its result.
+        // PVPtournament) and tickets, and the round's play shop; the shop closed, the page's back button leads to the
+        // lobby; the cell again, and the shop's start asks the tournament's room info: the room made on its tournament,
+        // which the opponent joins, plays the match to its result.
         [Fact]
         public void Job14_PvP()
         {
@@ -49,12 +50,13 @@ namespace Game.Tests.Rooms
             Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
             Assert.DoesNotContain("\"" + points + "\"", run.Screen);
 
-            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 2600, Player + " --time 2026-12-12T13:00" + Answers(), print: "frames:320,2599");
+            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 2770, Player + " --time 2026-12-12T13:00" + Answers(), print: "frames:340,490,2769");
             tour.AssertAnswered(21498, 22512, 21497, 22511);
+            Assert.Contains("ios_img_main_ranking_bg", tour.ScreenAt(340));
             byte[] entry = Answer(21498);
             string round = ((gs.PVPTOURNAMENT_GRADE)entry[3]).ToString().Substring("PVPTOURNAMENT_GRADE_".Length);
-            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.ScreenAt(320));
-            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.ScreenAt(320));
+            Assert.Contains("\"" + Text(((System.Xml.XmlElement)TestData.ShippedScript("PVPtournament").SelectSingleNode("//MatchScriptInfo[@Grade='" + round + "']")).GetAttribute("Name_KEY")) + "\"", tour.ScreenAt(490));
+            Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.ScreenAt(490));
             // the match: the room made on the tournament of its room info, joined, played to its result (the card's strokes)
             tour.AssertAnswered(21499, 22513, 21022, 23010, 21031, 23018, 21038, 23434, 21038, 23423);
             Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(tour.Requests(21022)[0], 0));
@@ -78,13 +80,13 @@ namespace Game.Tests.Rooms
         // the room's players (the answers' observer join row's two, each by its join notice) beside the joiner, the
         // board hidden under it.
         // The joiner is not the room's master, so its start sends no ROOM_START; the back key leaves the room (once) for the
-        // rooms' board, whose second tile joins that room (its top bar). With the gallery switch the page is asked
-        // again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
+        // rooms' board, whose second tile joins that room (its top bar); the back key leaves it, then the board for the
+        // lobby. With the gallery switch the page is asked again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
         // that room's row (holes, tee, id) and the room's players of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 480, Player + Answers(), print: "frames:289,359,400,479");
+            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 580, Player + Answers(), print: "frames:289,359,400,479,579");
             run.AssertAnswered(21480, 22494, 21483, 22497, 21506, 22519, 21485, 22499);
             string board = run.ScreenAt(289);
             Assert.Contains("\"3H / 1T\"", board);
@@ -110,11 +112,12 @@ namespace Game.Tests.Rooms
             // the joiner is not the room's master: its start sends nothing
             Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
             Assert.Empty(run.Requests(21031));
-            // left for the board (one ROOM_LEAVE), whose second tile joins the second room
-            Assert.Single(run.Requests(21026));
+            // left for the board (one ROOM_LEAVE a room), whose second tile joins the second room
+            Assert.Equal(2, run.Requests(21026).Count);
             Assert.Contains("ios_friend_enter_room", run.ScreenAt(400));
             Assert.Equal(System.BitConverter.ToInt32(list, 7 + 48 + 8), System.BitConverter.ToInt16(run.Requests(21485).Last(), 0));
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", run.ScreenAt(479));
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(579));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
