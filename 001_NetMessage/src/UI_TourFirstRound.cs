@@ -7,7 +7,7 @@ public class UI_TourFirstRound : UI_MessageBoxOK
     private int m_iRound;
 
     public UI_TourFirstRound(GuiControl parent, int iRewardIndex, int iRound)
-        : base(MakeText(iRewardIndex), ConstEHeader.EHTYPE.ExceptionHandle)
+        : base(MakeText(iRound - 1), ConstEHeader.EHTYPE.ExceptionHandle)
     {
         m_iRound = iRound;
     }

@@ -36,9 +36,10 @@ namespace Game.Tests.Modes
         // round not played: the first try's fee of TourScript, of the round's fee type in the trial of the info's grade);
         // it passes the fee, trial and play shop checks and starts the round of the tour's tournament: its course loads,
         // and the stand-in takes that fee and reports the round played. The test's tour (a copy of the shipped data)
-        // closes round 1 a minute after its start, so round 2 is the one open, its fee type one of its own. At the next
-        // start the lobby shows the GP less that fee; the mode board offers the first first-play reward, its type's
-        // text; the entry's one button is the second try's fee, which starts the second try, played out: the lobby
+        // closes round 1 a minute after its start, so round 2 is the one open, its fee type and first-play reward ones
+        // of its own. At the next start the lobby shows the GP less that fee; the mode board offers round 2's first-play
+        // reward, its type's text, not round 1's; the entry's one button is the second try's fee, which starts the
+        // second try, played out: the lobby
         // shows the GP less that fee too. A trial result waiting (job12-answers.txt: 2nd, on the shipped tour, every round open: round
         // 1's fees) shows its rank and the grade state of its trial's bands first; the round board names the trial of
         // the info's grade; then the fee of a later try (round 1 played), 120 GP short, opens the GP shop for the 120
@@ -51,7 +52,10 @@ namespace Game.Tests.Modes
             string data = TestData.CopyOfGameData();
             ((System.Xml.XmlElement)tour.SelectSingleNode("//TourMode_Control_Info")).SetAttribute("nPT_Round1_CloseTime", "1");
             foreach (System.Xml.XmlElement row in tour.SelectNodes("//Trial_Info"))
+            {
                 row.SetAttribute("nFee_Type_Round2", "2");
+                row.SetAttribute("nFirstPlay_Count_Round2", "40");
+            }
             foreach (System.Xml.XmlElement row in tour.SelectNodes("//TourMode_Fee_Info").Cast<System.Xml.XmlElement>().ToArray())
             {
                 System.Xml.XmlElement own = (System.Xml.XmlElement)row.ParentNode.AppendChild(row.Clone());
@@ -82,9 +86,11 @@ namespace Game.Tests.Modes
             string next = run.Output.Substring(run.Output.IndexOf("[test] the next start", System.StringComparison.Ordinal));
             // each entry shows one fee button, its try's: the first's, then (the round played) the second's
             string entry = next.Substring(next.IndexOf("screen: frame 329", System.StringComparison.Ordinal));
-            // the mode board's first-play offer: the trial's first first-play reward (none taken before), its type's text
+            // the mode board's first-play offer: the played round's (round 2's) reward, its type's text, not round 1's
             string offer = next.Substring(0, next.IndexOf("screen: frame 329", System.StringComparison.Ordinal)).Substring(next.IndexOf("screen: frame 230", System.StringComparison.Ordinal));
-            Assert.Contains("\"" + Text("REWARD_TYPE_" + trialOf(grade).GetAttribute("stFirstPlay_Type_Round1")) + " x" + trialOf(grade).GetAttribute("nFirstPlay_Count_Round1") + "\"", offer);
+            System.Func<int, string> reward = r => "\"" + Text("REWARD_TYPE_" + trialOf(grade).GetAttribute("stFirstPlay_Type_Round" + r)) + " x" + trialOf(grade).GetAttribute("nFirstPlay_Count_Round" + r) + "\"";
+            Assert.Contains(reward(2), offer);
+            Assert.DoesNotContain(reward(1), offer);
             Assert.Equal(new[] { amount(fee(grade, 1)) }, buttons(run.ScreenAt(329)));
             Assert.Equal(new[] { amount(fee(grade, 2)) }, buttons(entry.Substring(0, entry.IndexOf("[host] screen:", System.StringComparison.Ordinal))));
             Assert.Contains("size 100x100 \"" + (gp - fee(grade, 1)) + "\"", next.Substring(0, next.IndexOf("press GAME_MODE", System.StringComparison.Ordinal)));
