@@ -90,6 +90,20 @@ public static class Program
         // the lobby side panel's art, which sizes the panel and its touch area (UI_Menu.cs:333-335): as large as the game
         // mode panel it holds right of its icons (UI_GameModePanel, 484x556 at 62,0), so that its icons are on it
         SizeArt("ios_img_main_ranking_bg", 546, 556);
+        // the options' game panel art, which sizes the panel and its touch area (UI_OptionGameOptionPanel.cs:44-46): the
+        // smallest that holds its 64x64 controls (the 4th language column at 604, the logout row at 299) where it is
+        // drawn, 30 above its area (:89)
+        SizeArt("ios_img_setting_bg", 668, 393);
+        // the popup art that sizes the quit box (UI_QuitOK.cs:15-16) and the coupon popup (UI_CouponPopupBase.cs:11): the
+        // smallest that holds the coupon popup's 64x64 close button, centred 250 right and 170 up of its centre (:16)
+        SizeArt("ios_img_popup_01", 564, 404);
+        // the hub benefit box's art, which sizes the box, 30 wider (UI_MainJoinHubBenefitMsgBox.cs:65): the smallest that
+        // holds its 64x64 buttons, the close at 625 (:107), OK and "still a guest" 195 below its centre (:105-106)
+        SizeArt("ios_img_popup_complete", 659, 454);
+        // the sponsor rows' art, which sizes a row (UI_MainSponsor_Sponsor_Info_Base.cs:24, :44, :67): as wide as the list
+        // (UI_SponsorListBoard.cs:36), so that the row's contract info button at 802 (:71) is on it
+        SizeArt("sponsor_menu_bar_1", 936, 0);
+        SizeArt("sponsor_menu_bar_2", 936, 0);
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
 

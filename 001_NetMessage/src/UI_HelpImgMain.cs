@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class UI_HelpImgMain : GuiControl
 {
+	private GuiControl m_CloseBtn = null;
+
 	public UI_HelpImgMain(GuiControl parent)
 	{
 		if (Singleton<HelpManager>.Instance.m_pHelpImgMain != null)
@@ -17,7 +19,18 @@ public class UI_HelpImgMain : GuiControl
 
 		Singleton<HelpManager>.Instance.m_pHelpImgMain = this;
 
-		new UI_TextBtn(this, "ios_btn_popup_close_normal", "ios_btn_popup_close_click", string.Empty, "close", TextureMgr.AlignOPT.RIGHT_TOP, 10f, 10f);
+		m_CloseBtn = new UI_TextBtn(this, "ios_btn_popup_close_normal", "ios_btn_popup_close_click", string.Empty, "close", TextureMgr.AlignOPT.RIGHT_TOP, 10f, 10f);
+	}
+
+	// the pages its callers add after it go under its close button (drawn before it, touched after it)
+	protected override void PostAddChildControl(GuiControl childControl)
+	{
+		base.PostAddChildControl(childControl);
+		if (m_CloseBtn != null)
+		{
+			mChildren.Remove(m_CloseBtn);
+			mChildren.Add(m_CloseBtn);
+		}
 	}
 
 	public override void Draw(Material mat)

@@ -371,7 +371,7 @@ namespace Game.Tests.Lobby
             string Line(int count) => Text("COUPON_TEXT_3") + " " + count;
             string Entries(int centre, int count) => "text at " + (centre - 4 * Line(count).Length) + ",530 size " + 8 * Line(count).Length + "x16 \"" + Line(count) + "\"";
             // the result box's entries line
-            string Box(string line) => "text at " + (480 - 9 * line.Length / 2) + ",476 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"";
+            string Box(string line) => "text at " + (480 - 9 * line.Length / 2) + ",306 size " + 9 * line.Length + "x18 color 1,0.7,0,1 \"" + line + "\"";
             Assert.Equal(new[] { 2, 1, 1, 1, 1, (held - need2 - need) / need }, entries.SelectMany(e => new[] { BitConverter.ToInt32(e, 0), BitConverter.ToInt32(e, 4) }));
             Assert.Contains("\"" + string.Format(Text("COUPON_POPUP_TEXT_1"), Text((string)prizes[1].Attribute("Name_Key"))) + "\"", ScreenAt(run, 250));
             Assert.Contains(Box(Line((entered2 + need2) / need2)), ScreenAt(run, 250));
@@ -478,8 +478,8 @@ namespace Game.Tests.Lobby
         // Japanese; the guest's account button makes the player a hub member, and the options open again. The next
         // start signs the member in with the options kept (Japanese, its labels too and the banner strip's from the
         // lobby's first frames, the music's volume as it read it, saved again with the effects' slider); the member's
-        // logout asks first, its cancel keeps the member in and the options open again, and the logout's OK logs out to
-        // the login.
+        // logout asks first, its cancel keeps the member in and the options open again; Korean is asked for, and the
+        // logout's OK logs out to the login, whose lobby, in Korean, opens the options by a tap on its settings icon.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
@@ -498,9 +498,9 @@ namespace Game.Tests.Lobby
             Assert.Contains("Option_SEVolume\t0.5", kept);
             Assert.Contains("Option_Locale\t1", kept);
             Assert.Equal(new byte[] { (byte)global::NetMessage.eLANGUAGE_CODE.LOCALE_JPN }, Assert.Single(run.Requests(21252)));
-            string off = "quad at 781,323 size 64x64 ios_btn_setting_toggle_off\n[host]     text at 802,346 size 22x22 color 0,0,0,0.5 \"On\"\n[host]     quad at 781,389 size 64x64 ios_btn_setting_toggle_on\n"
-                + "[host]     text at 802,412 size 22x22 color 0,0,0,1 \"On\"\n[host]     quad at 647,323 size 64x64 ios_btn_setting_toggle_on";
-            string japanese = "quad at 647,460 size 64x64 ios_btn_setting_toggle_off\n[host]     text at 646,483 size 66x22 color 0,0,0,1 \"한국어\"\n[host]     quad at 782,460 size 64x64 ios_btn_setting_toggle_on";
+            string off = "quad at 479,159 size 64x64 ios_btn_setting_toggle_off\n[host]     text at 500,182 size 22x22 color 0,0,0,0.5 \"On\"\n[host]     quad at 479,225 size 64x64 ios_btn_setting_toggle_on\n"
+                + "[host]     text at 500,248 size 22x22 color 0,0,0,1 \"On\"\n[host]     quad at 345,159 size 64x64 ios_btn_setting_toggle_on";
+            string japanese = "quad at 345,296 size 64x64 ios_btn_setting_toggle_off\n[host]     text at 344,319 size 66x22 color 0,0,0,1 \"한국어\"\n[host]     quad at 480,296 size 64x64 ios_btn_setting_toggle_on";
             Assert.Contains(off, ScreenAt(run, 270));
             Assert.Contains(off, ScreenAt(run, 300));
             Assert.DoesNotContain(japanese, ScreenAt(run, 300));
@@ -521,7 +521,7 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(run, 490));
             Assert.Contains(japanese, ScreenAt(run, 559));
 
-            HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 500, print: "frames:80,259,280,300,335", prefs: prefs, data: data);
+            HostRun next = HostRun.Play("Lobby/scripts/job44b.txt", 520, print: "frames:80,259,280,300,335,519", prefs: prefs, data: data);
             Assert.Contains("size 100x100 \"" + Japanese("BANNER_LOBBY_1") + "\"", ScreenAt(next, 80));
             Assert.Contains("Option_BGMVolume\t0.5", File.ReadAllText(prefs));
             Assert.Contains(off, ScreenAt(next, 259));
@@ -530,10 +530,12 @@ namespace Game.Tests.Lobby
             Assert.Contains(" ios_img_popup_01", ScreenAt(next, 280));
             Assert.DoesNotContain(" ios_img_setting_bg", ScreenAt(next, 300));
             Assert.Contains(japanese, ScreenAt(next, 335));
-            int lobby = next.Output.IndexOf("entered SceneMainMenu"), ok = next.Output.IndexOf("frame 370: press UI_MessageBoxSmallBtn");
+            int lobby = next.Output.IndexOf("entered SceneMainMenu"), ok = next.Output.IndexOf("frame 410: press UI_MessageBoxSmallBtn");
             Assert.DoesNotContain("entered SceneLogin", next.Output.Substring(lobby, ok - lobby));
             Assert.Contains("entered SceneLogin", next.Output.Substring(ok));
             Assert.Contains("entered SceneMainMenu", next.Output.Substring(ok));
+            Assert.Equal(new byte[] { (byte)global::NetMessage.eLANGUAGE_CODE.LOCALE_KOR }, Assert.Single(next.Requests(21252)));
+            Assert.Contains(" ios_img_setting_bg_KOR", ScreenAt(next, 519));
         }
 
         // Job 45: the game mode tutorial's two steps, each ended by a tap; the game mode again starts no
