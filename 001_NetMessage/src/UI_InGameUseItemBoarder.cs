@@ -19,12 +19,11 @@ public class UI_InGameUseItemBoarder : GuiControl
 	{
 		Init(parent, TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_TOP, 0f, 0f, parent.ControlRt.width / TextureMgr.Instance.SCALE, ms_ItemHeight));
 
-		// The scroll places itself on the canvas, so it gets the popup's place on the screen.
-		float scale = TextureMgr.Instance.SCALE;
-		Rect canvasRt = GuiManager.Instance.Canvas.ControlRt;
+		// The scroll sits in this board right of the slot's open button: the popup's slide lays it out again
+		// against this board (GuiControl.ResetPosition), whatever place on the canvas it takes first.
 		float scrollWidth = ms_ItemWidth * Mathf.Min(itemList.Count, ms_MaxItemCount);
 		mScroll = new UI_InGameUseItemScroll(this, itemList, TextureMgr.AlignOPT.LEFT_BOT,
-			(mRect.x - canvasRt.x) / scale + UI_InGameUseItemOpenBtn.ms_ClipWidth + ms_ScrollGapX, (canvasRt.yMax - mRect.yMax) / scale,
+			UI_InGameUseItemOpenBtn.ms_ClipWidth + ms_ScrollGapX, 0f,
 			scrollWidth, ms_ItemHeight, ms_ItemWidth, slot);
 	}
 

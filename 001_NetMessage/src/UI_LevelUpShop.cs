@@ -16,8 +16,10 @@ public class UI_LevelUpShop : GuiControl
     {
         m_Data = data;
         m_BG = TaiManager.Instance.GetInfo("ios_img_popup_02");
-        float width = m_BG != null ? m_BG.Width : 700f;
-        float height = m_BG != null ? m_BG.Height : 500f;
+        // The offer holds its goods 180 apart, the prices over the OK at its bottom and the close at its top right: a
+        // smaller background (a blank placeholder) does not shrink it, or the close falls on the OK.
+        float width = Mathf.Max(m_BG != null ? m_BG.Width : 0f, 700f);
+        float height = Mathf.Max(m_BG != null ? m_BG.Height : 0f, 500f);
         Init(parent, TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.CENTER_MID, 0f, 0f, width, height));
         if (data.IsImage())
         {

@@ -100,7 +100,7 @@ namespace Game.Tests.Round
             Assert.Matches(@"^\d+\.\dy$", aim);
             Assert.Equal(CareerRound.Chars(own.ScreenAt(1330), 182), aim);
             Assert.DoesNotContain("use 4004", items);
-            Assert.Contains("quad at 148,264 size 64x64 item_4004\n", run.ScreenAt(1370));
+            Assert.Contains("quad at 148,387 size 64x64 item_4004\n", run.ScreenAt(1370));
         }
 
         // Job 5 with too few stars (Round/scripts/job05stars.txt, 15 stars): the goods 102's tap opens the star shop's
