@@ -90,6 +90,17 @@ public static class Program
         // the lobby side panel's art, which sizes the panel and its touch area (UI_Menu.cs:333-335): as large as the game
         // mode panel it holds right of its icons (UI_GameModePanel, 484x556 at 62,0), so that its icons are on it
         SizeArt("ios_img_main_ranking_bg", 546, 556);
+        // the popup art that sizes the trophy upgrade panel (UI_UpgradePoPUp.cs:24-25): its price button at its bottom (:58-59)
+        // under the mileage row 70 below its centre (:83), the close 238 right of its centre (UI_TrophyPopup.cs:20); the
+        // reward popups' close (260,-170) and OK (150 below) on it too (UI_RewardGp.cs:29-31)
+        SizeArt("ios_img_popup_result_bg", 540, 400);
+        // a guild row's art, which sizes the row (UI_GuildJoinMenu.cs:342-345): as wide as the 500 wide list of recommended
+        // guilds, its emblem 55 from its left and its buttons 143 right of its centre (:365-372, :497), and as high as its
+        // two buttons 12 and 65 below its top need (:405-409)
+        SizeArt("ios_guild_join_bar", 500, 100);
+        // a join request's row art, which sizes the row (UI_GuildMasterJoinRequestItem.cs:69-75): its title 377 left of
+        // its centre and its buttons 185 and 359 right of it (:103-106, :133), as wide as the 902 wide list of requests
+        SizeArt("ios_guild_choice_bar", 902, 0);
         string guest = PlayerPrefs.GetString("guestuid", string.Empty);
         Console.WriteLine("[host] saved guest id: " + (guest.Length > 0 ? guest : "(none)"));
 

@@ -416,7 +416,7 @@ namespace Game.Tests.Lobby
                 Assert.Contains(shown, list);
             Assert.DoesNotContain("\"Needs the Junior grade\"", list);
             Assert.Equal(2, Count(details, "\"Green Valley Golf\""));
-            Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 712,586 size 100x20 \"500 / 1000\"", details);
+            Assert.Contains("size 144x64 skillful_bar_mid\n[host]     text at 474,418 size 100x20 \"500 / 1000\"", details);
             Assert.DoesNotContain("\"500 / 1000\"", list);
             // sponsor 2's missions (SponsorScript.xml): their counts and rewards on its board, their indexes in the contract
             List<System.Xml.Linq.XElement> missions = System.Xml.Linq.XDocument.Load(Path.Combine(TestData.RepoRoot(), "001_NetMessage", "Resources", "GAMEDATA", "SponsorScript.xml"))
