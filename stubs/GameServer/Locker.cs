@@ -13,13 +13,14 @@ namespace GameServer
     {
         const int CLUB_SELL = 21110, CLUB_EQUIP = 21113, CLUB_RELEASE = 21114, CLUB_COMPOSE = 21339, ITEM_SKILL_UP = 21420,
             ITEM_LOCK = 21503, ITEM_SELECTED_SELL = 21504, ENCHANT_ITEM = 21532, TRANSCEND_ITEM = 21533, ITEM_COMBINE = 21559,
-            FASHION_ALL_EQUIP = 21103, GOLFINVENTORY_EXPANSION = 21291, USEINVENTORY_EXPANSION = 21292, GOLFBAG_EQUIP = 21121, GOLFBAG_RELEASE = 21122;
+            FASHION_ALL_EQUIP = 21103, GOLFINVENTORY_EXPANSION = 21291, USEINVENTORY_EXPANSION = 21292, GOLFBAG_EQUIP = 21121, GOLFBAG_RELEASE = 21122,
+            GOLFBAG_COMPOSE = 21340, CORVER_COMPOSE = 21370;
         const int ANS_CLUB_SELL = 22117, ANS_CLUB_EQUIP = 22120, ANS_CLUB_RELEASE = 22121, ANS_CLUB_COMPOSE = 22355,
             ANS_ITEM_SKILL_UP = 22435, ANS_ITEM_LOCK = 22517, ANS_ITEM_SELECTED_SELL = 22518, ANS_ENCHANT_ITEM = 22546,
             ANS_TRANSCEND_ITEM = 22547, ANS_ITEM_COMBINE = 22573, ANS_FASHION_ALL_EQUIP = 22110, ANS_GOLFINVENTORY_EXPANSION = 22307,
-            ANS_USEINVENTORY_EXPANSION = 22308, ANS_GOLFBAG_EQUIP = 22128, ANS_GOLFBAG_RELEASE = 22129;
+            ANS_USEINVENTORY_EXPANSION = 22308, ANS_GOLFBAG_EQUIP = 22128, ANS_GOLFBAG_RELEASE = 22129, ANS_GOLFBAG_COMPOSE = 22356, ANS_CORVER_COMPOSE = 22386;
         // the client's eITEM_TYPE of each kind, and eMONEY_TYPE GP
-        static readonly string[] Kinds = { "club", "fashion", "use", "bag", "etc" };
+        static readonly string[] Kinds = { "club", "fashion", "use", "bag", "etc", "cover" };
         const int MONEY_GP = 0;
 
         static Item Find(Settings s, int type, int slot)
@@ -101,10 +102,13 @@ namespace GameServer
                     answer = ANS_TRANSCEND_ITEM;
                     main.Write(w.U8(MONEY_GP).I32(s.Gp).I32(0));
                     break;
-                case CLUB_COMPOSE:          // the main club, the material club, the money, the option slot
-                    main = Find(s, 0, (sbyte)req[0]);
-                    main.Option = Use(s, 0, (sbyte)req[1]).Option;
-                    answer = ANS_CLUB_COMPOSE;
+                case CLUB_COMPOSE:          // the main item, the material of its kind, the money, the option slot
+                case GOLFBAG_COMPOSE:
+                case CORVER_COMPOSE:
+                    int kind = id == CLUB_COMPOSE ? 0 : id == GOLFBAG_COMPOSE ? 3 : 5;
+                    main = Find(s, kind, (sbyte)req[0]);
+                    main.Option = Use(s, kind, (sbyte)req[1]).Option;
+                    answer = id == CLUB_COMPOSE ? ANS_CLUB_COMPOSE : id == GOLFBAG_COMPOSE ? ANS_GOLFBAG_COMPOSE : ANS_CORVER_COMPOSE;
                     main.Write(w.U8(0).I32(BitConverter.ToInt32(req, 2)).I32(BitConverter.ToInt32(req, 2) == MONEY_GP ? s.Gp : s.Cash).I32(0));
                     break;
                 case ITEM_COMBINE:          // two material types, their slots, the support item's slot

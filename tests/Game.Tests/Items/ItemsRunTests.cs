@@ -34,10 +34,12 @@ namespace Game.Tests.Items
             return Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo;
         }
 
-        // Jobs 22-26 run through the host against the stand-in with the character of Items/items.txt.
+        // Jobs 22-26 run through the host against the stand-in with the character of Items/items.txt (or of the job's own
+        // scripts/jobNN-items.txt).
         static HostRun Play(int job, string print, int frames = 720, string gp = "5000")
         {
-            string items = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "items.txt");
+            string items = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job" + job + "-items.txt");
+            if (!System.IO.File.Exists(items)) items = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "items.txt");
             return HostRun.Play("Items/scripts/job" + job + ".txt", frames, "--items \"" + items + "\" --gp " + gp + " --cash 100", print: print);
         }
 
@@ -110,21 +112,29 @@ namespace Game.Tests.Items
         // Job 24: the locker's panel of club 1001 (slot 5) opens the workshop on compose; the protected
         // club is refused as material; club 1002 (slot 1, rare) shows the GP compose's rate and price of
         // ComposeScript's rare rows, the start sends the two slots with GP, and the main club takes the
-        // material's option (items.txt's option=1) while the material is gone; the result box (the main club's grade)
-        // goes by its close button.
+        // material's option (job24-items.txt's option=1) while the material is gone; the result box (the main club's grade)
+        // goes by its close button. Then golf bag 2002 (slot 0) so composed with bag 2001 (slot 1): the result box shows
+        // the grade of its option 108 (ComposeScript), bag 2002 keeps its row with that option, bag 2001 is gone, and
+        // the top bar keeps the 5000 GP held.
         [Fact]
         public void ComposeTakesAMaterialsOption()
         {
-            HostRun run = Play(24, "frames:460,539,599", 600);
+            HostRun run = Play(24, "frames:460,539,750,829", 830);
             Assert.Contains("\"40%\"", run.ScreenAt(460));
             Assert.Contains("\"3000 GP\"", run.ScreenAt(460));
             Assert.Equal(1, run.Answered(21339, 22355));
             Assert.Equal(new byte[] { 5, 1, 0, 0, 0, 0 }, run.Requests(21339)[0][0..6]);
-            Assert.Equal(5, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
-            Assert.DoesNotContain("item_1002", run.Screen);
-            Assert.Equal(1, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_c"));
             Assert.Contains("NORMAL_RANK", run.ScreenAt(539));
+            Assert.Equal(new byte[] { 0, 1, 0, 0, 0, 0 }, Assert.Single(run.Requests(21340))[0..6]);
+            string grade = ((System.Xml.XmlElement)TestData.ShippedScript("ComposeScript").SelectSingleNode("//OptionType[@Index='108']")).GetAttribute("Option_Grade");
+            Assert.Contains("image at 430,270 size 100x100 rank_" + grade, run.ScreenAt(750));
+            Assert.Equal(6, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
+            Assert.DoesNotContain("item_1002", run.Screen);
+            Assert.DoesNotContain("item_2001", run.Screen);
+            Assert.Contains("size 51x51 item_2002", run.Screen);
+            Assert.Equal(2, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_"));
             Assert.DoesNotContain("NORMAL_RANK", run.Screen);
+            Assert.Contains("size 100x100 \"100\"\n[host]     text at 430,270 size 100x100 \"5000\"", run.Screen);
         }
 
         // Job 25: the locker's panel of the club at its top level (1003, legend) opens the workshop on
