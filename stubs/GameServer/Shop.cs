@@ -84,6 +84,7 @@ namespace GameServer
 
         static Item Add(Settings s, int itemId, int count)
         {
+            if (s_Items == null) s_Items = Load("ItemScript.xml", "Item", "ITEMID");
             XElement data = s_Items[itemId];
             string kind;
             if (!Kinds.TryGetValue((string)data.Attribute("GROUP"), out kind)) return null;

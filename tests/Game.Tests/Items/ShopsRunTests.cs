@@ -160,11 +160,19 @@ namespace Game.Tests.Items
         // InappScript_new are shown, and the 500 GP and its GP); then the first star pack goes to the billing stand-in,
         // which leaves it unpaid: no receipt reaches the game server. The heart tab's pack (21004) is bought (the 3
         // hearts and its hearts shown), then refused against the stars left (its price red, the box asking to buy the
-        // stars lacking, no third purchase).
+        // stars lacking, no third purchase). The test's heart pack (a copy of the shipped data) also gives two of use item
+        // 4003, which the locker's use tab then shows.
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
-            HostRun run = HostRun.Play("Items/scripts/job31.txt", 1030, "--cash 1017 --drink 3 --gp 500", print: "frames:360,440,600,650,690,900,980");
+            string data = TestData.CopyOfGameData();
+            System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
+            var hearts = (System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='21004']");
+            hearts.SetAttribute("PLUS2_TYPE", "ITEM");
+            hearts.SetAttribute("PLUS2_VALUE", "4003");
+            hearts.SetAttribute("PLUS2_Count", "2");
+            inapp.Save(Path.Combine(data, "GAMEDATA", "InappScript_new.xml"));
+            HostRun run = HostRun.Play("Items/scripts/job31.txt", 1180, "--cash 1017 --drink 3 --gp 500", print: "frames:360,440,600,650,690,900,980,1179", data: data);
             run.AssertAnswered(21419, 22434, 21285, 22301);
             var membership = (System.Xml.XmlElement)TestData.ShippedScript("ShopScript").SelectSingleNode("//Goods[@ITEMID='5001' and @BUY_CATEGORY='HOT']");
             int stars = 1017 - int.Parse(membership.GetAttribute("PRICE"));
@@ -173,7 +181,6 @@ namespace Game.Tests.Items
             Assert.Equal(int.Parse(membership.GetAttribute("SHOPID")), BitConverter.ToInt32(Assert.Single(run.Requests(21130)), 0));
             Assert.Contains("text at 430,270 size 100x100 \"" + stars + "\"", run.ScreenAt(440));
             Assert.DoesNotContain("Main_Non_Memvership", run.ScreenAt(440));
-            System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
             Func<int, string, int> pack = (shopId, key) => int.Parse(((System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='" + shopId + "']")).GetAttribute(key));
             Func<int, int> price = shopId => pack(shopId, "PRICE");
             Assert.Contains("image at 430,270 size 100x100 item_4005", run.ScreenAt(600));
@@ -190,6 +197,8 @@ namespace Game.Tests.Items
             Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(980));
             Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(980));
             Assert.Contains("\"Not enough stars: " + (2 * price(21004) + price(21003) - stars) + " more needed. Buy stars?\"", run.ScreenAt(980));
+            Assert.Contains("size 51x51 item_4003", run.Screen);
+            Assert.Contains("\"x" + pack(21004, "PLUS2_Count") + "\"", run.Screen);
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("Error: input script", run.Output);
         }
