@@ -269,11 +269,12 @@ namespace GameServer
                     Reply(s, id, Answers.GAME_ANS_DAILY_BONUS_INFO, Answers.DailyBonusInfo(table[id].Head, timeBonusClaims));
                     return;
                 case Answers.GAME_REQ_LEVEL_REWARD_GAIN:
-                    // the reward asked for (its package key and list index) is taken, credited once
+                    // the reward asked for (its package key and list index) is taken, credited once, the balances sent
                     int key = BitConverter.ToInt32(req, 0), index = BitConverter.ToInt32(req, 4);
                     levelRewards.TryGetValue(key, out int bits);
                     if ((bits & 1 << index) == 0) Answers.LevelReward(settings, key, index);
                     levelRewards[key] = bits | 1 << index;
+                    Shop.Money(settings, s);
                     Reply(s, id, Answers.GAME_ANS_LEVEL_REWARD_GAIN, Answers.LevelRewards(levelRewards));
                     return;
                 case Answers.GAME_REQ_LEVEL_REWARD_INFO:

@@ -137,8 +137,7 @@ namespace GameServer
                     else if (type == "HEART") s.Drink += count;
                     else if (type == "ITEM") Gain(session, Add(s, (int)pack.Attribute("PLUS" + i + "_VALUE"), count));
                 }
-                // gp, star, coin, hearts, paid gp, paid stars
-                session.Send(NOT_CHEAT_MONEY, new Writer().I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).I32(0).I32(0).ToArray());
+                Money(s, session);
                 payload = new Writer().U8(1).U16(0).I32(s.Cash).ToArray();
                 return true;
             }
@@ -271,6 +270,12 @@ namespace GameServer
                     if (BitConverter.ToInt32(e.Head, pos) == shopId && left > 0) BitConverter.TryWriteBytes(new Span<byte>(e.Head, pos + 4, 4), left - 1);
                 }
             }
+        }
+
+        // The balances' notice (NOT_CHEAT_MONEY): gp, star, coin, hearts, paid gp, paid stars.
+        public static void Money(Settings s, Server.Session session)
+        {
+            session.Send(NOT_CHEAT_MONEY, new Writer().I32(s.Gp).I32(s.Cash).I32(0).U16(s.Drink).I32(0).I32(0).ToArray());
         }
 
         // The gain notice of an item of a package or a draw.
