@@ -104,7 +104,8 @@ public class UIMoneyAction : MonoBehaviour
         if (mKillTime > 1.0f && _bAniEnd == false)
         {
             _bAniEnd = true;
-            EndAction();
+            // gone a frame after it ends, so that MoneyActionMgr.Update sees the end whichever of the two updates first
+            Destroy(gameObject, Time.deltaTime);
         }
     }
 

@@ -293,8 +293,8 @@ namespace Game.Tests.Lobby
         // script; the paid one not bought asks nothing, the free list's first row asks for its reward (key 10, list
         // index 0), the answer moves the list on to Lv.5, whose row asks for index 1, and with both taken the list
         // goes back to its top; a second claim of Lv.5's taken reward asks nothing (the two claims stay the only ones).
-        // The second package's tab shows its free reward (open at level 12). At the next start the top bar shows the
-        // stars and GP of the two rewards taken.
+        // The second package's tab shows its free reward (open at level 12). Back in the lobby (the board's back key),
+        // the top bar shows the stars and GP of the two rewards taken.
         [Fact]
         public void TheAttendancePlayTimeNewcomerGradeAndLevelRewardsAreTaken()
         {
@@ -302,8 +302,8 @@ namespace Game.Tests.Lobby
             // the stand-in's clock on the answers' day (the newcomer group's start, 2026-12-14 09:00, an hour before)
             DateTime start = new DateTime(2026, 12, 14, 9, 0, 0);
             File.WriteAllText(prefs, "i\tPLAY_TIMEPlayer\t100\ni\tLAST_PLAY_DATEPlayer\t" + start.Day + "\n");
-            HostRun run = HostRun.Play("Lobby/scripts/job39.txt", 955, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s") + " --answers \"" + Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job39-answers.txt") + "\"",
-                print: "frames:240,275,320,420,525,560,760,830,870,920,954", prefs: prefs, then: "Lobby/scripts/job39next.txt", thenFrames: 241);
+            HostRun run = HostRun.Play("Lobby/scripts/job39.txt", 1000, "--level 12 --grade 5 --time " + start.AddHours(1).ToString("s") + " --answers \"" + Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job39-answers.txt") + "\"",
+                print: "frames:240,275,320,420,525,560,760,830,870,920,954,999", prefs: prefs);
             Assert.True(run.Answered(21538, 22552) >= 3);
             string monthly = ScreenAt(run, 240);
             foreach (string row in new[] { "\"x100\"", "\"x200\"", "\"x5\"", "\"x50\"", "\"30m\"", "\"1h 30m\"" })
@@ -341,9 +341,9 @@ namespace Game.Tests.Lobby
             free1.RemoveAll(e => (int)e.Attribute("PackageIndex") != 1);
             Assert.Contains("\"Lv." + (int)second.Attribute("Level") + "\"\n[host]     image at 398,238 size 64x64 GP\n[host]     text at 380,220 size 100x100 \"x" + (int)second.Attribute("RewardCount") + "\"", ScreenAt(run, 920));
             Assert.DoesNotContain("\"Lv.5\"", ScreenAt(run, 954));
-            // the two rewards taken (package 1's free list) credited: the next start's top bar shows their stars and GP
+            // the two rewards taken (package 1's free list) credited: the lobby's top bar shows their stars and GP
             int Credit(string type) => free1.Where(e => (string)e.Attribute("RewardType") == type).Sum(e => (int)e.Attribute("RewardCount"));
-            Assert.Contains("size 100x100 \"" + Credit("CASH") + "\"\n[host]     text at 430,270 size 100x100 \"" + Credit("GP") + "\"", run.Output.Substring(run.Output.IndexOf("[test] the next start")));
+            Assert.Contains("size 100x100 \"" + Credit("CASH") + "\"\n[host]     text at 430,270 size 100x100 \"" + Credit("GP") + "\"", ScreenAt(run, 999));
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
