@@ -1,7 +1,8 @@
 // Stand-in for the game servers: the trophy room's answers, built from the request, on the player's records of the
 // trophies, which the answers' TROPHY_INFO row holds. A reward taken restarts the trophy's payout clock at this
 // server's time (the client counts the payouts); a trophy bought (a row of the shop of TrophyScript.xml) takes its
-// price from the balance of its money type and adds its count to the player's record (one not owned is gained now).
+// price from the balance of its money type and counts one more in the player's record (one not owned is gained now;
+// the row's nTrophyCount is the count the upgrade is sold from).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,7 +39,7 @@ namespace GameServer
                     else s.Cash -= (int)row.Attribute("nMoneyCount");
                     int at = Record(table, (int)row.Attribute("nTrophyID"));
                     byte[] records = table[TROPHY_INFO].Head;
-                    BitConverter.TryWriteBytes(new Span<byte>(records, at + 4, 4), BitConverter.ToInt32(records, at + 4) + (int)row.Attribute("nTrophyCount"));
+                    BitConverter.TryWriteBytes(new Span<byte>(records, at + 4, 4), BitConverter.ToInt32(records, at + 4) + 1);
                     w.U8(money).I32(money == MONEY_GP ? s.Gp : s.Cash).I32(0).Bytes(records.Skip(at).Take(RECORD).ToArray(), RECORD);
                     break;
                 default:
