@@ -29,6 +29,13 @@ public class UI_TrophyRoom : GuiControl
         }
     }
 
+    public override void Refresh()
+    {
+        // A card builds its buttons once: the body is built again from the records now held.
+        DelChild();
+        new UI_TrophyRoomImpl(this);
+    }
+
     public override void DestroyCtrl(bool exception)
     {
         // Clears the back-reference before teardown so TrophyMgr holds no destroyed control.

@@ -134,21 +134,32 @@ namespace Game.Tests.Items
         // trophy 1's payouts piled up) and its move button opens the trophy room, its cards on the screen; trophy 1's
         // card takes its reward (the pile, 100 GP x its cap of 10, is gone); trophy 2's upgrade (shop 1002 of
         // TrophyScript, 50 stars) is refused against the 30 stars held (the star tab opens with the 20 lacking, no
-        // TROPHY_BUY of it); trophy 1's upgrade buys shop 1001 (5000 GP), and its card counts 2; trophy 2's info shows
-        // its payout (5).
+        // TROPHY_BUY of it); trophy 1's upgrade buys shop 1001 (5000 GP), and its card counts 2 and offers the next
+        // upgrade (the test's shop 1003, from 2 owned), its price shown and bought: the card counts 3; trophy 2's info
+        // shows its payout (5).
         [Fact]
         public void MyInfoOpensTheTrophyRoom()
         {
             string answers = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job30-answers.txt");
-            HostRun run = HostRun.Play("Items/scripts/job30.txt", 740, "--gp 5000 --cash 30 --answers \"" + answers + "\"", print: "frames:399,430,490,690,739");
+            string data = TestData.CopyOfGameData();
+            System.Xml.XmlDocument trophies = TestData.ShippedScript("TrophyScript");
+            System.Xml.XmlElement next = (System.Xml.XmlElement)trophies.SelectSingleNode("//Trophy_Shop_Info[@nShopID='1001']").CloneNode(false);
+            next.SetAttribute("nShopID", "1003");
+            next.SetAttribute("nTrophyCount", "2");
+            next.SetAttribute("nMoneyCount", "2400");
+            trophies.SelectSingleNode("//Trophy_Shop_Set").AppendChild(next);
+            trophies.Save(Path.Combine(data, "GAMEDATA", "TrophyScript.xml"));
+            HostRun run = HostRun.Play("Items/scripts/job30.txt", 810, "--gp 7400 --cash 30 --answers \"" + answers + "\"", print: "frames:399,430,490,690,729,769,809", data: data);
             run.AssertAnswered(21335, 22351, 21336, 22352, 21354, 22370);
             Assert.Contains("quad at 183,359 size 64x64 trophy_01", run.ScreenAt(399));
             Assert.Contains("\"x1000\"", run.ScreenAt(399));
             Assert.Equal(1, System.BitConverter.ToInt32(run.Requests(21336)[0], 0));
             Assert.DoesNotContain("\"x1000\"", run.ScreenAt(430));
             Assert.Contains("color 1,0.92,0.02,1 \"" + (50 - 30) + "\"", run.ScreenAt(490));
-            Assert.Equal(1001, System.BitConverter.ToInt32(Assert.Single(run.Requests(21354)), 0));
+            Assert.Equal(new[] { 1001, 1003 }, run.Requests(21354).Select(req => System.BitConverter.ToInt32(req, 0)));
             Assert.Contains("color 0.22,0.14,0.08,1 \"" + (1 + 1) + "\"", run.ScreenAt(690));
+            Assert.Contains("\"    " + next.GetAttribute("nMoneyCount") + "\"", run.ScreenAt(729));
+            Assert.Contains("color 0.22,0.14,0.08,1 \"" + (1 + 1 + 1) + "\"", run.ScreenAt(769));
             Assert.Contains("\"x5\"", run.Screen);
         }
 
