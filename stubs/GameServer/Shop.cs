@@ -56,11 +56,12 @@ namespace GameServer
         // a clover box was drawn: the box is empty until another is chosen
         static bool s_CloverDrawn;
 
-        // The elements of a data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA) by id.
+        // The rows of a data file beside this program (copied there from 001_NetMessage/Resources/GAMEDATA) by id: the
+        // elements of its sets, not those nested deeper (ItemScript's in-round item lists name items by the same element).
         static Dictionary<int, XElement> Load(string file, string element, string id)
         {
             Dictionary<int, XElement> table = new Dictionary<int, XElement>();
-            foreach (XElement e in XDocument.Load(Path.Combine(AppContext.BaseDirectory, file)).Descendants(element))
+            foreach (XElement e in XDocument.Load(Path.Combine(AppContext.BaseDirectory, file)).Root.Elements().Elements(element))
                 table[(int)e.Attribute(id)] = e;
             return table;
         }

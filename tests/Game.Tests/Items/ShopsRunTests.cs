@@ -161,7 +161,7 @@ namespace Game.Tests.Items
         // which leaves it unpaid: no receipt reaches the game server. The heart tab's pack (21004) is bought (the 3
         // hearts and its hearts shown), then refused against the stars left (its price red, the box asking to buy the
         // stars lacking, no third purchase). The test's heart pack (a copy of the shipped data) also gives two of use item
-        // 4003, which the locker's use tab then shows.
+        // 4004, which the locker's use tab then shows.
         [Fact]
         public void StarPurchaseIsLeftUnpaidAndStarPacksAreBoughtWithStars()
         {
@@ -169,7 +169,7 @@ namespace Game.Tests.Items
             System.Xml.XmlDocument inapp = TestData.ShippedScript("InappScript_new");
             var hearts = (System.Xml.XmlElement)inapp.SelectSingleNode("//Goods_Inapp[@SHOPID='21004']");
             hearts.SetAttribute("PLUS2_TYPE", "ITEM");
-            hearts.SetAttribute("PLUS2_VALUE", "4003");
+            hearts.SetAttribute("PLUS2_VALUE", "4004");
             hearts.SetAttribute("PLUS2_Count", "2");
             inapp.Save(Path.Combine(data, "GAMEDATA", "InappScript_new.xml"));
             HostRun run = HostRun.Play("Items/scripts/job31.txt", 1180, "--cash 1017 --drink 3 --gp 500", print: "frames:360,440,600,650,690,900,980,1179", data: data);
@@ -197,7 +197,7 @@ namespace Game.Tests.Items
             Assert.Contains("image at 430,270 size 100x100 item_4006", run.ScreenAt(980));
             Assert.Contains("color 1,0,0,1 \"" + price(21004) + "\"", run.ScreenAt(980));
             Assert.Contains("\"Not enough stars: " + (2 * price(21004) + price(21003) - stars) + " more needed. Buy stars?\"", run.ScreenAt(980));
-            Assert.Contains("size 51x51 item_4003", run.Screen);
+            Assert.Contains("size 51x51 item_4004", run.Screen);
             Assert.Contains("\"x" + pack(21004, "PLUS2_Count") + "\"", run.Screen);
             Assert.DoesNotContain("Exception", run.Output);
             Assert.DoesNotContain("Error: input script", run.Output);
