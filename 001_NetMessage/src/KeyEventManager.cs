@@ -14,7 +14,7 @@ public class KeyEventManager : Singleton<KeyEventManager>
         if (Input.GetKeyUp(KeyCode.Escape) && !UIManager.Instance.KeyClicked)
             SendKeyEvent(new KeyEvent(KeyEventType.BackKey_Up));
 
-        if (Input.GetKeyUp(KeyCode.JoystickButton0))
+        if (Input.GetKeyUp(KeyCode.JoystickButton0) && !UIManager.Instance.KeyClicked)
             SendKeyEvent(new KeyEvent(KeyEventType.GamepadButton0_Up));
 
         if (Input.GetKeyDown(KeyCode.JoystickButton1))

@@ -168,7 +168,8 @@ public class UIManager : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // the pad's button 0 is the back key too, as the old GUI takes it
+        if (Input.GetKeyUp(KeyCode.Escape) || Input.GetKeyUp(KeyCode.JoystickButton0))
         {
             OnBackKey();
         }

@@ -8,8 +8,8 @@ namespace Game.Tests.Career
 {
     public class CareerRunTests
     {
-        // Job 10: the career's division board (its lobby event) is left by the back key for the lobby. The board's career
-        // button asks the waiting rooms and opens the career's stage map; the first stage's
+        // Job 10: the career's division board (its lobby event) is left by the pad's back button for the lobby (no quit
+        // box). The board's career button asks the waiting rooms and opens the career's stage map; the first stage's
         // tournament opens with the stars of its Clear_Tournament_Index's quests, so its join is refused; the second
         // stage's round clears its first quest (QuestScript), whose reward, offered when its panel opens again, claims
         // it (REQ_QUEST_COMPLETE with its index) and lights its star (the quest's title turns gold with its progress of
@@ -21,6 +21,7 @@ namespace Game.Tests.Career
             HostRun run = HostRun.Play("Modes/scripts/job10.txt", 4380, "--level 7 --grade 3 --gp 900 --drink 0 --round-exp 40", print: "frames:350,539,4140,4180,4379");
             run.AssertAnswered(21021, 22023, 21261, 22277);
             Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(350));
+            Assert.DoesNotContain("\"Quit the game?\"", run.ScreenAt(350));
             System.Xml.XmlElement first = (System.Xml.XmlElement)TestData.ShippedScript("TournamentScript").SelectSingleNode("//Tournament_Info[@Tournament_Index='1001']");
             int before = int.Parse(first.GetAttribute("Clear_Tournament_Index"));
             Assert.Contains("\"Check Join Condition\"", run.ScreenAt(539));
