@@ -33,7 +33,11 @@ public class UI_OptionLanguageBtn : UI_GameInfoBtn
 
 	public override void ClickAction()
 	{
+		// the options under the popup take no tap while it is up (it gives the input back as it goes)
+		UIManager.eGUIType before = UIManager.Instance.CurrentGUI;
+		UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
 		UI_SelectLanguagePopup popup = UIManager.Instance.Push<UI_SelectLanguagePopup>("MessageBox/SelectLanguagePopup", false, false);
 		popup.OnSelect((int)m_eLocale);
+		popup.m_eBeforeGUI = before;
 	}
 }

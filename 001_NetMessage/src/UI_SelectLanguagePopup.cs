@@ -13,6 +13,9 @@ public class UI_SelectLanguagePopup : UIBase
 
 	private NetMessage.eLANGUAGE_CODE m_eSelect = NetMessage.eLANGUAGE_CODE.LOCALE_ENG;
 
+	// the input the options' language button found (UGUI: none to give back)
+	public UIManager.eGUIType m_eBeforeGUI = UIManager.eGUIType.UGUI;
+
 	public override bool IsPopup { get { return true; } }
 
 	public override void OnEnter()
@@ -26,6 +29,14 @@ public class UI_SelectLanguagePopup : UIBase
 			if (m_tglLanguage[i] != null)
 				m_tglLanguage[i].isOn = i == (int)m_eSelect;
 		}
+	}
+
+	public override void OnExit()
+	{
+		base.OnExit();
+		if (m_eBeforeGUI != UIManager.eGUIType.UGUI)
+			UIManager.Instance.SetSwitchGUIEnable(m_eBeforeGUI, true);
+		m_eBeforeGUI = UIManager.eGUIType.UGUI;
 	}
 
 	public void OnSelect(int index)

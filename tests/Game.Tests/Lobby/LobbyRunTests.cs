@@ -472,14 +472,15 @@ namespace Game.Tests.Lobby
         // Job 44: in the options, opened by a tap on the lobby side panel's settings icon, the volume sliders set the
         // music's and the effects' volume (kept on the device); music off is in force at once (its on button lit) and a
         // second press changes nothing; the Korean button opens the language popup, whose Japanese toggle and confirm
-        // button ask for Japanese; the answer puts the options in Japanese (its button lit, kept on the device, the
-        // labels the Japanese column of the test's own rows, job44-rows.xml, read in place of the shipped ones) and
-        // closes the popup, so one back key closes the options and the lobby's banner strip shows its texts in
-        // Japanese; the guest's account button makes the player a hub member, and the options open again. The next
-        // start signs the member in with the options kept (Japanese, its labels too and the banner strip's from the
-        // lobby's first frames, the music's volume as it read it, saved again with the effects' slider); the member's
-        // logout asks first, its cancel keeps the member in and the options open again; Korean is asked for, and the
-        // logout's OK logs out to the login, whose lobby, in Korean, opens the options by a tap on its settings icon.
+        // button ask for Japanese (a tap on another language under it opens no second popup); the answer puts the
+        // options in Japanese (its button lit, kept on the device, the labels the Japanese column of the test's own
+        // rows, job44-rows.xml, read in place of the shipped ones) and closes the popup, so one back key closes the
+        // options and the lobby's banner strip shows its texts in Japanese; the guest's account button makes the player
+        // a hub member, and the options open again. The next start signs the member in with the options kept (Japanese,
+        // its labels too and the banner strip's from the lobby's first frames, the music's volume as it read it, saved
+        // again with the effects' slider); the member's logout asks first, its cancel keeps the member in and the
+        // options open again; Korean is asked for, and the logout's OK logs out to the login, whose lobby, in Korean,
+        // opens the options by a tap on its settings icon.
         [Fact]
         public void OptionsAreSetAndKeptForTheNextStartAndTheMemberLogsOut()
         {
@@ -492,7 +493,7 @@ namespace Game.Tests.Lobby
                 shipped.ParentNode.ReplaceChild(texts.ImportNode(row, true), shipped);
             }
             texts.Save(Path.Combine(data, "GAMEDATA", "LocalizedTextDefault.xml"));
-            HostRun run = HostRun.Play("Lobby/scripts/job44.txt", 560, print: "frames:270,300,315,345,375,440,490,559", prefs: prefs, data: data);
+            HostRun run = HostRun.Play("Lobby/scripts/job44.txt", 560, print: "frames:270,300,318,345,375,440,490,559", prefs: prefs, data: data);
             string kept = File.ReadAllText(prefs);
             Assert.Contains("Option_BGMVolume\t0.5", kept);
             Assert.Contains("Option_SEVolume\t0.5", kept);
@@ -505,7 +506,7 @@ namespace Game.Tests.Lobby
             Assert.Contains(off, ScreenAt(run, 300));
             Assert.DoesNotContain(japanese, ScreenAt(run, 300));
             string popup = "text at 430,270 size 100x100 \"日本語\"";
-            Assert.Contains(popup, ScreenAt(run, 315));
+            Assert.Single(ScreenAt(run, 318).Split('\n'), line => line.EndsWith(popup));
             Assert.Contains(japanese, ScreenAt(run, 345));
             Assert.DoesNotContain(popup, ScreenAt(run, 345));
             // the texts after the change are the test rows' Japanese column (before it their English one): the
