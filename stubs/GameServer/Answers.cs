@@ -77,8 +77,8 @@ namespace GameServer
         public const int CHAT_ANS_CHATROOM_MOVE = 7003;
         public const int CHAT_NOT_NORMAL_MESSAGE = 8001;
 
-        // fashion slots, fashion, club, use, function use, golf bag, etc items, skills
-        public static readonly int[] ProfileNotices = { 23096, 23097, 23100, 23103, 23107, 23108, 23110, 23117 };
+        // fashion slots, fashion, club, use, function use, golf bag, club cover, etc items, skills
+        public static readonly int[] ProfileNotices = { 23096, 23097, 23100, 23103, 23107, 23108, 23427, 23110, 23117 };
 
         public class Entry
         {

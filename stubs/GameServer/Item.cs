@@ -9,7 +9,7 @@ namespace GameServer
     public class Item
     {
         public const int NOT_FASHION_ITEM = 23097, NOT_CLUB_ITEM = 23100, NOT_USE_ITEM = 23103,
-            NOT_GOLFBAG_ITEM = 23108, NOT_ETC_ITEM = 23110, NOT_SKILL_INFO = 23117;
+            NOT_GOLFBAG_ITEM = 23108, NOT_ETC_ITEM = 23110, NOT_SKILL_INFO = 23117, NOT_CORVER_ITEM = 23427;
         public const int NOT_EQUIPPED = 0xFF;
         const int OPTION_COUNT = 3;
 
@@ -28,7 +28,7 @@ namespace GameServer
                 if (line.Length == 0) continue;
                 string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                 Item item = new Item { Kind = f[0], Id = int.Parse(f[1]) };
-                if (Array.IndexOf(new[] { "club", "bag", "use", "fashion", "etc", "skill" }, item.Kind) < 0)
+                if (Array.IndexOf(new[] { "club", "bag", "cover", "use", "fashion", "etc", "skill" }, item.Kind) < 0)
                     throw new ArgumentException(path + ": unknown kind " + item.Kind);
                 item.Slot = items.FindAll(other => other.Kind == item.Kind).Count;
                 for (int i = 2; i < f.Length; i++)
@@ -59,7 +59,7 @@ namespace GameServer
         public static byte[] Notice(List<Item> items, int id)
         {
             string kind = id == NOT_FASHION_ITEM ? "fashion" : id == NOT_CLUB_ITEM ? "club" : id == NOT_USE_ITEM ? "use"
-                : id == NOT_GOLFBAG_ITEM ? "bag" : id == NOT_ETC_ITEM ? "etc" : id == NOT_SKILL_INFO ? "skill" : null;
+                : id == NOT_GOLFBAG_ITEM ? "bag" : id == NOT_CORVER_ITEM ? "cover" : id == NOT_ETC_ITEM ? "etc" : id == NOT_SKILL_INFO ? "skill" : null;
             List<Item> mine = items.FindAll(item => item.Kind == kind);
             Writer w = new Writer().U8(mine.Count);
             foreach (Item item in mine)
@@ -86,7 +86,7 @@ namespace GameServer
             return w.ToArray();
         }
 
-        // The EQUIPITEM of a club or golf bag.
+        // The EQUIPITEM of a club, golf bag or club cover.
         public Writer Write(Writer w)
         {
             w.U16(Id).U8(Slot).U8(Equip).U8(Rank);
