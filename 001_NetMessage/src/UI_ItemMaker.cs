@@ -155,7 +155,8 @@ public class UI_ItemMaker : UIBase
     /// <summary>
     /// An inventory pick: with no main item it becomes the main item, otherwise (and always on the
     /// combine window, whose first pick is its base) a material of the shown kind. A worn or
-    /// protected item is no material, as the enchant screen's material picks refuse it.
+    /// protected item, or one of another kind than the main item, is no material, as the enchant
+    /// screen's material picks refuse it.
     /// </summary>
     public void OnSelectInvenItem(InvenEquipmentItem item)
     {
@@ -169,6 +170,11 @@ public class UI_ItemMaker : UIBase
             if (Singleton<InvenManager>.Instance.IsEquipItem(item))
             {
                 UIManager.Instance.OnYes(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2214"));
+                return;
+            }
+            if (mgr.CurrentType != EnchantManager.MANUFACT_TYPE.MANUFACT_TYPE_COMBINE && mgr.MainItem.m_ItemType != item.m_ItemType)
+            {
+                UIManager.Instance.OnYes(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2151"));
                 return;
             }
             if (item.m_EquipInven.itemLock == 1)

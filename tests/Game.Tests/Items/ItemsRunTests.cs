@@ -113,25 +113,33 @@ namespace Game.Tests.Items
         // club is refused as material; club 1002 (slot 1, rare) shows the GP compose's rate and price of
         // ComposeScript's rare rows, the start sends the two slots with GP, and the main club takes the
         // material's option (job24-items.txt's option=1) while the material is gone; the result box (the main club's grade)
-        // goes by its close button. Then golf bag 2002 (slot 0) so composed with bag 2001 (slot 1): the result box shows
-        // the grade of its option 108 (ComposeScript), bag 2002 keeps its row with that option, bag 2001 is gone, and
-        // the top bar keeps the 5000 GP held.
+        // goes by its close button. Then golf bag 2002 (slot 0), picked as main in the workshop, refuses a club as material
+        // (SOURCECODE_2151, and the start sends nothing) and is composed with bag 2001 (slot 1): the result box shows the
+        // grade of its option 108 (ComposeScript). Club cover 3002 (slot 0) so composed with cover 3001 (slot 1, option 204
+        // of the items file): the result box shows that option's grade. Back in the locker bag 2002 and cover 3002 keep
+        // their rows, 3002's with the option (grade 4's mark), the materials are gone and the top bar keeps the 5000 GP.
         [Fact]
         public void ComposeTakesAMaterialsOption()
         {
-            HostRun run = Play(24, "frames:460,539,750,829", 830);
+            HostRun run = Play(24, "frames:460,539,630,750,950,1019", 1020);
             Assert.Contains("\"40%\"", run.ScreenAt(460));
             Assert.Contains("\"3000 GP\"", run.ScreenAt(460));
             Assert.Equal(1, run.Answered(21339, 22355));
             Assert.Equal(new byte[] { 5, 1, 0, 0, 0, 0 }, run.Requests(21339)[0][0..6]);
             Assert.Contains("NORMAL_RANK", run.ScreenAt(539));
+            Assert.Contains("\"" + ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='SOURCECODE_2151']")).GetAttribute("ENG") + "\"", run.ScreenAt(630));
             Assert.Equal(new byte[] { 0, 1, 0, 0, 0, 0 }, Assert.Single(run.Requests(21340))[0..6]);
-            string grade = ((System.Xml.XmlElement)TestData.ShippedScript("ComposeScript").SelectSingleNode("//OptionType[@Index='108']")).GetAttribute("Option_Grade");
-            Assert.Contains("image at 430,270 size 100x100 rank_" + grade, run.ScreenAt(750));
+            string Grade(int index) => ((System.Xml.XmlElement)TestData.ShippedScript("ComposeScript").SelectSingleNode("//OptionType[@Index='" + index + "']")).GetAttribute("Option_Grade");
+            Assert.Contains("image at 430,270 size 100x100 rank_" + Grade(108), run.ScreenAt(750));
+            Assert.Equal(new byte[] { 0, 1, 0, 0, 0, 0 }, Assert.Single(run.Requests(21370))[0..6]);
+            Assert.Contains("image at 430,270 size 100x100 rank_" + Grade(204), run.ScreenAt(950));
             Assert.Equal(6, Count(run.Screen, "quad at 514,\\d+ size 51x51 item_"));
             Assert.DoesNotContain("item_1002", run.Screen);
             Assert.DoesNotContain("item_2001", run.Screen);
-            Assert.Contains("size 51x51 item_2002", run.Screen);
+            Assert.Contains("item_2002", run.Screen);
+            Assert.DoesNotContain("item_3001", run.Screen);
+            Assert.Contains("quad at 514,228 size 51x51 item_3002", run.Screen);
+            Assert.Contains("quad at 843,230 size 64x64 ios_enchant_r_item_g_s", run.Screen);
             Assert.Equal(2, Count(run.Screen, "quad at 843,\\d+ size 64x64 ios_enchant_r_item_g_"));
             Assert.DoesNotContain("NORMAL_RANK", run.Screen);
             Assert.Contains("size 100x100 \"100\"\n[host]     text at 430,270 size 100x100 \"5000\"", run.Screen);
