@@ -161,16 +161,19 @@ public class SceneMainMenu : SceneBase
         {
             ShowLobby();
         }
-        else if (EventHeader == EHTYPE.UI_BT_Back)
+        else if (EventHeader == EHTYPE.UI_BT_Back || EventHeader == EHTYPE.BACK || EventHeader == EHTYPE.UI_GO_TO_SELECT_GAME_MODE)
         {
-            // The PvP tournament's and the skins match's lobby back: the room left first (its answer shows the lobby).
+            // The PvP tournament's and the skins match's lobby back, a room lobby's back key and "Game mode": the room
+            // left first (its answer shows the lobby, or the mode board).
+            EHTYPE eNext = EventHeader == EHTYPE.UI_GO_TO_SELECT_GAME_MODE ? EHTYPE.MAINMENU_MAIN_TO_GAMEMODE : EHTYPE.MAINMENU_MAIN;
             if (Singleton<RoomManager>.Instance.RoomInfo != null)
             {
+                m_eMultiRoomLeaveType = eNext;
                 Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
                 Singleton<RoomManager>.Instance.Reset();
             }
             else
-                ShowLobby();
+                onUIEvent(eNext, args);
         }
         else if (EventHeader == EHTYPE.UI_GOTOMAIN)
         {
