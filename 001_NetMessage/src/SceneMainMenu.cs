@@ -159,7 +159,14 @@ public class SceneMainMenu : SceneBase
         // eUI_MAIM: the ranking screen's back (UI_MainRank)
         if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW || EventHeader == EHTYPE.eUI_MAIM)
         {
-            ShowLobby();
+            // a friendly room under the board's top menu is left first (its answer shows the lobby)
+            if (Singleton<RealRoomManager>.Instance.RoomInfo != null)
+            {
+                Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
+                Singleton<RealRoomManager>.Instance.Reset();
+            }
+            else
+                ShowLobby();
         }
         else if (EventHeader == EHTYPE.UI_BT_Back || EventHeader == EHTYPE.BACK || EventHeader == EHTYPE.UI_GO_TO_SELECT_GAME_MODE)
         {

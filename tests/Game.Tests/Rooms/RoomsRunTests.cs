@@ -84,13 +84,13 @@ namespace Game.Tests.Rooms
         // the room's players (the answers' observer join row's two, each by its join notice) beside the joiner, the
         // board hidden under it.
         // The joiner is not the room's master, so its start sends no ROOM_START; the back key leaves the room (once) for the
-        // rooms' board, whose second tile joins that room (its top bar); the back key leaves it, then the board for the
-        // lobby. With the gallery switch the page is asked again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
+        // rooms' board, whose second tile joins that room (its top bar); the board's top menu BACK, pressed in it, leaves
+        // it for the lobby. With the gallery switch the page is asked again for a spectator, and the tile of the second room whose gallery is open watches it: its waiting room shows
         // that room's row (holes, tee, id) and the room's players of the answer.
         [Fact]
         public void Job15_FriendlyRoomsJoin()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 580, Player + Answers(), print: "frames:289,359,400,479,579");
+            HostRun run = HostRun.Play("Modes/scripts/job15.txt", 530, Player + Answers(), print: "frames:289,359,400,479,529");
             run.AssertAnswered(21480, 22494, 21483, 22497, 21506, 22519, 21485, 22499);
             string board = run.ScreenAt(289);
             Assert.Contains("\"3H / 1T\"", board);
@@ -116,12 +116,12 @@ namespace Game.Tests.Rooms
             // the joiner is not the room's master: its start sends nothing
             Assert.Contains("call UI_FriendMatch_WaitingRoom_Team.OnRoomStart", run.Output);
             Assert.Empty(run.Requests(21031));
-            // left for the board (one ROOM_LEAVE a room), whose second tile joins the second room
+            // left for the board, whose second tile joins the second room, left by BACK (one ROOM_LEAVE a room)
             Assert.Equal(2, run.Requests(21026).Count);
             Assert.Contains("ios_friend_enter_room", run.ScreenAt(400));
             Assert.Equal(System.BitConverter.ToInt32(list, 7 + 48 + 8), System.BitConverter.ToInt16(run.Requests(21485).Last(), 0));
             Assert.Contains("\"" + string.Format(Text("Buddy_Match_42"), list[7 + 48 + 8 + 15], list[7 + 48 + 8 + 16]) + "\"", run.ScreenAt(479));
-            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(579));
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(529));
 
             HostRun gallery = HostRun.Play("Modes/scripts/job15gallery.txt", 380, Player + Answers());
             Assert.Equal(1, gallery.Requests(21483)[1][2]);
