@@ -159,18 +159,28 @@ public class SceneMainMenu : SceneBase
         // eUI_MAIM: the ranking screen's back (UI_MainRank)
         if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW || EventHeader == EHTYPE.eUI_MAIM)
         {
-            ShowLobby();
+            // a friendly room under the board's top menu is left first (its answer shows the lobby)
+            if (Singleton<RealRoomManager>.Instance.RoomInfo != null)
+            {
+                Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
+                Singleton<RealRoomManager>.Instance.Reset();
+            }
+            else
+                ShowLobby();
         }
-        else if (EventHeader == EHTYPE.UI_BT_Back)
+        else if (EventHeader == EHTYPE.UI_BT_Back || EventHeader == EHTYPE.BACK || EventHeader == EHTYPE.UI_GO_TO_SELECT_GAME_MODE)
         {
-            // The PvP tournament's and the skins match's lobby back: the room left first (its answer shows the lobby).
+            // The PvP tournament's and the skins match's lobby back, a room lobby's back key and "Game mode": the room
+            // left first (its answer shows the lobby, or the mode board).
+            EHTYPE eNext = EventHeader == EHTYPE.UI_GO_TO_SELECT_GAME_MODE ? EHTYPE.MAINMENU_MAIN_TO_GAMEMODE : EHTYPE.MAINMENU_MAIN;
             if (Singleton<RoomManager>.Instance.RoomInfo != null)
             {
+                m_eMultiRoomLeaveType = eNext;
                 Singleton<CNetwork>.Instance.GAME_REQ_ROOM_LEAVE();
                 Singleton<RoomManager>.Instance.Reset();
             }
             else
-                ShowLobby();
+                onUIEvent(eNext, args);
         }
         else if (EventHeader == EHTYPE.UI_GOTOMAIN)
         {
