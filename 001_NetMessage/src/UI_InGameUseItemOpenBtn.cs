@@ -46,6 +46,9 @@ public class UI_InGameUseItemOpenBtn : GuiButton
 
 		mPopup = new UI_InGameUseItemPopup(Parent, m_eSlot);
 		mPopup.SetOpenBtn(this);
+		// over the popup, whose area starts under this button (as the skill button's new one is), so a tap here closes it
+		Parent.GetAllChildren().Remove(this);
+		SetParent(Parent);
 	}
 
 	public void ClosePopup()

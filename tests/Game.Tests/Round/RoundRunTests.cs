@@ -180,10 +180,11 @@ namespace Game.Tests.Round
 
         // Job 6: on the tee the skill button lists the skill the character has learned, usable (full colour), and its
         // touch sets it (the button shows it) for the shot, which it changes; the item button lists the round item the
-        // character owns (and its count), whose press uses it: the list opened again counts one less, and the round's
-        // result reports the item spent from its slot; a drag turns the aim (the pin's marker moves) and a drag back
-        // turns it back; the swing's presses (the swing tells the server it is alive) strike the tee shot: its carry
-        // shows in flight, and the ball is played again from where it came to rest (its lie no longer the tee).
+        // character owns (and its count), whose press uses it: the list opened again counts one less and a tap on its
+        // button closes it, and the round's result reports the item spent from its slot; a drag turns the aim (the pin's
+        // marker moves) and a drag back turns it back; the swing's presses (the swing tells the server it is alive) strike
+        // the tee shot: its carry shows in flight, and the ball is played again from where it came to rest (its lie no
+        // longer the tee).
         [Fact]
         public void TheTeeShotIsAimedAndStruck()
         {
@@ -210,6 +211,7 @@ namespace Game.Tests.Round
             Assert.Contains("press UI_InGameUseItemImgBtn 1", m_Round.Run.Output);
             Assert.DoesNotContain("item_" + id, m_Round.Run.ScreenAt(660));
             Assert.Contains("\"x" + (count - 1) + "\"", m_Round.Run.ScreenAt(720));
+            Assert.DoesNotContain("item_" + id, m_Round.Run.ScreenAt(750));
             // the result's spent items (its last 12 entries: item, inventory slot, count): that item of its slot, once
             byte[] result = m_Round.Run.Requests(21262)[0];
             Assert.Equal(int.Parse(id), BitConverter.ToUInt16(result, result.Length - 60));
