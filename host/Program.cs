@@ -104,9 +104,12 @@ public static class Program
         // the popup art that sizes the quit box (UI_QuitOK.cs:15-16) and the coupon popup (UI_CouponPopupBase.cs:11): the
         // smallest that holds the coupon popup's 64x64 close button, centred 250 right and 170 up of its centre (:16)
         SizeArt("ios_img_popup_01", 564, 404);
-        // the hub benefit box's art, which sizes the box, 30 wider (UI_MainJoinHubBenefitMsgBox.cs:65): the smallest that
-        // holds its 64x64 buttons, the close at 625 (:107), OK and "still a guest" 195 below its centre (:105-106)
-        SizeArt("ios_img_popup_complete", 659, 454);
+        // the popup art that sizes the hub benefit box, 30 wider (UI_MainJoinHubBenefitMsgBox.cs:65), the world rank schedule
+        // detail (UI_WorldRankScheduleDetail.cs:17) and the other popups drawn on it: the smallest that holds their 64x64
+        // buttons, the detail's close 329 right and 230 up of its centre (:34); the trophy buy popup's close (320,-220,
+        // UI_InappTrophyBuyPopup.cs:72), the reward table's close 206 below (UI_EventMatchRewardTable.cs:66) and the hub
+        // box's close at 625 (:107) and buttons 195 below its centre (:105-106) fit too
+        SizeArt("ios_img_popup_complete", 722, 524);
         // the sponsor rows' art, which sizes a row (UI_MainSponsor_Sponsor_Info_Base.cs:24, :44, :67): as wide as the list
         // (UI_SponsorListBoard.cs:36), so that the row's contract info button at 802 (:71) is on it
         SizeArt("sponsor_menu_bar_1", 936, 0);

@@ -114,19 +114,21 @@ namespace Game.Tests.Modes
             Assert.Contains("ios_img_main_ranking_bg", trial.ScreenAt(549));
         }
 
-        // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world rank
-        // map, whose top menu's BACK leads to the lobby; again, the map with the open competition on its course's place,
-        // whose tap opens its schedule detail with its rewards
-        // and the entry button at its ticket fee; the entry opens the play shop (its rows: the items file's clubs and
-        // bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their price), whose start
-        // starts the round of the week's course of the competition's course set (WorldRankingScript). The competition's
-        // box shows its title and description (WorldRankingScript's keys looked up), the tapped one its description
-        // after " : " and its remaining minutes with their unit.
+        // Job 13: the board's world rank button asks the world rank's info and rounds; the answer opens the world
+        // rank map, whose competition's schedule detail its close closes, and whose top menu's BACK leads to the
+        // lobby; again, the map with the open competition on its course's place, whose tap opens its schedule detail
+        // with its rewards and the entry button at its ticket fee; the entry opens the play shop (its rows: the items
+        // file's clubs and bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their
+        // price), whose start starts the round of the week's course of the competition's course set
+        // (WorldRankingScript). The competition's box shows its title and description (WorldRankingScript's keys
+        // looked up), the tapped one its description after " : " and its remaining minutes with their unit.
         [Fact]
         public void Job13_WorldRank()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 670, Player + RoundItems, print: "frames:320,479,519,549,669");
+            HostRun run = HostRun.Play("Modes/scripts/job13.txt", 670, Player + RoundItems, print: "frames:274,280,320,479,519,549,669");
             run.AssertAnswered(21355, 22371, 21356, 22372, 21261, 22277);
+            Assert.Contains("ios_img_popup_complete", run.ScreenAt(274));
+            Assert.DoesNotContain("ios_img_popup_complete", run.ScreenAt(280));
             Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(320));
             System.Xml.XmlDocument data = TestData.ShippedScript("WorldRankingScript");
             System.Xml.XmlElement rank = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Info");
