@@ -175,11 +175,12 @@ namespace Game.Tests.Social
         // Job 34: a member's guild menu, opened by the lobby top menu's GUILD button, shows the recommended guilds; the
         // first row's info asks for Hawks and its window opens, whose join button ("Join") asks to join Hawks (guild 7), and the board shows
         // the wait for Hawks; the wait taken back leaves it; the create box's OK with no name sends nothing, and the name
-        // typed makes the guild, whose member board lists its members (pal, bob; kay, waiting, not among them); its
-        // join-request list shows kay, whose agree asks to approve kay (hub id 5043) in the guild made and leaves the
-        // list; the mission tab shows the day's missions done against their goals (answers.txt: 4 and 30; the guild
-        // data's goals 10 and 30); the guild ranking tab shows the guild made by its typed name on the player's own row,
-        // its one member of the guild data's first member limit.
+        // typed makes the guild, whose member board lists its members (pal, bob; kay, waiting, not among them), each
+        // with its rank and fame, the master with its label; its join-request list shows kay, whose agree asks to
+        // approve kay (hub id 5043) in the guild made and leaves the list; the mission tab shows the day's missions
+        // done against their goals (answers.txt: 4 and 30; the guild data's goals 10 and 30); the guild ranking tab
+        // shows the guild made by its typed name on the player's own row, its one member of the guild data's first
+        // member limit.
         // The guild shop opens with the guild shop data's goods and their buys left; the second good's button buys it
         // (its shop index asked for) and its buys left go down with the counts the answers give (3, 2, 1, 0); its fourth
         // buy is refused (none left of its 3), the row staying at 0.
@@ -205,7 +206,9 @@ namespace Game.Tests.Social
             string members = run.ScreenAt(739);
             Assert.Contains("bar_myinfo", members);
             Assert.Contains("\"pal\"", members);
-            Assert.Contains("\"bob\"", members);
+            // bob's row: his rank by weekly fame (100, below pal's 300) and his fame; the master's (the player's) its label
+            Assert.Matches("\"2\"\n.*\"bob\"\n.*\"100\"\n", members);
+            Assert.Matches("\"" + Text("SOURCECODE_1536") + "\"\n.*\"Player\"\n", members);
             Assert.DoesNotContain("\"kay\"", members);
             Assert.Contains("\"kay\"", run.ScreenAt(759));
             Assert.DoesNotContain("\"kay\"", run.ScreenAt(779));
