@@ -505,7 +505,7 @@ public class UI_GuildMemberListBase : GuiControl
 
         TextureMgr.Instance.DrawFont("font20_Main", mRect.x + (329 + iconOffsetX) * SCALE + sx, mRect.center.y, mUserName, Color.white, TextureMgr.AlignOPT.LEFT_MID);
 
-        if (mGuildMemberInfo.m_btGuildGrade > (byte)NetMessage.eGUILD_GRADE.GUILD_GRADE_MASTER)
+        if (mGuildMemberInfo.m_btGuildGrade != (byte)NetMessage.eGUILD_GRADE.GUILD_GRADE_MASTER)
         {
             // The fame columns move by three times the large-bar x offset, unlike the other
             // elements.
@@ -559,7 +559,7 @@ public class UI_GuildMemberListBase : GuiControl
         }
 
         // Leader rows show a fixed label instead of a rank number.
-        if (mGuildMemberInfo.m_btGuildGrade <= (byte)NetMessage.eGUILD_GRADE.GUILD_GRADE_MASTER)
+        if (mGuildMemberInfo.m_btGuildGrade == (byte)NetMessage.eGUILD_GRADE.GUILD_GRADE_MASTER)
             TextureMgr.Instance.DrawFont("font20", mRect.x + 53 * SCALE, mRect.y + 19 * SCALE + sy, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1536", false), Color.white, TextureMgr.AlignOPT.LEFT_TOP);
         else
         {

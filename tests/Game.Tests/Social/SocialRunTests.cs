@@ -246,7 +246,7 @@ namespace Game.Tests.Social
         // tab asks for league 1 and lights, its second asks for league 2 and lights; the second pressed again asks
         // nothing. A league's rows show the points, won, drawn and lost of its answer (answers.txt: Hawks 9, 3-0-0;
         // Owls 7, 2-1-3). In the war's fight (the state's answer 8, job35fight.txt) the board asks for both guilds' fight
-        // info and shows the opponent's members (3, against our 5) and each guild's stars, those its attacks gained; its war record button
+        // info and shows the opponent's members (3, against our 5), each row by its place, and each guild's stars, those its attacks gained; its war record button
         // opens the record page: every attack, the latest first, with both players' scores.
         [Fact]
         public void Job35_GuildWarPickAndLeagueRankings()
@@ -300,8 +300,9 @@ namespace Game.Tests.Social
                     long uid = BitConverter.ToInt64(rows[side], m);
                     names[uid] = Text(rows[side][(m + 8)..(m + 54)]).TrimEnd('\0');
                     scores[uid] = BitConverter.ToInt32(rows[side], m + size - 8);
+                    // each opponent's row shows its place on the board (a war list has no guild grade: no master's label)
                     if (side == 1)
-                        Assert.Contains("\"" + names[uid] + "\"", board);
+                        Assert.Matches(" size 15x30 \"" + (m - at - 4) / size + "\"\n.*\n.*\n.*\"" + names[uid] + "\"", board);
                 }
                 attacks[side] = at + 4 + size * count;
             }
