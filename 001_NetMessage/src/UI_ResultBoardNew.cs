@@ -201,6 +201,13 @@ public class UI_ResultBoardNew : GuiControl
             UpdateLastWeekRanking();
             GuiManager.Instance.Canvas.ReleaseAll();
             LobbyActionMgr.Instance.mTournamentExit = true;
+            // A room round ends its room and waiting room here, as its game type ends them.
+            GameTypeBase gameType = Singleton<RoomManager>.Instance.CurGameType;
+            if (gameType is GameTypeMultiBase)
+            {
+                gameType.OnRoomLeave();
+                gameType.OnEndGame();
+            }
             CSceneMgr.Instance.LoadScene("SceneMainMenu", "");
             // Set after LoadScene is called, so the main menu must read it no earlier than when
             // the load completes.

@@ -23,7 +23,8 @@ namespace Game.Tests.Rooms
         // PVPtournament) and tickets, and the round's play shop; the shop closed, the page's back button leads to the
         // lobby; the cell again, and the shop's start asks the tournament's room info: the room made on its tournament,
         // which the opponent joins; the room's back key leaves it for the lobby, its "Game mode" (the room made again)
-        // for the mode board (a ROOM_LEAVE each); the room made a third time plays the match to its result.
+        // for the mode board (a ROOM_LEAVE each); the room made a third time plays the match to its result, whose pages
+        // end the match's room: back in the lobby, the cell and shop make the room a fourth time, as the first entry did.
         [Fact]
         public void Job14_PvP()
         {
@@ -51,7 +52,7 @@ namespace Game.Tests.Rooms
             Assert.Contains("\"" + System.BitConverter.ToInt32(Answer(23019), 3) + "\"", run.Screen);
             Assert.DoesNotContain("\"" + points + "\"", run.Screen);
 
-            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 3250, Player + " --time 2026-12-12T13:00" + Answers(), print: "frames:340,490,600,3249");
+            HostRun tour = HostRun.Play("Modes/scripts/job14tour.txt", 4300, Player + " --time 2026-12-12T13:00" + Answers(), print: "frames:340,490,600,3249");
             tour.AssertAnswered(21498, 22512, 21497, 22511);
             Assert.Contains("ios_img_main_ranking_bg", tour.ScreenAt(340));
             byte[] entry = Answer(21498);
@@ -60,13 +61,13 @@ namespace Game.Tests.Rooms
             Assert.Contains("\"x" + System.BitConverter.ToInt32(entry, 4) + "\"", tour.ScreenAt(490));
             // the match: the room made on the tournament of its room info, joined, played to its result (the card's strokes)
             tour.AssertAnswered(21499, 22513, 21022, 23010, 21031, 23018, 21038, 23434, 21038, 23423);
-            Assert.Equal(3, tour.Answered(21022, 22024));
+            Assert.Equal(4, tour.Answered(21022, 22024));
             Assert.Equal(2, tour.Answered(21026, 22029));
             Assert.Contains("ios_img_main_ranking_bg", tour.ScreenAt(600));
-            Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(tour.Requests(21022)[0], 0));
+            Assert.All(tour.Requests(21022), room => Assert.Equal(System.BitConverter.ToUInt16(Answer(21499), 3), System.BitConverter.ToUInt16(room, 0)));
             Assert.Contains("entered SceneGameResult", tour.Output);
-            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + tour.Answered(21036, 23435) + "\"", tour.Screen);
-            Assert.Contains("\"" + Caption("PVPTOURNAMENT") + "\"", tour.Screen);
+            Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + tour.Answered(21036, 23435) + "\"", tour.ScreenAt(3249));
+            Assert.Contains("\"" + Caption("PVPTOURNAMENT") + "\"", tour.ScreenAt(3249));
         }
 
         // The result page's caption of a mode's round: its division's two names (DivisionScript's row of the mode).
