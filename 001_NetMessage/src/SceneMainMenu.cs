@@ -156,8 +156,8 @@ public class SceneMainMenu : SceneBase
     {
         Singleton<LogManager>.Instance.LogUnity("SceneMainMenu " + EventHeader);
 
-        // eUI_MAIM: the ranking screen's back (UI_MainRank)
-        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW || EventHeader == EHTYPE.eUI_MAIM)
+        // eUI_MAIM: the ranking screen's back (UI_MainRank); UI_MAIN: the grand championship board's back
+        if (EventHeader == EHTYPE.MAINMENU_MAIN || EventHeader == EHTYPE.EXIT_BTN_MENUOPTION || EventHeader == EHTYPE.ESCAPE_WINDOW || EventHeader == EHTYPE.eUI_MAIM || EventHeader == EHTYPE.UI_MAIN)
         {
             // a friendly room under the board's top menu is left first (its answer shows the lobby)
             if (Singleton<RealRoomManager>.Instance.RoomInfo != null)

@@ -155,11 +155,11 @@ namespace Game.Tests.Competitions
         // tries of the fee's entries); the qualifier's slot opens the match's info, whose start opens the match screen,
         // and its start asks the room of the qualifier's tournament, which the answers' player joins (two of eight);
         // the master's start plays the room's round to the result, whose card shows the strokes of the script's shots and
-        // the player's level and grade.
+        // the player's level and grade; back in the lobby, the main screen opened again is left by the back key.
         [Fact]
         public void Job19_GrandChampionship()
         {
-            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 3570, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,395,560,2800,3569");
+            HostRun run = HostRun.Play("Modes/scripts/job19.txt", 3740, "--level 10 --grade 5 --gp 10000 --drink 5" + Answers(), print: "frames:305,325,395,560,2800,3550,3670,3739");
             run.AssertAnswered(21469, 22483, 21471, 22485, 21472, 22486, 21470, 22484);
             // the final tab pressed asks the final's ranking once, from its top as the qualifying one
             Assert.Contains("press m_TabFinal", run.Output);
@@ -191,6 +191,9 @@ namespace Game.Tests.Competitions
             run.AssertAnswered(21022, 23010, 21031, 23018, 21034, 23433, 21038, 23434, 21038, 23423, 21270, 22286);
             Assert.Matches("text at 276,338 size \\S+ color \\S+ \"" + run.Answered(21036, 23435) + "\"", run.ScreenAt(2800));
             Assert.Contains("\"Lv.10  Pro\"", run.ScreenAt(2800));
+            Assert.Contains("ios_img_main_ranking_bg", run.ScreenAt(3550));
+            Assert.Contains("ios_grand_list_bg_score", run.ScreenAt(3670));
+            Assert.DoesNotContain("ios_grand_list_bg_score", run.Screen);
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
