@@ -8,7 +8,7 @@ public class UI_GuildMasterChange : UI_MessageBoxBase
 	private GuildMemberListData mMember;
 
 	public UI_GuildMasterChange(GuildMemberListData member)
-		: base(string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2286", false) + "\n{0}", CUtilPlugin.Instance.MakeString(member.m_strLoginId)), false, eMsgBoxAlign.CENTER)
+		: base(string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("GuildMaster_Change", false) + "\n{0}", CUtilPlugin.Instance.MakeString(member.m_strLoginId)), false, eMsgBoxAlign.CENTER)
 	{
 		mMember = member;
 
