@@ -1,6 +1,6 @@
 // Job 24 (compose): the success rate of a compose by the material's kind, grade, money and enchant
 // level, its price and option grade rates, and each option's grade, read from the shipped
-// GAMEDATA/ComposeScript; the mix rate of an unknown kind.
+// GAMEDATA/ComposeScript; a ratio option's value; the mix rate of an unknown kind.
 using NetMessage;
 using Xunit;
 
@@ -38,6 +38,17 @@ namespace Game.Tests.Items
             Assert.Equal(2, em.GetComposeGrade(eITEM_TYPE.ITEM_TYPE_CLUB, 2));
             Assert.Equal(0, em.GetComposeGrade(eITEM_TYPE.ITEM_TYPE_CLUB, 999));
             Assert.Equal(string.Empty, em.GetComposeTitleKey(eITEM_TYPE.ITEM_TYPE_CLUB, 999));
+        }
+
+        // The locker's stats: a ratio option of the shipped data adds the percent its title names ("All stats +2%",
+        // bag option 117), not a multiple of the stat.
+        [Fact]
+        public void ARatioOptionIsTheFractionItsTitleNames()
+        {
+            TestData.UseGameData();
+            CClubOptionTypeGroup group = new CClubOptionTypeGroup();
+            group.m_sClubOptionType.Add(CComposeScript.Instance.GetClubOptionType(117));
+            Assert.Equal(0.02f, group.GetClubOptionStatRatio(eABILITY_TYPE.ABT_POWER));
         }
 
         [Fact]
