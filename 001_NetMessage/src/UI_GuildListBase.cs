@@ -45,8 +45,8 @@ public class UI_GuildListBase : GuiControl
 			TextureMgr.Instance.DrawFont("font20", mRect.x + 50f * SCALE, mRect.center.y, (gap > 0 ? "+" : string.Empty) + gap, (gap > 0) ? Color.green : Color.red, TextureMgr.AlignOPT.LEFT_MID, 0, 0.7f);
 		}
 		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 175f * SCALE, mRect.center.y, mGuildName, Color.white, TextureMgr.AlignOPT.LEFT_MID);
-		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 480f * SCALE, mRect.center.y, mGuildInfo.weeklyFame.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
-		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 680f * SCALE, mRect.center.y, string.Format("{0}/{1}", mGuildInfo.CurrentmemberCount, mGuildInfo.memberLimit), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 837f * SCALE, mRect.center.y, mGuildInfo.weeklyFame.ToString(), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+		TextureMgr.Instance.DrawFont("font20_Main", mRect.x + 643f * SCALE, mRect.center.y, string.Format("{0}/{1}", mGuildInfo.CurrentmemberCount, mGuildInfo.memberLimit), Color.white, TextureMgr.AlignOPT.CENTER_MID);
 
 		base.Draw(mat);
 	}

@@ -224,6 +224,13 @@ namespace Game.Tests.Social
             Assert.Contains("\"Eagles\"", rank);
             // the guild made's members against its limit, the guild data's first member set
             Assert.Contains("\"1/" + ((System.Xml.XmlElement)TestData.ShippedScript("GuildScript").SelectSingleNode("//Member_Info")).GetAttribute("nMember_Count") + "\"", rank);
+            // its weekly fame (0) and its members each stand under their header
+            System.Text.RegularExpressions.Match row = System.Text.RegularExpressions.Regex.Match(rank, "\"Eagles\"\n.* at (\\d+),\\d+ size (\\d+)x\\d+ \"0\"\n.* at (\\d+),\\d+ size (\\d+)x\\d+ \"1/");
+            foreach ((string header, int value) in new[] { ("SOURCECODE_1370", 1), ("SOURCECODE_1373", 3) })
+            {
+                System.Text.RegularExpressions.Match over = System.Text.RegularExpressions.Regex.Match(rank, " at (\\d+),\\d+ size (\\d+)x\\d+ \"" + Text(header) + "\"\n");
+                Assert.InRange(int.Parse(row.Groups[value].Value) + int.Parse(row.Groups[value + 1].Value) / 2, int.Parse(over.Groups[1].Value), int.Parse(over.Groups[1].Value) + int.Parse(over.Groups[2].Value));
+            }
             string shop = run.ScreenAt(869);
             Assert.Contains("\"GP x1000\"", shop);
             Assert.Contains("\"5/5\"", shop);
