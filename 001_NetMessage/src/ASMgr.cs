@@ -128,6 +128,11 @@ public class ASMgr : Singleton<ASMgr>
 			return true;
 		}
 
+		if (!Directory.Exists(root))
+		{
+			return false;
+		}
+
 		string[] dirs = Directory.GetDirectories(root);
 
 		foreach (var dir in dirs)
