@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -45,25 +46,25 @@ public class AbilityData
         m_nEndLevel = System.Convert.ToInt32(kElement.GetAttribute("END_LEVEL"));
 
         AbilityScriptData cDistanceData = new AbilityScriptData();
-        cDistanceData.Start = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_START"));
-        cDistanceData.Average = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_AVERAGE"));
-        cDistanceData.Max = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_MAX"));
-        cDistanceData.End = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_END"));
+        cDistanceData.Start = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_START"), CultureInfo.InvariantCulture);
+        cDistanceData.Average = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_AVERAGE"), CultureInfo.InvariantCulture);
+        cDistanceData.Max = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_MAX"), CultureInfo.InvariantCulture);
+        cDistanceData.End = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_DRIVINGDISTANCE_END"), CultureInfo.InvariantCulture);
         // The add order fixes the index used by GetAbilityData.
         m_listAbility.Add(cDistanceData);
 
         AbilityScriptData cAccuracyData = new AbilityScriptData();
-        cAccuracyData.Start = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_START"));
-        cAccuracyData.Average = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_AVERAGE"));
-        cAccuracyData.Max = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_MAX"));
-        cAccuracyData.End = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_END"));
+        cAccuracyData.Start = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_START"), CultureInfo.InvariantCulture);
+        cAccuracyData.Average = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_AVERAGE"), CultureInfo.InvariantCulture);
+        cAccuracyData.Max = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_MAX"), CultureInfo.InvariantCulture);
+        cAccuracyData.End = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_ACCURACY_END"), CultureInfo.InvariantCulture);
         m_listAbility.Add(cAccuracyData);
 
         AbilityScriptData cRecoveryData = new AbilityScriptData();
-        cRecoveryData.Start = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_START"));
-        cRecoveryData.Average = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_AVERAGE"));
-        cRecoveryData.Max = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_MAX"));
-        cRecoveryData.End = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_END"));
+        cRecoveryData.Start = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_START"), CultureInfo.InvariantCulture);
+        cRecoveryData.Average = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_AVERAGE"), CultureInfo.InvariantCulture);
+        cRecoveryData.Max = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_MAX"), CultureInfo.InvariantCulture);
+        cRecoveryData.End = System.Convert.ToSingle(kElement.GetAttribute("ABILITY_RECOVERY_END"), CultureInfo.InvariantCulture);
         m_listAbility.Add(cRecoveryData);
 
         return true;
