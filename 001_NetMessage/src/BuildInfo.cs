@@ -138,8 +138,8 @@ public sealed class BuildInfo
     }
 
     /// <summary>
-    /// Olleh has no case here, so an Olleh build logs an error and gets an empty price type,
-    /// although IsKrMarket treats it as Korean.
+    /// Tstore and Olleh, the Korean markets in IsKrMarket, get KRW; an unknown build type logs an
+    /// error and gets an empty price type.
     /// </summary>
     public static string GetPriceType()
     {
@@ -149,7 +149,8 @@ public sealed class BuildInfo
             case eBuildType.iPhone_AppStore_Global:
             case eBuildType.Android_Google_Global:      
             case eBuildType.Android_Samsung_Apps:       return "USD";
-            case eBuildType.Android_Tstore:            return "KRW";
+            case eBuildType.Android_Tstore:
+            case eBuildType.Android_Olleh:             return "KRW";
             default:
                 // The log text names a different method, so searching the log for GetPriceType
                 // will not find this error.
