@@ -143,15 +143,24 @@ public class CBall : MonoBehaviour{
 		return m_bInitialized;
 	}
 
+	private GameObject FindOwnChild(string childname){
+		foreach(Transform t in GetComponentsInChildren<Transform>(true)){
+			if(t.name==childname){
+				return t.gameObject;
+			}
+		}
+		return GameObject.Find(childname);
+	}
+
 	public void Init(){
 		m_bInitialized = true;
 
 		m_BallRoot = gameObject;
-		m_BallObject = GameObject.Find("BallObject");
+		m_BallObject = FindOwnChild("BallObject");
 		m_BallObjectRenderer = m_BallObject.GetComponent<MeshRenderer>();
-		m_BallShadowObject=GameObject.Find("BallShadow");
+		m_BallShadowObject=FindOwnChild("BallShadow");
 		m_BallShadowRenderer=m_BallShadowObject.GetComponent<MeshRenderer>();
-		m_BallGlowObject=GameObject.Find("BallGlow");
+		m_BallGlowObject=FindOwnChild("BallGlow");
 		m_BallGlowRenderer=m_BallGlowObject.GetComponent<MeshRenderer>();
 		m_BallTrailRenderer=m_BallRoot.GetComponent<TrailRenderer>();
 
