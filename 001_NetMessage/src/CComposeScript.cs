@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using System.Collections.Generic;
@@ -60,11 +61,11 @@ public class CComposeScript
                 // this set's parse through the catch below.
                 tList.m_nIndex = int.Parse(equipmentElement.GetAttribute("Index"));
                 tList.m_nGrade = int.Parse(equipmentElement.GetAttribute("Option_Grade"));
-                // float.Parse uses the current culture, so a decimal such as "0.5" depends on the
-                // culture's separator.
-                tList.m_fGetRate = float.Parse(equipmentElement.GetAttribute("Option_Get_Rate"));
+                // float.Parse uses the invariant culture, so a decimal such as "0.5" does not depend
+                // on the device's separator.
+                tList.m_fGetRate = float.Parse(equipmentElement.GetAttribute("Option_Get_Rate"), CultureInfo.InvariantCulture);
                 tList.m_sDescKey = equipmentElement.GetAttribute("Option_Detail_Key");
-                tList.m_fValue = float.Parse(equipmentElement.GetAttribute("Option_Value"));
+                tList.m_fValue = float.Parse(equipmentElement.GetAttribute("Option_Value"), CultureInfo.InvariantCulture);
 
                 // 카테고리
                 if (false == gs.XMLUtil.StringToEnum<gs.CLUBOPTIONCATEGORY>("COC_" + equipmentElement.GetAttribute("Option_Category").ToUpper(), ref tList.m_eCategory))
