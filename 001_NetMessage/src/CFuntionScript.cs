@@ -58,7 +58,7 @@ public class CFunctionScript
 				entity.m_tUIProvision = element.GetAttribute( "Ui_Provision" );
 
 				// One unparsable number aborts the whole load, dropping every later row.
-				if ( false == float.TryParse( element.GetAttribute( "Value" ), out (entity.m_fValue) ) ) return false;
+				if ( false == float.TryParse( element.GetAttribute( "Value" ), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out (entity.m_fValue) ) ) return false;
 				if ( false == int.TryParse( element.GetAttribute( "Min_LV" ), out (entity.m_nMinLV) ) ) return false;
 				if ( false == int.TryParse( element.GetAttribute( "Max_LV" ), out (entity.m_nMaxLV) ) ) return false;
 				if ( element.HasAttribute( "Start_Time" ) ) entity.m_StartTime = System.DateTime.Parse( element.GetAttribute( "Start_Time" ) );
