@@ -573,7 +573,7 @@ public partial class CNetwork : Singleton<CNetwork>
 			Singleton<InvenManager>.Instance.bEquipTry = false;
 		}
 
-		ItemBase itemBase = Singleton<ItemManager>.Instance.GetItem( useItem.m_iItemID ) ;
+		ItemBase itemBase = (useItem != null) ? Singleton<ItemManager>.Instance.GetItem( useItem.m_iItemID ) : null ;
 		ItemUse itemUse = itemBase as ItemUse ;
 		
 		if(itemUse != null){
