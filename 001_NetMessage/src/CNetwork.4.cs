@@ -42,9 +42,10 @@ public partial class CNetwork : Singleton<CNetwork>
 			// AI Human 처리에 의해 false 로 값 변경 됨
 			// AI Human 에 대한 상태값 reset
 			Singleton<RoomManager>.Instance.UpdatePlayer( playerInfo );
-			// In this branch the player instance is reset without a null check and no turn is
+			// In this branch the player instance is reset only when it exists, and no turn is
 			// started.
-			CPlayerManager.MyPlayerInstance( ).Reset( );
+			if( CPlayerManager.MyPlayerInstance( ) != null )
+				CPlayerManager.MyPlayerInstance( ).Reset( );
 		}
 		else
 		{
