@@ -302,8 +302,8 @@ public partial class CNetwork : Singleton<CNetwork>
 	if (UI_Waiting.Instance != null)
 	    UI_Waiting.Instance.Destroy(false);
 
-	// The PvP and gamble branches differ only in the extra log line and the null check on
-	// MyPlayerInstance in the last-shot block. Keep them in step when changing either one.
+	// The PvP and gamble branches differ only in the extra log line after ReadyToLastShot.
+	// Keep them in step when changing either one.
 	if (Singleton<PvpMatchMgr>.Instance.IsPvpMatch())
 	{
 	    // The shot start time is stored per player before the turn switch, so the shot timer
@@ -370,9 +370,12 @@ public partial class CNetwork : Singleton<CNetwork>
 		    }
 		    if (Singleton<RoomManager>.Instance.mLastShotInfo != null)
 		    {
-			// This path calls MyPlayerInstance without the null check used in the PvP branch.
-			CPlayerManager.MyPlayerInstance().ShotInfoSetting(Singleton<RoomManager>.Instance.mLastShotInfo);
-			CPlayerManager.MyPlayerInstance().StartObserveShot(false);
+			// As in the PvP branch, the saved shot is replayed only if MyPlayerInstance exists.
+			if (CPlayerManager.MyPlayerInstance() != null)
+			{
+			    CPlayerManager.MyPlayerInstance().ShotInfoSetting(Singleton<RoomManager>.Instance.mLastShotInfo);
+			    CPlayerManager.MyPlayerInstance().StartObserveShot(false);
+			}
 			Singleton<RoomManager>.Instance.mLastShotInfo = null;
 		    }
 		    new UI_MyTurnStart();
