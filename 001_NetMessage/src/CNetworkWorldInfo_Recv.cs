@@ -39,9 +39,10 @@ public void OnGameAnsTourInfo(object o, NetMessage.CPacketWrapper packet)
     CheckReward();
     if(Singleton<TourManager>.Instance.ActSelectGameMode == gs.TOUR_PLAY_STATE.PLAY_STATE_SELECTMODE)
         CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.P_UISetParentForm, string.Empty);
+    var finishedMode = Singleton<TourManager>.Instance.ActSelectGameMode;
     Singleton<TourManager>.Instance.ActSelectGameMode = gs.TOUR_PLAY_STATE.PLAY_STATE_NONE;
 
-    if (Singleton<TourManager>.Instance.ActSelectGameMode == gs.TOUR_PLAY_STATE.PLAY_STATE_GAMEFINISH)
+    if (finishedMode == gs.TOUR_PLAY_STATE.PLAY_STATE_GAMEFINISH)
     {
         TourRound aKRound = new TourRound();
         aKRound = Singleton<TourManager>.Instance.CheckLastRound();
@@ -51,7 +52,7 @@ public void OnGameAnsTourInfo(object o, NetMessage.CPacketWrapper packet)
         if (RankingMyPosition != null)
             new UI_TourRankingUpBG(GuiManager.Instance.Canvas, aKRound.m_kMyPlayer, RankingMyPosition);
     }
-    else if (Singleton<TourManager>.Instance.ActSelectGameMode == gs.TOUR_PLAY_STATE.PLAY_STATE_MAINMODE)
+    else if (finishedMode == gs.TOUR_PLAY_STATE.PLAY_STATE_MAINMODE)
     {
         Singleton<LogManager>.Instance.LogUnity("ANS Tour Info - mGameModePanel Show");
     }
