@@ -114,7 +114,7 @@ public partial class CPlayer : CPlayerBase
 			else if (Singleton<GameHistoryManager>.Instance.LastHoleIndex == CTerrain.Instance().GetHoleNumber())
 			{
 				// On the last hole, the banner plays only when ranks need sorting. If they don't,
-				// nothing is called here, so StartTeeOff does not run from this path.
+				// the turn starts at once, or the prize popup opens in gamble mode.
 				if (Singleton<GameHistoryManager>.Instance.IsNeedSortRank())
 				{
 					if (Singleton<RoomManager>.Instance.IsGambleMatchMode() && IsMyPlayer())
@@ -126,6 +126,14 @@ public partial class CPlayer : CPlayerBase
 						UIManager.Instance.CreateUIAni(GuiManager.Instance.Canvas, "TinyAni/finishhole", AnchorPresets.TopLeft, new Vector2(Screen.width / 2, Screen.height / 3), StartTeeOff);
 					}
 					Singleton<EffectSoundManager>.Instance.PlayOneShot("Finishhole");
+				}
+				else if (Singleton<RoomManager>.Instance.IsGambleMatchMode() && IsMyPlayer())
+				{
+					ShowSkinsStartRewardInfo();
+				}
+				else
+				{
+					StartTeeOff();
 				}
 			}
 			else if (Singleton<RoomManager>.Instance.IsGambleMatchMode() && Singleton<GambleMatchManager>.Instance.IsExtraHole())
