@@ -236,8 +236,10 @@ public class CPlayerBase : MonoBehaviour
 		{
 			// A closed eye shifts the texture by half its width. The face textures hold the open
 			// eyes at offset 0 and the closed eyes at offset 0.5.
-			m_sFaceClothMat.mainTextureOffset = new Vector2( open ? 0.0f : 0.5f, 0.0f );
-			m_sFaceSkinMat.mainTextureOffset = new Vector2( open ? 0.0f : 0.5f, 0.0f );
+			if( m_sFaceClothMat != null )
+				m_sFaceClothMat.mainTextureOffset = new Vector2( open ? 0.0f : 0.5f, 0.0f );
+			if( m_sFaceSkinMat != null )
+				m_sFaceSkinMat.mainTextureOffset = new Vector2( open ? 0.0f : 0.5f, 0.0f );
 		}
 	}
 
@@ -323,7 +325,7 @@ public class CPlayerBase : MonoBehaviour
 	#region Get Properties
 	public int GetPlayerStat( eABILITY_TYPE abilitytype )
 	{
-		return Singleton<RoomManager>.Instance.MyPlayer.GetTotalAbility()[0];
+		return Singleton<RoomManager>.Instance.MyPlayer.GetTotalAbility()[(int)abilitytype];
 	}
 
 	public short[] GetPlayerStat()
