@@ -13,8 +13,8 @@ public class ScoreST
 };
 
 /// <summary>
-/// Keeps one score record per hole. mCurrentIndex is only set to 0 in Init, so SetScore and
-/// ScoreInfo always use the first hole even after NextHole.
+/// Keeps one score record per hole. mCurrentIndex is set to 0 in Init and moves to the new
+/// record in NextHole, so SetScore and ScoreInfo use the current hole.
 /// </summary>
 public class CScoreMgr : Singleton<CScoreMgr>
 {
@@ -47,6 +47,7 @@ public class CScoreMgr : Singleton<CScoreMgr>
     public void NextHole()
     {
         mScore.Add(new ScoreST());
+        mCurrentIndex = mScore.Count - 1;
     }
 
     public void SetScore( int score )
