@@ -530,8 +530,8 @@ public class CUtil
     }
 
     /// <summary>
-    /// Returns an empty rect at 0,0 when there is no overlap. The overlap size is taken from
-    /// whichever rect ends first on each axis.
+    /// Returns an empty rect at 0,0 when there is no overlap. The overlap size runs from the later
+    /// start to the earlier end on each axis.
     /// </summary>
     public Rect IntersectRect(Rect rect1, Rect rect2)
     {
@@ -544,8 +544,8 @@ public class CUtil
             float posx2 = rect2.x + rect2.width;
             float posy2 = rect2.y + rect2.height;
 
-            float width = (posx1 > posx2) ? rect2.width : rect1.width;
-            float height = (posy1 > posy2) ? rect2.height : rect1.height;
+            float width = Mathf.Min(posx1, posx2) - Mathf.Max(rect1.x, rect2.x);
+            float height = Mathf.Min(posy1, posy2) - Mathf.Max(rect1.y, rect2.y);
 
             return new Rect(Mathf.Max(rect1.x, rect2.x), Mathf.Max(rect1.y, rect2.y), width, height);
         }
