@@ -46,9 +46,9 @@ public class CameraMove
 	public bool CanMoved(Vector3 newPos)
 	{
 		Vector3 now = CameraManager.Instance.RegularPosition();
-		// A move is refused if it ends farther from the target than the camera is now.
+		// A move is refused if it ends farther from the target than the camera started.
 		if(Vector3.Distance(newPos, targetPosition )
-			> Vector3.Distance(now, targetPosition)) 
+			> oriDist) 
 		{
 			return false;
 		}
