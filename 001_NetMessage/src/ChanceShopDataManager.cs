@@ -100,6 +100,7 @@ public class ChanceShopDataManager : Singleton<ChanceShopDataManager>
 
 		for(int i = 0; i < lResultlist.Count; ++i)
 		{
+			bool bSkip = false;
 			for(int k = 1; k <= 2; k++)
 			{
 				if( k == 1 && lResultlist[i].m_eCostType == eChanceCost.ITEM )
@@ -108,10 +109,14 @@ public class ChanceShopDataManager : Singleton<ChanceShopDataManager>
 
 					if( Item == null )
 					{
-						continue;
+						bSkip = true;
+						break;
 					}
 				}
 			}
+
+			if( bSkip )
+				continue;
 
 			// An excluded country always wins, even if the same country is also listed in
 			// m_strCountry.
