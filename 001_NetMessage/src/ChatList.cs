@@ -108,7 +108,7 @@ public class InvenCoverItem : InvenEquipmentItem
         buffer = new byte[len];
         // Parsing starts at offset 0 of the rebuilt buffer.
         iLength = 0;
-        for (i = 0; i < len - 1; i++)
+        for (i = 0; i < len; i++)
         {
             buffer[i] = System.Convert.ToByte(tokens[i + 1]);
         }
@@ -173,7 +173,7 @@ public class InvenCoverItem : InvenEquipmentItem
             if (Option == null)
                 continue;
             for (int i = 0; i < 4; ++i)
-                ret[i] = Option.GetClubOptionStatCount((NetMessage.eABILITY_TYPE)i);
+                ret[i] += Option.GetClubOptionStatCount((NetMessage.eABILITY_TYPE)i);
         }
         return ret;
     }
@@ -234,7 +234,7 @@ public class InvenUseItem : InvenItemBase
         len = System.Math.Min(System.Convert.ToInt32(tokens[0]), tokens.GetLength(0));
         buffer = new byte[len];
         iLength = 0;
-        for (i = 0; i < len - 1; i++)
+        for (i = 0; i < len; i++)
         {
             buffer[i] = System.Convert.ToByte(tokens[i + 1]);
         }
@@ -313,11 +313,13 @@ public class InvenEtcItem : InvenItemBase
         int i;
 
         tokens = kElement.Attributes["InvenItem"].Value.Split(' ');
-        buffer = new byte[System.Convert.ToInt32(tokens[0])];
-        for ( i = 0; i < tokens.GetLength(0); i++)
+        buffer = new byte[tokens.GetLength(0) - 1];
+        for ( i = 0; i < tokens.GetLength(0) - 1; i++)
         {
             buffer[i] = System.Convert.ToByte(tokens[i]);
         }
+        int iLength = 0;
+        m_Inven.ParseByteStream(ref buffer, ref iLength);
 
         m_ItemBase = (ItemETC)Singleton<ItemManager>.Instance.GetItem(m_Inven.itemId);
     }
