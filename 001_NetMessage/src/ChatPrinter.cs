@@ -252,7 +252,7 @@ public class ChatPrinter : MonoBehaviour
                 m_rtMsgView.xMax -= size.x + 4 * m_fScale;
                 // Height is measured with title and message together, which is wider text than is
                 // drawn, so rows can be given extra room.
-                m_fSizeLineHeight = m_customScroll.CalcHeight(new GUIContent(chat.msg + titleText), m_rtMsgView.xMax);
+                m_fSizeLineHeight = m_customScroll.CalcHeight(new GUIContent(chat.msg + titleText), m_rtMsgView.width);
                 GUI.Label(m_rtMsgView, chat.msg, m_customScroll);
 
                 m_rtMsgView.x -= size.x + 4 * m_fScale;
@@ -385,7 +385,7 @@ public class ChatPrinter : MonoBehaviour
         if (maxStr == null || maxStr == string.Empty || maxStr.Length <= 0)
             return false;
         float sum = 0;
-        int suitableFontSize = 24;
+        int suitableFontSize = m_nFontSize;
 
         int len = maxStr.Length;
 
