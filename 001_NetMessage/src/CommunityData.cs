@@ -117,10 +117,10 @@ public partial class CommunityData
             int.TryParse(elem.GetAttribute("Invite_Count"), out rewardContainer.nInviteCount );
 			//초대 횟수 텍스트 좌표
             vPos = elem.GetAttribute("Coordinate_Count").Split(',');
-			// A coordinate with no comma leaves one element and vPos[1] throws; a bad number
+			// A coordinate with no comma leaves one element and Y becomes 0; a bad number
 			// becomes 0.
 			int.TryParse(vPos[0], out posX);
-			int.TryParse(vPos[1], out posY);
+			int.TryParse(vPos.Length > 1 ? vPos[1] : "", out posY);
             rewardContainer.vInviteCountPos = new Vector2(posX, posY);
 			//초대 횟수 텍스트 크기
 			float.TryParse(elem.GetAttribute("Size_Count"), out rewardContainer.fInviteCountSize );
@@ -139,7 +139,7 @@ public partial class CommunityData
 			//보상 텍스트 좌표
 			vPos = elem.GetAttribute("Coordinate_Reward").Split(',');
 			int.TryParse(vPos[0], out posX);
-			int.TryParse(vPos[1], out posY);
+			int.TryParse(vPos.Length > 1 ? vPos[1] : "", out posY);
 			rewardContainer.vRewardCountPos = new Vector2(posX, posY);
 			//보상 텍스트 크기
 			float.TryParse(elem.GetAttribute("Size_Reward"), out rewardContainer.fRewardCountSize );
