@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using NetMessage;
@@ -43,9 +44,9 @@ public class EnchantPriceInfo
             return false;
         }
 
-        // TryParse uses the current culture, so the decimal separator in PRICE_MULTI depends on
-        // the runtime locale.
-        if (!float.TryParse(xe.GetAttribute("PRICE_MULTI"), out m_fPriceRatio))
+        // TryParse uses the invariant culture, so the decimal separator in PRICE_MULTI does not
+        // depend on the runtime locale.
+        if (!float.TryParse(xe.GetAttribute("PRICE_MULTI"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fPriceRatio))
         {
             Singleton<LogManager>.Instance.LogError("jdoe] EnchantPriceInfo Parse error!! - PRICE_MULTI is " + xe.GetAttribute("PRICE_MULTI"));
             return false;
