@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using NetMessage;
@@ -34,7 +35,7 @@ public class EnchantTypeOptionalInfo
             return false;
         }
 
-        if (!float.TryParse(xe.GetAttribute("EXP_MULTI"), out m_iMultiEnchantEXP))
+        if (!float.TryParse(xe.GetAttribute("EXP_MULTI"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_iMultiEnchantEXP))
         {
             Singleton<LogManager>.Instance.LogError("jdoe] EnchantTypeOptionalInfo Parse error!! - EXP_MULTI is " + xe.GetAttribute("EXP_MULTI"));
             return false;
