@@ -75,10 +75,10 @@ public class EtcBuffMgr : Singleton<EtcBuffMgr>
             ItemETC item = Singleton<ItemManager>.Instance.GetItem(invenEtcItem.m_iItemID) as ItemETC;
             if (item != null)
             {
-                // The buff applies if either bound passes. Since a missing bound counts as
-                // passing, an item with only a minimum level passes the maximum check and is
-                // always granted.
-                bCheckedLevel = IsCheckedLevel(item) || IsCheckedMinLevel(item);
+                // The buff applies only if both bounds pass. A missing bound counts as
+                // passing, so an item with only a minimum level is checked against that
+                // minimum alone.
+                bCheckedLevel = IsCheckedLevel(item) && IsCheckedMinLevel(item);
             }
         }
 
