@@ -245,15 +245,15 @@ public class EventBarMgr : Singleton<EventBarMgr>
             return true;
 
         if (step == 1)
-            return mMsg.step1RewardComplete == 0;
+            return mMsg.step1RewardComplete != 0;
         if (step == 2)
-            return mMsg.step2RewardComplete == 0;
+            return mMsg.step2RewardComplete != 0;
         if (step == 3)
-            return mMsg.step3RewardComplete == 0;
+            return mMsg.step3RewardComplete != 0;
         if (step == 4)
-            return mMsg.step4RewardComplete == 0;
+            return mMsg.step4RewardComplete != 0;
         if (step == 5)
-            return mMsg.step5RewardComplete == 0;
+            return mMsg.step5RewardComplete != 0;
 
         return false;
     }
