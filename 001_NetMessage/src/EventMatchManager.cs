@@ -672,10 +672,15 @@ public class EventMatchManager : Singleton<EventMatchManager>
 
       // Once the player's slot is found, every later entry moves down one rank, except entries
       // with exactly the same score and point, which share the player's rank. Example: player ties
-      // rank 5, so ranks 6..100 become 7..101.
+      // rank 5, so ranks 6..100 become 7..101. Entries below the player's own server row keep
+      // their rank, as that row is dropped.
       if (bLankUp)
       {
-        if (iMyScore == m_lstPlayer[i].m_iScore && iMyPoint == m_lstPlayer[i].m_iPoint)
+        if (m_lstPlayer[i].m_UID == Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.uId)
+        {
+          bLankUp = false;
+        }
+        else if (iMyScore == m_lstPlayer[i].m_iScore && iMyPoint == m_lstPlayer[i].m_iPoint)
         {
           m_lstPlayer[i].m_iRank = iMyLankIndex;
         }
@@ -686,9 +691,9 @@ public class EventMatchManager : Singleton<EventMatchManager>
         }
       }
 
-      // Entries pushed past rank 100 by the insertion are dropped, so the list never holds more
-      // than 100 ranked rows plus the player's own row.
-      if (m_lstPlayer[i].m_iRank <= 100)
+      // The player's own server row is skipped, since the player's row is built from the local
+      // score, and entries pushed past rank 100 by the insertion are dropped.
+      if (m_lstPlayer[i].m_UID != Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.uId && m_lstPlayer[i].m_iRank <= 100)
       {
         lstPlayerTemp.Add(m_lstPlayer[i]);
       }
