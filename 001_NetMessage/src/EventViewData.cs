@@ -59,10 +59,12 @@ public class EventViewData
         gs.XMLUtil.StringToEnum<EventViewData.eEVENTVIEW_KEY>(e.GetAttribute("key").ToUpper(), ref eKey);
 
         int.TryParse(e.GetAttribute("count"), out EventViewData.ListCount);
-        // Missing, zero or negative count falls back to 3; a count above 3 overflows mRewards and
-        // throws.
+        // Missing, zero or negative count falls back to 3; a count above 3 is capped at the size of
+        // mRewards.
         if (ListCount <= 0)
             EventViewData.ListCount = 3;
+        else if (ListCount > MAX_CONTAINER)
+            EventViewData.ListCount = MAX_CONTAINER;
 
         for (int i = 0; i < EventViewData.ListCount; i++)
         {
@@ -97,8 +99,9 @@ public class EventViewData
         else if (tempDatas[0].ToUpper().Equals("EXP"))
             tempContainer.eRewardType = gs.eREWARD_TYPE.REWARD_EXP;
 
-        // Throws when the comma or number is missing, unlike the TryParse calls elsewhere.
-        tempContainer.nRewardValue = int.Parse(tempDatas[1]);
+        // A value without a comma leaves 0; a malformed number throws, unlike the TryParse calls elsewhere.
+        if (tempDatas.Length > 1)
+            tempContainer.nRewardValue = int.Parse(tempDatas[1]);
 
         return tempContainer;
     }
