@@ -555,6 +555,10 @@ class FashionSetManager : Singleton<FashionSetManager>
 				if( i == 3 && m_bHead == false ) continue ;
 		
 				var mItem = kSet.GetItemByFashionType( i );
+				if( mItem == null ) continue ;
+
+				Singleton<OutGameEntityManager>.Instance.SetFashion(
+					(eEQ_FASHION_TYPE)i, mItem.m_iMeshIndex, mItem.m_iTextureIndex);
 			}
 
 			Singleton<OutGameEntityManager>.Instance.ShowAvatar(null, null);
