@@ -21,10 +21,12 @@ public class FirstCamera : CameraBaseState {
 	private float					m_fLerpPuttingAngle;
 	private float					m_fLerpPuttingDistance;
 	private gs.CLUBTYPE				m_ePreClubType;
+	private bool					m_bReady;
 	
 	public override void OnEnter(State oldState)
 	{
 		base.OnEnter (oldState);
+		m_bReady = false;
 
 		if(CPlayerManager.CurPlayerInstance() == null || CPlayerManager.CurPlayerInstance().IsLoaded() == false)
 		{
@@ -39,6 +41,7 @@ public class FirstCamera : CameraBaseState {
 		{
 			SetLerpTrace(Target.Instance.GetFullDistPosition(), true, 0f);
 		}
+		m_bReady = true;
 	}
 
 	/// <summary>
@@ -229,6 +232,24 @@ public class FirstCamera : CameraBaseState {
 	public override void Update()
 	{
 		base.Update();
+
+		if(CPlayerManager.CurPlayerInstance() == null || CPlayerManager.CurPlayerInstance().IsLoaded() == false)
+		{
+			return;
+		}
+		if(m_bReady == false)
+		{
+			m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
+			if(CPlayerManager.CurPlayerInstance().IsPutting())
+			{
+				SetLerpPutting(0f, 0f);
+			}
+			else
+			{
+				SetLerpTrace(Target.Instance.GetFullDistPosition(), true, 0f);
+			}
+			m_bReady = true;
+		}
 
 		float runtime = CameraManager.Instance.m_fRuntime;
 
