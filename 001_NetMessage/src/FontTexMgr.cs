@@ -244,10 +244,10 @@ public class FontInfo
 				cnt2 += 4;
 				i += 3;
 			} else {
-                // Uses one scale for both axes, while layout used separate X and Y scales; Draw
-                // passes mScaleY.
+                // The glyph is drawn at one scale for both axes (Draw passes mScaleY); the advance
+                // uses mScaleX, as the layout widths do.
                 TextureMgr.Instance.DrawInfo((TexInfo)fontInfo, new Vector2(x + fx, y) + (fontInfo.offset * TextureMgr.Instance.SCALE * fScale) + startPos[cnt], new Vector2(fScale, fScale), changedColor, TextureMgr.AlignOPT.LEFT_TOP);
-				fx += (fontInfo.xAdvance + (mTextXGap+xGap)) * TextureMgr.Instance.SCALE * fScale;
+				fx += (fontInfo.xAdvance + (mTextXGap+xGap)) * TextureMgr.Instance.SCALE * mScaleX;
 				cnt2++;
 			}
 		}
@@ -340,9 +340,9 @@ public class FontInfo
 	{
         // Compares only text, colour, scales, alignment and gap; a cached entry is reused even
         // when the macro flag, line height or zero-gap flag differ. mStr holds the
-        // nickname-expanded text, so a string holding the name macro never matches and a new entry
-        // is added each time.
-        if(mStr == str && mColor == color && fScaleX == mScaleX && fScaleY == mScaleY && alignOpt == mAlignOpt && mGap == iGap)
+        // nickname-expanded text, so the name macro in str is expanded before comparing.
+        string expanded = (str != null && str.Contains(gsString.PlayerNameMacro)) ? str.Replace(gsString.PlayerNameMacro, RoomManager.Instance.MyPlayer.m_strNick) : str;
+        if(mStr == expanded && mColor == color && fScaleX == mScaleX && fScaleY == mScaleY && alignOpt == mAlignOpt && mGap == iGap)
 			return true;
         
 		return false;
