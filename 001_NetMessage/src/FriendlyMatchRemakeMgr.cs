@@ -348,9 +348,9 @@ public class FriendlyMatchRemakeMgr : Singleton<FriendlyMatchRemakeMgr> {
         if (!CheckSelectedTournamentMade()) return;
         FriendlyMatchRemake_Distance DistanceInfo = null;
         DistanceInfo = GetLimitedDistance(m_SelectedGameType.Type);
-        // DistanceInfo is not null-checked here. A type with no distance data cannot reach this
-        // point, since CheckSelectedTournamentMade would have failed without it.
-        if (DistanceInfo.getDistance(index) == null)
+        // A type with no distance data can still reach this point while an earlier setup
+        // remains, so DistanceInfo may be null.
+        if (DistanceInfo == null || DistanceInfo.getDistance(index) == null)
             return;
         // Min, Max and the group index are copied together so the room's range and its group id
         // always agree.
