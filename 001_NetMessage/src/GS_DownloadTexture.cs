@@ -56,9 +56,9 @@ public class GS_DownloadTexture : MonoBehaviour
 		WWW	www = new WWW(url);
 		yield return	www;
 
-		// If the download gives no texture, loadedImage stays false and the next Update starts
+		// If the download fails or gives no texture, loadedImage stays false and the next Update starts
 		// another try.
-		mTex = www.texture;
+		mTex = string.IsNullOrEmpty(www.error) ? www.texture : null;
 		if ( mTex != null )
 		{
 			UITexture ut = GetComponent<UITexture>();
