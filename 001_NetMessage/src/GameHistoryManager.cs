@@ -705,9 +705,10 @@ public class GameHistoryManager : Singleton<GameHistoryManager>
                     {
                         if (Singleton<RoomManager>.Instance.m_eCurrentInGameRule == eGAME_RULE.LONG_PUTTING)
                         {
-                            // In long putting, both the carried total and the hole score are
-                            // reduced by integer division by 1000, and the remainders are dropped.
-                            kCurData.shTotalScore = kOldData.shTotalScore/1000;
+                            // In long putting, the hole score is reduced by integer division by
+                            // 1000, and so is the carried total when it is the start hole's
+                            // unreduced total. The remainders are dropped.
+                            kCurData.shTotalScore = (kOldResult.m_iHole == m_iStartHole) ? kOldData.shTotalScore/1000 : kOldData.shTotalScore;
                             kCurData.shTotalScore += kCurData.score/1000;
                         }
                         else
