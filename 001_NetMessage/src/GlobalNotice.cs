@@ -236,8 +236,8 @@ public class GlobalNotice : Singleton<GlobalNotice>
 	}
 	
 	/// <summary>
-	/// Writes the text and visibility only for slots that hold a selection. A slot with no
-	/// selection keeps its last state.
+	/// Writes the text and visibility for slots that hold a selection. A slot with no
+	/// selection is hidden.
 	/// </summary>
 	public void SetNoticeData(GameObject aCenter, GameObject aBottom, UIText aCenterText, UIText aBottomText)
 	{
@@ -252,10 +252,18 @@ public class GlobalNotice : Singleton<GlobalNotice>
 		{
 			SetSelectedNoticeData(m_SelectedSystemNoticeSchedule, m_CenterRect, aCenter, aCenterText);
 		}
+		else
+		{
+			aCenter.SetActive(false);
+		}
 		
 		if(m_SelectedCommonNoticeSchedule != null)
 		{
 			SetSelectedNoticeData(m_SelectedCommonNoticeSchedule, m_BottomRect, aBottom, aBottomText);
+		}
+		else
+		{
+			aBottom.SetActive(false);
 		}
 	}
 	
