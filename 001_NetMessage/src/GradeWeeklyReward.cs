@@ -200,6 +200,7 @@ public class GradeWeeklyReward : UIAutoLinkBase
             }
             else
             {
+                m_nHavingTicket = 0;
                 m_TextTicketCount.text = "x " + 0.ToString();
                 m_bEnableTicketUsingButton = false;
             }
