@@ -102,7 +102,11 @@ public class GradeWeeklyRewardManager : Singleton<GradeWeeklyRewardManager>
         
         // Subtracts whole cycles until the value goes negative. Its absolute value is then the
         // time left. Example: a 600 s cycle at 1450 s elapsed gives 1450 - 1800 = -350, so 350 s
-        // remain. The loop never ends if the cycle length is 0.
+        // remain. A cycle length of 0 gives no time left.
+        if (TimeManager.m_nOneCycleSec == 0)
+        {
+            return TimeSpan.Zero;
+        }
         int lCurrentSeconds = (int)lTempTime.TotalSeconds;
         for (; ; )
         {
@@ -141,12 +145,12 @@ public class GradeWeeklyRewardManager : Singleton<GradeWeeklyRewardManager>
         
         // Removes whole cycles and keeps the remainder. Subtracting that remainder from the
         // elapsed time gives the start of the current cycle. Example: 1450 s elapsed with a 600 s
-        // cycle leaves 250, so the cycle started 1200 s after the base time. The loop never ends
-        // if the cycle length is 0.
+        // cycle leaves 250, so the cycle started 1200 s after the base time. A cycle length of 0
+        // gives the base time.
         int lCurrentSeconds = (int)lTempTime.TotalSeconds;
         for (; ; )
         {
-            if (lCurrentSeconds - TimeManager.m_nOneCycleSec < 0)
+            if (TimeManager.m_nOneCycleSec == 0 || lCurrentSeconds - TimeManager.m_nOneCycleSec < 0)
             {
                 break;
             }
