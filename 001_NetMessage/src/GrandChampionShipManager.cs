@@ -331,7 +331,7 @@ public class GrandChampionShipManager : Singleton<GrandChampionShipManager> {
     NetMessage.GRAND_CHAMPION_GAMEINFO gameInfo = Singleton<GrandChampionShipManager>.Instance.GetChampionShipGameInfo(info.MatchIndex);
     // The cut line moves with the tee position; e.g. cut score 2 at tee position 1 gives 3. A
     // round score above it locks the next match.
-    int cutOff = (course != null) ? GetCutOff(course.CutScore, gameInfo.teePosition) : 0;
+    int cutOff = (course != null) ? GetCutOff(course.CutScore, (gameInfo != null) ? gameInfo.teePosition : 0) : 0;
 
     if (course != null) {
       switch(info.MatchType) {
