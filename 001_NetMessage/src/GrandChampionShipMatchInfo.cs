@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using gs;
 
 /// <summary>
@@ -111,31 +112,31 @@ public class GrandChampionShipMatchInfo
 
 			strData = element.GetAttribute("Open_time");
 			// Minutes may be fractional: "90.5" becomes 1 hour 30 minutes 30 seconds. Double.Parse
-			// follows the current culture's decimal separator.
-			this.m_OpenTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			// reads a dot as the decimal separator whatever the device culture.
+			this.m_OpenTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			strData = element.GetAttribute("Close_time");
-			this.m_CloseTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_CloseTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			strData = element.GetAttribute("Play_time");
-			this.m_PlayTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_PlayTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			strData = element.GetAttribute("Clean_time");
-			this.m_CleanTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_CleanTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			strData = element.GetAttribute("Reward_time");
-			this.m_RewardTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_RewardTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			// The same attribute is read a second time, so the value stays as read on the previous
 			// step.
 			strData = element.GetAttribute("Reward_time");
-			this.m_RewardTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_RewardTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			strData = element.GetAttribute("Entry_Period");
-			this.m_EntryPeriod = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_EntryPeriod = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			strData = element.GetAttribute("Entry_time");
-			this.m_EntryTime = TimeSpan.FromMinutes(Double.Parse(strData));
+			this.m_EntryTime = TimeSpan.FromMinutes(Double.Parse(strData, CultureInfo.InvariantCulture));
 
 			// RewardIndex refers to a GrandChampionShipRewardInfo row with the same index, and
 			// FeeIndex to a GrandChampionShipFeeInfo row.
