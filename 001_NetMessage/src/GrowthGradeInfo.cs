@@ -30,8 +30,8 @@ public class GrowthGradeInfo
             return false;
         }
 
-        // Growth_Value is parsed as a culture-dependent float.
-        if (!float.TryParse(xe.GetAttribute("Growth_Value"), out m_fGrowthRate))
+        // Growth_Value is parsed as an invariant-culture float.
+        if (!float.TryParse(xe.GetAttribute("Growth_Value"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out m_fGrowthRate))
         {
             Singleton<LogManager>.Instance.LogError("jdoe] GrowthGradeInfo Parse error!! - Growth_Value is " + xe.GetAttribute("Growth_Value"));
             return false;
