@@ -77,12 +77,12 @@ public class GuiControl
         GuiControl tempGui = null;
         for (int i = 0; i < mChildren.Count; ++i)
         {
-            for (int j = i + 1; j < mChildren.Count; ++j)
+            for (int j = mChildren.Count - 1; j > i; --j)
             {
-                if (mChildren[j].mLayer < mChildren[i].mLayer)
+                if (mChildren[j].mLayer < mChildren[j - 1].mLayer)
                 {
-                    tempGui = mChildren[i];
-                    mChildren[i] = mChildren[j];
+                    tempGui = mChildren[j - 1];
+                    mChildren[j - 1] = mChildren[j];
                     mChildren[j] = tempGui;
                 }
             }
