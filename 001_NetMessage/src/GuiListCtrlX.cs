@@ -98,12 +98,14 @@ public class GuiListCtrlX : GuiControl
     }
 
     /// <summary>
-    /// Unlike the vertical list, mTempList is kept, so SettingPosition reinstates the visible
-    /// window of old items.
+    /// mTempList is cleared as well, so SettingPosition reinstates no old items.
     /// </summary>
     public void DeleteAllChild()
     {
         DelChild();
+        mTempList.Clear();
+        mPosMgr.SetMaxPos(0);
+        mPosMgr.SetPos(0);
         SettingPosition();
     }
 
