@@ -79,9 +79,9 @@ public class GuiOneShotTextAni : GuiControl
 		
 		mRemainTicks -= timeElapsed;
 		
-		// This runs on every Update once time is up, so the callback fires each frame until the
+		// This runs once when time is up, so the callback fires a single time before the
 		// fade ends.
-		if (mRemainTicks < 0)
+		if (mRemainTicks < 0 && !mDestroyReserve)
 		{
 			if (mFuncAfterAni != null)
 				mFuncAfterAni ();
