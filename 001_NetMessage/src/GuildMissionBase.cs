@@ -24,6 +24,8 @@ public class GuildMissionBase : UIAutoLinkBase
 
 	int m_nCurrentRolllingTextIndex = 0;
 
+	Coroutine m_TextChangeCoroutine = null;
+
 	void Start()
 	{	
 		// 자동 스크롤 부분.
@@ -105,8 +107,12 @@ public class GuildMissionBase : UIAutoLinkBase
 			m_TextCaptionBottom.SetText( Singleton<LocalizedMgr>.Instance.GetLocalText( currentData.m_strRollingTipDescKey ) );
 		}
 
-		// Each refresh starts another rotation coroutine without stopping the earlier one.
-		StartCoroutine( TextChange() );
+		// Each refresh stops the earlier rotation coroutine before starting a new one.
+		if( m_TextChangeCoroutine != null )
+		{
+			StopCoroutine( m_TextChangeCoroutine );
+		}
+		m_TextChangeCoroutine = StartCoroutine( TextChange() );
 	}
 	
 	/// <summary>
@@ -130,7 +136,7 @@ public class GuildMissionBase : UIAutoLinkBase
 		{
 			m_nCurrentRolllingTextIndex = 0;
 		}
-		StartCoroutine( TextChange() );
+		m_TextChangeCoroutine = StartCoroutine( TextChange() );
 	}
 
 	public override void OnUpdate()

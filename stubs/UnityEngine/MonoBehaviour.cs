@@ -34,6 +34,11 @@ namespace UnityEngine
             foreach (Coroutine c in m_Coroutines.ToArray()) if (c.m_MethodName == methodName) Runtime.StopCoroutine(c);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null) Runtime.StopCoroutine(routine);
+        }
+
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in m_Coroutines.ToArray()) Runtime.StopCoroutine(c);
