@@ -229,7 +229,8 @@ public class HUB2 : MonoBehaviour
                 if (obj.HasField("is_authorized"))
                 {
                     float setValue = obj.GetField("is_authorized").n;
-                    Singleton<LoginData>.Instance.fbuid = (long)setValue;
+                    if (setValue != 0)
+                        DRATADEXHub.plugin.SocialRequest(SocialService.Facebook, SocialRequestType.RequestUserProfile, null, gameObject, "FBLoginCallBack");
                 }
 
                 UIManager.Instance.OnReflesh();
