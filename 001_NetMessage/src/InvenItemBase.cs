@@ -332,8 +332,7 @@ public class InvenClubItem : InvenEquipmentItem
     }
 
     /// <summary>
-    /// Each option overwrites the array instead of adding, so the result reflects only the last
-    /// non-null option.
+    /// Sums the contributions of every non-null compose option.
     /// </summary>
     public override int[] GetClubOptionAbility()
     {
@@ -346,7 +345,7 @@ public class InvenClubItem : InvenEquipmentItem
 
             for (int idx = 0; idx < (int)NetMessage.eABILITY_TYPE.COUNT; ++idx)
             {
-                pAbility[idx] = item.GetClubOptionStatCount((NetMessage.eABILITY_TYPE)idx);
+                pAbility[idx] += item.GetClubOptionStatCount((NetMessage.eABILITY_TYPE)idx);
             }
         }
 
@@ -497,8 +496,7 @@ public class InvenGolfBagItem : InvenEquipmentItem
     }
 
     /// <summary>
-    /// Returns enchant values plus one option; as each option overwrites the array, only the last
-    /// non-null option is counted.
+    /// Sums the contributions of every non-null compose option; callers add the enchant values.
     /// </summary>
     public override int[] GetClubOptionAbility()
     {
@@ -514,7 +512,7 @@ public class InvenGolfBagItem : InvenEquipmentItem
 
             for (int idx = 0; idx < (int)NetMessage.eABILITY_TYPE.COUNT; ++idx)
             {
-                pAbility[idx] = m_Inven.enchantInfo.abt[idx] + item.GetClubOptionStatCount((NetMessage.eABILITY_TYPE)idx);
+                pAbility[idx] += item.GetClubOptionStatCount((NetMessage.eABILITY_TYPE)idx);
             }
         }
 
