@@ -1586,8 +1586,8 @@ public class InvenManager : Singleton<InvenManager>
 
     /// <summary>
     /// Releases any equip and effect before dropping the item from both maps, so EquipManager and
-    /// ItemEffectManager never keep a removed item. The id is read from m_ItemBase, so this assumes
-    /// m_ItemBase is set.
+    /// ItemEffectManager never keep a removed item. If the id index pointed at this slot, another
+    /// slot with the same id takes its place there.
     /// </summary>
     public bool RemoveUse(short sbInvenIndex)
     {
@@ -1601,8 +1601,18 @@ public class InvenManager : Singleton<InvenManager>
         // The effect is removed by slot on every removal, not only when the item is equipped.
         Singleton<ItemEffectManager>.Instance.RemoveItem(sbInvenIndex);//수량 변경시 효과가 사용되는 거리측정기능에 이상.. 
 
-        if (m_dicItemIDUse.ContainsKey(use.m_ItemBase.m_iID))
-            m_dicItemIDUse.Remove(use.m_ItemBase.m_iID);
+        if (m_dicItemIDUse.ContainsKey(use.m_iItemID) && m_dicItemIDUse[use.m_iItemID] == use)
+        {
+            m_dicItemIDUse.Remove(use.m_iItemID);
+            foreach (InvenUseItem other in m_dicUse.Values)
+            {
+                if (other != use && other.m_iItemID == use.m_iItemID)
+                {
+                    m_dicItemIDUse.Add(other.m_iItemID, other);
+                    break;
+                }
+            }
+        }
 
         if (m_dicUse.Remove(sbInvenIndex))
             return true;
@@ -1642,7 +1652,7 @@ public class InvenManager : Singleton<InvenManager>
 
         if (m_dicEtc.Remove(sbInvenIndex))
         {
-            if (m_dicItemIDEtc.ContainsKey(etc.m_iItemID))
+            if (m_dicItemIDEtc.ContainsKey(etc.m_iItemID) && m_dicItemIDEtc[etc.m_iItemID] == etc)
                 m_dicItemIDEtc.Remove(etc.m_iItemID);
 
             if (Singleton<ItemManager>.Instance.ProvideItemInfo.bActive)
@@ -1661,9 +1671,9 @@ public class InvenManager : Singleton<InvenManager>
                 }
             }
 
-            // Because of this rebuild, removing the beginner slot can add it back when
-            // RefreshEtcItem runs with its default argument.
-            RefreshEtcItem();
+            // When the beginner slot is removed, this rebuild runs without the beginner gift, so
+            // the gift is not added back here.
+            RefreshEtcItem(sbInvenIndex != BEGINNER_ETC_IDX);
             return true;
         }
 
