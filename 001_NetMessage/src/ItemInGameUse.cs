@@ -63,11 +63,13 @@ public class ItemInGameUse
 
         XmlNodeList nodes = xn.ChildNodes;
 
-        // Every child node is cast to XmlElement, so a comment or text child here gives a null
-        // element and GetAttribute throws.
+        // Every child node is cast to XmlElement; a comment or text child gives a null
+        // element and is skipped.
         foreach (XmlNode node in nodes)
         {
             XmlElement ele = node as XmlElement;
+            if (ele == null)
+                continue;
 
             InGameUseItemContain contain = new InGameUseItemContain();
             // A missing ITEMID yields item id 0 and the entry is still added.
