@@ -114,7 +114,7 @@ public class ItemModelingViewManager : SingletonMonoBehaviour<ItemModelingViewMa
         GameObject clubPrefab = null;
        
         // -1 means no bag, so clubs hang from a dummy parent. Otherwise the bag prefab is looked
-        // up by the club index, not by iGolfBagIndex.
+        // up by iGolfBagIndex.
         if (iGolfBagIndex == -1)
         {
             clubPrefab = ResourceLoader.Load("prefabs/DummyClubParent") as GameObject;            
@@ -122,10 +122,10 @@ public class ItemModelingViewManager : SingletonMonoBehaviour<ItemModelingViewMa
         else
         {
             string bagModelingName = string.Format("{0:00}", iGolfBagIndex);
-            clubPrefab = ResourceLoader.Load("prefabs/CLUB/BAG " + clubModelingName) as GameObject;
+            clubPrefab = ResourceLoader.Load("prefabs/CLUB/BAG " + bagModelingName) as GameObject;
             if (null == clubPrefab)
             {
-                clubPrefab = ResourceLoader.Load("prefabs/BASICCLUB/BAG " + clubModelingName) as GameObject;
+                clubPrefab = ResourceLoader.Load("prefabs/BASICCLUB/BAG " + bagModelingName) as GameObject;
             }
         }
         
