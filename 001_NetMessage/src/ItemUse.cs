@@ -47,8 +47,12 @@ public class ItemUse : ItemBase {
 			string strType = node.Attributes["TYPE"].Value;
 			gs.XMLUtil.StringToEnum("USE_" + strType, ref m_eUseType);
 			// Mesh and Texture
-			m_iMeshIndex = System.Convert.ToInt32(node.GetAttribute("MESH"));
-			m_iTextureIndex = System.Convert.ToInt32(node.GetAttribute("TEXTURE"));
+			if (int.TryParse(node.GetAttribute("MESH"), out m_iMeshIndex) == false) {
+				m_iMeshIndex = 0;
+			}
+			if (int.TryParse(node.GetAttribute("TEXTURE"), out m_iTextureIndex) == false) {
+				m_iTextureIndex = 0;
+			}
             // Parsing 한다.
             if (int.TryParse(node.GetAttribute("USE_MINLEVEL"), out m_iMinLevel) == false) {
                 m_iMinLevel = 0;
