@@ -20,10 +20,20 @@ public class LocalizeTexture : UnityEngine.MonoBehaviour
     private Renderer m_Render;
     private Texture m_ChangeTexture;
     private Texture m_BaseTexture;
+    private bool m_Started;
 
     void Start()
     {
+        m_Started = true;
         SetLocalizeTexture();
+    }
+
+    void OnEnable()
+    {
+        if (m_Started)
+        {
+            SetLocalizeTexture();
+        }
     }
 
     public void SetLocalizeTexture()
