@@ -262,7 +262,7 @@ public class LockerFunctionsManager : Singleton<LockerFunctionsManager>
         NetMessage.eITEM_TYPE ltempItemType;
 
         NetMessage.eITEM_RANK ltempItemRank = 0;
-        // enchantLevel and ltempItemRank are likewise not reset per entry; they are only read for
+        // enchantLevel and ltempItemRank are not reset per entry; they are only read for
         // club, cover and golf bag entries, each of which sets both first.
         int enchantLevel = 1;
 
@@ -272,6 +272,7 @@ public class LockerFunctionsManager : Singleton<LockerFunctionsManager>
             ltempInvenIndex = m_ListCheckingItemInventoryInfo[lCount].m_nInventoryIndex;
 
             InvenItemBase ltempInvenItemBase = null;
+            ltempUseItemBase = null;
 
             switch (ltempItemType)
             {
@@ -326,9 +327,8 @@ public class LockerFunctionsManager : Singleton<LockerFunctionsManager>
                 ltempItemBase = Singleton<ItemManager>.Instance.GetItem(ltempInvenItemBase.m_iItemID);
                 if (ltempItemBase != null)
                 {
-                    // ltempUseItemBase is declared outside the loop and only set in the PART_USE
-                    // case, so once a use item has been seen, every later checked entry in this
-                    // loop is also priced by the last use item's count.
+                    // ltempUseItemBase is reset for each entry and only set in the PART_USE
+                    // case, so only a use item entry is priced by its own count.
                     if (ltempUseItemBase != null)
                         ltotalPrice += ltempItemBase.m_iReSellPrice * ltempUseItemBase.m_Inven.itemCount;
                     else
