@@ -35,13 +35,14 @@ public class LogManager : Singleton<LogManager>
 
     private Dictionary<eLOG_TYPE, string> m_dicLog = new Dictionary<eLOG_TYPE, string>();
     /// <summary>
-    /// The array's queue slots are never created here, so RefreshLogPrint throws once m_bAddedLog
-    /// is set.
+    /// The array's queue slots are created in the constructor, one per log type.
     /// </summary>
     private Queue<string>[] m_queLogDB = new Queue<string>[(int)eLOG_TYPE.LOG_MAX];
 
     public LogManager()
     {
+        for (int i = 0; i < m_queLogDB.Length; ++i)
+            m_queLogDB[i] = new Queue<string>();
     }
 
     public void SetPrinter(LogPrinter kPrinter)
@@ -223,9 +224,11 @@ public class LogManager : Singleton<LogManager>
 
         if (frames != null)
         {
-            // GetFileName returns null when no debug symbols are present, and the LastIndexOf call
-            // would then throw.
+            // GetFileName returns null when no debug symbols are present; the "[x:x]" tag is used then.
             string filename = frames.GetFileName();
+
+            if (filename == null)
+                return strLog + "[x:x]";
 
             int index = filename.LastIndexOf('\\');
 
