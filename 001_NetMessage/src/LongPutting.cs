@@ -146,12 +146,12 @@ public class LongPutting : Singleton<LongPutting>
     }
 
     /// <summary>
-    /// Starting a putt clears both timers, then reloads the limit only on a false-to-true change,
+    /// Starting a putt clears both timers and reloads the limit only on a false-to-true change,
     /// so a repeated start does not reset a running clock. Stopping always reloads the limit.
     /// </summary>
     public void SetPuttingState(bool aSet, int aCurrentRound)
     {
-        if (aSet)
+        if (aSet && !m_bNowPuttingTime)
         {
             m_fRemainTime = 0f;
             m_fPassingTime = 0f;
