@@ -35,8 +35,8 @@ public class LongPuttingScoreBoardElement : InfinityCellAutoLink
         if (m_LongPuttingHallScore == null)
             return;
 
-        // May be null when no room player has this login ID; SetTeam reads it with no null check
-        // while team play is on.
+        // May be null when no room player has this login ID; SetTeam then shows the solo
+        // background.
         m_NetPlayer = Singleton<RoomManager>.Instance.GetPlayerByLoginId(m_LongPuttingHallScore.m_strLoginID);
 
         m_TextLoginID.text       = m_LongPuttingHallScore.m_strLoginID;
@@ -152,7 +152,7 @@ public class LongPuttingScoreBoardElement : InfinityCellAutoLink
     /// </summary>
     public void SetTeam()
     {
-        if (Singleton<RoomManager>.Instance.IsTeamPlaying())
+        if (Singleton<RoomManager>.Instance.IsTeamPlaying() && m_NetPlayer != null)
         {
             if (m_NetPlayer.m_JoinInfo.team == (int)eSLOT_TEAM.SLOT_TEAM_GREEN)
             {
