@@ -132,7 +132,8 @@ public class UI_MembershipBuy : UIBase
         int iMileage = 0;
         // Mileage is the star shop point rate times the whole-number part of the price. Example:
         // rate 10 and price 4.99 gives 40.
-        iMileage = Singleton<MileageManager>.Instance.GetMileagePoint(MileagePointInfo.MileagePointType.eStarShop) * (int)m_sCurInAppData._fPrice;
+        if (m_sCurInAppData != null)
+            iMileage = Singleton<MileageManager>.Instance.GetMileagePoint(MileagePointInfo.MileagePointType.eStarShop) * (int)m_sCurInAppData._fPrice;
         m_MileageText.text = iMileage.ToString();               
 
     }
