@@ -50,8 +50,8 @@ public class MetapsPluginAndroid : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the first instance alive across scene loads. Later instances remove only this
-    /// component, not their GameObject.
+    /// Keeps the first instance alive across scene loads. Later instances remove their whole
+    /// GameObject.
     /// </summary>
     void Start()
     {
@@ -62,7 +62,7 @@ public class MetapsPluginAndroid : MonoBehaviour
         }
         else
         {
-            Destroy(this);
+            Destroy(this.gameObject);
         }
     }
 
