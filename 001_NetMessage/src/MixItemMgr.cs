@@ -364,9 +364,9 @@ public class MixItemMgr : Singleton<MixItemMgr>
             {
                 InvenCoverItem tMaterialCoverItem = Singleton<InvenManager>.Instance.GetCoverItem(SelectedMaterialInvenIndex);
 
-                // The cover branch searches the bag table, not the cover table.
+                // The cover branch searches the cover table.
                 foreach (KeyValuePair<int, MixGradeCheckSet> errValuePair
-                            in mBagCheckSetList)
+                            in mCoverCheckSetList)
                 {
                     string tRankName = string.Empty;
                     if (gs.XMLUtil.EnumToString<NetMessage.eITEM_RANK>((int)tMaterialCoverItem.m_ItemBase.m_eItemGrade, ref tRankName, "_RANK"))
