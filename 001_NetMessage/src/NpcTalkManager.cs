@@ -64,11 +64,11 @@ public class NpcTalkManager : Singleton<NpcTalkManager>
         System.Xml.XmlNodeList TALK_Set_list = xmlDoc.SelectNodes("/db/TALK_Set/TALK_Info");
         foreach (XmlNode node in TALK_Set_list)
         {
-            // Only entries whose Tournament_Index equals the given ID are kept, so entries marked
-            // -1 are dropped here even though SetCurrentNpcTalk treats -1 as a wildcard.
+            // Only entries whose Tournament_Index equals the given ID or is -1 are kept, since
+            // SetCurrentNpcTalk treats -1 as a wildcard.
             if (int.TryParse((node.Attributes["Tournament_Index"]).Value, out n))
             {
-                if (n != iTounamentID)
+                if (n != iTounamentID && n != -1)
                 {
                     continue;
                 }
@@ -339,13 +339,12 @@ public class NpcTalkManager : Singleton<NpcTalkManager>
         _curTalkListIndex = 0;
         foreach (NpcTalkData curTalk in _listCurTournamentTalkData)
 		{
-            bool isQuest = false;
+            bool isQuest = curTalk._questIndex == -1;
 
             foreach (QuestData quest in listCurQeust)
             {
-                // && binds tighter than ||: a line with quest index -1 passes whenever the quest
-                // list has at least one entry; with an empty list, isQuest stays false and no line
-                // can match.
+                // && binds tighter than ||: a line with quest index -1 passes whatever the quest
+                // list holds, including an empty list.
                 if (quest.mIndex == curTalk._questIndex && quest._clearQuestConfirm == false || curTalk._questIndex == -1)
                 {
                     isQuest = true;
