@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Loads the asset bundles in the main expansion file one at a time, tracks progress, and deletes
-/// the main file once all of them have been tried.
+/// the main file once all of them have loaded.
 /// </summary>
 public class ObbLoader
 {
@@ -19,7 +19,7 @@ public class ObbLoader
 	/// </summary>
 	private static Dictionary<string, WWW> wwwDic = new Dictionary<string, WWW>();
 	/// <summary>
-	/// Bitmask of bundles not yet processed. Each eBundleID value is assumed to be a single bit,
+	/// Bitmask of bundles not yet loaded. Each eBundleID value is assumed to be a single bit,
 	/// and 17 bundles give 2^17-1 = 131071.
 	/// </summary>
 	private static int nSumOfBID;
@@ -203,11 +203,11 @@ public class ObbLoader
 				}
 				mainWWW = null;
 			}
-			// Clears this bundle's bit whether the load succeeded or failed, so IsLoaded does not
-			// show whether the bundles actually loaded.
+			// Clears this bundle's bit only when the load succeeded (mainWWW is reset to null only
+			// on success), so IsLoaded shows whether the bundles actually loaded.
 			foreach(KeyValuePair<eBundleID, string> extract in bundleNameDic)
 			{
-				if(extract.Value == bundleName)
+				if(extract.Value == bundleName && mainWWW == null)
 				{
 					Singleton<LogManager>.Instance.TestLog("[les] nSumOfBID - pair.Key >> key :  " + extract.Key );
 					nSumOfBID = nSumOfBID - (int)extract.Key;
@@ -226,7 +226,7 @@ public class ObbLoader
         // only after every bundle has been read into the cache.
         string _ObbFileName = expPathc + "/main." + GooglePlayDownloader.GetVersionCode() + "." + BuildInfo.GetPackageName() + ".obb";
 
-        if (File.Exists(_ObbFileName))
+        if (nSumOfBID == 0 && File.Exists(_ObbFileName))
         {
             Singleton<LogManager>.Instance.LogUnity("File.Exists(expPath) == true");
             File.Delete(_ObbFileName);
@@ -345,7 +345,7 @@ public class ObbLoader
 	
 	public static bool IsLoaded()
 	{
-		// This becomes true once all 17 bits have been cleared, whatever the load results were.
+		// This becomes true once all 17 bits have been cleared, that is, every bundle loaded.
 		if(nSumOfBID == 0)
 			return true;
 				
