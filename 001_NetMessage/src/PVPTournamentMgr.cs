@@ -475,9 +475,6 @@ public class PVPTournamentMgr : Singleton<PVPTournamentMgr>
 	/// </summary>
 	public void CheckMyTournament()
 	{
-        // Overwrites the player's ladder points with 1300 before every lookup, so the match below
-        // always uses 1300.
-        Singleton<RoomManager>.Instance.MyPlayer.SetLadderPoint(1300);
 
         m_iMyPVPGrade = Singleton<PVPStreakInfoManager>.Instance.GetGradeIndex(
         Singleton<RoomManager>.Instance.MyPlayer.m_JoinInfo.ladderPoint);
