@@ -144,6 +144,9 @@ public class PackageComponentCell : InfinityCell
 					break;
 			}
 
+			mName.text = strName;
+			mName.gameObject.SetActive(!string.IsNullOrEmpty(strName));
+
 			// A count of 1 is hidden for single items and trophies since "x1" adds nothing, but
 			// still shown for currencies such as gold.
 			if (mPlusItem._nPlusCount != 0)
