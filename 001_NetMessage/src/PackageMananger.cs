@@ -374,12 +374,10 @@ public class PackageMananger: Singleton<PackageMananger>
                             {
                                 InAppData inappData = Singleton<InAppManager>.Instance.GetInAppData(tempListPackageExpansion[i].m_nShopID);
 
-                                // The popup is pushed before the null check on the data, so a
-                                // popup can stay open without being initialised if the data is
-                                // missing.
-                                PackageShopStepPopup newPopup = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopLimitPopup");
+                                // The popup is pushed only once the data is found.
                                 if (inappData != null)
                                 {
+                                    PackageShopStepPopup newPopup = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopLimitPopup");
                                     newPopup.LimitedInitialize(bannerPackageSet, inappData, tempListPackageExpansion[i]);
                                     bExist = true;
                                     break;
@@ -393,9 +391,9 @@ public class PackageMananger: Singleton<PackageMananger>
                             {
                                 GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods(tempListPackageExpansion[i].m_nShopID);
 
-                                PackageShopStepPopup newPopup = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopLimitPopup");
                                 if (goods != null)
                                 {
+                                    PackageShopStepPopup newPopup = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopLimitPopup");
                                     newPopup.LimitedInitialize(bannerPackageSet, goods, tempListPackageExpansion[i]);
                                     bExist = true;
                                     break;
@@ -598,6 +596,7 @@ public class PackageMananger: Singleton<PackageMananger>
                                                 if (Singleton<PackageExpansionManager>.Instance.IsConditionHide(tempListPackageExpansion[k].m_nShopID) == false)
                                                 {
                                                     inappData = Singleton<InAppManager>.Instance.GetInAppData(tempListPackageExpansion[k].m_nShopID);
+                                                    if (inappData == null) continue;
                                                     expansionData = tempListPackageExpansion[k];
                                                     LimitPackgeRemainData limitData = Singleton<PackageExpansionManager>.Instance.GetListLimitPackgeInfo(inappData._nShopId);
                                                     // A remaining count of -1 stands for no limit here,
@@ -612,6 +611,7 @@ public class PackageMananger: Singleton<PackageMananger>
                                                 if (Singleton<PackageExpansionManager>.Instance.IsConditionHide(tempListPackageExpansion[k].m_nShopID) == false)
                                                 {
                                                     goodsBase = Singleton<GoodsManager>.Instance.GetGoods(tempListPackageExpansion[k].m_nShopID);
+                                                    if (goodsBase == null) continue;
                                                     LimitPackgeRemainData limitData = Singleton<PackageExpansionManager>.Instance.GetListLimitPackgeInfo(goodsBase.m_iGoodsID);
                                                     if (limitData.m_nPlayerPackageRemainCount > 0 || limitData.m_nPlayerPackageRemainCount == -1)
                                                         resultList.Add(mPackageShopList[j]);
@@ -672,9 +672,9 @@ public class PackageMananger: Singleton<PackageMananger>
                                 VIPEffectData currentVIP = Singleton<VIPManager>.Instance.GetVIPEffect(Singleton<VIPManager>.Instance.GetMyMembership(false));
                                 bool isHaveVIP = false;
 
-                                // currentVIP is dereferenced here before the null check inside the
-                                // loop below.
-                                membershipShopId = currentVIP.mShopId;
+                                // currentVIP may be null when the player holds no membership.
+                                if (currentVIP != null)
+                                    membershipShopId = currentVIP.mShopId;
 
                                 // Looks for a membership tier above the current one to offer. When
                                 // both the current and the higher tier are period memberships, the
