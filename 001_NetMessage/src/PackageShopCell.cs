@@ -56,6 +56,9 @@ public class PackageShopCell : InfinityCell
 
         mFashionGoodsBase = null;
 
+        mTrophyGoodsBase = null;
+        mInappTrophyShopData = null;
+
         mPackageSet = null;
 
         mPackageSet = data[0] as PackageSet;
@@ -229,6 +232,8 @@ public class PackageShopCell : InfinityCell
                                         Singleton<InAppManager>.Instance.GetPrice(package_1_1, out szPrice, out szPreSalePrice);
                                         mMoneyIcon.gameObject.SetActive(false);
                                         mPrice.text = szPrice;
+                                        mBtn.interactable = true;
+                                        mBtn2.interactable = true;
                                     }
 
                                     // The lucky icon is set even when the package is sold out.
@@ -273,6 +278,8 @@ public class PackageShopCell : InfinityCell
                                         // decimals, for example 12345 as "12,345" in an en-US
                                         // culture.
                                         mPrice.text = string.Format("{0:n0}", tempGoodsBase.m_iPrice);
+                                        mBtn.interactable = true;
+                                        mBtn2.interactable = true;
                                     }
                                 }
                             }
