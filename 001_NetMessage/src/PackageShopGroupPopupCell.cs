@@ -90,6 +90,8 @@ public class PackageShopGroupPopupCell : InfinityCell
         // The lucky badge is cleared first because cells are reused; each type branch turns it
         // back on only for a lucky pack.
         mLuckyObj.SetActive(false);
+        mBtn.interactable = true;
+        mBtn2.interactable = true;
         SettingByType(mPackageSet.mType);
     }
 
@@ -103,6 +105,7 @@ public class PackageShopGroupPopupCell : InfinityCell
         {
             GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods( mPackageSet.mShopID);
             mLimitGoodsBase = goods;
+            mLimitInAppData = null;
 
             // Only the first limited expansion entry that matches mLimitID, sits in a limited shop
             // position and is not condition-hidden is used; the method returns right after it.
@@ -287,6 +290,7 @@ public class PackageShopGroupPopupCell : InfinityCell
         {
             GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods( mPackageSet.mShopID);
             mTrophyGoodsBase = goods;
+            mInappTrophyShopData = null;
 
             if (goods != null)
             {
@@ -373,7 +377,8 @@ public class PackageShopGroupPopupCell : InfinityCell
         if (mPackageSet.mType == PackageSet.ePackageType.LIMITED)
         {
             //limit
-            uiPackage = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopLimitPopup");
+            if (mLimitInAppData != null || mLimitGoodsBase != null)
+                uiPackage = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopLimitPopup");
             // The in-app entry wins over goods when both were stored for a limited package.
             if (mLimitInAppData != null)
                 uiPackage.LimitedInitialize( mPackageSet,  mLimitInAppData,  mPackageExpansionData, false);
@@ -394,8 +399,11 @@ public class PackageShopGroupPopupCell : InfinityCell
         else if (mPackageSet.mType == PackageSet.ePackageType.FASHION)
         {
             //패션
-            uiPackage = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopSingleItemPopup");
-            uiPackage.FashionInitialize(mPackageSet, mFashionGoodsBase, false);
+            if (mFashionGoodsBase != null)
+            {
+                uiPackage = UIManager.Instance.Push<PackageShopStepPopup>("PackageShop/PackageShopSingleItemPopup");
+                uiPackage.FashionInitialize(mPackageSet, mFashionGoodsBase, false);
+            }
         }
         else if (mPackageSet.mType == PackageSet.ePackageType.TROPHY)
         {
