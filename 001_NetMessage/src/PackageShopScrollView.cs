@@ -190,10 +190,10 @@ public class PackageShopScrollView : InfinityScrollViewController {
                 else if (list[index].mType == PackageSet.ePackageType.SHOPINAPP)
                 {
                     List<InAppData> lists = Singleton<InAppManager>.Instance.GetCategoryItemList(InAppData.eCategory.CATEGORY_SP);
-                    // This break leaves the switch-like if chain's enclosing for loop entirely, so
-                    // later packages in the list are skipped when the SP category list is null.
+                    // When the SP category list is null only this package is skipped, and later
+                    // packages in the list are still checked.
                     if(lists == null)
-                        break;
+                        continue;
                     InAppData data = Singleton<InAppManager>.Instance.GetMonthBuyInAppData(false,InAppData.eCategory.CATEGORY_SP);
                     for (int i = 0; i < lists.Count; i++)
                     {
