@@ -229,11 +229,11 @@ public class PlayBonusManager : Singleton<PlayBonusManager>
         // again.
         SavePlayTime();
 
-        // Keeps rows whose time count is at least the minutes played, which are the rows not yet
-        // passed; only rows still in state NONE are moved to RECEIVE_ME.
+        // Keeps rows whose time count is at most the minutes played, which are the rows already
+        // reached; only rows still in state NONE are moved to RECEIVE_ME.
         List<TimeBonusInfo> TimeBonusList = m_ListTimeBonusInfo.FindAll( ( TimeBonusInfo rx ) =>
             rx.m_nGroupIndex == m_PlayBonusStatusData.m_nTimeBonusGroupIndex
-            && !( rx.m_nTimeCount < m_nPlayTimeMin ) );
+            && !( rx.m_nTimeCount > m_nPlayTimeMin ) );
         for( int nRewardIndex = 0; nRewardIndex < TimeBonusList.Count; nRewardIndex++ )
         {
             if( null != TimeBonusList[nRewardIndex] &&
