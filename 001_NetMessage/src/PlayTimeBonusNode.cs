@@ -113,8 +113,8 @@ public class PlayTimeBonusNode : UIAutoLinkBase {
             m_TextItemCount.text = "x" + aTimeBonusInfo.m_nRewardCount.ToString();
         }
 
-        // The tooltip owner is captured here, so if the monthly screen is not open yet, OnClick
-        // later dereferences null.
+        // The tooltip owner is captured here; if the monthly screen is not open yet, OnClick
+        // reads it again when clicked.
         m_MonthlyLoginBonus = Singleton<PlayBonusManager>.Instance.m_CurrentMonthlyLoginBonusUI;
         PlayTimeTextSetting();
     }
@@ -219,6 +219,11 @@ public class PlayTimeBonusNode : UIAutoLinkBase {
     public void OnClick()
     {
         float fSkLart = 470f;
+
+        if ( null == m_MonthlyLoginBonus )
+        {
+            m_MonthlyLoginBonus = Singleton<PlayBonusManager>.Instance.m_CurrentMonthlyLoginBonusUI;
+        }
 
         if( null != m_TimeBonusInfo )
         {
