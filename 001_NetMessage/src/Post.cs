@@ -87,6 +87,7 @@ public class Post
         if (mailInfo.attachItemInfo.attachType == (byte)eATTACH_TYPE.COMBINE_SHOP)
         {
             ShopId = mailInfo.attachItemInfo.itemId;
+            AttachItemInfo = mailInfo.attachItemInfo;
             if(Singleton<GoodsManager>.Instance.GetGoods(mailInfo.attachItemInfo.itemId) != null)
                 AttachItemInfo.itemId =  (ushort)Singleton<GoodsManager>.Instance.GetGoods( mailInfo.attachItemInfo.itemId).m_iItemID; 
         }
