@@ -290,105 +290,105 @@ public class QuestData
     {
         if (strQuestType.ToUpper().Equals("RANK"))
         {
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_RANK;
             _questProgress = new QuestTypeRank((int)_value[0], _round, _count);
         }
         else if(strQuestType.ToUpper().Equals("SCORE"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_SCORE;
             _questProgress = new QuestTypeScore((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("HOLEOUT"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_HOLEOUT;
             _questProgress = new QuestTypeHoleOut((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("SKILL"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_SKILL;
             _questProgress = new QuestTypeSkill((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("NEARPIN"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_NEARPIN;
             _questProgress = new QuestTypeNearPin((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("PARON"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_PARON;
             _questProgress = new QuestTypeParOn((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("ONFAIRWAY"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_FAIRWAY;
             _questProgress = new QuestTypeFairway((int)_value[0], _round, _count);
         }
 
         else if (strQuestType.ToUpper().Equals("TOTALSCORE"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_TOTAL_SCORE;
             _questProgress = new QuestTypeTotalScore((int)_value[0], _round, _count);    
         }
         else if (strQuestType.ToUpper().Equals("TOTALHOLEOUT"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_TOTAL_HOLEOUT;
             _questProgress = new QUestTypeTotalHoleout((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("SHOT"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_SHOTZONE;
             _questProgress = new QuestTypeShotZone((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("BARGAUGE"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_BARGAUGE;
             _questProgress = new QuestTypeBarGauge((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("CONTINUE_HOLEOUT"))
         {
-			for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+			for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_CONTINUE_HOLEOUT;
             _questProgress = new QuestTypeContinueHoleOut((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("ITEM_EQUIP"))
         {
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_ITEM_EQUIP_CHECK;
             _questProgress = new QuestTypeItemEquipCheck((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("EQUIP_CHECK"))
         {
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_ITEM_TYPE_EQUIP_CHECK;
             _questProgress = new QuestTypeItemTypeEquipCheck((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("ITEM_USE"))
         {
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_ITEM_USE_CHECK;
             _questProgress = new QuestTypeUseItemCheck((int)_value[0], _round, _count);
         }
         else if (strQuestType.ToUpper().Equals("ONFAIRWAY_COUNT"))
         {
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_ONFAIRWAY_COUNT;
             _questProgress = new QuestTypeOnfairwayCount((int)_value[0], _round, _count);
         }
 
         else if (strQuestType.ToUpper().Equals("PUTTING_DISTANCE"))
         {
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = int.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = int.Parse(strValues[i]); }
             _questType = eQUEST_TYPE.QUEST_TYPE_PUTTING_DISTANCE;
             _questProgress = new QuestTypePuttingDistance((int)_value[0], _round, _count);
         }
@@ -414,7 +414,7 @@ public class QuestData
         else if (strQuestType.ToUpper().Equals("APPROACH_SHOT"))
         {
             _questType = eQUEST_TYPE.QUEST_TYPE_APPROACH_SHOT;
-            for (int i = 0; i < _value.Length; i++) { if (strValues.Length < i) break; _value[i] = float.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = float.Parse(strValues[i]); }
             _questProgress = new QuestTypeApproachShot((float)_value[0], _round, _count);
         }
 
