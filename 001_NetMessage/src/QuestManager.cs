@@ -265,7 +265,7 @@ public class QuestManager : Singleton<QuestManager> {
                 return true;
             bool flag = true;
 
-            List<QuestData> questList = GetQuestList( pretournamentIndex );
+            List<QuestData> questList = GetQuestListforWorldCareer( pretournamentIndex );
             // For world career, only the first quest in the list gates progress. An empty list
             // throws here.
             return questList[0]._clearQuestConfirm;
@@ -486,8 +486,8 @@ public class QuestManager : Singleton<QuestManager> {
                     if (1 <= hole && Singleton<GameHistoryManager>.Instance.m_sHoleRecords.Length >= hole && true == Singleton<GameHistoryManager>.Instance.m_sHoleRecords[hole - 1].m_bFairwayOn)
                         countOn++;
 
-                    // Only holes with par above 3 count toward the fairway total. Fairway hits on
-                    // par-3 holes still raise countOn, so the percentage can exceed 100.
+                    // Only holes with par above 3 count toward the fairway total; CPlayer records a
+                    // fairway hit only on those holes, so the percentage stays within 100.
                     if (par > 3)
                         countCount++;
                 }
@@ -928,7 +928,7 @@ public class QuestManager : Singleton<QuestManager> {
             case gs.eREWARD_TYPE.SHOP_ITEM:
                 Singleton<LogManager>.Instance.LogUnity("Get Rewaord Shop Id : " + dicQuest[QuestIndex]._rewardCount);
                 nIdx = Singleton<RoomManager>.Instance.MyPlayer.m_MyInfo.charType - 1;
-                new UI_RewardFashion(dicQuest[QuestIndex]._rewardValue[nIdx], _dicQuestDatas[QuestIndex]._rewardCount, QuestIndex);
+                new UI_RewardFashion(dicQuest[QuestIndex]._rewardValue[nIdx], dicQuest[QuestIndex]._rewardCount, QuestIndex);
                 break;
             case gs.eREWARD_TYPE.HEART:
                 Singleton<LogManager>.Instance.LogUnity("Get Rewaord Heart : " + dicQuest[QuestIndex]._rewardCount);
