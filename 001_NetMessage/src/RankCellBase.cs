@@ -40,11 +40,12 @@ public class RankCellBase : InfinityCell
 		string sUrl = Singleton<HubProfileTexMgr>.Instance.GetUrl(m_uid);
 		if(!string.IsNullOrEmpty(sUrl))
 		{
+			m_Profile.gameObject.SetActive(true);
 			UIManager.Instance.LoadWWWTexture(sUrl, m_Profile);
 		}
 		else {
-			// Hidden rather than cleared, and nothing here shows it again, so a reused cell keeps
-			// the picture off even when a later entry has a URL.
+			// Hidden rather than cleared; the branch above shows it again when a later entry
+			// on a reused cell has a URL.
 			m_Profile.gameObject.SetActive(false);
 		}
 
