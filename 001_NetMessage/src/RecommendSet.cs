@@ -35,7 +35,7 @@ public class RecommendSet
 
 		string temp;
 		// "NONE" leaves the repeat time at 0.
-		if ((temp = node.Attributes["Repeat_Time"].Value) != "NONE")
+		if ((temp = node.Attributes["Repeat_Time"] != null ? node.Attributes["Repeat_Time"].Value : "NONE") != "NONE")
 			mRepeatTime = System.Convert.ToInt32(temp);
 	}
 }
