@@ -277,7 +277,7 @@ public class RecordDataManager : Singleton<RecordDataManager>
 				mTempMyCourseRecord.hole = Singleton<ResultViewData>.Instance.HoleCount;
 				// Only the stroke-play branch sets courseIndex, hole, par3Hole and playCount; the
 				// long putting and near pin branches fill in just their own best value.
-				mTempMyCourseRecord.holePar = Singleton<ResultViewData>.Instance.TotalScore * (9 / mTempMyCourseRecord.hole);
+				mTempMyCourseRecord.holePar = mTempMyCourseRecord.hole > 0 ? Singleton<ResultViewData>.Instance.TotalScore * 9 / mTempMyCourseRecord.hole : 0;
 				mTempMyCourseRecord.GIR = Singleton<ResultViewData>.Instance.ParOn_sum;
 				mTempMyCourseRecord.par3Hole = Singleton<ResultViewData>.Instance.Par3Hole;
 				mTempMyCourseRecord.playCount = 1;
