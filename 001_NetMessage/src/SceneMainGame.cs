@@ -1271,6 +1271,11 @@ public class SceneMainGame : SceneBase
     public void CheckCeremonyForMatch(NetMessage.sGAME_NOT_GAME_RESULT msg)
     {
         HoleResultData highestHole = CPlayerManager.PlayCeremony();
+        if (null == highestHole)
+        {
+            AfterCeremony();
+            return;
+        }
 
         // No ceremony UI is made when the player is found but the mode is neither PvP nor gamble.
         CPlayer player = CPlayerManager.GetRoomPlayerByName(highestHole.loginId);
@@ -1317,9 +1322,14 @@ public class SceneMainGame : SceneBase
             {
                 if (Singleton<RoomManager>.Instance.IsLongPuttingOrNearPinRule())
                 {
-                    // mPlayer and player are used without a null check, unlike in
+                    // A winner no longer among the players gets no ceremony, as in
                     // CheckCeremonyForMatch.
                     CPlayer mPlayer = CPlayerManager.GetRoomPlayerByName(highestHole.loginId);
+                    if (null == mPlayer)
+                    {
+                        AfterCeremony();
+                        return;
+                    }
                     m_pCeremonyWinnerUI = new UI_CeremonyWinner(GuiManager.Instance.Canvas
                         , highestHole.loginId, mPlayer.GetNetPlayer().GetJoinInfo().hubUniqueId
                         , mPlayer.GetNetPlayer().m_strNatinalCode
@@ -1329,6 +1339,11 @@ public class SceneMainGame : SceneBase
                 else
                 {
                     CPlayer player = CPlayerManager.GetRoomPlayerByName(highestHole.loginId);
+                    if (null == player)
+                    {
+                        AfterCeremony();
+                        return;
+                    }
                     if (Singleton<PvpMatchMgr>.Instance.IsPvpMatch())
                     {
                         m_pCeremonyWinnerUI = new UI_CeremonyWinner(GuiManager.Instance.Canvas
