@@ -275,7 +275,7 @@ public class ScheduleMgr : Singleton<ScheduleMgr>
             {
                 // Counts holes numbered from the round's start hole for m_byHoleCount holes.
                 // Example: start 10, count 9 picks holes 10 through 18.
-                if (i + 1 >= kTournament.m_byStartHole[(int)Singleton<RoomManager>.Instance.RoomInfo.roundIdx] && i < (kTournament.m_byStartHole[(int)Singleton<RoomManager>.Instance.RoomInfo.roundIdx] + kTournament.m_byHoleCount))
+                if (i + 1 >= kTournament.m_byStartHole[(int)Singleton<RoomManager>.Instance.RoomInfo.roundIdx] && i + 1 < (kTournament.m_byStartHole[(int)Singleton<RoomManager>.Instance.RoomInfo.roundIdx] + kTournament.m_byHoleCount))
                 {
                     int par = CCourseData.Instance.GetParNumberByCourseIndex(kRoomInfo.courseIndex, (i + 1));
                     totalPar += par;
