@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using System.Collections.Generic;
@@ -180,10 +181,10 @@ public class SimulManager : Singleton<SimulManager>
             FACTOR_MIN_MAX eType = FACTOR_MIN_MAX.eHoleFactor;
             XMLUtil.StringToEnum<FACTOR_MIN_MAX>("e" + element.GetAttribute("factor"), ref eType);
 
-            // Convert.ToSingle uses the current culture, so a decimal comma or point in the data
-            // depends on locale.
-            mFactorMin[(int)eType] = Convert.ToSingle(element.GetAttribute("min"));
-            mFactorMax[(int)eType] = Convert.ToSingle(element.GetAttribute("max"));
+            // Convert.ToSingle uses the invariant culture, so the data uses a decimal point
+            // regardless of locale.
+            mFactorMin[(int)eType] = Convert.ToSingle(element.GetAttribute("min"), CultureInfo.InvariantCulture);
+            mFactorMax[(int)eType] = Convert.ToSingle(element.GetAttribute("max"), CultureInfo.InvariantCulture);
         }
 
         return true;
