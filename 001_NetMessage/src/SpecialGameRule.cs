@@ -225,8 +225,8 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
         {
             lMyResultRemainDist = lData.GetHoleResultRemainDistRecord(aCurrentHole);
             lMyResultTime = lData.GetHoleResultTimeRecord(aCurrentHole);
-            lOtherBestTime = lData.GetBestTime();
-            lEndBestDist = lData.GetBestRemainDist();
+            lMyBestTime = lData.GetBestTime();
+            lMyBestDist = lData.GetBestRemainDist();
         }
 
         for (int i = 0; i < m_ListSpecialGameRuleHoleScore.Count; i++)
@@ -235,8 +235,8 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
             {
                 lEndtResultRemainDist = m_ListSpecialGameRuleHoleScore[i].GetHoleResultRemainDistRecord(aCurrentHole);
                 lEndResultTime = m_ListSpecialGameRuleHoleScore[i].GetHoleResultTimeRecord(aCurrentHole);
-                lMyBestTime = m_ListSpecialGameRuleHoleScore[i].GetBestTime();
-                lMyBestDist = m_ListSpecialGameRuleHoleScore[i].GetBestRemainDist();
+                lOtherBestTime = m_ListSpecialGameRuleHoleScore[i].GetBestTime();
+                lEndBestDist = m_ListSpecialGameRuleHoleScore[i].GetBestRemainDist();
 
                 if (aGameRule == eGAME_RULE.NEAR_PIN)
                 {
@@ -344,13 +344,9 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
 			m_fPassingTime = 0.0f;
 		}
 
-		// The round limit is loaded only on the idle-to-counting edge or when stopping. If a start
-		// comes while already counting, the remaining time stays at 0, and the next tick makes it
-		// negative.
-		if ((m_bNowTimeCounting == false && aSet == true) || aSet == false)
-		{
-			ResetRemainTime(aCurrentRound);
-		}
+		// The round limit is loaded on every start and stop, including a start that comes while
+		// already counting.
+		ResetRemainTime(aCurrentRound);
 		m_bNowTimeCounting = aSet;
 	}
 
@@ -839,7 +835,7 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
 			// Limits are in seconds and records in milliseconds. With a 30 s limit: under 30000 is
 			// success, 30000-31999 is failed, and 32000 or more, or a negative record, gives no
 			// result.
-			if (aTimeRecord < (GetCurrentLimitTimes()[aRound] * 1000))
+			if (aTimeRecord >= 0 && aTimeRecord < (GetCurrentLimitTimes()[aRound] * 1000))
 			{
 				return eSPECIAL_RULE_MODE_RESULT.SUCCESS;
 			}
