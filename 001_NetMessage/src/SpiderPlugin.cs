@@ -314,9 +314,9 @@ public class SpiderPlugin : DRATADEXSpiderPlugin
                 SNSRewardInfo snsInfo = Singleton<SNSRewardScriptMgr>.Instance.GetSNSInviteInfo();
                 
                 // Only the invite event's register response carries this player's own invite code,
-                // and a literal "null" from the native side is ignored. snsInfo is not
-                // null-checked here, unlike in CanInputIcodeCallBack.
-                if (snsInfo.EventCode == paramString)
+                // and a literal "null" from the native side is ignored. snsInfo is
+                // null-checked here, as in CanInputIcodeCallBack.
+                if (snsInfo != null && snsInfo.EventCode == paramString)
                 {
                     if (param != null && param.ToString().ToUpper() != "null".ToUpper() && !string.IsNullOrEmpty(param.ToString()))
                     {
