@@ -232,7 +232,7 @@ public class SponsorManager : Singleton<SponsorManager>
                 mInfoSponsorIndex = System.Convert.ToInt32(kElement.GetAttribute("Sponsor_Index").ToString());
                 mInfoContractGrade = System.Convert.ToInt32(kElement.GetAttribute("Contract_Grade").ToString());
                 mInfoContractNumber = System.Convert.ToInt32(kElement.GetAttribute("Contract_Number").ToString());
-                mInfoContractGradeRatio = (float)System.Convert.ToDouble(kElement.GetAttribute("Contract_Grade_Ratio").ToString());
+                mInfoContractGradeRatio = (float)System.Convert.ToDouble(kElement.GetAttribute("Contract_Grade_Ratio").ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 mInfoContractCategory = kElement.GetAttribute("Contract_Category").ToString();
                 mInfoContractType = kElement.GetAttribute("Contract_Type").ToString();
                 mInfoContractCount = System.Convert.ToInt32(kElement.GetAttribute("Contract_Count").ToString());
