@@ -44,6 +44,7 @@ public class TeamData
             if (player.m_JoinInfo.team == (int)teamID)
             {
                 m_lstMember.Add(player);
+                m_iCurrentMemberCnt++;
             }
         }
         else
