@@ -571,9 +571,10 @@ public class TeamEvent : UIBase
 				mUsableBubble = true;
 			}
 		}
-		// Reached for every ITEM/PACKAGE path, so mTeamEventBubble must exist here. If the first
-		// tap is on a missing item or package, it is still null at this point.
-		mTeamEventBubble.ResetPos ();
+		// Reached for every ITEM/PACKAGE path. If the first tap is on a missing item or package,
+		// mTeamEventBubble is still null at this point, so there is nothing to reset.
+		if (mTeamEventBubble != null)
+			mTeamEventBubble.ResetPos ();
 	}
 
 	public void OnRouletteBtn ()
