@@ -68,9 +68,10 @@ public class TestSlider : MonoBehaviour
                     ++m_iUpdateEXP;
                 }
 
-                // Reaching the requirement adds a preview level and restarts the bar at 0; the
-                // overshoot and m_iCurrEXP are dropped.
-                if (m_iCurrEXP + m_iUpdateEXP >= m_iArrayPurposeEXP[m_iCurrLv + m_iAddedLv])
+                // Reaching the requirement adds a preview level, while the table has one, and restarts
+                // the bar at 0; the overshoot and m_iCurrEXP are dropped.
+                if (m_iCurrLv + m_iAddedLv < m_iArrayPurposeEXP.Length - 1
+                    && m_iCurrEXP + m_iUpdateEXP >= m_iArrayPurposeEXP[m_iCurrLv + m_iAddedLv])
                 {
                     ++m_iAddedLv;
                     m_iUpdateEXP = 0;
@@ -90,9 +91,9 @@ public class TestSlider : MonoBehaviour
                     --m_iUpdateEXP;
                 }
 
-                // Reaching 0 or below removes a preview level and refills the bar to that level's
-                // full requirement.
-                if (m_iUpdateEXP <= 0)
+                // Reaching 0 or below removes a preview level, if any, and refills the bar to that
+                // level's full requirement.
+                if (m_iUpdateEXP <= 0 && m_iAddedLv > 0)
                 {
                     --m_iAddedLv;
                     m_iUpdateEXP = m_iArrayPurposeEXP[m_iCurrLv + m_iAddedLv];
