@@ -671,9 +671,8 @@ public class TourManager : Singleton<TourManager>
             // The round number is written into the reply's own entries, because GetRound,
             // GetFeeInfo and the rank lookups match rounds by this 1-based number.
             msg.myTourneyInfo[i].round = i + 1;
-            // A round is skipped, and a debug box shown, when the course set is unknown or when i
-            // is not below the number of course sets loaded.
-            if (!m_dicTounamentSet.ContainsKey(msg.courseSelectId) || m_dicTounamentSet.Count <= i)
+            // A round is skipped, and a debug box shown, when the course set is unknown.
+            if (!m_dicTounamentSet.ContainsKey(msg.courseSelectId))
             {
                 CUtil.Instance.CreateDebugMessageBoxOK(Singleton<LogManager>.Instance.MakeLog("Invalid Tour courseSelectId[" + msg.courseSelectId + "]"), ConstEHeader.EHTYPE.TB2_40);
                 continue;
@@ -772,8 +771,7 @@ public class TourManager : Singleton<TourManager>
         TourRoundPlayer kPre = null;
         foreach (TourRoundPlayer kPlayer in kRound.m_lstRoundPlayer)
         {
-            // kPre is never reassigned inside the loop, so after the first player every comparison
-            // is made against a null kPre.
+            // kPre holds the previous player, so each player is compared with the one before it.
             if (null == kPre)
             {
                 kPlayer.m_iRank = iRank++;
@@ -782,13 +780,14 @@ public class TourManager : Singleton<TourManager>
             {
                 if (kPre.m_iScore == kPlayer.m_iScore && kPre.m_iPoint == kPlayer.m_iPoint)
                 {
-                    kPlayer.m_iRank = iRank;
+                    kPlayer.m_iRank = kPre.m_iRank;
                 }
                 else
                 {
                     kPlayer.m_iRank = iRank++;
                 }
             }
+            kPre = kPlayer;
         }
     }
     /// <summary>
@@ -849,13 +848,14 @@ public class TourManager : Singleton<TourManager>
             {
                 if (kPre.m_iTP == kRank.m_iTP)
                 {
-                    kRank.m_iRank = iRank;
+                    kRank.m_iRank = kPre.m_iRank;
                 }
                 else
                 {
                     kRank.m_iRank = iRank++;
                 }
             }
+            kPre = kRank;
         }
     }
 
