@@ -66,7 +66,7 @@ public class TrophyBase
 
     /// <summary>
     /// True when rewards can be collected: the trophy is owned, any limited window is still open,
-    /// and either the elapsed time lands exactly on an interval boundary or the accumulation cap is
+    /// and either at least one full waiting interval has elapsed or the accumulation cap is
     /// reached.
     /// </summary>
     public bool IsCompleted()
@@ -90,7 +90,7 @@ public class TrophyBase
         TimeSpan span2 = Singleton<TimeManager>.Instance.GetCurrentTime() - RewardTime;
         double num = span2.TotalMilliseconds / span.TotalMilliseconds;
         double num2 = span2.TotalMilliseconds % span.TotalMilliseconds;
-        if (num2 <= 0.0 || CountAccumulate() >= data.MaxAccumulate)
+        if (num >= 1.0 || CountAccumulate() >= data.MaxAccumulate)
         {
             return true;
         }
