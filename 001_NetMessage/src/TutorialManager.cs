@@ -146,8 +146,7 @@ public class TutorialManager : Singleton<TutorialManager> {
         m_bWaitTutorial = false;
 
         // m_listTutorialData is shared by all methods and always points at the steps of the
-        // tutorial made or advanced last; JumpTutorial and ClearAssociatedTutorial read it before
-        // it is reassigned.
+        // tutorial made, advanced or jumped to last.
         m_listTutorialData = m_dicTotalData[type];
         if (m_listTutorialData == null || m_listTutorialData.Count == 0)
             return false;
@@ -286,15 +285,14 @@ public class TutorialManager : Singleton<TutorialManager> {
 
         m_bWaitTutorial = false;
 
-        // The index is looked up in the step list held before m_listTutorialData is reassigned
-        // below, so it is found in the list of the tutorial made or advanced last. FindIndex
-        // returns -1 when no step has the given number.
+        // The index is looked up in the step list of the given type, which m_listTutorialData is
+        // set to first. FindIndex returns -1 when no step has the given number.
+        m_listTutorialData = m_dicTotalData[type];
         int nNextIdx = m_listTutorialData.FindIndex(rx => rx.m_nTutorialIndex == JumpNumber);
 
         SetCurTutorialIndex(type, nNextIdx);
 
-        m_listTutorialData = m_dicTotalData[type];
-        if (nNextIdx < m_listTutorialData.Count)
+        if (0 <= nNextIdx && nNextIdx < m_listTutorialData.Count)
         {
             if (m_listTutorialData[nNextIdx].m_bComplete)
             {
@@ -738,7 +736,7 @@ public class TutorialManager : Singleton<TutorialManager> {
     /////////////////////////////////////////////////////////
     public bool IsControlEx()
     {
-        if (!IsTutorialPlaying())
+        if (!IsTutorialPlaying() || m_pCurTutorial == null)
         {
             return false;
         }
@@ -754,7 +752,7 @@ public class TutorialManager : Singleton<TutorialManager> {
     /////////////////////////////////////////////////////////
     public bool IsCustomShotTutorial()
     {
-        if (!IsTutorialPlaying())
+        if (!IsTutorialPlaying() || m_pCurTutorial == null)
         {
             return false;
         }
@@ -768,7 +766,7 @@ public class TutorialManager : Singleton<TutorialManager> {
     /////////////////////////////////////////////////////////
     public bool IsShotTutorial()
     {
-        if (!IsTutorialPlaying())
+        if (!IsTutorialPlaying() || m_pCurTutorial == null)
         {
             return false;
         }
@@ -787,7 +785,7 @@ public class TutorialManager : Singleton<TutorialManager> {
     /////////////////////////////////////////////////////////
     public float GetCurTutorialValue(int Idx = 0)
     {
-        if (!IsTutorialPlaying())
+        if (!IsTutorialPlaying() || m_pCurTutorial == null)
             return -1.0f;
 
         return m_pCurTutorial.GetValue(Idx);
@@ -1197,17 +1195,18 @@ public class TutorialManager : Singleton<TutorialManager> {
     {
         List<string> associatedTutorialList = new List<string>();
 
-        // The tutorial type is used here as an index into the step list of the current tutorial,
-        // not as a key, so a type whose value is at least the list length returns without clearing
-        // anything.
-        if(m_listTutorialData == null || m_listTutorialData.Count <= (int)eTutorialType)
+        // The associated tutorials of every step of the given type are gathered; a type with no
+        // steps returns without clearing anything.
+        List<TutorialDataInfo> kStepList = m_dicTotalData.ContainsKey(eTutorialType) ? m_dicTotalData[eTutorialType] : null;
+        if (kStepList == null)
         {
             return;
         }
 
-        if (m_listTutorialData[(int)eTutorialType] != null)
+        foreach (TutorialDataInfo kStep in kStepList)
         {
-            associatedTutorialList = m_listTutorialData[(int)eTutorialType].m_listAssociatedTutorial;
+            if (kStep != null && kStep.m_listAssociatedTutorial != null)
+                associatedTutorialList.AddRange(kStep.m_listAssociatedTutorial);
         }
 
         if (associatedTutorialList == null)
