@@ -70,8 +70,8 @@ public class UIItemEnchantRank : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the item overload, this one does not store option, so the info toggles keep the
-    /// previous m_Option.
+    /// Like the item overload, this one stores option, so the info toggles use the displayed
+    /// option.
     /// </summary>
     public void SetEnchantRank(ComposeOptionList option, bool isLock = false, bool bToggleOptionBox = false)
     {
@@ -84,6 +84,7 @@ public class UIItemEnchantRank : MonoBehaviour
             m_EnchantRankImg.sprite = UIManager.Instance.GetEnchantRank(option, false, false);
         }
 
+        m_Option = option;
         m_bIsToggleOptionBoxActive = bToggleOptionBox;
         if (m_objInfoBox.gameObject != null)
         {
