@@ -45,6 +45,9 @@ public class UIToolTipBubble : MonoBehaviour
         }
         else
         {
+            if (mTween != null)
+                mTween.Kill();
+            mTween = null;
             m_CG.gameObject.SetActive(false);
         }
     }
