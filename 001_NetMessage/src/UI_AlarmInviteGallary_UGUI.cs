@@ -55,10 +55,9 @@ public class UI_AlarmInviteGallary_UGUI : UI_AlarmBase_UGUI {
 			m_imgFlag.sprite = UIManager.GetSprite(UIManager.GetCountryFlagName("A1"));
 		}
 
-		// A null m_sInviteLogin or an unknown tournament throws here, because tour is not
-		// null-checked before use.
+		// A null m_sInviteLogin throws here; an unknown tournament falls back to the friend title.
 		Tournament tour = Singleton<DivisionManager>.Instance.GetTournament(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
-		if(RoomManager.Instance.IsCustomMatch(tour.m_eGameType))
+		if(tour != null && RoomManager.Instance.IsCustomMatch(tour.m_eGameType))
 		{
 			string gameTypeTitle = string.Empty;
 
