@@ -56,8 +56,5 @@ public class UI_AlarmPVPMatchWin_UGUI : UI_AlarmBase_UGUI {
 
 
 		CPlayerManager.EnterOneToOneMatch();
-
-		// Runs the end callback again after entering, which repeats the branch above.
-		OnEndActionCallBack();
 	}
 }
