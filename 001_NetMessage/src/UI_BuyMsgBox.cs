@@ -9,7 +9,7 @@ public class UI_BuyFashionMsgBox : UI_BuyMsgBox
         mSetID = itemFashion.m_iSetID;
 
         // If no set is found, kGoods stays unset and no price button is made. SetText still runs
-        // first and reads kGoods.
+        // first and returns early when kGoods is unset.
         FashionSet fashionSet = Singleton<FashionSetManager>.Instance.GetSet(mSetID);
         if (fashionSet != null)
         {
@@ -61,6 +61,9 @@ public class UI_BuyFashionMsgBox : UI_BuyMsgBox
 
     protected override void SetText()
     {
+        if (kGoods == null)
+            return;
+
         FashionSet fashionSet = Singleton<FashionSetManager>.Instance.GetFashionSet(mSetID);
 
         // This uses GetFashionSet, while the constructor uses GetSet. The title comes from the
