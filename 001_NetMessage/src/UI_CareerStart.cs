@@ -18,6 +18,7 @@ public class UI_CareerStart : UIBase
     public RectTransform EquipObj;
     private CanvasGroup mEquipCanvas;
     private float mEquipOpenPos;
+    private bool mEquipOpenPosSaved = false;
     bool EquipOpen = false;
 
     public PVPMatchItemScrollViewController  EquipItemScrollView;
@@ -223,9 +224,13 @@ public class UI_CareerStart : UIBase
         Rect safe = CUtil.Instance.GetSafeAreaRect_UGUI();
 
         // The anchored X set in the scene is saved as the open position before the panel is moved
-        // off-screen. A second call would save the off-screen X instead, unless the panel was
-        // opened again in between.
-        mEquipOpenPos = EquipObj.anchoredPosition.x;
+        // off-screen. Later calls keep the first saved value, since by then the panel may sit
+        // off-screen.
+        if (!mEquipOpenPosSaved)
+        {
+            mEquipOpenPos = EquipObj.anchoredPosition.x;
+            mEquipOpenPosSaved = true;
+        }
         // Hides the panel by placing it one full width plus the safe-area inset to the left.
         // EquipWindow(false) uses the same target, so closed always means this position.
         EquipObj.anchoredPosition = new Vector2(-EquipObj.rect.width - safe.x, EquipObj.anchoredPosition.y);
@@ -290,6 +295,7 @@ public class UI_CareerStart : UIBase
         if (LobbyActionMgr.Instance.SelectTournament != null && LobbyActionMgr.Instance.SelectTournament.IsWorldCareer())
         {
             fee = Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_FeeCount;
+            mbHasNoHeartBuffItem = false;
             m_WorldCareerCenterCaptionUI.m_nStageNumber = Singleton<WorldCareerManager>.Instance.m_CurrentWorldCareerStageInfo.m_nStageIndex;
             m_WorldCareerCenterCaptionUI.SetText();
             
