@@ -107,7 +107,8 @@ public class UI_Chacne2ResultBase2 : GuiControl
                 curWidth = 602.0f;
             // Drawn before the child loop so the child controls render over it.
             TextureMgr.Instance.DrawInfo(_feverBg, new Vector2(mRect.x + 140.0f * scale, mRect.y + 567.0f * scale), TextureMgr.AlignOPT.LEFT_TOP); // bg
-            mGauge.SetStart(feverPoint);
+            if (mGauge != null)
+                mGauge.SetStart(feverPoint);
             TextureMgr.Instance.DrawInfo(_feverBall, new Vector2(mRect.x + (290 + curWidth) * scale, mRect.y + 575.0f * scale), TextureMgr.AlignOPT.CENTER_TOP);
         }
         for (int i = 0; i < mChildren.Count; i++)
