@@ -88,9 +88,13 @@ public class UI_CommunitySell : GuiControl
 
 			Singleton<LogManager>.Instance.LogUnity("[dbg] UI_CommunitySell >> textureName : " + strTextureName);
 
-			// The item id comes straight from the reward value and is not null-checked before the
-			// image lookup.
-			_texItem = TaiManager.Instance.GetTexInfo(Singleton<ItemManager>.Instance.GetItem(itemIndex).m_strImageFile);
+			// The item id comes straight from the reward value; a missing item leaves the texture
+			// null.
+			ItemBase itemBase = Singleton<ItemManager>.Instance.GetItem(itemIndex);
+			if (itemBase != null)
+			{
+				_texItem = TaiManager.Instance.GetTexInfo(itemBase.m_strImageFile);
+			}
 		}
 		// The localized format gets the tier's invite threshold as {0}.
 		_strDescription = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_870"), _mData.nInviteCount);
