@@ -429,10 +429,10 @@ public class UI_ComposeMaterialItem : UI_EnchantMaterialItemUI
 	{
 		if (args.CompareTo("Remove") == 0)
 		{
-			// Only the material is removed and the price tables are not cleared here; they are
-			// rebuilt on the board's next Refresh.
+			// Only the material is removed; the board Refresh below rebuilds the price tables.
 			Singleton<EnchantManager>.Instance.MaterialItems.Remove(m_Inven);
 			m_Inven = null;
+			UI_EnchantLeftBoarder.m_CurrentGui.Refresh();
 		}
 	}
 	#endregion
