@@ -55,7 +55,17 @@ public class UI_CouponRollingCondition : GuiControl {
         }
 
         // Only keys 0 to 10 are tried, because Range with int arguments excludes the upper bound.
-        // If none of those keys has a non-empty list, this loop never ends.
+        // The loop is entered only when at least one of those keys has a non-empty list.
+        bool hasCondition = false;
+        for (int k = 0; k < 11 && !hasCondition; k++) {
+            hasCondition = Singleton<CouponManager>.Instance.m_dicCouponCondition.ContainsKey(k)
+                && Singleton<CouponManager>.Instance.m_dicCouponCondition[k] != null
+                && Singleton<CouponManager>.Instance.m_dicCouponCondition[k].Count > 0;
+        }
+        if (!hasCondition) {
+            return null;
+        }
+
         while (result == null) {
             i = UnityEngine.Random.Range(0, 11);
             if (Singleton<CouponManager>.Instance.m_dicCouponCondition.ContainsKey(i) && Singleton<CouponManager>.Instance.m_dicCouponCondition[i] != null) {
