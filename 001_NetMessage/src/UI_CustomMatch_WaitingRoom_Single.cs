@@ -276,10 +276,12 @@ public class UI_CustomMatch_WaitingRoom_Single : UIBase
     public void DelUser(string name, byte level, int grade, ushort uniqueid, long hubid, string natinalcode, JOIN_INFO kInfo)
     {
         NetPlayerBase player = Singleton<RealRoomManager>.Instance.GetPlayerByUniqueId(uniqueid);
-        // Removal happens only during matching; in the waiting state only the list is refreshed.
+        // Waiting: the room manager has already dropped the leaving player, so it is removed by id.
+        // Matching: only a player the real room still holds is removed.
         if (Singleton<CustomConpetitionRoomManager>.Instance.RoomState == CUSTOMMATCH_ROOM_STATE.CUSTOMMATCH_ROOM_STATE_WAITING)
         {
             player = Singleton<CustomConpetitionRoomManager>.Instance.GetPlayerByUniqueId(uniqueid);
+            m_lstPlayer.RemoveAll(p => p != null && p.UniqueID == uniqueid);
         }
         else if (Singleton<CustomConpetitionRoomManager>.Instance.RoomState == CUSTOMMATCH_ROOM_STATE.CUSTOMMATCH_ROOM_STATE_MATCHING)
         {
