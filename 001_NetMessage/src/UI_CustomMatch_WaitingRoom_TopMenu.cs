@@ -106,7 +106,7 @@ public class UI_CustomMatch_WaitingRoom_TopMenu : UIBase
 			else if (RoomManager.Instance.MyPlayer.m_JoinInfo.teePos == CustomConpetitionMgr.Instance.DISTANCE_TEE)
 				strTeeInfo = Singleton<LocalizedMgr>.Instance.GetLocalText("CustomMatch_Open11");
 			else
-				strTeeInfo = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("CustomMatch_JoinInfo05"), RealRoomManager.Instance.RoomInfo.teeId);
+				strTeeInfo = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("CustomMatch_JoinInfo05"), RoomManager.Instance.MyPlayer.m_JoinInfo.teePos);
 		}
 		else
 		{
