@@ -7,7 +7,7 @@ using System;
 
 /// <summary>
 /// One scoreboard row per player, refreshed every frame. Init must run before the first Update,
-/// because Update reads mPlayer without a null check.
+/// because Update reads mPlayer set there, and skips the refresh while it is null.
 /// </summary>
 public class UI_CustomNameCard : MonoBehaviour
 {
@@ -214,6 +214,9 @@ public class UI_CustomNameCard : MonoBehaviour
         
         // This runs every frame, and ResetCard only runs when a state flag or the frame's open
         // state changes, which avoids reloading sprites every frame.
+        if (mPlayer == null)
+            return;
+
         int nHole = CTerrain.Instance().GetHoleNumber();
         int nPar = CTerrain.Instance().GetParNumber();
 
@@ -342,8 +345,8 @@ public class UI_CustomNameCard : MonoBehaviour
     }
 
     /// <summary>
-    /// AI players never get a ping icon. For other players, m_pNetPlayer must not be null here,
-    /// since its join info is read before the grade is used.
+    /// AI players never get a ping icon. For other players, a null m_pNetPlayer is treated as
+    /// grade 0, since its join info cannot be read.
     /// </summary>
     public void DrawNetWorkStatus(bool aIsMyPlayer, bool aIsValid)
     {
@@ -353,7 +356,7 @@ public class UI_CustomNameCard : MonoBehaviour
 
         if (Singleton<RoomManager>.Instance.IsMultiGame() && Singleton<NetworkStatusManager>.Instance.m_bActive)
         {
-            int ngrade = Singleton<NetworkStatusManager>.Instance.GetMultiPlayerNetworkGrade(m_pNetPlayer.GetJoinInfo().hubUniqueId);
+            int ngrade = m_pNetPlayer == null ? 0 : Singleton<NetworkStatusManager>.Instance.GetMultiPlayerNetworkGrade(m_pNetPlayer.GetJoinInfo().hubUniqueId);
 
             if (aIsMyPlayer)
             {
