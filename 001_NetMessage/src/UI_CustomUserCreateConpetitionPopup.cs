@@ -89,14 +89,14 @@ public class UI_CustomUserCreateConpetitionPopup : UIBase
     }
 
     /// <summary>
-    /// OnClose only starts a tween and does not return, so the rest of Init still runs and
-    /// dereferences SelectedGrade when it is null.
+    /// OnClose only starts a tween, so Init returns right after it when SelectedGrade is null.
     /// </summary>
     public void Init()
     {
         if (Singleton<CustomConpetitionMgr>.Instance.SelectedGrade == null)
         {
             OnClose();
+            return;
         }
 
         SetText();
@@ -391,9 +391,9 @@ public class UI_CustomUserCreateConpetitionPopup : UIBase
             Singleton<CustomConpetitionMgr>.Instance.SetHoleCount((byte)Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.LstHole [0]);
         }
         m_bEnableTapHole         = (Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.LstHole.Count >= 1);
-        // Always chooses the first listed hole count, not the kept one: with 9 holes first, the
-        // index is 9 / 3 - 1 = 2.
-        m_nHoleCountTypeIdx      = (Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.LstHole [0] / 3) -1;
+        // Uses the kept hole count, already reset above when not allowed: 9 holes give the
+        // index 9 / 3 - 1 = 2.
+        m_nHoleCountTypeIdx      = (Singleton<CustomConpetitionMgr>.Instance.MadeTournament.m_byHoleCount / 3) -1;
         SelectGameHole(m_nHoleCountTypeIdx);
 
 
@@ -402,7 +402,7 @@ public class UI_CustomUserCreateConpetitionPopup : UIBase
             Singleton<CustomConpetitionMgr>.Instance.SetTee((byte)Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.LstTee [0]);
         }
         m_bEnableTapTee    = (Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.LstTee.Count >= 1);
-        m_nTeeTypeIdx      = Singleton<CustomConpetitionMgr>.Instance.SelectedGameType.LstTee [0];
+        m_nTeeTypeIdx      = Singleton<CustomConpetitionMgr>.Instance.MadeTournament.m_byTee;
         // SelectGameTee is called while tee tapping is still enabled; special game types lock the
         // tee only after the default is applied.
         SelectGameTee(m_nTeeTypeIdx);
