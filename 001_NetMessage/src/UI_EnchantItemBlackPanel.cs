@@ -80,8 +80,9 @@ public class UI_EnchantItemBlackPanel : GuiControl
 
         // The add-tries button is created only for non-fashion items. Later code must allow
         // mAddBtn to be null.
-        ITEM_TYPE kItemType = Singleton<ItemManager>.Instance.GetItem(mInvenItemBase.m_iItemID).m_eItemType;
+        if (mInvenItemBase != null)
         {
+            ITEM_TYPE kItemType = Singleton<ItemManager>.Instance.GetItem(mInvenItemBase.m_iItemID).m_eItemType;
             if (kItemType != ITEM_TYPE.ITEM_TYPE_FASHION)
             {
                 mAddBtn = new UI_EnchantItem_AddBtn(this, "ios_btn_info_cash+_normal", "ios_btn_info_cash+_click", TextureMgr.AlignOPT.RIGHT_TOP, 47, 69);
