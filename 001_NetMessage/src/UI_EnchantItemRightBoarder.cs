@@ -87,7 +87,8 @@ public class UI_EnchantItemRightBoarder : UI_UpBorder1
                 break;
         }
 
-        mCloseBtn = new UI_EnchantItemCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, 5, -9);
+        if (mCloseBtn == null)
+            mCloseBtn = new UI_EnchantItemCloseBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, 5, -9);
 
         new UI_EnchangOrMixBtn(this, TextureMgr.AlignOPT.LEFT_TOP, 15, 10);
 	}
