@@ -49,7 +49,10 @@ public class UI_EnchantItemSelect : Gui2ImgBtn
 		base.Update (timeElapsed);
 		
 		if (Singleton<EnchantManager>.Instance.MainItem == null)
+		{
+			m_MAXAddBtn.Hide();
 			return;
+		}
 		
         // The add-tries button is shown only for items whose base data allows tries, meaning
         // m_iEnchantTryMaxCount is greater than zero.
