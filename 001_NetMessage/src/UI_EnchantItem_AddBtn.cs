@@ -81,6 +81,10 @@ public class UI_EnchantItem_AddBtn : Gui2ImgBtn
     public override void ClickAction()
     {
         // Unknown items do nothing. Item types other than club and golf bag send no request.
+        if (Singleton<EnchantActionMgr>.Instance.Item == null)
+        {
+            return;
+        }
         ItemBase item = Singleton<ItemManager>.Instance.GetItem(Singleton<EnchantActionMgr>.Instance.Item.m_iItemID);
         if (item == null)
         {
