@@ -24,8 +24,12 @@ public class UI_EnchantMAXAddBtn : Gui2ImgBtn
 	
             if (Singleton<EnchantManager>.Instance.MainItem != null)
 			{
-				// While no item is selected, Enable keeps its last value.
+				// While no item is selected, the button is disabled.
 				Enable = Singleton<EnchantManager>.Instance.IsEnchantTRYAdd();
+			}
+			else
+			{
+				Enable = false;
 			}
 		}
 		
