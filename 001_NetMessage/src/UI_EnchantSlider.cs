@@ -132,7 +132,12 @@ public class UI_EnchantSlider : MonoBehaviour
 		this.m_txtCurrLv.text = string.Format("{0}/{1}", this.m_iCurrLv, Singleton<EnchantManager>.Instance.MainItem.m_EquipInven.enchantInfo.enchantLevelMax);
 		// m_iTotalUpdateEXP chases m_iAddedEXP each frame; IsUpdateFinish reports true once they
 		// are equal.
-		if (this.m_iTotalUpdateEXP < this.m_iAddedEXP)
+		if (this.m_iTotalUpdateEXP < this.m_iAddedEXP && Singleton<EnchantManager>.Instance.IsMAXEnchantLV(this.m_iCurrLv + this.m_iAddedLv) == true)
+		{
+			this.m_iOverFlowEXP += this.m_iAddedEXP - this.m_iTotalUpdateEXP;
+			this.m_iTotalUpdateEXP = this.m_iAddedEXP;
+		}
+		else if (this.m_iTotalUpdateEXP < this.m_iAddedEXP)
 		{
 			// 슬라이드 양을 조정한다.
 			int iEXPGap = 0;
