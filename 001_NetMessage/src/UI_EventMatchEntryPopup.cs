@@ -140,7 +140,7 @@ public class UI_EventMatchEntryPopup : GuiControl
             Singleton<LocalizedMgr>.Instance.GetLocalText("EventMode_Schedule_Always2"), Color.white,
             TextureMgr.AlignOPT.CENTER_MID, 0, 1.1f);
         }
-        else if (m_Competition.m_StartTime.Day == m_Competition.m_EndTime.Day)
+        else if (m_Competition.m_StartTime.Month == m_Competition.m_EndTime.Month && m_Competition.m_StartTime.Day == m_Competition.m_EndTime.Day)
         {
             string str = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("EventMode_Schedule_Title_2"),
                 m_Competition.m_StartTime.Month, m_Competition.m_StartTime.Day);
