@@ -632,9 +632,13 @@ public class UI_LobbyEventMatchScrollSet : GuiControl
 	
 	public void ResetParent()
 	{
-		// Button lookups use unique ids, so 0 here refers to the placeholder key shared by all
-		// empty slots.
+		// Button lookups use unique ids and search only player buttons, so placeholders are never
+		// returned and there may be no button for 0.
 		UI_LobbyEventMatchBtn userBtn = mLobbyFriendBtnList.GetUserBtn( 0 );
+		if( userBtn == null )
+		{
+			return;
+		}
 		mLobbyEventMatchScrollLeft.DelChild( userBtn );
 		userBtn.SetParent( mLobbyEventMatchScrollRight );
 	}
