@@ -180,7 +180,8 @@ public class UI_FreeRoundingMapSet_UGUI : UIBase
 
 				mIsChangeMode = false;
 				mChangeMode = FreeRoundingMgr.FreeRoundingMode.NONE;
-			} else if (selectPuttPos != Singleton<FreeRoundingMgr>.Instance.mMapSetPuttPosNum) {
+			} else if (Singleton<FreeRoundingMgr>.Instance.mMode == FreeRoundingMgr.FreeRoundingMode.PUTTING_MODE &&
+				selectPuttPos != Singleton<FreeRoundingMgr>.Instance.mMapSetPuttPosNum) {
 				Singleton<FreeRoundingMgr>.Instance.mMapSetPuttPosNum = selectPuttPos;
 				Singleton<FreeRoundingMgr>.Instance.ChangeMode (FreeRoundingMgr.FreeRoundingMode.PUTTING_MODE);
 			}
