@@ -391,10 +391,9 @@ public class UI_FreeRoundingOpt_UGUI : UIBase
         float dist = Vector2.Distance(new Vector2(puttingPos.x, puttingPos.z),
             new Vector2(Hole.transform.position.x, Hole.transform.position.z));
 
-        // This slider is set to the raw distance, while its bounds are divided by mCount and
-        // OnChangedBasicPuttingDistSlider multiplies the value by mCount for display;
-        // ApplyBasicPuttingDist uses the slider value unscaled.
-        m_TabUI_PuttingDist.mSlider.value = dist;
+        // The slider holds distance divided by mCount, like its bounds;
+        // OnChangedBasicPuttingDistSlider and ApplyBasicPuttingDist multiply back by mCount.
+        m_TabUI_PuttingDist.mSlider.value = dist / Singleton<FreeRoundingMgr>.Instance.mDataSet["Distance_Putt"].mCount;
         m_TabUI_PuttingDist.mText1.text = Singleton<CUnitManager>.Instance.GetDistanceString(dist, "n1");
         m_TabUI_PuttingDist.mCheckInitComplete = true;
     }
@@ -589,7 +588,7 @@ public class UI_FreeRoundingOpt_UGUI : UIBase
     {
         if (!mFlag[(int)eTabType.PuttingDistance])
             return;
-        ApplyBasicPuttingDist(m_TabUI_PuttingDist.mSlider.value);
+        ApplyBasicPuttingDist(m_TabUI_PuttingDist.mSlider.value * Singleton<FreeRoundingMgr>.Instance.mDataSet["Distance_Putt"].mCount);
     }
 
     public void ApplyBasicPuttingDist(float newdist)
