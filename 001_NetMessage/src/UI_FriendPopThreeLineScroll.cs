@@ -255,7 +255,7 @@ public class UI_FriendPopThreeLineScroll : GuiScrollY_EX2
 			Singleton<FriendUIManager>.Instance.InviteFriendCount = ( eLimi + 1 );
 		}
 
-		if(mInviteFriendList.Count != eLimi)
+		if(mInviteFriendList.Count > Singleton<FriendUIManager>.Instance.InviteFriendCount)
 		{
 			if(Singleton<FriendUIManager>.Instance.InviteType != FriendUIManager.eFRIEND_POPUP_INVITE_TYPE.eETC)
 			{
