@@ -466,6 +466,8 @@ public class UI_Friend_UGUI : UIBase
 
     int LastConnectTimeSortASC(FriendData x, FriendData y)
     {
+        if (x.connected == true && y.connected == true)
+            return 0;
         if (x.connected == true)
             return -1;
         if (y.connected == true)
@@ -482,6 +484,8 @@ public class UI_Friend_UGUI : UIBase
     }
     int LastConnectTimeSortDESC(FriendData x,FriendData y)
     {
+        if (x.connected == true && y.connected == true)
+            return 0;
         if (x.connected == true)
             return 1;
         if (y.connected == true)
