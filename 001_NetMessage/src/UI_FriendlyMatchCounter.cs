@@ -71,9 +71,8 @@ public class UI_FriendlyMatchCounter : GuiControl
 
 		m_RemainTime = WaitingTime.Subtract( TmpResetRoomTime );
 
-		// A count of exactly 10 restarts the m_MatchCountFirst countdown on every frame while it
-		// holds.
-		if( mCurrentUser == 10 )
+		// A count reaching exactly 10 restarts the m_MatchCountFirst countdown once.
+		if( mCurrentUser == 10 && ( lIntOldUserCount != 10 || m_Step == STEP.STEP_ONE ) )
 		{
 			m_Step = STEP.STEP_THREE;
 			m_ResetRoomTime		= Singleton<TimeManager>.Instance.GetCurrentTime();
