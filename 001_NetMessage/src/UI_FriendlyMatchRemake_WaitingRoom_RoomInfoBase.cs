@@ -237,9 +237,9 @@ public class UI_FriendlyMatchRemake_WaitingRoom_RoomInfoBase : GuiControl
     public string GetDistanceText(bool disable = false)
     {
         string strDistLimit = string.Empty;
-        // These strings are built before the null check below, so a null m_Distance fails here.
-        string strMaxDist = Singleton<CUnitManager>.Instance.GetDistanceString(m_Distance.Max, "n1");
-        string strMinDist = Singleton<CUnitManager>.Instance.GetDistanceString(m_Distance.Min, "n1");
+        // These strings are built before the null check below, and stay empty when m_Distance is null.
+        string strMaxDist = m_Distance != null ? Singleton<CUnitManager>.Instance.GetDistanceString(m_Distance.Max, "n1") : string.Empty;
+        string strMinDist = m_Distance != null ? Singleton<CUnitManager>.Instance.GetDistanceString(m_Distance.Min, "n1") : string.Empty;
 
         //거리 제한 표시
         if (m_Distance != null && disable)
