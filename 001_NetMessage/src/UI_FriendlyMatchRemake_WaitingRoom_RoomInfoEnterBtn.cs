@@ -38,7 +38,7 @@ public class UI_FriendlyMatchRemake_WaitingRoom_RoomInfoEnterBtn : Gui2ImgBtn
             m_ImgFeeType = TaiManager.Instance.GetInfo(GetStrFeetype());
         }
 
-        if (!CheckEnter())
+        if (m_eFeeData != null && !CheckEnter())
         {
             this.Enable = false;
         }
@@ -52,8 +52,8 @@ public class UI_FriendlyMatchRemake_WaitingRoom_RoomInfoEnterBtn : Gui2ImgBtn
     {
         base.Draw(mat);
 
-        // Mirrors the tile's bPayEnable: no fee row in gallery mode or when the fee is 0 or less.
-        bool FeeAmount = Singleton<FriendlyMatchRemakeMgr>.Instance.GallerySwitch || m_eFeeData.FeeAmount <= 0;
+        // Mirrors the tile's bPayEnable: no fee row in gallery mode, without fee data, or when the fee is 0 or less.
+        bool FeeAmount = Singleton<FriendlyMatchRemakeMgr>.Instance.GallerySwitch || m_eFeeData == null || m_eFeeData.FeeAmount <= 0;
 
         //입장
         TextureMgr.Instance.DrawFont("font20", mRect.center.x, mRect.center.y + (!FeeAmount ? ValueTester.GetValue(20, -14) * SCALE : 0f), Singleton<LocalizedMgr>.Instance.GetLocalText("Buddy_Match_33"), Color.black, TextureMgr.AlignOPT.CENTER_MID, 0, 0.9f);
