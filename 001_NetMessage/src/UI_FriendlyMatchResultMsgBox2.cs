@@ -148,7 +148,7 @@ public class UI_FriendlyMatchResultMsgBox2 : GuiControl
 		if( _tournament == null ||
 		   _tournament.m_nTournamentRankRewardValue == null ||
 		   _nMyRanking <= 0 ||
-		   _tournament.m_nTournamentRankRewardValue.Length <= _nMyRanking )
+		   _tournament.m_nTournamentRankRewardValue.Length < _nMyRanking )
 		{
 			Singleton<LogManager>.Instance.LogError("InitNRankingReward >> Invalid reward value.");
 			_nRankingReward = 0;
