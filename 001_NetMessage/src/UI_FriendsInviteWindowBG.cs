@@ -460,12 +460,12 @@ public class UI_FriendsInviteWindowBG : GuiControl
                 break;
 
             case gs.eREWARD_TYPE.REWARD_TYPE_GOODS:
-                // Goods use rewardValue both as the goods and item id and as the shown count, not
-                // rewardItem.
-                GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods((int)rewardValue);
+                // Goods use rewardItem as the goods and item id and rewardValue as the shown
+                // count.
+                GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods((int)rewardItem);
                 if (goods != null)
                 {
-                    item = Singleton<ItemManager>.Instance.GetItem(rewardValue);
+                    item = Singleton<ItemManager>.Instance.GetItem(rewardItem);
 
                     if (item != null)
                     {
