@@ -25,8 +25,8 @@ public class UI_GambleHoleRewardBoard : GuiControl
 			base.Destroy(false);
 			return;
 		}
-		// Only one board at a time, so an older one is destroyed first, which starts its own
-		// tee-off.
+		// Only one board at a time, so an older one is destroyed first; only the board that
+		// holds Instance starts the tee-off when it goes away.
 		if (UI_GambleHoleRewardBoard.Instance != null)
 		{
 			UI_GambleHoleRewardBoard.Instance.Destroy(false);
@@ -56,7 +56,7 @@ public class UI_GambleHoleRewardBoard : GuiControl
 		{
 			this.m_fAlpha = 1f;
 		}
-		else if (this.m_nCurTime < 4000)
+		else
 		{
 			this.m_fAlpha -= (float)timeElapsed * fadeSpeed;
 		}
@@ -113,11 +113,14 @@ public class UI_GambleHoleRewardBoard : GuiControl
 	public override void onDestroy()
 	{
 		// In test mode tee-off is never started.
-		if (!this.m_btest && CPlayerManager.MyPlayerInstance() != null)
+		if (UI_GambleHoleRewardBoard.Instance == this)
 		{
-			CPlayerManager.MyPlayerInstance().StartTeeOff();
+			if (!this.m_btest && CPlayerManager.MyPlayerInstance() != null)
+			{
+				CPlayerManager.MyPlayerInstance().StartTeeOff();
+			}
+			UI_GambleHoleRewardBoard.Instance = null;
 		}
-		UI_GambleHoleRewardBoard.Instance = null;
 		base.onDestroy();
 	}
 
