@@ -201,29 +201,39 @@ public class UI_GambleMatchSelect : GuiControl
         switch (index)
         {
             case 0:
+                if (m_EquippedClub == null)
+                    break;
                 data = m_EquippedClub.m_ItemBase;
                 enchantInfo = ((NetMessage.EQUIPITEM)m_EquippedClub.m_Inven).enchantInfo;
                 count = 1;
                 new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 1:
+                if (m_EquippedGolfBag == null)
+                    break;
                 data = m_EquippedGolfBag.m_ItemBase;
                 enchantInfo = ((NetMessage.EQUIPITEM)m_EquippedGolfBag.m_Inven).enchantInfo;
                 count = 1;
                 new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 2:
+                if (m_EquippedCover == null)
+                    break;
                 data = m_EquippedCover.m_ItemBase;
                 enchantInfo = ((NetMessage.EQUIPITEM)m_EquippedCover.m_Inven).enchantInfo;
                 count = 1;
                 new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 3:
+                if (m_EquippedUsePin == null)
+                    break;
                 data = m_EquippedUsePin.m_ItemBase;
                 count = m_EquippedUsePin.m_Inven.itemCount;
                 new UI_TrialResultItemInfo(this, data, count);
                 break;
             case 4:
+                if (m_EquippedUseball == null)
+                    break;
                 data = m_EquippedUseball.m_ItemBase;
                 count = m_EquippedUseball.m_Inven.itemCount;
                 new UI_TrialResultItemInfo(this, data, count);
