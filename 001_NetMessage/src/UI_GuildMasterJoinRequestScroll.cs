@@ -23,8 +23,8 @@ public class UI_GuildMasterJoinRequestScroll : GuiScrollY_EX2
 	public UI_GuildMasterJoinRequestScroll(GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float sizex, float sizey, float pageSize)
 		: base(parent, alignOpt, marginx, marginy, sizex, sizey, pageSize)
 	{
-		// The list is filtered once here, so later rows come only from this snapshot; Refresh
-		// rebuilds rows from it without re-reading the guild member list.
+		// The list is filtered here and again on each Refresh, so rows reflect the current
+		// guild member list.
 		mMemberList = Singleton<GuildManager>.Instance.mGuildMemberList.FindAll(
 			delegate(GuildMemberListData rx)
 			{
@@ -42,6 +42,11 @@ public class UI_GuildMasterJoinRequestScroll : GuiScrollY_EX2
 	/// </summary>
 	public override void Refresh()
 	{
+		mMemberList = Singleton<GuildManager>.Instance.mGuildMemberList.FindAll(
+			delegate(GuildMemberListData rx)
+			{
+				return rx.m_btGuildGrade == 40;
+			});
 		MakeChild();
 	}
 
