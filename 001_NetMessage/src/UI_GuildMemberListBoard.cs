@@ -88,17 +88,17 @@ public class UI_GuildMemberListBoard : UI_RightBorder4
         if (mListUI != null)
         {
             mListUI.Destroy();
+            mListUI = null;
         }
-        // The rebuild is scheduled with a delay of 100 rather than run at once; mListUI still
-        // refers to the destroyed control until MakeList runs.
+        // The rebuild is scheduled with a delay of 100 rather than run at once; mListUI stays
+        // null until MakeList runs.
         Singleton<ScheduleMgr>.Instance.AddFunc(MakeList, 100);
 
     }
 
     private void MakeList()
     {
-        // MakeList assigns mListUI, so before the first MakeList call the sort handler would call
-        // MakeChild on null.
+        // MakeList assigns mListUI, so before the first MakeList call mListUI is null.
         mListUI = new UI_GuildMemberListCtrl(this, TextureMgr.AlignOPT.CENTER_TOP, -50, 100, 902, 370, false);
 
         if (GuildManager.Instance.mChangeMasterMode == false)
@@ -182,7 +182,8 @@ public class UI_GuildMemberListBoard : UI_RightBorder4
                         mButtons.SetTitle(LocalizedMgr.Instance.GetLocalText("SOURCECODE_2286"));
                         mButtons.Clicked = true;
                     }
-                    mListUI.MakeChild(mButtons.Clicked);
+                    if (mListUI != null)
+                        mListUI.MakeChild(mButtons.Clicked);
                 }break;
 
             case eBtnArgs.GUILD_JOIN_LIST:
