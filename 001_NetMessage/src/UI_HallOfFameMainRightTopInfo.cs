@@ -59,7 +59,7 @@ public class UI_HallOfFameMainRightTopInfo : GuiControl
 			}
 
 			// 캐릭터 아이콘 있을 때 없을 때 나눠서,
-			if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_nIconID != 0)
+			if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain != null && Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_nIconID != 0)
 			{
 				// When the icon ID is nonzero but has no icon data, mIconTex keeps the icon from
 				// the previous ResetUI.
