@@ -70,8 +70,8 @@ public class UI_HallOfFameMainTrophy : GuiControl
 		}
 		else
 		{
-			// An index past the list end is only logged, leaving member data null and the name,
-			// level and date strings at their defaults.
+			// An index past the list end is logged and the tile is reset as empty, leaving member
+			// data null and the name, level and date strings at their defaults.
 			try
 			{
 				this.ResetUI(Singleton<HallOfFameManager>.Instance.m_ListHallOfFameMainMemberListdata[this.m_nIndex]);
@@ -79,6 +79,7 @@ public class UI_HallOfFameMainTrophy : GuiControl
 			catch (ArgumentOutOfRangeException ex)
 			{
 				Singleton<LogManager>.Instance.Log("m_nIndex : " + this.m_nIndex.ToString() + "#### " + ex.ToString());
+				this.ResetUI(null);
 			}
 		}
 	}
@@ -112,9 +113,8 @@ public class UI_HallOfFameMainTrophy : GuiControl
 			Singleton<LogManager>.Instance.Log("### mHallOfFameMainMemberListDatais null. - m_nIndex : " + this.m_nIndex.ToString());
 		}
 		this.mTexAvatarDefault = TaiManager.Instance.GetInfo("ios_img_myinfo_photo");
-		// This reads member data even when it is null, so a null argument reaches this line after
-		// the log above.
-		this.mTexAvatar = HUB2.GetUserInfoFromWWW(this.mHallOfFameMainMemberListData.m_nHubUniqueId);
+		// Without member data the default photo stands in for the avatar.
+		this.mTexAvatar = (this.mHallOfFameMainMemberListData == null) ? this.mTexAvatarDefault : HUB2.GetUserInfoFromWWW(this.mHallOfFameMainMemberListData.m_nHubUniqueId);
 	}
 
 	public override void Draw(Material mat)
@@ -166,7 +166,7 @@ public class UI_HallOfFameMainTrophy : GuiControl
 			num = -1f * GuiControl.SCALE;
 			num2 = 21f * GuiControl.SCALE;
 			// A grade with no background image draws only the level text.
-			TexInfo gradeRankingBG = TextureMgr.Instance.GetGradeRankingBG(this.mHallOfFameMainMemberListData.m_eGrade);
+			TexInfo gradeRankingBG = (this.mHallOfFameMainMemberListData == null) ? null : TextureMgr.Instance.GetGradeRankingBG(this.mHallOfFameMainMemberListData.m_eGrade);
 			if (gradeRankingBG != null)
 			{
 				TextureMgr.Instance.DrawInfo(gradeRankingBG, new Vector2(this.mRect.center.x + num, this.mRect.center.y + num2), new Vector2(1f, 1f), Color.white, TextureMgr.AlignOPT.CENTER_MID);
@@ -202,7 +202,7 @@ public class UI_HallOfFameMainTrophy : GuiControl
 		{
 			Singleton<CNetwork>.Instance.GAME_REQ_HOLE_OF_FAME_MY_DATA();
 		}
-		else if (this.mHallOfFameMainMemberListData.m_nHubUniqueId != 0L)
+		else if (this.mHallOfFameMainMemberListData != null && this.mHallOfFameMainMemberListData.m_nHubUniqueId != 0L)
 		{
 			// Selection is exclusive: every row is cleared before this tile's row is marked.
 			for (int i = 0; i < Singleton<HallOfFameManager>.Instance.m_ListHallOfFameMainMemberListdata.Count; i++)
