@@ -46,10 +46,10 @@ public class UI_HallofFame_FameInfoCell : InfinityCell
 
         if (mHallOfFameMainMemberListData != null)
         {
-            // With no profile URL the image is hidden; it is never shown again when a URL exists,
-            // so a reused cell may keep it hidden.
+            // With no profile URL the image is hidden; it is shown again when a URL exists.
             if (!string.IsNullOrEmpty(Singleton<HubProfileTexMgr>.Instance.GetUrl(mHallOfFameMainMemberListData.m_nHubUniqueId)))
             {
+                m_imgProfile.gameObject.SetActive(true);
                 UIManager.Instance.LoadWWWTexture(Singleton<HubProfileTexMgr>.Instance.GetUrl(mHallOfFameMainMemberListData.m_nHubUniqueId), m_imgProfile);
             }
             else
