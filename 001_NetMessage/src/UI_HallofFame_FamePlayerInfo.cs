@@ -54,9 +54,8 @@ public class UI_HallofFame_FamePlayerInfo : UIBase
 
             if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain != null) m_txtNick.text = Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_strLoginID;
 
-            // m_SelectedHallOfFameMain is dereferenced here without the null check used on the
-            // line above.
-            if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_nIconID != 0)
+            // m_SelectedHallOfFameMain is checked for null here, as on the line above.
+            if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain != null && Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_nIconID != 0)
             {
                 if (Singleton<IconManager>.Instance.GetIconData(Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_nIconID) != null)
                 {
@@ -71,7 +70,7 @@ public class UI_HallofFame_FamePlayerInfo : UIBase
             else
                 m_imgIcon.gameObject.SetActive(false);
 
-            m_imgNation.sprite = UIManager.GetSprite(UIManager.GetCountryFlagName(Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_strNatinalCode));
+            if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain != null) m_imgNation.sprite = UIManager.GetSprite(UIManager.GetCountryFlagName(Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_strNatinalCode));
         }
 
         if (Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain != null) m_imgNation.sprite = UIManager.GetSprite(UIManager.GetCountryFlagName(Singleton<HallOfFameManager>.Instance.m_SelectedHallOfFameMain.m_strNatinalCode));
