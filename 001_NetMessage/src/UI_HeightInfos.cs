@@ -493,19 +493,21 @@ public class UI_TargetMaxHeightInfo : GuiControl
 
 			float t = middelPosOnScreen.x;
 
-			Vector3 v3SourceToTarget = new Vector3(startPos.x - playerScreenPos.x, 0.0f, startPos.z - playerScreenPos.z).normalized;
+			// The side test is taken against the camera's view direction on the ground; the plane
+			// lies on the aim line, so a direction to the pin would match v3SourceToEnd.
+			Vector3 v3SourceToTarget = new Vector3(Camera.main.transform.forward.x, 0.0f, Camera.main.transform.forward.z).normalized;
 			Vector3 v3SourceToTargetRight = new Vector3(- v3SourceToTarget.z, 0, + v3SourceToTarget.x);
 			Vector3 v3SourceToEnd = new Vector3(startPos.x - playerScreenPos.x, 0.0f, startPos.z - playerScreenPos.z).normalized;
 			float fCrossValue = Vector3.Angle(v3SourceToTarget, v3SourceToEnd);
 			float fCrossValue2 = Vector3.Angle(v3SourceToTargetRight, v3SourceToEnd);
 			// Falls back to a screen edge when the label x is off-screen or would overflow the
-			// right edge (t > Screen.width - width). The angle test compares the same normalized
-			// vector with itself, so fCrossValue is 0 and only the bounds trigger this.
+			// right edge (t > Screen.width - width), or when the plane lies more than 90 degrees
+			// from the camera's view direction.
 			if(fCrossValue > 90f || t < 0 || t > Screen.width-mRect.width)
 			{
-				// fCrossValue2 is the angle from the right-hand perpendicular of the
-				// source-to-target direction; under 90 degrees pins the label to x = 0, otherwise
-				// to the right edge.
+				// fCrossValue2 is the angle from the left-hand perpendicular of the view
+				// direction; under 90 degrees (plane on the left) pins the label to x = 0,
+				// otherwise to the right edge.
 				t = fCrossValue2 < 90f? 0 : (Screen.width - (int)mRect.width);
 			}
 			
@@ -583,9 +585,10 @@ public class UI_TargetHeightInfo : GuiControl
 
 			float t = vector2.x;
 
-			Vector3 v3SourceToTarget = new Vector3(pinPos.x - playerScreenPos.x, 0.0f, pinPos.z - playerScreenPos.z).normalized;
+			// Measured against the camera's view direction, as for the max-target label.
+			Vector3 v3SourceToTarget = new Vector3(Camera.main.transform.forward.x, 0.0f, Camera.main.transform.forward.z).normalized;
 			Vector3 v3SourceRotateRight = new Vector3(- v3SourceToTarget.z, 0, + v3SourceToTarget.x);
-			Vector3 v3SourceToCenter = new Vector3(pinPos.x - playerScreenPos.x, 0.0f, pinPos.z - playerScreenPos.z).normalized;
+			Vector3 v3SourceToCenter = new Vector3(passPos.x - playerScreenPos.x, 0.0f, passPos.z - playerScreenPos.z).normalized;
 
 			float fCrossValue = Vector3.Angle(v3SourceToTarget, v3SourceToCenter);
 
