@@ -39,8 +39,11 @@ public class UI_IconRewardNoticePopup : GuiControl
 
 		new UI_TextBtn(this, "ios_btn_popup_02_normal", "ios_btn_popup_02_click", Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_72"), "ok", TextureMgr.AlignOPT.CENTER_BOT, 0, 50);
 
-		// Unlike the icon lookup above, this line reads the data without a null check.
-		mIconName = Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<IconManager>.Instance.GetIconData(aIndex).m_strTitle);
+		// Like the icon lookup above, the name is read only when data exists for the index.
+		if(Singleton<IconManager>.Instance.GetIconData(aIndex) != null)
+		{
+			mIconName = Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<IconManager>.Instance.GetIconData(aIndex).m_strTitle);
+		}
 		mRewardDesc = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2133");
 		mDesc = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2134");
 	}
