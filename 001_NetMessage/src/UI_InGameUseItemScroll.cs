@@ -75,6 +75,9 @@ public class UI_InGameUseItemScroll : GuiScrollX_EX1
                 currItem--;
             }
 
+            if (currItem < 0)
+                return true;
+
             // Clearing the previous highlight first keeps at most one button shown as clicked.
             if (preSelectButton != null)
                 preSelectButton.GetItemButton.Clicked = false;
