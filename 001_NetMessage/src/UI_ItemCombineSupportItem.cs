@@ -74,11 +74,11 @@ public class UI_ItemCombineSupportItem : UIBase
 
 	public void SetItem(ItemUse item)
 	{
-		// Clearing resets m_Item but keeps m_ItemUse, so Update may still set m_Item from
-		// inventory while the slot is hidden.
+		// Clearing resets both m_Item and m_ItemUse, so Update leaves the slot empty.
 		if (item == null)
 		{
 			this.m_Item = null;
+			this.m_ItemUse = null;
 			m_objItem.SetActive(false);
 			this.m_txtSupplimentInfo.gameObject.SetActive(true);
 			this.m_txtItemCount.gameObject.SetActive(false);
@@ -107,6 +107,10 @@ public class UI_ItemCombineSupportItem : UIBase
 	{
 		// Release works on the inventory instance, since AssistItems holds inventory objects, not
 		// ItemUse data.
+		if (m_ItemUse == null)
+		{
+			return;
+		}
 		InvenUseItem dstItem = Singleton<InvenManager>.Instance.GetUseItemByItemID(m_ItemUse.m_iID);
 		if (dstItem == null)
 		{
