@@ -133,7 +133,7 @@ public class UI_LinkPackShopPopup : UI_UpBorder
     }
 
     /// <summary>
-    /// Only arms a delay counter; nothing shown here counts it down or calls RefreshScroll.
+    /// Only arms a delay counter; Update counts it down and then calls RefreshScroll.
     /// </summary>
     public void ReadyRefreshScroll()
     {
@@ -173,6 +173,13 @@ public class UI_LinkPackShopPopup : UI_UpBorder
         if (mLinkPackMyOneCycleSec < 0.0f)
             mLinkPackMyOneCycleSec = 0.0f;
         mRemainMyEndTimeSpan = TimeSpan.FromSeconds(mLinkPackMyOneCycleSec);
+
+        if (this.RefreshScrollDelay > 0)
+        {
+            this.RefreshScrollDelay--;
+            if (this.RefreshScrollDelay == 0)
+                RefreshScroll();
+        }
 
 		base.Update(timeElapsed);
     }
