@@ -18,12 +18,9 @@ public class UI_LobbyFriendlyMatch : GuiControl
 		new UI_FriendlyMatchFriendBorder( this );
 		new UI_FriendlyMatchMenuTop( this );
 		
+		// One start button; it shows itself only to the master (UI_FriendlyMatchStartBtn.Update).
 		new UI_FriendlyMatchStartBtn( this );
 
-		if( Singleton<RoomManager>.Instance.IsMaster( Singleton<RoomManager>.Instance.MyPlayer.UniqueID ) == false )
-		{
-			new UI_FriendlyMatchStartBtn( this );
-		}
 		new UI_FriendlyMatchMenuVIPTeam( this, TextureMgr.AlignOPT.CENTER_BOT, 64, 5  );
 
 		// Destroying the previous instance before taking its place keeps ms_Start pointing at a
