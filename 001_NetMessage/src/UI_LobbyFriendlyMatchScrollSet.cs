@@ -49,6 +49,8 @@ public class UI_LobbyFriendlyMatchScrollSet : GuiControl
     public void ResetParent()
     {
         UI_LobbyFriendlyMatchBtn friendlyMatchBtn = mLobbyFriendBtnList.GetUserBtn(0);
+        if (friendlyMatchBtn == null)
+            return;
         mLobbyFriendlyMatchScrollLeft.DelChild(friendlyMatchBtn);
         friendlyMatchBtn.SetParent(mLobbyFriendlyMatchScrollRight);
     }    
@@ -107,9 +109,10 @@ public class UI_LobbyFriendlyMatchScrollSet : GuiControl
 
             if (friendlyBtn.JoinInfo.uniqueId == uniqueid)
             {
-                // The old button is only detached here. FriendlyMatchBtnList still has its entry
-                // under the same uid until DeleteUserBnt runs.
+                // The old button is detached here, and DeleteUserBnt removes its FriendlyMatchBtnList
+                // entry under the same uid.
                 mLobbyFriendlyMatchScrollLeft.DelChild(control);
+                mLobbyFriendBtnList.DeleteUserBnt(uniqueid);
 
 
                 pSelectedUser = new UI_LobbyFriendlyMatchBtn(mLobbyFriendlyMatchScrollRight, strBG, strBG, TextureMgr.AlignOPT.LEFT_TOP, 100, 100, ConstEHeader.EHTYPE.STX_ALPHA_FADEOUT, 0,
@@ -137,6 +140,7 @@ public class UI_LobbyFriendlyMatchScrollSet : GuiControl
             if (friendlyBtn.JoinInfo.uniqueId == uniqueid)
             {
                 mLobbyFriendlyMatchScrollRight.DelChild(control);
+                mLobbyFriendBtnList.DeleteUserBnt(uniqueid);
 
 
                 pSelectedUser = new UI_LobbyFriendlyMatchBtn(mLobbyFriendlyMatchScrollLeft, strBG, strBG, TextureMgr.AlignOPT.LEFT_TOP, 100, 100, ConstEHeader.EHTYPE.STX_ALPHA_FADEOUT, 0,
