@@ -52,6 +52,8 @@ public class UI_LobbyRightBorder : UI_RightBorder3
         // Refresh removes every child and rebuilds it, which also resets the tab selection through
         // the button set's constructor.
         DelChild();
+        m_ScrollMenu = null;
+        m_ScrollImg = null;
         CreateChildControl();
     }
 
