@@ -615,7 +615,7 @@ public class UI_LockerClubScroll2 : UI_LockerScroll
         aClubInfo.m_eItemType = eITEM_TYPE.EQUIP_CLUB;
         aClubInfo.m_enchantInfo = aCLUBITEM.enchantInfo;
 
-        aClubInfo.m_nMaxStat = CalulateMaxStatSum(aCLUBITEM.enchantInfo.abt, true);
+        aClubInfo.m_nMaxStat = CalulateMaxStatSum(aCLUBITEM.enchantInfo.abt, false);
 
 
         aClubInfo.m_btEquipPos = aCLUBITEM.equipPos;
@@ -644,7 +644,7 @@ public class UI_LockerClubScroll2 : UI_LockerScroll
         aGolfBagInfo.m_eItemType = eITEM_TYPE.EQUIP_GOLFBAG;
         aGolfBagInfo.m_enchantInfo = aGOLFBAGITEM.enchantInfo;
 
-        aGolfBagInfo.m_nMaxStat = CalulateMaxStatSum(aGOLFBAGITEM.enchantInfo.abt, true);
+        aGolfBagInfo.m_nMaxStat = CalulateMaxStatSum(aGOLFBAGITEM.enchantInfo.abt, false);
 
         aGolfBagInfo.m_btEquipPos = aGOLFBAGITEM.equipPos;
         aGolfBagInfo.m_btInventoryIndex = aGOLFBAGITEM.inventoryIndex;
