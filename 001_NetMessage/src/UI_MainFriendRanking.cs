@@ -34,7 +34,7 @@ public class UI_MainFriendRanking : UI_MainFriendRankingBase{
 			// Assumes the uid is in the friend dictionary; an absent key throws from the indexer.
 			foreach (var data2 in Singleton<FriendManager>.Instance.GetMyFriends[data.uid].dicSendCongratulate)
 			{
-				new UI_FriendBenefitSendBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, -11f, -9f, data.uid, data2.Key, data2.Value);
+				new UI_FriendBenefitSendBtn(this, TextureMgr.AlignOPT.RIGHT_TOP, posx, -9f, data.uid, data2.Key, data2.Value);
 				posx += 90f;
 			}
 		}
