@@ -13,10 +13,12 @@ public class FixedCamera : CameraBaseState {
 	private Vector3					m_sLastCamPos;
 	private Vector3					m_sLastLookVector;
 	private gs.CLUBTYPE				m_ePreClubType;
+	private bool					m_bReady;
 
 	public override void OnEnter(State oldState)
 	{
 		base.OnEnter (oldState);
+		m_bReady = false;
 
 		// With no loaded player there is nothing to frame, and the lerp state is left unset.
 		if(CPlayerManager.CurPlayerInstance() == null || CPlayerManager.CurPlayerInstance().IsLoaded() == false)
@@ -28,6 +30,7 @@ public class FixedCamera : CameraBaseState {
 		m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
 		// A start time of 1 puts the camera straight at the fixed position, with no blend.
 		SetLerpTrace(Target.Instance.GetFullDistPosition(), 1.0f, 0f);
+		m_bReady = true;
 	}
 
 	/// <summary>
@@ -144,6 +147,20 @@ public class FixedCamera : CameraBaseState {
 	public override void Update()
 	{
 		base.Update();
+
+		// Entered before the player was loaded: wait for it, then set up as OnEnter would have.
+		if(CPlayerManager.CurPlayerInstance() == null || CPlayerManager.CurPlayerInstance().IsLoaded() == false)
+		{
+			return;
+		}
+		if(m_bReady == false)
+		{
+			CameraManager.Instance.MoveToStartPosition();
+			CGauge.Instance.SetImpactGaugeArea();
+			m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
+			SetLerpTrace(Target.Instance.GetFullDistPosition(), 1.0f, 0f);
+			m_bReady = true;
+		}
 
 		float runtime = CameraManager.Instance.m_fRuntime;
 
