@@ -15,9 +15,9 @@ public class ItemClub : ItemBase
         if( !base.Parse(node))
             return false;
 
-        // A non-numeric MESH or TEXTURE value throws FormatException instead of returning false.
-        m_iMeshIndex = Convert.ToInt32(node.GetAttribute("MESH"));
-        m_iTextureIndex = Convert.ToInt32(node.GetAttribute("TEXTURE"));
+        // A missing or non-numeric MESH or TEXTURE value gives 0.
+        int.TryParse(node.GetAttribute("MESH"), out m_iMeshIndex);
+        int.TryParse(node.GetAttribute("TEXTURE"), out m_iTextureIndex);
 
         return true;
     }
