@@ -8,16 +8,15 @@ public class ItemCover : ItemBase
     
     #region Override Methods
     /// <summary>
-    /// If the base fails, nothing here is read. Non-numeric MESH or TEXTURE throws instead of
-    /// returning false.
+    /// If the base fails, nothing here is read. A missing or non-numeric MESH or TEXTURE gives 0.
     /// </summary>
     public override bool Parse(XmlElement node)
     {
         if (!base.Parse(node))
             return false;
 
-        m_iMeshIndex = Convert.ToInt32(node.GetAttribute("MESH"));
-        m_iTextureIndex = Convert.ToInt32(node.GetAttribute("TEXTURE"));
+        int.TryParse(node.GetAttribute("MESH"), out m_iMeshIndex);
+        int.TryParse(node.GetAttribute("TEXTURE"), out m_iTextureIndex);
 
         return true;
     }
