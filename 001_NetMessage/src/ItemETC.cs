@@ -23,11 +23,10 @@ public class ItemETC : ItemBase
         // The enum name is built as "ETC_" plus the upper-cased TYPE.
         XMLUtil.StringToEnum("ETC_" + type, ref m_eEtcType);
 
-        // PRIORITY is optional. A missing or invalid value leaves it 0, while MESH and TEXTURE
-        // throw.
+        // PRIORITY, MESH and TEXTURE are optional. A missing or invalid value leaves each 0.
         int.TryParse(node.GetAttribute("PRIORITY"), out m_iPriority);
-        m_iMeshIndex = Convert.ToInt32(node.GetAttribute("MESH"));
-        m_iTextureIndex = Convert.ToInt32(node.GetAttribute("TEXTURE"));
+        int.TryParse(node.GetAttribute("MESH"), out m_iMeshIndex);
+        int.TryParse(node.GetAttribute("TEXTURE"), out m_iTextureIndex);
 
         return true;
     }
