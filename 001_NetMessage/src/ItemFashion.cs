@@ -19,8 +19,8 @@ public class ItemFashion : ItemBase
         if (!base.Parse(node))
             return false;
 
-        m_iMeshIndex = Convert.ToInt32(node.GetAttribute("MESH"));
-        m_iTextureIndex = Convert.ToInt32(node.GetAttribute("TEXTURE"));
+        int.TryParse(node.GetAttribute("MESH"), out m_iMeshIndex);
+        int.TryParse(node.GetAttribute("TEXTURE"), out m_iTextureIndex);
         // EQ_CLOTHES is preset as the value kept if StringToEnum does not assign the ref.
         m_eFashionType = eEQ_FASHION_TYPE.EQ_CLOTHES;
         XMLUtil.StringToEnum("EQ_" + node.GetAttribute("TYPE").ToUpper(), ref m_eFashionType);
