@@ -17,8 +17,8 @@ public class ItemGolfBag : ItemBase
             return false;
         }
 
-        this.m_iMeshIndex = Convert.ToInt32(node.GetAttribute("MESH"));
-        this.m_iTextureIndex = Convert.ToInt32(node.GetAttribute("TEXTURE"));
+        int.TryParse(node.GetAttribute("MESH"), out this.m_iMeshIndex);
+        int.TryParse(node.GetAttribute("TEXTURE"), out this.m_iTextureIndex);
 
         return true;
     }
