@@ -192,6 +192,11 @@ public class MonthlyBonusNode : UIAutoLinkBase
         // Tooltip width; the offsets that follow are passed to ShowItemDesc in layout units.
         float width = 470;
 
+        if (m_MonthlyLoginBonus == null)
+        {
+            m_MonthlyLoginBonus = Singleton<PlayBonusManager>.Instance.m_CurrentMonthlyLoginBonusUI;
+        }
+
         if (m_DailyBonusInfo != null)
         {
             if (m_DailyBonusInfo.m_eRewardType == eQUEST_REWARD.RWST_PACKAGE)
@@ -226,8 +231,8 @@ public class MonthlyBonusNode : UIAutoLinkBase
                     }
                     else
                     {
-                        // These calls dereference m_MonthlyLoginBonus directly, so it must be set
-                        // before a click.
+                        // These calls dereference m_MonthlyLoginBonus directly; a click reads it
+                        // again if it was not set.
                         CUtil.Instance.ShowItemDesc(
                             gameObject.GetComponent<RectTransform>(), 
                             width, 
