@@ -142,10 +142,11 @@ public class UI_WaitingRoom_Player : UIBase
         {
             {
                 m_objProfileBG.gameObject.SetActive(true);
-                // Without a profile URL the picture object is hidden; nothing here shows it again
-                // when a later player in this slot has a URL.
+                // Without a profile URL the picture object is hidden; it is shown again when a
+                // later player in this slot has a URL.
                 if (string.IsNullOrEmpty(Singleton<HubProfileTexMgr>.Instance.GetUrl(hubid)) == false)
                 {
+                    m_imgProfile.gameObject.SetActive(true);
                     UIManager.Instance.LoadWWWTexture(Singleton<HubProfileTexMgr>.Instance.GetUrl(hubid), m_imgProfile);
                 }
                 else
