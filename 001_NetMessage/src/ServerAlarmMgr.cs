@@ -181,9 +181,8 @@ public class ServerAlarmMgr : Singleton<ServerAlarmMgr>
     {
         Tournament pTourInfo = Singleton<DivisionManager>.Instance.GetTournament(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
 
-        // pTourInfo is used without a null check, so the tournament index must resolve in
-        // DivisionManager.
-        if(Singleton<RoomManager>.Instance.IsCustomMatch(pTourInfo.m_eGameType))
+        // An unknown tournament index is gated as a friendly match invite.
+        if(pTourInfo != null && Singleton<RoomManager>.Instance.IsCustomMatch(pTourInfo.m_eGameType))
         {
             if(!Singleton<CustomConpetitionMgr>.Instance.InviteSwitch)
             {
@@ -235,7 +234,7 @@ public class ServerAlarmMgr : Singleton<ServerAlarmMgr>
     {
         Tournament pTourInfo = Singleton<DivisionManager>.Instance.GetTournament(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
 
-        if (Singleton<RoomManager>.Instance.IsCustomMatch(pTourInfo.m_eGameType))
+        if (pTourInfo != null && Singleton<RoomManager>.Instance.IsCustomMatch(pTourInfo.m_eGameType))
         {
             if (!Singleton<CustomConpetitionMgr>.Instance.InviteSwitch)
             {
