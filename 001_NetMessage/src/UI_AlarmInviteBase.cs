@@ -57,17 +57,16 @@ public class UI_AlarmInviteBase : UI_AlarmBase_UGUI {
 			m_imgFlag.sprite = UIManager.GetSprite(UIManager.GetCountryFlagName("A1"));
 		}
 
-		// This assumes m_sInviteLogin and the tournament both exist; either one being null throws
-		// here, unlike the guarded OnAccept.
+		// This assumes m_sInviteLogin exists; a null one throws here, unlike the guarded OnAccept.
 		Tournament tour = Singleton<DivisionManager>.Instance.GetTournament(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
 		// Only the 2-, 4-, 8- and 16-round match modes, with or without betting, get the
-		// competition title. Any other mode shows the inviter's nick.
-		if(tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_4_MATCH			||
+		// competition title. Any other mode, or an unknown tournament, shows the inviter's nick.
+		if(tour != null && (tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_4_MATCH			||
 		   tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_4_MATCH_BETTING	||
 		   tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_8_MATCH			||
 		   tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_8_MATCH_BETTING	||
 		   tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_16_MATCH			||
-		   tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_16_MATCH_BETTING)
+		   tour.m_eGameMode == NetMessage.eGAME_MODE_.ROUND2_16_MATCH_BETTING))
 		{
 			string gameTypeTitle = string.Empty;
 
