@@ -102,10 +102,10 @@ public class UI_AlarmFriendsInvite : UI_AlarmBase
 			m_sFlagImage = TaiManager.Instance.GetCountryFlag( "A1" ); 
 		}
 		
-		// Unlike the accept path, this lookup does not check m_sInviteLogin or the returned
-		// tournament for null before it is used.
+		// Unlike the accept path, this lookup does not check m_sInviteLogin for null before it is
+		// used; an unknown tournament shows the friend title.
 		Tournament _tournament = DivisionManager.Instance.GetTournament(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
-		if(RoomManager.Instance.IsCustomMatch(_tournament.m_eGameType)	)
+		if(_tournament != null && RoomManager.Instance.IsCustomMatch(_tournament.m_eGameType)	)
 		{
 			string strHostName = string.Empty;
 			CustomConpetitionSystemOpenControlData _System = Singleton<CustomConpetitionMgr>.Instance.GetSystemGameTypeData(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
@@ -281,7 +281,7 @@ public class UI_AlarmGallaryInvite : UI_AlarmBase
 		}
 		
 		Tournament _tournament = DivisionManager.Instance.GetTournament(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
-		if(RoomManager.Instance.IsCustomMatch(_tournament.m_eGameType)	)
+		if(_tournament != null && RoomManager.Instance.IsCustomMatch(_tournament.m_eGameType)	)
 		{
 			string strHostName = string.Empty;
 			CustomConpetitionSystemOpenControlData _System = Singleton<CustomConpetitionMgr>.Instance.GetSystemGameTypeData(LoginProcManager.Instance.m_sInviteLogin.m_nTournamentIndex);
