@@ -195,7 +195,7 @@ public class UI_EventMatchScheduleInfoBase : GuiControl
             TextureMgr.Instance.DrawFont("font20", mRect.x + (24) * scale, mRect.y + (90 + mDateOffsetY) * scale, time, Color.black, TextureMgr.AlignOPT.LEFT_MID, 0, 0.83f
             , true, -1, bOutlineMode: true);
         }
-        else if (m_Competition.m_StartTime.Day == m_Competition.m_EndTime.Day)
+        else if (m_Competition.m_StartTime.Month == m_Competition.m_EndTime.Month && m_Competition.m_StartTime.Day == m_Competition.m_EndTime.Day)
         {
             time = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("EventMode_Schedule_2"),
                                   m_Competition.m_StartTime.Month, m_Competition.m_StartTime.Day,
