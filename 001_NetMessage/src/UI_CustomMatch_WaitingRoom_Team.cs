@@ -433,6 +433,9 @@ public class UI_CustomMatch_WaitingRoom_Team : UIBase
         if (Singleton<CustomConpetitionRoomManager>.Instance.RoomState == CUSTOMMATCH_ROOM_STATE.CUSTOMMATCH_ROOM_STATE_WAITING)
         {
             player = Singleton<CustomConpetitionRoomManager>.Instance.GetPlayerByUniqueId(uniqueid);
+            // The room manager drops the player before this callback, so the waiting list is searched too.
+            if (player == null)
+                player = m_lstPlayerWaiting.Find(p => p != null && p.UniqueID == uniqueid);
         }
         else if (Singleton<CustomConpetitionRoomManager>.Instance.RoomState == CUSTOMMATCH_ROOM_STATE.CUSTOMMATCH_ROOM_STATE_MATCHING)
         {
