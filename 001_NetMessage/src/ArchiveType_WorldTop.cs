@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 public class ArchiveType_WorldTop : ArchiveType
 {
@@ -7,7 +8,7 @@ public class ArchiveType_WorldTop : ArchiveType
 
 	public override bool Parse(XmlElement kElement)
 	{
-		mRanking = float.Parse(kElement.GetAttribute("Value1"));
+		mRanking = float.Parse(kElement.GetAttribute("Value1"), CultureInfo.InvariantCulture);
 
 		return base.Parse(kElement);
 	}
