@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 public class CGaugeData
 {
@@ -98,27 +99,27 @@ public class CGaugeData
             foreach (XmlNode node in nodeList)
             {
                 int nGFType = (int)GAUGEFACTORTYPEPARSER[node.Attributes["GaugeState"].Value];
-                fNiceZoneTime[nGFType] = float.Parse(node.Attributes["CoolTime"].Value);
-                fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType] = float.Parse(node.Attributes["CoolMax"].Value);
+                fNiceZoneTime[nGFType] = float.Parse(node.Attributes["CoolTime"].Value, CultureInfo.InvariantCulture);
+                fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType] = float.Parse(node.Attributes["CoolMax"].Value, CultureInfo.InvariantCulture);
                 // The high band copies the low band's maximum, and the high band's minimum is set
                 // to the same value, so the high band has zero width.
                 fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_PERFECT, nGFType] = fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType];
                 fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_PERFECT, nGFType] = fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType];
-                fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_GOOD, nGFType] = float.Parse(node.Attributes["CoolMin"].Value);
+                fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_GOOD, nGFType] = float.Parse(node.Attributes["CoolMin"].Value, CultureInfo.InvariantCulture);
                 // The low band's lower edge and the next band's upper edge both take the midpoint
                 // of CoolMax and CoolMin. For example, CoolMax 0.8 and CoolMin 0.6 give 0.7 for
                 // both. These lines must run after CoolMax and CoolMin are stored.
                 fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType] = (fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType] + fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_GOOD, nGFType]) * 0.5f;
                 fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_GOOD, nGFType] = (fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NICE, nGFType] + fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_GOOD, nGFType]) * 0.5f;
-                fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NORMAL, nGFType] = float.Parse(node.Attributes["OkMax"].Value);
-                fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_NORMAL, nGFType] = float.Parse(node.Attributes["OkMin"].Value);
-                fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_MISS, nGFType] = float.Parse(node.Attributes["MissMax"].Value);
-                fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_MISS, nGFType] = float.Parse(node.Attributes["MissMin"].Value);
+                fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_NORMAL, nGFType] = float.Parse(node.Attributes["OkMax"].Value, CultureInfo.InvariantCulture);
+                fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_NORMAL, nGFType] = float.Parse(node.Attributes["OkMin"].Value, CultureInfo.InvariantCulture);
+                fImpactZoneMaxDistPercent[(int)gs.IMPACTZONE.IZ_MISS, nGFType] = float.Parse(node.Attributes["MissMax"].Value, CultureInfo.InvariantCulture);
+                fImpactZoneMinDistPercent[(int)gs.IMPACTZONE.IZ_MISS, nGFType] = float.Parse(node.Attributes["MissMin"].Value, CultureInfo.InvariantCulture);
                 // The cast assumes club type values 0 to 15 are exactly the keys of
                 // CLUBTYPEPARSER.
                 for (int i = 0; i < 16; ++i)
                 {
-                    fNiceZoneTimeClubFactor[nGFType, i] = float.Parse(node.Attributes["Cool" + CLUBTYPEPARSER[(gs.CLUBTYPE)i]].Value);
+                    fNiceZoneTimeClubFactor[nGFType, i] = float.Parse(node.Attributes["Cool" + CLUBTYPEPARSER[(gs.CLUBTYPE)i]].Value, CultureInfo.InvariantCulture);
                 }
             }
         }
