@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 public class CShotSetEntity
 {
@@ -98,13 +99,13 @@ public class CShotDataScript
 
                 int teeno = int.Parse(element.GetAttribute("tee"));
                 int shotno = int.Parse(element.GetAttribute("shotNo"));
-                float speed = float.Parse(element.GetAttribute("speed"));
-                float resultx = float.Parse(element.GetAttribute("rx"));
-                float resultz = float.Parse(element.GetAttribute("rz"));
+                float speed = float.Parse(element.GetAttribute("speed"), CultureInfo.InvariantCulture);
+                float resultx = float.Parse(element.GetAttribute("rx"), CultureInfo.InvariantCulture);
+                float resultz = float.Parse(element.GetAttribute("rz"), CultureInfo.InvariantCulture);
                 // The first-bounce point is read only for positive speed. Rows with zero speed
                 // need no dx or dz.
-                float targetx = (speed > 0 ? float.Parse(element.GetAttribute("dx")) : 0);
-                float targetz = (speed > 0 ? float.Parse(element.GetAttribute("dz")) : 0);
+                float targetx = (speed > 0 ? float.Parse(element.GetAttribute("dx"), CultureInfo.InvariantCulture) : 0);
+                float targetz = (speed > 0 ? float.Parse(element.GetAttribute("dz"), CultureInfo.InvariantCulture) : 0);
 
                 if (shotno == 1 && shotdatalist.Count > 0) // 첫 번째 샷인 경우
                 {
