@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Lazily created singleton that loads shot tuning from game data on first access. The Parse result
@@ -48,13 +49,13 @@ public class CShotScript
 				// Each Shot_Info row overwrites the same fields, so with several rows the last one
 				// wins. A missing attribute reads as "", which fails TryParse and aborts the whole
 				// load.
-				if (!float.TryParse(element.GetAttribute("PerfectShot"), out m_CShotSetData.m_fPerfectShot))
+				if (!float.TryParse(element.GetAttribute("PerfectShot"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotSetData.m_fPerfectShot))
 					return false;
-				if (!float.TryParse(element.GetAttribute("NiceGoodShot"), out m_CShotSetData.m_fNiceGoodShot))
+				if (!float.TryParse(element.GetAttribute("NiceGoodShot"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotSetData.m_fNiceGoodShot))
 					return false;
-				if (!float.TryParse(element.GetAttribute("Circle"), out m_CShotSetData.m_fCircle))
+				if (!float.TryParse(element.GetAttribute("Circle"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotSetData.m_fCircle))
 					return false;
-				if (!float.TryParse(element.GetAttribute("NormalShot_Angle"), out m_CShotSetData.m_fNormalShot_Angle))
+				if (!float.TryParse(element.GetAttribute("NormalShot_Angle"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotSetData.m_fNormalShot_Angle))
 					return false;
 			}
 		}
@@ -80,11 +81,11 @@ public class CShotScript
 					return false;
 				if (!int.TryParse(element.GetAttribute("C_P_Minus_Max"), out m_CShotControlSetData.m_nCPMinusMax))
 					return false;
-				if (!float.TryParse(element.GetAttribute("C_P_Plus_1"), out m_CShotControlSetData.m_fCPPlus1))
+				if (!float.TryParse(element.GetAttribute("C_P_Plus_1"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotControlSetData.m_fCPPlus1))
 					return false;
-				if (!float.TryParse(element.GetAttribute("C_P_Plus_2"), out m_CShotControlSetData.m_fCPPlus2))
+				if (!float.TryParse(element.GetAttribute("C_P_Plus_2"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotControlSetData.m_fCPPlus2))
 					return false;
-				if (!float.TryParse(element.GetAttribute("C_P_Minus"), out m_CShotControlSetData.m_fCPMinus))
+				if (!float.TryParse(element.GetAttribute("C_P_Minus"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_CShotControlSetData.m_fCPMinus))
 					return false;
 			}
 		}
@@ -107,9 +108,9 @@ public class CShotScript
 				CNormalShotSetEntity e = new CNormalShotSetEntity();
 				if(!int.TryParse(element.GetAttribute("Level_Index"), out e.m_nLevelIndex))
 					return false;
-				if(!float.TryParse(element.GetAttribute("Probability"), out e.m_fProbability))
+				if(!float.TryParse(element.GetAttribute("Probability"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out e.m_fProbability))
 					return false;
-				if(!float.TryParse(element.GetAttribute("Range"), out e.m_fRange))
+				if(!float.TryParse(element.GetAttribute("Range"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out e.m_fRange))
 					return false;
 				// For a duplicate Level_Index the first row is kept and later rows are silently
 				// ignored.
