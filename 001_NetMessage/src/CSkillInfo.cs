@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// One row of a skill's level table, holding stat bonuses, distance limits, fail modifiers, allowed
@@ -184,7 +185,7 @@ public class CSkillInfo
 
 			skillLevel.m_nReqLevel = int.Parse(node.Attributes["User_Level"].Value);
 			skill.m_bPassive = gs.XMLUtil.ParseBool(node.Attributes["Passive"].Value);
-			skillLevel.m_fAddedDistancePercent = float.Parse(node.Attributes["addDistance"].Value);
+			skillLevel.m_fAddedDistancePercent = float.Parse(node.Attributes["addDistance"].Value, CultureInfo.InvariantCulture);
 			skillLevel.m_nAddedStat[0] = int.Parse(node.Attributes["addPower"].Value);
 			skillLevel.m_nAddedStat[1] = int.Parse(node.Attributes["addControl"].Value);
 			skillLevel.m_nAddedStat[2] = int.Parse(node.Attributes["addImapct"].Value);
@@ -195,15 +196,15 @@ public class CSkillInfo
 
 			// Net loft is plus minus minus. For example plusLoftAngle 4 and minusLoftAngle 1 give
 			// 3.
-			skillLevel.m_fAddedClubAngle = float.Parse(node.Attributes["plusLoftAngle"].Value) - float.Parse(node.Attributes["minusLoftAngle"].Value);
-			skillLevel.m_fAddedSSpin = float.Parse(node.Attributes["plusSpin"].Value) -  float.Parse(node.Attributes["minusSpin"].Value);
-			skillLevel.m_fAddedAttackAngle = float.Parse(node.Attributes["yAngle"].Value);
-			skillLevel.m_fSpinBeforeCollision = float.Parse(node.Attributes["ollisionSpinBefore"].Value);
-			skillLevel.m_fSpinAfterCollision = float.Parse(node.Attributes["collisionSpinAfter"].Value);
+			skillLevel.m_fAddedClubAngle = float.Parse(node.Attributes["plusLoftAngle"].Value, CultureInfo.InvariantCulture) - float.Parse(node.Attributes["minusLoftAngle"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fAddedSSpin = float.Parse(node.Attributes["plusSpin"].Value, CultureInfo.InvariantCulture) -  float.Parse(node.Attributes["minusSpin"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fAddedAttackAngle = float.Parse(node.Attributes["yAngle"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fSpinBeforeCollision = float.Parse(node.Attributes["ollisionSpinBefore"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fSpinAfterCollision = float.Parse(node.Attributes["collisionSpinAfter"].Value, CultureInfo.InvariantCulture);
 
-			skillLevel.m_fWindPercent = float.Parse(node.Attributes["windEffect"].Value);
-			skillLevel.m_fFixedDist = float.Parse(node.Attributes["distLimitAbsolute"].Value);
-			skillLevel.m_fFixedDistPercent = float.Parse(node.Attributes["distLimitPercent"].Value);
+			skillLevel.m_fWindPercent = float.Parse(node.Attributes["windEffect"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fFixedDist = float.Parse(node.Attributes["distLimitAbsolute"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fFixedDistPercent = float.Parse(node.Attributes["distLimitPercent"].Value, CultureInfo.InvariantCulture);
 			// An absolute limit takes precedence over a percentage, and the last row decides the
 			// type for the whole skill.
 			if(skillLevel.m_fFixedDist > 0)
@@ -219,11 +220,11 @@ public class CSkillInfo
 				skill.m_eSkillDistanceType = gs.SKILLDISTANCETYPE.SKILLDISTANCETYPE_NORMAL;
 			}
 
-			skill.m_fRotateCharacter = float.Parse(node.Attributes["charRotate"].Value);
+			skill.m_fRotateCharacter = float.Parse(node.Attributes["charRotate"].Value, CultureInfo.InvariantCulture);
 			skill.m_bCanFail = gs.XMLUtil.ParseBool(node.Attributes["enableFail"].Value);
-			skillLevel.m_fFailSpinRatio = float.Parse(node.Attributes["failSpin"].Value);
-			skillLevel.m_fFailYAngle = float.Parse(node.Attributes["failYAngle"].Value);
-			skillLevel.m_fFailDistRatio = float.Parse(node.Attributes["failPower"].Value);
+			skillLevel.m_fFailSpinRatio = float.Parse(node.Attributes["failSpin"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fFailYAngle = float.Parse(node.Attributes["failYAngle"].Value, CultureInfo.InvariantCulture);
+			skillLevel.m_fFailDistRatio = float.Parse(node.Attributes["failPower"].Value, CultureInfo.InvariantCulture);
 
 			skillLevel.m_eAvailableFirstClub = gs.CLUBTYPE.CT_COUNT;
 			skillLevel.m_eAvailableLastClub = gs.CLUBTYPE.CT_COUNT;
