@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Stat tables and shot factor formulas, loaded from GAMEDATA/StatData on first access.
@@ -77,17 +78,17 @@ public class CStatData
             {
                 XmlElement xe = xn as XmlElement;
 
-                if (!float.TryParse(xe.GetAttribute("InitDist"), out fInitDist)) break;
-                if (!float.TryParse(xe.GetAttribute("PerStat"), out fPerStat)) break;
-                if (!float.TryParse(xe.GetAttribute("PerLevel"), out fPerLevel)) break;
-                if (!float.TryParse(xe.GetAttribute("Penalty1"), out fPenalty1)) break;
-                if (!float.TryParse(xe.GetAttribute("Penalty2"), out fPenalty2)) break;
-                if (!float.TryParse(xe.GetAttribute("Penalty3"), out fPenalty3)) break;
-                if (!float.TryParse(xe.GetAttribute("Penalty4"), out fPenalty4)) break;
-                if (!float.TryParse(xe.GetAttribute("Penalty5"), out fPenalty5)) break;
+                if (!float.TryParse(xe.GetAttribute("InitDist"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fInitDist)) break;
+                if (!float.TryParse(xe.GetAttribute("PerStat"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPerStat)) break;
+                if (!float.TryParse(xe.GetAttribute("PerLevel"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPerLevel)) break;
+                if (!float.TryParse(xe.GetAttribute("Penalty1"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPenalty1)) break;
+                if (!float.TryParse(xe.GetAttribute("Penalty2"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPenalty2)) break;
+                if (!float.TryParse(xe.GetAttribute("Penalty3"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPenalty3)) break;
+                if (!float.TryParse(xe.GetAttribute("Penalty4"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPenalty4)) break;
+                if (!float.TryParse(xe.GetAttribute("Penalty5"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPenalty5)) break;
 
-                if (!float.TryParse(xe.GetAttribute("Stamina_Fact"), out fStamina_Factor)) break;
-                if (!float.TryParse(xe.GetAttribute("Stamina_Needs"), out fStamina_Needs)) break;
+                if (!float.TryParse(xe.GetAttribute("Stamina_Fact"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fStamina_Factor)) break;
+                if (!float.TryParse(xe.GetAttribute("Stamina_Needs"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fStamina_Needs)) break;
             }
         }
         catch (System.Exception e)
