@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Xml;
+using System.Globalization;
 
 #region 찬스 상점
 public class ChanceDropType
@@ -180,9 +181,9 @@ public class ChanceDropType
         m_strImagePath3 = kElement.GetAttribute("DROPSERIES_IMAGE3");
 
         //이미지 스케일
-        m_fImageScale = float.Parse(kElement.GetAttribute("DROPSERIES_SCALE"));
-        m_fImage2Scale = float.Parse(kElement.GetAttribute("DROPSERIES_SCALE2"));
-        m_fImage3Scale = float.Parse(kElement.GetAttribute("DROPSERIES_SCALE3"));
+        m_fImageScale = float.Parse(kElement.GetAttribute("DROPSERIES_SCALE"), CultureInfo.InvariantCulture);
+        m_fImage2Scale = float.Parse(kElement.GetAttribute("DROPSERIES_SCALE2"), CultureInfo.InvariantCulture);
+        m_fImage3Scale = float.Parse(kElement.GetAttribute("DROPSERIES_SCALE3"), CultureInfo.InvariantCulture);
 
         //해당 버튼의 도감 번호
         int.TryParse(kElement.GetAttribute("COLLECTIONID"), out m_nCollectionId);
@@ -233,7 +234,7 @@ public class ChanceDropType
         m_strContentsCaptionKey = kElement.GetAttribute("DROPSERIES_CONTENT_02_KEY");
 
         m_strBestGoodsImage = kElement.GetAttribute("DROPSERIES_IMAGE4");
-        float.TryParse(kElement.GetAttribute("DROPSERIES_SCALE4"), out m_fBestGoodsImageScale);
+        float.TryParse(kElement.GetAttribute("DROPSERIES_SCALE4"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fBestGoodsImageScale);
 
         bool.TryParse(kElement.GetAttribute("VIP_OPEN"), out m_bVipOpenBox);
 
