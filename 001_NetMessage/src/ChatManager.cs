@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using System.Globalization;
 //----------------------------------------------------------------------------------------------------
 public class ChatManager : Singleton<ChatManager>
 {
@@ -113,7 +114,7 @@ public class ChatManager : Singleton<ChatManager>
                     m_nChatMaxCount = int.Parse(arrValue[1]);
                     // The ban length is given in minutes and stored in seconds, for example "2.5"
                     // gives 150.
-                    m_nChatBanTime = (int)(float.Parse(arrValue[2]) * 60);
+                    m_nChatBanTime = (int)(float.Parse(arrValue[2], CultureInfo.InvariantCulture) * 60);
                 }
             }
             else if (type == "Text_Limit_Width")
