@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 public partial class CommunityData
 {
@@ -27,7 +28,7 @@ public partial class CommunityData
         float[] rgba = new float[] { 255f, 255f, 255f, 255f };
         for (int i = 0; i < parts.Length && i < 4; ++i)
         {
-            if (float.TryParse(parts[i], out rgba[i]) == false)
+            if (float.TryParse(parts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rgba[i]) == false)
                 return false;
         }
         color = new Color(rgba[0] / 255f, rgba[1] / 255f, rgba[2] / 255f, rgba[3] / 255f);
