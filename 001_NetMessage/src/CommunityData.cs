@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public partial class CommunityData
 {
@@ -123,7 +124,7 @@ public partial class CommunityData
 			int.TryParse(vPos.Length > 1 ? vPos[1] : "", out posY);
             rewardContainer.vInviteCountPos = new Vector2(posX, posY);
 			//초대 횟수 텍스트 크기
-			float.TryParse(elem.GetAttribute("Size_Count"), out rewardContainer.fInviteCountSize );
+			float.TryParse(elem.GetAttribute("Size_Count"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rewardContainer.fInviteCountSize );
 			//초대 횟수 텍스트 색
 			ColorTryParse(elem, "Color_Count", out rewardContainer.colorInvite );
 			
@@ -142,7 +143,7 @@ public partial class CommunityData
 			int.TryParse(vPos.Length > 1 ? vPos[1] : "", out posY);
 			rewardContainer.vRewardCountPos = new Vector2(posX, posY);
 			//보상 텍스트 크기
-			float.TryParse(elem.GetAttribute("Size_Reward"), out rewardContainer.fRewardCountSize );
+			float.TryParse(elem.GetAttribute("Size_Reward"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rewardContainer.fRewardCountSize );
 			//보상 텍스트 색
 			ColorTryParse(elem, "Color_Reward", out rewardContainer.colorReward );
 			
