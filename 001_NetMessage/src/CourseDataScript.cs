@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class CHoleDataEntity
 {
@@ -166,12 +167,12 @@ public class CCourseData
                 entity.m_sCourseRankingIcon = node.Attributes["CourseRanking_Icon"].Value;
                 
                 String Point = node.Attributes["Point"].Value;
-                // Expects "x,y", for example "120,45" gives (120, 45); Convert.ToSingle uses the
-                // current culture.
+                // Expects "x,y", for example "120,45" gives (120, 45); Convert.ToSingle reads the
+                // invariant culture.
                 String[] splitResult = Point.Split(',');
 
-                entity.m_nPoint.x = Convert.ToSingle(splitResult[0]);
-                entity.m_nPoint.y = Convert.ToSingle(splitResult[1]);
+                entity.m_nPoint.x = Convert.ToSingle(splitResult[0], CultureInfo.InvariantCulture);
+                entity.m_nPoint.y = Convert.ToSingle(splitResult[1], CultureInfo.InvariantCulture);
 
                 XmlElement elementEquipment = node as XmlElement;
                 // WorldPoint is optional; without it m_nWorldPoint stays (0, 0) and the align
@@ -182,8 +183,8 @@ public class CCourseData
                     splitResult.Initialize();
                     splitResult = Point.Split(',');
                     
-                    entity.m_nWorldPoint.x = Convert.ToSingle(splitResult[0]);
-                    entity.m_nWorldPoint.y = Convert.ToSingle(splitResult[1]);
+                    entity.m_nWorldPoint.x = Convert.ToSingle(splitResult[0], CultureInfo.InvariantCulture);
+                    entity.m_nWorldPoint.y = Convert.ToSingle(splitResult[1], CultureInfo.InvariantCulture);
                     // An optional third value picks the align: 2 is center top, 6 left middle, 4
                     // right middle, and any other or unparsable value is center bottom, while a
                     // two-value point uses center top.
