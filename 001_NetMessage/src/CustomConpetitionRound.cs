@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class CustomConpetitionRoundNormalRewardData
 {
@@ -342,11 +343,11 @@ public class CustomConpetitionRankingGuildRewardData
             // them.
             m_iMinRank = 0;
             m_iMaxRank = 0;
-            if (false == float.TryParse(xe.GetAttribute("MinRanking"), out m_iMinRankRate))
+            if (false == float.TryParse(xe.GetAttribute("MinRanking"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_iMinRankRate))
             {
                 Singleton<LogManager>.Instance.LogError("devuser] CustomConpetitionRoundTeamRewardData - m_iMinRank : " + xe.GetAttribute("MinRanking"));
             }
-            if (false == float.TryParse(xe.GetAttribute("MaxRanking"), out m_iMaxRankRate))
+            if (false == float.TryParse(xe.GetAttribute("MaxRanking"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_iMaxRankRate))
             {
                 Singleton<LogManager>.Instance.LogError("devuser] CustomConpetitionRoundTeamRewardData - m_iMaxRank : " + xe.GetAttribute("MaxRanking"));
             }
