@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using NetMessage;
+using System.Globalization;
 
 /// <summary>
 /// One daily mission row read from XML. Every attribute read here must be present, or the lookup
@@ -37,7 +38,7 @@ public class DailyMissionSet
 		mMissionCount = int.Parse( node.Attributes["MissionCount"].Value );
         mMissionEtc = int.Parse( node.Attributes["MissionCount_Etc"].Value );
         mMissionTitle = node.Attributes["strMissionTitle"].Value;
-        mEventValue = float.Parse(node.Attributes["Event_Value"].Value);
+        mEventValue = float.Parse(node.Attributes["Event_Value"].Value, CultureInfo.InvariantCulture);
 
 		// Reads attributes RewardType_1..RewardType_2 and the matching value and count attributes;
 		// all MAX_REWARD sets are required.
@@ -140,7 +141,7 @@ public class RegressorInfo
 		gs.XMLUtil.StringToEnum<eMOVE_AREA> (node.Attributes ["Move_Area"].Value.ToUpper (), ref mMoveArea);
 		mMissionCount = int.Parse (node.Attributes ["nMissionCount"].Value);
 		mstrMissionTitle = node.Attributes ["strMissionTitle"].Value;
-		mEventValue = float.Parse (node.Attributes ["Event_Value"].Value);
+		mEventValue = float.Parse (node.Attributes ["Event_Value"].Value, CultureInfo.InvariantCulture);
 		
 		for (int i = 0; i < MAX_REWARD; i++) 
 		{
