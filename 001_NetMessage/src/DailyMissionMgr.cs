@@ -182,9 +182,9 @@ public class DailyMissionMgr : Singleton<DailyMissionMgr>
             // is logged as a parse failure.
             XmlElement rx = nodes[0] as XmlElement;
             m_IsActive = bool.Parse(rx.GetAttribute("Active"));
-            m_RegressorTerm = double.Parse(rx.GetAttribute("Regressor_Term"));
-            m_Regressor_Mission_Peroid = double.Parse(rx.GetAttribute("Regressor_Mission_Peroid"));
-            m_Regressor_Push_Time = double.Parse(rx.GetAttribute("Regressor_Push_Time"));
+            m_RegressorTerm = double.Parse(rx.GetAttribute("Regressor_Term"), CultureInfo.InvariantCulture);
+            m_Regressor_Mission_Peroid = double.Parse(rx.GetAttribute("Regressor_Mission_Peroid"), CultureInfo.InvariantCulture);
+            m_Regressor_Push_Time = double.Parse(rx.GetAttribute("Regressor_Push_Time"), CultureInfo.InvariantCulture);
         }
         catch (Exception e)
         {
