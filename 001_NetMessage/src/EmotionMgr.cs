@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Keeps the emoticon table, the emoticon each screen offers, and who is shown receiving one:
@@ -53,8 +54,8 @@ public class EmotionMgr : Singleton<EmotionMgr>
             {
                 EmotionPosInfo info = new EmotionPosInfo();
                 info._eState = (EmotionPosInfo.EMTION_STATE)Enum.Parse(typeof(EmotionPosInfo.EMTION_STATE), xn.Attributes["State"].Value);
-                info._fPosX = float.Parse(xn.Attributes["PosX"].Value);
-                info._fPosY = float.Parse(xn.Attributes["PosY"].Value);
+                info._fPosX = float.Parse(xn.Attributes["PosX"].Value, CultureInfo.InvariantCulture);
+                info._fPosY = float.Parse(xn.Attributes["PosY"].Value, CultureInfo.InvariantCulture);
                 foreach (string id in xn.Attributes["Emotions"].Value.Split(','))
                 {
                     info._listEmotions.Add(int.Parse(id));
