@@ -2,6 +2,7 @@ using System;
 using NetMessage;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public partial class EnchantManager : Singleton<EnchantManager> {
     private bool mCombineActive;
@@ -82,7 +83,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
                 string value = ((System.Xml.XmlNode)xmlNode.Attributes["Material_Grade"]).Value;
                 float[] array = new float[6];
                 for (int i = 0; i < 6; i++) {
-                    array[i] = float.Parse(((System.Xml.XmlNode)xmlNode.Attributes[string.Format("Item_grade{0}_Variable", i)]).Value);
+                    array[i] = float.Parse(((System.Xml.XmlNode)xmlNode.Attributes[string.Format("Item_grade{0}_Variable", i)]).Value, CultureInfo.InvariantCulture);
                 }
                 int num = int.Parse(((System.Xml.XmlNode)xmlNode.Attributes["Option_Grade"]).Value);
                 string value2 = ((System.Xml.XmlNode)xmlNode.Attributes["Combine_Price_Type"]).Value;
@@ -148,7 +149,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
                 array[1] = int.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["C"]).Value);
                 array[3] = int.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["S"]).Value);
                 bool bToPopup = gs.XMLUtil.ParseBool(((System.Xml.XmlNode)xmlNode3.Attributes["List_info"]).Value);
-                float fRate = float.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["Get_TYPE_Value"]).Value);
+                float fRate = float.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["Get_TYPE_Value"]).Value, CultureInfo.InvariantCulture);
                 if (this.m_ResultGroupItems.ContainsKey(key)) {
                     this.m_ResultGroupItems[key].Add(new CombineGroupItem(key, nItemId, eItemRank, eItemType, array, bToPopup, fRate));
                 }
@@ -708,7 +709,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
             foreach (System.Xml.XmlNode xmlNode in xmlNodeList) {
                 string value = ((System.Xml.XmlNode)xmlNode.Attributes["Material_Grade"]).Value;
                 int materialEnchant = int.Parse(((System.Xml.XmlNode)xmlNode.Attributes["Material_Enchant"]).Value);
-                double d = double.Parse(((System.Xml.XmlNode)xmlNode.Attributes["Success_Rate"]).Value);
+                double d = double.Parse(((System.Xml.XmlNode)xmlNode.Attributes["Success_Rate"]).Value, CultureInfo.InvariantCulture);
                 string costType = ((System.Xml.XmlNode)xmlNode.Attributes["Cost_Type"]).Value;
                 NetMessage.eITEM_RANK rank = NetMessage.eITEM_RANK.NORMAL_RANK;
                 gs.XMLUtil.StringToEnum<NetMessage.eITEM_RANK>(string.Format("{0}_RANK", value), ref rank);
@@ -724,7 +725,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
             foreach (System.Xml.XmlNode xmlNode2 in xmlNodeList) {
                 string value2 = ((System.Xml.XmlNode)xmlNode2.Attributes["Material_Grade"]).Value;
                 int materialEnchant2 = int.Parse(((System.Xml.XmlNode)xmlNode2.Attributes["Material_Enchant"]).Value);
-                double d2 = double.Parse(((System.Xml.XmlNode)xmlNode2.Attributes["Success_Rate"]).Value);
+                double d2 = double.Parse(((System.Xml.XmlNode)xmlNode2.Attributes["Success_Rate"]).Value, CultureInfo.InvariantCulture);
                 string costType = ((System.Xml.XmlNode)xmlNode2.Attributes["Cost_Type"]).Value;
                 NetMessage.eITEM_RANK rank = NetMessage.eITEM_RANK.NORMAL_RANK;
                 gs.XMLUtil.StringToEnum<NetMessage.eITEM_RANK>(string.Format("{0}_RANK", value2), ref rank);
@@ -740,7 +741,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
             foreach (System.Xml.XmlNode xmlNode3 in xmlNodeList) {
                 string value3 = ((System.Xml.XmlNode)xmlNode3.Attributes["Material_Grade"]).Value;
                 int materialEnchant3 = int.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["Material_Enchant"]).Value);
-                double d3 = double.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["Success_Rate"]).Value);
+                double d3 = double.Parse(((System.Xml.XmlNode)xmlNode3.Attributes["Success_Rate"]).Value, CultureInfo.InvariantCulture);
                 string costType = ((System.Xml.XmlNode)xmlNode3.Attributes["Cost_Type"]).Value;
                 NetMessage.eITEM_RANK rank = NetMessage.eITEM_RANK.NORMAL_RANK;
                 gs.XMLUtil.StringToEnum<NetMessage.eITEM_RANK>(string.Format("{0}_RANK", value3), ref rank);
@@ -766,7 +767,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
                         dictionary.Add((EnchantManager.eComposeOptionGrade)i, 0f);
                     }
                     else {
-                        float value5 = float.Parse(((System.Xml.XmlNode)xmlNode4.Attributes[string.Format("Grade_Rate_{0}", i)]).Value);
+                        float value5 = float.Parse(((System.Xml.XmlNode)xmlNode4.Attributes[string.Format("Grade_Rate_{0}", i)]).Value, CultureInfo.InvariantCulture);
                         dictionary.Add((EnchantManager.eComposeOptionGrade)i, value5);
                     }
                 }
@@ -792,7 +793,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
                         dictionary2.Add((EnchantManager.eComposeOptionGrade)j, 0f);
                     }
                     else {
-                        float value7 = float.Parse(((System.Xml.XmlNode)xmlNode5.Attributes[string.Format("Grade_Rate_{0}", j)]).Value);
+                        float value7 = float.Parse(((System.Xml.XmlNode)xmlNode5.Attributes[string.Format("Grade_Rate_{0}", j)]).Value, CultureInfo.InvariantCulture);
                         dictionary2.Add((EnchantManager.eComposeOptionGrade)j, value7);
                     }
                 }
@@ -818,7 +819,7 @@ public partial class EnchantManager : Singleton<EnchantManager> {
                         dictionary3.Add((EnchantManager.eComposeOptionGrade)k, 0f);
                     }
                     else {
-                        float value9 = float.Parse(((System.Xml.XmlNode)xmlNode6.Attributes[string.Format("Grade_Rate_{0}", k)]).Value);
+                        float value9 = float.Parse(((System.Xml.XmlNode)xmlNode6.Attributes[string.Format("Grade_Rate_{0}", k)]).Value, CultureInfo.InvariantCulture);
                         dictionary3.Add((EnchantManager.eComposeOptionGrade)k, value9);
                     }
                 }
