@@ -3,6 +3,7 @@ using System.Xml;
 using UnityEngine;
 using NetMessage;
 using gs;
+using System.Globalization;
 using Mathf = UnityEngine.Mathf;
 using math = UnityEngine.Mathf;
 
@@ -112,8 +113,8 @@ public class EventMatchCompetitionInfo
 		}
 
 		// Entry offsets are in minutes from the title start time; see SetTime.
-		double.TryParse(kElement.GetAttribute("Entry_S_Time"), out m_StartTimeSpan);
-		double.TryParse(kElement.GetAttribute("Entry_E_Time"), out m_EndTimeSpan);
+		double.TryParse(kElement.GetAttribute("Entry_S_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_StartTimeSpan);
+		double.TryParse(kElement.GetAttribute("Entry_E_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_EndTimeSpan);
 
 		int.TryParse(kElement.GetAttribute("Entry_Count"), out m_iEntryCount);
 		// Attribute values are upper-cased and prefixed to match enum names, e.g. "solo" looks up
@@ -226,8 +227,8 @@ public class EventMatchRewardInfo
 		}
 		else if (m_eRewardRankType == EVENTMATCH_REWARD_RANK_TYPE.REWARD_RANK_TYPE_PERCENT)
 		{
-			float.TryParse(kElement.GetAttribute("nS_Rank"), out m_fStartPercent);
-			float.TryParse(kElement.GetAttribute("nE_Rank"), out m_fEndPercent);
+			float.TryParse(kElement.GetAttribute("nS_Rank"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fStartPercent);
+			float.TryParse(kElement.GetAttribute("nE_Rank"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fEndPercent);
 		}
 
 		// Unknown or empty reward types keep REWARD_TYPE_MAX, which marks the slot as unused.
