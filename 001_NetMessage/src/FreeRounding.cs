@@ -3,6 +3,7 @@ using System.Xml;
 using System.IO;
 using gs;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class FreeRounding : Singleton<FreeRounding>
 {
@@ -62,7 +63,7 @@ public class FreeRounding : Singleton<FreeRounding>
             {
                 // These values are written into shared singletons, and a failed parse sets them to
                 // 0 and false.
-                float.TryParse(element2.GetAttribute("Reduce_Time"), out Singleton<ParabolaDrawingUtil>.Instance.mSideViewResizingTimeLimit);
+                float.TryParse(element2.GetAttribute("Reduce_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out Singleton<ParabolaDrawingUtil>.Instance.mSideViewResizingTimeLimit);
                 bool.TryParse(element2.GetAttribute("Option"), out Singleton<FreeRounding>.Instance.m_bFreeRoundingParabolaActive);
             }
         }
