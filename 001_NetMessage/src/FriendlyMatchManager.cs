@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using gs;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Loads its table in the constructor, so the data exists from the first Instance access onward.
@@ -44,13 +45,13 @@ public class FriendlyMatchManager : Singleton<FriendlyMatchManager>
         XmlElement elemFriendlyMatchTimer = itNodesFriendlyMatchTimer[0] as XmlElement;
         if (elemFriendlyMatchTimer != null)
         {
-			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("Max_Time"), out m_MatchStartTime) == false)
+			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("Max_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MatchStartTime) == false)
 				m_MatchStartTime = 0;
-			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("OpenRoom_People_Count"), out m_MatchCountFirst) == false)
+			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("OpenRoom_People_Count"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MatchCountFirst) == false)
 				m_MatchCountFirst = 0;
-			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("Max_People_Count"), out m_MatchCountSecond) == false)
+			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("Max_People_Count"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MatchCountSecond) == false)
 				m_MatchCountSecond = 0;
-			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("OpenRoom_People_ReCount"), out m_MatchCountSecondRe) == false)
+			if(double.TryParse(elemFriendlyMatchTimer.GetAttribute("OpenRoom_People_ReCount"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MatchCountSecondRe) == false)
 				m_MatchCountSecondRe = 0;
         }
 		
