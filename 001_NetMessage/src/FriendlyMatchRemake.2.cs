@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class FriendlyMatchRemake_Distance
 {
@@ -122,12 +123,12 @@ public class FriendlyMatchRemake_Distance
         //.. Limit Max value of index (Distance ~)
         for (int i = 1; i < 5; ++i)
         {
-            if (!float.TryParse(xe.GetAttribute("Distance_Max" + i), out distanceMax))
+            if (!float.TryParse(xe.GetAttribute("Distance_Max" + i), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out distanceMax))
             {
                 Singleton<LogManager>.Instance.LogError("ParseData Error] Distance_Max + " + i + " is invalid! distanceMax = " + xe.GetAttribute("Distance_Max" + i));
                 return false;
             }
-            if (!float.TryParse(xe.GetAttribute("Distance_Min" + i), out distanceMin))
+            if (!float.TryParse(xe.GetAttribute("Distance_Min" + i), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out distanceMin))
             {
                 Singleton<LogManager>.Instance.LogError("ParseData Error] Distance_Min + " + i + " is invalid! distanceMin = " + xe.GetAttribute("Distance_Min" + i));
                 return false;
