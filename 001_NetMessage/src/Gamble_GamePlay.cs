@@ -2,6 +2,7 @@ using NetMessage;
 using System;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 
 /// <summary>
@@ -64,37 +65,37 @@ public class GambleMatchMatchingData
 
         // float.TryParse writes 0 on failure, so after a false return the minimum is 0 rather than
         // the default bound.
-        if (!float.TryParse(xe.GetAttribute("Min_Distance"), out m_iMinDist))
+        if (!float.TryParse(xe.GetAttribute("Min_Distance"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_iMinDist))
         {
             Singleton<LogManager>.Instance.LogError("ParseData Error] Min_Distance is invalid! Min_Distance = " + xe.GetAttribute("Min_Distance"));
             return false;
         }
 
-        if (!float.TryParse(xe.GetAttribute("Max_Distance"), out m_iMaxDist))
+        if (!float.TryParse(xe.GetAttribute("Max_Distance"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_iMaxDist))
         {
             Singleton<LogManager>.Instance.LogError("ParseData Error] Max_Distance is invalid! Max_Distance = " + xe.GetAttribute("Max_Distance"));
             return false;
         }
 
-        if (!float.TryParse(xe.GetAttribute("Group1_Round_Reward_Factor"), out m_fRewardFactorEasy))
+        if (!float.TryParse(xe.GetAttribute("Group1_Round_Reward_Factor"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fRewardFactorEasy))
         {
             Singleton<LogManager>.Instance.LogError("ParseData Error] Group1_Round_Reward_Factor is invalid! Group1_Round_Reward_Factor = " + xe.GetAttribute("Group1_Round_Reward_Factor"));
             return false;
         }
 
-        if (!float.TryParse(xe.GetAttribute("Group1_Box_Point_Factor"), out m_fBoxPointFactorEasy))
+        if (!float.TryParse(xe.GetAttribute("Group1_Box_Point_Factor"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fBoxPointFactorEasy))
         {
             Singleton<LogManager>.Instance.LogError("ParseData Error] Group1_Box_Point_Factor is invalid! Group1_Box_Point_Factor = " + xe.GetAttribute("Group1_Box_Point_Factor"));
             return false;
         }
 
-        if(!float.TryParse(xe.GetAttribute("Group2_Round_Reward_Factor"), out m_fRewardFactorHard))
+        if(!float.TryParse(xe.GetAttribute("Group2_Round_Reward_Factor"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fRewardFactorHard))
         {
             Singleton<LogManager>.Instance.LogError("ParseData Error] Group2_Round_Reward_Factor is invalid! Group2_Round_Reward_Factor = " + xe.GetAttribute("Group2_Round_Reward_Factor"));
             return false;
         }
 
-        if (!float.TryParse(xe.GetAttribute("Group2_Box_Point_Factor"), out m_fBoxPointFactorHard))
+        if (!float.TryParse(xe.GetAttribute("Group2_Box_Point_Factor"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fBoxPointFactorHard))
         {
             Singleton<LogManager>.Instance.LogError("ParseData Error] Group2_Box_Point_Factor is invalid! Group2_Box_Point_Factor = " + xe.GetAttribute("Group2_Box_Point_Factor"));
             return false;
