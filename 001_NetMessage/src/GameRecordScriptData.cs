@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class RecordScriptData
 {
@@ -24,10 +25,10 @@ public class PersonalRecordScriptData
 		{
 			string text = System.Enum.GetName(typeof(RecordDataStruct.ePersonalRecord), num);
 			RecordScriptData recordScriptData = new RecordScriptData();
-			recordScriptData.Min = System.Convert.ToSingle(kElement.GetAttribute(text + "_Min"));
+			recordScriptData.Min = System.Convert.ToSingle(kElement.GetAttribute(text + "_Min"), CultureInfo.InvariantCulture);
 			// The XML attribute suffix is "_Ave", not "_Avg".
-			recordScriptData.Avg = System.Convert.ToSingle(kElement.GetAttribute(text + "_Ave"));
-			recordScriptData.Max = System.Convert.ToSingle(kElement.GetAttribute(text + "_Max"));
+			recordScriptData.Avg = System.Convert.ToSingle(kElement.GetAttribute(text + "_Ave"), CultureInfo.InvariantCulture);
+			recordScriptData.Max = System.Convert.ToSingle(kElement.GetAttribute(text + "_Max"), CultureInfo.InvariantCulture);
 			// Add throws on a duplicate key, so calling Parse twice on the same instance fails.
 			mPersonalData.Add((RecordDataStruct.ePersonalRecord)num, recordScriptData);
 			num++;
@@ -75,9 +76,9 @@ public class CourseRecordScriptData
 		{
 			string text = System.Enum.GetName(typeof(RecordDataStruct.eCourseRecord), num);
 			RecordScriptData recordScriptData = new RecordScriptData();
-			recordScriptData.Min = System.Convert.ToSingle(kElement.GetAttribute(text + "_Min"));
-			recordScriptData.Avg = System.Convert.ToSingle(kElement.GetAttribute(text + "_Ave"));
-			recordScriptData.Max = System.Convert.ToSingle(kElement.GetAttribute(text + "_Max"));
+			recordScriptData.Min = System.Convert.ToSingle(kElement.GetAttribute(text + "_Min"), CultureInfo.InvariantCulture);
+			recordScriptData.Avg = System.Convert.ToSingle(kElement.GetAttribute(text + "_Ave"), CultureInfo.InvariantCulture);
+			recordScriptData.Max = System.Convert.ToSingle(kElement.GetAttribute(text + "_Max"), CultureInfo.InvariantCulture);
 			mCourseRecordEntity.Add((RecordDataStruct.eCourseRecord)num, recordScriptData);
 			num++;
 		}
@@ -121,8 +122,8 @@ public class TotalRecordScriptData
 		// Score is "min,max", e.g. "70,85" gives Min 70 and Max 85; fewer than two parts throws
 		// IndexOutOfRangeException.
 		string[] array = attribute.Split(',');
-		Min = System.Convert.ToSingle(array[0]);
-		Max = System.Convert.ToSingle(array[1]);
+		Min = System.Convert.ToSingle(array[0], CultureInfo.InvariantCulture);
+		Max = System.Convert.ToSingle(array[1], CultureInfo.InvariantCulture);
 		string attribute2 = kElement.GetAttribute("Desc1_KEY");
 		// DescList always receives exactly three entries, in Desc1 to Desc3 order.
 		DescList.Add(Singleton<LocalizedMgr>.Instance.GetLocalText(attribute2, false));
