@@ -3,6 +3,7 @@ using gs;
 using NetMessage;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class GuildManager : Singleton<GuildManager>
 {
@@ -335,7 +336,7 @@ public class GuildManager : Singleton<GuildManager>
 				int.TryParse(clNode.Attributes["Product_Count"].Value, out aGuildShopData.m_nItemCount);
 				int.TryParse(clNode.Attributes["Price"].Value, out aGuildShopData.m_nItemPrice);
 				int.TryParse(clNode.Attributes["Sale_Price"].Value, out aGuildShopData.m_nItemSalePrice);
-				float.TryParse(clNode.Attributes["Sale_Rate"].Value, out aGuildShopData.m_fItemSaleRate);
+				float.TryParse(clNode.Attributes["Sale_Rate"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out aGuildShopData.m_fItemSaleRate);
 				int.TryParse(clNode.Attributes["Reset_Buy_Period"].Value, out aGuildShopData.m_nResetBuyPeriod);
 				int.TryParse(clNode.Attributes["Reset_Buy_Count"].Value, out aGuildShopData.m_nMaxBuyCount);
 				// The purchase count starts full. ResetGuildShopRemainCount and ReFillGuildShop
@@ -398,7 +399,7 @@ public class GuildManager : Singleton<GuildManager>
 			{
 				DateTime.TryParse(clNode.Attributes["Event_Start_Date"].Value, out m_MissionEventStartDateTime );
 				DateTime.TryParse(clNode.Attributes["Event_End_Date"].Value, out m_MissionEventEndDateTime );
-				float.TryParse(clNode.Attributes["Event_Reward_Value"].Value, out m_fMissionEventValue);
+				float.TryParse(clNode.Attributes["Event_Reward_Value"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fMissionEventValue);
 			}
 		}
 		catch (Exception)
@@ -414,7 +415,7 @@ public class GuildManager : Singleton<GuildManager>
 			{
 				GuildMissionBottomRollingTextData aGuildMissionBottomRollingTextData = new GuildMissionBottomRollingTextData();
 				int.TryParse(clNode.Attributes["Rollingtip_Order"].Value, out aGuildMissionBottomRollingTextData.m_nRollingTipOrder);
-				float.TryParse(clNode.Attributes["Time_Control"].Value, out aGuildMissionBottomRollingTextData.m_nTimeControl);
+				float.TryParse(clNode.Attributes["Time_Control"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out aGuildMissionBottomRollingTextData.m_nTimeControl);
 				aGuildMissionBottomRollingTextData.m_strRollingTipDescKey = clNode.Attributes["Rollingtip_Desc_Key"].Value;
 				m_ListGuildMissionBottomRollingTextData.Add(aGuildMissionBottomRollingTextData);
 			}
