@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using gs;
 using Ionic.Zlib;
 using System.Xml;
+using System.Globalization;
 using Debug = UnityEngine.Debug;
 
 /// <summary>
@@ -312,8 +313,8 @@ public class GuildMatchMgr : Singleton<GuildMatchMgr>
 			{
 				int nLeagueSet_ID = int.Parse(_Node.Attributes["nLeagueSet_ID"].Value);
 				string strRank_Type = _Node.Attributes["strRank_Type"].Value;				
-				float nS_Rank = float.Parse(_Node.Attributes["nS_Rank"].Value);
-				float nE_Rank = float.Parse(_Node.Attributes["nE_Rank"].Value);
+				float nS_Rank = float.Parse(_Node.Attributes["nS_Rank"].Value, CultureInfo.InvariantCulture);
+				float nE_Rank = float.Parse(_Node.Attributes["nE_Rank"].Value, CultureInfo.InvariantCulture);
 
 				GUILDMATCH_REWARD_TYPE reward_Type_1 = GUILDMATCH_REWARD_TYPE.REWARD_TYPE_MAX;
 				// The attribute is upper-cased and prefixed, so a value like "gold" must match an
