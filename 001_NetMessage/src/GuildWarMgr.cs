@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using gs;
+using System.Globalization;
 using eGuildwarResult = NetMessage.eGUILDWAR_RESULT;
 
 public class GuildWarMgr : Singleton<GuildWarMgr> 
@@ -748,11 +749,11 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
                 int.TryParse( xn.Attributes["League_Grade"].Value, out lData.m_nLeagueGrade );
                 int.TryParse( xn.Attributes["Reward_Count"].Value, out lData.m_nCountValue );
 
-                float.TryParse( xn.Attributes["Win_Reward"].Value, out lData.m_fWinRate );
-                float.TryParse( xn.Attributes["Draw_Reward"].Value, out lData.m_fDrawRate );
-                float.TryParse( xn.Attributes["Lose_Reward"].Value, out lData.m_fLoseRate );
-                float.TryParse( xn.Attributes["Special_Lose_Reward"].Value, out lData.m_fSpecialLoseRate );
-                float.TryParse( xn.Attributes["Special_Lose_Value"].Value, out lData.m_fSpecialLoseValueRate );
+                float.TryParse( xn.Attributes["Win_Reward"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lData.m_fWinRate );
+                float.TryParse( xn.Attributes["Draw_Reward"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lData.m_fDrawRate );
+                float.TryParse( xn.Attributes["Lose_Reward"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lData.m_fLoseRate );
+                float.TryParse( xn.Attributes["Special_Lose_Reward"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lData.m_fSpecialLoseRate );
+                float.TryParse( xn.Attributes["Special_Lose_Value"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lData.m_fSpecialLoseValueRate );
 
                 mGuildWarRewardDescDataList.Add( lData );
             }
@@ -788,9 +789,9 @@ public class GuildWarMgr : Singleton<GuildWarMgr>
             foreach ( XmlNode xn in lXnList_Guild_Matching_Set )
             {
                 int.TryParse( xn.Attributes["Reward_Gap_Point"].Value, out m_nGapPoint );
-                float.TryParse( xn.Attributes["High_Reward_Variable"].Value, out m_fHighReward );
-                float.TryParse( xn.Attributes["Middle_Reward_Variable"].Value, out m_fMiddleReward );
-                float.TryParse( xn.Attributes["Low_Reward_Variable"].Value, out m_fLowReward );
+                float.TryParse( xn.Attributes["High_Reward_Variable"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fHighReward );
+                float.TryParse( xn.Attributes["Middle_Reward_Variable"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fMiddleReward );
+                float.TryParse( xn.Attributes["Low_Reward_Variable"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fLowReward );
             }
         }
         catch ( Exception e )
