@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using gs;
+using System.Globalization;
 
 /// <summary>
 /// One shop product row, filled either from the shop XML or from a server DB record, with
@@ -98,8 +99,8 @@ public class InAppData
         string strMoneyType = kElement.GetAttribute("MONEY_TYPE");
         _moneyType = ParseMoneyType(strMoneyType);
         // SALE_PRICE is optional: TryParse leaves 0 when it is absent or malformed.
-        float.TryParse(kElement.GetAttribute("SALE_PRICE"), out _fPreSalePrice);
-        _fPrice = float.Parse(kElement.GetAttribute("PRICE"));
+        float.TryParse(kElement.GetAttribute("SALE_PRICE"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _fPreSalePrice);
+        _fPrice = float.Parse(kElement.GetAttribute("PRICE"), CultureInfo.InvariantCulture);
         // _fPT_Price starts equal to the parsed base price.
         _fPT_Price = _fPrice;
         _strPrice = _fPrice.ToString();
@@ -127,8 +128,8 @@ public class InAppData
             float fSalePrice = 0f;
             float fPrice = 0f;
 
-            float.TryParse(kElement.GetAttribute(string.Format("SALE_PRICE_{0}", i)), out fSalePrice);
-            float.TryParse(kElement.GetAttribute(string.Format("PRICE_{0}", i)), out fPrice);
+            float.TryParse(kElement.GetAttribute(string.Format("SALE_PRICE_{0}", i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fSalePrice);
+            float.TryParse(kElement.GetAttribute(string.Format("PRICE_{0}", i)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fPrice);
 
             // Sale price and price are passed here in the opposite order to the base entry above.
             InAppCurrencyData kData = new InAppCurrencyData(strMoneyType.ToUpper(), fSalePrice, fPrice);
@@ -182,7 +183,7 @@ public class InAppData
         _sName = kElement.GetAttribute("NAME");
 
         // Without KR_PLUS_RATE the rate stays 0, so the Korean bonus adds nothing.
-        float.TryParse(kElement.GetAttribute("KR_PLUS_RATE"), out m_fKRBonusCountRate);
+        float.TryParse(kElement.GetAttribute("KR_PLUS_RATE"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fKRBonusCountRate);
 
         return true;
     }
