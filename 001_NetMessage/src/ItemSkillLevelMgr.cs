@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using NetMessage;
+using System.Globalization;
 
 /// <summary>
 /// Item skill level-up: an item's three skills fill with points in turn; equipment given up as
@@ -90,9 +91,9 @@ public class ItemSkillLevelMgr : Singleton<ItemSkillLevelMgr>
 		foreach (XmlNode node in doc.SelectNodes("/db/ItemSkill_Bonus_Set/Bonus_Info"))
 		{
 			XmlElement xe = node as XmlElement;
-			float.TryParse(xe.GetAttribute("Normal"), out mNormal);
-			float.TryParse(xe.GetAttribute("Great"), out mGreat);
-			float.TryParse(xe.GetAttribute("Excellent"), out mExcellent);
+			float.TryParse(xe.GetAttribute("Normal"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out mNormal);
+			float.TryParse(xe.GetAttribute("Great"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out mGreat);
+			float.TryParse(xe.GetAttribute("Excellent"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out mExcellent);
 			int.TryParse(xe.GetAttribute("Enchant_Point"), out m_iEnchantPoint);
 			int.TryParse(xe.GetAttribute("Option_Point"), out m_iOptionPoint);
 			int.TryParse(xe.GetAttribute("Same_Type_Point"), out m_iSameTypePoint);
