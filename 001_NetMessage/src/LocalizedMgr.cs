@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Holds localized text keyed by KEY and country flag indices keyed by country code, both filled by
@@ -79,8 +80,8 @@ public class LocalizedMgr : Singleton<LocalizedMgr>
             // int.Parse throws on a missing or non-numeric FlagIndex, which stops the rest of the
             // flag list from loading.
             data.flagIndex = int.Parse(element.GetAttribute("FlagIndex"));
-            float.TryParse(element.GetAttribute("PosX"), out data.location.x);
-            float.TryParse(element.GetAttribute("PosY"), out data.location.y);
+            float.TryParse(element.GetAttribute("PosX"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.location.x);
+            float.TryParse(element.GetAttribute("PosY"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.location.y);
 
             if (m_dicCountryFlag.ContainsKey(data.strCode))
             {
