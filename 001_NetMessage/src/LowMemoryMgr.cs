@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 /// <summary>
 /// Reads the low-memory settings from game data and raises the warning popup on small-memory
 /// devices.
@@ -67,7 +68,7 @@ public class LowMemoryMgr : Singleton<LowMemoryMgr>
             // A value that fails to parse leaves 0 in the field, not the default.
             int.TryParse(kElement.GetAttribute("MinimumMem"),out m_nMinimumAvailMem);
             m_sTextKey = kElement.GetAttribute("Text");
-            double.TryParse(kElement.GetAttribute("Time"), out m_iShowTime);            
+            double.TryParse(kElement.GetAttribute("Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_iShowTime);            
 
         }
        
