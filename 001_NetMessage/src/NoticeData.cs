@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 
 using gs;
+using System.Globalization;
 
 public class NoticeData
 {
@@ -71,7 +72,7 @@ public class NoticeData
 		if (attr != "") m_nDrawOrder = System.Convert.ToInt32(attr);
 
 		attr = kElement.GetAttribute("Scale");
-		if (attr != "") m_fScale = System.Convert.ToSingle(attr);
+		if (attr != "") m_fScale = System.Convert.ToSingle(attr, CultureInfo.InvariantCulture);
 
 		attr = kElement.GetAttribute("Rect");
 		if (attr != "") XMLUtil.ParseRect(attr, ref m_rectPos);
