@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 
 public class NpcTalkData
@@ -88,8 +89,8 @@ public class NpcTalkData
             // Expects "min,max", e.g. "50,120"; with only one value, reading index 1 throws.
             string[] arrHoleDist = strHoleDist.Split(new char[] { ',' });
 
-            _holeDistMin = float.Parse(arrHoleDist[0]);
-            _holeDistMax = float.Parse(arrHoleDist[1]);
+            _holeDistMin = float.Parse(arrHoleDist[0], CultureInfo.InvariantCulture);
+            _holeDistMax = float.Parse(arrHoleDist[1], CultureInfo.InvariantCulture);
         }
         else
         {
