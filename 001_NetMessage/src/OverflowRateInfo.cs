@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 using NetMessage;
+using System.Globalization;
 
 /// <summary>
 /// 초월 확률 정보.
@@ -81,7 +82,7 @@ public class OverflowRateInfo
             }
 
             float fRate = 0.0f;
-            if( false == float.TryParse( xe.GetAttribute( string.Format( "{0}_Rate", strGrade) ), out fRate ) )
+            if( false == float.TryParse( xe.GetAttribute( string.Format( "{0}_Rate", strGrade) ), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fRate ) )
             {
                 // This message reports Compose_Slot_Open and not the rate attribute that failed to
                 // parse.
@@ -89,7 +90,7 @@ public class OverflowRateInfo
                 return false;
             }
             float fBonusRate = 0.0f;
-            if( false == float.TryParse( xe.GetAttribute( string.Format( "{0}_Bonus_Rate", strGrade ) ), out fBonusRate ) )
+            if( false == float.TryParse( xe.GetAttribute( string.Format( "{0}_Bonus_Rate", strGrade ) ), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fBonusRate ) )
             {
                 Singleton<LogManager>.Instance.LogError( "jdoe] Transcend_Rate_Info Base Parse error!! - Compose_Slot_OpenCount is " + xe.GetAttribute( "Compose_Slot_Open" ) );
                 return false;
