@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using UnityEngine;
 using NetMessage;
+using System.Globalization;
 
 /// <summary>
 /// 초월 스탯 정보: the stat an item of a grade gains at a transcend stat grade (a share of its
@@ -43,7 +44,7 @@ public class OverflowStatInfo
         }
         m_eStatGrade = (eOVERFLOW_STAT_GRADE)iStatGrade;
 
-        if( false == float.TryParse( xe.GetAttribute( "Growth_Value" ), out m_fGrowthValue ) )
+        if( false == float.TryParse( xe.GetAttribute( "Growth_Value" ), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fGrowthValue ) )
         {
             Singleton<LogManager>.Instance.LogError( "Transcend_stat_Info Parse error!! - Growth_Value is " + xe.GetAttribute( "Growth_Value" ) );
             return false;
