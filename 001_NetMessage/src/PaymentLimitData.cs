@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 
 public class PaymentLimitData
@@ -35,7 +36,7 @@ public class PaymentLimitData
 		XmlElement xe = xn as XmlElement;
 		
 		// A missing or bad Cash_Value leaves the limit at 0 without making the parse fail.
-		float.TryParse(xe.GetAttribute("Cash_Value"), out mCashValue);
+		float.TryParse(xe.GetAttribute("Cash_Value"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out mCashValue);
 		
 		string strCashType = xe.GetAttribute("Cash_Type");
 		if(false == SetCashType(strCashType))
