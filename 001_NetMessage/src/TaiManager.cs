@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using gs;
+using System.Globalization;
 
 /// <summary>
 /// Lazy singleton for texture lookups. Holds the atlas table, the per-name texture cache and the
@@ -68,18 +69,18 @@ public class TaiManager
 
 		// The one-pixel border expressed in UV units. For example, a UV width of 0.25 over 66
 		// pixels gives about 0.0038 per pixel.
-		float width = (float)Convert.ToDouble(str[7]) / Convert.ToInt32(str[9]);
-		float height = (float)Convert.ToDouble(str[8]) / Convert.ToInt32(str[10]);
+		float width = (float)Convert.ToDouble(str[7], CultureInfo.InvariantCulture) / Convert.ToInt32(str[9]);
+		float height = (float)Convert.ToDouble(str[8], CultureInfo.InvariantCulture) / Convert.ToInt32(str[10]);
 
 		// Pixel size without the one-pixel border on each side, so 66 becomes 64.
 		texInfo.Width = Convert.ToInt32(str[9]) - 2;
 		texInfo.Height = Convert.ToInt32(str[10]) - 2;
 		// The UV start moves in by one border pixel, and the UV size shrinks by two of them.
-		texInfo.StartU = (float)Convert.ToDouble(str[4]) + width;
-		texInfo.StartV = (float)Convert.ToDouble(str[5]) + height;
+		texInfo.StartU = (float)Convert.ToDouble(str[4], CultureInfo.InvariantCulture) + width;
+		texInfo.StartV = (float)Convert.ToDouble(str[5], CultureInfo.InvariantCulture) + height;
 		
-		texInfo.SizeU = (float)Convert.ToDouble(str[7]) - (width * 2);
-		texInfo.SizeV = (float)Convert.ToDouble(str[8]) - (height * 2);
+		texInfo.SizeU = (float)Convert.ToDouble(str[7], CultureInfo.InvariantCulture) - (width * 2);
+		texInfo.SizeV = (float)Convert.ToDouble(str[8], CultureInfo.InvariantCulture) - (height * 2);
 		
 		// The first entry wins. A later duplicate name is logged and dropped.
 		if( mTexInfoList.ContainsKey(GetName(str[0])) )
