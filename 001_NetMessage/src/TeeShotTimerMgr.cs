@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// The tee shot timer of GAMEDATA/TeeShotTimerScript: how long a tee shot may take and how long
@@ -28,7 +29,7 @@ public class TeeShotTimerMgr : Singleton<TeeShotTimerMgr>
 			if (data.Parse(xn))
 			{
 				m_Data = data;
-				float.TryParse((xn as XmlElement).GetAttribute("Delay"), out DelayTime);
+				float.TryParse((xn as XmlElement).GetAttribute("Delay"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out DelayTime);
 			}
 		}
 	}
