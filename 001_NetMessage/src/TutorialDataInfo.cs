@@ -4,6 +4,7 @@ using System.Xml;
 using System;
 using UnityEngine;
 using NetMessage;
+using System.Globalization;
 
 public class TutorialDataInfo
 {
@@ -99,7 +100,7 @@ public class TutorialDataInfo
         if(clubtype.Length > 0)
              XMLUtil.StringToEnum("CT_" + clubtype, ref m_eClubtype);
 
-        float.TryParse(kElement.GetAttribute("Shot_Power"), out m_fPower);
+        float.TryParse(kElement.GetAttribute("Shot_Power"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fPower);
         XMLUtil.ParseVector2(kElement.GetAttribute("Shot_Target"), out m_TargetPos);
         int.TryParse(kElement.GetAttribute("Difficult"), out m_Difficult);
 
@@ -209,7 +210,7 @@ public class TutorialDataInfo
         // The text box is always centered horizontally on the full screen width, not the safe
         // area. Only y comes from XML.
         m_TextBoxPos.x = Screen.width / 2f;
-        m_TextBoxPos.y = Convert.ToSingle(kElement.GetAttribute("TextBox_Rect"));
+        m_TextBoxPos.y = Convert.ToSingle(kElement.GetAttribute("TextBox_Rect"), CultureInfo.InvariantCulture);
         // The unscaled y is saved before scaling, for the same reason as the click and event
         // copies.
         m_ScriptTextBoxPos = m_TextBoxPos.y;
@@ -229,7 +230,7 @@ public class TutorialDataInfo
             if (string.IsNullOrEmpty(strTempValue))
                 m_fValue[i] = 0f;
             else
-                m_fValue[i] = Convert.ToSingle(strTempValue);
+                m_fValue[i] = Convert.ToSingle(strTempValue, CultureInfo.InvariantCulture);
         }
 
         // The condition object depends on m_TutorialType, so the type must be parsed before this
@@ -251,7 +252,7 @@ public class TutorialDataInfo
         buffer_pos = kElement.GetAttribute("Imgtext_Pos");
         if (buffer_pos.ToUpper() != "NONE")
         {
-            m_fTextPosY = Convert.ToSingle(buffer_pos) * fUISize;
+            m_fTextPosY = Convert.ToSingle(buffer_pos, CultureInfo.InvariantCulture) * fUISize;
         }
         m_sImgText = kElement.GetAttribute("Img_Text");
 
