@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// The hide checkbox. Clicking it hides the notice for m_value hours and closes it.
@@ -46,7 +47,7 @@ public class UI_Notice_Checkbox : UI_NoticeCtrlButton
             // A value that is not a number gives 0 hours, so the deadline is now and the notice
             // reappears at the next check. For example, "24" hides it for a day.
             double timeOffset;
-            double.TryParse( m_pNoticeCtrlData.m_value, out timeOffset );
+            double.TryParse( m_pNoticeCtrlData.m_value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out timeOffset );
             DateTime deadLine = Singleton<TimeManager>.Instance.GetCurrentTime() + TimeSpan.FromHours( timeOffset );
             Singleton<NoticeManager>.Instance.SaveNoticeDeadlineInfo( deadLine );
         }
