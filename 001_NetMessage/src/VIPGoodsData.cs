@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class VIPBaseData
 {
@@ -293,7 +294,7 @@ public class VIPSkillPointData : VIPBaseData
 		if ( !base.Parse(kElement) ) return false ;
 		
 		if (!kElement.HasAttribute("nPointMultiple") ||
-			!float.TryParse(kElement.GetAttribute("nPointMultiple"), out m_fPointMultiple))
+			!float.TryParse(kElement.GetAttribute("nPointMultiple"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fPointMultiple))
 		{
 			Singleton<LogManager>.Instance.LogWarning("Parsing VIPSkillPointData] nPointMultiple is Error!");
 			return false;
