@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Linq;
+using System.Globalization;
 
 /// <summary>
 /// Loads the membership tables and tracks the player's tier. m_iMyMembershipIDExcludeVipEvent holds
@@ -155,7 +156,7 @@ public class VIPManager : Singleton<VIPManager>
                         continue;
                     }
 
-                    if (!element.HasAttribute("Member_Discount_Value") || !float.TryParse(element.GetAttribute("Member_Discount_Value"), out discount))
+                    if (!element.HasAttribute("Member_Discount_Value") || !float.TryParse(element.GetAttribute("Member_Discount_Value"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out discount))
                     {
                         Singleton<LogManager>.Instance.LogWarning("Parsing VIPGoodsData] Member_Discount_Value is Error!");
                         continue;
