@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Reflection;
+using System.Globalization;
 
 // 월드 경력 매니저 //
 public class WorldCareerManager : Singleton<WorldCareerManager>
@@ -656,9 +657,8 @@ public class WorldCareerManager : Singleton<WorldCareerManager>
             {
                 string lKey = "Mission_Count_LV" + (iTor + 1).ToString();
                 string lValue = lXmlElement.GetAttribute(lKey);
-                // float.Parse here is also culture-dependent, so a decimal comma locale changes
-                // how "1.5" is read.
-                lWorldCareerMissionInfo.m_nArrayMissionClearConditionCount[iTor] = float.Parse(lValue);
+                // Read in the invariant culture, so "1.5" is one and a half on every device.
+                lWorldCareerMissionInfo.m_nArrayMissionClearConditionCount[iTor] = float.Parse(lValue, CultureInfo.InvariantCulture);
             }
 
             for (int iTor = 0; iTor < WorldCareerManager.MAX_WORLD_MISSION_LEVEL_COUNT; ++iTor)
