@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using UnityEngine;
 using gs;
+using System.Globalization;
 
 /// <summary>
 /// One round (competition) of the world rank week: when it runs (minutes from the week's start),
@@ -41,8 +42,8 @@ public class WorldRankConpetitionInfo
 		m_strDesc = kElement.GetAttribute("Desc_KEY");
 
 		// Entry offsets are in minutes from the week start; see SetTime.
-		double.TryParse(kElement.GetAttribute("Entry_S_Time"), out m_StartTimeSpan);
-		double.TryParse(kElement.GetAttribute("Entry_E_Time"), out m_EndTimeSpan);
+		double.TryParse(kElement.GetAttribute("Entry_S_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_StartTimeSpan);
+		double.TryParse(kElement.GetAttribute("Entry_E_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_EndTimeSpan);
 
 		int.TryParse(kElement.GetAttribute("CourseSet_ID"), out m_iCourseSetID);
 		int.TryParse(kElement.GetAttribute("Entry_Fee_Count"), out m_iFeeAmount);
