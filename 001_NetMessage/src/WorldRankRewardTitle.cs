@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using gs;
+using System.Globalization;
 
 /// <summary>
 /// The season reward of a band of the leaderboard, given by ranks or by top percent; percent
@@ -19,10 +20,10 @@ public class WorldRankRewardTitle : WorldRankRewardBase
         int.TryParse(kElement.GetAttribute("Reward_ID"), out m_iRewardID);
         if (!XMLUtil.StringToEnum<WORLDRANK_REWARD_GET_TYPE>("REWARD_GET_TYPE_" + kElement.GetAttribute("Get_Type").ToUpper(), ref m_eGetType))
             return false;
-        double.TryParse(kElement.GetAttribute("Min_Rank"), out m_MinRank);
-        double.TryParse(kElement.GetAttribute("Max_Rank"), out m_MaxRank);
-        float.TryParse(kElement.GetAttribute("Min_Percent"), out m_MinPersent);
-        float.TryParse(kElement.GetAttribute("Max_Percent"), out m_MaxPercent);
+        double.TryParse(kElement.GetAttribute("Min_Rank"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MinRank);
+        double.TryParse(kElement.GetAttribute("Max_Rank"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MaxRank);
+        float.TryParse(kElement.GetAttribute("Min_Percent"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MinPersent);
+        float.TryParse(kElement.GetAttribute("Max_Percent"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_MaxPercent);
         return ParseReward(kElement);
     }
 
