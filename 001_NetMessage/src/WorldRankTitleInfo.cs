@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using gs;
 using NetMessage;
+using System.Globalization;
 
 /// <summary>
 /// A world rank season: when it started, how long a week runs (m_ResetTimeSpan minutes), when in
@@ -33,10 +34,10 @@ public class WorldRankTitleInfo
 		int.TryParse(kElement.GetAttribute("WorldRanking_Control_ID"), out m_iID);
 		if (!DateTime.TryParse(kElement.GetAttribute("Start_Time"), out m_StartTime))
 			return false;
-		if (!double.TryParse(kElement.GetAttribute("Reset_Time"), out m_ResetTimeSpan) || m_ResetTimeSpan <= 0)
+		if (!double.TryParse(kElement.GetAttribute("Reset_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_ResetTimeSpan) || m_ResetTimeSpan <= 0)
 			return false;
-		double.TryParse(kElement.GetAttribute("End_Time"), out m_EndTimeSpan);
-		double.TryParse(kElement.GetAttribute("Reward_Time"), out m_RewardTime);
+		double.TryParse(kElement.GetAttribute("End_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_EndTimeSpan);
+		double.TryParse(kElement.GetAttribute("Reward_Time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_RewardTime);
 		int.TryParse(kElement.GetAttribute("Waiting_Time"), out m_WaitingTime);
 
 		string strGrade = kElement.GetAttribute("Limited_Grade");
