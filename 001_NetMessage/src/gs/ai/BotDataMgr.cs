@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using gs;
 using System.Xml;
+using System.Globalization;
 
 namespace gs.ai
 {
@@ -30,7 +31,7 @@ namespace gs.ai
 			// the read and returns false, and later levels keep 0.
 			for (int i = 0; i < CLevelData.Instance.MAX_LEVEL; ++i)
 			{
-				if (false == float.TryParse(kElement.GetAttribute("level" + (i + 1).ToString()), out m_fLevelFactor[i]))
+				if (false == float.TryParse(kElement.GetAttribute("level" + (i + 1).ToString()), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fLevelFactor[i]))
 				{
 					return false;
 				}
@@ -88,10 +89,10 @@ namespace gs.ai
 		public bool Parse(System.Xml.XmlElement kElement)
 		{
 			XMLUtil.StringToEnum<PLAYER_FACTOR_TYPE>("ePLAYER_FACTOR_TYPE_" + kElement.GetAttribute("player_type").ToUpper(), ref m_eType);
-			m_fMin = Convert.ToSingle(kElement.GetAttribute("min"));
-			m_fAve = Convert.ToSingle(kElement.GetAttribute("ave"));
-			m_fMax = Convert.ToSingle(kElement.GetAttribute("max"));
-			m_fWeight = Convert.ToSingle(kElement.GetAttribute("weight"));
+			m_fMin = Convert.ToSingle(kElement.GetAttribute("min"), CultureInfo.InvariantCulture);
+			m_fAve = Convert.ToSingle(kElement.GetAttribute("ave"), CultureInfo.InvariantCulture);
+			m_fMax = Convert.ToSingle(kElement.GetAttribute("max"), CultureInfo.InvariantCulture);
+			m_fWeight = Convert.ToSingle(kElement.GetAttribute("weight"), CultureInfo.InvariantCulture);
 			return true;
 		}
 
@@ -141,12 +142,12 @@ namespace gs.ai
 		public bool ParseCsv2(string[] s)
 		{
 			XMLUtil.StringToEnum<HOLE_FACTOR_TYPE>("eHOLE_FACTOR_TYPE_" + SimulManager.GetAttribute(s,"Special_Weight_Type").ToUpper(), ref m_eWeightType);
-			if (false == float.TryParse(SimulManager.GetAttribute(s,"Special_Weight_value"), out m_fWeightValue))
+			if (false == float.TryParse(SimulManager.GetAttribute(s,"Special_Weight_value"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fWeightValue))
 			{
 				return false;
 			}
 
-			if (false == float.TryParse(SimulManager.GetAttribute(s,"Special_Weight_Factor"), out m_fWeightFactor))
+			if (false == float.TryParse(SimulManager.GetAttribute(s,"Special_Weight_Factor"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fWeightFactor))
 			{
 				return false;
 			}
@@ -159,7 +160,7 @@ namespace gs.ai
 				{
 					continue;
 				}
-				m_fMinScore[i] = System.Convert.ToSingle(sValue);
+				m_fMinScore[i] = System.Convert.ToSingle(sValue, CultureInfo.InvariantCulture);
 
 				sItem = "T" + (i + 1).ToString() + "_Ave_Score";
 				sValue = SimulManager.GetAttribute(s,sItem);
@@ -167,7 +168,7 @@ namespace gs.ai
 				{
 					continue;
 				}
-				m_fAveScore[i] = System.Convert.ToSingle(SimulManager.GetAttribute(s,sItem));
+				m_fAveScore[i] = System.Convert.ToSingle(SimulManager.GetAttribute(s,sItem), CultureInfo.InvariantCulture);
 
 				sItem = "T" + (i + 1).ToString() + "_Max_Score";
 				sValue = SimulManager.GetAttribute(s,sItem);
@@ -175,7 +176,7 @@ namespace gs.ai
 				{
 					continue;
 				}
-				m_fMaxScore[i] = System.Convert.ToSingle(SimulManager.GetAttribute(s,sItem));
+				m_fMaxScore[i] = System.Convert.ToSingle(SimulManager.GetAttribute(s,sItem), CultureInfo.InvariantCulture);
 			}
 
 			return true;
@@ -187,12 +188,12 @@ namespace gs.ai
 			// as DIS (0).
 			XMLUtil.StringToEnum<HOLE_FACTOR_TYPE>("eHOLE_FACTOR_TYPE_" + kElement.GetAttribute("Special_Weight_Type").ToUpper(), ref m_eWeightType);
 
-			if (false == float.TryParse(kElement.GetAttribute("Special_Weight_value"), out m_fWeightValue))
+			if (false == float.TryParse(kElement.GetAttribute("Special_Weight_value"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fWeightValue))
 			{
 				return false;
 			}
 
-			if (false == float.TryParse(kElement.GetAttribute("Special_Weight_Factor"), out m_fWeightFactor))
+			if (false == float.TryParse(kElement.GetAttribute("Special_Weight_Factor"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fWeightFactor))
 			{
 				return false;
 			}	
@@ -202,13 +203,13 @@ namespace gs.ai
 				string sItem = "T" + (i + 1).ToString() + "_Min_Score";
 				// Unlike ParseCsv2, a missing tee attribute here makes Convert.ToSingle throw
 				// instead of being skipped.
-				m_fMinScore[i] = System.Convert.ToSingle(kElement.GetAttribute(sItem));
+				m_fMinScore[i] = System.Convert.ToSingle(kElement.GetAttribute(sItem), CultureInfo.InvariantCulture);
 
 				sItem = "T" + (i + 1).ToString() + "_Ave_Score";
-				m_fAveScore[i] = System.Convert.ToSingle(kElement.GetAttribute(sItem));
+				m_fAveScore[i] = System.Convert.ToSingle(kElement.GetAttribute(sItem), CultureInfo.InvariantCulture);
 
 				sItem = "T" + (i + 1).ToString() + "_Max_Score";
-				m_fMaxScore[i] = System.Convert.ToSingle(kElement.GetAttribute(sItem));
+				m_fMaxScore[i] = System.Convert.ToSingle(kElement.GetAttribute(sItem), CultureInfo.InvariantCulture);
 			}
 		
 			return true;
@@ -275,27 +276,27 @@ namespace gs.ai
 
 		public bool Parse(System.Xml.XmlElement kElement)
 		{
-			if (false == float.TryParse(kElement.GetAttribute("driver"), out m_fDriver))
+			if (false == float.TryParse(kElement.GetAttribute("driver"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fDriver))
 			{
 				return false;
 			}
 
-			if (false == float.TryParse(kElement.GetAttribute("accuracy"), out m_fAccuracy))
+			if (false == float.TryParse(kElement.GetAttribute("accuracy"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fAccuracy))
 			{
 				return false;
 			}
 
-			if (false == float.TryParse(kElement.GetAttribute("missShot"), out m_fMissShot))
+			if (false == float.TryParse(kElement.GetAttribute("missShot"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fMissShot))
 			{
 				return false;
 			}
 
-			if (false == float.TryParse(kElement.GetAttribute("skill"), out m_fSkill))
+			if (false == float.TryParse(kElement.GetAttribute("skill"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fSkill))
 			{
 				return false;
 			}
 
-			if (false == float.TryParse(kElement.GetAttribute("recovery"), out m_fRecovery))
+			if (false == float.TryParse(kElement.GetAttribute("recovery"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fRecovery))
 			{
 				return false;
 			}
@@ -320,8 +321,8 @@ namespace gs.ai
 		/// </summary>
 		public bool Parse(System.Xml.XmlElement kElement)
 		{
-			float fRandomFactor = Convert.ToSingle(kElement.GetAttribute("RadomFactor"));
-			float fValue = Convert.ToSingle(kElement.GetAttribute("value"));
+			float fRandomFactor = Convert.ToSingle(kElement.GetAttribute("RadomFactor"), CultureInfo.InvariantCulture);
+			float fValue = Convert.ToSingle(kElement.GetAttribute("value"), CultureInfo.InvariantCulture);
 			m_fTotalValue += fValue;
 			
 			m_dicRandomFactor.Add(m_fTotalValue, fRandomFactor);
@@ -361,7 +362,7 @@ namespace gs.ai
 		public bool Parse(System.Xml.XmlElement kElement)
 		{
 			int nItemID = Convert.ToInt32(kElement.GetAttribute("ItemID"));
-			float fItemFactor = Convert.ToSingle(kElement.GetAttribute("itemfactor"));
+			float fItemFactor = Convert.ToSingle(kElement.GetAttribute("itemfactor"), CultureInfo.InvariantCulture);
 
 			m_dicItemFactor.Add(nItemID, fItemFactor);
 
