@@ -2,6 +2,7 @@ using NetMessage;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Base rule for a beginner guide: an inclusive level range, an optional grade range and allowed
@@ -285,7 +286,7 @@ public class NewComerDataDist : NewComerData
                 iMinEnchant = 0;
             if (!xe.HasAttribute("G.EnchantCount") || !int.TryParse(xe.GetAttribute("G.EnchantCount"), out iMaxEnchant))
                 iMaxEnchant = 0;
-            if (!xe.HasAttribute("variable") || !float.TryParse(xe.GetAttribute("variable"), out fEnchantMaxRatio))
+            if (!xe.HasAttribute("variable") || !float.TryParse(xe.GetAttribute("variable"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fEnchantMaxRatio))
                 fEnchantMaxRatio = 6.4f;
 
             int iitemId = DEFAULT_CLUB_ITEMID;
