@@ -3,6 +3,7 @@ using System.Text;
 using System.Xml;
 
 using UnityEngine;
+using System.Globalization;
 
 namespace gs
 {
@@ -122,17 +123,17 @@ namespace gs
                 return false;
             }
 
-            if (false == float.TryParse(splitValue[0], out kVector.x))
+            if (false == float.TryParse(splitValue[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out kVector.x))
             {
                 return false;
             }
 
-            if (false == float.TryParse(splitValue[1], out kVector.y))
+            if (false == float.TryParse(splitValue[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out kVector.y))
             {
                 return false;
             }
 
-            if (false == float.TryParse(splitValue[2], out kVector.z))
+            if (false == float.TryParse(splitValue[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out kVector.z))
             {
                 return false;
             }
@@ -153,7 +154,7 @@ namespace gs
             float[] values = new float[4] { 0f, 0f, 0f, kColor.a };
             for (int i = 0; i < splitValue.Length; ++i)
             {
-                if (false == float.TryParse(splitValue[i], out values[i]))
+                if (false == float.TryParse(splitValue[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out values[i]))
                     return false;
             }
 
@@ -185,12 +186,12 @@ namespace gs
                 return false;
             }
 
-            if (false == float.TryParse(splitValue[0], out kVector.x))
+            if (false == float.TryParse(splitValue[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out kVector.x))
             {
                 return false;
             }
 
-            if (false == float.TryParse(splitValue[1], out kVector.y))
+            if (false == float.TryParse(splitValue[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out kVector.y))
             {
                 return false;
             }
@@ -221,7 +222,7 @@ namespace gs
             float[] value = new float[4];
             for (int i = 0; i < 4; i++)
             {
-                if (false == float.TryParse(splitValue[i], out value[i]))
+                if (false == float.TryParse(splitValue[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value[i]))
                 {
                     return false;
                 }
@@ -307,24 +308,24 @@ namespace gs
         {
             if (PARSE_TYPE.PARSE_TYPE_PARSE == m_eParseType)
             {
-                value = float.Parse(strValue);
+                value = float.Parse(strValue, CultureInfo.InvariantCulture);
 
                 return true;
             }
 
-            return float.TryParse(strValue, out value);
+            return float.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
         }
 
         public static bool Parse(string strValue, out double value)
         {
             if (PARSE_TYPE.PARSE_TYPE_PARSE == m_eParseType)
             {
-                value = double.Parse(strValue);
+                value = double.Parse(strValue, CultureInfo.InvariantCulture);
 
                 return true;
             }
 
-            return double.TryParse(strValue, out value);
+            return double.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
         }
 
         public static bool Parse(string strValue, out byte value)
