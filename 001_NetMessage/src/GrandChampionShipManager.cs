@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using System.Globalization;
 
 public class GrandChampionShipManager : Singleton<GrandChampionShipManager> {
   public enum eMatchState {
@@ -115,7 +116,7 @@ public class GrandChampionShipManager : Singleton<GrandChampionShipManager> {
         m_EndTime = DateTime.Parse(value);
 
         value = element.GetAttribute("Reset_Time");
-        m_ResetTime = TimeSpan.FromMinutes(Double.Parse(value));
+        m_ResetTime = TimeSpan.FromMinutes(Double.Parse(value, CultureInfo.InvariantCulture));
 
         value = element.GetAttribute("Match_Count");
         m_MatchCount = Int32.Parse(value);
@@ -124,7 +125,7 @@ public class GrandChampionShipManager : Singleton<GrandChampionShipManager> {
         m_FinalRank = Int32.Parse(value);
 
         value = element.GetAttribute("Room_Waiting_Time");
-        m_Room_Waiting_Time = TimeSpan.FromSeconds(Double.Parse(value));
+        m_Room_Waiting_Time = TimeSpan.FromSeconds(Double.Parse(value, CultureInfo.InvariantCulture));
       }
     }
     catch (Exception e) {
