@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// State for timed long putting: per-round limits from XML, the running countdown, start spots, and
@@ -396,8 +397,8 @@ public class LongPutting : Singleton<LongPutting>
                 // zero.
                 if (strArray.Length >= 2)
                 {
-                    float.TryParse(strArray[0], out puttingPositionInfo.m_vStartPosition.x);
-                    float.TryParse(strArray[1], out puttingPositionInfo.m_vStartPosition.y);
+                    float.TryParse(strArray[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out puttingPositionInfo.m_vStartPosition.x);
+                    float.TryParse(strArray[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out puttingPositionInfo.m_vStartPosition.y);
                 }
                 this.m_ListLongPuttingPositionInfo.Add(puttingPositionInfo);
             }
