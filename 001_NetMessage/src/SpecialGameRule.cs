@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class SpecialGameRule : Singleton<SpecialGameRule> {
     public const float NEARPIN_DISTNACE_MIN_LIMIT = 0.01f;
@@ -693,8 +694,8 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
 			string[] lArrayTemp = inner.GetAttribute("Sposition").Split(',');
 			if (lArrayTemp.Length >= 2)
 			{
-				float.TryParse(lArrayTemp[0], out lInfo.m_vStartPosition.x);
-				float.TryParse(lArrayTemp[1], out lInfo.m_vStartPosition.y);
+				float.TryParse(lArrayTemp[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lInfo.m_vStartPosition.x);
+				float.TryParse(lArrayTemp[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lInfo.m_vStartPosition.y);
 			}
 
 			m_ListLongPuttingPositionInfo.Add(lInfo);
@@ -720,8 +721,8 @@ public class SpecialGameRule : Singleton<SpecialGameRule> {
 			string[] lArrayTemp = inner.GetAttribute("Near_Sposition").Split(',');
 			if (lArrayTemp.Length >= 2)
 			{
-				float.TryParse(lArrayTemp[0], out lInfo.m_vStartPosition.x);
-				float.TryParse(lArrayTemp[1], out lInfo.m_vStartPosition.y);
+				float.TryParse(lArrayTemp[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lInfo.m_vStartPosition.x);
+				float.TryParse(lArrayTemp[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lInfo.m_vStartPosition.y);
 			}
 
 			m_ListNearPinPositionInfo.Add(lInfo);
