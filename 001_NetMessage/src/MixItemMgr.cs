@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Singleton that drives one item mix at a time: it holds the target item and the chosen material,
@@ -768,7 +769,7 @@ public class MixItemMgr : Singleton<MixItemMgr>
                 // Material_Enchant is parsed, so it must be present and numeric, but the rate
                 // tables do not use it.
                 int tEnchant = Int32.Parse(kXmlNode.Attributes["Material_Enchant"].Value);
-                double tRate = double.Parse(kXmlNode.Attributes["Success_Rate"].Value);
+                double tRate = double.Parse(kXmlNode.Attributes["Success_Rate"].Value, CultureInfo.InvariantCulture);
                 string tCostType = kXmlNode.Attributes["Cost_Type"].Value;
                 // Any cost type other than "STAR" is filed as the GP rate.
                 if (tCostType == "STAR")
@@ -796,7 +797,7 @@ public class MixItemMgr : Singleton<MixItemMgr>
                 // 강화 목록데이터셋 만들기
                 string tMaterial_Grade = kXmlNode.Attributes["Material_Grade"].Value;
                 int tEnchant = Int32.Parse(kXmlNode.Attributes["Material_Enchant"].Value);
-                double tRate = double.Parse(kXmlNode.Attributes["Success_Rate"].Value);
+                double tRate = double.Parse(kXmlNode.Attributes["Success_Rate"].Value, CultureInfo.InvariantCulture);
                 string tCostType = kXmlNode.Attributes["Cost_Type"].Value;
                 if (tCostType == "STAR")
                 {
@@ -824,7 +825,7 @@ public class MixItemMgr : Singleton<MixItemMgr>
                 // 강화 목록데이터셋 만들기
                 string tMaterial_Grade = kXmlNode.Attributes["Material_Grade"].Value;
                 int tEnchant = Int32.Parse(kXmlNode.Attributes["Material_Enchant"].Value);
-                double tRate = double.Parse(kXmlNode.Attributes["Success_Rate"].Value);
+                double tRate = double.Parse(kXmlNode.Attributes["Success_Rate"].Value, CultureInfo.InvariantCulture);
                 string tCostType = kXmlNode.Attributes["Cost_Type"].Value;
                 if (tCostType == "STAR")
                 {
@@ -867,10 +868,10 @@ public class MixItemMgr : Singleton<MixItemMgr>
 
                 string tCostType = kXmlNode.Attributes["Cost_Type"].Value;
                 int tCostValue = Int32.Parse(kXmlNode.Attributes["Cost_Value"].Value);
-                float tRate_1 = float.Parse(kXmlNode.Attributes["Grade_Rate_1"].Value);
-                float tRate_2 = float.Parse(kXmlNode.Attributes["Grade_Rate_2"].Value);
-                float tRate_3 = float.Parse(kXmlNode.Attributes["Grade_Rate_3"].Value);
-                float tRate_4 = float.Parse(kXmlNode.Attributes["Grade_Rate_4"].Value);
+                float tRate_1 = float.Parse(kXmlNode.Attributes["Grade_Rate_1"].Value, CultureInfo.InvariantCulture);
+                float tRate_2 = float.Parse(kXmlNode.Attributes["Grade_Rate_2"].Value, CultureInfo.InvariantCulture);
+                float tRate_3 = float.Parse(kXmlNode.Attributes["Grade_Rate_3"].Value, CultureInfo.InvariantCulture);
+                float tRate_4 = float.Parse(kXmlNode.Attributes["Grade_Rate_4"].Value, CultureInfo.InvariantCulture);
 
                 // A duplicate Index makes Dictionary.Add throw, which aborts the rest of the
                 // parse.
@@ -908,10 +909,10 @@ public class MixItemMgr : Singleton<MixItemMgr>
 
                 string tCostType = kXmlNode.Attributes["Cost_Type"].Value;
                 int tCostValue = Int32.Parse(kXmlNode.Attributes["Cost_Value"].Value);
-                float tRate_1 = float.Parse(kXmlNode.Attributes["Grade_Rate_1"].Value);
-                float tRate_2 = float.Parse(kXmlNode.Attributes["Grade_Rate_2"].Value);
-                float tRate_3 = float.Parse(kXmlNode.Attributes["Grade_Rate_3"].Value);
-                float tRate_4 = float.Parse(kXmlNode.Attributes["Grade_Rate_4"].Value);
+                float tRate_1 = float.Parse(kXmlNode.Attributes["Grade_Rate_1"].Value, CultureInfo.InvariantCulture);
+                float tRate_2 = float.Parse(kXmlNode.Attributes["Grade_Rate_2"].Value, CultureInfo.InvariantCulture);
+                float tRate_3 = float.Parse(kXmlNode.Attributes["Grade_Rate_3"].Value, CultureInfo.InvariantCulture);
+                float tRate_4 = float.Parse(kXmlNode.Attributes["Grade_Rate_4"].Value, CultureInfo.InvariantCulture);
 
                 mBagCheckSetList.Add(tGradeIndex, new MixGradeCheckSet(tMaterialGrahde, tCostType, tCostValue, tRate_1, tRate_2, tRate_3, tRate_4));
             }
@@ -946,10 +947,10 @@ public class MixItemMgr : Singleton<MixItemMgr>
 
                 string tCostType = kXmlNode.Attributes["Cost_Type"].Value;
                 int tCostValue = Int32.Parse(kXmlNode.Attributes["Cost_Value"].Value);
-                float tRate_1 = float.Parse(kXmlNode.Attributes["Grade_Rate_1"].Value);
-                float tRate_2 = float.Parse(kXmlNode.Attributes["Grade_Rate_2"].Value);
-                float tRate_3 = float.Parse(kXmlNode.Attributes["Grade_Rate_3"].Value);
-                float tRate_4 = float.Parse(kXmlNode.Attributes["Grade_Rate_4"].Value);
+                float tRate_1 = float.Parse(kXmlNode.Attributes["Grade_Rate_1"].Value, CultureInfo.InvariantCulture);
+                float tRate_2 = float.Parse(kXmlNode.Attributes["Grade_Rate_2"].Value, CultureInfo.InvariantCulture);
+                float tRate_3 = float.Parse(kXmlNode.Attributes["Grade_Rate_3"].Value, CultureInfo.InvariantCulture);
+                float tRate_4 = float.Parse(kXmlNode.Attributes["Grade_Rate_4"].Value, CultureInfo.InvariantCulture);
 
                 mCoverCheckSetList.Add(tGradeIndex, new MixGradeCheckSet(tMaterialGrahde, tCostType, tCostValue, tRate_1, tRate_2, tRate_3, tRate_4));
             }
