@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Xml;
+using System.Globalization;
 using gs;
 using NetMessage;
 
@@ -402,8 +403,8 @@ public class QuestData
                 if (arrValues.Length >= 4)
                 {
                     QuestTypeShotDropPoint.DropData dropData = new QuestTypeShotDropPoint.DropData();
-                    dropData.DropPoint = new Vector3(float.Parse(arrValues[0]), float.Parse(arrValues[1]), float.Parse(arrValues[2]));
-                    dropData.Radius = float.Parse(arrValues[3]);
+                    dropData.DropPoint = new Vector3(float.Parse(arrValues[0], CultureInfo.InvariantCulture), float.Parse(arrValues[1], CultureInfo.InvariantCulture), float.Parse(arrValues[2], CultureInfo.InvariantCulture));
+                    dropData.Radius = float.Parse(arrValues[3], CultureInfo.InvariantCulture);
 
                     dropInfo.Add(dropData);
                 }
@@ -414,7 +415,7 @@ public class QuestData
         else if (strQuestType.ToUpper().Equals("APPROACH_SHOT"))
         {
             _questType = eQUEST_TYPE.QUEST_TYPE_APPROACH_SHOT;
-            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = float.Parse(strValues[i]); }
+            for (int i = 0; i < _value.Length; i++) { if (string.IsNullOrEmpty(strValues[i])) break; _value[i] = float.Parse(strValues[i], CultureInfo.InvariantCulture); }
             _questProgress = new QuestTypeApproachShot((float)_value[0], _round, _count);
         }
 
