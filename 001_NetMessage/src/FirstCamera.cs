@@ -239,16 +239,7 @@ public class FirstCamera : CameraBaseState {
 		}
 		if(m_bReady == false)
 		{
-			m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
-			if(CPlayerManager.CurPlayerInstance().IsPutting())
-			{
-				SetLerpPutting(0f, 0f);
-			}
-			else
-			{
-				SetLerpTrace(Target.Instance.GetFullDistPosition(), true, 0f);
-			}
-			m_bReady = true;
+			Restart();
 		}
 
 		float runtime = CameraManager.Instance.m_fRuntime;

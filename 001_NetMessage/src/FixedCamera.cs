@@ -148,18 +148,14 @@ public class FixedCamera : CameraBaseState {
 	{
 		base.Update();
 
-		// Entered before the player was loaded: wait for it, then set up as OnEnter would have.
+		// Entered before the player was loaded: wait for it, then enter again.
 		if(CPlayerManager.CurPlayerInstance() == null || CPlayerManager.CurPlayerInstance().IsLoaded() == false)
 		{
 			return;
 		}
 		if(m_bReady == false)
 		{
-			CameraManager.Instance.MoveToStartPosition();
-			CGauge.Instance.SetImpactGaugeArea();
-			m_ePreClubType = CPlayerManager.CurPlayerInstance().GetClubType();
-			SetLerpTrace(Target.Instance.GetFullDistPosition(), 1.0f, 0f);
-			m_bReady = true;
+			Restart();
 		}
 
 		float runtime = CameraManager.Instance.m_fRuntime;
