@@ -27,7 +27,7 @@ public class UI_MainGameModeBtnBase_Career : UI_MainGameModeBtnBase
         // The first grand prix division is looked up again here so the percentage tracks the
         // current division list rather than the one read at construction.
         kDivision = DivisionManager.Instance.GetFirstDivision( gs.Tournament.MAINMODE_TYPE.GRAND_PRIX );
-        if ( kDivision.m_eMainModeType == gs.Tournament.MAINMODE_TYPE.GRAND_PRIX )
+        if ( kDivision != null && kDivision.m_eMainModeType == gs.Tournament.MAINMODE_TYPE.GRAND_PRIX )
         {
             // The percentage is floored, so 99.7 shows as 99% and the button reads 100% only when
             // every quest is cleared.
