@@ -101,10 +101,9 @@ public class UI_MainGameModeScrollBase : GuiListCtrlX
                     {
                         if (Singleton<GambleMatchManager>.Instance.CheckShowBtn() == false)
                         {
-                            // When the gamble button must not show, this returns from the whole
-                            // method, so later modes in the list get no button and ResetPosition
-                            // is skipped.
-                            return;
+                            // When the gamble button must not show, only this mode is skipped;
+                            // later modes in the list still get buttons and ResetPosition runs.
+                            continue;
                         }
 
                         AddChild(new UI_MainGameModeBtnBase_Gamble(this, x, y, TextureMgr.AlignOPT.LEFT_TOP));
