@@ -257,7 +257,7 @@ public class UI_MainRankLadderBase_Friend_Scroll : GuiListCtrl
                 if (friend.strUserNick == Singleton<RoomManager>.Instance.MyPlayer.m_strNick)
                 {
                     index = idx - 4;
-                    if (index > 0)
+                    if (index < 0)
                         index = 0;
                 }
             }
