@@ -14,6 +14,7 @@ public class UI_MainRankLadderBase_PVP_InfoBase : Gui2ImgBtn
     protected PvPRankData _mPvPRankInfo = new PvPRankData();
 
     List<RewardItem> mRewardItems = new List<RewardItem>();
+    List<int> mRewardSourceIndex = new List<int>();
     private TexInfo _texPartition = TaiManager.Instance.GetInfo("tour_ranking_title_can");
     public struct RewardItem
     {
@@ -116,6 +117,7 @@ public class UI_MainRankLadderBase_PVP_InfoBase : Gui2ImgBtn
                 reward.mDrawScale = Singleton<PVPStreakInfoManager>.Instance.GetScale(mRankingReward.RewardItem[i].Type);
                 bounds.Add(CUtil.Instance.GetTexInfoToBounds(tex, reward.mDrawScale));
                 mRewardItems.Add(reward);
+                mRewardSourceIndex.Add(i);
             }
             // Lays the reward bounds out centred in one row; mRankingRewardPos[i] pairs with
             // mRewardItems[i] because both lists are filled in the same pass.
@@ -239,7 +241,7 @@ public class UI_MainRankLadderBase_PVP_InfoBase : Gui2ImgBtn
             TextureMgr.Instance.DrawFont("font20",
              mRect.x + mRankingRewardPos[i].x + ValueTester.GetValue(16, 755) * GuiControl.SCALE,
              mRect.y + mRankingRewardPos[i].y + 60.0f * GuiControl.SCALE,
-                string.Format("x{0}", mRankingReward.RewardItem[i].RewardCount),
+                string.Format("x{0}", mRankingReward.RewardItem[mRewardSourceIndex[i]].RewardCount),
                 Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 0.9f);
         }
     }
