@@ -108,10 +108,12 @@ public class UI_MembershipBuyMsgBox : UI_MessageBox
 		//!< VIP 보다 낮으면 시도 못하게
 		VIPEffectData data2 = Singleton<VIPManager>.Instance.GetVIPEffect(Singleton<VIPManager>.Instance.GetMyMembership(false, false));
 
+		// No price button yet (no page had both item and goods): nothing to enable or disable.
+		if(m_sPriceButton == null)
+			return;
+
 		if(data2 != null && data2.Index >= Singleton<VIPManager>.Instance.GetVIPEffect(m_nCurItemId).Index)
 		{
-			// Assumes the price button exists; it is only made once a page has both item and
-			// goods.
 			m_sPriceButton.Enable = false;
 		}
 		else
