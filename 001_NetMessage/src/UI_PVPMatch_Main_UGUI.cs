@@ -142,7 +142,7 @@ public class UI_PVPMatch_Main_UGUI : UIBase
 		}
 		if (CFunctionScript.Instance.GetActive("1vs1_MATCH_Popup", Singleton<TimeManager>.Instance.GetCurrentTime()))
 		{
-			CUtil.Instance.CreateMessageBoxOkClose(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1271", false), "OK", ConstEHeader.EHTYPE.EACTION_UI_POPUP_MAIL_NODE_EXTEND, ConstEHeader.EHTYPE.EACTION_UI_POPUP_OK);
+			CUtil.Instance.CreateMessageBoxOkClose(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1271", false), "OK", ConstEHeader.EHTYPE.EACTION_UI_POPUP_OK, ConstEHeader.EHTYPE.EACTION_UI_POPUP_OK);
 		}
 		else
 		{
