@@ -366,11 +366,11 @@ public class UI_PVPMatch_UGUI : UIBase
 
     /// <summary>
     /// Named like Unity's message, so Unity also calls it when this component's object is
-    /// destroyed, popping the UI stack again.
+    /// destroyed; it pops only this screen, and only while it is on the UI stack.
     /// </summary>
     public void OnDestroy()
     {
-        UIManager.Instance.Pop(false);
+        UIManager.Instance.PopUI(this, false);
     }
     
     /// <summary>
