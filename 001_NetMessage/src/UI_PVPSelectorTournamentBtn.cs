@@ -84,9 +84,8 @@ public class UI_PVPSelectorTournamentBtn : UI_MainGameModeBtnBase
 
     public override void DrawLockText()
     {
-        // CurrentTournament is dereferenced unconditionally here, so this requires a current
-        // tournament to exist.
-        TimeSpan time = Singleton<PVPTournamentMgr>.Instance.CurrentTournament.m_NextOpenTime - TimeManager.Instance.GetCurrentTime();
+        // CurrentTournament is only dereferenced when a current tournament exists.
+        TimeSpan time = Singleton<PVPTournamentMgr>.Instance.CurrentTournament != null ? Singleton<PVPTournamentMgr>.Instance.CurrentTournament.m_NextOpenTime - TimeManager.Instance.GetCurrentTime() : TimeSpan.Zero;
         string strMinSec = string.Format("{0:00}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
 
         if (m_bOkDateCondition == false)
