@@ -41,7 +41,7 @@ public class UI_PVPTournamentRoundBoard : GuiControl
 		mBGTex2 = TaiManager.Instance.GetInfo("ios_img_tournament_bg_02");
 		mBGTex3 = TaiManager.Instance.GetInfo("ios_img_tournament_bg_03");
 
-		// Only logged: a null SelectedRound still throws on the next line.
+		// Only logged: with a null SelectedRound, mTournament stays null until Refresh.
 		if( PVPTournamentMgr.Instance.SelectedRound == null )
 		{
 			LogManager.Instance.LogError( "PVPTournamentMgr.Instance.SelectedRound is null!!" );
@@ -49,7 +49,10 @@ public class UI_PVPTournamentRoundBoard : GuiControl
 
 		// mTournament is taken from the selected round at construction; Update compares its ID to
 		// rebuild when the selection changes.
-		mTournament			= PVPTournamentMgr.Instance.SelectedRound.m_Tour;
+		if( PVPTournamentMgr.Instance.SelectedRound != null )
+		{
+			mTournament			= PVPTournamentMgr.Instance.SelectedRound.m_Tour;
+		}
     }
 
 	public void SetStartX()
