@@ -99,7 +99,7 @@ public class UI_RewardGrade : UI_RewardBase
         // The null check makes the stamp animation be created only once.
         if (_stampStart && _stampAni == null)
         {
-            _stampAni = new GuiOneShotAni_Enchant(this, "TinyAni/approved", new Vector2(mRect.x + mRect.center.x - 264 * SCALE, mRect.center.y - 114 * SCALE), EndOfStamp);
+            _stampAni = new GuiOneShotAni_Enchant(this, "TinyAni/approved", new Vector2(mRect.center.x - 264 * SCALE, mRect.center.y - 114 * SCALE), EndOfStamp);
             _stampStart = false;
         }
     }
