@@ -599,7 +599,7 @@ public class UI_SelectGameBoard : GuiControl
                     }
                     // The active button whose slot index matches SelectRoundIndex becomes the one
                     // clicked, replacing the idx 1 default.
-                    if(roundCount - 1 == LobbyActionMgr.Instance.SelectRoundIndex)
+                    if(idx == LobbyActionMgr.Instance.SelectRoundIndex)
                     {
                         firstBtn = tempBtn;
                     }
