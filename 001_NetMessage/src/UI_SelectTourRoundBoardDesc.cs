@@ -128,7 +128,7 @@ public class SelectTourRoundBoardRewardDesc : UI_SelectTourRoundBoardDescBase
     private float m_fBodyHeight = 0f;
 
     /// <summary>
-    /// Only ranks 1 to 3 have icons; a single-rank row outside 1..3 would index outside this array.
+    /// Only ranks 1 to 3 have icons; a single-rank row outside 1..3 is drawn as a rank range text.
     /// </summary>
     private TexInfo[] m_RankIcon = new TexInfo[3];
     private TexInfo[] REWARD_ICON = new TexInfo[9];
@@ -220,7 +220,8 @@ public class SelectTourRoundBoardRewardDesc : UI_SelectTourRoundBoardDescBase
             fStartY += (HEIGHT_BODY_LINE * GuiControl.SCALE);
 
             string strRank = string.Empty;
-            if (kReward.m_iMinRank == kReward.m_iMaxRank)
+            bool bIconRank = kReward.m_iMinRank == kReward.m_iMaxRank && kReward.m_iMinRank >= 1 && kReward.m_iMinRank <= m_RankIcon.Length;
+            if (bIconRank)
             {
                 // Single-rank rows leave blank space where the rank icon is drawn over it.
                 strRank = "      : ";
@@ -235,7 +236,7 @@ public class SelectTourRoundBoardRewardDesc : UI_SelectTourRoundBoardDescBase
                 TextureMgr.Instance.DrawInfo(m_Myposition, mRect.x, fStartY + -17f  * GuiControl.SCALE, Vector2.one, Color.white, TextureMgr.AlignOPT.LEFT_TOP);
             }
 
-            if (kReward.m_iMinRank == kReward.m_iMaxRank)
+            if (bIconRank)
             {
                 kFontRect = TextureMgr.Instance.DrawFont(TextureMgr.FONT_20, mRect.left + (WIDTH_FIRST_BLANK * GuiControl.SCALE), fStartY, strRank, COLOR_BODY_TEXT, TextureMgr.AlignOPT.LEFT_MID, 0, 1.0f);
                 TextureMgr.Instance.DrawInfo(m_RankIcon[kReward.m_iMinRank - 1], mRect.left + ((WIDTH_FIRST_BLANK -13f) * GuiControl.SCALE), fStartY, m_kMoneyScale, Color.white, TextureMgr.AlignOPT.LEFT_MID);
