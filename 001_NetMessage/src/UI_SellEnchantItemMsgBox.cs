@@ -20,7 +20,7 @@ public class UI_SellEnchantItemMsgBox : UI_MessageBox
     protected string mBoxName;
 
     protected int mSellPrice;
-    protected int mRewardItemID;
+    protected int mRewardItemID = -1;
     protected int mRewardItemCount;
     protected TexInfo mRewardItemTex;
     protected int mItemEnchantRank;
