@@ -212,8 +212,14 @@ public class UI_ShopItemListBtn : Gui2ImgScrollBtn {
 					}
 				} else if( aPlusItem._plusType == NetMessage.ePLUS_TYPE.Item ) {
 					ItemBase itemBase = Singleton<ItemManager>.Instance.GetItem( aPlusItem._nPlusValue );
-					itemTexName = gsString.GetItemTextureName( itemBase );
-					mInAppItemName = Singleton<LocalizedMgr>.Instance.GetLocalText( itemBase.m_strName, false );
+					if( itemBase != null ) {
+						itemTexName = gsString.GetItemTextureName( itemBase );
+						mInAppItemName = Singleton<LocalizedMgr>.Instance.GetLocalText( itemBase.m_strName, false );
+					}
+					else {
+						itemTexName = string.Empty;
+						mInAppItemName = string.Empty;
+					}
 				}
 			}
 
@@ -302,7 +308,7 @@ public class UI_ShopItemListBtn : Gui2ImgScrollBtn {
 
 			if( mInAppData._lstPlusItem[ i ]._plusType == NetMessage.ePLUS_TYPE.Item ) {
 				ItemBase itemBase = Singleton<ItemManager>.Instance.GetItem( mInAppData._lstPlusItem[ i ]._nPlusValue );
-				if( itemBase.m_eItemType == ITEM_TYPE.FASHION ) {
+				if( itemBase != null && itemBase.m_eItemType == ITEM_TYPE.FASHION ) {
 					ItemFashion itemFashion = itemBase as ItemFashion;
 					if( itemFashion != null && Singleton<InvenManager>.Instance.ContainsFashionSet( itemFashion.m_iSetID ) ) {
 						mHaveItem = true;
