@@ -58,7 +58,7 @@ public class UI_ShotInfo : GuiControl {
 
 		// A sample is added only when the ball has moved, so a resting ball does not grow the
 		// lists and duplicate points never appear back to back.
-		if (mBallPosList.Count == 0 || mBallPosList[mBallPosList.Count - 1] != CPlayerManager.CurPlayerInstance().GetBall().position) {
+		if (CPlayerManager.CurPlayerInstance() != null && (mBallPosList.Count == 0 || mBallPosList[mBallPosList.Count - 1] != CPlayerManager.CurPlayerInstance().GetBall().position)) {
 
 			mBallPosList.Add(CPlayerManager.CurPlayerInstance().GetBall().position);
 
