@@ -14,10 +14,10 @@ public class UI_ShowMemory : GuiControl
     {
         mAvailMemory = MemoryUtil.GetAvailHeapSize();
         mTotalMemory = MemoryUtil.GetTotalHeapSize();
-        // The total comes in MB, but ChangeHumanValue divides by 1024*1024, so that figure becomes
-        // 0 here.
+        // The total comes in MB and ChangeHumanValue divides by 1024*1024, so it is scaled to
+        // bytes first.
         mStrAvailMemory = MemoryUtil.ChangeHumanValue(mAvailMemory);
-        mStrTotalMemory = MemoryUtil.ChangeHumanValue(mTotalMemory);
+        mStrTotalMemory = MemoryUtil.ChangeHumanValue(mTotalMemory * 1024 * 1024);
 
         Rect RectLeft = TextureMgr.Instance.GetDrawFontRect("font20", mStrAvailMemory, TextureMgr.AlignOPT.RIGHT_MID, 0, 1f, true);
         Rect RectRight = TextureMgr.Instance.GetDrawFontRect("font20", mStrTotalMemory, TextureMgr.AlignOPT.RIGHT_MID, 0, 1f, true);
@@ -34,7 +34,7 @@ public class UI_ShowMemory : GuiControl
         mAvailMemory = MemoryUtil.GetAvailHeapSize();
         mTotalMemory = MemoryUtil.GetTotalHeapSize();
         mStrAvailMemory = MemoryUtil.ChangeHumanValue(mAvailMemory);
-        mStrTotalMemory = MemoryUtil.ChangeHumanValue(mTotalMemory);
+        mStrTotalMemory = MemoryUtil.ChangeHumanValue(mTotalMemory * 1024 * 1024);
 
         TextureMgr.Instance.DrawSolidRect(mRect.x, mRect.y, mRect.xMax, mRect.yMax, new Color(0, 0, 0, 0.3f));
         TextureMgr.Instance.DrawRect(mRect.x, mRect.y, mRect.xMax,  mRect.yMax, gsColor.Green);
