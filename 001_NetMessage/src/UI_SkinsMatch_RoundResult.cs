@@ -133,6 +133,12 @@ public class UI_SkinsMatch_RoundResult : UIBase
             rankdata = Singleton<GameHistoryManager>.Instance.GetNextRank();
         }
 
+        if (joinMyInfo == null || joinEnemyInfo == null)
+        {
+            mNextBtn.SetActive(true);
+            return;
+        }
+
         HoleResult thr = Singleton<GameHistoryManager>.Instance.GetHoleResult(CEngine.Instance.m_nHoleNumber);
 
         // Both lookups use the login ids found above, so the ranking must have held both players
