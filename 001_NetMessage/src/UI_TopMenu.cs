@@ -199,7 +199,8 @@ public class UI_TopMenu : UIBase
                 if (btn[i].Equals(m_List[j].mBtnType))
                 {
                     m_List[j].m_BtnObj.SetActive(true);
-                    m_List[j].toggle.isOn = false;
+                    if (m_List[j].toggle != null)
+                        m_List[j].toggle.isOn = false;
                     m_List[j].m_BtnObj.transform.SetAsFirstSibling();
                     m_List[j].Initalize();
                     break;
