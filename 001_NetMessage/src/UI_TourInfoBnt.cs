@@ -84,12 +84,12 @@ public class UI_TourInfoBnt : Gui2ImgTextBtn
         // player is still a VIP now.
         if (viptourfee != null && Singleton<VIPManager>.Instance.IsVipMember() == true)
         {
-            // The free test reads the currency VIP amount but the number shown comes from the item
-            // VIP amount, and IsFree forces the number to 0.
+            // The free test and the number shown both read the currency VIP amount, and IsFree
+            // forces the number to 0.
             if (m_data.m_sUseCurr.m_iVipAmount == 0)
                 amount = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_663");// "무료";
             else
-                amount = (m_data.m_sUseItem.m_iVipAmount * (viptourfee.IsFree == true ? 0 : 1)).ToString();
+                amount = (m_data.m_sUseCurr.m_iVipAmount * (viptourfee.IsFree == true ? 0 : 1)).ToString();
 
             Rect fontrect = TextureMgr.Instance.DrawFont("font30", (mRect.x + (128.0f * fscale)), mRect.center.y, amount, m_clNeedmore, TextureMgr.AlignOPT.CENTER_MID);
             TextureMgr.Instance.DrawInfo(m_imgCurr, fontrect.x, mRect.center.y, new Vector2(1.0f, 1.0f), Color.white, TextureMgr.AlignOPT.RIGHT_MID);
