@@ -17,7 +17,7 @@ public class UI_Tutorial_UGUI_StageSelect : UI_Tutorial_UGUI
         base.OnEnter();
         m_Career = UIManager.Instance.GetUIBase<UI_Career>();
 
-        // SelectStage stays null when no stage qualifies. InitCymphasis reads it without a check.
+        // SelectStage stays null when no stage qualifies. InitCymphasis checks it before use.
         SelectStage = m_Career.mWorldMapScrollView.StageMap.Find(rx=> 
                         rx.Cell.Tour.m_bSpecialMembershipTournament == false &&
                         rx.Cell.Tour.CheckJoinCondition() == true &&
@@ -55,6 +55,8 @@ public class UI_Tutorial_UGUI_StageSelect : UI_Tutorial_UGUI
     public override void InitCymphasis()
     {
         m_FocusBG.gameObject.SetActive(true);
+        if (SelectStage == null)
+            return;
         m_Mask.position = SelectStage.StageRect.position;
         // The highlight is 1.5 times the stage cell, so a 200x120 stage gives a 300x180 mask.
         m_Mask.sizeDelta = new Vector2(SelectStage.StageRect.rect.width * 1.5f, SelectStage.StageRect.rect.height * 1.5f);
