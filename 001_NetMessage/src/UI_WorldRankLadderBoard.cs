@@ -78,7 +78,7 @@ public class UI_WorldRankLadderBoard : UI_RightBorderWorldLadder
         }
         else
         {
-            string sTime = string.Format("{0:00}:{1:00}:{2:00}", dt.TotalHours, dt.Minutes, dt.Seconds);
+            string sTime = string.Format("{0:00}:{1:00}:{2:00}", (int)dt.TotalHours, dt.Minutes, dt.Seconds);
             // Above 24 hours the localized day format is used. For example, 50 hours 10 minutes
             // gives 2 days, 2 hours, 10 minutes.
             if (dt.TotalHours > 24)
