@@ -267,16 +267,16 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
             // the competition picked on the map: its schedule detail, with its entry button
             Singleton<WorldRankManager>.Instance.CurrentConpetition = m_Info;
             new UI_WorldRankScheduleDetailBG();
-            // The hit rect grows or shrinks by the full detail size at once, before the animation
-            // runs, so taps land on the final area.
-            mRect.height += MAX_BOXSIZE_DETAIL * scale;
+            // The hit rect grows from the box's size to the detail size, or shrinks to the simple
+            // size, at once, before the animation runs, so taps land on the final area.
+            mRect.height += (MAX_BOXSIZE_DETAIL - m_fBaxHeight) * scale;
         }
         // Detail 상태.
         else if(m_CurrentState == State.POPUP_STATE_DETAIL)
         {
             m_bAni = true;
             m_CurrentState = State.POPUP_STATE_SIMPLE;
-            mRect.height -= MAX_BOXSIZE_DETAIL * scale;
+            mRect.height -= (MAX_BOXSIZE_DETAIL - MAX_BOXSIZE_SIMPLE) * scale;
         }
         return base.onTap_1(position);
     }
