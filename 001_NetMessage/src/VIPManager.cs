@@ -697,7 +697,7 @@ public class VIPManager : Singleton<VIPManager>
 
         m_iMyMembershipIDExcludeVipEvent = iitemID;
         // Without a row for the event tier, the event never applies and both IDs end up equal.
-        if (GetVIPEffect(m_VIPEvent.m_iMembershipID) == null)
+        if (m_VIPEvent == null || GetVIPEffect(m_VIPEvent.m_iMembershipID) == null)
         {
             m_iMyMembershipID = m_iMyMembershipIDExcludeVipEvent;
         }
