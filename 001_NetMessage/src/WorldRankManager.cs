@@ -699,11 +699,11 @@ public class WorldRankManager : Singleton<WorldRankManager>
                 break;
 
             List<WorldRankBonusRewardRound> pBonusRewards = CurrentTitle.m_DicBonusRewardRound[CurrentConpetition.m_iBunusRewardIdx];
-            // HolePar - score == 1 holds when score is par minus one stroke. Unlike
-            // CheckRoundReward, this overload treats `score` as strokes relative to par only in
-            // the albatross and eagle branches. The hole-in-one test is checked first, so it wins
-            // over those.
-            if (HolePar - score == 1)
+            // HolePar + score == 1 holds when the hole took a single stroke. Unlike
+            // CheckRoundReward, this overload treats `score` as strokes relative to par in every
+            // branch. The hole-in-one test is checked first, so it wins over albatross and
+            // eagle.
+            if (HolePar + score == 1)
             {
                 return pBonusRewards.Find(x => x.eType == gs.WORLDRANK_REWARD_BONUS_TYPE.REWARD_BONUS_TYPE_HOLEINONE);
             }

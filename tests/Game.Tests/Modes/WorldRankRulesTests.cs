@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests.Modes
 {
     /// <summary>
-    /// Job 13 (world rank): the bonus of a hole — the hole-in-one test is par − score == 1 and comes
+    /// Job 13 (world rank): the bonus of a hole — the hole-in-one test is par + score == 1 and comes
     /// first, then albatross (−3) and eagle (−2); nothing without a current title and competition.
     /// </summary>
     [Collection("Modes")]
@@ -38,7 +38,7 @@ namespace Game.Tests.Modes
         public void Bonus_of_a_hole_by_its_score()
         {
             WorldRankManager mgr = Manager();
-            Assert.Equal(gs.WORLDRANK_REWARD_BONUS_TYPE.REWARD_BONUS_TYPE_HOLEINONE, mgr.GetWorldRankBonusReward(4, 3).eType);
+            Assert.Equal(gs.WORLDRANK_REWARD_BONUS_TYPE.REWARD_BONUS_TYPE_HOLEINONE, mgr.GetWorldRankBonusReward(4, -3).eType);
             Assert.Equal(gs.WORLDRANK_REWARD_BONUS_TYPE.REWARD_BONUS_TYPE_ALBATROSS, mgr.GetWorldRankBonusReward(5, -3).eType);
             Assert.Equal(gs.WORLDRANK_REWARD_BONUS_TYPE.REWARD_BONUS_TYPE_EAGLE, mgr.GetWorldRankBonusReward(4, -2).eType);
             Assert.Null(mgr.GetWorldRankBonusReward(4, -1));
@@ -49,7 +49,7 @@ namespace Game.Tests.Modes
         {
             WorldRankManager mgr = Manager();
             mgr.CurrentConpetition = null;
-            Assert.Null(mgr.GetWorldRankBonusReward(4, 3));
+            Assert.Null(mgr.GetWorldRankBonusReward(4, -3));
         }
     }
 }
