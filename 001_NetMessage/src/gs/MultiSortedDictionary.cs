@@ -32,12 +32,12 @@ namespace gs
 		
 		public object Clone()
 		{
-			// The copy uses the default comparer, so a custom key order is not carried into the
+			// The copy keeps this dictionary's comparer, so a custom key order is carried into the
 			// clone; the value lists are new but the values themselves are shared.
 			MultiSortedDictionary<Key, Value> dci = new MultiSortedDictionary<Key, Value>();
 			dci._count = this._count;
 			
-			dci.dic_ = new SortedDictionary<Key, List<Value> >();
+			dci.dic_ = new SortedDictionary<Key, List<Value> >( this.dic_.Comparer );
 
 			SortedDictionary<Key, List<Value> >.Enumerator iter = this.dic_.GetEnumerator();
 			while ( iter.MoveNext() ) {
@@ -83,9 +83,9 @@ namespace gs
 			if ( ! ContainsKey(key) )
 				return;
 			
+			this._count -= this.dic_[key].Count;
 			this.dic_[key].Clear();
-			// Count is not reduced here, so after Destroy it no longer matches the values actually
-			// held.
+			// Count is reduced by the number of values removed with the key.
 			this.dic_.Remove(key);
 		}
 		
