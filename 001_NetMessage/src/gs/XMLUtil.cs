@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 
 namespace gs
@@ -55,11 +56,11 @@ namespace gs
 			if (strVector.Length != 3)
 				return false;
 			
-			if (float.TryParse(strVector[0], out kVector.x) == false)
+			if (float.TryParse(strVector[0], NumberStyles.Float, CultureInfo.InvariantCulture, out kVector.x) == false)
 				return false;
-			if (float.TryParse(strVector[1], out kVector.y) == false)
+			if (float.TryParse(strVector[1], NumberStyles.Float, CultureInfo.InvariantCulture, out kVector.y) == false)
 				return false;
-			if (float.TryParse(strVector[2], out kVector.z) == false)
+			if (float.TryParse(strVector[2], NumberStyles.Float, CultureInfo.InvariantCulture, out kVector.z) == false)
 				return false;
 			
 			return true;
@@ -67,7 +68,7 @@ namespace gs
 		
 		public static string Vector3ToString(Vector3 kVector)
 		{
-			return kVector.x.ToString() + "," + kVector.y.ToString() + "," + kVector.z.ToString();
+			return kVector.x.ToString(CultureInfo.InvariantCulture) + "," + kVector.y.ToString(CultureInfo.InvariantCulture) + "," + kVector.z.ToString(CultureInfo.InvariantCulture);
 		}
 		
 		public static bool ParseVector2(string strValue, out Vector2 kVector)
@@ -81,9 +82,9 @@ namespace gs
 			if (strVector.Length != 2)
 				return false;
 			
-			if (float.TryParse(strVector[0], out kVector.x) == false)
+			if (float.TryParse(strVector[0], NumberStyles.Float, CultureInfo.InvariantCulture, out kVector.x) == false)
 				return false;
-			if (float.TryParse(strVector[1], out kVector.y) == false)
+			if (float.TryParse(strVector[1], NumberStyles.Float, CultureInfo.InvariantCulture, out kVector.y) == false)
 				return false;
 			
 			return true;
@@ -91,7 +92,7 @@ namespace gs
 		
 		public static string Vector2ToString(Vector2 kVector)
 		{
-			return kVector.x.ToString() + "," + kVector.y.ToString();
+			return kVector.x.ToString(CultureInfo.InvariantCulture) + "," + kVector.y.ToString(CultureInfo.InvariantCulture);
 		}
 		
 		/// <summary>
