@@ -46,14 +46,13 @@ namespace gs.ai
 		/// <returns>The level factor.</returns>
 		public float GetLevelFactor(int iLevel)
 		{
-			// This only guards iLevel-1, but the read below uses iLevel. With MAX_LEVEL 10, level
-			// 10 passes this guard and reads index 10.
+			// Index iLevel-1 holds the factor for iLevel; levels past the array return 0.
 			if (m_fLevelFactor.Length <= (iLevel - 1))
 			{
 				return 0.0f;
 			}
 
-			return m_fLevelFactor[iLevel];
+			return m_fLevelFactor[iLevel - 1];
 		}
 	}
 
