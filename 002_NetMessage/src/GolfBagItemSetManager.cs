@@ -173,7 +173,7 @@ public class GolfBagItemSetManager : Singleton<GolfBagItemSetManager>
                 kData.m_nVariID         = System.Convert.ToInt32( nd.Attributes["VARIATION"].Value );
                 kData.m_nDropSeriesID   = System.Convert.ToInt32( nd.Attributes["DROPSERIES_ID"].Value );
 
-                string strTextKey = nd.Attributes["SETNAME_KEY"].Value;
+                string strTextKey = nd.Attributes["SETNAME_KEY"] != null ? nd.Attributes["SETNAME_KEY"].Value : null;
                 if( strTextKey != null )
                 {
                     kData.m_sSetName        = Singleton<LocalizedMgr>.Instance.GetLocalText( strTextKey, false );    // 세트이름.
