@@ -343,8 +343,11 @@ namespace Interface
                 temp.TYPE       = iServerType;
                 m_dicSession.Add(iServerType, temp);
             }
-            m_dicSession[iServerType].E_POS = 0;
-            m_dicSession[iServerType].S_POS = 0;
+            if (null == FindSession(iServerType))
+            {
+                m_dicSession[iServerType].E_POS = 0;
+                m_dicSession[iServerType].S_POS = 0;
+            }
             return m_dicSession[iServerType];
         }
         private CSession FindSession(int iServerType)
@@ -380,11 +383,14 @@ namespace Interface
         //Connect List
         public CSession GetSessionInSessionList(System.IntPtr handle)
         {
-            foreach (CSession item in sessionList)
+            lock (socklock)
             {
-                if (item.sock.Handle == handle)
+                foreach (CSession item in sessionList)
                 {
-                    return item;
+                    if (item.sock.Handle == handle)
+                    {
+                        return item;
+                    }
                 }
             }
            
@@ -791,7 +797,10 @@ namespace Interface
             lock (socklock)
             {
                 idx = socketList.IndexOf(client);
-                socketList.RemoveAt(idx);
+                if (idx >= 0)
+                {
+                    socketList.RemoveAt(idx);
+                }
                 foreach (CSession sess in sessionList)
                 {
                     if (sess.sock.Handle == client.Handle)
@@ -949,7 +958,7 @@ namespace Interface
 					}
 					catch(Exception e1)
 					{
-                        AsyncSocketLogEventArgs error = new AsyncSocketLogEventArgs(id, "Receive Exception[" + e1.ToString() + "][SESSION:" + sess.TYPE + " E_POS:" + sess.E_POS + " LENGTH:" + (65535 - sess.E_POS) + "]");
+                        AsyncSocketLogEventArgs error = new AsyncSocketLogEventArgs(id, "Receive Exception[" + e1.ToString() + "]" + (null == sess ? "" : "[SESSION:" + sess.TYPE + " E_POS:" + sess.E_POS + " LENGTH:" + (65535 - sess.E_POS) + "]"));
                         Log(error);
                         Socket_Close(client);
 
