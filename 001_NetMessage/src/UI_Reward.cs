@@ -296,7 +296,7 @@ public class UI_GradeConfirm : GuiControl
 		if(_stampStart && _stampAni == null && m_bMakeStampAni == true)
 		{
 			_stampAni = new GuiOneShotAni_Enchant(this, "TinyAni/" + "approved",
-				new Vector2(mRect.x + mRect.center.x - 264f * GuiControl.SCALE,  mRect.center.y - 114f * GuiControl.SCALE), 
+				new Vector2(mRect.center.x - 264f * GuiControl.SCALE,  mRect.center.y - 114f * GuiControl.SCALE), 
 			                               new FuncAfterOneShotAni(this.EndOfStamp));
 			_stampStart = false;
 		}
