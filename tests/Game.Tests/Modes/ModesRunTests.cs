@@ -160,5 +160,15 @@ namespace Game.Tests.Modes
                 .Select(m => m.Groups[1].Value + (m.Groups[3].Success ? ":" + m.Groups[3].Value : "") + " "));
             Assert.Equal(rows, shown);
         }
+
+        // Job 13: the competition's box takes a tap on all it draws: shrunk back to its simple size after its detail,
+        // a tap on its lower part opens the detail again.
+        [Fact]
+        public void Job13_WorldRank_box_tapped_low()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job13box.txt", 330, Player, print: "frames:305,325");
+            Assert.Contains("quad at 25,259 size 64x32 ios_img_questtalk_bg2", run.ScreenAt(305));
+            Assert.Contains("ios_img_popup_complete", run.ScreenAt(325));
+        }
     }
 }
