@@ -28,14 +28,14 @@ namespace gs {
 			get{return _count;}
 		}
 		/// <summary>
-		/// Lists are copied but their elements are shared. The clone always uses the default key
-		/// comparer, even if this instance was built with a custom one.
+		/// Lists are copied but their elements are shared. The clone keeps this instance's key
+		/// comparer.
 		/// </summary>
 		public object Clone()
 		{
 			MultiSortedDictionary<Key, Value> newInstance = new MultiSortedDictionary<Key, Value>();
 			newInstance._count = _count;
-			newInstance.dic_ = new SortedDictionary<Key, List<Value>>();
+			newInstance.dic_ = new SortedDictionary<Key, List<Value>>(dic_.Comparer);
 			SortedDictionary<Key, List<Value>>.Enumerator iter = dic_.GetEnumerator();
 			while(iter.MoveNext())
 			{
