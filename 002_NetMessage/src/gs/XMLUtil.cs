@@ -163,12 +163,11 @@ namespace gs
         }
 
         /// <summary>
-        /// Each number uses the current culture. ParseVector3 gets three pieces back only when that
-        /// culture's decimal separator is not a comma.
+        /// Each number is written in the invariant culture, as ParseVector3 reads it back.
         /// </summary>
         public static string Vector3ToString(Vector3 kVector)
         {
-            return kVector.x.ToString() + "," + kVector.y.ToString() + "," + kVector.z.ToString();
+            return kVector.x.ToString(CultureInfo.InvariantCulture) + "," + kVector.y.ToString(CultureInfo.InvariantCulture) + "," + kVector.z.ToString(CultureInfo.InvariantCulture);
         }
 
         public static bool ParseVector2(string strValue, out Vector2 kVector)
@@ -201,7 +200,7 @@ namespace gs
 
         public static string Vector2ToString(Vector2 kVector)
         {
-            return kVector.x.ToString() + "," + kVector.y.ToString();
+            return kVector.x.ToString(CultureInfo.InvariantCulture) + "," + kVector.y.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
