@@ -754,6 +754,11 @@ namespace Interface
                     lock (socklock)
                     {
                         int idx = sessionList.IndexOf(sess);
+                        if (idx < 0)
+                        {
+                            // closed meanwhile on the other thread
+                            break;
+                        }
                         sessionList.RemoveAt(idx);
                         AsyncSocketLogEventArgs err = new AsyncSocketLogEventArgs(id, "Socket_Close[Socket :" + sess.sock.Handle + "]");
                         Log(err);
