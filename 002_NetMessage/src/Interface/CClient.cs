@@ -354,12 +354,15 @@ namespace Interface
         {
             //세션 클래스에서 타입 
             //세션리스트에있는 세션아이디랑 같은거있냐 
-            foreach (CSession sess in sessionList)
-            {               
-                if (sess.TYPE == iServerType)
-                {                   
-                    return sess;                    
-                }                
+            lock (socklock)
+            {
+                foreach (CSession sess in sessionList)
+                {               
+                    if (sess.TYPE == iServerType)
+                    {                   
+                        return sess;                    
+                    }                
+                }
             }
             //없으면 널 리턴  
             return null;  
