@@ -36,6 +36,9 @@ namespace Game.Tests.Rooms
             System.Xml.XmlElement grade = TestData.ShippedScript("VersusRewardData").SelectNodes("//VersusGrade").Cast<System.Xml.XmlElement>()
                 .First(g => int.Parse(g.GetAttribute("Min_PVPPoint")) <= points && points <= int.Parse(g.GetAttribute("Max_PVPPoint")));
             Assert.Equal(grade.GetAttribute("Grade_Emblem"), System.Text.RegularExpressions.Regex.Match(board.Screen, "pvp_grade_\\d").Value);
+            // the match screen closed by two quick back keys pops itself once: the main page stays
+            HostRun back = HostRun.Play("Modes/scripts/job14back.txt", 420, Player + Wednesday + Answers());
+            Assert.Contains("\"" + points + "\"", back.Screen);
             HostRun run = HostRun.Play("Modes/scripts/job14start.txt", 3450, Player + Wednesday + Answers(), print: "frames:420,470,3390,3450");
             run.AssertAnswered(21590, 22604, 21461, 22476, 21022, 23010);
             Assert.Contains("\"2 / 2\"", run.ScreenAt(420));
