@@ -130,6 +130,21 @@ namespace Game.Tests.Items
             Assert.DoesNotContain("Error: input script", run.Output);
         }
 
+        // Job 29's first draw sold (job29-sell.txt): the result's sell button opens the club's sell box, which offers
+        // its resell price in GP (ItemScript) and, with no enchant resell row giving a reward item, no item count.
+        [Fact]
+        public void ChanceShopDrawSellBoxOffersGpOnly()
+        {
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Items", "scripts", "job29-answers.txt");
+            HostRun run = HostRun.Play("Items/scripts/job29-sell.txt", 500, "--cash 30 --answers \"" + answers + "\"", print: "frames:499");
+            string box = run.ScreenAt(499);
+            string club = System.Text.RegularExpressions.Regex.Match(box, "size 64x64 item_([0-9]+)").Groups[1].Value;
+            string price = ((System.Xml.XmlElement)TestData.ShippedScript("ItemScript").SelectSingleNode("//Item[@ITEMID='" + club + "']")).GetAttribute("RESELL_PRICE");
+            Assert.Contains("ios_img_popup_buyitem", box);
+            Assert.Contains("\"" + price + "\"", box);
+            Assert.DoesNotContain("\"x0\"", box);
+        }
+
         // Job 30: my info's profile asks for the player's trophies (job30-answers.txt: trophies 1 and 2 owned once,
         // trophy 1's payouts piled up) and its move button opens the trophy room, its cards on the screen; trophy 1's
         // card takes its reward (the pile, 100 GP x its cap of 10, is gone); trophy 2's upgrade (shop 1002 of
