@@ -57,7 +57,7 @@ public class UI_Ranking : GuiListCtrl
 
             if (friend.strUserNick == Singleton<RoomManager>.Instance.MyPlayer.m_strNick)
             {
-                index = System.Math.Min(0, rank - 4);
+                index = System.Math.Max(0, rank - 4);
             }
         }
 
