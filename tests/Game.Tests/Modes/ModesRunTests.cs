@@ -168,7 +168,9 @@ namespace Game.Tests.Modes
         {
             HostRun run = HostRun.Play("Modes/scripts/job13box.txt", 330, Player, print: "frames:305,325");
             Assert.Contains("quad at 25,259 size 64x32 ios_img_questtalk_bg2", run.ScreenAt(305));
-            Assert.Contains("ios_img_popup_complete", run.ScreenAt(325));
+            // the detail of the competition tapped: its description after " : " (WorldRankingScript's key looked up)
+            System.Xml.XmlElement rank = (System.Xml.XmlElement)TestData.ShippedScript("WorldRankingScript").SelectSingleNode("//WorldRanking_Info");
+            Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(325));
         }
     }
 }
