@@ -9,11 +9,11 @@ public class GuiImage : GuiControl
 
 	public void InitGuiImage(string imgName, GuiControl parent, Rect rt, Vector2 aniPos)
 	{
+		Init(parent, TextureMgr.AdjRect(rt));
 		mImageName = imgName;
 		mAni = new IKAniState();
 		var ani = new IKAnimation();
-		// Every instance loads the same animation data regardless of imgName. The rect argument is
-		// not used.
+		// Every instance loads the same animation data regardless of imgName.
 		ani.LoadData("hh");
 		mAni.Init(ani, true);
 
