@@ -85,7 +85,7 @@ public class UI_HallOfFameListPanel : GuiControl
             lDateTime.Second == 5 )
         {
             Singleton<HallOfFameManager>.Instance.SetNowRecordNextMonth();
-            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.E_UI_OPTION, "aavvv");
+            CSceneMgr.Instance.UIEvent(ConstEHeader.EHTYPE.UPDATE, "aavvv");
             // The panel destroys itself after advancing the month.
             Destroy(); 
         }
