@@ -129,8 +129,8 @@ public class UI_HallofFameMain : UIBase
         m_objMainUI[(int)gs.HALL_OF_TAP.HALL_OF_TAP_RECORD].SetActive(true);
         m_UI_HallofFame_RecordMain.Init(tap);
 
-        m_tglTap[(int)gs.HALL_OF_TAP.HALL_OF_TAP_RECORD].isOn = true;
         m_eHFTap = gs.HALL_OF_TAP.HALL_OF_TAP_RECORD;
+        m_tglTap[(int)gs.HALL_OF_TAP.HALL_OF_TAP_RECORD].isOn = true;
     }
 
     public void SetTap(gs.HALL_OF_TAP tap)
