@@ -117,7 +117,7 @@ public class UI_WorldRankLadderBoard : UI_RightBorderWorldLadder
         tempString = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1312");
         TextureMgr.Instance.DrawFont("font20", x + 658 * scale, y, tempString, Color.gray, TextureMgr.AlignOPT.CENTER_TOP, 0, 0.8f);
         
-        tempString = Singleton<LocalizedMgr>.Instance.GetLocalText(" OURCECODE_595");
+        tempString = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_595");
         TextureMgr.Instance.DrawFont("font20", x + 798 * scale, y, tempString, Color.gray, TextureMgr.AlignOPT.CENTER_TOP, 0, 0.8f);
     }
     public override void DrawBG()
