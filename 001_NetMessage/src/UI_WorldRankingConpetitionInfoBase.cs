@@ -143,7 +143,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
         }
         else if (m_CurrentState == State.POPUP_STATE_DETAIL)
         {
-            // Only the minutes part of the remaining time is shown, so 1 h 5 min displays as 5.
+            // The whole remaining time is shown in minutes, so 1 h 5 min displays as 65.
             TimeSpan ts = Singleton<TimeManager>.Instance.GetRemainTime(m_Info.m_EndTime);
 
             // Title Name.
@@ -167,7 +167,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
             TextureMgr.Instance.DrawFont("font20",
                                          mRect.x + (ValueTester.GetValue(11) * scale),
                                          mRect.y + (ValueTester.GetValue(12) * scale),
-                                         "###4Remain Time :###4 " + ts.Minutes + Singleton<LocalizedMgr>.Instance.GetLocalText("strkey_BigM"),
+                                         "###4Remain Time :###4 " + (int)ts.TotalMinutes + Singleton<LocalizedMgr>.Instance.GetLocalText("strkey_BigM"),
                                          Color.white,
                                          TextureMgr.AlignOPT.LEFT_TOP
                                          );
