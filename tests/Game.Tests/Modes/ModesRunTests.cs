@@ -121,7 +121,7 @@ namespace Game.Tests.Modes
         // file's clubs and bags, then the competition's tournament's shop goods (PlayShopScript) not owned, at their
         // price), whose start starts the round of the week's course of the competition's course set
         // (WorldRankingScript). The competition's box shows its title and description (WorldRankingScript's keys
-        // looked up), the tapped one its description after " : " and its remaining minutes with their unit.
+        // looked up), the tapped one its description after " : " and its remaining time in minutes with their unit.
         [Fact]
         public void Job13_WorldRank()
         {
@@ -135,14 +135,17 @@ namespace Game.Tests.Modes
             Assert.Contains("\"" + Text(rank.GetAttribute("Title_KEY")) + "\"", run.ScreenAt(479));
             Assert.Contains("\"" + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(479));
             Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(519));
-            // the detail's remaining minutes (of the hour) with their unit
-            Assert.Matches("\" \\d{1,2}" + System.Text.RegularExpressions.Regex.Escape(Text("strkey_BigM")) + "\"", run.ScreenAt(519));
             Assert.Contains("ios_img_popup_ticket", run.Output);
             // the week (WorldRankManager: a course slot a week, from the second) of the season's start and reset span
             System.Xml.XmlElement control = (System.Xml.XmlElement)data.SelectSingleNode("//WorldRanking_Control_Info");
             int week = (int)((System.DateTime.Now - System.DateTime.Parse(control.GetAttribute("Start_Time"))).TotalMinutes / double.Parse(control.GetAttribute("Reset_Time"))) + 1;
             string tournament = ((System.Xml.XmlElement)data.SelectSingleNode("//Course_Info[@nCourseSet_ID='" + rank.GetAttribute("CourseSet_ID") + "']")).GetAttribute("nCourse_" + (week % 5 + 1));
             Assert.Equal(int.Parse(tournament), System.BitConverter.ToInt32(Assert.Single(run.Requests(21261)), 0));
+            // the detail's remaining time, all of it in minutes with their unit: to the competition's end (its Entry_E_Time
+            // minutes after the week's start), as the run ended or up to two minutes before
+            System.DateTime end = System.DateTime.Parse(control.GetAttribute("Start_Time")).AddMinutes((week - 1) * double.Parse(control.GetAttribute("Reset_Time")) + double.Parse(rank.GetAttribute("Entry_E_Time")));
+            string left = System.Text.RegularExpressions.Regex.Match(run.ScreenAt(519), "\" (\\d+)" + System.Text.RegularExpressions.Regex.Escape(Text("strkey_BigM")) + "\"").Groups[1].Value;
+            Assert.InRange(long.Parse(left) - (long)(end - System.DateTime.Now).TotalMinutes, 0, 2);
             Assert.Contains("entered SceneMainGame", run.Output);
 
             // the play shop's rows: the items file's clubs, the shop's clubs not owned at their price, then the bags so
