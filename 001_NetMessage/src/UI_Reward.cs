@@ -344,8 +344,7 @@ public class UI_GradeConfirm : GuiControl
 	}
 
 	/// <summary>
-	/// Any tap closes the licence and re-enables the UGUI layer. The back key closes it without
-	/// re-enabling that layer.
+	/// Any tap closes the licence and re-enables the UGUI layer, as the back key does.
 	/// </summary>
 	public override bool onTap_1(Vector2 position)
 	{
@@ -359,6 +358,7 @@ public class UI_GradeConfirm : GuiControl
 		if (e.keyType == KeyEventType.BackKey_Up || e.keyType == KeyEventType.GamepadButton0_Up)
 		{
 			this.Destroy();
+			UIManager.Instance.SetSwitchGUIEnable(UIManager.eGUIType.UGUI, true);
 			return true;
 		}
 		return false;
