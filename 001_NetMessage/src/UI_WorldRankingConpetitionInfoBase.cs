@@ -25,7 +25,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
     
     private const float MAX_BOXSIZE_SIMPLE = 80f;
 
-    float m_fBaxHeight = 0f;
+    float m_fBaxHeight = MAX_BOXSIZE_SIMPLE;
     #endregion
 
     #region Member Variable
@@ -65,7 +65,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
 
         if((y*scale) > (Screen.height - (50 * scale)))
         {
-            y -= (float) (m_BGBox.Height + 30);
+            y -= (float) (m_BGBox.Height + MAX_BOXSIZE_SIMPLE + 30);
         }
         else
         {
@@ -73,7 +73,7 @@ internal class UI_WorldRankingConpetitionInfoBase : GuiControl
         }
 
 
-        OriginalInfo adjRect = TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_TOP, x, y, m_BGBox.Width, m_BGBox.Height);
+        OriginalInfo adjRect = TextureMgr.AdjRect(parent.ControlRt, TextureMgr.AlignOPT.LEFT_TOP, x, y, m_BGBox.Width, m_BGBox.Height + MAX_BOXSIZE_SIMPLE);
         Init(parent, adjRect);
 
         // Holds the start position so that collapsing back to simple can slide the popup back to
