@@ -139,13 +139,13 @@ public class UI_SponsorPopup : GuiControl
             {
                 // The sponsor condition reads mDicSponsorInfo[mSponsorID] directly, so the sponsor
                 // must be present in that dictionary.
-                TextureMgr.Instance.DrawFont("font20", mRect.center.x, y + 144 * scale, string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1922"), string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Sponsor_Condition_Credit"), Singleton<SponsorManager>.Instance.GetSponsorGrade((byte)Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionRankFirst), Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionCreditCount) +
+                TextureMgr.Instance.DrawFont("font20", mRect.center.x, y + 144 * scale, string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1922"), string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Sponsor_Condition_Credit"), Singleton<SponsorManager>.Instance.GetSponsorGrade((byte)Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionCreditGrade), Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionCreditCount) +
                     "#$#$" + string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Sponsor_Condition_Rank"), Singleton<SponsorManager>.Instance.getUserGrade(Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionRankFirst))), UnityEngine.Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 0.9f);
             }
             else if (mIsLackCredit)
             {
                 TextureMgr.Instance.DrawFont("font20", mRect.center.x, y + 140 * scale, string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_1922"),
-                    string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Sponsor_Condition_Credit"), Singleton<SponsorManager>.Instance.GetSponsorGrade((byte)Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionRankFirst), Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionCreditCount)),
+                    string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("Sponsor_Condition_Credit"), Singleton<SponsorManager>.Instance.GetSponsorGrade((byte)Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionCreditGrade), Singleton<SponsorManager>.Instance.mDicSponsorInfo[mSponsorID].mInfoConditionCreditCount)),
                     UnityEngine.Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 0.9f);
             }
             else if (mIsLackGrade)

@@ -436,6 +436,24 @@ namespace Game.Tests.Lobby
             Assert.DoesNotContain("Exception:", run.Output);
         }
 
+        // Job 41: a sponsor whose credit condition the offered sponsors miss (one at grade 3 needed, a copy of the shipped
+        // data): its contract button's box names that condition, the needed count and its grade (SponsorScript.xml).
+        [Fact]
+        public void TheSponsorCreditLackNamesItsGrade()
+        {
+            string data = TestData.CopyOfGameData();
+            System.Xml.XmlDocument sponsors = TestData.ShippedScript("SponsorScript");
+            System.Xml.XmlElement second = (System.Xml.XmlElement)sponsors.SelectSingleNode("//SponsorInfo[@Index='2']");
+            second.SetAttribute("Sponsor_Condition_Credit_Count", "1");
+            second.SetAttribute("Sponsor_Condition_Credit_Grade", "3");
+            sponsors.Save(Path.Combine(data, "GAMEDATA", "SponsorScript.xml"));
+            string answers = Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Lobby", "scripts", "job41-answers.txt");
+            HostRun run = HostRun.Play("Lobby/scripts/job41credit.txt", 250, "--grade 2 --answers \"" + answers + "\"", print: "frames:249", data: data);
+            string Text(string key) => ((System.Xml.XmlElement)TestData.ShippedScript("LocalizedTextDefault").SelectSingleNode("//LocalizedText[@KEY='" + key + "']")).GetAttribute("ENG");
+            string grade = ((System.Xml.XmlElement)sponsors.SelectSingleNode("//SponsorGrade[@Index='3']")).GetAttribute("Grade");
+            Assert.Contains("\"" + string.Format(Text("SOURCECODE_1922"), string.Format(Text("Sponsor_Condition_Credit"), grade, 1)) + "\"", ScreenAt(run, 249));
+        }
+
         // Job 42: a level-up's four stat points on the stat board; an impact point's minus button takes it back;
         // with power over impact and control, the minus buttons are refused, each box saying which; apply sends the
         // stats spent (power twice, impact once) and the answer's stats and points left show; a second stamina point,
