@@ -28,16 +28,13 @@ public class UI_ResultWorldRank : GuiControl
 			return;
 
 
-		// Assigned before the null check below, so a null reward round overwrites the default
-		// instance and Draw still dereferences it.
-		mRankReward = Singleton<WorldRankManager>.Instance.CurrentRewardRound;
-
 		if (null == Singleton<WorldRankManager>.Instance.CurrentRewardRound)
 		{
 			Singleton<LogManager>.Instance.LogError("Reward Round is null!!");
 			return;
 		}
 
+		mRankReward = Singleton<WorldRankManager>.Instance.CurrentRewardRound;
 		mLstBonusReward = Singleton<WorldRankManager>.Instance.CurrentListBonusReward;
 
 		REWARD_ICON[0] = TaiManager.Instance.GetInfo("ios_img_main_cashmark");		// 캐쉬골드
