@@ -204,9 +204,11 @@ public class UI_SelectTourRoundBoard : GuiControl
 
         string szRank = "-";
         string szTP = "-";
+        string sztrialname = string.Empty;
         gs.TOUR_GRADE_RESULT enGradeResult = gs.TOUR_GRADE_RESULT.GRADE_RESULT_COUNT;
         if (Singleton<TourManager>.Instance.CurTourTrial != null)
         {
+            sztrialname = Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<TourManager>.Instance.CurTourTrial.m_strTrialNameKey);
             szTP = Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iTP.ToString();
             // No TP is no trial standing (the mode board's rule, UI_MainGameMode): no rank and no grade state.
             if (0 != Singleton<TourManager>.Instance.CurTourTrial.m_kMyRank.m_iTP)
@@ -217,7 +219,6 @@ public class UI_SelectTourRoundBoard : GuiControl
             }
         }
 
-        string sztrialname = Singleton<LocalizedMgr>.Instance.GetLocalText(Singleton<TourManager>.Instance.CurTourTrial.m_strTrialNameKey);
         string sztrialPoint = Singleton<LocalizedMgr>.Instance.GetLocalText("TourMode_Point");
         TextureMgr.Instance.DrawFont("font30",
                                     mRect.x + 285f * GuiControl.SCALE,
@@ -486,6 +487,11 @@ public class UI_SelectTourRoundBoard : GuiControl
         float temp3 = 58.0f;
         float temp4 = 100.0f;
         float temp5 = 41.0f;
+
+        if (Singleton<TourManager>.Instance.CurTourTrial == null)
+        {
+            return;
+        }
 
         int nFirstplayRewardValue = Singleton<TourManager>.Instance.CurTourTrial.m_ArrayTourTrialReward[aRoundCount].m_nRoundFirstPlayRewardValue;
         int nFirstplayRewardCount = Singleton<TourManager>.Instance.CurTourTrial.m_ArrayTourTrialReward[aRoundCount].m_nRoundFirstPlayRewardCount;
