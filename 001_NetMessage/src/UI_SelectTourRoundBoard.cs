@@ -554,6 +554,11 @@ public class UI_SelectTourRoundBoard : GuiControl
     /// </summary>
     public void DrawLastReward()
     {
+        if (Singleton<TourManager>.Instance.CurTourTrial == null)
+        {
+            return;
+        }
+
         int nFirstplayRewardValue = Singleton<TourManager>.Instance.CurTourTrial.m_iRewardAllPlayValue;
         int nFirstplayRewardCount = Singleton<TourManager>.Instance.CurTourTrial.m_iRewardAllPlayCount;
 
@@ -568,9 +573,7 @@ public class UI_SelectTourRoundBoard : GuiControl
 
         if (enIsItemReward == true)
         {
-            // CurTourTrial is already read above this check, so a null trial faults before
-            // reaching it.
-            if (kReward == null || Singleton<TourManager>.Instance.CurTourTrial == null)
+            if (kReward == null)
             {
                 return;
             }
