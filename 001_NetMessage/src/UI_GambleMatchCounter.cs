@@ -73,6 +73,7 @@ public class UI_GambleMatchCounter : GuiControl
         }
 
 		System.TimeSpan rrr = Singleton<TimeManager>.Instance.GetCurrentTime() - m_ResetRoomTime;
+        m_RemainTime = Singleton<GambleMatchManager>.Instance.StartWaitingTime - rrr;
 
         int tmpCurrUser = mCurrentUser;
 
