@@ -384,16 +384,16 @@ public class UI_FriendlyMatchCreateGamePopup : UIBase
         System.Collections.Generic.List<eFRIENDLY_DISTANCE> lstDist = dist.getAvailableDistanceGroup();
         m_bEnableTapDistance = m_bRoomSetting ? false : (lstDist.Count > 1);
 
-        // The first available distance group is checked when one exists; otherwise the room's
-        // stored limit is used in room setting, or group 0 when creating.
-        if (!FriendlyMatchRemakeMgr.Instance.IsAvailableDistanceGroup(FriendlyMatchRemakeMgr.Instance.SelectedGameType.Type, ((lstDist.Count != 0) ? lstDist[0] : (m_bRoomSetting ? FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_iDistanceLimitIndex : (eFRIENDLY_DISTANCE)0))))
+        // A stored distance group the player does not fit gives way to the first available group
+        // when one exists; otherwise the room's stored limit is used in room setting, or group 0
+        // when creating.
+        if (!FriendlyMatchRemakeMgr.Instance.IsAvailableDistanceGroup(FriendlyMatchRemakeMgr.Instance.SelectedGameType.Type, FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_iDistanceLimitIndex))
         {
             FriendlyMatchRemakeMgr.Instance.SetDistanceLimit((lstDist.Count != 0) ? lstDist[0] : (m_bRoomSetting ? FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_iDistanceLimitIndex : (eFRIENDLY_DISTANCE)0));
         }
 
-        // When creating, the distance always starts at group 0 whatever SetDistanceLimit stored
-        // above.
-        m_nDistanceIdx = m_bRoomSetting ? (int)FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_iDistanceLimitIndex : 0;
+        // The stored group is shown; when creating, group 0 replaces it if the player may pick it.
+        m_nDistanceIdx = (int)FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_iDistanceLimitIndex;
         SelectGameDistance(m_bRoomSetting ? FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_iDistanceLimitIndex : (eFRIENDLY_DISTANCE)0);
 
         if (!FriendlyMatchRemakeMgr.Instance.SelectedGameType.m_lstCoursePreset.Contains(FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_CoursePreset))

@@ -184,6 +184,27 @@ namespace Game.Tests.Rooms
             Assert.Contains("ios_img_main_ranking_bg", run.Screen);
         }
 
+        // Job 15 (create), with the first distance group of BuddyMatch (a copy) closed to the player (1 to 1): the popup
+        // shows that group's label grey, not chosen, and the team room is made on the first group open to every
+        // distance (its id at 6 of the create).
+        [Fact]
+        public void Job15_FriendlyRoomCreateTakesAGroupThePlayerFits()
+        {
+            System.Xml.XmlDocument buddy = TestData.ShippedScript("BuddyMatch");
+            foreach (System.Xml.XmlElement row in buddy.SelectNodes("//Distance_info"))
+            {
+                row.SetAttribute("Distance_Min1", "1");
+                row.SetAttribute("Distance_Max1", "1");
+            }
+            System.Xml.XmlElement team = (System.Xml.XmlElement)buddy.SelectSingleNode("//Distance_info[@ModeID='TEAM']");
+            string data = TestData.CopyOfGameData();
+            buddy.Save(System.IO.Path.Combine(data, "GAMEDATA", "BuddyMatch.xml"));
+            HostRun run = HostRun.Play("Modes/scripts/job15create.txt", 400, Player + Answers("job15-answers.txt"), print: "frames:359", data: data);
+            int open = Enumerable.Range(1, 4).First(i => team.GetAttribute("Distance_Min" + i) == "0" && team.GetAttribute("Distance_Max" + i) == "0");
+            Assert.Equal(open - 1, run.Requests(21484)[0][6]);
+            Assert.Matches("color 0.6,0.6,0.6,1 \"[^\"]*~[^\"]*\"", run.ScreenAt(359));
+        }
+
         // Job 16: the board's skins button opens the skins match, which asks its course and the clover box; the
         // course's answer shows the course's map, holes (its tournament's) and weather; its list shows the GP and star
         // matches of a player outside the betting countries (their fees and rewards), the box's open button is not shown
