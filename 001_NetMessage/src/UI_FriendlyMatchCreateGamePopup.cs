@@ -418,9 +418,9 @@ public class UI_FriendlyMatchCreateGamePopup : UIBase
             FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_bEventNoItem = false;
         }
 
-        // The item toggles are ordered "no item" first: index 0 means no item, 1 means items
-        // allowed. For a live room itemUse == true maps to 1, and SelectGameItem passes index == 0
-        // as the no-item flag.
+        // The item toggles are ordered "items allowed" first: index 0 means items allowed, 1 means
+        // no item. For a live room itemUse == true maps to 0, and SelectGameItem passes index == 0
+        // to SetNoItem, whose true allows items.
         m_nNoItemIdx = m_bRoomSetting ? (RealRoomManager.Instance.RoomInfo.itemUse            ? 0 : 1) :
                                         (FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_bEventNoItem ? 1 : 0);
 
@@ -432,7 +432,7 @@ public class UI_FriendlyMatchCreateGamePopup : UIBase
             FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_bEventNoSkill = false;
         }
 
-        // Same mapping as items: index 0 means no skill, 1 means skills allowed.
+        // Same mapping as items: index 0 means skills allowed, 1 means no skill.
         m_nNoSkillIdx = m_bRoomSetting ? (RealRoomManager.Instance.RoomInfo.skillUse          ? 0 : 1) :
                                          (FriendlyMatchRemakeMgr.Instance.SelectedTournamentMade.m_bEventNoSkill ? 1 : 0);
 
