@@ -120,6 +120,11 @@ public class UI_SelectTourRoundBoard : GuiControl
         {
             TourTrial pTourTrial = Singleton<TourManager>.Instance.m_dicTrial[Singleton<TourManager>.Instance.m_eCurGrade];
 
+            if (pTourTrial.m_lstGradeResult == null)
+            {
+                pTourTrial.m_lstGradeResult = new List<TourGradeResult>();
+            }
+
             for (int i = 0; i < pTourTrial.m_lstGradeResult.Count; ++i)
             {
                 // The first band whose Check accepts the rank wins. If none matches, the index
@@ -129,13 +134,6 @@ public class UI_SelectTourRoundBoard : GuiControl
                     nCurGradeTrialNum = i;
                     break;
                 }
-            }
-
-            // This null guard comes after the loop has already read Count, so it only helps later
-            // readers of the list.
-            if (pTourTrial.m_lstGradeResult == null)
-            {
-                pTourTrial.m_lstGradeResult = new List<TourGradeResult>();
             }
 
             string szPyramidImg = string.Format("TinyAni/tour_pyramid{0}_{1}", pTourTrial.m_lstGradeResult.Count, nCurGradeTrialNum + 1);
