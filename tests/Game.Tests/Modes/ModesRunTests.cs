@@ -175,5 +175,16 @@ namespace Game.Tests.Modes
             System.Xml.XmlElement rank = (System.Xml.XmlElement)TestData.ShippedScript("WorldRankingScript").SelectSingleNode("//WorldRanking_Info");
             Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(325));
         }
+
+        // Job 13: the competition's box is first drawn at its simple size, the size it shrinks back to, and a first tap
+        // on its lower part opens the detail.
+        [Fact]
+        public void Job13_WorldRank_box_first_tapped_low()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job13first.txt", 310, Player, print: "frames:280,305");
+            Assert.Contains("quad at 25,259 size 64x32 ios_img_questtalk_bg2", run.ScreenAt(280));
+            System.Xml.XmlElement rank = (System.Xml.XmlElement)TestData.ShippedScript("WorldRankingScript").SelectSingleNode("//WorldRanking_Info");
+            Assert.Contains("\" : " + Text(rank.GetAttribute("Desc_KEY")) + "\"", run.ScreenAt(305));
+        }
     }
 }
