@@ -212,12 +212,13 @@ public class DrinkManager : Singleton<DrinkManager>
         XmlNodeList list3 = doc.SelectNodes("/db/DrinkGradeInfos/Grade_Limit");
         try
         {
-            // Each grade gets a fresh DrinkInfo, and no attributes other than USERGRADE are read
-            // here. A duplicate grade is logged, and the first entry is kept.
+            // Each grade gets a fresh DrinkInfo with its drink limit. A duplicate grade is logged,
+            // and the first entry is kept.
             foreach (XmlNode node2 in list3)
             {
                 string str = node2.Attributes["USERGRADE"].Value;
                 DrinkInfo info2 = new DrinkInfo();
+                info2.mDrinkLimit = int.Parse(node2.Attributes["MAX_DRINK_LIMIT"].Value);
                 eCHAR_GRADE key = gs.Constants.GetStrToGrade(str);
                 if (!this.mDrinkInfo.ContainsKey(key))
                 {

@@ -31,6 +31,18 @@ namespace Game.Tests.Modes
             Assert.Contains("color 1,0.92,0.02,1 \"" + (fee - (hearts - fee)) + "\"", run.Screen);
         }
 
+        // Job 4's hearts: a beginner with none, whose stand-in's clock is an hour past the device's (a charge interval
+        // gone since the hearts were counted), gets one heart in the lobby, below RewardData's drink limit of the grade:
+        // the lobby shows it over that limit and asks for the hearts' info.
+        [Fact]
+        public void Job4_HeartsRefillBelowTheGradeLimit()
+        {
+            HostRun run = HostRun.Play("Modes/scripts/job04.txt", 170, "--grade 1 --drink 0 --time " + System.DateTime.Now.AddHours(1).ToString("s"), print: "frames:169");
+            string limit = ((System.Xml.XmlElement)TestData.ShippedScript("RewardData").SelectSingleNode("//Grade_Limit[@USERGRADE='BEGINNER']")).GetAttribute("MAX_DRINK_LIMIT");
+            Assert.Single(run.Requests(21271));
+            Assert.Matches("ios_img_main_drink\n\\[host\\]     text at \\S+ size \\S+ \"1/" + limit + "\"", run.ScreenAt(169));
+        }
+
         // Job 12: the board's tour button asks the tour's info; its answer opens the round board on the open round
         // (its rewards), whose tap opens the round's entry (its tournament) with the one fee button of its try (the
         // round not played: the first try's fee of TourScript, of the round's fee type in the trial of the info's grade);
