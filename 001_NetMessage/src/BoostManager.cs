@@ -472,10 +472,8 @@ public class BoostManager : Singleton<BoostManager>
 
     public void RefreshBoosterList()
     {
-        // After sending the request, this fills the booster list from the dummy file right away.
-        // SetBoosterInfo replaces it when the reply is applied.
+        // The booster list shown stays until SetBoosterInfo replaces it when the reply is applied.
         Singleton<CNetwork>.Instance.GAME_REQ_BOOST_RANK_INFO(CurrBoostData.m_iIndex);
-        SetBoosterDummyInfo();
     }
 
     public void RefreshStatus(gs.BOOST_STATUS status)
