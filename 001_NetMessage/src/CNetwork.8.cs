@@ -209,7 +209,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
         if (kPacket.ack == 1)
         {
-            // The rank data is filled only while the list board is open.
+            // The own guild's row is shown only while the list board is open.
             if (null != UI_GuildListBoard.Instance)
             {
                 GuildWarLeagueRankingData kRankData = new GuildWarLeagueRankingData();
@@ -219,6 +219,7 @@ public partial class CNetwork : Singleton<CNetwork>
                 kRankData.m_nGuildUniqueID = kPacket.guildWarRank.guildUniqueId;
                 kRankData.m_nLadderPoint = kPacket.guildWarRank.ladderPoint;
                 kRankData.m_nRanking = kPacket.guildWarRank.rank;
+                UI_GuildListBoard.Instance.mMyGuildWarRankList = new UI_GuildWarRankingListBase(UI_GuildListBoard.Instance, TextureMgr.AlignOPT.LEFT_TOP, 86f, 462f, kRankData, "ios_guild_vs_ranking_bar_02");
             }
         }
         else
