@@ -83,7 +83,7 @@ public class ItemUse : ItemBase {
 			if(false == bool.TryParse(node.GetAttribute("USE_MODECHECK"), out m_bUseMode)) {
 				m_bUseMode = false;
 			}
-			if(false == int.TryParse(node.GetAttribute("USE_MAXGRADE"), out m_iMaxUse)) {
+			if(false == int.TryParse(node.GetAttribute("MAX_USE"), out m_iMaxUse)) {
 				m_iMaxUse = 0;
 			}
 		}

@@ -226,6 +226,26 @@ namespace Game.Tests.Round
             m_Round.Run.AssertAnswered(21173, 22180);
         }
 
+        // Job 6 with a round item of one use a round (item 4004 given MAX_USE 1, and a top grade USE_MAXGRADE 14, in a copy
+        // of ItemScript.xml): on the tee its first press uses it, and its second, in the list opened again, is refused:
+        // the list stays open with the count one less.
+        [Fact]
+        public void ARoundItemIsUsedNoMoreThanItsUses()
+        {
+            string data = TestData.CopyOfGameData();
+            System.Xml.XmlDocument items = TestData.ShippedScript("ItemScript");
+            System.Xml.XmlElement item = (System.Xml.XmlElement)items.SelectSingleNode("//Item[@ITEMID='4004']");
+            item.SetAttribute("MAX_USE", "1");
+            item.SetAttribute("USE_MAXGRADE", "14");
+            items.Save(System.IO.Path.Combine(data, "GAMEDATA", "ItemScript.xml"));
+            string uses = System.IO.Path.Combine(TestData.RepoRoot(), "tests", "Game.Tests", "Round", "items.txt");
+            int count = int.Parse(Regex.Match(File.ReadAllText(uses), "use 4004 count=(\\d+)").Groups[1].Value);
+            HostRun run = HostRun.Play("Round/scripts/job06uses.txt", 760, "--level 4 --grade 3 --gp 10000 --drink 5 --items \"" + uses + "\"", print: "frames:720,759", data: data);
+            Assert.Contains("\"x" + (count - 1) + "\"", run.ScreenAt(720));
+            Assert.Contains("size 64x64 item_4004\n", run.ScreenAt(759));
+            Assert.Contains("\"x" + (count - 1) + "\"", run.ScreenAt(759));
+        }
+
         // Jobs 5 and 6 with another club: the character's stats reach the round. The same script with the legend club
         // 1003 (power 40) worn in place of the plain 1001 (power 10) of Round/items.txt: the start panel's distance and
         // the same tee shot's carry are both longer.
