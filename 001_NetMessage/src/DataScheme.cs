@@ -489,7 +489,7 @@ public class UI_GambleHoleReultRewardBGClose : Gui2ImgBtn
 
   public override void ClickAction()
   {
-    var menu = py as UI_GambleHoleReultRewardBG;
+    var menu = mParentControl as UI_GambleHoleReultRewardBG;
 
     if (menu != null)
     {

@@ -88,7 +88,7 @@ public class Gui2ImgBtn : GuiButton
 
     public GuiControl GetParent()
     {
-        return py;
+        return mParentControl;
     }
 
     public void SetButtonTexInfo(string imgName, string downImage)

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 public class GuiControl
 {
-    protected GuiControl py;
+    protected GuiControl mParentControl;
     public static float SCALE;
     protected OriginalInfo pz;
     protected Rect mRect;
@@ -93,8 +93,8 @@ public class GuiControl
     {
         mLayer = iLayer;
         // Sorting the parent's list at once keeps draw and hit order right without a pass later.
-        if (py != null)
-            py.SetLayerSort();
+        if (mParentControl != null)
+            mParentControl.SetLayerSort();
     }
 
     /// 부모 객체를 얻는다.
@@ -102,14 +102,14 @@ public class GuiControl
     {
         get
         {
-            return py;
+            return mParentControl;
         }
     }
 
     protected virtual void RunEvent(GuiControl sender, string args)
     {
-        if (py != null)
-            py.RunEvent(sender, args);
+        if (mParentControl != null)
+            mParentControl.RunEvent(sender, args);
     }
 
     /// Control을 추가 해 주는 함수
@@ -204,9 +204,9 @@ public class GuiControl
             }
         }
 
-        if (py != null && this != null)
+        if (mParentControl != null && this != null)
         {
-            py.DelChild(this);
+            mParentControl.DelChild(this);
         }
     }
 
@@ -270,8 +270,8 @@ public class GuiControl
 
     public void SetParent(GuiControl parent)
     {
-        py = parent;
-        if (py != null) py.AddChild(this);
+        mParentControl = parent;
+        if (mParentControl != null) mParentControl.AddChild(this);
     }
 
     public void Init(GuiControl parent, OriginalInfo info)
@@ -312,7 +312,7 @@ public class GuiControl
     public virtual void ResetPosition()
     {
         // Needs a parent; calling this on a root control throws.
-        pz = TextureMgr.AdjRect(py.ControlRt, pz.opt, pz.margin_x, pz.margin_y, pz.sizex, pz.sizey);
+        pz = TextureMgr.AdjRect(mParentControl.ControlRt, pz.opt, pz.margin_x, pz.margin_y, pz.sizex, pz.sizey);
         mRect = this.pz.rt;
         for (int i = 0; i < mChildren.Count; ++i)
         {
@@ -525,27 +525,27 @@ public class GuiControl
     public virtual bool onTouchUp_1(Vector2 position)
     {
         // A control without gestures passes touches up to its parent; the root takes them.
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onTouchUp_1(position);
+            return mParentControl.onTouchUp_1(position);
         }
         return true;
     }
 
     public virtual bool onTouchUp_2(Vector2 position)
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onTouchUp_2(position);
+            return mParentControl.onTouchUp_2(position);
         }
         return true;
     }
 
     public virtual bool onTap_1(Vector2 position)
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onTap_1(position);
+            return mParentControl.onTap_1(position);
         }
 
         Debug.Log(ToString() + "  Tap");
@@ -555,45 +555,45 @@ public class GuiControl
 
     public virtual bool onTap_2(Vector2 position, Vector2 position2)
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onTap_2(position, position2);
+            return mParentControl.onTap_2(position, position2);
         }
         return true;
     }
 
     public virtual bool onTap_3(Vector2 position)
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onTap_3(position);
+            return mParentControl.onTap_3(position);
         }
         return true;
     }
 
     public virtual bool onDrag_1(Gesture_1drag h)
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onDrag_1(h);
+            return mParentControl.onDrag_1(h);
         }
         return true;
     }
 
     public virtual bool onDrag_2(Gesture_2drag h)
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-            return py.onDrag_2(h);
+            return mParentControl.onDrag_2(h);
         }
         return true;
     }
 
     public virtual bool onTouchCanceled()
     {
-        if (!mUseGesture && py != null)
+        if (!mUseGesture && mParentControl != null)
         {
-			return py.onTouchCanceled();
+			return mParentControl.onTouchCanceled();
 		}
 		return true;
 	}
@@ -615,7 +615,7 @@ public class GuiControl
         if (mUseDragGestureX)
             return this;
         else
-            return this.py.GetDragXUseControl();
+            return this.mParentControl.GetDragXUseControl();
     }
 
     public bool UseDragGestureY
@@ -629,7 +629,7 @@ public class GuiControl
         if (mUseDragGestureY)
             return this;
         else
-            return this.py.GetDragYUseControl();
+            return this.mParentControl.GetDragYUseControl();
     }
 
     public virtual void onDestroy()

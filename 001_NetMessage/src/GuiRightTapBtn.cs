@@ -17,11 +17,11 @@ public class GuiRightTapBtn : Gui2ImgBtn
 
     public override void ClickAction()
     {
-        if (py != null)
+        if (mParentControl != null)
         {
-            for (int i = 0; i < py.GetChildControlCount(); ++i)
+            for (int i = 0; i < mParentControl.GetChildControlCount(); ++i)
             {
-                GuiRightTapBtn tab = py.GetChildControl(i) as GuiRightTapBtn;
+                GuiRightTapBtn tab = mParentControl.GetChildControl(i) as GuiRightTapBtn;
                 if (tab != null)
                     tab.Clicked = false;
             }

@@ -38,6 +38,6 @@ public class UI_BuyEtcMsgBoBuyBtn : UI_BuyPriceBuyBtn
 	public void onOkClicked()
 	{
 		Singleton<CNetwork>.Instance.GAME_REQ_ETC_BUY(this.mGoods.m_iGoodsID);
-		this.py.Destroy(false);
+		this.mParentControl.Destroy(false);
 	}
 }

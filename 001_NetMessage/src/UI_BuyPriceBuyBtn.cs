@@ -147,7 +147,7 @@ public class UI_BuyPriceBuyBtn : Gui2ImgTextBtn
 		base.ClickAction();
 		// Error states always close the message box. Without an error it is kept only when the
 		// parent is a UI_BuyMsgBox.
-		if (this.mErrorType != eErrorType.eErrorType_NONE || !(this.py is UI_BuyMsgBox))
+		if (this.mErrorType != eErrorType.eErrorType_NONE || !(this.mParentControl is UI_BuyMsgBox))
 		{
 			CUtil.Instance.RemoveMessageBox(null);
 		}

@@ -105,7 +105,7 @@ public class UI_BuyTrophyBuyBtn : Gui2ImgTextBtn
 		base.ClickAction();
 
 		//!< 대화상자는 유지
-		if(mErrorType != eErrorType.eErrorType_Money || !(py is UI_BuyMsgBox))
+		if(mErrorType != eErrorType.eErrorType_Money || !(mParentControl is UI_BuyMsgBox))
 		{
 			CUtil.Instance.RemoveMessageBox();
 		}

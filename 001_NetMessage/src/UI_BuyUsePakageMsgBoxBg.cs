@@ -114,9 +114,9 @@ public class UI_BuyUsePakageMsgBoxBg : GuiControl
             {
                 Singleton<InAppManager>.Instance.BuyItem(m_InAppData._nShopId, false);
             }
-            if (py != null)
+            if (mParentControl != null)
             {
-                py.Destroy(false);
+                mParentControl.Destroy(false);
             }
             return;
         }

@@ -56,9 +56,9 @@ public class UI_ChallengeDivisionBase : GuiButton
 		if (!mIsBig)
 			FirstClick();
 
-		if (py != null)
+		if (mParentControl != null)
 		{
-			foreach (GuiControl child in py.GetAllChildren())
+			foreach (GuiControl child in mParentControl.GetAllChildren())
 			{
 				UI_ChallengeDivisionBase card = child as UI_ChallengeDivisionBase;
 				if (card != null)

@@ -33,12 +33,12 @@ public class UI_Chance2ResultItemPreBase : GuiOneShotAni
 		// chance_result2, and lower ranks get no item display, only the close button.
 		if (rank >= NetMessage.eITEM_RANK.UNIQUE_RANK)
 		{
-			new UI_Chance2ResultItemBase(py, _dropItem, _itemInfo, "TinyAni/chance_result", new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2));
+			new UI_Chance2ResultItemBase(mParentControl, _dropItem, _itemInfo, "TinyAni/chance_result", new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2));
 		}
 		else if (rank >= NetMessage.eITEM_RANK.NORMAL_RANK)
 		{
-			new UI_Chance2ResultItemBase(py, _dropItem, _itemInfo, "TinyAni/chance_result2", new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2));
+			new UI_Chance2ResultItemBase(mParentControl, _dropItem, _itemInfo, "TinyAni/chance_result2", new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2));
 		}
-		new UI_Chance2ResultClose(py, TextureMgr.AlignOPT.CENTER_MID, 150f, -235f);
+		new UI_Chance2ResultClose(mParentControl, TextureMgr.AlignOPT.CENTER_MID, 150f, -235f);
 	}
 }

@@ -16,6 +16,6 @@ public class UI_Chance2ResultRefundPreBase : GuiOneShotAni
 
 	public void AfterFunc()
 	{
-		new UI_Chance2ResultClose(py, TextureMgr.AlignOPT.CENTER_MID, 150f, -235f);
+		new UI_Chance2ResultClose(mParentControl, TextureMgr.AlignOPT.CENTER_MID, 150f, -235f);
 	}
 }

@@ -21,6 +21,6 @@ public class UI_ChanceDropTypeBtn : UI_Chance_Floor2
     public override void ClickAction()
     {
         base.ClickAction();
-        ((ChanceShopBase)py).OnClickDraw(m_nIndex, m_bSecondCost);
+        ((ChanceShopBase)mParentControl).OnClickDraw(m_nIndex, m_bSecondCost);
     }
 }

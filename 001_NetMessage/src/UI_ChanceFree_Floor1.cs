@@ -129,11 +129,11 @@ public class UI_ChanceSeriseType : UI_Chance_Floor1
 
         base.ClickAction();
         Singleton<ChanceMgr>.Instance.selectedSeriesTypeIdx = _btnIndex;
-        UI_ChanceBtnScrollSet set = py as UI_ChanceBtnScrollSet;
+        UI_ChanceBtnScrollSet set = mParentControl as UI_ChanceBtnScrollSet;
         // Scroll position is reset before the next depth is built from the same container.
         set.SetDefaultPosition( 0, 0 );
         Singleton<ChanceMgr>.Instance.NextDepth();
-        Singleton<ChanceMgr>.Instance.CreateChanceDepth( py );
+        Singleton<ChanceMgr>.Instance.CreateChanceDepth( mParentControl );
         Singleton<ChanceMgr>.Instance.bChangeRollingTip = true;
     }
 }

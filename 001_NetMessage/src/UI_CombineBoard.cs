@@ -314,7 +314,7 @@ public class UI_CombineItem : GuiControl
 				Singleton<EnchantManager>.Instance.MaterialItems.Remove(m_Item);
 				mRemoveBtn.Hide();
 				m_Item = null;
-				py.Refresh();
+				mParentControl.Refresh();
 			}
 		}
 	}

@@ -560,7 +560,7 @@ public class UI_ComposeBorderBtn : Gui2ImgBtn
 
 		// Selection runs after the compose check, so a first tap selects the tab without starting
 		// a compose.
-		GuiControl refGui = py as GuiControl;
+		GuiControl refGui = mParentControl as GuiControl;
 		if (refGui is UI_ComposeBorderBtns)
 		{
 			UI_ComposeBorderBtns parent = refGui as UI_ComposeBorderBtns;

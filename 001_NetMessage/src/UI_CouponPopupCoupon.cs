@@ -22,7 +22,7 @@ public class UI_CouponEntryOnce : Gui2ImgTextBtn
     public override void ClickAction()
     {
         // Inside the scratch result popup this button does nothing on click.
-        UI_CouponPopupScratch scratchPopup = py as UI_CouponPopupScratch;
+        UI_CouponPopupScratch scratchPopup = mParentControl as UI_CouponPopupScratch;
 
         if (scratchPopup != null)
             return;
@@ -38,9 +38,9 @@ public class UI_CouponEntryOnce : Gui2ImgTextBtn
             Enable = false;
 
         // 쿠폰을 여러장 사용했을때 가능한 만큼 사용에 대한 버튼 안내
-        for (var i = 0; i < py.GetChildControlCount(); ++i)
+        for (var i = 0; i < mParentControl.GetChildControlCount(); ++i)
         {
-            UI_CouponEntryMore tmpMore = py.GetChildControl(i) as UI_CouponEntryMore;
+            UI_CouponEntryMore tmpMore = mParentControl.GetChildControl(i) as UI_CouponEntryMore;
             if (tmpMore != null)
             {
                 // The "use all" label shows whole entries only: 7 coupons at 3 per entry reads 2.
@@ -72,9 +72,9 @@ public class UI_CouponEntryMore : Gui2ImgTextBtn
         m_moreCnt = Singleton<CouponManager>.Instance.HaveCoupon / m_item.s_NeedCoupon;
 
         // 1장밖에 없는 쿠폰이 있다면 쿠폰을 1장만 사용할수 있는 버튼을 가운데로 
-        for (var i = 0; i < py.GetChildControlCount(); ++i)
+        for (var i = 0; i < mParentControl.GetChildControlCount(); ++i)
         {
-            UI_CouponEntryOnce tmpOnce = py.GetChildControl(i) as UI_CouponEntryOnce;
+            UI_CouponEntryOnce tmpOnce = mParentControl.GetChildControl(i) as UI_CouponEntryOnce;
             // When not even one entry is affordable, this button removes itself and the "use once"
             // button moves 96 right, from -96 to 0, the panel centre.
             if (Singleton<CouponManager>.Instance.HaveCoupon < m_item.s_NeedCoupon && tmpOnce != null)
@@ -101,9 +101,9 @@ public class UI_CouponEntryMore : Gui2ImgTextBtn
         m_moreCnt = Singleton<CouponManager>.Instance.HaveCoupon / m_item.s_NeedCoupon;
         float scale = TextureMgr.Instance.SCALE;
 
-        for (var i = 0; i < py.GetChildControlCount(); ++i)
+        for (var i = 0; i < mParentControl.GetChildControlCount(); ++i)
         {
-            UI_CouponEntryOnce tmpOnce = py.GetChildControl(i) as UI_CouponEntryOnce;
+            UI_CouponEntryOnce tmpOnce = mParentControl.GetChildControl(i) as UI_CouponEntryOnce;
             if (Singleton<CouponManager>.Instance.HaveCoupon < m_item.s_NeedCoupon && tmpOnce != null)
             {
                 tmpOnce.SetPosition(tmpOnce.GetRect.x + 96 * scale, tmpOnce.GetRect.y);
@@ -175,7 +175,7 @@ public class UI_CouponPopupCloseBtn : Gui2ImgBtn
         base.ClickAction();
         // The close button belongs to the panel, whose parent is the full-screen popup, so
         // destroying the parent removes the overlay as well.
-        py.Parent.Destroy();
+        mParentControl.Parent.Destroy();
         // Both cached popup references are cleared, whichever kind was open, so the manager never
         // keeps a destroyed control.
         Singleton<CouponManager>.Instance.m_UI_CouponPopupCoupon = null;

@@ -484,8 +484,8 @@ public class UI_EnchangOrMixBtn : GuiControl
 
         public override bool onTap_1(Vector2 position)
         {
-            // dc is cast to the strip type. If the cast fails, the tap is ignored.
-            UI_EnchangOrMixBtn parent = py as UI_EnchangOrMixBtn;
+            // mParentControl is cast to the strip type. If the cast fails, the tap is ignored.
+            UI_EnchangOrMixBtn parent = mParentControl as UI_EnchangOrMixBtn;
 
             if( parent != null && parent.SelectCategory(mState) )
             {

@@ -85,9 +85,9 @@ public class UI_EnchantBorderBtn : Gui2ImgBtn
 
         }
 
-        if(py is UI_EnchantBorderBtns)
+        if(mParentControl is UI_EnchantBorderBtns)
         {
-            (py as UI_EnchantBorderBtns).ToggleBtnClick(this);
+            (mParentControl as UI_EnchantBorderBtns).ToggleBtnClick(this);
         }
     }
     public override void Update(int timeElapsed)

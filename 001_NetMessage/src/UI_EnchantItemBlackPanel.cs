@@ -639,7 +639,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
     /// </summary>
     public void SetChildBtnEnable(bool bEnable)
     {
-        var parents = py as UI_EnchantItemRightBoarder;
+        var parents = mParentControl as UI_EnchantItemRightBoarder;
         parents.SetChildBtnEnable(bEnable, true, false);
     }
 

@@ -345,7 +345,7 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
     public override bool onTouchUp_1(Vector2 position)
     {
         // Touches are ignored while the parent board is animating.
-        UI_EnchantItemRightBoarder itemBoarder = py as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder itemBoarder = mParentControl as UI_EnchantItemRightBoarder;
         if(null != itemBoarder && true == itemBoarder.IsAni())
         {
             return false;
@@ -355,7 +355,7 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
 
     public override bool onTap_1(Vector2 position)
     {
-        UI_EnchantItemRightBoarder itemBoarder = py as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder itemBoarder = mParentControl as UI_EnchantItemRightBoarder;
         if (null != itemBoarder && true == itemBoarder.IsAni())
         {
             return false;
@@ -373,7 +373,7 @@ public class UI_EnchantItemBtnBase : Gui2ImgTextBtn
             Singleton<EnchantActionMgr>.Instance.mSelectBtn = this;
         }
 
-        UI_EnchantItemRightBoarder mainParent = py as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder mainParent = mParentControl as UI_EnchantItemRightBoarder;
         if (null != mainParent && true == mainParent.IsAni())
         {
             return;

@@ -11,7 +11,7 @@ public class UI_EnchantItemCloseBtn : Gui2ImgBtn
 
     public override void ClickAction()
     {
-        UI_EnchantItemRightBoarder tempScript = py as UI_EnchantItemRightBoarder;
+        UI_EnchantItemRightBoarder tempScript = mParentControl as UI_EnchantItemRightBoarder;
         // Throws if the parent is not a UI_EnchantItemRightBoarder, since the cast result is used
         // without a null check.
         tempScript.CloseBoarder();

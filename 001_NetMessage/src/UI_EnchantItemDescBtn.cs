@@ -74,16 +74,16 @@ public class UI_EnchantItemDescBtn : Gui2ImgBtn
         }
     }
     /// <summary>
-    /// The pointer marker sits above this button, but the box and text use the parent's rect (dc),
+    /// The pointer marker sits above this button, but the box and text use the parent's rect (mParentControl),
     /// 205 units below its top, so every button's description lands in one shared spot.
     /// </summary>
     private void DrawItemDesc(string sDesc)
     {
         float scale = TextureMgr.Instance.SCALE;
         TextureMgr.Instance.DrawInfo(mDescPosTex, mRect.x + mRect.width / 2, mRect.y, TextureMgr.AlignOPT.CENTER_BOT);
-        TextureMgr.Instance.DrawInfo(mDescBGTex, py.ControlRt.x + py.ControlRt.width / 2, py.ControlRt.y + 205 * TextureMgr.Instance.SCALE,
+        TextureMgr.Instance.DrawInfo(mDescBGTex, mParentControl.ControlRt.x + mParentControl.ControlRt.width / 2, mParentControl.ControlRt.y + 205 * TextureMgr.Instance.SCALE,
              TextureMgr.AlignOPT.CENTER_MID);
-        TextureMgr.Instance.DrawFont("font20", py.ControlRt.x + py.ControlRt.width / 2, py.ControlRt.y + 205 * TextureMgr.Instance.SCALE, 
+        TextureMgr.Instance.DrawFont("font20", mParentControl.ControlRt.x + mParentControl.ControlRt.width / 2, mParentControl.ControlRt.y + 205 * TextureMgr.Instance.SCALE, 
             sDesc, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1, true, -1, true, false, eLANGUAGE_CODE.ZHS);
     }
 
@@ -93,7 +93,7 @@ public class UI_EnchantItemDescBtn : Gui2ImgBtn
     /// </summary>
     public override void ClickAction ()
     {
-        UI_EnchantItemBlackPanel Parent = py as UI_EnchantItemBlackPanel;
+        UI_EnchantItemBlackPanel Parent = mParentControl as UI_EnchantItemBlackPanel;
         if (Parent != null)
         {
             if (!mClicked)

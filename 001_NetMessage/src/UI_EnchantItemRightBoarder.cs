@@ -357,7 +357,7 @@ public class UI_EnchantItemRightBoarder : UI_UpBorder1
 
     protected override void ActionCloseAni()
     {
-        base.py.DestroyCtrl(false);
+        base.mParentControl.DestroyCtrl(false);
     }
     /// <summary>
     /// This returns the inventory index from the first enchant button whose ID matches. It returns

@@ -20,7 +20,7 @@ public class UI_EnchantItemTapBtnBase : Gui2ImgTextBtn
     public override void ClickAction()
     {
         base.ClickAction();
-        UI_EnchantItemLeftBoarder border = py as UI_EnchantItemLeftBoarder;
+        UI_EnchantItemLeftBoarder border = mParentControl as UI_EnchantItemLeftBoarder;
         if (border != null)
         {
             border.ChildClick(this);

@@ -93,7 +93,7 @@ public class UI_EventMatchEntryBtn : Gui2ImgBtn
             return;
         
 		// Event 리젼의 사라짐을 보조함.
-		UI_EventMatchEntryPopup tPopup = py as UI_EventMatchEntryPopup;
+		UI_EventMatchEntryPopup tPopup = mParentControl as UI_EventMatchEntryPopup;
 		if (null != tPopup)
 		{
 			UI_EventMatchEntryPopupBG parentPopupBG =

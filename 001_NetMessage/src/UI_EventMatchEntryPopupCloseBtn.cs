@@ -16,7 +16,7 @@ public class UI_EventMatchEntryPopupCloseBtn : Gui2ImgBtn
 	public override void ClickAction()
 	{
 		// Event 리젼의 사라짐을 보조함.
-		UI_EventMatchEntryPopup tPopup = py as UI_EventMatchEntryPopup;
+		UI_EventMatchEntryPopup tPopup = mParentControl as UI_EventMatchEntryPopup;
 		// Closing goes through the background parent so the dim overlay and the popup are
 		// destroyed together. A popup with any other parent is left open.
 		if (null != tPopup)

@@ -237,7 +237,7 @@ public class UI_FriendInviteEventPopupOK : Gui2ImgBtn2
 
 	public override void ClickAction()
 	{
-		py.Destroy(false);
+		mParentControl.Destroy(false);
 	}
 
 }

@@ -15,7 +15,7 @@ public class UI_FriendInviteRoomSettingButton : Gui2ImgBtn
     {
         base.ClickAction();
 
-        UI_FriendsInviteWindowBG windowbg = py as UI_FriendsInviteWindowBG;
+        UI_FriendsInviteWindowBG windowbg = mParentControl as UI_FriendsInviteWindowBG;
 
         // Match type index 1 means stroke play.
         bool isstrocke      = windowbg.m_nMatchTypeIdx == 1;

@@ -25,7 +25,7 @@ public class UI_FriendInviteWindowStart : Gui2ImgBtn
 
         // The parent is assumed to be the invite window; any other parent makes this cast null and
         // the next line throws.
-        UI_FriendsInviteWindowBG friendInviteBG = (py as UI_FriendsInviteWindowBG);
+        UI_FriendsInviteWindowBG friendInviteBG = (mParentControl as UI_FriendsInviteWindowBG);
 
         bool bTourna = (friendInviteBG.m_nMatchTypeIdx == 1);
         int nCourseIdx = friendInviteBG.m_nCourseIdx;

@@ -31,7 +31,7 @@ public class UI_FriendMore2 : Gui2ImgBtn
         base.ClickAction();
         // As with the MoreFriend special button, paging happens only in INVITE mode and only under
         // a UI_FriendPopThreeLineScroll parent.
-        UI_FriendPopThreeLineScroll uI_FriendPopThreeLineScroll = py as UI_FriendPopThreeLineScroll;
+        UI_FriendPopThreeLineScroll uI_FriendPopThreeLineScroll = mParentControl as UI_FriendPopThreeLineScroll;
         if (uI_FriendPopThreeLineScroll != null && Singleton<FriendUIManager>.Instance.PopupType == FriendUIManager.eFRIEND_POPUP_TYPE.INVITE)
         {
             uI_FriendPopThreeLineScroll.AddInviteFriendsInfo();

@@ -32,7 +32,7 @@ public class UI_FriendPopupInvitePlatformTap : Gui2ImgBtn
 		}
 
 		// refresh
-		UI_FriendAddPopupBg root = py as UI_FriendAddPopupBg;
+		UI_FriendAddPopupBg root = mParentControl as UI_FriendAddPopupBg;
 
 		if( root != null )
 		{

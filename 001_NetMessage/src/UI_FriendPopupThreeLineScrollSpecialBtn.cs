@@ -56,7 +56,7 @@ public class UI_FriendPopupThreeLineScrollSpecialBtn : Gui2ImgBtn
         {
             // Paging only works when the direct parent is a UI_FriendPopThreeLineScroll and the
             // popup is in INVITE mode; otherwise the click is ignored.
-            UI_FriendPopThreeLineScroll uI_FriendPopThreeLineScroll = py as UI_FriendPopThreeLineScroll;
+            UI_FriendPopThreeLineScroll uI_FriendPopThreeLineScroll = mParentControl as UI_FriendPopThreeLineScroll;
             if (uI_FriendPopThreeLineScroll != null && Singleton<FriendUIManager>.Instance.PopupType == FriendUIManager.eFRIEND_POPUP_TYPE.INVITE)
             {
                 uI_FriendPopThreeLineScroll.AddInviteFriendsInfo();

@@ -63,6 +63,6 @@ public class UI_FriendlyMatchRemake_WaitingRoom_FilterSelectBtn : Gui2ImgBtn
 			UI_FriendlyMatchRemake_WaitingRoomBoarder.Instance.ResetPage();
 		}
 		// Sending "close" to the parent picker makes it run CloseBoarder after the choice is made.
-		RunEvent(py, "close");
+		RunEvent(mParentControl, "close");
 	}
 }

@@ -22,7 +22,7 @@ public class UI_FriendlyMatchRemake_WaitingRoom_NextPageBtn : Gui2ImgBtn
 	public override void ClickAction()
 	{
 		base.ClickAction();
-		UI_FriendlyMatchRemake_WaitingRoomBoarder uI_FriendlyMatchRemake_WaitingRoomBoarder = py as UI_FriendlyMatchRemake_WaitingRoomBoarder;
+		UI_FriendlyMatchRemake_WaitingRoomBoarder uI_FriendlyMatchRemake_WaitingRoomBoarder = mParentControl as UI_FriendlyMatchRemake_WaitingRoomBoarder;
 		if (uI_FriendlyMatchRemake_WaitingRoomBoarder != null)
 		{
 			uI_FriendlyMatchRemake_WaitingRoomBoarder.NextPage();

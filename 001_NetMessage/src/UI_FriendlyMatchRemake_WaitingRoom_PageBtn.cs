@@ -44,6 +44,6 @@ public class UI_FriendlyMatchRemake_WaitingRoom_PageBtn : Gui2ImgBtn
 		base.ClickAction();
 		// The parent reads a message such as "movepage|3" to jump to page 3.
 		string args = $"movepage|{m_iPagenum}";
-		RunEvent(py, args);
+		RunEvent(mParentControl, args);
 	}
 }

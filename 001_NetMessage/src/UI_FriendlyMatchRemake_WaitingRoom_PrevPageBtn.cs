@@ -26,7 +26,7 @@ public class UI_FriendlyMatchRemake_WaitingRoom_PrevPageBtn : Gui2ImgBtn
 		base.ClickAction();
 		// Paging only works when the direct parent is the waiting room border; under any other
 		// parent the click does nothing.
-		UI_FriendlyMatchRemake_WaitingRoomBoarder uI_FriendlyMatchRemake_WaitingRoomBoarder = py as UI_FriendlyMatchRemake_WaitingRoomBoarder;
+		UI_FriendlyMatchRemake_WaitingRoomBoarder uI_FriendlyMatchRemake_WaitingRoomBoarder = mParentControl as UI_FriendlyMatchRemake_WaitingRoomBoarder;
 		if (uI_FriendlyMatchRemake_WaitingRoomBoarder != null)
 		{
 			uI_FriendlyMatchRemake_WaitingRoomBoarder.PrevPage();

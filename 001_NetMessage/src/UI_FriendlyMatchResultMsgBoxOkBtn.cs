@@ -13,11 +13,11 @@ public class UI_FriendlyMatchResultMsgBoxOkBtn : Gui2ImgBtn2
 	{}
 
 	/// <summary>
-	/// Clicking only calls Destroy(false) on py; no message is sent.
+	/// Clicking only calls Destroy(false) on mParentControl; no message is sent.
 	/// </summary>
 	public override void ClickAction()
 	{			
-		py.Destroy(false);
+		mParentControl.Destroy(false);
 	}
 		
 }

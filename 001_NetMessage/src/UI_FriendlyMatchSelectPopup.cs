@@ -94,7 +94,7 @@ public class UI_FriendlyMatchSelectPopupClose : Gui2ImgBtn
     {
         base.ClickAction();
 
-        py.Destroy(false);
+        mParentControl.Destroy(false);
     }
 }
 public class UI_FriendlyMatchSelect : GuiControl

@@ -61,7 +61,7 @@ public class UI_FriendsCourseRecordPage : GuiControl {
 
     public UI_FriendsCourseRecordPage(GuiControl parent, float width, float height, FriendData data) {
         OriginalInfo orgInfo = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_MID, 0, 0, width, height);
-        py = parent;
+        mParentControl = parent;
         base.Init(parent, orgInfo);
         mData            = data;
 
@@ -311,7 +311,7 @@ public class UI_FriendsTrophyPage : GuiControl {
     public UI_FriendsTrophyPage(GuiControl parent, float width, float height, FriendData data) {
 
         OriginalInfo        orgInfo         = TextureMgr.AdjRect(parent, TextureMgr.AlignOPT.CENTER_MID, 0, 0, width, height);
-        py = parent;
+        mParentControl = parent;
         base.Init(parent, orgInfo);
         mData = data;
 

@@ -40,7 +40,7 @@ public class UI_FriendsInfoPage : GuiControl
 		Instance = this;
 		if (mData != null)
 		{
-			py = parent;
+			mParentControl = parent;
 			mContentBG = TaiManager.Instance.GetTexInfo("friend_info_bg_textbg");
 			mUserPhotoDefault = TaiManager.Instance.GetTexInfo("friend_info_photoframe");
 			// When no flag exists for the friend's country code, a default flag image is used

@@ -69,6 +69,6 @@ public class UI_FriendsInviteWindowUpBorder : UI_UpBorder1
         base.ActionCloseAni();
         Singleton<RoomManager>.Instance.Reset();
 
-        py.Destroy(false);
+        mParentControl.Destroy(false);
     }
 }

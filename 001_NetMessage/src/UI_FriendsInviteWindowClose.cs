@@ -14,7 +14,7 @@ public class UI_FriendsInviteWindowClose : Gui2ImgBtn
     {
         base.ClickAction();
 
-        UI_FriendsInviteWindow fc = this.py as UI_FriendsInviteWindow;
+        UI_FriendsInviteWindow fc = this.mParentControl as UI_FriendsInviteWindow;
         if (fc != null)
             fc.CloseBoarder();
 

@@ -435,9 +435,9 @@ public class UI_GambleMatchSelectStartBtn : Gui2ImgBtn
 
         // Closing goes through the background container two levels up, so if the popup is placed
         // under a different parent, start and close leave it open.
-        if(py.Parent is UI_GambleMatchSelect_BG)
+        if(mParentControl.Parent is UI_GambleMatchSelect_BG)
         {
-            UI_GambleMatchSelect_BG pParent = py.Parent as UI_GambleMatchSelect_BG;
+            UI_GambleMatchSelect_BG pParent = mParentControl.Parent as UI_GambleMatchSelect_BG;
             pParent.Destroy(false);
         }
     }
@@ -451,9 +451,9 @@ public class UI_GambleMatchSelectClose : Gui2ImgBtn
 
     public override void ClickAction()
     {
-        if (py.Parent is UI_GambleMatchSelect_BG)
+        if (mParentControl.Parent is UI_GambleMatchSelect_BG)
         {
-            UI_GambleMatchSelect_BG pParent = py.Parent as UI_GambleMatchSelect_BG;
+            UI_GambleMatchSelect_BG pParent = mParentControl.Parent as UI_GambleMatchSelect_BG;
             pParent.Destroy(false);
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Dimmed full-screen background of the skins-match entry popup. The popup's start and close
-/// buttons destroy this background (and so the popup) through py.Parent.
+/// buttons destroy this background (and so the popup) through mParentControl.Parent.
 /// </summary>
 public class UI_GambleMatchSelect_BG : GuiControl
 {

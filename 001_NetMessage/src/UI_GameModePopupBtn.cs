@@ -38,7 +38,7 @@ public class UI_GameModePopupBtn : Gui2ImgTextBtn
 	{
 		base.Refresh();
 
-		UI_MainMenuRight pRight = py as UI_MainMenuRight;
+		UI_MainMenuRight pRight = mParentControl as UI_MainMenuRight;
 		if (null != pRight)
 		{
 			pGameModePanel = pRight.mGameModePanel;

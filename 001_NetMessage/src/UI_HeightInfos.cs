@@ -19,8 +19,8 @@ public class UI_InfoImage : GuiControl
 	public void AlignPos()
 	{
 		// The image is centred horizontally at the bottom of the parent.
-		mRect = new Rect( py.ControlRt.x + py.ControlRt.width / 2f - mTexInfo.Width/2,
-			py.ControlRt.y + py.ControlRt.height - mTexInfo.Height,
+		mRect = new Rect( mParentControl.ControlRt.x + mParentControl.ControlRt.width / 2f - mTexInfo.Width/2,
+			mParentControl.ControlRt.y + mParentControl.ControlRt.height - mTexInfo.Height,
 			mTexInfo.Width,mTexInfo.Height );
 	}
 	
@@ -49,9 +49,9 @@ public class UI_CompareInfo : GuiControl
 	}
 	public void AlignPos()
 	{
-		mRect = new Rect( py.ControlRt.x,
-		                 py.ControlRt.y + py.ControlRt.height*0.43f - 12,
-			py.ControlRt.width, 30);
+		mRect = new Rect( mParentControl.ControlRt.x,
+		                 mParentControl.ControlRt.y + mParentControl.ControlRt.height*0.43f - 12,
+			mParentControl.ControlRt.width, 30);
 	}
 
 	public override void Draw( Material mat )
@@ -144,8 +144,8 @@ public class UI_MeterMaxInfo : GuiControl
 	/// </summary>
 	public void AlignPos(Vector2 righttop)
 	{
-		mRect = new Rect( py.ControlRt.x + (float)py.ControlRt.width / 2f - mRect.width / 2f, 
-			                py.ControlRt.y ,
+		mRect = new Rect( mParentControl.ControlRt.x + (float)mParentControl.ControlRt.width / 2f - mRect.width / 2f, 
+			                mParentControl.ControlRt.y ,
 			                mRect.width, mRect.height );
 	}
 	public void SetBlind(bool pblind){
@@ -244,8 +244,8 @@ public class UI_MeterInfo : GuiControl
 	
 	public void AlignPos()
 	{
-		mRect = new Rect( py.ControlRt.x + (float)py.ControlRt.width / 2f - mRect.width / 2f,
-		                 py.ControlRt.y,
+		mRect = new Rect( mParentControl.ControlRt.x + (float)mParentControl.ControlRt.width / 2f - mRect.width / 2f,
+		                 mParentControl.ControlRt.y,
 		                 mRect.width, mRect.height );
 	}
 

@@ -19,7 +19,7 @@ public class UI_HelpMsgBtn : Gui2ImgBtn
 	public override void ClickAction()
 	{
 		base.ClickAction();
-		UI_HelpPage page = py as UI_HelpPage;
+		UI_HelpPage page = mParentControl as UI_HelpPage;
 		if (page != null)
 			page.ChildClick(this);
 	}

@@ -218,7 +218,7 @@ public class UI_InGameUseItemImgBtn : Gui2ImgBtn
         if (h.Delta.magnitude > 10f) //해당 리미트 넘으면 모든 버튼 인식 취소
         {
             mMouseDown = false;
-            GuiManager.Instance.SelectedControl = py;
+            GuiManager.Instance.SelectedControl = mParentControl;
         }
 
         return true;

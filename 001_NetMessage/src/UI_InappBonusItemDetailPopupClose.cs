@@ -11,6 +11,6 @@ public class UI_InappBonusItemDetailPopupClose : Gui2ImgBtn
     public override void ClickAction()
     {
         base.ClickAction();
-        py.Destroy(false);
+        mParentControl.Destroy(false);
     }
 }

@@ -12,7 +12,7 @@ public class UI_ItemBntBase : Gui2ImgTextBtn {
 
         // The action depends on the parent control being a coupon slot. Any other parent makes the
         // click do nothing.
-        UI_CouponItemSlot item = py as UI_CouponItemSlot;
+        UI_CouponItemSlot item = mParentControl as UI_CouponItemSlot;
 
         if (item != null) {
             switch (item.m_itemData.s_ItemType) {

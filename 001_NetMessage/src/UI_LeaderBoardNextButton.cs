@@ -11,7 +11,7 @@ public class UI_LeaderBoardNextButton : Gui2ImgBtn
     public override void ClickAction()
     {
         base.ClickAction();
-        if (py != null)
-            py.Destroy(false);
+        if (mParentControl != null)
+            mParentControl.Destroy(false);
     }
 }

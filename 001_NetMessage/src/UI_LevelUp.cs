@@ -506,7 +506,7 @@ public class UI_LevelUpBoxCancelButton : UI_MessageBoxSmallBtn
     {
         // Passes a tap to the parent, which moves UI_LevelUp from state 2 to the close animation
         // once its own three seconds have passed.
-        py.onTap_1(Vector2.zero);
+        mParentControl.onTap_1(Vector2.zero);
     }
     #endregion
 }
@@ -581,8 +581,8 @@ public class UI_HubJoinCancelBtn : UI_MessageBoxSmallBtn
     public override void ClickAction()
     {
         base.ClickAction();
-        (py as UI_LevelUpGuestMessageBox).Confirm();
-        py.Destroy(false);
+        (mParentControl as UI_LevelUpGuestMessageBox).Confirm();
+        mParentControl.Destroy(false);
     }
 }
 

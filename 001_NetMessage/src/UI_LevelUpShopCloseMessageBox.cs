@@ -30,6 +30,6 @@ public class UI_LevelUpShopCloseMessageBox : GuiControl
 	{
 		base.DestroyCtrl (exception);
 		// Destroying the box also destroys the dimmer parent, so no empty overlay is left.
-		this.py.DestroyCtrl(exception);
+		this.mParentControl.DestroyCtrl(exception);
 	}
 }

@@ -13,6 +13,6 @@ public class UI_LevelUpShopCloseMessageCloseBtn : Gui2ImgBtn
 	public override void ClickAction ()
 	{
 		base.ClickAction ();
-		py.Destroy(false);
+		mParentControl.Destroy(false);
 	}
 }

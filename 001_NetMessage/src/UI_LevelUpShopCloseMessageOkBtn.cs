@@ -14,7 +14,7 @@ public class UI_LevelUpShopCloseMessageOkBtn : Gui2ImgBtn
 	{
 		// 레벨업 숍 완전 종료
 		base.ClickAction ();
-		py.Destroy(false);
+		mParentControl.Destroy(false);
 		// The shop may already be gone, so it is checked before being destroyed.
 		if (Singleton<LevelUpShopManager>.Instance.mLevelUpShop != null)
 		{

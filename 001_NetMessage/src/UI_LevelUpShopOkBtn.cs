@@ -49,7 +49,7 @@ public class UI_LevelUpShopOkBtn : Gui2ImgBtn
 		Singleton<LevelUpShopManager>.Instance.mIsBuyLevelupGoods = true;
 		InAppScript.Instance.BuyItem(mInAppData, false);
 		// The popup closes right after the purchase request, without waiting for its result.
-		py.Destroy(false);
+		mParentControl.Destroy(false);
 	}
 
 	private bool CheckInvenFull(GoodsBase goods)

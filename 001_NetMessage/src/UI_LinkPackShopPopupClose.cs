@@ -14,14 +14,14 @@ public class UI_LinkPackShopPopupClose : Gui2ImgBtn
     public override void ClickAction()
     {
         base.ClickAction();
-        UI_RightBorder1 border = py as UI_RightBorder1;
+        UI_RightBorder1 border = mParentControl as UI_RightBorder1;
         if (border != null)
         {
             border.CloseBoarder();
         }
         else
         {
-            py.Destroy(false);
+            mParentControl.Destroy(false);
         }
     }
 }

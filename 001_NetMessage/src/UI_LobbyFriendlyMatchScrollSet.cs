@@ -607,7 +607,7 @@ public class UI_FriendlyMatchGalleryBoardBtn : Gui2ImgBtn
     {
         base.ClickAction();
         // Sends close to the parent, which is the BG that destroys the popup.
-        RunEvent(py, "close");
+        RunEvent(mParentControl, "close");
     }
 }
 #endregion

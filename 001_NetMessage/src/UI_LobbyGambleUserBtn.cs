@@ -158,11 +158,11 @@ public class UI_LobbyGambleUserBtn : UI_LobbyBaseBtn
 			}
         }
 
-        UI_LobbyGamble th = this.py as UI_LobbyGamble;
+        UI_LobbyGamble th = this.mParentControl as UI_LobbyGamble;
 
         // Clears selection on every sibling seat, then marks this one, so only one seat stays
         // selected.
-        foreach (GuiControl _g in this.py.GetAllChildren())
+        foreach (GuiControl _g in this.mParentControl.GetAllChildren())
         {
             UI_LobbyGambleUserBtn tmp = _g as UI_LobbyGambleUserBtn;
 

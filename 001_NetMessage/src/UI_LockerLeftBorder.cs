@@ -109,9 +109,9 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
 		// GolfShopActionMgr.
 		GolfShopActionMgr.Instance.LeftBoarder = this;
 
-        // The close button hangs off py rather than this panel, so it is not a child.
+        // The close button hangs off mParentControl rather than this panel, so it is not a child.
         // ActionCloseAni destroys it explicitly.
-        mCloseBtn = new UI_LeftBorderCloseBtn(py, "ios_btn_shop_info_close_normal", "ios_btn_shop_info_close_click", TextureMgr.AlignOPT.LEFT_MID, (GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE + 11.0f), GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, ConstEHeader.EHTYPE.EH_LOCKSHOP_LEFT_CLOSE_BTN);
+        mCloseBtn = new UI_LeftBorderCloseBtn(mParentControl, "ios_btn_shop_info_close_normal", "ios_btn_shop_info_close_click", TextureMgr.AlignOPT.LEFT_MID, (GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE + 11.0f), GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, ConstEHeader.EHTYPE.EH_LOCKSHOP_LEFT_CLOSE_BTN);
 
 		CreateChildControl();
 	}
@@ -913,9 +913,9 @@ public class UI_LockerLeftBorder : UI_LockerLeftBorderBase
 
 	protected override void ActionCloseAni()
 	{
-        // The open button is created on py before this panel is destroyed, so the player can
+        // The open button is created on mParentControl before this panel is destroyed, so the player can
         // reopen the panel.
-        new UI_LockerLeftOpenBtn(py, "ios_btn_shop_info_open_normal", "ios_btn_shop_info_open_click", TextureMgr.AlignOPT.LEFT_MID, (GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE + 11.0f), GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, ConstEHeader.EHTYPE.EH_LOCKSHOP_LEFT_OPEN_BTN);
+        new UI_LockerLeftOpenBtn(mParentControl, "ios_btn_shop_info_open_normal", "ios_btn_shop_info_open_click", TextureMgr.AlignOPT.LEFT_MID, (GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE + 11.0f), GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginX / TextureMgr.Instance.SCALE, GuiManager.Instance.MarginY / TextureMgr.Instance.SCALE, ConstEHeader.EHTYPE.EH_LOCKSHOP_LEFT_OPEN_BTN);
 
 		mCloseBtn.Destroy(false);
 		Destroy(false);

@@ -166,7 +166,7 @@ public class UI_LockerRightBorder2 : UI_ShopRightBorderBase
 		switch (nTapNum)
 		{
 		case 1:
-			mSlot = new UI_Locker_GolfSlot(py, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
+			mSlot = new UI_Locker_GolfSlot(mParentControl, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
 			// The tab must be set before SortDataLoad, which reads it when no sort is saved.
 			GolfShopActionMgr.Instance.mSelectLockerTap = TapIndex.CLUB;
 			Singleton<OutGameEntityManager>.Instance.ShowClub();
@@ -176,21 +176,21 @@ public class UI_LockerRightBorder2 : UI_ShopRightBorderBase
 			SortDataLoad();
 			return Singleton<LockerFunctionsManager>.Instance.m_LockerScroll;
 		case 2:
-			mSlot = new UI_Locker_FashionSlot(py, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
+			mSlot = new UI_Locker_FashionSlot(mParentControl, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
 			GolfShopActionMgr.Instance.mSelectLockerTap = TapIndex.FASHION;
 			Singleton<OutGameEntityManager>.Instance.ShowAvatar();
 			Singleton<LockerFunctionsManager>.Instance.m_LockerScroll = new UI_LockerFashionScroll2(this, TextureMgr.AlignOPT.LEFT_TOP, num5, num6, num7, num8);
 			SortDataLoad();
 			return Singleton<LockerFunctionsManager>.Instance.m_LockerScroll;
 		case 3:
-			mSlot = new UI_Locker_GolfSlot(py, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
+			mSlot = new UI_Locker_GolfSlot(mParentControl, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
 			GolfShopActionMgr.Instance.mSelectLockerTap = TapIndex.USE;
 			Singleton<OutGameEntityManager>.Instance.ShowClub();
 			Singleton<LockerFunctionsManager>.Instance.m_LockerScroll = new UI_LockerUseScroll2(this, TextureMgr.AlignOPT.LEFT_TOP, num5, num6, num7, num8);
 			SortDataLoad();
 			return Singleton<LockerFunctionsManager>.Instance.m_LockerScroll;
 		case 6:
-			mSlot = new UI_Locker_GolfSlot(py, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
+			mSlot = new UI_Locker_GolfSlot(mParentControl, TextureMgr.AlignOPT.CENTER_TOP, num, num2, num3, num4);
 			GolfShopActionMgr.Instance.mSelectLockerTap = TapIndex.ETC;
 			Singleton<OutGameEntityManager>.Instance.ShowClub();
 			Singleton<LockerFunctionsManager>.Instance.m_LockerScroll = new UI_LockerETCScroll2(this, TextureMgr.AlignOPT.LEFT_TOP, num5, num6, num7, num8);

@@ -17,7 +17,7 @@ public class UI_MainMenuTopBtn : Gui2ImgBtn
 
     public override void ClickAction()
     {
-        UI_MenuTopBtnSet btnSet = py as UI_MenuTopBtnSet;
+        UI_MenuTopBtnSet btnSet = mParentControl as UI_MenuTopBtnSet;
         if (btnSet != null)
             btnSet.ChildClick(this);
 

@@ -25,11 +25,11 @@ public class UI_MenuTopBtnSet : GuiControl
     protected void AlignChild()
     {
         float x = mRect.x;
-        if (py != null)
+        if (mParentControl != null)
         {
-            for (int i = 0; i < py.GetChildControlCount(); ++i)
+            for (int i = 0; i < mParentControl.GetChildControlCount(); ++i)
             {
-                GuiControl sibling = py.GetChildControl(i);
+                GuiControl sibling = mParentControl.GetChildControl(i);
                 if (sibling is UI_MainMenuTopBackBtn)
                     x = UnityEngine.Mathf.Max(x, sibling.ControlRt.xMax);
             }

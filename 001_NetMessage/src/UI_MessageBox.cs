@@ -659,7 +659,7 @@ public class UI_SellEnchantItemMsgBoxBtn : Gui2ImgTextBtn
     /// </summary>
     public override void ClickAction()
     {
-        RunEvent(py, "OK");
+        RunEvent(mParentControl, "OK");
         if (!mError)
         {
             // Only club, glove and ball types send a sell request; any other type sends nothing.

@@ -44,11 +44,11 @@ public class UI_MyNameCardClickArea : GuiControl
 					// Any existing leaderboard is destroyed before a new one replaces the shared
 					// instance.
 					UI_LeaderBoard.Instance.Destroy(false);
-					UI_LeaderBoard.Instance = new UI_LeaderBoard(py, false,false);
+					UI_LeaderBoard.Instance = new UI_LeaderBoard(mParentControl, false,false);
 				}
 				else
 				{
-					UI_LeaderBoard.Instance = new UI_LeaderBoard(py,false,false);
+					UI_LeaderBoard.Instance = new UI_LeaderBoard(mParentControl,false,false);
 				}
 
 				return true;

@@ -59,7 +59,7 @@ public class UI_NoticePageScroll : GuiScrollX_EX1
 		{
 			for( int i = 0; i < mTotalPage; ++i )
 			{
-				m_listUIPageIcon.Add( new UI_NoticePageIcon( py, TextureMgr.AlignOPT.CENTER_MID, iconSelectPosY + pageIconSpace * i, /*y*/100,  i +1 ) );
+				m_listUIPageIcon.Add( new UI_NoticePageIcon( mParentControl, TextureMgr.AlignOPT.CENTER_MID, iconSelectPosY + pageIconSpace * i, /*y*/100,  i +1 ) );
 			}
 		}
 

@@ -26,7 +26,7 @@ public class UI_OptionBoolBtn : UI_GameInfoBtn
 
 	public override void ClickAction()
 	{
-		UI_OptionGameOptionPanel panel = py as UI_OptionGameOptionPanel;
+		UI_OptionGameOptionPanel panel = mParentControl as UI_OptionGameOptionPanel;
 		panel.OnClickOption(m_eOptionType, m_bOnButton);
 	}
 

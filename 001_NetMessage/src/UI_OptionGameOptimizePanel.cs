@@ -199,7 +199,7 @@ public class UI_OptimizeBoolBtn : UI_GameInfoBtn
 		// so this button must be created under an optimize panel.
 		if(m_bUseButton)
 		{
-			UI_OptionGameOptimizePanel testPy = py as UI_OptionGameOptimizePanel;
+			UI_OptionGameOptimizePanel testPy = mParentControl as UI_OptionGameOptimizePanel;
 			testPy.OnClickOption(m_eOptimizeType, m_bOnButton);
 		}
 	}

@@ -278,7 +278,7 @@ public class UI_OptionVolumeSlide : UI_Slider
 		// The base handler moves the slider first, so GetValue returns the new position. The
 		// parent is cast without a check and must be an option panel.
 		bool result = base.onTap_1(position);		
-		UI_OptionGameOptionPanel testPy = py as UI_OptionGameOptionPanel;
+		UI_OptionGameOptionPanel testPy = mParentControl as UI_OptionGameOptionPanel;
 		testPy.OnSetSlide(m_eOptionType, GetValue());
 		return result;
 	}
@@ -286,7 +286,7 @@ public class UI_OptionVolumeSlide : UI_Slider
 	public override bool onDrag_1(Gesture_1drag h)
 	{
 		bool result = base.onDrag_1(h);
-		UI_OptionGameOptionPanel testPy = py as UI_OptionGameOptionPanel;
+		UI_OptionGameOptionPanel testPy = mParentControl as UI_OptionGameOptionPanel;
 		testPy.OnSetSlide(m_eOptionType, GetValue());
 		return result;
 	}

@@ -44,7 +44,7 @@ public class UI_PlayShopEquipRelease : Gui2ImgBtn
                 ReleaseUse(mgr._listCurBallItems, mgr._nCurBallPlayShopItem);
                 break;
         }
-        UI_PlayShopEquipBase slot = py as UI_PlayShopEquipBase;
+        UI_PlayShopEquipBase slot = mParentControl as UI_PlayShopEquipBase;
         if (slot != null)
         {
             slot.ReleaseBtnClicked();

@@ -249,7 +249,7 @@ public class UI_ReceiveRewardPopupClose : Gui2ImgBtn
 
 	public override void ClickAction()
 	{
-		UI_ReceiveRewardPopupBG bg = py as UI_ReceiveRewardPopupBG;
+		UI_ReceiveRewardPopupBG bg = mParentControl as UI_ReceiveRewardPopupBG;
 		if (bg != null)
 		{
 			bg.Destroy(false);

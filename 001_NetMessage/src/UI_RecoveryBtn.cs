@@ -66,7 +66,7 @@ public class UI_RecoveryBtn : Gui2ImgBtn
         }
         InvenItemBase item;
         byte composeIndex = 0;
-        if (py is UI_ComposeMainItem)
+        if (mParentControl is UI_ComposeMainItem)
         {
             item = Singleton<EnchantManager>.Instance.MainItem;
             composeIndex = (byte)Singleton<EnchantManager>.Instance.ComposeIndex;

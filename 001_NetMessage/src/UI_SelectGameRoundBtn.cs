@@ -17,7 +17,7 @@ public class UI_SelectGameRoundBtn : Gui2ImgTextBtn
 
     public override void ClickAction()
     {
-        UI_SelectGameBoard board = py as UI_SelectGameBoard;
+        UI_SelectGameBoard board = mParentControl as UI_SelectGameBoard;
         if (board != null)
             board.ChildClick(this);
         LobbyActionMgr.Instance.SelectRoundIndex = m_iIndex;

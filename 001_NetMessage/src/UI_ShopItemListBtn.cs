@@ -494,7 +494,7 @@ public class UI_ShopItemListBtn : Gui2ImgScrollBtn {
 					}
 					else {
 						// 원래가격 선그리기
-						GuiScrollY_EX1 scrollY = py as GuiScrollY_EX1;
+						GuiScrollY_EX1 scrollY = mParentControl as GuiScrollY_EX1;
 						if( scrollY != null ) {
 							Rect clipRmainaingC = scrollY.GetClipRect();
 

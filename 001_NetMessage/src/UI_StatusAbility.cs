@@ -23,7 +23,7 @@ public class UI_StatusAbilityAddBtn : Gui2ImgBtn
 	private	void	PressedAction( int keepTime )
 	{
 		int	nAddAb = 1 + keepTime / 1000;
-		UI_StatusAbility	py = this.py as UI_StatusAbility;
+		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
 		py.SetAddAbility( nAddAb );
 		// When the add would pass the allowed total, the same amount is taken back, so a refused
 		// step leaves the value unchanged.
@@ -34,7 +34,7 @@ public class UI_StatusAbilityAddBtn : Gui2ImgBtn
 	}
 	public override void	ClickAction()
 	{
-		UI_StatusAbility	py = this.py as UI_StatusAbility;
+		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
 		py.SetAddAbility( 1 );
 		if( py.IsOverPower( true ) == true )
 		{
@@ -113,7 +113,7 @@ public class	UI_StatusAbilityCancelBtn : Gui2ImgBtn
 	private	void	PressedAction( int keepTime )
 	{
 		int	nAddAb = 1 + keepTime / 1000;
-		UI_StatusAbility	py = this.py as UI_StatusAbility;
+		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
 		py.SetAddAbility( -nAddAb );
 		if( py.IsOverPower( false ) == true )
 		{
@@ -122,7 +122,7 @@ public class	UI_StatusAbilityCancelBtn : Gui2ImgBtn
 	}
 	public override void	ClickAction()
 	{
-		UI_StatusAbility	py = this.py as UI_StatusAbility;
+		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
 		// A hidden minus button must not take points away, but the over-power check still runs
 		// afterwards.
 		if( mIsShow == true )
@@ -376,7 +376,7 @@ public class	UI_StatusAbility : GuiControl
 	/// </summary>
 	public	void	SetAddAbility( int nAddAbility )
 	{
-		UI_MyInfo_StatBoard MyInfoBoard	= this.py as UI_MyInfo_StatBoard;
+		UI_MyInfo_StatBoard MyInfoBoard	= this.mParentControl as UI_MyInfo_StatBoard;
 		if( MyInfoBoard.MyUseAbility < nAddAbility || 
 			mAddAbility + nAddAbility < 0 )
 		{

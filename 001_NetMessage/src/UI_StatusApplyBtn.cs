@@ -23,7 +23,7 @@ public class	UI_StatusApplyBtn	: Gui2ImgBtnType4
 	}
 	public override void ClickAction()
 	{
-		UI_MyInfo_StatBoard	py	= this.py as UI_MyInfo_StatBoard;
+		UI_MyInfo_StatBoard	py	= this.mParentControl as UI_MyInfo_StatBoard;
 		py.SendPacket();
 	}
 }

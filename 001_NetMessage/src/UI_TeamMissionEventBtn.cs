@@ -84,7 +84,7 @@ public class UI_TeamMissionEventBtn : Gui2ImgBtn
         if (remainTime.TotalSeconds <= 0.0)
         {
             // Once the event ends, the parent is refreshed and this button is destroyed.
-            this.py.Refresh();
+            this.mParentControl.Refresh();
             this.mstrRemainTime = string.Empty;
             base.DestroyAll();
         }

@@ -15,7 +15,7 @@ public class UI_TourFeeInfoCloseBtn : Gui2ImgBtn
     /// </summary>
     public override void ClickAction()
     {
-        UI_TourInfo parent = this.py as UI_TourInfo;
+        UI_TourInfo parent = this.mParentControl as UI_TourInfo;
         if (parent != null)
         {
             UI_TourInfoBG bg = parent.Parent as UI_TourInfoBG;

@@ -18,7 +18,7 @@ public class UI_Tutorial : GuiControl
         // The canvas takes the step through AddTutorial, not as an ordinary child.
         pz = TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height));
         mRect = pz.rt;
-        py = GuiManager.Instance.Canvas;
+        mParentControl = GuiManager.Instance.Canvas;
         mUseGesture = true;
     }
 

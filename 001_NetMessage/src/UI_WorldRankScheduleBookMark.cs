@@ -49,7 +49,7 @@ public class UI_WorldRankScheduleBookMark : Gui2ImgTextBtn
             // saved before the popup opens, so it will not show again after a restart.
             Singleton<WorldRankManager>.Instance.m_bIsHelpFirstClick = false;
             Singleton<WorldRankManager>.Instance.SaveLocalHelpData();
-            new UI_WorldRankScheduleHelpPopup(py.Parent.Parent, TextureMgr.AlignOPT.LEFT_TOP, -260 + 66, mRect.y / TextureMgr.Instance.SCALE);
+            new UI_WorldRankScheduleHelpPopup(mParentControl.Parent.Parent, TextureMgr.AlignOPT.LEFT_TOP, -260 + 66, mRect.y / TextureMgr.Instance.SCALE);
         }
 
         // 푸쉬 설정/제거 
@@ -96,7 +96,7 @@ public class UI_WorldRankScheduleBookMark : Gui2ImgTextBtn
             Singleton<WorldRankManager>.Instance.SaveLocalPlayerInfoData(Singleton<WorldRankManager>.Instance.CurrentTitle.m_strTitleID);
         }
 
-        var childPro = py as UI_WorldRankScheduleInfoBase;
+        var childPro = mParentControl as UI_WorldRankScheduleInfoBase;
         if (childPro != null)
         {
             var parent = childPro.Parent as UI_WorldRankScheduleScroll;

@@ -14,7 +14,7 @@ public class UI_WorldRankScheduleDetaiCloseBtn : Gui2ImgBtn
     /// </summary>
     public override void ClickAction()
     {
-        UI_WorldRankScheduleDetail pSchedule = py as UI_WorldRankScheduleDetail;
+        UI_WorldRankScheduleDetail pSchedule = mParentControl as UI_WorldRankScheduleDetail;
         if( pSchedule != null )
         {
             UI_WorldRankScheduleDetailBG pSBG = pSchedule.Parent as UI_WorldRankScheduleDetailBG;

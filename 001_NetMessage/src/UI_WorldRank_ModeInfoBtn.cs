@@ -33,7 +33,7 @@ public class UI_WorldRank_ModeInfoBtn : Gui2ImgBtn
         float fScale = TextureMgr.Instance.SCALE;
 
         // The tip is built on this button's parent, so its margins are relative to that parent.
-        new UI_WorldRank_ModeTipMsg(py, _textBoxAlign, _fTextBoxMarginx, _fTextBoxMarginy, _strTextDesc, _offsetY);
+        new UI_WorldRank_ModeTipMsg(mParentControl, _textBoxAlign, _fTextBoxMarginx, _fTextBoxMarginy, _strTextDesc, _offsetY);
 
         base.ClickAction();
     }

@@ -63,7 +63,7 @@ public class UI_WorldCareerSelectPopupClose : Gui2ImgBtn
 	{
 		base.ClickAction ();
 
-		py.Destroy ();
+		mParentControl.Destroy ();
 	}
 
 }
