@@ -8,7 +8,7 @@ public class GuiControl
 {
     protected GuiControl mParentControl;
     public static float SCALE;
-    protected OriginalInfo pz;
+    protected OriginalInfo mOriginalInfo;
     protected Rect mRect;
 
     protected List<GuiControl> mChildren = new List<GuiControl>();
@@ -276,7 +276,7 @@ public class GuiControl
 
     public void Init(GuiControl parent, OriginalInfo info)
     {
-        this.pz = info;
+        this.mOriginalInfo = info;
         this.mRect = info.rt;
 
         this.SetParent(parent);
@@ -295,13 +295,13 @@ public class GuiControl
         }
     }
 
-    // Update position relative to origin setting position(original pz.rt)
+    // Update position relative to origin setting position(original mOriginalInfo.rt)
     public void MovePosition(Vector2 dist)
     {
         // Relative to the stored layout position, not the current one, so repeated calls do not
         // add up.
-        mRect.x = pz.rt.x + dist.x;
-        mRect.y = pz.rt.y + dist.y;
+        mRect.x = mOriginalInfo.rt.x + dist.x;
+        mRect.y = mOriginalInfo.rt.y + dist.y;
         for (int index = 0; index < mChildren.Count; ++index)
         {
             mChildren[index].ResetPosition();
@@ -312,8 +312,8 @@ public class GuiControl
     public virtual void ResetPosition()
     {
         // Needs a parent; calling this on a root control throws.
-        pz = TextureMgr.AdjRect(mParentControl.ControlRt, pz.opt, pz.margin_x, pz.margin_y, pz.sizex, pz.sizey);
-        mRect = this.pz.rt;
+        mOriginalInfo = TextureMgr.AdjRect(mParentControl.ControlRt, mOriginalInfo.opt, mOriginalInfo.margin_x, mOriginalInfo.margin_y, mOriginalInfo.sizex, mOriginalInfo.sizey);
+        mRect = this.mOriginalInfo.rt;
         for (int i = 0; i < mChildren.Count; ++i)
         {
             mChildren[i].ResetPosition();

@@ -351,10 +351,10 @@ public class GuiImgBoundingEffect : GuiControl
 
             float xForce = _fValocity * (timeElapsed * 0.065f);
 
-            // MovePosition adds to pz.rt, so writing mRect back into pz.rt right after makes each
+            // MovePosition adds to mOriginalInfo.rt, so writing mRect back into mOriginalInfo.rt right after makes each
             // step add to the last one instead of starting again from the spawn point.
             MovePosition(new Vector2(xForce * fScale, yForce * fScale));
-            pz.rt = mRect;
+            mOriginalInfo.rt = mRect;
 
             // A landing counts only when the coin is below its start height and still falling, so
             // it is counted once per bounce.
@@ -433,7 +433,7 @@ public class GUI_AniButton : Gui2ImgBtn
             h = mTexInfo.Height;
         }
 
-        // Lays out at the start margins first so pz and the parent link are set up, then reads the
+        // Lays out at the start margins first so mOriginalInfo and the parent link are set up, then reads the
         // end margins with the same size.
         OriginalInfo info = TextureMgr.AdjRect(parent.ControlRt, alignOpt, startx, starty, w, h);
         this.Init(parent, info);

@@ -210,7 +210,7 @@ public class UI_Chance_Floor2 : UI_ChanceBase
 
         // The first line sits at the control margin times the scale; each next line starts lower
         // by the height of the line drawn above it.
-        float _FloorPosValue = mRect.y + (this.pz.margin_y * scaler);
+        float _FloorPosValue = mRect.y + (this.mOriginalInfo.margin_y * scaler);
 
         if (_enable == false)
         {
@@ -298,7 +298,7 @@ public class UI_Chance_Floor3 : UI_ChanceBase
         
         float scaler = TextureMgr.Instance.SCALE;
         // Unlike the two-line button, the margin here is not multiplied by the scale.
-        float _FloorPosValue = mRect.y + this.pz.margin_y;
+        float _FloorPosValue = mRect.y + this.mOriginalInfo.margin_y;
 
         Color _fFontColor = Color.white;
         bool bFontShadow = true;
@@ -395,7 +395,7 @@ public class UI_Chance_Floor4 : UI_ChanceBase
         base.Draw(mat);
 
         float scaler = TextureMgr.Instance.SCALE;
-        float _FloorPosValue = mRect.y + this.pz.margin_y;
+        float _FloorPosValue = mRect.y + this.mOriginalInfo.margin_y;
 
         Color _fFontColor = Color.white;
         bool bFontShadow = true;

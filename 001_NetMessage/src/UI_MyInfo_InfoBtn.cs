@@ -14,6 +14,6 @@ public class UI_MyInfo_InfoBtn : Gui2ImgBtn
     public override void ClickAction()
     {
         base.ClickAction();
-        new UI_MyInfo_InfoMsg2(mParentControl, TextureMgr.AlignOPT.LEFT_TOP, pz.margin_x, pz.margin_y + 40f, m_strDesc);
+        new UI_MyInfo_InfoMsg2(mParentControl, TextureMgr.AlignOPT.LEFT_TOP, mOriginalInfo.margin_x, mOriginalInfo.margin_y + 40f, m_strDesc);
     }
 }

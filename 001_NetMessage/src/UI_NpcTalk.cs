@@ -30,7 +30,7 @@ public class UI_NpcTalk : GuiControl
 			return;
 
 		float scale = TextureMgr.Instance.SCALE;
-		pz = TextureMgr.AdjRect(mParentControl.ControlRt, mAlign, pos.x / scale, pos.y / scale, WIDTH, HEIGHT);
+		mOriginalInfo = TextureMgr.AdjRect(mParentControl.ControlRt, mAlign, pos.x / scale, pos.y / scale, WIDTH, HEIGHT);
 		ResetPosition();
 	}
 

@@ -16,8 +16,8 @@ public class UI_Tutorial : GuiControl
         m_bStart = bStart;
 
         // The canvas takes the step through AddTutorial, not as an ordinary child.
-        pz = TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height));
-        mRect = pz.rt;
+        mOriginalInfo = TextureMgr.AdjRect(new Rect(0, 0, Screen.width, Screen.height));
+        mRect = mOriginalInfo.rt;
         mParentControl = GuiManager.Instance.Canvas;
         mUseGesture = true;
     }
