@@ -14,9 +14,9 @@ public class UI_FriendsInviteWindowClose : Gui2ImgBtn
     {
         base.ClickAction();
 
-        UI_FriendsInviteWindow fc = this.mParentControl as UI_FriendsInviteWindow;
-        if (fc != null)
-            fc.CloseBoarder();
+        UI_FriendsInviteWindow window = this.mParentControl as UI_FriendsInviteWindow;
+        if (window != null)
+            window.CloseBoarder();
 
         // Cleared after closing so a later confirm does not request a random room.
         Singleton<RoomManager>.Instance.m_bFriendsInviteRandomRoomReserve = false;

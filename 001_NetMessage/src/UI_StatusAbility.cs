@@ -23,22 +23,22 @@ public class UI_StatusAbilityAddBtn : Gui2ImgBtn
 	private	void	PressedAction( int keepTime )
 	{
 		int	nAddAb = 1 + keepTime / 1000;
-		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
-		py.SetAddAbility( nAddAb );
+		UI_StatusAbility	ability = this.mParentControl as UI_StatusAbility;
+		ability.SetAddAbility( nAddAb );
 		// When the add would pass the allowed total, the same amount is taken back, so a refused
 		// step leaves the value unchanged.
-		if( py.IsOverPower( true ) == true )
+		if( ability.IsOverPower( true ) == true )
 		{
-			py.SetAddAbility( -nAddAb );
+			ability.SetAddAbility( -nAddAb );
 		}
 	}
 	public override void	ClickAction()
 	{
-		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
-		py.SetAddAbility( 1 );
-		if( py.IsOverPower( true ) == true )
+		UI_StatusAbility	ability = this.mParentControl as UI_StatusAbility;
+		ability.SetAddAbility( 1 );
+		if( ability.IsOverPower( true ) == true )
 		{
-			py.SetAddAbility( -1 );
+			ability.SetAddAbility( -1 );
 		}
 	}
 	/// <summary>
@@ -113,25 +113,25 @@ public class	UI_StatusAbilityCancelBtn : Gui2ImgBtn
 	private	void	PressedAction( int keepTime )
 	{
 		int	nAddAb = 1 + keepTime / 1000;
-		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
-		py.SetAddAbility( -nAddAb );
-		if( py.IsOverPower( false ) == true )
+		UI_StatusAbility	ability = this.mParentControl as UI_StatusAbility;
+		ability.SetAddAbility( -nAddAb );
+		if( ability.IsOverPower( false ) == true )
 		{
-			py.SetAddAbility( nAddAb );
+			ability.SetAddAbility( nAddAb );
 		}
 	}
 	public override void	ClickAction()
 	{
-		UI_StatusAbility	py = this.mParentControl as UI_StatusAbility;
+		UI_StatusAbility	ability = this.mParentControl as UI_StatusAbility;
 		// A hidden minus button must not take points away, but the over-power check still runs
 		// afterwards.
 		if( mIsShow == true )
 		{
-			py.SetAddAbility( -1 );
+			ability.SetAddAbility( -1 );
 		}
-		if( py.IsOverPower( false ) == true )
+		if( ability.IsOverPower( false ) == true )
 		{
-			py.SetAddAbility( 1 );
+			ability.SetAddAbility( 1 );
 		}
 	}
 	public override void	Draw( Material mat )

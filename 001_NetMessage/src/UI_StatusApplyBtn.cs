@@ -23,8 +23,8 @@ public class	UI_StatusApplyBtn	: Gui2ImgBtnType4
 	}
 	public override void ClickAction()
 	{
-		UI_MyInfo_StatBoard	py	= this.mParentControl as UI_MyInfo_StatBoard;
-		py.SendPacket();
+		UI_MyInfo_StatBoard	board	= this.mParentControl as UI_MyInfo_StatBoard;
+		board.SendPacket();
 	}
 }
 //-----------------------------------------------------------------------------
