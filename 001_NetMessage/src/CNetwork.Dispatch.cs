@@ -21,7 +21,7 @@ public partial class CNetwork : Singleton<CNetwork>
         // CNetwork.Core.cs
         m_dicPacketHandler.Add((int)eSERVER_GAME_ANS.GAME_ANS_KEEPALIVE,          OnGameAnsKeepAlive);                           // sGAME_REQ_KEEPALIVE answer
 
-        // CNetwork.10.cs
+        // CNetwork.InventoryAndEnchant.cs
         m_dicPacketHandler.Add(22130,                                             OnGameAnsUseBuy);                              // sGAME_ANS_USE_BUY
         m_dicPacketHandler.Add(22137,                                             OnGameAnsEtcBuy);                              // sGAME_ANS_ETC_BUY
         m_dicPacketHandler.Add(22381,                                             OnGameAnsCorverSell);                          // sGAME_ANS_CORVER_SELL
@@ -40,7 +40,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22389,                                             OnGameAnsCorverEnchantRank);                   // CORVER_ENCHANT_RANK_MATERIAL
         m_dicPacketHandler.Add(22377,                                             OnGameAnsClubEnchantRank);                     // CLUB_ENCHANT_RANK_MATERIAL
 
-        // CNetwork.11.cs
+        // CNetwork.PvpTournamentAndPackages.cs
         m_dicPacketHandler.Add(22475,                                             OnGameAnsGmsNotice);                           // sGAME_ANS_GMS_NOTICE
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVPTOURNAMENT_INFO,            OnGameAnsPvptournamentInfo);                   // sGAME_ANS_PVPTOURNAMENT_INFO
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVPTOURNAMENT_ENTRY,           OnGameAnsPvptournamentEntry);                  // sGAME_ANS_PVPTOURNAMENT_ENTRY
@@ -56,7 +56,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(23020,                                             OnGameNotGamePvpChoice);                       // sGAME_NOT_GAME_PVP_CHOICE
         m_dicPacketHandler.Add(22035,                                             OnGameAnsGamePvpChoice);                       // sGAME_ANS_GAME_PVP_CHOICE
 
-        // CNetwork.12.cs
+        // CNetwork.PvpAndSponsorship.cs
         m_dicPacketHandler.Add(22476,                                             OnGameAnsPvpRoomInfo);                         // sGAME_ANS_PVP_ROOM_INFO
         m_dicPacketHandler.Add(22326,                                             OnGameAnsPvPRanking);                          // sGAME_ANS_PVP_RANKING
         m_dicPacketHandler.Add(PktFuncInfo.STH_ANS_PVP_BEFORE_RANKING,            OnGameAnsPvPBeforeRanking);                    // sGAME_ANS_PVP_BEFORE_RANKING
@@ -88,7 +88,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22545,                                             OnGameAnsGuildShopBuy);                        // sGAME_ANS_GUILD_SHOP_BUY
         m_dicPacketHandler.Add(22543,                                             OnGameAnsGuildMissionInfo);                    // sGAME_ANS_GUILD_MISSION_INFO
 
-        // CNetwork.2.cs
+        // CNetwork.MailAndCompose.cs
         m_dicPacketHandler.Add(22597,                                             OnGameAnsSendMailInfo);                        // sGAME_ANS_SEND_MAIL_INFO
         m_dicPacketHandler.Add(22598,                                             OnGameAnsTinyMailinfo);                        // sGAME_ANS_TINY_MAILINFO
         m_dicPacketHandler.Add(22599,                                             OnGameAnsDeleteMailAll);                       // sGAME_ANS_DELETE_MAIL_ALL
@@ -118,7 +118,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22356,                                             OnGameAnsGolfbagCompose);                      // sGAME_ANS_GOLFBAG_COMPOSE
         m_dicPacketHandler.Add(22387,                                             OnGameAnsCorverComposeRestore);                // sGAME_ANS_CORVER_COMPOSE_RESTORE
 
-        // CNetwork.3.cs
+        // CNetwork.TrophyAndDailyMissionEvent.cs
         m_dicPacketHandler.Add(22359,                                             OnGameAnsGolfBagComposeRestore);               // sGAME_ANS_GOLFBAG_COMPOSE_RESTORE
         m_dicPacketHandler.Add(22351,                                             OnGameAnsTrophyInfo);                          // sGAME_ANS_TROPHY_INFO
         m_dicPacketHandler.Add(22352,                                             OnGameAnsTrophyReward);                        // sGAME_ANS_TROPHY_REWARD
@@ -142,7 +142,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22415,                                             OnGameAnsEventBalloonReward);                  // sGAME_ANS_EVENT_BALLOON_REWARD
         m_dicPacketHandler.Add(22460,                                             OnGameAnsAiChange);                            // sGAME_ANS_AI_CHANGE
 
-        // CNetwork.4.cs
+        // CNetwork.DailyMissionAndTeamEvent.cs
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_GAME_HOLE_READY,                 OnGameAnsGameHoleReady);                       // sGAME_ANS_GAME_HOLE_READY
         m_dicPacketHandler.Add(17001,                                             OnCdnAnsCdnVerInfo);                           // sCDN_ANS_CDN_VER_INFO
         m_dicPacketHandler.Add((int)GameErrOffset.MISSION_INFO_ANS,               OnGameAnsMissionInfo);                         // sGAME_ANS_MISSION_INFO
@@ -162,7 +162,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22581,                                             OnGameAnsBoostInfo);                           // sGAME_ANS_BOOST_INFO
         m_dicPacketHandler.Add(22582,                                             OnGameAnsBoostAttend);                         // sGAME_ANS_BOOST_ATTEND
 
-        // CNetwork.5.cs
+        // CNetwork.CustomMatchAndChat.cs
         m_dicPacketHandler.Add(22583,                                             OnGameAnsBoostPatron);                         // sGAME_ANS_BOOST_PATRON
         m_dicPacketHandler.Add(22584,                                             OnGameAnsBoostRankInfo);                       // sGAME_ANS_BOOST_RANK_INFO
         m_dicPacketHandler.Add(22585,                                             OnGameAnsBoostMyPatronInfo);                   // sGAME_ANS_BOOST_MY_PATRON_INFO
@@ -182,7 +182,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(23068,                                             OnGameNotCheatInitLevel);                      // sGAME_NOT_CHEAT_INITLEVEL
         m_dicPacketHandler.Add(22322,                                             OnGameAnsCheatState);                          // sGAME_ANS_CHEAT_STATE
 
-        // CNetwork.6.cs
+        // CNetwork.CustomMatchRooms.cs
         m_dicPacketHandler.Add(Define.dGAME_ANS_CUSTOM_MATCH_LOBBY_USER,          OnGameAnsCustomMatchLobbyUser);                // sGAME_ANS_CUSTOM_MATCH_LOBBY_USER
         m_dicPacketHandler.Add(22558,                                             OnGameAnsCustomMatchAnteroomJoin);             // sGAME_ANS_CUSTOM_MATCH_ANTEROOM_JOIN
         m_dicPacketHandler.Add(22559,                                             OnGameAnsCustomMatchAnteroomObserverJoin);     // sGAME_ANS_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN
@@ -196,7 +196,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22565,                                             OnGameAnsCustomMatchMyEntry);                  // sGAME_ANS_CUSTOM_MATCH_MY_ENTRY
         m_dicPacketHandler.Add(22556,                                             OnGameAnsCustomMatchJoinEntry);                // sGAME_ANS_CUSTOM_MATCH_JOIN_ENTRY
 
-        // CNetwork.7.cs
+        // CNetwork.GuildWarFightAndRanking.cs
         m_dicPacketHandler.Add(22461,                                             OnGameAnsGuildWarState);                       // sGAME_ANS_GUILD_WAR_STATE
         m_dicPacketHandler.Add(22462,                                             OnGameAnsGuildWarPrepareInfo);                 // sGAME_ANS_GUILD_WAR_PREPARE_INFO
         m_dicPacketHandler.Add(PROTOCOL.GAME_ANS_GUILD_WAR_FIGHT_INFO,            OnGameAnsGuildWarFightInfo);                   // GAME_ANS_GUILD_WAR_FIGHT_INFO
@@ -211,7 +211,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22471,                                             OnGameAnsGuildWarRanking);                     // sGAME_ANS_GUILD_WAR_RANKING
         m_dicPacketHandler.Add(22472,                                             OnGameAnsGuildWarRankingMyGuild);              // sGAME_ANS_GUILD_WAR_RANKING_MY_GUILD
 
-        // CNetwork.8.cs
+        // CNetwork.GuildWarRecordAndHallOfFame.cs
         m_dicPacketHandler.Add(22549,                                             OnGameAnsGuildWarLeagueRoundInfo);             // sGAME_ANS_GUILD_WAR_LEAGUE_ROUND_INFO
         m_dicPacketHandler.Add(22473,                                             OnGameAnsGuildWarBeforeRanking);               // sGAME_ANS_GUILD_WAR_BEFORE_RANKING
         m_dicPacketHandler.Add(22474,                                             OnGameAnsGuildWarBeforeRankingMyGuild);        // sGAME_ANS_GUILD_WAR_BEFORE_RANKING_MY_GUILD
@@ -226,7 +226,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(23401,                                             OnGameNotHoleOfFameReward);                    // sGAME_NOT_HOLE_OF_FAME_REWARD
         m_dicPacketHandler.Add(22572,                                             OnGameAnsHoleOfFameReward);                    // sGAME_ANS_HOLE_OF_FAME_REWARD
 
-        // CNetwork.9.cs
+        // CNetwork.ItemGainAndBuy.cs
         m_dicPacketHandler.Add(22588,                                             OnGameAnsHallOfRecordInfo);                    // sGAME_ANS_HALL_OF_RECORD_INFO
         m_dicPacketHandler.Add(22589,                                             OnGameAnsHallOfRecordReward);                  // sGAME_ANS_HALL_OF_RECORD_REWARD
         m_dicPacketHandler.Add(22501,                                             OnGameAnsIconInfo);                            // sGAME_ANS_ICON_INFO
@@ -317,7 +317,7 @@ public partial class CNetwork : Singleton<CNetwork>
         m_dicPacketHandler.Add(22283,                                             OnGameAnsContinueMultiGame);                   // sGAME_ANS_CONTINUE_MULTI_GAME
         m_dicPacketHandler.Add(22285,                                             OnGameAnsContinueMultiResult);                 // sGAME_ANS_CONTINUE_MULTI_RESULT
 
-        // CNetwork_v11_9.cs
+        // CNetwork.RoundPlay.cs
         m_dicPacketHandler.Add(22286,                                             OnGameAnsMultiGameFinish);                     // sGAME_ANS_MULTI_GAME_FINISH
         m_dicPacketHandler.Add(23018,                                             OnGameNotRoomStart);                           // sGAME_NOT_ROOM_START
         m_dicPacketHandler.Add(23010,                                             OnGameNotRoomJoin);                            // sGAME_NOT_ROOM_JOIN
