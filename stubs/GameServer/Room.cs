@@ -181,7 +181,7 @@ namespace GameServer
                     Add(a, GAME_NOT_GAME_SHOT_RESULT, new Writer().U16(UNIQUE_ID).U8(shots).U32(SpecialRule() == "LONGPUTTING" ? (uint)roundScores.Last() : 0).ToArray());
                     // a long-putting or near-pin hole is its rounds of one shot each, a hole-out ending only its round (the
                     // client finishes at the last round's result); its next turn follows the shot's motion. A stroke hole
-                    // ends holed or at twice its par (the client's PS_DOUBLEPAR, CPlayer.4.cs)
+                    // ends holed or at twice its par (the client's PS_DOUBLEPAR, CPlayer.TurnAndNextShot.cs)
                     bool special = SpecialRule() != null;
                     if (special ? shots < ROUNDS : !holed && shots < 2 * Par())
                     {
