@@ -278,8 +278,8 @@ public class UI_MainGameModeBtnBase : Gui2ImgBtn
             return;
 
         // 이벤트 상태
-        int holeup = m_buffTimer.GetBuffValue(15);    // the exp (hole count) buff, as UI_SelectGameModeBtn
-        int GPup = m_buffTimer.GetBuffValue(11);      // the GP buff
+        int holeup = m_buffTimer.GetBuffValue((short)ConstE.EventBonusType.HoleCounteUpdate);
+        int GPup = m_buffTimer.GetBuffValue((short)ConstE.EventBonusType.PowerUp);
 
         if (GPup > 0 && holeup > 0)
         {
