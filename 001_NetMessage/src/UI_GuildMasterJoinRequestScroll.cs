@@ -45,7 +45,7 @@ public class UI_GuildMasterJoinRequestScroll : GuiScrollY_EX2
 		mMemberList = Singleton<GuildManager>.Instance.mGuildMemberList.FindAll(
 			delegate(GuildMemberListData rx)
 			{
-				return rx.m_btGuildGrade == 40;
+				return rx.m_btGuildGrade == (byte)eGUILD_GRADE.GUILD_GRADE_WAITING;
 			});
 		MakeChild();
 	}
