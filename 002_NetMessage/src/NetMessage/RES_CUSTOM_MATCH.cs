@@ -16,7 +16,7 @@ public class sGAME_REQ_CUSTOM_MATCH_LIST : AsyncSocketClass
   {
    // A false return from Send is turned into an exception so that send failures reach OnError by
    // the same path as write errors.
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_LIST,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_LIST,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
@@ -24,7 +24,7 @@ public class sGAME_REQ_CUSTOM_MATCH_LIST : AsyncSocketClass
   {
    // Errors are never rethrown; they go only to the handlers registered on OnError, so a failed
    // request is silent unless one was attached.
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_LIST), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_LIST, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -65,7 +65,7 @@ public class sGAME_ANS_CUSTOM_MATCH_LIST :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_LIST),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_LIST,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -121,13 +121,13 @@ public class sGAME_REQ_CUSTOM_MATCH_HOSTING :AsyncSocketClass
    CONVERT_DATA.ByteToStream(ref stream,ref start,matchingStartId);
    CONVERT_DATA.ByteToStream(ref stream,ref start,costIndex);
 
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_HOSTING,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_HOSTING,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_HOSTING), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_HOSTING, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -153,7 +153,7 @@ public class sGAME_ANS_CUSTOM_MATCH_HOSTING :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_HOSTING),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_HOSTING,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -180,13 +180,13 @@ public class sGAME_REQ_CUSTOM_MATCH_JOIN_ENTRY : AsyncSocketClass
   {
    // The body is a single int holding the match id.
    CONVERT_DATA.IntToStream(ref stream,ref start,matchUniqueId);
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_JOIN_ENTRY,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_JOIN_ENTRY,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_JOIN_ENTRY), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_JOIN_ENTRY, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -216,7 +216,7 @@ public class sGAME_ANS_CUSTOM_MATCH_JOIN_ENTRY :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_JOIN_ENTRY),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_JOIN_ENTRY,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -241,13 +241,13 @@ public class sGAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE : AsyncSocketClass
   try
   {
    CONVERT_DATA.IntToStream(ref stream,ref start,gameUniqueId);
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_CREATE, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -290,7 +290,7 @@ public class sGAME_ANS_CUSTOM_MATCH_ANTEROOM_CREATE :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ANTEROOM_CREATE),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ANTEROOM_CREATE,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -326,13 +326,13 @@ public class sGAME_REQ_CUSTOM_MATCH_ANTEROOM_JOIN : AsyncSocketClass
    // The room index goes out as a 16-bit short, while the matching complete notice carries room
    // indices as 32-bit ints.
    CONVERT_DATA.ShortToStream(ref stream,ref start,roomIndex);
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_JOIN,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_JOIN,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_JOIN), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_JOIN, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -371,7 +371,7 @@ public class sGAME_ANS_CUSTOM_MATCH_ANTEROOM_JOIN :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ANTEROOM_JOIN),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ANTEROOM_JOIN,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -403,13 +403,13 @@ public class sGAME_REQ_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN : AsyncSocketClass
   CONVERT_DATA.ShortToStream(ref stream,ref start,roomId);
   try
   {
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -456,7 +456,7 @@ public class sGAME_ANS_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ANTEROOM_OBSERVER_JOIN,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -489,13 +489,13 @@ public class sGAME_REQ_CUSTOM_MATCH_START_MATCHING : AsyncSocketClass
   System.Array.Clear(stream,0,_nULDataSize);
   try
   {
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_START_MATCHING,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_START_MATCHING,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_START_MATCHING), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_START_MATCHING, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -522,7 +522,7 @@ public class sGAME_ANS_CUSTOM_MATCH_START_MATCHING :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_START_MATCHING),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_START_MATCHING,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -549,7 +549,7 @@ public class sGAME_NOT_CUSTOM_MATCH_START_MATCHING : AsyncSocketClass
   catch(System.Exception e)
   {
    // Errors are reported under the general match protocol id rather than a custom match one.
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_NOT_MATCH_START_MATCHING),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_NOT_MATCH_START_MATCHING,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -582,7 +582,7 @@ public class sGAME_NOT_CUSTOM_MATCH_MATCHING_COMPLETE : AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_NOT_MATCH_MATCHING_COMPLETE),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_NOT_MATCH_MATCHING_COMPLETE,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -606,13 +606,13 @@ public class sGAME_REQ_CUSTOM_MATCH_ROOM_JOIN : AsyncSocketClass
   try
   {
    CONVERT_DATA.ShortToStream(ref stream,ref start,roomIndex);
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_ROOM_JOIN,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_ROOM_JOIN,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ROOM_JOIN), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_ROOM_JOIN, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -653,7 +653,7 @@ public class sGAME_ANS_CUSTOM_MATCH_ROOM_JOIN :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ROOM_JOIN),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_ROOM_JOIN,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -680,13 +680,13 @@ public class sGAME_REQ_CUSTOM_MATCH_FINISH_LIST : AsyncSocketClass
   System.Array.Clear(stream,0,_nULDataSize);
   try
   {
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_FINISH_LIST,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_FINISH_LIST,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_FINISH_LIST), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_FINISH_LIST, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -722,7 +722,7 @@ public class sGAME_ANS_CUSTOM_MATCH_FINISH_LIST :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_FINISH_LIST),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_FINISH_LIST,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -756,13 +756,13 @@ public class sGAME_REQ_CUSTOM_MATCH_RANKING : AsyncSocketClass
   try
   {
    CONVERT_DATA.IntToStream(ref stream,ref start,matchUniqueId);
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -798,7 +798,7 @@ public class sGAME_ANS_CUSTOM_MATCH_RANKING :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_RANKING),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_RANKING,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -829,13 +829,13 @@ public class sGAME_REQ_CUSTOM_MATCH_RANKING_GUILD : AsyncSocketClass
   try
   {
    CONVERT_DATA.IntToStream(ref stream,ref start,matchUniqueId);
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING_GUILD,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING_GUILD,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING_GUILD), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_RANKING_GUILD, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -870,7 +870,7 @@ public class sGAME_ANS_CUSTOM_MATCH_RANKING_GUILD : AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_RANKING_GUILD),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_RANKING_GUILD,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -897,13 +897,13 @@ public class sGAME_REQ_CUSTOM_MATCH_LOBBY_ENTER : AsyncSocketClass
   System.Array.Clear(stream,0,_nULDataSize);
   try
   {
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_ENTER, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -930,7 +930,7 @@ public class sGAME_ANS_CUSTOM_MATCH_LOBBY_ENTER :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_LOBBY_ENTER),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_LOBBY_ENTER,e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -953,13 +953,13 @@ public class sGAME_REQ_CUSTOM_MATCH_LOBBY_LEAVE : AsyncSocketClass
   System.Array.Clear(stream,0,_nULDataSize);
   try
   {
-   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,(int)PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_LEAVE,stream) == false)
+   if(client.Send((int)eSERVER_TYPE.SERVER_GAME,start,PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_LEAVE,stream) == false)
     throw new System.Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
 
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_LEAVE), e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CUSTOM_MATCH_LOBBY_LEAVE, e.ToString(),e);
    ErrorOccured(args);
   }
  }
@@ -986,7 +986,7 @@ public class sGAME_ANS_CUSTOM_MATCH_LOBBY_LEAVE :AsyncSocketClass
   }
   catch(System.Exception e)
   {
-   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs((int)(PROTOCOL.GAME_ANS_CUSTOM_MATCH_LOBBY_LEAVE),e.ToString(),e);
+   AsyncSocketErrorEventArgs args = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CUSTOM_MATCH_LOBBY_LEAVE,e.ToString(),e);
    ErrorOccured(args);
   }
  }

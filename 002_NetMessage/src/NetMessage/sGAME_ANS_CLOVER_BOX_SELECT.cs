@@ -41,7 +41,7 @@ namespace NetMessage
             }
             catch (Exception error)
             {
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_CLOVER_BOX_SELECT, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CLOVER_BOX_SELECT, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

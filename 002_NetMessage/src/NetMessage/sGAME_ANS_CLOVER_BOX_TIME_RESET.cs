@@ -38,7 +38,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse failures are reported, not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_CLOVER_BOX_TIME_RESET, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CLOVER_BOX_TIME_RESET, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

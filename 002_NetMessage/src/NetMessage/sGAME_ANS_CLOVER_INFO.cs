@@ -51,7 +51,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse errors are reported through OnError and are not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_CLOVER_INFO, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_CLOVER_INFO, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -37,7 +37,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Failures are reported, not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_FRIENDLY_MATCH_LOBBY_ENTER, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_LOBBY_ENTER, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

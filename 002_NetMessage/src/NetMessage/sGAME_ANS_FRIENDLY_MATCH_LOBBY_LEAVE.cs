@@ -35,7 +35,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse errors are reported through OnError.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_FRIENDLY_MATCH_LOBBY_LEAVE, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_LOBBY_LEAVE, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -46,7 +46,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // A failure leaves roomInfo and joinInfo partly filled.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_CREATE, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

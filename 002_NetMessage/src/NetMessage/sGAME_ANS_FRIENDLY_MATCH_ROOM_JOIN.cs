@@ -47,7 +47,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse failures are reported, not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_JOIN, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -51,7 +51,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // A failure leaves roomList partly updated.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_LIST, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_FRIENDLY_MATCH_ROOM_LIST, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

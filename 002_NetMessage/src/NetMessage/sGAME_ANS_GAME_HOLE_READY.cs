@@ -37,7 +37,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse errors are reported, not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_GAME_HOLE_READY, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_GAME_HOLE_READY, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -39,7 +39,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Failures are reported and not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_GUILD_SCOUT, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_GUILD_SCOUT, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

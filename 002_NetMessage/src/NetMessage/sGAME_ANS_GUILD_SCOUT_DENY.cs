@@ -39,7 +39,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse errors are reported, not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_GUILD_SCOUT_DENY, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_GUILD_SCOUT_DENY, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -69,7 +69,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Any failure leaves the arrays partly overwritten.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_RECOMMEND_GUILD_LIST, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_RECOMMEND_GUILD_LIST, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -48,7 +48,7 @@ namespace NetMessage
             {
                 // A short or malformed stream lands here; fields read before the failure keep
                 // their new values and the rest keep old ones.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_SKINS_MATCH_INFO, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_SKINS_MATCH_INFO, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -47,7 +47,7 @@ namespace NetMessage
             catch (Exception error)
             {
                 // Parse failures are reported and not rethrown, so fields may be partly updated.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_ANS_SKINS_ROOM_INFO, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_ANS_SKINS_ROOM_INFO, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

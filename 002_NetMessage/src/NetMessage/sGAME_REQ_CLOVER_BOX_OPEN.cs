@@ -37,13 +37,13 @@ namespace NetMessage
             {
                 // A false result is made into an exception so that it is reported through OnError
                 // alone.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_CLOVER_BOX_OPEN, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_CLOVER_BOX_OPEN, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // The error is tagged with this message's type.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_CLOVER_BOX_OPEN, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CLOVER_BOX_OPEN, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

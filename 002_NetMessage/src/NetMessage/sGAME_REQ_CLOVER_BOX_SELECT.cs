@@ -40,13 +40,13 @@ namespace NetMessage
                 // Here the write is inside the try, so a failure while encoding boxId is also
                 // reported through OnError.
                 CONVERT_DATA.ByteToStream(ref stream, ref pos, boxId);
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_CLOVER_BOX_SELECT, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_CLOVER_BOX_SELECT, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Both encoding and send failures are reported under this message type.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_CLOVER_BOX_SELECT, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CLOVER_BOX_SELECT, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -38,13 +38,13 @@ namespace NetMessage
             {
                 // Encoding happens inside the try, so any failure here also goes to OnError.
                 CONVERT_DATA.ByteToStream(ref stream, ref pos, boxId);
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_CLOVER_BOX_TIME_RESET, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_CLOVER_BOX_TIME_RESET, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Errors are reported under this message type and are not rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_CLOVER_BOX_TIME_RESET, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CLOVER_BOX_TIME_RESET, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -38,14 +38,14 @@ namespace NetMessage
             {
                 // A failed Send is converted into an exception so that it is reported through
                 // OnError.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_CLOVER_INFO, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_CLOVER_INFO, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // The message type is attached to the error so the handler can tell which request
                 // failed.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_CLOVER_INFO, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_CLOVER_INFO, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

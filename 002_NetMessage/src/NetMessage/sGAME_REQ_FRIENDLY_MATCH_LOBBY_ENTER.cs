@@ -36,13 +36,13 @@ namespace NetMessage
             try
             {
                 // A false return from Send is made into an exception and reported through OnError.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_ENTER, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_ENTER, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // The error is tagged with this message type.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_ENTER, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_ENTER, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

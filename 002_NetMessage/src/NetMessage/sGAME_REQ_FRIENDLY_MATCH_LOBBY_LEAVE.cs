@@ -35,13 +35,13 @@ namespace NetMessage
             try
             {
                 // A failed send is made into an exception so that it is reported through OnError.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_LEAVE, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_LEAVE, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // The error is tagged with this message type.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_LEAVE, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_FRIENDLY_MATCH_LOBBY_LEAVE, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

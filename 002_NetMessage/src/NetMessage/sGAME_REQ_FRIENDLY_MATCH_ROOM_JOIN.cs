@@ -41,13 +41,13 @@ namespace NetMessage
             try
             {
                 // A failed send is made into an exception and reported through OnError.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // The error is tagged with this message type.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_FRIENDLY_MATCH_ROOM_JOIN, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -43,13 +43,13 @@ namespace NetMessage
                 // The payload length is whatever the stream writer returns, which is currently 0.
                 pos = MakeByteStream(ref stream);
                 // A failed send becomes an exception so that it is reported through OnError.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_GAME_HOLE_READY, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_GAME_HOLE_READY, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Errors are reported through OnError, never rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_GAME_HOLE_READY, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_GAME_HOLE_READY, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

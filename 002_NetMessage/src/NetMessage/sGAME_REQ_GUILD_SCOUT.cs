@@ -44,13 +44,13 @@ namespace NetMessage
                 // targetuid is written directly here rather than in the stream writer, so pos is 8
                 // when Send is called.
                 CONVERT_DATA.LongToStream(ref stream, ref pos, targetuid);
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_GUILD_SCOUT, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_GUILD_SCOUT, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Encoding and send errors are both reported here.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_GUILD_SCOUT, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_GUILD_SCOUT, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -43,13 +43,13 @@ namespace NetMessage
             {
                 // A 4-byte body, so the payload length sent is 4.
                 CONVERT_DATA.IntToStream(ref stream, ref pos, guildUniqueId);
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_GUILD_SCOUT_DENY, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_GUILD_SCOUT_DENY, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Errors are reported through OnError and never rethrown.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_GUILD_SCOUT_DENY, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_GUILD_SCOUT_DENY, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

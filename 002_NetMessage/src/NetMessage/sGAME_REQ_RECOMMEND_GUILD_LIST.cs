@@ -44,13 +44,13 @@ namespace NetMessage
                 // other changes.
                 pos = MakeByteStream(ref stream);
                 // A false Send is made into an exception and reported through OnError.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_RECOMMEND_GUILD_LIST, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_RECOMMEND_GUILD_LIST, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // The error is tagged with this message type.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_RECOMMEND_GUILD_LIST, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_RECOMMEND_GUILD_LIST, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -35,14 +35,14 @@ namespace NetMessage
             {
                 // A false return from Send is turned into an exception so both failure paths reach
                 // OnError the same way.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_SKINS_MATCH_INFO, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_SKINS_MATCH_INFO, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Errors are reported through OnError, never rethrown, so the caller gets no
                 // exception.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_SKINS_MATCH_INFO,error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_SKINS_MATCH_INFO,error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }

@@ -41,13 +41,13 @@ namespace NetMessage
             try
             {
                 // pos is now 4, the size of matchId, and that is the payload length sent.
-                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, (int)PROTOCOL.GAME_REQ_SKINS_ROOM_INFO, stream))
+                if (!client.Send((int)eSERVER_TYPE.SERVER_GAME, pos, PROTOCOL.GAME_REQ_SKINS_ROOM_INFO, stream))
                     throw new Exception(CONVERT_DATA.STR_MAKEBYTESTREAM_ERROR);
             }
             catch (Exception error)
             {
                 // Send failures and exceptions are both reported through OnError.
-                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs((int)PROTOCOL.GAME_REQ_SKINS_ROOM_INFO, error.ToString(), error);
+                AsyncSocketErrorEventArgs e = new AsyncSocketErrorEventArgs(PROTOCOL.GAME_REQ_SKINS_ROOM_INFO, error.ToString(), error);
                 base.ErrorOccured(e);
             }
         }
