@@ -330,7 +330,7 @@ public partial class CNetwork : Singleton<CNetwork>
 
 		if(1 == netMessage.ack)
 		{
-			Singleton<SponsorManager>.Instance.mSponsorState = (byte)netMessage.Sponsor2Type;
+			Singleton<SponsorManager>.Instance.mSponsorState = netMessage.Sponsor2Type;
 			// The list is rebuilt from scratch. Entries whose sponsor2ID has no known info are
 			// left out. Each entry is added under its mInfoSort key, so two entries with the same
 			// sort key may clash.

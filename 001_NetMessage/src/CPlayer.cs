@@ -395,7 +395,7 @@ public partial class CPlayer : CPlayerBase
                     Singleton<LogManager>.Instance.Log("1. before receving shot start, set position");
                     SetPosition(m_sBallSourcePosition);
                     Reset();
-                    SetState((state)gs.PLAYERSTATE.PS_INIT);
+                    SetState(gs.PLAYERSTATE.PS_INIT);
                 }
                 else
                 {

@@ -241,7 +241,7 @@ public class UIManager : MonoBehaviour
             GameObject go;
             GameObject prefab = Resources.Load<GameObject>(PREFAB_PATH + prefabPath);
             if (prefab != null)
-                go = Instantiate(prefab) as GameObject;
+                go = Instantiate(prefab);
             else
                 go = new GameObject();
             go.name = prefabPath.Substring(prefabPath.LastIndexOf('/') + 1);
@@ -595,7 +595,7 @@ public class UIManager : MonoBehaviour
         GameObject go;
         GameObject prefab = Resources.Load<GameObject>(PREFAB_PATH + path);
         if (prefab != null)
-            go = Instantiate(prefab) as GameObject;
+            go = Instantiate(prefab);
         else
             go = new GameObject();
         go.name = path.Substring(path.LastIndexOf('/') + 1);
@@ -1102,7 +1102,7 @@ public class UIManager : MonoBehaviour
         GameObject go;
         GameObject prefab = Resources.Load<GameObject>(PREFAB_PATH + prefabPath);
         if (prefab != null)
-            go = Instantiate(prefab) as GameObject;
+            go = Instantiate(prefab);
         else
             go = new GameObject();
         go.name = prefabPath.Substring(prefabPath.LastIndexOf('/') + 1);

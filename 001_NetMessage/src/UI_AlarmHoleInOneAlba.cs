@@ -17,6 +17,6 @@ public class UI_AlarmHoleInOneAlba : UI_AlarmBase
 
 	protected override void OKClicked()
 	{
-		Singleton<CNetwork>.Instance.GAME_REQ_CELEB_SERV_ALARM((byte)mAnnounceInfo.type, mAnnounceInfo.announceKey);
+		Singleton<CNetwork>.Instance.GAME_REQ_CELEB_SERV_ALARM(mAnnounceInfo.type, mAnnounceInfo.announceKey);
 	}
 }

@@ -15,6 +15,6 @@ public class UI_AlarmHoleUnique : UI_AlarmBase
 
 	protected override void OKClicked()
 	{
-		Singleton<CNetwork>.Instance.GAME_REQ_CELEB_SERV_ALARM((byte)mAnnounceInfo.type, mAnnounceInfo.announceKey);
+		Singleton<CNetwork>.Instance.GAME_REQ_CELEB_SERV_ALARM(mAnnounceInfo.type, mAnnounceInfo.announceKey);
 	}
 }

@@ -36,7 +36,7 @@ public class UI_Chance2AniParticle : GuiControl
         }
         if (effect >= 0 && effect < data.m_Particles.Length && data.m_Particles[effect] != null)
         {
-            AddUIAnimation(Object.Instantiate(data.m_Particles[effect]) as GameObject);
+            AddUIAnimation(Object.Instantiate(data.m_Particles[effect]));
         }
     }
 

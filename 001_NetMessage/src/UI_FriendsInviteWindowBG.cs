@@ -462,7 +462,7 @@ public class UI_FriendsInviteWindowBG : GuiControl
             case gs.eREWARD_TYPE.REWARD_TYPE_GOODS:
                 // Goods use rewardItem as the goods and item id and rewardValue as the shown
                 // count.
-                GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods((int)rewardItem);
+                GoodsBase goods = Singleton<GoodsManager>.Instance.GetGoods(rewardItem);
                 if (goods != null)
                 {
                     item = Singleton<ItemManager>.Instance.GetItem(rewardItem);

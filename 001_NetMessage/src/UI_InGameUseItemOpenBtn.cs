@@ -27,7 +27,7 @@ public class UI_InGameUseItemOpenBtn : GuiButton
 		// Like the skill button, the hit rect is the icon padded by 32, and half of it is where the
 		// slot's popup starts to show.
 		OriginalInfo info = TextureMgr.AdjRect(parent.ControlRt, alignOpt, marginx, marginy, mNormalInfo.Width + 32, mNormalInfo.Height + 32);
-		ms_ClipWidth = ((int)mNormalInfo.Width + 32) / 2;
+		ms_ClipWidth = (mNormalInfo.Width + 32) / 2;
 		Init(parent, info);
 
 		Hide();

@@ -37,7 +37,7 @@ public class UI_Particle : GuiControl
 
         GameObject prefab = ResourceLoader.Load(prefabName) as GameObject;
         if (prefab != null)
-            mObj = Object.Instantiate(prefab, CreatedPos + pos, Quaternion.identity) as GameObject;
+            mObj = Object.Instantiate(prefab, CreatedPos + pos, Quaternion.identity);
         else
             Debug.Log("UI_Particle: no prefab " + prefabName);
     }
