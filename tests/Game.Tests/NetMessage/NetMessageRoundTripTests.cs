@@ -100,12 +100,12 @@ namespace Game.Tests.NetMessageTests
             sGAME_ANS_CHANCESHOP chance = new sGAME_ANS_CHANCESHOP(null);
             chance.ParseByteStream(ref data);
             Assert.Equal(1, (int)chance.ack);
-            Assert.Equal(340, (int)chance.money);
-            Assert.Equal(52001, (int)chance.chanceItem.itemId);
+            Assert.Equal(340, chance.money);
+            Assert.Equal(52001, chance.chanceItem.itemId);
             Assert.Equal(3, (int)chance.chanceItem.itemRank);
             Assert.Equal(5, (int)chance.consumeUseItemInvenIndex);
             Assert.Equal(9, (int)chance.consumeUseItemRestCount);
-            Assert.Equal(77, (int)chance.feverPoint);
+            Assert.Equal(77, chance.feverPoint);
             Assert.Equal(2, (int)chance.feverCount);
 
             data = Answer(w =>
@@ -121,7 +121,7 @@ namespace Game.Tests.NetMessageTests
             Assert.Equal(3, (int)loading.envHolecupIndex);
             Assert.Equal(250, (int)loading.envWindPower);
             Assert.Equal(-90, (int)loading.envWindDirection);
-            Assert.Equal(new[] { 101, 102, 103 }, (int[])loading.positionIdSet);
+            Assert.Equal(new[] { 101, 102, 103 }, loading.positionIdSet);
         }
 
         [Fact]
@@ -149,8 +149,8 @@ namespace Game.Tests.NetMessageTests
             Assert.Equal(5, (int)copy.itemRank);
             Assert.Equal(2, (int)copy.optionSlotCount);
             Assert.Equal(3, (int)copy.transcendInfo.transcendGrade);
-            Assert.Equal(12345, (int)copy.transcendInfo.transcendStat);
-            Assert.Equal(1.5f, (float)copy.transcendInfo.transcendBonus);
+            Assert.Equal(12345, copy.transcendInfo.transcendStat);
+            Assert.Equal(1.5f, copy.transcendInfo.transcendBonus);
             Assert.Equal(2, (int)copy.skillLevel);
             Assert.Equal(40, (int)copy.skill3Point);
             Assert.Equal(1, (int)copy.itemLock);
@@ -174,12 +174,12 @@ namespace Game.Tests.NetMessageTests
             Assert.Equal(written, pos);
             Assert.Equal(7, (int)back.uniqueId);
             Assert.Equal(2, (int)back.shotCount);
-            Assert.Equal(10.5f, (float)back.posX);
-            Assert.Equal(30f, (float)back.totalCompensation);
+            Assert.Equal(10.5f, back.posX);
+            Assert.Equal(30f, back.totalCompensation);
             Assert.Equal(1, (int)back.historyCount);
             Assert.Equal(4, (int)back.historyInfo[0].holeIDX);
             Assert.Equal(-1, (int)back.historyInfo[0].score);
-            Assert.True((bool)back.historyInfo[0].currHoleWin);
+            Assert.True(back.historyInfo[0].currHoleWin);
         }
 
         [Fact]
@@ -198,10 +198,10 @@ namespace Game.Tests.NetMessageTests
             sGAME_ANS_DAILY_MISSION_INFO info = new sGAME_ANS_DAILY_MISSION_INFO(null);
             info.ParseByteStream(ref data);
             Assert.Equal(31, (int)info.missionId);
-            Assert.Equal(5001, (int)info.rewardId);
-            Assert.Equal(3, (int)info.missionInfos.Length);
+            Assert.Equal(5001, info.rewardId);
+            Assert.Equal(3, info.missionInfos.Length);
             Assert.Equal(102, (int)info.missionInfos[2].missionId);
-            Assert.Equal(20, (int)info.missionInfos[2].progress);
+            Assert.Equal(20, info.missionInfos[2].progress);
             Assert.Equal(2, (int)info.missionInfos[2].state);
             Assert.Equal(1, (int)info.missionInfos[0].state);
         }
