@@ -20,7 +20,7 @@ namespace Game.Tests.UGui
         public override void OnPopCallback() { base.OnPopCallback(); HookLog.Calls.Add(name + ".OnPopCallback"); }
     }
 
-    public class TestScreen2 : TestScreen
+    public class TestScreenB : TestScreen
     {
     }
 
@@ -57,7 +57,7 @@ namespace Game.Tests.UGui
         public void PushCallsOnEnterAndPopCallsOnExitThenOnPopCallback()
         {
             TestScreen a = UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
-            TestScreen2 b = UIManager.Instance.Push<TestScreen2>("Test/ScreenB", false, false);
+            TestScreenB b = UIManager.Instance.Push<TestScreenB>("Test/ScreenB", false, false);
 
             Assert.Same(b, UIManager.Instance.GetLastUIBase());
             Assert.Same(a, UIManager.Instance.GetUIBase<TestScreen>());
@@ -66,7 +66,7 @@ namespace Game.Tests.UGui
 
             Assert.Equal(new[] { "ScreenA.OnEnter", "ScreenB.OnEnter", "ScreenB.OnExit", "ScreenA.OnPopCallback" }, HookLog.Calls);
             Assert.Same(a, UIManager.Instance.GetLastUIBase());
-            Assert.Null(UIManager.Instance.GetUIBase<TestScreen2>());
+            Assert.Null(UIManager.Instance.GetUIBase<TestScreenB>());
         }
 
         [Fact]
@@ -74,7 +74,7 @@ namespace Game.Tests.UGui
         {
             UIManager.Instance.Push<TestScreen>("Test/ScreenA", false, false);
             TestPopup popup = UIManager.Instance.Push<TestPopup>("Test/Popup", false, false);
-            TestScreen2 b = UIManager.Instance.Push<TestScreen2>("Test/ScreenB", false, false);
+            TestScreenB b = UIManager.Instance.Push<TestScreenB>("Test/ScreenB", false, false);
 
             Assert.Same(popup, UIManager.Instance.GetLastUIBase());
             Assert.True(b.transform.GetSiblingIndex() < popup.transform.GetSiblingIndex());
