@@ -494,7 +494,7 @@ public static class Program
         {
             career.QuestList = new UI_CareerStart.QuestUI[3];
             for (int i = 0; i < 3; i++)
-                career.QuestList[i] = (UI_CareerStart.QuestUI)Parts(new UI_CareerStart.QuestUI(), career.transform.Find("QuestList" + i));
+                career.QuestList[i] = (UI_CareerStart.QuestUI)FillPart(new UI_CareerStart.QuestUI(), career.transform.Find("QuestList" + i));
         }
         InfinityScrollViewController list = script as InfinityScrollViewController;
         if (list == null) return;
@@ -596,14 +596,14 @@ public static class Program
 
     // A [Serializable] part of a script filled as the placeholder fills a script: each object or component field
     // from the child named after it (an array: that one child), each part of its own likewise.
-    static object Parts(object part, Transform from)
+    static object FillPart(object part, Transform from)
     {
         foreach (System.Reflection.FieldInfo f in part.GetType().GetFields())
         {
             if (f.FieldType == typeof(GameObject)) f.SetValue(part, from.Find(f.Name).gameObject);
             else if (f.FieldType == typeof(GameObject[])) f.SetValue(part, new[] { from.Find(f.Name).gameObject });
             else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(part, from.Find(f.Name).gameObject.GetComponent(f.FieldType));
-            else if (f.FieldType.IsSerializable && f.FieldType.IsClass) f.SetValue(part, Parts(Activator.CreateInstance(f.FieldType), from.Find(f.Name)));
+            else if (f.FieldType.IsSerializable && f.FieldType.IsClass) f.SetValue(part, FillPart(Activator.CreateInstance(f.FieldType), from.Find(f.Name)));
         }
         return part;
     }
