@@ -357,7 +357,7 @@ public class RoomManager
             if (best == null || team.TeamScore < best.TeamScore)
                 best = team;
         }
-        return best == null ? (eSLOT_TEAM)0 : best.teamID;
+        return best == null ? eSLOT_TEAM.NON_SLOT : best.teamID;
     }
     #endregion
 
