@@ -17,7 +17,7 @@ public class Gui2ImgBtn : GuiButton
     protected TexInfo mDisableImageName;
     protected TexInfo mTexInfo;
     // "push" badge drawn as the basic new mark
-    protected TexInfo px;
+    protected TexInfo mNewMarkImage;
 
     protected float pw = 1.0f;
     protected float mAlpha = 1.0f;
@@ -36,7 +36,7 @@ public class Gui2ImgBtn : GuiButton
     {
         mImageName = TaiManager.Instance.GetInfo(imgName);
         mDownImageName = TaiManager.Instance.GetInfo(downImage);
-        px = TaiManager.Instance.GetInfo("ios_img_push_small");
+        mNewMarkImage = TaiManager.Instance.GetInfo("ios_img_push_small");
         pw = scale;
 
         BtnInit(parent, alignOpt, marginx, marginy);
@@ -161,7 +161,7 @@ public class Gui2ImgBtn : GuiButton
         }
         else
         {
-            TextureMgr.Instance.DrawInfo(px, mNewMarkPos, TextureMgr.AlignOPT.LEFT_TOP);
+            TextureMgr.Instance.DrawInfo(mNewMarkImage, mNewMarkPos, TextureMgr.AlignOPT.LEFT_TOP);
         }
     }
     #endregion

@@ -89,7 +89,7 @@ public class Gui2ImgBtn3 : Gui2ImgBtn
     {
         this.mImageName = TaiManager.Instance.GetInfo(imgName);
         this.mDownImageName = TaiManager.Instance.GetInfo(downImage);
-        px = TaiManager.Instance.GetInfo("ios_img_push_small");
+        mNewMarkImage = TaiManager.Instance.GetInfo("ios_img_push_small");
 
         BtnInit(parent, alignOpt, marginx, marginy, borderx, bordery);
 
