@@ -70,7 +70,7 @@ public class UI_LockerFunctionsSellingAtOncePopup : UI_LockerFunctionsYesNoPopup
         TextureMgr.Instance.DrawFont("font20", mRect.center.x, mRect.center.y + ValueTester.GetValue(0x01,-219) * SCALE,
           mTitle, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.0f);
 
-        if (!string.IsNullOrEmpty(qs))
+        if (!string.IsNullOrEmpty(mMsg))
         {
             float yOffset = -100.0f;
             if (_align == eMsgBoxAlign.CENTER)
@@ -78,7 +78,7 @@ public class UI_LockerFunctionsSellingAtOncePopup : UI_LockerFunctionsYesNoPopup
                 // yOffset is negative, so subtracting it places the message 100 scaled units below
                 // centre.
                 TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, mRect.y + mRect.height / 2 - yOffset * SCALE,
-                qs, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.0f);
+                mMsg, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.0f);
             }
             else if (_align == eMsgBoxAlign.LEFT)
             {
@@ -94,7 +94,7 @@ public class UI_LockerFunctionsSellingAtOncePopup : UI_LockerFunctionsYesNoPopup
                 }
 
                 TextureMgr.Instance.DrawFont("font20", mRect.x + (mRect.width / 2) - (mTexMsgBoxBase.Width / 2) + (parm * GuiControl.SCALE), mRect.y + mRect.height / 2 - yOffset * SCALE,
-                qs, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 1.0f);
+                mMsg, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 1.0f);
             }
 
         }

@@ -7,7 +7,7 @@ public class UI_LowMemory : UI_MessageBox
     public UI_LowMemory()
         : base(string.Empty, false, eMsgBoxAlign.CENTER)
     {		
-        qs = Singleton< LocalizedMgr >.Instance.GetLocalText("DEFAULT_LOADTEXT_8",true);
+        mMsg = Singleton< LocalizedMgr >.Instance.GetLocalText("DEFAULT_LOADTEXT_8",true);
 
         mTexMsgBoxBase = TaiManager.Instance.GetInfo("ios_img_popup_01");
 

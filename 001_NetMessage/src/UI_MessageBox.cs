@@ -691,7 +691,7 @@ public class UI_MessageBox : GuiControl
     protected GuiControl rightButton;
 
     // the message text
-    protected string qs;
+    protected string mMsg;
     protected TexInfo mTexMsgBoxBase;
     protected eMsgBoxAlign _align;
     protected bool _bigSize;
@@ -702,7 +702,7 @@ public class UI_MessageBox : GuiControl
         Init(GuiManager.Instance.Canvas, retRect);
         mUseGesture = true;
 
-        qs = msg;
+        mMsg = msg;
         _bigSize = bigSize;
         _align = align;
         mTexMsgBoxBase = TaiManager.Instance.GetInfo(bigSize ? "ios_img_popup_02" : "ios_img_popup_01");
@@ -715,7 +715,7 @@ public class UI_MessageBox : GuiControl
 
     public virtual void DrawMsg()
     {
-        if (string.IsNullOrEmpty(qs))
+        if (string.IsNullOrEmpty(mMsg))
             return;
 
         float yOffset = _bigSize ? 50.0f : 30.0f;
@@ -723,12 +723,12 @@ public class UI_MessageBox : GuiControl
         {
             float parm = _bigSize ? 82f : 42f;
             TextureMgr.Instance.DrawFont("font20", mRect.x + (mRect.width / 2) - (mTexMsgBoxBase.Width / 2) + (parm * SCALE), mRect.y + mRect.height / 2 - yOffset * SCALE,
-                qs, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 1.0f);
+                mMsg, Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 1.0f);
         }
         else
         {
             TextureMgr.Instance.DrawFont("font20", mRect.x + mRect.width / 2, mRect.y + mRect.height / 2 - yOffset * SCALE,
-                qs, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.0f);
+                mMsg, Color.white, TextureMgr.AlignOPT.CENTER_MID, 0, 1.0f);
         }
     }
 
