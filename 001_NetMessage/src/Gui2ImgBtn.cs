@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Image button with a normal, a pressed and a disabled image. The rect is the image size times
-/// the draw scale pw; a touch-up on an enabled button runs ClickAction.
+/// the draw scale mImgScale; a touch-up on an enabled button runs ClickAction.
 /// </summary>
 public class Gui2ImgBtn : GuiButton
 {
@@ -19,7 +19,7 @@ public class Gui2ImgBtn : GuiButton
     // "push" badge drawn as the basic new mark
     protected TexInfo mNewMarkImage;
 
-    protected float pw = 1.0f;
+    protected float mImgScale = 1.0f;
     protected float mAlpha = 1.0f;
     protected bool mClicked;
     protected bool mMouseDown;
@@ -37,7 +37,7 @@ public class Gui2ImgBtn : GuiButton
         mImageName = TaiManager.Instance.GetInfo(imgName);
         mDownImageName = TaiManager.Instance.GetInfo(downImage);
         mNewMarkImage = TaiManager.Instance.GetInfo("ios_img_push_small");
-        pw = scale;
+        mImgScale = scale;
 
         BtnInit(parent, alignOpt, marginx, marginy);
     }
@@ -52,7 +52,7 @@ public class Gui2ImgBtn : GuiButton
         }
         else
         {
-            info = TextureMgr.AdjRect(parent.ControlRt, alignOpt, marginx, marginy, mTexInfo.Width * pw, mTexInfo.Height * pw);
+            info = TextureMgr.AdjRect(parent.ControlRt, alignOpt, marginx, marginy, mTexInfo.Width * mImgScale, mTexInfo.Height * mImgScale);
         }
 
         Init(parent, info);
@@ -177,7 +177,7 @@ public class Gui2ImgBtn : GuiButton
     public override void Draw(Material mat)
     {
         TexInfo texInfo = GetImgName();
-        TextureMgr.Instance.DrawInfo(texInfo, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), new Color(1, 1, 1, mAlpha),
+        TextureMgr.Instance.DrawInfo(texInfo, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new Color(1, 1, 1, mAlpha),
                                     TextureMgr.AlignOPT.LEFT_TOP);
 
         if (mDrawNewMark)

@@ -124,10 +124,10 @@ public class Gui2ImgBtn3 : Gui2ImgBtn
     {
         #region image normal
         TexInfo texInfo = GetImgName();
-        // Both sides take pw, so the image is drawn square, offset by the border inside the rect
+        // Both sides take mImgScale, so the image is drawn square, offset by the border inside the rect
         // that BtnInit widened by twice the border.
         TextureMgr.Instance.DrawInfo(texInfo, new Vector2(mRect.x + mBorderX, mRect.y + mBorderY),
-                                    new Vector2(pw, pw),
+                                    new Vector2(mImgScale, mImgScale),
                                     new Color(1, 1, 1, mAlpha),
                                                 TextureMgr.AlignOPT.LEFT_TOP);
         #endregion
@@ -179,11 +179,11 @@ public class Gui2ImgBtn4 : Gui2ImgBtn
             float WeightU = WeightD > 0 ? 1f - WeightD : 1f + WeightD;
 
             TextureMgr.Instance.DrawInfo(mImageName, new Vector2(mRect.x, mRect.y),
-                                        new Vector2(pw, pw),
+                                        new Vector2(mImgScale, mImgScale),
                                         new Color(1, 1, 1, mAlpha * WeightU),
                                         TextureMgr.AlignOPT.LEFT_TOP);
             TextureMgr.Instance.DrawInfo(mDownImageName, new Vector2(mRect.x, mRect.y),
-                                        new Vector2(pw, pw),
+                                        new Vector2(mImgScale, mImgScale),
                                         new Color(1, 1, 1, mAlpha * WeightD),
                                         TextureMgr.AlignOPT.LEFT_TOP);
         }

@@ -841,13 +841,13 @@ public class UI_LockerFunctionsSellingAtOnceButton : Gui2ImgTextBtn
             if (Singleton<LockerFunctionsManager>.Instance.m_LOCKER_FUNCTIONS_MODE == eLOCKER_FUNCTIONS_MODE.SELLING_AT_ONCE)
             {
                 TextureMgr.Instance.DrawInfo(mSelectedImage,
-                    new Vector2(mRect.x, mRect.y), new Vector2(pw, pw),
+                    new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale),
                     new Color(1, 1, 1, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
             }
             else
             {
                 TextureMgr.Instance.DrawInfo(mUnSelectedImage,
-                    new Vector2(mRect.x, mRect.y), new Vector2(pw, pw),
+                    new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale),
                     new Color(1, 1, 1, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
             }
             this.DrawText();

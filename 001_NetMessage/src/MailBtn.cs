@@ -34,7 +34,7 @@ public class MailBtn : Gui2ImgBtn
     public override void Draw(Material mat)
     {
         TexInfo imgName = this.GetImgName();
-        TextureMgr.Instance.DrawInfo(imgName, new Vector2(this.mRect.x, this.mRect.y), new Vector2(this.pw, this.pw), new Color(1f, 1f, 1f, base.mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
+        TextureMgr.Instance.DrawInfo(imgName, new Vector2(this.mRect.x, this.mRect.y), new Vector2(this.mImgScale, this.mImgScale), new Color(1f, 1f, 1f, base.mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
         for (int i = 0; i < base.mChildren.Count; i++)
         {
             base.mChildren[i].DrawControl(mat);

@@ -499,7 +499,7 @@ public class UI_HelpLinkBtn : Gui2ImgBtn
 
 	public override void Draw(Material mat)
 	{
-		TextureMgr.Instance.DrawInfo(GetImgName(), mRect.center, new Vector2(pw, pw), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.CENTER_MID);
+		TextureMgr.Instance.DrawInfo(GetImgName(), mRect.center, new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.CENTER_MID);
 	}
 }
 
@@ -546,7 +546,7 @@ public class UI_MileageHelpBtn : Gui2ImgBtn
 	public override void Draw(Material mat)
 	{
 		TexInfo imgInfo = GetImgName();
-		TextureMgr.Instance.DrawInfo(imgInfo, mRect.center, new Vector2(pw, pw), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.CENTER_MID);
+		TextureMgr.Instance.DrawInfo(imgInfo, mRect.center, new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.CENTER_MID);
 		
 		if (mDrawNewMark)
 		{

@@ -24,10 +24,10 @@ public class UI_CouponInfoBase : Gui2ImgBtn {
         // Images taller than 100 pixels are scaled to 0.53, so a large event image fits the same
         // area.
         if (mImageName.mHeight > 100) {
-            pw = 0.53f;
+            mImgScale = 0.53f;
         }
 
-        OriginalInfo info = TextureMgr.AdjRect(parent, alignOpt, marginx, marginy, mImageName.Width * pw, mImageName.Height * pw);
+        OriginalInfo info = TextureMgr.AdjRect(parent, alignOpt, marginx, marginy, mImageName.Width * mImgScale, mImageName.Height * mImgScale);
         Init(parent, info);
     }
 

@@ -209,7 +209,7 @@ public class UI_NonVipBuffBtn : Gui2ImgBtn
 	public UI_NonVipBuffBtn(GuiControl parent, string strItemImg, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float scale = 1f)
 		: base(parent, strItemImg, strItemImg, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_EMPTY, 1f)
 	{
-		this.pw = scale;
+		this.mImgScale = scale;
 	}
 
 	public override void ClickAction()
@@ -225,7 +225,7 @@ public class UI_PeriodVipBuffBtn : Gui2ImgBtn
 	public UI_PeriodVipBuffBtn(GuiControl parent, string strItemImg, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float scale = 1f)
 				: base(parent, strItemImg, strItemImg, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_EMPTY, 1f)
 	{
-		this.pw = scale;
+		this.mImgScale = scale;
 	}
 
 	public override void Draw(Material mat)
@@ -275,7 +275,7 @@ public class UI_EtcBuffBtn : Gui2ImgBtn
 	public UI_EtcBuffBtn(GuiControl parent, string strItemImg, int itemCount, InvenEtcItem invenItem, TextureMgr.AlignOPT alignOpt, float marginx, float marginy, float scale = 1f)
 		: base(parent, strItemImg, strItemImg, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_EMPTY, 1f)
 	{
-		this.pw = scale;
+		this.mImgScale = scale;
 		_nItemCount = itemCount;
 		_mInvenItemInfo = invenItem;
 	}
@@ -433,7 +433,7 @@ public class UI_InfiItemBtn : Gui2ImgBtn
 	public UI_InfiItemBtn(GuiControl parent, string strItemImg, List<InvenEtcItem> listInvenItem, TextureMgr.AlignOPT alignOpt, float marginx, float marginy)
 		: base(parent, strItemImg, strItemImg, alignOpt, marginx, marginy, ConstEHeader.EHTYPE.EH_EMPTY, 1f)
 	{
-		this.pw = 0.8f;
+		this.mImgScale = 0.8f;
 		this.mlistInvenItem = listInvenItem;
 	}
 

@@ -174,7 +174,7 @@ public class UI_LobbyEventMatchBtn : UI_LobbyBaseBtn
 		
 		TextureMgr.Instance.DrawInfo( mImageName,
 		                             new Vector2( mRect.x,  mRect.y),
-		                             new Vector2( pw,  pw), new Color(1, 1, 1),
+		                             new Vector2( mImgScale,  mImgScale), new Color(1, 1, 1),
 		                             TextureMgr.AlignOPT.LEFT_TOP );
 		
 		// Empty slots draw only the background bar and a centred localized label, with no photo,

@@ -233,7 +233,7 @@ public class UI_EventMatchRankingBase : Gui2ImgBtn
 	{
 		TexInfo texName = GetImgName();
 
-		TextureMgr.Instance.DrawInfo(texName, new Vector2(this.mRect.x, mRect.y), new Vector2(pw, pw), new Color(1, 1, 1, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
+		TextureMgr.Instance.DrawInfo(texName, new Vector2(this.mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new Color(1, 1, 1, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
 
 		float scale = TextureMgr.Instance.SCALE;
 		// Larger rank numbers get smaller fonts so they fit the same slot: 10000 and up font20,

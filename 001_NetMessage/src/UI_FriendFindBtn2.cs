@@ -5,7 +5,7 @@ public class UI_FriendFindBtn2 : Gui2ImgBtn
 	public UI_FriendFindBtn2( GuiControl parent , TextureMgr.AlignOPT alignOpt , float marginx , float marginy )
 	: base( parent , "ios_btn_friend_normal" , "ios_btn_friend_click" , alignOpt , marginx , marginy , ConstEHeader.EHTYPE.FROM_USER , 1f )
 	{
-		pw = 0.8f;
+		mImgScale = 0.8f;
 	}
 
 	public override void Draw( UnityEngine.Material mat )

@@ -39,7 +39,7 @@ public class UI_GuildWarMatchStateButton : Gui2ImgTextBtn
 			return;
 		}
 		// Only the in-progress state shrinks the drawn image to 0.75 scale.
-		this.pw = 0.75f;
+		this.mImgScale = 0.75f;
 	}
 
 	public override void Draw(Material mat)
@@ -53,7 +53,7 @@ public class UI_GuildWarMatchStateButton : Gui2ImgTextBtn
 		}
 		else
 		{
-			TextureMgr.Instance.DrawInfo(imgName, new Vector2(this.mRect.x, this.mRect.y), new Vector2(this.pw, this.pw), this.mbuttonColor, TextureMgr.AlignOPT.LEFT_TOP);
+			TextureMgr.Instance.DrawInfo(imgName, new Vector2(this.mRect.x, this.mRect.y), new Vector2(this.mImgScale, this.mImgScale), this.mbuttonColor, TextureMgr.AlignOPT.LEFT_TOP);
 			this.DrawText();
 		}
 		if (this.mDrawNewMark)

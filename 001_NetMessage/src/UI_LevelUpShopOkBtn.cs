@@ -29,7 +29,7 @@ public class UI_LevelUpShopOkBtn : Gui2ImgBtn
 	public override void Draw (Material mat)
 	{
 		TexInfo info = GetImgName();
-		TextureMgr.Instance.DrawInfo(info, new Vector2(mRect.x + mRect.width * 0.5f, mRect.y + mRect.height * 0.5f), new Vector2(pw, pw), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.CENTER_MID);
+		TextureMgr.Instance.DrawInfo(info, new Vector2(mRect.x + mRect.width * 0.5f, mRect.y + mRect.height * 0.5f), new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.CENTER_MID);
 		TextureMgr.Instance.DrawFont("font30", mRect.x + mRect.width * 0.5f, mRect.y + mRect.height * 0.5f, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_57", false), Color.black, TextureMgr.AlignOPT.CENTER_MID, 0, 0.85f, true, -1, true);
 	}
 

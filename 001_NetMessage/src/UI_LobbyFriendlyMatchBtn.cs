@@ -181,7 +181,7 @@ public class UI_LobbyFriendlyMatchBtn : UI_LobbyBaseBtn
         	nationCode = pBase.m_strNatinalCode;
         }
 
-        TextureMgr.Instance.DrawInfo( mImageName, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), new Color(1f, 1f, 1f), TextureMgr.AlignOPT.LEFT_TOP);
+        TextureMgr.Instance.DrawInfo( mImageName, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f), TextureMgr.AlignOPT.LEFT_TOP);
 
 		if( IsEmptyBtn == true )
 		{

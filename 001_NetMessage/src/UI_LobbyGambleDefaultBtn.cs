@@ -20,7 +20,7 @@ public class UI_LobbyGambleDefaultBtn : UI_LobbyBaseBtn
     {
         TexInfo bgTex = GetImgName();
 
-        TextureMgr.Instance.DrawInfo(bgTex, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), Color.white, TextureMgr.AlignOPT.LEFT_TOP);
+        TextureMgr.Instance.DrawInfo(bgTex, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), Color.white, TextureMgr.AlignOPT.LEFT_TOP);
 
         // The label is placed at 128, 91 scaled units from the seat's top-left corner.
         TextureMgr.Instance.DrawFont("font20", mRect.x + 128 * GuiControl.SCALE, mRect.y + 91 * GuiControl.SCALE,

@@ -45,12 +45,12 @@ public class UI_LockerFunctionsProtectSetupButton : Gui2ImgTextBtn
         {
             if (Singleton<LockerFunctionsManager>.Instance.m_LOCKER_FUNCTIONS_MODE == eLOCKER_FUNCTIONS_MODE.PROTECTING)
             {
-                // Both images are drawn with size pw by pw, so they must share that square size.
-                TextureMgr.Instance.DrawInfo(mSelectedImage, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), new UnityEngine.Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
+                // Both images are drawn with size mImgScale by mImgScale, so they must share that square size.
+                TextureMgr.Instance.DrawInfo(mSelectedImage, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new UnityEngine.Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
             }
             else
             {
-                TextureMgr.Instance.DrawInfo(mUnSelectedImage, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), new UnityEngine.Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
+                TextureMgr.Instance.DrawInfo(mUnSelectedImage, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new UnityEngine.Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
             }
 
             DrawText();

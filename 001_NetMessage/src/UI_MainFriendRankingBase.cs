@@ -61,7 +61,7 @@ public class UI_MainFriendRankingBase : Gui2ImgBtn{
     public override void Draw (Material mat)
     {
         TexInfo bgInfo = GetImgName();
-        TextureMgr.Instance.DrawInfo(bgInfo, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), new Color(1f, 1f, 1f, mAlpha));
+        TextureMgr.Instance.DrawInfo(bgInfo, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f, mAlpha));
 
         float scale = TextureMgr.Instance.SCALE;
 

@@ -86,7 +86,7 @@ public class UI_MainSponsor_Sponsor_Info_Base : Gui2ImgBtn
     {
         TexInfo imgName = GetImgName();
         TextureMgr.Instance.DrawInfo(imgName, new Vector2(mRect.x, mRect.y),
-            new Vector2(pw, pw), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
+            new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
 
         float scale = TextureMgr.Instance.SCALE;
         float Xpos = mRect.x + 146.0f * scale;

@@ -10,7 +10,7 @@ public class UI_MenuBottomCash : Gui2ImgBtn
 		: base(parent, imgName, downImage, alignOpt, marginx, marginy, eType, 1f)
 	{
 		// alpha 값으로 비활성화 상태 여부 처리
-		pw = 0.8f;
+		mImgScale = 0.8f;
 	}
 
 	//////////////////////////////////////////////////////

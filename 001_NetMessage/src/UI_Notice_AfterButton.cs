@@ -19,7 +19,7 @@ public class UI_Notice_AfterButton : UI_NoticeCtrlButton
 	base(  parent, imgName, downImage,
 		 alignOpt, marginx, marginy, pData )
 	{
-		pw = 0.85f;
+		mImgScale = 0.85f;
 		m_color = color;
 	}
 
@@ -27,7 +27,7 @@ public class UI_Notice_AfterButton : UI_NoticeCtrlButton
 	{
 		TexInfo img = GetImgName();
 		TextureMgr.Instance.DrawInfo( img, new Vector2( mRect.x + mRect.width * 0.5f,  mRect.y + mRect.height * 0.5f),  
-									 new Vector2(pw, pw),
+									 new Vector2(mImgScale, mImgScale),
 									 new Color( 1.0f, 1.0f, 1.0f, mAlpha ), TextureMgr.AlignOPT.CENTER_MID );
 
 		// Draw Font

@@ -17,7 +17,7 @@ public class UI_Notice_Checkbox : UI_NoticeCtrlButton
                                          "ios_btn_game_roomlist_check_click",
                                          alignOpt, marginx, marginy, pData )
     {
-        pw = 0.7f;
+        mImgScale = 0.7f;
     }
     
     public override void Draw( Material mat )
@@ -28,7 +28,7 @@ public class UI_Notice_Checkbox : UI_NoticeCtrlButton
         TextureMgr.Instance.DrawInfo( img, 
                                      new Vector2( mRect.x, 
                                                  mRect.y + mRect.height * 0.5f ),  
-                                     new Vector2(pw, pw),
+                                     new Vector2(mImgScale, mImgScale),
                                      new Color( 1.0f, 1.0f, 1.0f, mAlpha ), TextureMgr.AlignOPT.LEFT_MID );
         // Draw Font
         TextureMgr.Instance.DrawFont( "font20", 

@@ -78,8 +78,8 @@ public class UI_PVPTournamentRewardBtn : Gui2ImgBtn
 	{
         base.BtnInit(parent, alignOpt, marginx, marginy);
 
-		// The button is a fixed 96 by 96 square scaled by pw, whatever image it shows.
-		OriginalInfo orgInfo = TextureMgr.AdjRect(parent.ControlRt, alignOpt, marginx, marginy, 96f * pw, 96f * pw);
+		// The button is a fixed 96 by 96 square scaled by mImgScale, whatever image it shows.
+		OriginalInfo orgInfo = TextureMgr.AdjRect(parent.ControlRt, alignOpt, marginx, marginy, 96f * mImgScale, 96f * mImgScale);
 		Init(parent, orgInfo);
 	}
 

@@ -52,7 +52,7 @@ public class UI_PlayShopEquipBase : Gui2ImgBtn
 	{
 		float scale = TextureMgr.Instance.SCALE;
 		TexInfo imgName = GetImgName();
-		TextureMgr.Instance.DrawInfo(imgName, new Vector2(mRect.x, mRect.y), new Vector2(pw, pw), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
+		TextureMgr.Instance.DrawInfo(imgName, new Vector2(mRect.x, mRect.y), new Vector2(mImgScale, mImgScale), new Color(1f, 1f, 1f, mAlpha), TextureMgr.AlignOPT.LEFT_TOP);
 		// A null item texture marks the slot as empty, and a flickering placeholder is drawn
 		// instead.
 		if (_texItem == null)

@@ -33,7 +33,7 @@ public class UI_TeamMissionEventBtn : Gui2ImgBtn
     public override void Draw(Material aMaterial)
     {
         base.Draw(aMaterial);
-        TextureMgr.Instance.DrawFont("font20", this.mRect.center.x + (((-3f * GuiControl.SCALE) * this.pw)), this.mRect.center.y + ((42f * GuiControl.SCALE) * this.pw), this.mstrRemainTime, gsColor.Orange, TextureMgr.AlignOPT.CENTER_MID, 0, 0.72f * this.pw, true, -1, true, false, NetMessage.eLANGUAGE_CODE.ENGLISH_UK);
+        TextureMgr.Instance.DrawFont("font20", this.mRect.center.x + (((-3f * GuiControl.SCALE) * this.mImgScale)), this.mRect.center.y + ((42f * GuiControl.SCALE) * this.mImgScale), this.mstrRemainTime, gsColor.Orange, TextureMgr.AlignOPT.CENTER_MID, 0, 0.72f * this.mImgScale, true, -1, true, false, NetMessage.eLANGUAGE_CODE.ENGLISH_UK);
     }
 
     public override void onDestroy()

@@ -312,7 +312,7 @@ public class UI_TourRoundRankingBase : Gui2ImgBtn
     public override void Draw( Material mat )
     {
         TexInfo img = GetImgName();
-        TextureMgr.Instance.DrawInfo( img, new Vector2( mRect.x, mRect.y ), new Vector2( pw, pw ), new Color( 1f, 1f, 1f, mAlpha ), TextureMgr.AlignOPT.LEFT_TOP );
+        TextureMgr.Instance.DrawInfo( img, new Vector2( mRect.x, mRect.y ), new Vector2( mImgScale, mImgScale ), new Color( 1f, 1f, 1f, mAlpha ), TextureMgr.AlignOPT.LEFT_TOP );
         
         float scale = TextureMgr.Instance.SCALE;
         
