@@ -276,7 +276,7 @@ public class UI_SellMsgBox : UI_MessageBox
     
     protected TexInfo mItemTexBg;
     protected TexInfo mItemTex;
-    protected TexInfo qr;
+    protected TexInfo mPriceMark;
     protected TexInfo mBGTex;
     protected TexInfo mItemCountBGTex;
 
@@ -325,7 +325,7 @@ public class UI_SellMsgBox : UI_MessageBox
         // resell price of 20 with 15 items gives 300. The returned texture name selects the
         // currency icon.
         GetSellMoney(kItem, kInvenItem, out kStrType, out mSellPrice, out mItemEnchantRank);
-        qr = TaiManager.Instance.GetInfo(kStrType);
+        mPriceMark = TaiManager.Instance.GetInfo(kStrType);
 
         mTitle = Singleton<LocalizedMgr>.Instance.GetLocalText(kItem.m_strName); //아이템 이름
         mDesc = Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_298"); //판매하시겠습니까?
@@ -392,7 +392,7 @@ public class UI_SellMsgBox : UI_MessageBox
         Rect gpPosRect = TextureMgr.Instance.DrawFont("font55", mTextRect.x + 300 * fscale, mTextRect.y + 200 * fscale,
             mSellPrice.ToString(), Color.white, TextureMgr.AlignOPT.LEFT_MID, 0, 0.92f);
 
-        TextureMgr.Instance.DrawInfo(qr, new Vector2(gpPosRect.x - 78f * fscale, mTextRect.y + 200 * fscale),   
+        TextureMgr.Instance.DrawInfo(mPriceMark, new Vector2(gpPosRect.x - 78f * fscale, mTextRect.y + 200 * fscale),   
             new Vector2(0.9f,0.9f), Color.white, TextureMgr.AlignOPT.LEFT_MID);
     }
 
