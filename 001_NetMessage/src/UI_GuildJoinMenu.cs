@@ -333,7 +333,7 @@ public class UI_GuildRequestScroll : GuiScrollY_EX2
 public class UI_GuildRequestOrRecommendItemBase : GuiControl
 {
     protected TexInfo mBG;
-    protected TexInfo tl;
+    protected TexInfo mEmblemImg;
     protected GUILDLISTINFO mGuildInfo;
     protected string mGuildName = string.Empty;
 
@@ -346,7 +346,7 @@ public class UI_GuildRequestOrRecommendItemBase : GuiControl
 
         mGuildInfo = guildinfo;
         mGuildName = CUtilPlugin.Instance.MakeString(mGuildInfo.guildName);
-        tl = TaiManager.Instance.GetTexInfo(GuildManager.Instance.GetEmblemImgName((int)mGuildInfo.emblemId));
+        mEmblemImg = TaiManager.Instance.GetTexInfo(GuildManager.Instance.GetEmblemImgName((int)mGuildInfo.emblemId));
         // SetButton is virtual and runs inside the base constructor. At that point the subclass
         // constructor body has not run yet, so fields it assigns, such as mTimeStamp, are still
         // default. Field initializers such as mBtns have already run.
@@ -369,7 +369,7 @@ public class UI_GuildRequestOrRecommendItemBase : GuiControl
         TextureMgr.Instance.DrawFont("font20", mRect.center.x + -83f * GuiControl.SCALE, mRect.y + 66f * GuiControl.SCALE,
             mGuildInfo.CurrentmemberCount + "/" + mGuildInfo.memberLimit, gs.gsColor.Sand, TextureMgr.AlignOPT.LEFT_MID, 0, 1.1f, true);
 
-        TextureMgr.Instance.DrawInfo(tl, new Vector2(mRect.x + 55f * GuiControl.SCALE, mRect.center.y), new Vector2(0.4f, 0.4f), Color.white, TextureMgr.AlignOPT.CENTER_MID);
+        TextureMgr.Instance.DrawInfo(mEmblemImg, new Vector2(mRect.x + 55f * GuiControl.SCALE, mRect.center.y), new Vector2(0.4f, 0.4f), Color.white, TextureMgr.AlignOPT.CENTER_MID);
         base.Draw(mat);
     }
 }
