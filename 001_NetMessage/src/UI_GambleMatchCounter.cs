@@ -72,8 +72,8 @@ public class UI_GambleMatchCounter : GuiControl
             return;
         }
 
-		System.TimeSpan rrr = Singleton<TimeManager>.Instance.GetCurrentTime() - m_ResetRoomTime;
-        m_RemainTime = Singleton<GambleMatchManager>.Instance.StartWaitingTime - rrr;
+		System.TimeSpan elapsed = Singleton<TimeManager>.Instance.GetCurrentTime() - m_ResetRoomTime;
+        m_RemainTime = Singleton<GambleMatchManager>.Instance.StartWaitingTime - elapsed;
 
         int tmpCurrUser = mCurrentUser;
 
