@@ -603,9 +603,9 @@ public class ASMgr : Singleton<ASMgr>
 		
 		VerInfoTxt = www.text;
 
-		string[] sss = VerInfoTxt.Split('\n');
+		string[] lines = VerInfoTxt.Split('\n');
 
-		foreach (var s in sss) {
+		foreach (var s in lines) {
 			LogMgrEX.Instance.AddLog( s, "verinfo" );
 		}
 
