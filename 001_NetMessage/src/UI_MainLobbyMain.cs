@@ -23,29 +23,29 @@ public class UI_MainLobbyMain : UI_UpBorder
     {
         float scale = TextureMgr.Instance.SCALE;
 
-        float aa = 94;
-        new UI_MainLobbyIconSetting(this, "SOURCECODE_1467", TextureMgr.AlignOPT.LEFT_TOP, aa * 0, aa * 0);
-        new UI_MainLobbyIconNotice(this, "SOURCECODE_787", TextureMgr.AlignOPT.LEFT_TOP, aa * 1, aa * 0);
-        new UI_MainMenuCharacterChange(this, "SOURCECODE_1893", TextureMgr.AlignOPT.LEFT_TOP, aa * 2, aa * 0);
+        float cellSize = 94;
+        new UI_MainLobbyIconSetting(this, "SOURCECODE_1467", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 0, cellSize * 0);
+        new UI_MainLobbyIconNotice(this, "SOURCECODE_787", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 1, cellSize * 0);
+        new UI_MainMenuCharacterChange(this, "SOURCECODE_1893", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 2, cellSize * 0);
 
 		if(Singleton<HallOfFameManager>.Instance.IsAcitveHallOfFameMenu())
 		{
 	        if (Singleton<HallOfFameManager>.Instance.IsAcitveHallOfFameButton() || Singleton<HallOfFameManager>.Instance.IsAcitveHallOfRecordButton())
-			    new UI_MainMenuHallOfFame(this, "SOURCECODE_2099", TextureMgr.AlignOPT.LEFT_TOP, aa * 0, aa * 1);
+			    new UI_MainMenuHallOfFame(this, "SOURCECODE_2099", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 0, cellSize * 1);
         }
         if (Singleton<InAppGiftManager>.Instance.IsActive(InAppGiftData.ButtonType.MAIN_MENU))
         {
-            new UI_MainLobbyIconPresent(this, "SOURCECODE_1465", TextureMgr.AlignOPT.LEFT_TOP, aa * 1, aa * 1);
+            new UI_MainLobbyIconPresent(this, "SOURCECODE_1465", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 1, cellSize * 1);
         }        
-        new UI_MainLobbyIconCommunity(this, "SOURCECODE_1466", TextureMgr.AlignOPT.LEFT_TOP, aa * 2, aa * 1);
+        new UI_MainLobbyIconCommunity(this, "SOURCECODE_1466", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 2, cellSize * 1);
         // Locale index 2 leaves out the Facebook icon.
         if (Singleton<LocalizedMgr>.Instance.LocalIndex != 2)
         {
-            new UI_MainLobbyIconFacebook(this, "FaceBook", TextureMgr.AlignOPT.LEFT_TOP, aa * 0, aa * 2);
+            new UI_MainLobbyIconFacebook(this, "FaceBook", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 0, cellSize * 2);
         }
-        new UI_MainLobbyIconHUB(this, "SOURCECODE_1895", TextureMgr.AlignOPT.LEFT_TOP, aa * 1, aa * 2);       
+        new UI_MainLobbyIconHUB(this, "SOURCECODE_1895", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 1, cellSize * 2);       
 
-		new UI_HelpIcon(this, "SOURCECODE_236", TextureMgr.AlignOPT.LEFT_TOP, aa * 2, aa * 2);
+		new UI_HelpIcon(this, "SOURCECODE_236", TextureMgr.AlignOPT.LEFT_TOP, cellSize * 2, cellSize * 2);
         
         base.ActionOpenAni();
     }
