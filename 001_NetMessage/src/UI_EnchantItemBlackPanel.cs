@@ -523,11 +523,11 @@ public class UI_EnchantItemBlackPanel : GuiControl
 
         TextureMgr.Instance.DrawChangeAbility(x + 25 * scale + w, y + 73 * scale, arrChangeAbt, Color.black);
 
-        // The result view shows tries before and after this attempt, so the left box shows von +
+        // The result view shows tries before and after this attempt, so the left box shows remainTry +
         // 1. For example, if 3 tries remain now, the left box shows 4.
-        int von = Singleton<EnchantItemManager>.Instance.m_EnchantInfo.enchantTryCountMax - Singleton<EnchantItemManager>.Instance.m_EnchantInfo.enchantTryCount;
+        int remainTry = Singleton<EnchantItemManager>.Instance.m_EnchantInfo.enchantTryCountMax - Singleton<EnchantItemManager>.Instance.m_EnchantInfo.enchantTryCount;
 
-        string str = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_452", false), (von + 1).ToString());
+        string str = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_452", false), (remainTry + 1).ToString());
         TextureMgr.Instance.DrawFont("font20", x + w / 2, y + 22 * scale, str, Color.white, TextureMgr.AlignOPT.CENTER_MID);
 
         string strEnchantInfo = string.Empty;
@@ -543,7 +543,7 @@ public class UI_EnchantItemBlackPanel : GuiControl
             strEnchantInfo = Singleton<EnchantItemManager>.Instance.m_EnchantInfo.enchantRank.ToString();
         }
 
-        str = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_452", false), von.ToString());
+        str = string.Format(Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_452", false), remainTry.ToString());
         TextureMgr.Instance.DrawFont("font20", x + w + w / 2, y + 22 * scale, str, Color.white, TextureMgr.AlignOPT.CENTER_MID);
     }
 
