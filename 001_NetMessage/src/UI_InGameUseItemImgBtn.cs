@@ -86,7 +86,7 @@ public class UI_InGameUseItemImgBtn : Gui2ImgBtn
         ItemBase itemBase = ItemManager.Instance.GetItem(_itemInfo._nItemId);
         ItemUse item = ItemManager.Instance.GetItem(_itemInfo._nItemId) as ItemUse;
         //중복 체크는 자기를 뺀 같은 슬릇에 있는 사용 할 아이
-        float toy = (int)m_eSlot == 0 ? ValueTester.GetValue(31, 225) : (ValueTester.GetValue(31, 225) + ValueTester.GetValue(30, 79));
+        float tipMarginY = (int)m_eSlot == 0 ? ValueTester.GetValue(31, 225) : (ValueTester.GetValue(31, 225) + ValueTester.GetValue(30, 79));
         if (m_eSlot == ItemUse.INGAME_USE_ITEM_SLOT.INGAME_USE_ITEM_SLOT_SECOND)
         {
             if (GameHistoryManager.Instance.m_kUseItemRecord.SelectItem != 0)
@@ -97,7 +97,7 @@ public class UI_InGameUseItemImgBtn : Gui2ImgBtn
                     if (!Item.IsDuplicate() || !item.IsDuplicate())
                     {
                         new UI_EventMatch_TipMsg(UI_InGameMain.Instance, TextureMgr.AlignOPT.LEFT_BOT,
-                          120, toy, LocalizedMgr.Instance.GetLocalText("SOURCECODE_2682")/*중복 ㄴㄴ*/
+                          120, tipMarginY, LocalizedMgr.Instance.GetLocalText("SOURCECODE_2682")/*중복 ㄴㄴ*/
                           , 7f);
                         return;
                     }
@@ -114,7 +114,7 @@ public class UI_InGameUseItemImgBtn : Gui2ImgBtn
                     if (!Item.IsDuplicate() || !item.IsDuplicate())
                     {
                         new UI_EventMatch_TipMsg(UI_InGameMain.Instance, TextureMgr.AlignOPT.LEFT_BOT,
-                          120, toy, LocalizedMgr.Instance.GetLocalText("SOURCECODE_2682")/*중복 ㄴㄴ*/
+                          120, tipMarginY, LocalizedMgr.Instance.GetLocalText("SOURCECODE_2682")/*중복 ㄴㄴ*/
                           , 7f);
                         return;
                     }
@@ -139,7 +139,7 @@ public class UI_InGameUseItemImgBtn : Gui2ImgBtn
             if(remainUse <= 0)
             {
                 new UI_EventMatch_TipMsg(UI_InGameMain.Instance, TextureMgr.AlignOPT.LEFT_TOP,
-                120, toy, LocalizedMgr.Instance.GetLocalText("UseAll")/*아이템 사용 이상*/
+                120, tipMarginY, LocalizedMgr.Instance.GetLocalText("UseAll")/*아이템 사용 이상*/
                 , 7f);
                 return;
             }
