@@ -461,10 +461,10 @@ public class QuestManager : Singleton<QuestManager> {
                     holeCnt = 1;
                 // Green-on percentage over every hole played. Example: 6 greens hit in 9 holes
                 // gives 66.
-                int par = (int)(((float)countOn / (float)holeCnt) * 100f);
-                Singleton<LogManager>.Instance.LogUnity("Par on Percent : " + par);
+                int parOnPercent = (int)(((float)countOn / (float)holeCnt) * 100f);
+                Singleton<LogManager>.Instance.LogUnity("Par on Percent : " + parOnPercent);
 
-                progress = data2._questProgress.CheckQuestProgress(par);
+                progress = data2._questProgress.CheckQuestProgress(parOnPercent);
 
                 clear = data2._questProgress.CheckQuestClear(progress);
 
