@@ -99,17 +99,17 @@ public class UI_CouponItemInfo : GuiControl {
 
             // When nothing is equipped, this zero array makes the difference row equal to the
             // item's raw abilities.
-            short[] ems = new short[4];
+            short[] equipAbt = new short[4];
 
             if (invenItem != null) {
-                ems = ((EQUIPITEM)invenItem.m_Inven).enchantInfo.abt;
+                equipAbt = ((EQUIPITEM)invenItem.m_Inven).enchantInfo.abt;
             }
             // The difference from the equipped item's enchant values. For example, ability 30
             // against equipped 12 gives 18. Both arrays must hold at least four entries.
-            int[] abtWithOpt = new int[4] { mItem.s_Item.m_iABT_Value[0] - ems[0],
-                                            mItem.s_Item.m_iABT_Value[1] - ems[1],
-                                            mItem.s_Item.m_iABT_Value[2] - ems[2],
-                                            mItem.s_Item.m_iABT_Value[3] - ems[3] };
+            int[] abtWithOpt = new int[4] { mItem.s_Item.m_iABT_Value[0] - equipAbt[0],
+                                            mItem.s_Item.m_iABT_Value[1] - equipAbt[1],
+                                            mItem.s_Item.m_iABT_Value[2] - equipAbt[2],
+                                            mItem.s_Item.m_iABT_Value[3] - equipAbt[3] };
             TextureMgr.Instance.DrawAbility(px1Center + 2 * scale, textY1 + 45 * scale, mItem.s_Item.m_iABT_Value, Color.black, -2f);
 
             TextureMgr.Instance.DrawFont(fontName2, posX1, rectY + textMg, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2591"), fontColor1, align1, 0, 1f);
@@ -177,15 +177,15 @@ public class UI_CouponItemInfo : GuiControl {
         if (mItem.s_Item.m_eItemType == gs.ITEM_TYPE.GOLFBAG) {
             InvenGolfBagItem invenItem = Singleton<InvenManager>.Instance.GetEquipGolfBag();
 
-            short[] ems = new short[4];
+            short[] equipAbt = new short[4];
 
             if (invenItem != null) {
-                ems = ((EQUIPITEM)invenItem.m_Inven).enchantInfo.abt;
+                equipAbt = ((EQUIPITEM)invenItem.m_Inven).enchantInfo.abt;
             }
-            int[] abtWithOpt = new int[4] { mItem.s_Item.m_iABT_Value[0] - ems[0],
-                                            mItem.s_Item.m_iABT_Value[1] - ems[1],
-                                            mItem.s_Item.m_iABT_Value[2] - ems[2],
-                                            mItem.s_Item.m_iABT_Value[3] - ems[3] };
+            int[] abtWithOpt = new int[4] { mItem.s_Item.m_iABT_Value[0] - equipAbt[0],
+                                            mItem.s_Item.m_iABT_Value[1] - equipAbt[1],
+                                            mItem.s_Item.m_iABT_Value[2] - equipAbt[2],
+                                            mItem.s_Item.m_iABT_Value[3] - equipAbt[3] };
             TextureMgr.Instance.DrawAbility(px1Center + 2 * scale, textY1 + 45 * scale, mItem.s_Item.m_iABT_Value, Color.black, -2f);
 
             TextureMgr.Instance.DrawFont(fontName2, posX1, rectY + textMg, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2591"), fontColor1, align1, 0, 1f);
@@ -210,15 +210,15 @@ public class UI_CouponItemInfo : GuiControl {
         if (mItem.s_Item.m_eItemType == gs.ITEM_TYPE.COVER) {
             InvenCoverItem invenItem = Singleton<InvenManager>.Instance.GetEquipCover();
 
-            short[] ems = new short[4];
+            short[] equipAbt = new short[4];
 
             if (invenItem != null) {
-                ems = ((EQUIPITEM)invenItem.m_Inven).enchantInfo.abt;
+                equipAbt = ((EQUIPITEM)invenItem.m_Inven).enchantInfo.abt;
             }
-            int[] abtWithOpt = new int[4] { mItem.s_Item.m_iABT_Value[0] - ems[0],
-                                            mItem.s_Item.m_iABT_Value[1] - ems[1],
-                                            mItem.s_Item.m_iABT_Value[2] - ems[2],
-                                            mItem.s_Item.m_iABT_Value[3] - ems[3] };
+            int[] abtWithOpt = new int[4] { mItem.s_Item.m_iABT_Value[0] - equipAbt[0],
+                                            mItem.s_Item.m_iABT_Value[1] - equipAbt[1],
+                                            mItem.s_Item.m_iABT_Value[2] - equipAbt[2],
+                                            mItem.s_Item.m_iABT_Value[3] - equipAbt[3] };
             TextureMgr.Instance.DrawAbility(px1Center + 2 * scale, textY1 + 45 * scale, mItem.s_Item.m_iABT_Value, Color.black, -2f);
 
             TextureMgr.Instance.DrawFont(fontName2, posX1, rectY + textMg, Singleton<LocalizedMgr>.Instance.GetLocalText("SOURCECODE_2591"), fontColor1, align1, 0, 1f);
