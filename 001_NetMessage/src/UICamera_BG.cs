@@ -461,9 +461,9 @@ public class UICamera_BG : MonoBehaviour
             float scale_ = TextureMgr.Instance.SCALE;
             // Clip width takes progTemp as a percent (0.01 factor), unlike the 0 to 1 rate in
             // DrawDownloadGauge.
-            Rect gg = new Rect(Screen.width / 2 - _texLoading.Width * scale_ * 0.5f, 0.0f, _texLoading.Width * scale_ * 0.01f * progTemp, Screen.height);
+            Rect clipRect = new Rect(Screen.width / 2 - _texLoading.Width * scale_ * 0.5f, 0.0f, _texLoading.Width * scale_ * 0.01f * progTemp, Screen.height);
 
-            TextureMgr.Instance.PushClipRect(gg);
+            TextureMgr.Instance.PushClipRect(clipRect);
             {
                 TextureMgr.Instance.DrawInfo(_texLoadinggauge, new Vector2(Screen.width / 2, Screen.height + -50 * scale_), TextureMgr.AlignOPT.CENTER_BOT);
             }
@@ -500,9 +500,9 @@ public class UICamera_BG : MonoBehaviour
                         float scale_ = TextureMgr.Instance.SCALE;
                         TextureMgr.Instance.DrawInfo(_texDownload, new Vector2(Screen.width / 2, Screen.height + mGaugeY * TextureMgr.Instance.SCALE), TextureMgr.AlignOPT.CENTER_BOT);
 
-                        Rect gg = new Rect(Screen.width / 2 - _texDownload.Width * scale_ * 0.5f, 0.0f, _texDownload.Width * scale_ * progTemp, Screen.height);
+                        Rect clipRect = new Rect(Screen.width / 2 - _texDownload.Width * scale_ * 0.5f, 0.0f, _texDownload.Width * scale_ * progTemp, Screen.height);
 
-                        TextureMgr.Instance.PushClipRect(gg);
+                        TextureMgr.Instance.PushClipRect(clipRect);
                         {
                             TextureMgr.Instance.DrawInfo(_texDownloadgauge, new Vector2(Screen.width / 2, Screen.height + mGaugeY * scale_), TextureMgr.AlignOPT.CENTER_BOT);
                         }
@@ -521,9 +521,9 @@ public class UICamera_BG : MonoBehaviour
 
                         // The loading case measures its clip from the download texture's width
                         // while drawing the loading gauge, so both textures must be present.
-                        Rect gg = new Rect(Screen.width / 2 - _texDownload.Width * scale_ * 0.5f, 0.0f, _texDownload.Width * scale_ * progTemp, Screen.height);
+                        Rect clipRect = new Rect(Screen.width / 2 - _texDownload.Width * scale_ * 0.5f, 0.0f, _texDownload.Width * scale_ * progTemp, Screen.height);
 
-                        TextureMgr.Instance.PushClipRect(gg);
+                        TextureMgr.Instance.PushClipRect(clipRect);
                         {
                             TextureMgr.Instance.DrawInfo(_texLoadinggauge, new Vector2(Screen.width / 2, Screen.height + -50 * scale_), TextureMgr.AlignOPT.CENTER_BOT);
                         }
