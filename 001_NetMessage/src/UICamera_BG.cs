@@ -155,14 +155,14 @@ public class UICamera_BG : MonoBehaviour
     {
         m_bDrawUsingRating = bOn;
     }
-    float ggg = 0;
+    float mTranslateX = 0;
 
 
 
     void OnPostRender()
     {
 
-        ggg = ggg + 0.015f;
+        mTranslateX = mTranslateX + 0.015f;
 
         GL.PushMatrix();
         GL.LoadPixelMatrix();
@@ -171,7 +171,7 @@ public class UICamera_BG : MonoBehaviour
         Matrix4x4 matrix = new Matrix4x4();
         Matrix4x4 mat2 = new Matrix4x4();
         matrix.SetTRS(new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 45), new Vector3(1, 1, 1));
-        mat2.SetTRS(new Vector3(ggg, 0, 0), Quaternion.Euler(0, 0, 0), new Vector3(1, 1, 1));
+        mat2.SetTRS(new Vector3(mTranslateX, 0, 0), Quaternion.Euler(0, 0, 0), new Vector3(1, 1, 1));
         matrix *= mat2;
 
 
