@@ -6,7 +6,7 @@ public class UI_OfficialCafeLink : GuiControl
     /// Shared by every instance; the button texture is drawn at this fixed scale, not at the global
     /// texture scale.
     /// </summary>
-    static private float ssscale = 1.0f;
+    static private float mImgScale = 1.0f;
     private TexInfo mLeftupBox;
 
     public UI_OfficialCafeLink( GuiControl parent, TextureMgr.AlignOPT alignOpt, float marginX, float marginY)
@@ -19,7 +19,7 @@ public class UI_OfficialCafeLink : GuiControl
 
     public override void Draw(Material mat)
     {
-        TextureMgr.Instance.DrawInfo(mLeftupBox, new Vector2(mRect.x,mRect.y), new Vector2(ssscale, ssscale), Color.white, TextureMgr.AlignOPT.LEFT_TOP);
+        TextureMgr.Instance.DrawInfo(mLeftupBox, new Vector2(mRect.x,mRect.y), new Vector2(mImgScale, mImgScale), Color.white, TextureMgr.AlignOPT.LEFT_TOP);
         base.Draw(mat);
     }
 
