@@ -1082,7 +1082,7 @@ public class SceneMainGame : SceneBase
         Singleton<LogManager>.Instance.LogUnity("OnDoublePar : " + msg.uniqueId);
     }
 
-    void AAA( string aniName )
+    void ShowCenterAni( string aniName )
     {
         new GuiOneShotAni(GuiManager.Instance.Canvas, aniName
             , new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2))
