@@ -152,6 +152,13 @@ namespace Game.Tests.Round
             return string.Concat(Regex.Matches(screen, "text at -?\\d+," + y + " size \\S+ (?:color \\S+ )?\"(.)\"\n").Select(m => m.Groups[1].Value));
         }
 
+        // The distance to the pin that an aim shows: the big digits at the top (y -4), without the elevation's
+        // smaller ones that the hole's opening can draw on that line for a frame.
+        public static string PinDistance(string screen)
+        {
+            return Regex.Match(Chars(screen, -4), "^\\d+\\.\\dy").Value;
+        }
+
         // The tee shot's carry in yards: the big digits of the first screen that gives the ball's distance left (metres).
         public static double Carry(HostRun run)
         {
@@ -275,14 +282,14 @@ namespace Game.Tests.Round
             Assert.DoesNotContain("ios_img_ingame_bargauge_goodshot", putt);
             Assert.Contains("ios_img_ingame_bargauge_01", putt);
             // the distance to the pin (the big digits at the top) is the putt's last reading
-            string left = CareerRound.Chars(putt, -4);
+            string left = CareerRound.PinDistance(putt);
             int board = Array.FindIndex(screens, s => s.Contains("\"Smith\""));
             Assert.Equal(left, screens[green..board].Select(s => CareerRound.Chars(s, 112)).Last(d => d != ""));
             int par = int.Parse(Regex.Match(m_Round.FirstScreenWith("\"TEE\""), "\"\\d+/\\d+ Hole\"\n.*\"\\d+\"\n.*\"HOLE\"\n.*\"PAR (\\d+)\"\n").Groups[1].Value);
             // the strokes: the aims the golfer took (each a lie and a distance to the pin) before the leaderboard
             int strokes = screens[..board].Where(s => s.Contains(" scene C000 "))
                 .Select(s => new { lie = Regex.Match(s, "text at \\d+,194 size \\S+ \"([A-Z][A-Z ]*\\d*%?)\"\n"), s })
-                .Where(a => a.lie.Success).Select(a => a.lie.Groups[1].Value + CareerRound.Chars(a.s, -4)).Distinct().Count();
+                .Where(a => a.lie.Success).Select(a => a.lie.Groups[1].Value + CareerRound.PinDistance(a.s)).Distinct().Count();
             int score = strokes - par;
             Assert.Matches("text at \\d+,(\\d+) size \\S+ (?:color \\S+ )?\"Player\"\n.*,\\1 size \\S+ (?:color \\S+ )?\"" + strokes + "\"\n.*,\\1 size \\S+ (?:color \\S+ )?\""
                 + (score == 0 ? "E" : score.ToString("+0;-0")) + "\"\n", screens[board]);
